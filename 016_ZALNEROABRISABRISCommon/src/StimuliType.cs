@@ -1,0 +1,15 @@
+using ZALNERO.Common.Data;
+
+namespace ZALNERO.ABRIS.ABRISCommon
+{
+    /// <summary>
+    /// These numbers match the SignalType values, so CLICK is 9.
+    /// </summary>
+    public enum StimuliType
+    {
+        CLICK = 9,
+        CHIRP = 2,
+        HILOCHIRP = 3,
+        NBCHIRP = 4
+    }
+}

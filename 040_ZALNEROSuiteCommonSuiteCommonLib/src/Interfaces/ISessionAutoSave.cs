@@ -1,0 +1,10 @@
+namespace ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces
+{
+    public interface ISessionAutoSave
+    {
+        /// <summary>
+        /// Marks whether the session was saved automatically.
+        /// </summary>
+        bool IsAutoSaved { get; set; }
+    }
+}

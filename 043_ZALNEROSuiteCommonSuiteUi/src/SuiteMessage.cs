@@ -1,0 +1,57 @@
+namespace ZALNERO.SuiteCommon.SuiteUi
+{
+    #region using ...
+
+    using System.Windows.Forms;
+
+    using SELDAVEX.Common.DatabaseInterface;
+
+    using ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces;
+
+    #endregion using ...
+
+    public static class SuiteMessage
+    {
+        public static bool IsDialogVisible
+        { get; private set; }
+        public static DialogResult Show(
+            IWin32Window owner,
+            IConfiguration config,
+            string text,
+            MessageBoxButtons mbb,
+            MessageBoxIcon mgi)
+        {
+            return Show(owner, text, config.SuiteName, mbb, mgi);
+        }
+
+        public static DialogResult Show(
+            IWin32Window owner,
+            IConfiguration config,
+            ModuleId moduleId,
+            string text,
+            MessageBoxButtons mbb,
+            MessageBoxIcon mgi)
+        {
+            // Caption example: suite name "Suite" with a module id printing as "Orders" gives
+            // "Suite - Orders".
+            return Show(owner, text, $"{config.SuiteName} - {moduleId}", mbb, mgi);
+        }
+
+        private static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons mbb, MessageBoxIcon mgi)
+        {
+            // Re-entrancy guard: while a box is open, a second request returns None at once
+            // instead of stacking dialogs. Callers must treat None as "not shown".
+            if (IsDialogVisible)  return DialogResult.None;
+
+            IsDialogVisible = true;
+
+            DialogResult result = ZALNERO.Common.UI.MessageBox.Show(owner, text, caption, mbb, mgi);
+
+            // Not in a finally block, so if the call above throws, the flag stays set and every
+            // later Show returns None.
+            IsDialogVisible = false;
+
+            return result;
+        }
+    }
+}

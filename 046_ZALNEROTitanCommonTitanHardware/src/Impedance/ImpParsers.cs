@@ -1,0 +1,115 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Xml;
+using ZALNERO.Common.CommonTools.MarshalTools;
+using ZALNERO.Common.GeneralHardware.DeviceSync;
+using ZALNERO.Common.XmlTools;
+using ZALNERO.Titan.Common.TitanHardware.Impedance.Structures;
+using ZALNERO.Titan.Common.TitanHardware.Sync;
+
+namespace ZALNERO.Titan.Common.TitanHardware.Impedance
+{
+    public class EtfNonPreforatedParser3 : ImpParser
+    {
+        public override int Id { get { return (int)ModuleId.Tymp | 0x3001; } }
+
+        public override string TestName { get { return "ETF Non Perforated 3"; } }
+    }
+
+    public class EtfNonPreforatedParser2 : ImpParser
+    {
+        public override int Id { get { return (int)ModuleId.Tymp | 0x2001; } }
+
+        public override string TestName { get { return "ETF Non Perforated 2"; } }
+    }
+
+    public class EtfNonPreforatedParser1 : ImpParser
+    {
+        public override int Id { get { return (int)ModuleId.Tymp | 0x1001; } }
+
+        public override string TestName { get { return "ETF Non Perforated 1"; } }
+    }
+
+    public class ImpParser : IDataParser
+    {
+        public virtual int Id { get { return (int)ModuleId.Tymp | 1; } }
+        public ModuleId ModuleId { get { return ModuleId.Tymp; } }
+        public virtual string TestName { get { return "TYMP"; } }
+
+        public bool CheckFormat(int length, byte version)
+        {
+            // Data shorter than the fixed header is rejected before any structure read, so
+            // ReadStructure never runs past the buffer on the header.
+            if (length < Marshal.SizeOf(typeof(ImpDataFileStruct))) //Basic property sanity check
+                return false;
+            // Only record versions 0 and 1 are accepted.
+            return version <= 1;
+        }
+
+        public void Parse(Side side, byte[] data, ref int offset, XmlElement recordedElement, int length, XmlElement testSettings, byte version)
+        {
+            var settingsDst = recordedElement.AutoGetElement("Settings");
+            // Recorded settings replace the auto-created empty element only when both a document
+            // and settings are present; otherwise the empty element stays.
+            if (recordedElement.OwnerDocument != null && testSettings != null)
+                recordedElement.ReplaceChild(recordedElement.OwnerDocument.ImportNode(testSettings, true), settingsDst);
+            
+            var measuredDst = recordedElement.AutoGetElement("Measured");
+            var trimp = data.ReadStructure<ImpDataFileStruct>(ref offset);
+            measuredDst.WriteValue("XYDataOrigin", "TympTestData");
+            measuredDst.WriteValue("EarSide", side);
+            // The device stores thousandths: an EarCanalVolume of 1250 becomes "1.25".
+            measuredDst.WriteValue("Volume", XmlConvert.ToString(Math.Round((trimp.EarCanalVolume / 1000.0), 4)));
+            measuredDst.WriteValue("PeakPressure", trimp.PeakPressure);
+            measuredDst.WriteValue("PressureGradient", trimp.GradientdaPa);
+
+            string mmho = XmlConvert.ToString(Math.Round(trimp.Gradientmmho / 1000.0, 4));
+            measuredDst.WriteValue("VolumeGradient", mmho);
+            measuredDst.WriteValue("Compliance", Math.Round(trimp.StaticComp / 1000.0, 4));
+            // The choice compares the formatted string, so it picks "Pressure" only when the raw
+            // compliance gradient is exactly 32700000, which a short field cannot hold.
+            measuredDst.WriteValue("Gradient", mmho != "32700" ? "Compliance" : "Pressure");
+
+            measuredDst.WriteValue("ProbeFrequency", trimp.ProbeToneFreq);
+            measuredDst.WriteValue("TympType", trimp.Type);
+            measuredDst.WriteValue("ZoomFactor", "1"); // Fixed at 1
+            measuredDst.WriteValue("ForcedStart", "false");
+            
+            measuredDst.WriteValue("IsValidVolume", trimp.EarCanalVolumeOutOfRange == 0);
+            
+            var measurementDst = measuredDst.AutoGetElement("Measurement");
+            // Points follow the header straight away; a zero or negative NoOfPoints writes an
+            // empty Measurement element.
+            for (int i = 0; i < trimp.NoOfPoints; i++)
+            {
+                ReadLine(measurementDst, data.ReadStructure<TympPoint>(ref offset));
+            }
+
+            // Show Calculated curve for TYMP - not for ETF
+            if (TestName == "TYMP")
+            {
+                var calculatedDst = recordedElement.AutoGetElement("Calculated");
+                calculatedDst.WriteValue("ShowY", true);
+                calculatedDst.WriteValue("ShowG", false);
+                calculatedDst.WriteValue("ShowB", false);
+                calculatedDst.WriteValue("ShowCompensated", true);
+                calculatedDst.WriteValue("MaxY", false);
+            }
+
+
+            // The offset moves to the full record length whatever was read, skipping any trailing
+            // bytes.
+            offset = length;
+        }
+
+        private void ReadLine(XmlElement measured, TympPoint tymPoint)
+        {
+            var impedanceLine = measured.AddElement("XYZData");
+
+            impedanceLine.WriteValue("X", XmlConvert.ToString(Math.Round((double)tymPoint.Pressure, 4)));
+            // Y comes in thousandths like the header values: 850 gives "0.85".
+            impedanceLine.WriteValue("Y", XmlConvert.ToString(Math.Round(tymPoint.Y / 1000.0, 4)));
+            impedanceLine.WriteValue("Z", XmlConvert.ToString(Math.Round((double)tymPoint.Phase, 4)));
+        }
+    }
+}

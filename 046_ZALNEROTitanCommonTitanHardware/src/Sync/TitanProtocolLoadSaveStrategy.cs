@@ -1,0 +1,206 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using ZALNERO.Common.GeneralHardware.DeviceSync;
+using System.IO;
+using System.Xml;
+using ZALNERO.Common.XmlTools;
+using Syrora.Compress;
+using ZALNERO.Common.GeneralHardware;
+using ZALNERO.Common.GeneralHardware.Auxiliary;
+
+namespace ZALNERO.Titan.Common.TitanHardware.Sync
+{
+    /// <summary>
+    /// Keeps combined protocols: file 2 is the protocol index, and file 3 gets entries for
+    /// protocols being removed.
+    /// </summary>
+    internal class TitanProtocolLoadSaveStrategy : IHardwareProtocolLoadSave
+    {
+        private static readonly Version requiredVersion = new Version("1.5.0");
+
+        internal const ushort ProtocolVersionNumber = 2;
+
+        private IFileStorage fileStorage;
+
+        public TitanProtocolLoadSaveStrategy(IFileStorage fileStorage)
+        {
+            this.fileStorage = fileStorage;
+        }
+
+        public IEnumerable<CombinedProtocol> LoadList()
+        {
+            // Read into a list at once so the index file is not read again on each enumeration.
+            return LoadProtocolEntries(2)
+                .Select(entry => new CombinedProtocol(entry.Name, entry.FileId, entry.MetaData))
+                .ToList();
+        }
+        /// <summary>
+        /// A protocol with FileId 0 has no file yet, so it cannot be indexed and the whole save
+        /// throws.
+        /// </summary>
+        public void SaveList(IEnumerable<CombinedProtocol> combinedProtocols)
+        {
+            MemoryStream indexStream = new MemoryStream();
+            BinaryWriter indexWriter = new BinaryWriter(indexStream);
+            foreach (CombinedProtocol cProtocol in combinedProtocols)
+            {
+                if (cProtocol.FileId == 0)
+                {
+                    throw new Exception("Protocol file must be written before index file.");
+                }
+                WriteCombinedProtocolEntry(indexWriter, cProtocol);
+            }
+
+            indexWriter.Flush();
+            indexStream.Position = 0;
+            fileStorage.WriteFile(indexStream, 2, FileType.Data);
+        }
+
+        public void SaveCombinedProtocol(CombinedProtocol cProtocol, ref bool listChanged)
+        {
+            XmlDocument combinableDataDocument = cProtocol.XmlDocument;
+
+            XmlElement docElem = combinableDataDocument.DocumentElement;
+
+            // The setup header is added to the document before compression so it is part of the
+            // stored XML.
+            cProtocol.GenerateXmlHeader(XmlHelper.AddElement(docElem, "Setup"));
+
+            MemoryStream document = CompressXmlDocument(combinableDataDocument);
+
+            DeviceSync device = fileStorage.Device;
+            MemoryStream result = new MemoryStream();
+            BinaryWriter writer = new BinaryWriter(result, Encoding.Unicode);
+
+            writer.Write(ProtocolVersionNumber);
+
+            // The name is capped at 32 chars, which in UTF-16 fills the 64-byte index name field.
+            string shortProtocolName = cProtocol.ToString();
+            if (shortProtocolName.Length > 32)
+            {
+                shortProtocolName = shortProtocolName.Substring(0, 32);
+            }
+            writer.Write(shortProtocolName);
+            writer.Write((int)document.Length);
+
+            // GetBuffer can be longer than the data, so only document.Length bytes are copied.
+            writer.Write(document.GetBuffer(), 0, (int)document.Length);
+
+            cProtocol.WriteSetup(device, result);
+
+            // Both -1 and 0 mean a new file; WriteFile then assigns the id, so the index list must
+            // be saved again.
+            if (cProtocol.FileId == -1)
+            {
+                cProtocol.FileId = 0;
+            }
+            if (cProtocol.FileId == 0)
+            {
+                listChanged = true;
+            }
+
+            writer.Flush();
+            result.Position = 0;
+            cProtocol.FileId = fileStorage.WriteFile(result, cProtocol.FileId, FileType.Protocol);
+        }
+        public void RemoveCombinedProtocols(IEnumerable<ICombinedProtocol> cProtocols)
+        {
+            // Entries are appended to the existing file 3 content, never replacing it.
+            Stream indexStream = fileStorage.ReadFile(3);
+            indexStream.Seek(0, SeekOrigin.End);
+            BinaryWriter indexWriter = new BinaryWriter(indexStream);
+            foreach (CombinedProtocol cProtocol in cProtocols)
+            {
+                // Protocols without a file or not on the hardware have nothing to delete.
+                if ((cProtocol.FileId == 0) || (!cProtocol.OnHardware))
+                {
+                    continue;
+                }
+                WriteCombinedProtocolEntry(indexWriter, cProtocol);
+            }
+            indexStream.Position = 0;
+            fileStorage.WriteFile(indexStream, 3, FileType.Data);
+        }
+
+        public void CheckFirmwareVersion()
+        {
+            TitanHardware titanHardware = fileStorage as TitanHardware;
+            if (titanHardware == null)
+            {
+                return;
+            }
+            // Protocol sync needs device firmware 1.5.0 or later; storage that is not a
+            // TitanHardware skips the check.
+            if (titanHardware.GetInterface<IVersionInfo>().FirmwareVersion < requiredVersion)
+            {
+                throw new NotSupportedByFirmwareException(requiredVersion);
+            }
+        }
+
+        /// <summary>
+        /// Writes one index record: a 64-byte name, then the file id and the metadata bytes.
+        /// </summary>
+        private static void WriteCombinedProtocolEntry(BinaryWriter writer, CombinedProtocol cProtocol)
+        {
+            WriteProtocolName(writer, cProtocol.ToString());
+            writer.Write(cProtocol.FileId);
+            writer.Write(cProtocol.MetaData);
+        }
+
+        private static MemoryStream CompressXmlDocument(XmlDocument doc)
+        {
+            var testSettingsStream = new MemoryStream();
+            MemoryStream resultStream = new MemoryStream();
+
+            doc.Save(testSettingsStream);
+            testSettingsStream.Position = 0;
+            var compressor = CompressorFactory.GetCompressor(CompressionMethod.Bzip2);
+            compressor.Compress(testSettingsStream, resultStream);
+            resultStream.Position = 0;
+
+            return resultStream;
+        }
+        private static void WriteProtocolName(BinaryWriter writer, string name)
+        {
+            byte[] nameAsBytes = Encoding.Unicode.GetBytes(name);
+            int length = nameAsBytes.Length;
+            if (nameAsBytes.Length >= 64)
+            {
+                writer.Write(nameAsBytes, 0, 64);
+            }
+            else
+            {
+                writer.Write(nameAsBytes);
+                length = 64 - nameAsBytes.Length;
+                writer.Write(new byte[length]);
+            }
+        }
+
+        public IEnumerable<ProtocolEntry> LoadProtocolEntries(int listFileId)
+        {
+            Stream stream = fileStorage.ReadFile(listFileId);
+            BinaryReader reader = new BinaryReader(stream);
+
+            while (stream.Position < stream.Length)
+            {
+                // Index records are 96 bytes, 64 name, 4 id and 28 metadata; a shorter tail is
+                // ignored.
+                if (stream.Length - stream.Position < 96)
+                {
+                    break;
+                }
+                string name = Encoding.Unicode.GetString(reader.ReadBytes(64));
+                int i = name?.IndexOf("\0") ?? -1;
+                if (i != -1)
+                {
+                    name = name.Substring(0, i);
+                }
+                int fileId = reader.ReadInt32();
+                byte[] metaData = reader.ReadBytes(28);
+                yield return new ProtocolEntry(name, fileId, metaData);
+            }
+        }
+    }
+}
