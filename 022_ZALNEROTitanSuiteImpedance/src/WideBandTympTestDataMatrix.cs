@@ -5,7 +5,7 @@ namespace ZALNERO.Titan.Suite.Impedance
     using System.Linq;
     using System.Xml;
     using Common.GeneralSuiteAndModuleInterface;
-    using Common.XmlTools;
+    using ZALNERO.Common.XmlTools;
     using ZALNERO.Titan.Suite.Impedance.Enums;
     using ZALNERO.Titan.Suite.Impedance.WBT;
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
 using System.Xml;
-using Syrora.CommonTools.Xml;
+using ZALNERO.Common.XmlTools;
 using Zalnero.DataConverter.ClonedDependencies.GeneralSuiteAndModulesInterfaces;
 
 namespace Zalnero.DataConverter.Abris

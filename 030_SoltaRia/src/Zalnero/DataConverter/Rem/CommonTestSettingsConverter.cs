@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Syrora.CommonTools.Xml;
+using ZALNERO.Common.XmlTools;
 
 namespace Zalnero.DataConverter.Rem
 {

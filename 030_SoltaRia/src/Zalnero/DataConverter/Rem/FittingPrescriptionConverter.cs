@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
-using Syrora.CommonTools.Xml;
+using ZALNERO.Common.XmlTools;
 
 namespace Zalnero.DataConverter.Rem
 {
