@@ -188,6 +188,14 @@ namespace ZALNERO.Common.XmlTools
         }
 
         /// <summary>
+        /// The node's own text read as T; default(T) when it is empty or not a T.
+        /// </summary>
+        public static T ReadValue<T>(this XmlNode node)
+        {
+            return ReadValue(node, null, default(T));
+        }
+
+        /// <summary>
         /// The text of the element or attribute ("@Name") the path selects, read as T; default(T) when it is
         /// missing or not a T.
         /// </summary>
@@ -222,7 +230,37 @@ namespace ZALNERO.Common.XmlTools
         /// </summary>
         public static void WriteValue<T>(this XmlNode node, string path, T value)
         {
-            string text = ToText(value);
+            WriteText(node, path, ToText(value));
+        }
+
+        /// <summary>
+        /// Writes the number with the format (invariant culture), as WriteValue writes a value.
+        /// </summary>
+        public static void WriteValue<T>(this XmlNode node, string path, T value, string format) where T : IFormattable
+        {
+            WriteText(node, path, value.ToString(format, CultureInfo.InvariantCulture));
+        }
+
+        /// <summary>
+        /// The value as WriteValue writes it, or the text given for null.
+        /// </summary>
+        public static string WriteValue<T>(this T? value, string nullText) where T : struct
+        {
+            return value.HasValue ? ToText(value.Value) : nullText;
+        }
+
+        /// <summary>
+        /// Writes the text into the element the path names (the node itself for an empty path) or into the
+        /// attribute of a last step "@Name".
+        /// </summary>
+        private static void WriteText(XmlNode node, string path, string text)
+        {
+            if (string.IsNullOrEmpty(path))
+            {
+                node.InnerText = text;
+                return;
+            }
+
             int slash = path.LastIndexOf('/');
             string last = path.Substring(slash + 1);
 
@@ -342,7 +380,7 @@ namespace ZALNERO.Common.XmlTools
                 case DateTime date:
                     return XmlConvert.ToString(date, XmlDateTimeSerializationMode.RoundtripKind);
                 case TimeSpan span:
-                    return XmlConvert.ToString(span);
+                    return span.ToString("c", CultureInfo.InvariantCulture);
                 case Enum item:
                     return item.ToString();
                 case IFormattable formattable:
@@ -399,7 +437,7 @@ namespace ZALNERO.Common.XmlTools
                 }
                 else if (type == typeof(TimeSpan))
                 {
-                    value = XmlConvert.ToTimeSpan(text);
+                    value = TimeSpan.TryParse(text, CultureInfo.InvariantCulture, out TimeSpan span) ? span : XmlConvert.ToTimeSpan(text);
                 }
                 else if (type == typeof(Guid))
                 {
@@ -436,6 +474,11 @@ namespace ZALNERO.Common.XmlTools
 
         private static XmlNode SelectNode(XmlNode node, string path)
         {
+            if (string.IsNullOrEmpty(path))
+            {
+                return node;
+            }
+
             return node.SelectSingleNode(XmlPath.Qualify(path), nsManager);
         }
 
