@@ -10,9 +10,10 @@ using System.Xml;
 namespace ZALNERO.Common.XmlTools
 {
     /// <summary>
-    /// Reading and writing of the elements of the suite's XML documents. Documents made here stand in
-    /// the suite's namespace; paths are given with plain element names ("Settings/TypeSettings/*[1]",
-    /// "@Frequency") and find the elements whether they stand in that namespace or in none.
+    /// Reading and writing of the elements of the suite's XML documents. Documents that name a schema stand
+    /// in the suite's namespace, plain ones in none; paths are given with plain element names
+    /// ("Settings/TypeSettings/*[1]", "@Frequency") and find the elements whether they stand in that
+    /// namespace or in none.
     /// </summary>
     public static class XmlHelper
     {
@@ -31,16 +32,19 @@ namespace ZALNERO.Common.XmlTools
         public static XmlNamespaceManager NsManager => nsManager;
 
         /// <summary>
-        /// A new document with an XML declaration and a root element of the given name in the suite's namespace.
+        /// A new document with an XML declaration and a root element of the given name in no namespace.
         /// </summary>
         public static XmlDocument CreateDocument(string rootName)
         {
-            return CreateDocument(rootName, null, null);
+            var document = new XmlDocument();
+            document.AppendChild(document.CreateXmlDeclaration("1.0", "utf-8", null));
+            document.AppendChild(document.CreateElement(rootName));
+            return document;
         }
 
         /// <summary>
-        /// A new document whose root names its schema (xsi:schemaLocation) and carries a Version attribute;
-        /// an empty schema or version is left out.
+        /// A new document whose root stands in the suite's namespace, names its schema (xsi:schemaLocation)
+        /// and carries a Version attribute; an empty schema or version is left out.
         /// </summary>
         public static XmlDocument CreateDocument(string rootName, string schema, string version)
         {
@@ -468,7 +472,12 @@ namespace ZALNERO.Common.XmlTools
             }
             catch (FormatException)
             {
-                return double.Parse(text, NumberStyles.Float, CultureInfo.InvariantCulture);
+                if (double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out double number))
+                {
+                    return number;
+                }
+
+                return double.Parse(text, NumberStyles.Float, CultureInfo.CurrentCulture);
             }
         }
 
