@@ -23,7 +23,7 @@ using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
 using ZALNERO.Common.Core.Logging;
 using ZALNERO.Common.Core.Logging.Defines;
 
-using ZALNERO.Common.Core.XmlTools;
+using ZALNERO.Common.XmlTools;
 
 #endregion // Namespaces
 
