@@ -1,0 +1,6 @@
+namespace SELDAVEX.Common.DatabaseInterface
+{
+    public interface IPatient
+    {
+    }
+}

@@ -1,0 +1,3 @@
+namespace SeldavexDiagnostics.Common.SpecificDatabaseInterface.Attributes
+{
+}

@@ -1,0 +1,6 @@
+namespace ZALNERO.Common.AudiogramSuiteAndModuleInterface
+{
+    public enum TestType
+    {
+    }
+}

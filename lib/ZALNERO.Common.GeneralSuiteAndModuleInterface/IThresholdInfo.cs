@@ -1,0 +1,6 @@
+namespace ZALNERO.Common.GeneralSuiteAndModuleInterface
+{
+    public interface IThresholdInfo
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace ZALNERO.Common.ModuleControlInterface
+{
+    public interface IModuleUi
+    {
+    }
+}
