@@ -18,6 +18,7 @@ namespace ZALNERO.Common.IaGraph3D
     {
         private const double MinZoom = 0.3;
         private const double MaxZoom = 5;
+        private const double MinLabelledAxisLength = 30;
 
         private readonly List<Curve3D> curves = new List<Curve3D>();
         private readonly Timer animationTimer;
@@ -432,6 +433,14 @@ namespace ZALNERO.Common.IaGraph3D
 
         private void DrawAxisLabels(Graphics graphics, Brush brush, Projection projection, Axis3D axis, Func<double, Projection.Vector> place, Projection.Vector unitPlace)
         {
+            PointF start = projection.Screen(place(axis.Min));
+            PointF end = projection.Screen(place(axis.Max));
+            double length = Math.Sqrt((end.X - start.X) * (end.X - start.X) + (end.Y - start.Y) * (end.Y - start.Y));
+            if (double.IsNaN(length) || length < MinLabelledAxisLength)
+            {
+                // The axis points at the viewer; its labels would fall on one spot.
+                return;
+            }
             double[] offset = axis.LabelOffset;
             foreach (KeyValuePair<double, string> label in axis.GetLabels())
             {
@@ -441,11 +450,22 @@ namespace ZALNERO.Common.IaGraph3D
                     continue;
                 }
                 PointF point = projection.Screen(new Projection.Vector(cube.X + offset[0], cube.Y + offset[1], cube.Z + offset[2]));
+                if (axis != ZAxis)
+                {
+                    // Floor labels hang below their place, clear of the floor edge.
+                    point.Y += Font.Height / 2f;
+                }
                 DrawCentered(graphics, label.Value, brush, point);
             }
             if (!string.IsNullOrEmpty(axis.UnitText))
             {
-                DrawCentered(graphics, axis.UnitText, brush, projection.Screen(unitPlace));
+                PointF point = projection.Screen(unitPlace);
+                if (axis != ZAxis)
+                {
+                    // A floor axis writes its unit a line below its labels.
+                    point.Y += Font.Height * 1.5f;
+                }
+                DrawCentered(graphics, axis.UnitText, brush, point);
             }
         }
 
