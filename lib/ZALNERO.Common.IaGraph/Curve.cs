@@ -10,7 +10,7 @@ namespace ZALNERO.Common.IaGraph
     /// </summary>
     public abstract class Curve : IDisposable
     {
-        private List<XYPoint> dataList = new List<XYPoint>();
+        private IList<XYPoint> dataList = new List<XYPoint>();
 
         protected Curve()
         {
@@ -24,7 +24,7 @@ namespace ZALNERO.Common.IaGraph
         /// <summary>
         /// The points of the curve, in the values of its coordinate system.
         /// </summary>
-        public List<XYPoint> DataList
+        public IList<XYPoint> DataList
         {
             get { return dataList; }
             set { dataList = value ?? new List<XYPoint>(); }
@@ -57,10 +57,9 @@ namespace ZALNERO.Common.IaGraph
         protected internal abstract void Draw(Graphics graphics, RectangleF plot);
 
         /// <summary>
-        /// The places of a list of points in the plot area, taken from a copy so that points added
-        /// meanwhile by another thread do not disturb the drawing.
+        /// The places of a list of points in the plot area, worked out from a copy of the list.
         /// </summary>
-        protected PointF[] ToScreen(List<XYPoint> points, RectangleF plot)
+        protected PointF[] ToScreen(IList<XYPoint> points, RectangleF plot)
         {
             XYPoint[] copy = Snapshot(points);
             var result = new PointF[copy.Length];
@@ -74,13 +73,15 @@ namespace ZALNERO.Common.IaGraph
         /// <summary>
         /// A copy of a point list.
         /// </summary>
-        protected static XYPoint[] Snapshot(List<XYPoint> points)
+        protected static XYPoint[] Snapshot(IList<XYPoint> points)
         {
             if (points == null)
             {
                 return new XYPoint[0];
             }
-            return points.ToArray();
+            var copy = new XYPoint[points.Count];
+            points.CopyTo(copy, 0);
+            return copy;
         }
     }
 }

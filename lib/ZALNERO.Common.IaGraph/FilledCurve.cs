@@ -12,7 +12,7 @@ namespace ZALNERO.Common.IaGraph
     /// </summary>
     public class FilledCurve : Curve
     {
-        private List<XYPoint> dataList2 = new List<XYPoint>();
+        private IList<XYPoint> dataList2 = new List<XYPoint>();
 
         public FilledCurve()
         {
@@ -24,7 +24,7 @@ namespace ZALNERO.Common.IaGraph
         /// <summary>
         /// The points of the second border of the area.
         /// </summary>
-        public List<XYPoint> DataList2
+        public IList<XYPoint> DataList2
         {
             get { return dataList2; }
             set { dataList2 = value ?? new List<XYPoint>(); }
