@@ -1,3 +1,0 @@
-namespace SELDAVEX.Common.CommonDbTools.HL7Settings
-{
-}

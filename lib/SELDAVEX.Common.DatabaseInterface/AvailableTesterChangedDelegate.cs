@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+namespace SELDAVEX.Common.DatabaseInterface
+{
+    public delegate void AvailableTesterChangedDelegate(IEnumerable<ITester> availableTesters);
+}

@@ -1,0 +1,10 @@
+namespace SELDAVEX.Common.DatabaseInterface
+{
+    /// <summary>
+    /// The person who made a session.
+    /// </summary>
+    public interface IExaminer
+    {
+        string Name { get; }
+    }
+}

@@ -1,0 +1,4 @@
+namespace SELDAVEX.Common.DatabaseInterface
+{
+    public delegate void InitializationDoneEventDelegate();
+}

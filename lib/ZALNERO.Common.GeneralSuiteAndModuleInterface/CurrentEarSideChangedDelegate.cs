@@ -1,0 +1,4 @@
+namespace ZALNERO.Common.GeneralSuiteAndModuleInterface
+{
+    public delegate void CurrentEarSideChangedDelegate(EarSide newEarSide);
+}
