@@ -2,26 +2,15 @@ namespace ZALNERO.Common.GeneralSuiteAndModuleInterface
 {
     /// <summary>
     /// The ear a test, curve or control belongs to. Right, Left and Both keep the numbers of
-    /// Ch2EarSide so the two can be cast into each other; the other names the parts use stand for
-    /// the same values. Both also serves the controls that follow the selected ear.
+    /// Ch2EarSide so the two can be cast into each other. The other names the parts use stand for
+    /// the same numbers; Both also serves the controls that follow the selected ear, and
+    /// Ipsilateral and Contralateral_1 mark the placeholder lines of a latency printout. The
+    /// members are declared in ascending order of their numbers (as unsigned), each number's main
+    /// name placed where Enum.ToString looks first, so ToString gives the main name whatever name a
+    /// value was set under.
     /// </summary>
     public enum EarSide
     {
-        Undefined = -1,
-        Right = 0,
-        Left = 1,
-        Both = 2,
-        None = 3,
-
-        /// <summary>Placeholder sides of the latency graphs printed without data.</summary>
-        Ipsilateral = 4,
-        Contralateral_1 = 5,
-
-        UNDEFINED = Undefined,
-        ES_Undefined = Undefined,
-        EarUndefined = Undefined,
-        NotSet = Undefined,
-
         right = Right,
         RIGHT = Right,
         ES_Right = Right,
@@ -31,7 +20,7 @@ namespace ZALNERO.Common.GeneralSuiteAndModuleInterface
         RightEar = Right,
         RightEarSide = Right,
         OD = Right,
-
+        Right = 0,
         left = Left,
         LEFT = Left,
         L = Left,
@@ -42,7 +31,7 @@ namespace ZALNERO.Common.GeneralSuiteAndModuleInterface
         LeftEar = Left,
         LeftEarSide = Left,
         OS = Left,
-
+        Left = 1,
         BOTH = Both,
         stereo = Both,
         Binaural = Both,
@@ -52,8 +41,16 @@ namespace ZALNERO.Common.GeneralSuiteAndModuleInterface
         Selected = Both,
         SelectedEar = Both,
         Auto = Both,
-
+        Both = 2,
         NONE = None,
+        None = 3,
         NULL = None,
+        Ipsilateral = 4,
+        Contralateral_1 = 5,
+        UNDEFINED = Undefined,
+        ES_Undefined = Undefined,
+        Undefined = -1,
+        EarUndefined = Undefined,
+        NotSet = Undefined,
     }
 }

@@ -1,14 +1,18 @@
 namespace ZALNERO.Common.GeneralSuiteAndModuleInterface
 {
     /// <summary>
-    /// The region a protocol or the suite is set up for. Undefined (also All, Unknown and the
-    /// "not specified" names) means no region; Default (also RoW) is the neutral region.
+    /// The region a protocol or the suite is set up for. Undefined (also All, Unknown and the not-
+    /// specified names) means no region; Default (also RoW) is the neutral region. The members are
+    /// declared in ascending order of their numbers (as unsigned), each number's main name placed
+    /// where Enum.ToString looks first, so ToString gives the main name whatever name a value was
+    /// set under.
     /// </summary>
     public enum RegionCode
     {
-        Undefined = -1,
         Default = 0,
+        RoW = Default,
         UK = 1,
+        USA = US,
         US = 2,
         DK = 3,
         France = 4,
@@ -18,6 +22,7 @@ namespace ZALNERO.Common.GeneralSuiteAndModuleInterface
         AU = 8,
         Europe = 9,
         NorthAmerica = 10,
+        Canada = NorthAmerica,
         Japan = 11,
         Italy = 12,
         Netherlands = 13,
@@ -25,8 +30,8 @@ namespace ZALNERO.Common.GeneralSuiteAndModuleInterface
         China = 15,
         US_Telemedicine = 16,
         HongKong = 17,
-
         All = Undefined,
+        Undefined = -1,
         Unknown = Undefined,
         UNKNOWN = Undefined,
         None = Undefined,
@@ -34,11 +39,5 @@ namespace ZALNERO.Common.GeneralSuiteAndModuleInterface
         NotSpecified = Undefined,
         NOT_SPECIFIED = Undefined,
         NotAvailable = Undefined,
-
-        RoW = Default,
-
-        USA = US,
-
-        Canada = NorthAmerica,
     }
 }

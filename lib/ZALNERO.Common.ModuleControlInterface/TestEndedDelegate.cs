@@ -1,0 +1,4 @@
+namespace ZALNERO.Common.ModuleControlInterface
+{
+    public delegate void TestEndedDelegate(StopReason reason);
+}
