@@ -318,7 +318,7 @@ namespace ZALNERO.Common.IaGraph
 
         private Marker MovableMarkerAt(Point location)
         {
-            foreach (Marker marker in SnapshotMarkers().Reverse())
+            foreach (Marker marker in Enumerable.Reverse(SnapshotMarkers()))
             {
                 if (marker.Hidden || (!marker.MovableX && !marker.MovableY) || marker.CoordinateSystem == null)
                 {
