@@ -1,3 +1,0 @@
-namespace SeldavexDiagnostics.Common.DatabaseInterface
-{
-}
