@@ -11,7 +11,7 @@ using ZALNERO.Common.GeneralSuiteAndModuleInterface;
 using ZALNERO.Common.IaGraph;
 using ZALNERO.Common.PrintWizard;
 using ZALNERO.Common.UI;
-using ZALNERO.Common.UI.Colors;
+using static ZALNERO.Common.UI.Colors;
 using ZALNERO.Common.XmlTools;
 using ZALNERO.IMP.ImpTestUIPrint.UI;
 using ZALNERO.Titan.Suite.Impedance.Enums;

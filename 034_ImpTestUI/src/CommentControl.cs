@@ -19,7 +19,7 @@ using ZALNERO.Common.GeneralSuiteAndModuleInterface;
 
 namespace ImpTestUI
 {
-    public class CommentControl : ZALNERO.Common.UI.TitanUserControl, IDockingControl, ISessionObserver, ControlTransferInterface
+    public class CommentControl : TitanUserControl, IDockingControl, ISessionObserver, ControlTransferInterface
     {
         private System.ComponentModel.IContainer components;
         private ZALNERO.Common.UI.GroupBox groupBox1;

@@ -18,6 +18,8 @@ using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
 using Panel = ZALNERO.Common.UI.Panel;
+using Button = System.Windows.Forms.Button;
+using ToolTip = System.Windows.Forms.ToolTip;
 
 namespace ImpTestUI.ReflexMatrixControl
 {

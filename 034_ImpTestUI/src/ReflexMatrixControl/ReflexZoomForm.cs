@@ -11,6 +11,8 @@ using ZALNERO.Titan.Suite.Impedance.Enums;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
 using ImpCommon;
 using Resources = ImpCommon.Properties.Resources;
+using Label = System.Windows.Forms.Label;
+using TableLayoutPanel = System.Windows.Forms.TableLayoutPanel;
 
 namespace ImpTestUI.ReflexMatrixControl
 {

@@ -16,7 +16,7 @@ namespace ZALNERO.SuiteCommon.SuiteUi.PasswordProtection
 
         public void ShowPasswordDialog()
         {
-            var dlg = new ChangePasswordDialog(Password);
+            var dlg = new PasswordSettingsDialog(Password);
             if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 Password = dlg.Password;
@@ -25,7 +25,7 @@ namespace ZALNERO.SuiteCommon.SuiteUi.PasswordProtection
 
         public void ShowUnlockDialog()
         {
-            var dlg = new PasswordProtectionUnlockDialog();
+            var dlg = new PasswordForm();
             if (dlg.ShowDialog() != System.Windows.Forms.DialogResult.OK)
                 return;
             Locked = dlg.Password != Password;

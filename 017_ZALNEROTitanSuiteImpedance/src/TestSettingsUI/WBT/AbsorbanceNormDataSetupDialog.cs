@@ -5,6 +5,7 @@ using System.IO;
 using System.Windows.Forms;
 using System.Xml;
 using ZALNERO.Common.UI;
+using ToolTip = System.Windows.Forms.ToolTip;
 using ZALNERO.Common.XmlTools;
 using ZALNERO.SuiteCommon.SuiteResources;
 using ZALNERO.Titan.Suite.Impedance.ImpCommon;

@@ -38,6 +38,7 @@ using TabPage = ZALNERO.Common.UI.TabPage;
 using CheckBox = ZALNERO.Common.UI.CheckBox;
 using ComboBox = ZALNERO.Common.UI.ComboBox;
 using Button = ZALNERO.Common.UI.Button;
+using TableLayoutPanel = System.Windows.Forms.TableLayoutPanel;
 using SetupScrollBar = ZALNERO.Common.UI.SetupScrollBar;
 using UserControl = System.Windows.Forms.UserControl;
 namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI.WBT;
