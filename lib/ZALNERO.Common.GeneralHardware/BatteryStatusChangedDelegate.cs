@@ -1,0 +1,10 @@
+using ZALNERO.Common.GeneralHardware.Auxiliary;
+using ZALNERO.Common.StandardCommunication;
+
+namespace ZALNERO.Common.GeneralHardware
+{
+    /// <summary>
+    /// Tells the new battery state.
+    /// </summary>
+    public delegate void BatteryStatusChangedDelegate(BatteryStatus batteryStatus);
+}

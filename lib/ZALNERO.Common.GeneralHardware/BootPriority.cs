@@ -1,0 +1,12 @@
+using ZALNERO.Common.GeneralHardware.Auxiliary;
+using ZALNERO.Common.StandardCommunication;
+
+namespace ZALNERO.Common.GeneralHardware
+{
+    /// <summary>
+    /// The order in which actions registered for a booted DSP run.
+    /// </summary>
+    public enum BootPriority
+    {
+    }
+}

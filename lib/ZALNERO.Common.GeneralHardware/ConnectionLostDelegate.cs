@@ -1,0 +1,10 @@
+using ZALNERO.Common.GeneralHardware.Auxiliary;
+using ZALNERO.Common.StandardCommunication;
+
+namespace ZALNERO.Common.GeneralHardware
+{
+    /// <summary>
+    /// Tells that the connection to the device is lost.
+    /// </summary>
+    public delegate void ConnectionLostDelegate();
+}

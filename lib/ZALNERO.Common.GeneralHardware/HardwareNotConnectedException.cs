@@ -1,0 +1,21 @@
+using System;
+using ZALNERO.Common.GeneralHardware.Auxiliary;
+using ZALNERO.Common.StandardCommunication;
+
+namespace ZALNERO.Common.GeneralHardware
+{
+    /// <summary>
+    /// Thrown when a device is used that is not connected.
+    /// </summary>
+    [Serializable]
+    public class HardwareNotConnectedException : GeneralHardwareException
+    {
+        /// <summary>
+        /// Creates the exception.
+        /// </summary>
+        public HardwareNotConnectedException()
+            : base("The hardware is not connected.")
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using ZALNERO.Common.License.Enumerators;
+
+namespace ZALNERO.Common.License
+{
+    /// <summary>
+    /// The list of licences an instrument knows.
+    /// </summary>
+    public interface ILicenseList
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZALNERO.Common.StandardCommunication.Bluetooth
+{
+    /// <summary>
+    /// Tells that a search for instruments has ended.
+    /// </summary>
+    public delegate void DiscoverDoneDelegate();
+}

@@ -1,0 +1,35 @@
+// Stand-in for Franson BlueTools (Bluetooth stack), which no package registry here serves: a system without a usable Bluetooth radio.
+using System;
+
+namespace Franson.BlueTools
+{
+    /// <summary>
+    /// The Bluetooth stack: its networks (one per radio). This system has no Bluetooth radio the
+    /// stack can use, so the manager holds no network.
+    /// </summary>
+    public class Manager : IDisposable
+    {
+        private static Manager instance;
+
+        private Manager()
+        {
+            Networks = new Network[0];
+        }
+
+        /// <summary>Gets the stack's manager.</summary>
+        public static Manager GetManager()
+        {
+            return instance ?? (instance = new Manager());
+        }
+
+        /// <summary>Gets the networks (radios) of the stack.</summary>
+        public Network[] Networks { get; private set; }
+
+        /// <summary>Releases the stack.</summary>
+        public void Dispose()
+        {
+            Networks = new Network[0];
+            instance = null;
+        }
+    }
+}
