@@ -1,6 +1,4 @@
 using System;
-using ZALNERO.Common.GeneralHardware.Auxiliary;
-using ZALNERO.Common.StandardCommunication;
 
 namespace ZALNERO.Common.GeneralHardware
 {

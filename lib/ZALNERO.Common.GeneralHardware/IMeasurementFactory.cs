@@ -1,6 +1,3 @@
-using ZALNERO.Common.GeneralHardware.Auxiliary;
-using ZALNERO.Common.StandardCommunication;
-
 namespace ZALNERO.Common.GeneralHardware
 {
     /// <summary>

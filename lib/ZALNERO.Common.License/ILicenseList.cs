@@ -1,5 +1,3 @@
-using ZALNERO.Common.License.Enumerators;
-
 namespace ZALNERO.Common.License
 {
     /// <summary>

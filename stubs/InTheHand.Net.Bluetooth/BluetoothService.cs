@@ -1,7 +1,5 @@
 // Stand-in for InTheHand 32feet.NET (Bluetooth sockets), which no package registry here serves: a system without a Bluetooth radio.
 using System;
-using InTheHand.Net;
-using InTheHand.Net.Sockets;
 
 namespace InTheHand.Net.Bluetooth
 {

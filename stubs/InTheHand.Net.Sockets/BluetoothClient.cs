@@ -2,8 +2,6 @@
 using System;
 using System.IO;
 using System.Net.Sockets;
-using InTheHand.Net;
-using InTheHand.Net.Bluetooth;
 
 namespace InTheHand.Net.Sockets
 {

@@ -1,7 +1,6 @@
 // Stand-in for InTheHand 32feet.NET (Bluetooth sockets), which no package registry here serves: a system without a Bluetooth radio.
 using System;
 using System.Net.Sockets;
-using InTheHand.Net;
 using InTheHand.Net.Bluetooth;
 
 namespace InTheHand.Net.Sockets

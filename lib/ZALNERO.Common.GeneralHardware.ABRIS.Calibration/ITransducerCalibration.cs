@@ -1,0 +1,18 @@
+namespace ZALNERO.Common.GeneralHardware.ABRIS.Calibration
+{
+    /// <summary>
+    /// The transducer calibration of an instrument.
+    /// </summary>
+    public interface ITransducerCalibration : IMeasurement
+    {
+        OutputTransducer Output { get; set; }
+
+        SignalType Signal { get; set; }
+
+        int Frequency { get; set; }
+
+        double CalibrationLevel { get; set; }
+
+        double CalibrationValue { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZALNERO.Common.GeneralHardware.Auxiliary.Calibration
+{
+    /// <summary>
+    /// The stimulus signals of the click monitor.
+    /// </summary>
+    public enum SignalType
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZALNERO.Common.GeneralHardware.Auxiliary
+{
+    /// <summary>
+    /// The errors the DSP reports.
+    /// </summary>
+    public enum DspErrorInfo
+    {
+    }
+}

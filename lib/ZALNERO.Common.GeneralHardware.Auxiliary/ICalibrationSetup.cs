@@ -1,0 +1,45 @@
+using System.Xml.Linq;
+using ZALNERO.Common.GeneralHardware.ABRIS.Calibration;
+using ZALNERO.Common.GeneralHardware.Common;
+using ZALNERO.Common.GeneralHardware.Common.Calibration;
+using ZALNERO.Common.GeneralHardware.Common.RecordingParameters;
+using ZALNERO.Common.GeneralHardware.Impedance.Calibration;
+
+namespace ZALNERO.Common.GeneralHardware.Auxiliary
+{
+    /// <summary>
+    /// The calibration setup of an instrument.
+    /// </summary>
+    public interface ICalibrationSetup
+    {
+        void Load();
+
+        void BootedWithCalibrationFirmware();
+
+        void BootedWithImpFirmware();
+
+        event ProbeShoulderBoxStatusChangedDelegate ProbeShoulderBoxStatusChanged;
+
+        IImpedanceSetup ImpedanceSetup { get; }
+
+        IAbrisSetup AbrisSetup { get; }
+
+        ZALNERO.Common.GeneralHardware.OAE.Calibration.IDpoaeSetup DpoaeSetup { get; }
+
+        TransducerType this[OutputTransducer output] { get; set; }
+
+        void Apply();
+
+        bool ProbeStatusOn { get; }
+
+        bool ShoulderBoxStatusOn { get; }
+
+        void Reload();
+
+        ShoulderBoxStatus ShoulderBoxStatus { get; }
+
+        CableType CableType { get; }
+
+        ShortExtensionCableStatus ShortExtensionCableStatus { get; }
+    }
+}

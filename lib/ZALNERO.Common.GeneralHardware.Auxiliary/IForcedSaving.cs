@@ -1,0 +1,20 @@
+using System;
+
+namespace ZALNERO.Common.GeneralHardware.Auxiliary
+{
+    /// <summary>
+    /// The forced saving of an instrument.
+    /// </summary>
+    public interface IForcedSaving
+    {
+        object this[string name] { get; set; }
+
+        void Load();
+
+        void Save();
+
+        DateTime DateTime { get; set; }
+
+        bool ForceSavings { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+namespace ZALNERO.Common.GeneralHardware.Auxiliary
+{
+    /// <summary>
+    /// The led control of an instrument.
+    /// </summary>
+    public interface ILedControl
+    {
+        ILedGroup this[int index] { get; }
+
+        void SetSingleColoredDiode(int index, LedState value, int colorCode);
+
+        short Intensity { get; set; }
+
+        void Clear();
+    }
+}

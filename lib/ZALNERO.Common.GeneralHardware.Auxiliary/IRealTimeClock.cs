@@ -1,0 +1,20 @@
+using System;
+
+namespace ZALNERO.Common.GeneralHardware.Auxiliary
+{
+    /// <summary>
+    /// The real time clock of an instrument.
+    /// </summary>
+    public interface IRealTimeClock
+    {
+        object this[string name] { get; set; }
+
+        void Load();
+
+        void Save();
+
+        DateTime DateTime { get; set; }
+
+        bool ForceSavings { get; set; }
+    }
+}

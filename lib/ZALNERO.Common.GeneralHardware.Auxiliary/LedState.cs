@@ -1,0 +1,9 @@
+namespace ZALNERO.Common.GeneralHardware.Auxiliary
+{
+    /// <summary>
+    /// The state of a light.
+    /// </summary>
+    public enum LedState
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZALNERO.Common.GeneralHardware.Common
+{
+    /// <summary>
+    /// The cables that can be connected.
+    /// </summary>
+    public enum CableType
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZALNERO.Common.GeneralHardware.Common
+{
+    /// <summary>
+    /// The curves of a wideband calibration.
+    /// </summary>
+    public enum CurveType
+    {
+    }
+}

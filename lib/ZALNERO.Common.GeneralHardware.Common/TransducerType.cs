@@ -1,0 +1,9 @@
+namespace ZALNERO.Common.GeneralHardware.Common
+{
+    /// <summary>
+    /// The transducers an instrument can drive.
+    /// </summary>
+    public enum TransducerType
+    {
+    }
+}

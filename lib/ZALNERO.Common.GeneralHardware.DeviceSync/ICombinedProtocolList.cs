@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+
+namespace ZALNERO.Common.GeneralHardware.DeviceSync
+{
+    /// <summary>
+    /// The combined protocol list of an instrument.
+    /// </summary>
+    public interface ICombinedProtocolList
+    {
+        int Count { get; }
+
+        void Load();
+
+        bool Contains(string name);
+
+        ICombinedProtocol NewCombinedProtocol(string name);
+
+        void RemoveCombinedProtocol(int index);
+
+        void Swap(int combinedProtocol1Index, int combinedProtocol2Index);
+
+        ICombinedProtocol this[int index] { get; }
+
+        void Save();
+
+        IEnumerable<ICombinedProtocol> Protocols { get; }
+    }
+}

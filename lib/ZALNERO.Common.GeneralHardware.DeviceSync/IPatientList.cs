@@ -1,0 +1,27 @@
+using System;
+using System.Collections.Generic;
+
+namespace ZALNERO.Common.GeneralHardware.DeviceSync
+{
+    /// <summary>
+    /// The patient list of an instrument.
+    /// </summary>
+    public interface IPatientList
+    {
+        void Load();
+
+        IPatient NewPatient(Guid guid, string firstName, string lastName, string address, string zip, DateTime birthDate, string phone, string id, bool? isFemale);
+
+        void RemovePatient(IPatient patient);
+
+        void Swap(int patient1Index, int patient2Index);
+
+        IPatient this[int index] { get; }
+
+        void Save();
+
+        bool ListChanged { get; set; }
+
+        IEnumerable<IPatient> Clients { get; }
+    }
+}

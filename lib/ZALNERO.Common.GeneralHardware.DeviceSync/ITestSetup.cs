@@ -1,0 +1,14 @@
+namespace ZALNERO.Common.GeneralHardware.DeviceSync
+{
+    /// <summary>
+    /// The test setup of an instrument.
+    /// </summary>
+    public interface ITestSetup
+    {
+        int MeasurementsCount { get; }
+
+        int Id { get; }
+
+        void SetHardwareMeasurements(params IMeasurement[] measurements);
+    }
+}

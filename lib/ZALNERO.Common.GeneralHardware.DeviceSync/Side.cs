@@ -1,0 +1,9 @@
+namespace ZALNERO.Common.GeneralHardware.DeviceSync
+{
+    /// <summary>
+    /// The sides a session holds data for.
+    /// </summary>
+    public enum Side
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZALNERO.Common.GeneralHardware.Impedance.Calibration
+{
+    /// <summary>
+    /// The outcome of a calibration.
+    /// </summary>
+    public enum CalibrationResult
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZALNERO.Common.GeneralHardware.Impedance.Calibration
+{
+    /// <summary>
+    /// The calibration couplers.
+    /// </summary>
+    public enum Coupler
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZALNERO.Common.GeneralHardware.Impedance.Calibration
+{
+    /// <summary>
+    /// The outputs of impedance tests.
+    /// </summary>
+    public enum OutputTransducer
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZALNERO.Common.GeneralHardware.Impedance.Calibration
+{
+    /// <summary>
+    /// Tells that the probe microphone gain is out of range.
+    /// </summary>
+    public delegate void ProbeMichrophoneGainOutOfRangeDelegate(ErrorRange errorRange, double limit);
+}

@@ -1,0 +1,7 @@
+namespace ZALNERO.Common.GeneralHardware.Impedance.Calibration
+{
+    /// <summary>
+    /// Delivers the probe microphone gain.
+    /// </summary>
+    public delegate void ProbeMichrophoneResultDelegate(double gain);
+}

@@ -1,0 +1,9 @@
+namespace ZALNERO.Common.GeneralHardware.Impedance.WBT
+{
+    /// <summary>
+    /// The octave bands of wideband data.
+    /// </summary>
+    public enum OctaveResolution
+    {
+    }
+}

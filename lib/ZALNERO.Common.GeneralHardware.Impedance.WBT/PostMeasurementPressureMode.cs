@@ -1,0 +1,9 @@
+namespace ZALNERO.Common.GeneralHardware.Impedance.WBT
+{
+    /// <summary>
+    /// What the pressure does after a measurement.
+    /// </summary>
+    public enum PostMeasurementPressureMode
+    {
+    }
+}

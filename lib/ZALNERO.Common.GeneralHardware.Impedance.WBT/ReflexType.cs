@@ -1,0 +1,9 @@
+namespace ZALNERO.Common.GeneralHardware.Impedance.WBT
+{
+    /// <summary>
+    /// The kinds of wideband reflex test.
+    /// </summary>
+    public enum ReflexType
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZALNERO.Common.GeneralHardware.Impedance.WBT
+{
+    /// <summary>
+    /// How a wideband test starts and stops.
+    /// </summary>
+    public enum StartStopMode
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZALNERO.Common.GeneralHardware.Impedance.WBT
+{
+    /// <summary>
+    /// What a wideband view shows.
+    /// </summary>
+    public enum WbtViewingOption
+    {
+    }
+}

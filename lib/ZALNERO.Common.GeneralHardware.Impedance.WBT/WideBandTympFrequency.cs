@@ -1,0 +1,9 @@
+namespace ZALNERO.Common.GeneralHardware.Impedance.WBT
+{
+    /// <summary>
+    /// The frequencies wideband tympanometry is shown at.
+    /// </summary>
+    public enum WideBandTympFrequency
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZALNERO.Common.GeneralHardware.Impedance
+{
+    /// <summary>
+    /// How the probe tone frequency is swept.
+    /// </summary>
+    public enum SweepType
+    {
+    }
+}

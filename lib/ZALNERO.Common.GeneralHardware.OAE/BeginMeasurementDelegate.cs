@@ -1,0 +1,7 @@
+namespace ZALNERO.Common.GeneralHardware.OAE
+{
+    /// <summary>
+    /// Tells that a measurement starts.
+    /// </summary>
+    public delegate void BeginMeasurementDelegate(int errorCode);
+}

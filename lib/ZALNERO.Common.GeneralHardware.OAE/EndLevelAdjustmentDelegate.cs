@@ -1,0 +1,7 @@
+namespace ZALNERO.Common.GeneralHardware.OAE
+{
+    /// <summary>
+    /// Tells that level adjustment ended.
+    /// </summary>
+    public delegate void EndLevelAdjustmentDelegate(bool succeeded);
+}

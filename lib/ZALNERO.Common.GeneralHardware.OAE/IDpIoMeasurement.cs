@@ -1,0 +1,104 @@
+namespace ZALNERO.Common.GeneralHardware.OAE
+{
+    /// <summary>
+    /// The dp io measurement of an instrument.
+    /// </summary>
+    public interface IDpIoMeasurement : IMeasurement
+    {
+        bool AutoStart { get; set; }
+
+        bool ForcedStart { get; set; }
+
+        bool EnablePassRefer { get; set; }
+
+        bool Calibrating { get; }
+
+        bool AutomaticGainControl { get; set; }
+
+        int F2 { get; set; }
+
+        double F2F1Ratio { get; set; }
+
+        bool HasRun { get; }
+
+        int L1 { get; set; }
+
+        void AddMeasurePoint(ZALNERO.Common.GeneralHardware.OAE.DPGramPoint newPoint);
+
+        int L1L2Relation { get; set; }
+
+        int RejectionLevel { get; set; }
+
+        int MinimumLevel { set; }
+
+        int MaxTestPointTime { set; }
+
+        int MaxTestTime { set; }
+
+        int MinNumberOfPassedTestPoints { set; }
+
+        double TargetPressure { get; set; }
+
+        bool RejectionLevelOff { set; }
+
+        float ReliabilityToHardware { get; set; }
+
+        bool RunDescending { set; }
+
+        bool RunInLoops { set; }
+
+        StabilityStopCriteria StabilityStopCriteria { set; }
+
+        StopCondition StopCondition { set; }
+
+        int Tolerance { set; }
+
+        bool UsePeakPressure { get; set; }
+
+        bool UseSimpleView { get; set; }
+
+        bool UseDualView { get; set; }
+
+        event ProbeStatusChangedDelegate ProbeStatusChanged;
+
+        event NoiseLevelDelegate NoiseLevelChanged;
+
+        event BeginLevelAdjustmentDelegate BeginLevelAdjustment;
+
+        event BeginMeasurementDelegate BeginMeasurement;
+
+        event DataReadyDelegate DataReady;
+
+        event EndLevelAdjustmentDelegate EndLevelAdjustment;
+
+        event OnEndTestDelegate EndTest;
+
+        event LevelExceededDelegate LevelExceeded;
+
+        event UpdateTimeDelegate UpdateTime;
+
+        void ClearMeasurement();
+
+        void GotoNextMeasurepoint();
+
+        void ResetLevelExceeded();
+
+        void ShutDownMeasurement();
+
+        void DisengageTimer();
+
+        void ContinueMeasurement();
+
+        void DeleteMeasurePoints();
+
+        void PauseMeasurement();
+
+        void SkipPoint();
+
+        bool SaveRawDataToFile { get; set; }
+
+        bool SimulationPass { get; set; }
+
+        bool DisableMicrophoneCompensation { get; set; }
+    }
+}

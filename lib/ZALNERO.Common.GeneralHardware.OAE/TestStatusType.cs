@@ -1,0 +1,9 @@
+namespace ZALNERO.Common.GeneralHardware.OAE
+{
+    /// <summary>
+    /// The states of a DP test.
+    /// </summary>
+    public enum TestStatusType
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZALNERO.Common.GeneralHardware.TEOAE
+{
+    /// <summary>
+    /// The bulk data of a TEOAE test.
+    /// </summary>
+    public class BulkData
+    {
+    }
+}

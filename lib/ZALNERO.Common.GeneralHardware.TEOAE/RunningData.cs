@@ -1,0 +1,9 @@
+namespace ZALNERO.Common.GeneralHardware.TEOAE
+{
+    /// <summary>
+    /// The data of a running TEOAE test.
+    /// </summary>
+    public class RunningData
+    {
+    }
+}

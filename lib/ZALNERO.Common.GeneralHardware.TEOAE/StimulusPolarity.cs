@@ -1,0 +1,9 @@
+namespace ZALNERO.Common.GeneralHardware.TEOAE
+{
+    /// <summary>
+    /// The polarity of TEOAE clicks.
+    /// </summary>
+    public enum StimulusPolarity
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZALNERO.Common.GeneralHardware.TEOAE
+{
+    /// <summary>
+    /// How TEOAE data is shown.
+    /// </summary>
+    public enum ViewMode
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZALNERO.Common.GeneralHardware
+{
+    /// <summary>
+    /// The ears a test is done on.
+    /// </summary>
+    public enum Ear
+    {
+    }
+}
