@@ -1,6 +1,10 @@
 namespace SELDAVEX.Common.DatabaseInterface
 {
+    /// <summary>
+    /// A session of the Noah client: the actions stored in it.
+    /// </summary>
     public interface INoahXSession
     {
+        INoahXActions Actions { get; }
     }
 }

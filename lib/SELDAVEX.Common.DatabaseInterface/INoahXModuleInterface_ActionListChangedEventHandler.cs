@@ -1,0 +1,4 @@
+namespace SELDAVEX.Common.DatabaseInterface
+{
+    public delegate void INoahXModuleInterface_ActionListChangedEventHandler(int SessionIndex, int ActionIndex);
+}
