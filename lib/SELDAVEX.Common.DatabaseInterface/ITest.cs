@@ -7,7 +7,8 @@ namespace SELDAVEX.Common.DatabaseInterface
     {
         string Name { get; set; }
 
-        EarSideId EarSideId { get; set; }
+        /// <summary>The ears the test has data for, numbered as EarSideId: 1 none, 2 left, 3 right, 4 both.</summary>
+        int EarSideId { get; set; }
 
         byte[] Data { get; set; }
 
