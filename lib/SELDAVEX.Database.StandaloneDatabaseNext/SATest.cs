@@ -11,7 +11,7 @@ namespace SELDAVEX.Database.StandaloneDatabaseNext
     {
         public string Name { get; set; }
 
-        public EarSideId EarSideId { get; set; }
+        public int EarSideId { get; set; }
 
         public byte[] Data { get; set; }
 
@@ -21,7 +21,7 @@ namespace SELDAVEX.Database.StandaloneDatabaseNext
         {
             var test = new XElement("Test",
                 new XAttribute("Name", Name ?? string.Empty),
-                new XAttribute("EarSideId", ((int)EarSideId).ToString()));
+                new XAttribute("EarSideId", EarSideId.ToString()));
             if (Data != null)
             {
                 test.Add(new XElement("Data", Convert.ToBase64String(Data)));
@@ -41,7 +41,7 @@ namespace SELDAVEX.Database.StandaloneDatabaseNext
             return new SATest
             {
                 Name = (string)element.Attribute("Name"),
-                EarSideId = (EarSideId)int.Parse((string)element.Attribute("EarSideId") ?? "0"),
+                EarSideId = int.Parse((string)element.Attribute("EarSideId") ?? "0"),
                 Data = data == null ? null : Convert.FromBase64String(data),
                 Settings = (string)element.Element("Settings"),
             };
