@@ -81,7 +81,15 @@ namespace SELDAVEX.Database.StandaloneDatabaseNext
             client.LastName = textBoxLastName.Text.Trim();
             client.SocialSecurityNumber = textBoxId.Text.Trim();
             client.BirthDate = dateTimePickerBirthDate.Value.Date;
-            client.Save();
+            try
+            {
+                client.Save();
+            }
+            catch (DatabasePermissionException exception)
+            {
+                MessageBox.Show(this, exception.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
 
             textBoxFirstName.Text = textBoxLastName.Text = textBoxId.Text = textBoxSearch.Text = string.Empty;
             FillList();

@@ -63,7 +63,7 @@ namespace SELDAVEX.Database.StandaloneDatabaseNext
         /// <summary>The folder the database is kept in.</summary>
         public string DatabasePath { get; }
 
-        public DatabaseType DatabaseType => DatabaseType.StandAlone;
+        public virtual DatabaseType DatabaseType => DatabaseType.StandAlone;
 
         public bool IsConnected { get; private set; }
 
@@ -200,6 +200,7 @@ namespace SELDAVEX.Database.StandaloneDatabaseNext
         /// <summary>Writes the client's file, adding the client to the database when new.</summary>
         internal void Store(SAPatient patient)
         {
+            CheckWriteAllowed();
             lock (storeLock)
             {
                 if (patient.UniqueId == Guid.Empty)
@@ -222,6 +223,11 @@ namespace SELDAVEX.Database.StandaloneDatabaseNext
                     clients.Add(patient);
                 }
             }
+        }
+
+        /// <summary>Throws when the database may not be written to; the standalone database always may.</summary>
+        protected virtual void CheckWriteAllowed()
+        {
         }
 
         private int IndexOf(SAPatient patient)
