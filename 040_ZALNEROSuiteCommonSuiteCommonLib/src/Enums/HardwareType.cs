@@ -20,6 +20,10 @@ namespace ZALNERO.SuiteCommon.SuiteCommonLibrary.Enums
         /// <summary>
         /// The new usb driver.
         /// </summary>
-        Usb
+        Usb,
+        NoHardware = None,
+        LegacyOnly = Legacy,
+        USBOnly = Usb,
+        Simulation = 4
     }
 }

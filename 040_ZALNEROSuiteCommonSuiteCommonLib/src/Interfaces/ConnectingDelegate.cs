@@ -13,6 +13,15 @@ namespace ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces
         Connected,
         ConnectedSync,
         ConnectedHybrid,
+        NotConnected = Disconnected,
+        StartingUp = Connecting,
+        Sync = ConnectedSync,
+        Hybrid = ConnectedHybrid,
+        LegacyUsbConnected = 6,
+        ResearchModeLicensed = 7,
+        ResearchModeNotLicensed = 8,
+        Error = 9,
+        Failed = 10,
     }
     
     /// <summary>

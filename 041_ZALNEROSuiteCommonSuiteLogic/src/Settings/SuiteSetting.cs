@@ -304,7 +304,7 @@ namespace ZALNERO.SuiteCommon.SuiteLogic.Settings
             {
                 // This resolves to the static Equals(object, object), so two nulls, the same
                 // instance or an instance equal by its own Equals counts as no change.
-                if (PrintToFileSettings.Equals(printToFileSettings, value))
+                if (Equals(printToFileSettings, value))
                 {
                     return;
                 }

@@ -15,7 +15,7 @@ namespace ZALNERO.SuiteCommon.SuiteLogic.Tester
         #region variables
 
         private ITester selectedTester;
-        private readonly SuiteLogic suiteLogic;
+        private readonly MainLogic suiteLogic;
         private readonly List<ITester> availebelTesters;
         private string lastTesterString;
 
@@ -23,7 +23,7 @@ namespace ZALNERO.SuiteCommon.SuiteLogic.Tester
 
         #region constructer
 
-        public TesterManager(SuiteLogic suiteLogic)
+        public TesterManager(MainLogic suiteLogic)
         {
             availebelTesters = new List<ITester>();
             this.suiteLogic = suiteLogic;
