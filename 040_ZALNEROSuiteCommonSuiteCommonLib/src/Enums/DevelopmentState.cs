@@ -8,6 +8,8 @@ namespace ZALNERO.SuiteCommon.SuiteCommonLibrary.Enums
         Alpha,
         Beta,
         ReleaseCandidate,
-        Release
+        Release,
+        Rc = ReleaseCandidate,
+        Production = Release
     };
 }

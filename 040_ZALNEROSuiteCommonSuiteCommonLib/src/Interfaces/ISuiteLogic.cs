@@ -10,7 +10,7 @@ namespace ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces
     /// <summary>
     /// Which information view ShowView opens.
     /// </summary>
-    public enum InfoType { About, Instructions };
+    public enum InfoType { About, Instructions, ABOUT = About, Documents = Instructions, UserGuide = Instructions, ConfigFile = Instructions };
 
     public delegate string StringQuestionDelegate();
     /// <summary>

@@ -23,7 +23,10 @@ namespace ZALNERO.SuiteCommon.SuiteLogic.Helpers
     Zip = 16,
     Birthdate = 32,
     Telephone = 64,
-    Id = 128
+    Id = 128,
+    UIDMatches = UniqueId,
+    BirthDate = Birthdate,
+    Phone = Telephone
   }
 
   /// <summary>
