@@ -171,7 +171,7 @@ namespace ZALNERO.Common.UI
             private void OnTick(object sender, EventArgs e)
             {
                 double progress = Math.Min(1.0, (DateTime.Now - started).TotalMilliseconds / duration);
-                opacity = 1f - (float)Ease(progress);
+                opacity = 1f - (float)Ease(transitionType, progress);
                 Invalidate();
                 if (progress >= 1.0)
                 {
@@ -180,13 +180,13 @@ namespace ZALNERO.Common.UI
                 }
             }
 
-            private double Ease(double progress)
+            /// <summary>
+            /// How far the fade has come (0 to 1) after <paramref name="progress"/> of its time.
+            /// </summary>
+            private static double Ease(TransitionType type, double progress)
             {
-                switch (transitionType)
-                {
-                    default:
-                        return (1 - Math.Cos(progress * Math.PI)) / 2;
-                }
+                // EaseInEaseOut: slow at both ends, fastest in the middle.
+                return (1 - Math.Cos(progress * Math.PI)) / 2;
             }
 
             protected override void OnPaint(PaintEventArgs e)

@@ -1,10 +1,12 @@
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Windows.Forms;
 
 namespace ZALNERO.Common.UI
 {
     /// <summary>
-    /// Paints the vertical background gradient that the suite's forms and panels share.
+    /// Paints the vertical background gradient that the suite's forms and panels share, and the
+    /// parent's background behind controls that do not fill their whole area.
     /// </summary>
     internal static class GradientPainter
     {
@@ -29,6 +31,35 @@ namespace ZALNERO.Common.UI
             {
                 g.FillRectangle(brush, bounds);
             }
+        }
+
+        /// <summary>
+        /// Paints what the parents of <paramref name="control"/> show behind it (the suite's
+        /// gradient or the first opaque back colour up the chain), so that rounded corners let
+        /// the background through.
+        /// </summary>
+        internal static void PaintParent(Graphics g, Control control)
+        {
+            Point offset = control.Location;
+            for (Control parent = control.Parent; parent != null; parent = parent.Parent)
+            {
+                if (parent is GradientForm || parent is GradientUserControl)
+                {
+                    var parentArea = new Rectangle(-offset.X, -offset.Y, parent.ClientSize.Width, parent.ClientSize.Height);
+                    Paint(g, parentArea, LightColor, DarkColor);
+                    return;
+                }
+
+                if (parent.BackColor.A == 255)
+                {
+                    g.Clear(parent.BackColor);
+                    return;
+                }
+
+                offset.Offset(parent.Location);
+            }
+
+            g.Clear(SystemColors.Control);
         }
     }
 }

@@ -289,11 +289,7 @@ namespace ZALNERO.Common.UI
 
         private void PaintParentColor(Graphics g)
         {
-            Color back = Parent != null ? Parent.BackColor : SystemColors.Control;
-            if (back.A == 255)
-            {
-                g.Clear(back);
-            }
+            GradientPainter.PaintParent(g, this);
         }
     }
 }

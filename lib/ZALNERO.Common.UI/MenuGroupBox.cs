@@ -198,15 +198,7 @@ namespace ZALNERO.Common.UI
         protected override void OnPaintBackground(PaintEventArgs e)
         {
             Graphics g = e.Graphics;
-            Color parentColor = Parent != null ? Parent.BackColor : SystemColors.Control;
-            if (roundedCorners != Corners.None && parentColor.A == 255)
-            {
-                g.Clear(parentColor);
-            }
-            else
-            {
-                base.OnPaintBackground(e);
-            }
+            GradientPainter.PaintParent(g, this);
 
             g.SmoothingMode = SmoothingMode.AntiAlias;
             if (BackColor.A > 0)

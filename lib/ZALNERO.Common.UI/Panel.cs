@@ -57,11 +57,7 @@ namespace ZALNERO.Common.UI
             }
 
             Graphics g = e.Graphics;
-            Color parentColor = Parent != null ? Parent.BackColor : SystemColors.Control;
-            if (parentColor.A == 255)
-            {
-                g.Clear(parentColor);
-            }
+            GradientPainter.PaintParent(g, this);
 
             g.SmoothingMode = SmoothingMode.AntiAlias;
             int inset = dropShadow ? ShadowDepth : 0;
@@ -72,7 +68,10 @@ namespace ZALNERO.Common.UI
                 Shapes.DrawRectangle(g, shadow, roundCorners, cornerRadius, Color.FromArgb(60, 0, 0, 0));
             }
 
-            Shapes.DrawRectangle(g, body, roundCorners, cornerRadius, BackColor.A == 0 ? parentColor : BackColor);
+            if (BackColor.A > 0)
+            {
+                Shapes.DrawRectangle(g, body, roundCorners, cornerRadius, BackColor);
+            }
         }
     }
 }

@@ -80,14 +80,7 @@ namespace ZALNERO.Common.UI
         protected override void OnPaint(PaintEventArgs e)
         {
             Graphics g = e.Graphics;
-            if (Parent != null && Parent.BackColor.A == 255)
-            {
-                g.Clear(Parent.BackColor);
-            }
-            else
-            {
-                base.OnPaintBackground(e);
-            }
+            GradientPainter.PaintParent(g, this);
 
             g.SmoothingMode = SmoothingMode.AntiAlias;
             var bounds = new Rectangle(1, 1, Width - 3, Height - 3);

@@ -115,7 +115,7 @@ namespace ZALNERO.Common.UI
         protected override void OnPaint(PaintEventArgs e)
         {
             Graphics g = e.Graphics;
-            g.Clear(Parent != null && Parent.BackColor.A == 255 ? Parent.BackColor : SystemColors.Control);
+            GradientPainter.PaintParent(g, this);
             g.SmoothingMode = SmoothingMode.AntiAlias;
 
             var bounds = new Rectangle(0, 0, Width - 1, Height - 1);
