@@ -18,6 +18,7 @@ namespace Tests.OtoAccess
     /// The Titan module loaded by the stand-in OtoAccess host, opened for a client, and reached by
     /// the suite program over the proxy's TCP service.
     /// </summary>
+    [Collection("Remoting")]
     public class OtoAccessProxyTests
     {
         private const string SuiteKey = "SOFTWARE\\Evrovex\\Titan Suite\\";

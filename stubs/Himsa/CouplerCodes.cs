@@ -1,0 +1,12 @@
+// Stand-in for HIMSA's Noah IMC module-server library (IMC2 data definitions), which no registry serves:
+// only the members the IMC server wrapper (031) uses, written from its calls.
+namespace Himsa.IMC2.DataDefinitions
+{
+    /// <summary>
+    /// The coupler codes a server supports.
+    /// </summary>
+    [System.Serializable]
+    public class CouplerCodes
+    {
+    }
+}
