@@ -1,6 +1,0 @@
-namespace SELDAVEX.Common.DatabaseInterface
-{
-    public interface IMC2RetParam
-    {
-    }
-}

@@ -1,4 +1,0 @@
-namespace SELDAVEX.Common.DatabaseInterface
-{
-    public delegate void INoahXModuleInterface_ActionListChangedEventHandler(int SessionIndex, int ActionIndex);
-}
