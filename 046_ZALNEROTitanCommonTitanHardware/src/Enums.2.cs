@@ -381,6 +381,45 @@ namespace ZALNERO.Titan.Common.TitanHardware
 		SetComplexDPGramPointSpectrum = 0x8601,
 		/// <summary>Set DPIO point.FOR USER TESTS ONLY></summary>
 		SetComplexDPIOPointSpectrum = 0x8602,
+
+		/// <summary>Boots a DSP program (the same command as BootDsp).</summary>
+		Boot = BootDsp,
+
+		/// <summary>Asks whether a feature is licensed (the same command as IsLicensed).</summary>
+		LicenseGet = IsLicensed,
+
+		/// <summary>Asks whether an enterprise function is licensed (the same command as IsFunctionLicensed).</summary>
+		LicenseGetEnterprise = IsFunctionLicensed,
+
+		/// <summary>Stores a licence key (the same command as SetLicenseKey).</summary>
+		LicenseSet = SetLicenseKey,
+
+		/// <summary>Reads the licence key (the same command as GetLicenseKey).</summary>
+		LicenseReadKey = GetLicenseKey,
+
+		/// <summary>Selects a CPU or DSP memory range for writing (the same command as SetWriteMemoryInit).</summary>
+		ReadCPUorDSPdata = SetWriteMemoryInit,
+
+		/// <summary>Writes the selected memory range (the same command as SetWriteMemoryEnd).</summary>
+		WriteCPUorDSPdataData = SetWriteMemoryEnd,
+
+		/// <summary>Reads a memory block from the DSP (the same command as ReadBulkDataFromDsp).</summary>
+		GetMemoryBlock = ReadBulkDataFromDsp,
+
+		/// <summary>Writes a memory block to the DSP (the same command as WriteBulkToDSP).</summary>
+		SetMemoryBlock = WriteBulkToDSP,
+
+		/// <summary>Sets the diodes (the same command as SetProbeLed).</summary>
+		SetDiods = SetProbeLed,
+
+		/// <summary>Sets the parameters of the booted module.</summary>
+		SetModParameters = 0x0756,
+
+		/// <summary>Measures the DPOAE transducer calibration (the same command as SetDpPuretoneLevelCalibration).</summary>
+		OaEMeasureHardwareTransducerCalibration = SetDpPuretoneLevelCalibration,
+
+		/// <summary>The DPOAE microphone gain the device reports (the MicrophoneGainDpoae event).</summary>
+		OaEHardwareTransducerCalibration = 0x14C5
 	}
 
 	/// <summary>
@@ -685,7 +724,19 @@ namespace ZALNERO.Titan.Common.TitanHardware
 		/// <summary>pressure compensation</summary>
 		Pressure = 1,
 		/// <summary>drift compensation</summary>
-		Drift = 2
+		Drift = 2,
+
+		/// <summary>No compensation (the same as None).</summary>
+		Off = None,
+
+		/// <summary>Pressure compensation (the same as Pressure).</summary>
+		On = Pressure,
+
+		/// <summary>Slow drift compensation (the same as Drift).</summary>
+		Slow = Drift,
+
+		/// <summary>Drift compensation from a first negative sub-reflex (the same as Drift).</summary>
+		FirstSubReflexNegative = Drift
 	}
 
 	/// <summary>
@@ -694,7 +745,10 @@ namespace ZALNERO.Titan.Common.TitanHardware
 	internal enum PumpActiveBetweenReflexes
 	{
 		NoPressureAdjust = 0,
-		PressureAdjust = 4
+		PressureAdjust = 4,
+
+		/// <summary>No pressure adjustment (the same as NoPressureAdjust).</summary>
+		Off = NoPressureAdjust
 	}
 
 	internal enum ReflexTypeEx
@@ -706,7 +760,10 @@ namespace ZALNERO.Titan.Common.TitanHardware
 	internal enum UseIntegrationInReflexDetection
 	{
 		ReflexBox = 0,
-		ReflexArea = 2
+		ReflexArea = 2,
+
+		/// <summary>No integration (the same as ReflexBox).</summary>
+		Off = ReflexBox
 	}
 
 	/// <summary>
@@ -798,7 +855,28 @@ namespace ZALNERO.Titan.Common.TitanHardware
 		/// <summary>First requirment of forced start.</summary>
 		ForcedStartOff = 0x0002,
 		/// <summary>Second requirment of forced start.</summary>
-		ForcedStartOn = 0x0004
+		ForcedStartOn = 0x0004,
+
+		/// <summary>Manual mode (the same as Manual).</summary>
+		Mani = Manual,
+
+		/// <summary>Automatic mode (the same as Auto).</summary>
+		Automatic = Auto,
+
+		/// <summary>The default: automatic mode.</summary>
+		Default = Auto,
+
+		/// <summary>Forced start (the same as ForcedStartOn).</summary>
+		ForcedStart = ForcedStartOn,
+
+		/// <summary>Starts as soon as the probe is in place.</summary>
+		OnFly = 0x0008,
+
+		/// <summary>Runs on calibration equipment.</summary>
+		EquipmentCalibration = 0x0010,
+
+		/// <summary>Half automatic, a point passes with 6 of 7 criteria.</summary>
+		HalfAutomaticAnd6OutOf7 = 0x0020
 	}
 
     /// <summary>
@@ -911,6 +989,15 @@ namespace ZALNERO.Titan.Common.TitanHardware
         IP30 = 0x2030,
         /// <summary>IP30ELephantEarDorrivex - is a headphone. Hardware expects this type for validating HW enhance for DPOAE.</summary>
         IP30EarCupsDorrivex = 0x7081,
+
+        /// <summary>Transducer not used (the same as Undefined).</summary>
+        NotUsed = Undefined,
+
+        /// <summary>Ear cup headphone (the same as EarCupDorrivex).</summary>
+        EarCupSanibel = EarCupDorrivex,
+
+        /// <summary>IP30 with ear cups (the same as IP30EarCupsDorrivex).</summary>
+        IP30EarCupsSanibel = IP30EarCupsDorrivex
     }
     #endregion
 }

@@ -9,7 +9,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
     /// Holds sweep settings only. Device data for this measurement is rejected in
     /// ProcessHardwareMeasurement.
     /// </summary>
-    class SweptProbeToneMeasurement : MeasurementBase, ISweptProbeToneMeasurement, IMeasurement
+    partial class SweptProbeToneMeasurement : MeasurementBase, ISweptProbeToneMeasurement, IMeasurement
     {
         private System.Random random;
         private int startFrequency = 200;

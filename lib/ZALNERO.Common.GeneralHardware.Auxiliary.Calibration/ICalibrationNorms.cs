@@ -1,16 +1,14 @@
 namespace ZALNERO.Common.GeneralHardware.Auxiliary.Calibration
 {
     /// <summary>
-    /// The calibration norms of an instrument.
+    /// The limits a calibrated probe must keep (norms of the calibration).
     /// </summary>
     public interface ICalibrationNorms
     {
-        double GetProbeMicrophoneGainNormMax(int frequency);
+        /// <summary>Gets the lowest microphone gain allowed.</summary>
+        double GetProbeMicrophoneGainNormMin();
 
-        double GetProbeMicrophoneGainNormMin(int frequency);
-
-        double GetProbeSpeakerCalibrationNormMax(int frequency);
-
-        double GetProbeSpeakerCalibrationNormMin(int frequency);
+        /// <summary>Gets the highest microphone gain allowed.</summary>
+        double GetProbeMicrophoneGainNormMax();
     }
 }

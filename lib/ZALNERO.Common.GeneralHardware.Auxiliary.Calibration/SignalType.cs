@@ -5,5 +5,10 @@ namespace ZALNERO.Common.GeneralHardware.Auxiliary.Calibration
     /// </summary>
     public enum SignalType
     {
+        /// <summary>Calibration.</summary>
+        Calibration,
+
+        /// <summary>Reference.</summary>
+        Reference
     }
 }

@@ -1,9 +1,4 @@
-using System.Xml.Linq;
-using ZALNERO.Common.GeneralHardware.ABRIS.Calibration;
 using ZALNERO.Common.GeneralHardware.Common;
-using ZALNERO.Common.GeneralHardware.Common.Calibration;
-using ZALNERO.Common.GeneralHardware.Common.RecordingParameters;
-using ZALNERO.Common.GeneralHardware.Impedance.Calibration;
 
 namespace ZALNERO.Common.GeneralHardware.Auxiliary
 {
@@ -20,11 +15,11 @@ namespace ZALNERO.Common.GeneralHardware.Auxiliary
 
         event ProbeShoulderBoxStatusChangedDelegate ProbeShoulderBoxStatusChanged;
 
-        IImpedanceSetup ImpedanceSetup { get; }
+        Impedance.Calibration.IImpedanceSetup ImpedanceSetup { get; }
 
-        IAbrisSetup AbrisSetup { get; }
+        ABRIS.Calibration.IAbrisSetup AbrisSetup { get; }
 
-        ZALNERO.Common.GeneralHardware.OAE.Calibration.IDpoaeSetup DpoaeSetup { get; }
+        OAE.Calibration.IDpoaeSetup DpoaeSetup { get; }
 
         TransducerType this[OutputTransducer output] { get; set; }
 

@@ -5,5 +5,10 @@ namespace ZALNERO.Common.GeneralHardware.Auxiliary
     /// </summary>
     public enum LedState
     {
+        /// <summary>Flashing.</summary>
+        Flashing,
+
+        /// <summary>Off.</summary>
+        Off
     }
 }

@@ -5,5 +5,13 @@ namespace ZALNERO.Common.GeneralHardware.Auxiliary
     /// </summary>
     public enum ProbeStatusType
     {
+        /// <summary>Chirp.</summary>
+        Chirp,
+
+        /// <summary>Normal.</summary>
+        Normal,
+
+        /// <summary>Regular.</summary>
+        Regular
     }
 }

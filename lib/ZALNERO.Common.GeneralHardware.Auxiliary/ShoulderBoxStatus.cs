@@ -5,5 +5,13 @@ namespace ZALNERO.Common.GeneralHardware.Auxiliary
     /// </summary>
     public enum ShoulderBoxStatus
     {
+        /// <summary>Connected.</summary>
+        Connected,
+
+        /// <summary>Connected But Not Piloting.</summary>
+        ConnectedButNotPiloting,
+
+        /// <summary>Not Connected.</summary>
+        NotConnected
     }
 }

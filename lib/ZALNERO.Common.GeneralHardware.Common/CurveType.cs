@@ -5,5 +5,10 @@ namespace ZALNERO.Common.GeneralHardware.Common
     /// </summary>
     public enum CurveType
     {
+        /// <summary>Incident.</summary>
+        Incident,
+
+        /// <summary>Reflectance.</summary>
+        Reflectance
     }
 }

@@ -5,5 +5,10 @@ namespace ZALNERO.Common.GeneralHardware.DeviceSync
     /// </summary>
     public enum Side
     {
+        /// <summary>Left.</summary>
+        Left,
+
+        /// <summary>Right.</summary>
+        Right
     }
 }

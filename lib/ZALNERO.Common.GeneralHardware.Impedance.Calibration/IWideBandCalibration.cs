@@ -15,5 +15,7 @@ namespace ZALNERO.Common.GeneralHardware.Impedance.Calibration
         double FinalChi { get; }
 
         double FinalErrorRMS { get; }
+
+        bool LongTube { set; }
     }
 }

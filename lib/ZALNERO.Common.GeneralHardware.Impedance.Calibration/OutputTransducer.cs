@@ -5,5 +5,13 @@ namespace ZALNERO.Common.GeneralHardware.Impedance.Calibration
     /// </summary>
     public enum OutputTransducer
     {
+        /// <summary>None.</summary>
+        None,
+
+        /// <summary>Signal.</summary>
+        Signal,
+
+        /// <summary>Speaker.</summary>
+        Speaker
     }
 }

@@ -5,5 +5,13 @@ namespace ZALNERO.Common.GeneralHardware.Impedance.WBT
     /// </summary>
     public enum Age
     {
+        /// <summary>Adult.</summary>
+        Adult,
+
+        /// <summary>Child.</summary>
+        Child,
+
+        /// <summary>Young.</summary>
+        Young
     }
 }

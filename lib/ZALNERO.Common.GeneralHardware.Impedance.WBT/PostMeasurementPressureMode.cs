@@ -5,5 +5,7 @@ namespace ZALNERO.Common.GeneralHardware.Impedance.WBT
     /// </summary>
     public enum PostMeasurementPressureMode
     {
+        /// <summary>Hold At Last Pressure.</summary>
+        HoldAtLastPressure
     }
 }

@@ -5,5 +5,10 @@ namespace ZALNERO.Common.GeneralHardware.Impedance.WBT
     /// </summary>
     public enum WbtViewingOption
     {
+        /// <summary>Absorbance.</summary>
+        Absorbance,
+
+        /// <summary>Pressure.</summary>
+        Pressure
     }
 }

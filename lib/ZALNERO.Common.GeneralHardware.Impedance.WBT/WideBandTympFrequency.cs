@@ -5,5 +5,7 @@ namespace ZALNERO.Common.GeneralHardware.Impedance.WBT
     /// </summary>
     public enum WideBandTympFrequency
     {
+        /// <summary>Hz226.</summary>
+        Hz226
     }
 }

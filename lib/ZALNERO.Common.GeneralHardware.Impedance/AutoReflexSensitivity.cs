@@ -5,5 +5,13 @@ namespace ZALNERO.Common.GeneralHardware.Impedance
     /// </summary>
     public enum AutoReflexSensitivity
     {
+        /// <summary>Highly Sensitive.</summary>
+        HighlySensitive,
+
+        /// <summary>Medium.</summary>
+        Medium,
+
+        /// <summary>VERY SENSITIVE.</summary>
+        VERY_SENSITIVE
     }
 }

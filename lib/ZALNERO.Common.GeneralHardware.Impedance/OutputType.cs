@@ -5,5 +5,10 @@ namespace ZALNERO.Common.GeneralHardware.Impedance
     /// </summary>
     public enum OutputType
     {
+        /// <summary>Contra.</summary>
+        Contra,
+
+        /// <summary>Ipsi.</summary>
+        Ipsi
     }
 }

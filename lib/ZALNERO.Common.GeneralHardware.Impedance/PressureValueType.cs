@@ -5,5 +5,10 @@ namespace ZALNERO.Common.GeneralHardware.Impedance
     /// </summary>
     public enum PressureValueType
     {
+        /// <summary>Absolute Pressure.</summary>
+        AbsolutePressure,
+
+        /// <summary>Pressure Value.</summary>
+        PressureValue
     }
 }

@@ -5,5 +5,52 @@ namespace ZALNERO.Common.GeneralHardware.Impedance
     /// </summary>
     public enum ReflexStimulusType
     {
+        /// <summary>Chirp100.</summary>
+        Chirp100,
+
+        /// <summary>Chirp100 Pulse.</summary>
+        Chirp100Pulse,
+
+        /// <summary>Contralateral.</summary>
+        Contralateral,
+
+        /// <summary>Contralateral Pulse.</summary>
+        ContralateralPulse,
+
+        /// <summary>Diotic.</summary>
+        Diotic,
+
+        /// <summary>Diotic Pulse.</summary>
+        DioticPulse,
+
+        /// <summary>Ipsilateral.</summary>
+        Ipsilateral,
+
+        /// <summary>Ipsilateral Pulse.</summary>
+        IpsilateralPulse,
+
+        /// <summary>Noise.</summary>
+        Noise,
+
+        /// <summary>Noise Pulse.</summary>
+        NoisePulse,
+
+        /// <summary>Temporal Glide TTE1000.</summary>
+        TemporalGlideTTE1000,
+
+        /// <summary>Temporal Glide TTE1000 Pulse.</summary>
+        TemporalGlideTTE1000Pulse,
+
+        /// <summary>Tone TTE1000.</summary>
+        ToneTTE1000,
+
+        /// <summary>Tone TTE1000 Pulse.</summary>
+        ToneTTE1000Pulse,
+
+        /// <summary>Tone TTE200.</summary>
+        ToneTTE200,
+
+        /// <summary>Tone TTE226.</summary>
+        ToneTTE226
     }
 }

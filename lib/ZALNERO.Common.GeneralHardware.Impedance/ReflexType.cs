@@ -7,5 +7,19 @@ namespace ZALNERO.Common.GeneralHardware.Impedance
     /// </summary>
     public enum ReflexType
     {
+        /// <summary>Decay.</summary>
+        Decay,
+
+        /// <summary>Normal.</summary>
+        Normal,
+
+        /// <summary>Trigger Wave Log.</summary>
+        TriggerWaveLog,
+
+        /// <summary>WHB.</summary>
+        WHB,
+
+        /// <summary>WHB LEV.</summary>
+        WHB_LEV
     }
 }

@@ -12,6 +12,9 @@ namespace ZALNERO.Common.GeneralHardware.Impedance
         ON,
 
         /// <summary>Shown and printed.</summary>
-        ON_Print
+        ON_Print,
+
+        /// <summary>SDC.</summary>
+        SDC
     }
 }

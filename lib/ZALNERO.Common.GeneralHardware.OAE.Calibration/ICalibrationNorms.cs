@@ -1,16 +1,14 @@
 namespace ZALNERO.Common.GeneralHardware.OAE.Calibration
 {
     /// <summary>
-    /// The calibration norms of an instrument.
+    /// The limits a calibrated probe must keep (norms of the calibration).
     /// </summary>
     public interface ICalibrationNorms
     {
-        double GetProbeMicrophoneGainNormMax(int frequency);
-
+        /// <summary>Gets the lowest probe microphone gain allowed at a frequency.</summary>
         double GetProbeMicrophoneGainNormMin(int frequency);
 
-        double GetProbeSpeakerCalibrationNormMax(int frequency);
-
-        double GetProbeSpeakerCalibrationNormMin(int frequency);
+        /// <summary>Gets the highest probe microphone gain allowed at a frequency.</summary>
+        double GetProbeMicrophoneGainNormMax(int frequency);
     }
 }

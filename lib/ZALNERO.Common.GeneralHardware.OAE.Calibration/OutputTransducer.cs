@@ -5,5 +5,13 @@ namespace ZALNERO.Common.GeneralHardware.OAE.Calibration
     /// </summary>
     public enum OutputTransducer
     {
+        /// <summary>Probe Ipsi.</summary>
+        ProbeIpsi,
+
+        /// <summary>Probe Ipsi Magnitude.</summary>
+        ProbeIpsiMagnitude,
+
+        /// <summary>Unknown.</summary>
+        Unknown
     }
 }

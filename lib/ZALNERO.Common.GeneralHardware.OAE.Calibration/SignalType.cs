@@ -5,5 +5,7 @@ namespace ZALNERO.Common.GeneralHardware.OAE.Calibration
     /// </summary>
     public enum SignalType
     {
+        /// <summary>Unknown.</summary>
+        Unknown
     }
 }

@@ -5,5 +5,13 @@ namespace ZALNERO.Common.GeneralHardware.OAE.Calibration
     /// </summary>
     public enum TransducerType
     {
+        /// <summary>Iow Probe.</summary>
+        IowProbe,
+
+        /// <summary>Iowa Probe.</summary>
+        IowaProbe,
+
+        /// <summary>Unknown.</summary>
+        Unknown
     }
 }

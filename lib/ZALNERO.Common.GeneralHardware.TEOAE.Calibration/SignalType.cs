@@ -5,5 +5,10 @@ namespace ZALNERO.Common.GeneralHardware.TEOAE.Calibration
     /// </summary>
     public enum SignalType
     {
+        /// <summary>Click.</summary>
+        Click,
+
+        /// <summary>Dual Speakers.</summary>
+        DualSpeakers
     }
 }

@@ -5,5 +5,19 @@ namespace ZALNERO.Common.GeneralHardware.TEOAE
     /// </summary>
     public enum StartCommand
     {
+        /// <summary>Continue.</summary>
+        Continue,
+
+        /// <summary>Extend.</summary>
+        Extend,
+
+        /// <summary>Pause.</summary>
+        Pause,
+
+        /// <summary>Resume.</summary>
+        Resume,
+
+        /// <summary>Stop.</summary>
+        Stop
     }
 }

@@ -5,5 +5,10 @@ namespace ZALNERO.Common.GeneralHardware.TEOAE
     /// </summary>
     public enum ViewMode
     {
+        /// <summary>Freq Dot View.</summary>
+        FreqDotView,
+
+        /// <summary>Time Along Freq Bars View.</summary>
+        TimeAlongFreqBarsView
     }
 }

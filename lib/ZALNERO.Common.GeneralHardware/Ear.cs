@@ -5,5 +5,19 @@ namespace ZALNERO.Common.GeneralHardware
     /// </summary>
     public enum Ear
     {
+        /// <summary>Left.</summary>
+        Left,
+
+        /// <summary>Otosuite Left.</summary>
+        OtosuiteLeft,
+
+        /// <summary>Otosuite Right.</summary>
+        OtosuiteRight,
+
+        /// <summary>Right.</summary>
+        Right,
+
+        /// <summary>Undecided.</summary>
+        Undecided
     }
 }

@@ -5,5 +5,19 @@ namespace ZALNERO.Common.GeneralHardware
     /// </summary>
     public enum ErrorRange
     {
+        /// <summary>Exceeded Maximum.</summary>
+        ExceededMaximum,
+
+        /// <summary>Exceeded Minimum.</summary>
+        ExceededMinimum,
+
+        /// <summary>High.</summary>
+        High,
+
+        /// <summary>Low.</summary>
+        Low,
+
+        /// <summary>Normal.</summary>
+        Normal
     }
 }

@@ -8,7 +8,7 @@ namespace ZALNERO.Common.License
     public interface ILicense
     {
         /// <summary>Gets whether the feature of the module is licensed.</summary>
-        bool IsLicensed(Types module, Types features);
+        bool IsLicensed(Enumerators.Types module, Enumerators.Types features);
 
         /// <summary>Gets whether the feature of the module, named in the suites' terms, is licensed.</summary>
         bool IsLicensedGeneral(GeneralTypes module, GeneralTypes features);

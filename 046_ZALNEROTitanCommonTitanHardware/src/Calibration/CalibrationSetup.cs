@@ -16,6 +16,8 @@ using ZALNERO.Titan.Common.TitanHardware.Properties;
 
 namespace ZALNERO.Titan.Common.TitanHardware.Calibration
 {
+    using OutputTransducer = ZALNERO.Common.GeneralHardware.Common.OutputTransducer;
+    using TransducerType = ZALNERO.Common.GeneralHardware.Common.TransducerType;
     /// <summary>
     /// Tracks the probe, shoulder box and cable state and the transducer type per output. State
     /// arrives from the status event and from Load; edits made through the indexer stay pending in

@@ -9,7 +9,8 @@ using ZALNERO.Common.GeneralHardware.TEOAE;
 
 namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
 {
-    class TeoaeMeasurement : MeasurementBase, ITEOAEMeasurement
+    using ProbeStatus = ZALNERO.Common.GeneralHardware.TEOAE.ProbeStatus;
+    partial class TeoaeMeasurement : MeasurementBase, ITEOAEMeasurement
     {
         /// <summary>
         /// The lock is static, so every instance of this class shares it, and sends from different

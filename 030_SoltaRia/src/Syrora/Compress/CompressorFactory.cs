@@ -105,6 +105,10 @@ namespace Syrora.Compress
                     compressor = new PpmdCompressor();
                     compressors[method] = compressor;
                     break;
+                case CompressionMethod.Bzip2:
+                    compressor = new Bzip2Compressor();
+                    compressors[method] = compressor;
+                    break;
                 default:
                     throw new ArgumentException("Unknown compression type.");
             }

@@ -21,7 +21,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.Calibration
         readonly IImpedanceStandard standard;
 
 
-        public TransducerCalibration(ZALNERO.Common.GeneralHardware.IHardware hardware) 
+        public TransducerCalibration(IHardware hardware) 
             :base(hardware)
         {
             Frequency = 125;

@@ -8,11 +8,12 @@ using System.IO;
 
 namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
 {
+    using ReflexType = ZALNERO.Common.GeneralHardware.Impedance.WBT.ReflexType;
     /// <summary>
     /// Collects five time-domain, absorbance and wave frames per stimulus level. At the end of each
     /// level it reports a smoothed absorbance-change curve.
     /// </summary>
-    class WideBandReflexMeasurement : MeasurementBase, IWideBandReflexMeasurement
+    partial class WideBandReflexMeasurement : MeasurementBase, IWideBandReflexMeasurement
     {
 
         /// <summary>

@@ -10,7 +10,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
     /// <summary>
     /// Class for wide band tymp measurement.
     /// </summary>
-    internal class WideBandTympMeasurement : MeasurementBase, IWideBandTympMeasurement
+    internal partial class WideBandTympMeasurement : MeasurementBase, IWideBandTympMeasurement
     {
         private WideBandTympFrequency tympFrequency;
         private PostMeasurementPressureMode postPressureMode;

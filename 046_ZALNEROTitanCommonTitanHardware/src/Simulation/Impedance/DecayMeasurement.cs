@@ -6,7 +6,7 @@ using ZALNERO.Titan.Common.Simulated;
 
 namespace ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance
 {
-    class DecayMeasurement : MeasurementBase, IDecayMeasurement
+    class DecayMeasurement : Simulated.MeasurementBase, IDecayMeasurement
     {
         /// <summary>
         /// Static, so every instance shares one index and the alternation between the two sample

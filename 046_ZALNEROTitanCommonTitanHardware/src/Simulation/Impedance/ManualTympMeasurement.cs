@@ -11,7 +11,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance
     /// Simulated manual tympanometry: the pressure steps toward DesiredPressure and each step
     /// reports an admittance value taken from a fixed sample curve.
     /// </summary>
-    class ManualTympMeasurement : MeasurementBase, IManualTympMeasurement
+    class ManualTympMeasurement : Simulated.MeasurementBase, IManualTympMeasurement
     {
         #region IMeasurement
         public override int MeasurementId

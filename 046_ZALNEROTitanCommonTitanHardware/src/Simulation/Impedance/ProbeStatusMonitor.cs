@@ -8,6 +8,7 @@ using System.Linq;
 
 namespace ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance
 {
+    using ProbeStatus = ZALNERO.Common.GeneralHardware.Auxiliary.ProbeStatus;
     /// <summary>
     /// Simulated probe monitor: while started, it reports Calibrated every 100 ms and reports
     /// Connected once, on the first pass.

@@ -23,6 +23,7 @@ using ZALNERO.Common.Logic.Tools.IO;
 
 namespace ZALNERO.Titan.Common.Simulated
 {
+    using ProbeStatusMonitor = ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance.ProbeStatusMonitor;
     /// <summary>
     /// Handles simulated hardware that outputs normal data simulating
     /// a patient measured with ideal measurement equipment.

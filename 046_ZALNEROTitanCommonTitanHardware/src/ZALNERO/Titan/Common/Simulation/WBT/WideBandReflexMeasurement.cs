@@ -6,6 +6,7 @@ using ZALNERO.Common.GeneralHardware.Impedance.WBT;
 
 namespace ZALNERO.Titan.Common.Simulation.WBT
 {
+	using ReflexType = ZALNERO.Common.GeneralHardware.Impedance.WBT.ReflexType;
 	internal class WideBandReflexMeasurement : Simulated.MeasurementBase, ZALNERO.Common.GeneralHardware.Impedance.WBT.IWideBandReflexMeasurement
 	{
 		private ReflexType reflexType;
