@@ -43,7 +43,7 @@ namespace ZALNERO.Common.StandardCommunication.Bluetooth
 			{
 				this.manager = Manager.GetManager();
 
-				License myFransonLicence = new License();
+				Franson.BlueTools.License myFransonLicence = new Franson.BlueTools.License();
 				myFransonLicence.LicenseKey = "FRANSON_LICENSE_KEY_PLACEHOLDER";
 
 				if (this.manager.Networks.Length > 0)

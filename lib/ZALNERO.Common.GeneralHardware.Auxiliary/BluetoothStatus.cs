@@ -5,5 +5,10 @@ namespace ZALNERO.Common.GeneralHardware.Auxiliary
     /// </summary>
     public enum BluetoothStatus
     {
+        /// <summary>Iphonemode.</summary>
+        Iphonemode,
+
+        /// <summary>Undefined.</summary>
+        Undefined
     }
 }

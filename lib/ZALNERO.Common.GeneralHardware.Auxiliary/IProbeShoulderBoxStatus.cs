@@ -1,4 +1,5 @@
 using ZALNERO.Common.GeneralHardware.Common;
+using ZALNERO.Common.GeneralHardware.Common.Calibration;
 
 namespace ZALNERO.Common.GeneralHardware.Auxiliary
 {

@@ -57,6 +57,12 @@ namespace ZALNERO.Common.GeneralHardware.Auxiliary
         Unknown,
 
         /// <summary>Wax.</summary>
-        Wax
+        Wax,
+
+        /// <summary>Calibrated.</summary>
+        Calibrated,
+
+        /// <summary>Connected.</summary>
+        Connected
     }
 }

@@ -12,6 +12,15 @@ namespace ZALNERO.Common.GeneralHardware.Auxiliary
         ConnectedButNotPiloting,
 
         /// <summary>Not Connected.</summary>
-        NotConnected
+        NotConnected,
+
+        /// <summary>Disconnected.</summary>
+        Disconnected,
+
+        /// <summary>Probe Shoulder Box Cable Extensions.</summary>
+        ProbeShoulderBoxCableExtensions,
+
+        /// <summary>Shoulder Box Not Present.</summary>
+        ShoulderBoxNotPresent
     }
 }

@@ -16,6 +16,9 @@ namespace ZALNERO.Common.GeneralHardware.DeviceSync
         ABRIS = 0x50000,
 
         /// <summary>TEOAE.</summary>
-        TeoaeStandardApplet = 0x80000
+        TeoaeStandardApplet = 0x80000,
+
+        /// <summary>Impedance.</summary>
+        Impedance = Tymp
     }
 }

@@ -5,5 +5,7 @@ namespace ZALNERO.Common.GeneralHardware.Impedance.Calibration
     /// </summary>
     public enum Coupler
     {
+        /// <summary>Two Cc.</summary>
+        TwoCc
     }
 }

@@ -1,3 +1,5 @@
+using ZALNERO.Common.StandardCommunication;
+
 namespace ZALNERO.Common.GeneralHardware.Impedance.Calibration
 {
     /// <summary>

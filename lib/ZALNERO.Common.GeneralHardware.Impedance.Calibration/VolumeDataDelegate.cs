@@ -3,7 +3,8 @@ using ZALNERO.Common.GeneralHardware.Auxiliary;
 namespace ZALNERO.Common.GeneralHardware.Impedance.Calibration
 {
     /// <summary>
-    /// Delivers a volume test result.
+    /// Delivers a volume test result: the ear canal volume (ml), the probe tone frequency and the
+    /// probe state.
     /// </summary>
-    public delegate void VolumeDataDelegate(Ear ear, int frequency, ProbeStatus probeStatus);
+    public delegate void VolumeDataDelegate(double earVolume, double frequency, ProbeStatus probeStatus);
 }

@@ -5,5 +5,10 @@ namespace ZALNERO.Common.GeneralHardware.Impedance.WBT
     /// </summary>
     public enum OctaveResolution
     {
+        /// <summary>Fifth.</summary>
+        Fifth,
+
+        /// <summary>THIRD OCTAVE.</summary>
+        THIRD_OCTAVE
     }
 }

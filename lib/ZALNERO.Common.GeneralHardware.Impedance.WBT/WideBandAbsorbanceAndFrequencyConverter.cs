@@ -1,9 +1,84 @@
+using System;
+using System.Collections.Generic;
+
 namespace ZALNERO.Common.GeneralHardware.Impedance.WBT
 {
     /// <summary>
-    /// Converts wideband data to absorbance per frequency.
+    /// Turns a wideband spectrum into fractional-octave bands. The raw spectrum has its values at
+    /// equal frequency steps up to <see cref="MaxFrequency"/> (value i at (i + 1) / count of it); the
+    /// bands have their centres at <see cref="MinFrequency"/> · 2^(k / resolution) up to
+    /// <see cref="MaxFrequency"/>, and each band value is the mean of the raw values within half a
+    /// band of its centre (the nearest raw value where none lies within).
     /// </summary>
     public class WideBandAbsorbanceAndFrequencyConverter
     {
+        /// <summary>The lowest band centre (Hz).</summary>
+        public const double MinFrequency = 226.0;
+
+        /// <summary>The highest frequency of the spectrum (Hz).</summary>
+        public const double MaxFrequency = 8000.0;
+
+        /// <summary>
+        /// Gives the band centres for bands of 1/<paramref name="resolution"/> octave.
+        /// </summary>
+        public void CalculateFrequenciesForOctaveAveraging(int resolution, out double[] frequencies)
+        {
+            var result = new List<double>();
+            for (int k = 0; ; k++)
+            {
+                double frequency = MinFrequency * Math.Pow(2, (double)k / resolution);
+                if (frequency > MaxFrequency)
+                {
+                    break;
+                }
+
+                result.Add(frequency);
+            }
+
+            frequencies = result.ToArray();
+        }
+
+        /// <summary>
+        /// Averages a raw spectrum into bands of 1/<paramref name="resolution"/> octave.
+        /// </summary>
+        public void CalculateOctaveAveragedAbsorbances(int resolution, double[] absorbances, out double[] averagedAbsorbances)
+        {
+            double[] centres;
+            CalculateFrequenciesForOctaveAveraging(resolution, out centres);
+            averagedAbsorbances = new double[centres.Length];
+            if (absorbances == null || absorbances.Length == 0)
+            {
+                return;
+            }
+
+            double step = MaxFrequency / absorbances.Length;
+            double halfBand = Math.Pow(2, 0.5 / resolution);
+            for (int k = 0; k < centres.Length; k++)
+            {
+                double low = centres[k] / halfBand;
+                double high = centres[k] * halfBand;
+                double sum = 0;
+                int count = 0;
+                for (int i = 0; i < absorbances.Length; i++)
+                {
+                    double frequency = (i + 1) * step;
+                    if (frequency >= low && frequency < high)
+                    {
+                        sum += absorbances[i];
+                        count++;
+                    }
+                }
+
+                if (count > 0)
+                {
+                    averagedAbsorbances[k] = sum / count;
+                }
+                else
+                {
+                    int nearest = (int)Math.Round(centres[k] / step) - 1;
+                    averagedAbsorbances[k] = absorbances[Math.Max(0, Math.Min(absorbances.Length - 1, nearest))];
+                }
+            }
+        }
     }
 }

@@ -20,6 +20,9 @@ namespace ZALNERO.Common.GeneralHardware.Impedance
         WHB,
 
         /// <summary>WHB LEV.</summary>
-        WHB_LEV
+        WHB_LEV,
+
+        /// <summary>ART.</summary>
+        ART
     }
 }

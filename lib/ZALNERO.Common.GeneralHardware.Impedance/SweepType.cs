@@ -5,5 +5,7 @@ namespace ZALNERO.Common.GeneralHardware.Impedance
     /// </summary>
     public enum SweepType
     {
+        /// <summary>Linear.</summary>
+        Linear
     }
 }

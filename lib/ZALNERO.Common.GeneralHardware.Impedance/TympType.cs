@@ -5,5 +5,16 @@ namespace ZALNERO.Common.GeneralHardware.Impedance
     /// </summary>
     public enum TympType
     {
+        /// <summary>Clinical.</summary>
+        Clinical,
+
+        /// <summary>Extended.</summary>
+        Extended,
+
+        /// <summary>Reversed.</summary>
+        Reversed,
+
+        /// <summary>Standard.</summary>
+        Standard
     }
 }

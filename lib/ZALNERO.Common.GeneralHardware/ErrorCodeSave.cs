@@ -5,5 +5,16 @@ namespace ZALNERO.Common.GeneralHardware
     /// </summary>
     public enum ErrorCodeSave
     {
+        /// <summary>Cable Box Error.</summary>
+        CableBoxError,
+
+        /// <summary>No Errors.</summary>
+        NoErrors,
+
+        /// <summary>Probe Error.</summary>
+        ProbeError,
+
+        /// <summary>Shoulder Box Error.</summary>
+        ShoulderBoxError
     }
 }

@@ -138,6 +138,15 @@ namespace ZALNERO.Common.StandardCommunication
             Transfer(command, ref parameters, receiveData, null, 0);
         }
 
+        /// <summary>
+        /// Sends a command with bulk data going out (<paramref name="sendData"/>) or coming back
+        /// (<paramref name="receiveData"/>); the form the send layers of a channel call.
+        /// </summary>
+        protected void SendCommand(ushort command, ref Parameters parameters, Stream receiveData, Stream sendData, int dataLength)
+        {
+            Transfer(command, ref parameters, receiveData, sendData, dataLength);
+        }
+
         /// <summary>Sets the receiver of a device event.</summary>
         public void SetEventReceiver(ushort command, NewEventDelegate eventReciever)
         {

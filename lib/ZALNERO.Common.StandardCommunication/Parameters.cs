@@ -77,6 +77,31 @@ namespace ZALNERO.Common.StandardCommunication
             WriteBytes(new[] { value }, 0, 1);
         }
 
+        /// <summary>Writes a boolean as a byte (1: true, 0: false).</summary>
+        public void Write(bool value)
+        {
+            Write((byte)(value ? 1 : 0));
+        }
+
+        /// <summary>Writes an enum value as its underlying type.</summary>
+        public void Write(Enum value)
+        {
+            switch (Type.GetTypeCode(Enum.GetUnderlyingType(value.GetType())))
+            {
+                case TypeCode.Byte:
+                case TypeCode.SByte:
+                    Write(Convert.ToByte(value));
+                    break;
+                case TypeCode.Int16:
+                case TypeCode.UInt16:
+                    Write(unchecked((short)Convert.ToInt64(value)));
+                    break;
+                default:
+                    Write(unchecked((int)Convert.ToInt64(value)));
+                    break;
+            }
+        }
+
         /// <summary>Writes a signed byte.</summary>
         public void Write(sbyte value)
         {

@@ -1175,7 +1175,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             hwMeas.UseIntegrationInReflexdetection = testSettings.ReflexAdvancedSettings.UseIntegrationInReflexDetection;
             hwMeas.SmoothingIndex = testSettings.ReflexAdvancedSettings.SmoothingIndex;
             hwMeas.Sensitivity = ConvertTestStopCriteriaToHWEnum(testSettings.TestStopCriteria);
-            hwMeas.ReflexType = Common.GeneralHardware.Impedance.ReflexType.None;
+            hwMeas.ReflexType = ZALNERO.Common.GeneralHardware.Impedance.ReflexType.None;
             hwMeas.ForcedStart = ForcedStart;
             hwMeas.EndInitialize();
 

@@ -6,6 +6,7 @@ using System.IO;
 using System.Text;
 using System.Threading;
 
+using ZALNERO.Common.GeneralHardware;
 using ZALNERO.Common.GeneralHardware.Auxiliary;
 using ZALNERO.Common.StandardCommunication;
 

@@ -5,6 +5,7 @@ using ZALNERO.Common.StandardCommunication;
 
 namespace ZALNERO.Titan.Common.TitanHardware.Impedance
 {
+    using ProbeStatus = ZALNERO.Common.GeneralHardware.Auxiliary.ProbeStatus;
     /// <summary>
     /// Reads the maximum output levels per stimulus from the device and raises NewMaximalsAvailable
     /// whenever the probe or shoulder box comes back, so callers can fetch fresh values.

@@ -575,10 +575,10 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
             // override this.
             Calibrating = true;
             standardCommunication = comm;
-            TitanHardware.SetEventReceiver(comm, ZALNERO.Common.StandardCommunication.Events.DPPressure, new NewEventDelegate(DPPressureEvent));
-            TitanHardware.SetEventReceiver(comm, ZALNERO.Common.StandardCommunication.Events.DPAGCDone, new NewEventDelegate(DPAGCDoneEvent));
-            TitanHardware.SetEventReceiver(comm, ZALNERO.Common.StandardCommunication.Events.NoiseLevel, new NewEventDelegate(NoiseLevelEvent));
-            TitanHardware.SetEventReceiver(comm, ZALNERO.Common.StandardCommunication.Events.DspStatusMode, new NewEventDelegate(SetDspStatusMode));
+            TitanHardware.SetEventReceiver(comm, Events.DPPressure, new NewEventDelegate(DPPressureEvent));
+            TitanHardware.SetEventReceiver(comm, Events.DPAGCDone, new NewEventDelegate(DPAGCDoneEvent));
+            TitanHardware.SetEventReceiver(comm, Events.NoiseLevel, new NewEventDelegate(NoiseLevelEvent));
+            TitanHardware.SetEventReceiver(comm, Events.DspStatusMode, new NewEventDelegate(SetDspStatusMode));
             if (SaveRawDataToFile == true)
             {
                 // Each run replaces the previous raw file.

@@ -35,7 +35,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
                 F2F1Ratio = F2F1Ratio,
                 SignalNoiseRelation = point.SignalNoiseRelation,
                 Stability = point.Stability,
-                TestSequence = ExecutionPoints.Count > 0 ? ExecutionPoint.Sequence.Next : ExecutionPoint.Sequence.First,
+                TestSequence = ExecutionPoints.Count > 0 ? ExecutionPoint.Sequence.AddPoint : ExecutionPoint.Sequence.NewSequence,
                 PointType = ExecutionPoint.Type.DPGram
             };
             ExecutionPoints.Add(t);

@@ -405,7 +405,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
         #region Helper methods
         private static SyncSession CreateSession(XmlElement element, Protocol protocol, Side side)
         {
-            SyncSession session = new SyncSession(protocol.Clone(), side);
+            SyncSession session = new SyncSession((IProtocol)protocol.Clone(), side);
 
             foreach (XmlElement e in XmlHelper.SelectNodes(element, "Test"))
             {

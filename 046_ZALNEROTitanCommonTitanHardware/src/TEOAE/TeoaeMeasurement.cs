@@ -624,7 +624,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
                 onTEOAESync(this.earside, settings, eventBulkData, eventEndResult, bandToReport);
             }
 
-            MeasurementEnded(Impedance.ErrorCode.NoError);
+            MeasurementEnded(ZALNERO.Common.GeneralHardware.Impedance.ErrorCode.NoError);
         }
 
         #region Activation and Deactivation of measurement

@@ -13,8 +13,8 @@ namespace ZALNERO.Titan.Suite.UI;
 
 public class BluetoothHardwareDialog : GradientForm
 {
-    private readonly Common.StandardCommunication.Bluetooth.IBluetoothManager btManager;
-    private readonly Common.GeneralHardware.IGeneralHardware hardware;
+    private readonly ZALNERO.Common.StandardCommunication.Bluetooth.IBluetoothManager btManager;
+    private readonly ZALNERO.Common.GeneralHardware.IGeneralHardware hardware;
 
     private ZALNERO.SuiteCommon.SuiteLogic.MainLogic mainLogic;
 
@@ -42,7 +42,7 @@ public class BluetoothHardwareDialog : GradientForm
 
         // Uses the first real hardware entry. RealHardware must not be empty.
         hardware = mainLogic.RealHardware[0];
-        btManager = mainLogic.RealHardware[0].GetInterface<Common.StandardCommunication.Bluetooth.IBluetoothManager>();
+        btManager = mainLogic.RealHardware[0].GetInterface<ZALNERO.Common.StandardCommunication.Bluetooth.IBluetoothManager>();
         btManager.DeviceFound += btManager_DeviceFound;
         btManager.DiscoverDone += btManager_DiscoverDone;
     }
@@ -67,7 +67,7 @@ public class BluetoothHardwareDialog : GradientForm
         labelConnectTo.Text = Resources.BluetoothConnectHelpText;
     }
 
-    public Common.GeneralHardware.IGeneralHardware Hardware => hardware;
+    public ZALNERO.Common.GeneralHardware.IGeneralHardware Hardware => hardware;
 
     public new void Close()
     {

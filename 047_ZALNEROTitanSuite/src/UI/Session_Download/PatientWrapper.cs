@@ -4,7 +4,7 @@ namespace ZALNERO.Titan.Suite.UI.Session_Download {
     using System.Collections;
     using System.Linq;
     using System.Windows.Forms;
-    using Common.GeneralHardware.DeviceSync;
+    using ZALNERO.Common.GeneralHardware.DeviceSync;
     using SELDAVEX.Common.DatabaseInterface;
     using ZALNERO.Common.UI;
     using SuiteCommon.SuiteResources.Properties;
@@ -17,7 +17,7 @@ namespace ZALNERO.Titan.Suite.UI.Session_Download {
         private IPatient databaseClient;
         private readonly List<DateTime> sessionDates = new List<DateTime>();
 
-        public PatientWrapper(IList masterControls, Common.GeneralHardware.DeviceSync.IPatient patient) {
+        public PatientWrapper(IList masterControls, ZALNERO.Common.GeneralHardware.DeviceSync.IPatient patient) {
             this.masterControls = masterControls;
             Patient = patient;
             AddBlackLabel(patient.ToString(), AnchorStyles.Left, true);
@@ -42,7 +42,7 @@ namespace ZALNERO.Titan.Suite.UI.Session_Download {
             }
         }
 
-        public Common.GeneralHardware.DeviceSync.IPatient Patient { get; }
+        public ZALNERO.Common.GeneralHardware.DeviceSync.IPatient Patient { get; }
 
         /// <summary>
         /// Lazy: checkbox states are read when the sequence is enumerated, not when the property is
@@ -128,7 +128,7 @@ namespace ZALNERO.Titan.Suite.UI.Session_Download {
         /// Builds labels only, with no checkboxes, and leaves masterControls untouched; the caller
         /// owns the returned controls.
         /// </summary>
-        public static Control[] AddSimpleView(Common.GeneralHardware.DeviceSync.IPatient patient, IEnumerable<ICombinedSession> sessions) {
+        public static Control[] AddSimpleView(ZALNERO.Common.GeneralHardware.DeviceSync.IPatient patient, IEnumerable<ICombinedSession> sessions) {
             List<Control> controls = new List<Control>();
             Label label = CreateLabel(patient.ToString(), AnchorStyles.Left, Label.PaintTypes.BaseOnParent);
             controls.Add(label);
@@ -195,7 +195,7 @@ namespace ZALNERO.Titan.Suite.UI.Session_Download {
             masterControls.Add(label);
         }
 
-        private void AddCopyCheckBox(Common.GeneralHardware.DeviceSync.IPatient patient, ICombinedSession session) {
+        private void AddCopyCheckBox(ZALNERO.Common.GeneralHardware.DeviceSync.IPatient patient, ICombinedSession session) {
             Common.UI.CheckBox checkBox = new Common.UI.CheckBox {Anchor = AnchorStyles.None, AutoSize = true, Checked = false};
             checkBoxWrappers.Add(new CheckBoxWrapper(patient, session, checkBox));
             checkBox.CheckedChanged += checkBox_CopyCheckedChanged;
@@ -233,11 +233,11 @@ namespace ZALNERO.Titan.Suite.UI.Session_Download {
         }
 
         private struct CheckBoxWrapper {
-            private readonly Common.GeneralHardware.DeviceSync.IPatient patient;
+            private readonly ZALNERO.Common.GeneralHardware.DeviceSync.IPatient patient;
             public readonly ICombinedSession Session;
             public readonly Common.UI.CheckBox Checkbox;
 
-            public CheckBoxWrapper(Common.GeneralHardware.DeviceSync.IPatient pat, ICombinedSession session, Common.UI.CheckBox checkbox) {
+            public CheckBoxWrapper(ZALNERO.Common.GeneralHardware.DeviceSync.IPatient pat, ICombinedSession session, Common.UI.CheckBox checkbox) {
                 this.patient = pat;
                 this.Session = session;
                 this.Checkbox = checkbox;

@@ -1,4 +1,4 @@
-namespace ZALNERO.Common.StandardCommunication.Bluetooth
+namespace ZALNERO.Common.StandardCommunication
 {
     /// <summary>
     /// The Bluetooth stack a communication is built on.

@@ -1,4 +1,4 @@
-namespace ZALNERO.Common.GeneralHardware
+namespace ZALNERO.Common.StandardCommunication
 {
     /// <summary>
     /// Where a measured value lies against its limits.
@@ -18,6 +18,12 @@ namespace ZALNERO.Common.GeneralHardware
         Low,
 
         /// <summary>Normal.</summary>
-        Normal
+        Normal,
+
+        /// <summary>Max.</summary>
+        Max,
+
+        /// <summary>Min.</summary>
+        Min
     }
 }

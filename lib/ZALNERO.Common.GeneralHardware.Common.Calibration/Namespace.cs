@@ -1,3 +1,0 @@
-namespace ZALNERO.Common.GeneralHardware.Common.Calibration
-{
-}

@@ -1,9 +1,0 @@
-namespace ZALNERO.Common.GeneralHardware.Common
-{
-    /// <summary>
-    /// The cables that can be connected.
-    /// </summary>
-    public enum CableType
-    {
-    }
-}
