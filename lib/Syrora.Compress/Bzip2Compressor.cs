@@ -4,23 +4,29 @@ using ICSharpCode.SharpZipLib.BZip2;
 namespace Syrora.Compress
 {
     /// <summary>
-    /// BZip2 compression (SharpZipLib), block size 9; the streams stay open.
+    /// Compresses with bzip2, the method of the data the instrument keeps.
     /// </summary>
     internal class Bzip2Compressor : ICompressor
     {
-        /// <summary>Gets <see cref="CompressionMethod.Bzip2"/>.</summary>
-        public CompressionMethod CompressionMethod => CompressionMethod.Bzip2;
-
-        /// <summary>Compresses <paramref name="input"/> into <paramref name="output"/>.</summary>
-        public void Compress(Stream input, Stream output)
+        public CompressionMethod CompressionMethod
         {
-            BZip2.Compress(input, output, false, 9);
+            get { return CompressionMethod.Bzip2; }
         }
 
-        /// <summary>Decompresses <paramref name="input"/> into <paramref name="output"/>.</summary>
+        public void Compress(Stream input, Stream output)
+        {
+            using (var bzip2 = new BZip2OutputStream(output) { IsStreamOwner = false })
+            {
+                input.CopyTo(bzip2);
+            }
+        }
+
         public void Decompress(Stream input, Stream output)
         {
-            BZip2.Decompress(input, output, false);
+            using (var bunzip2 = new BZip2InputStream(input) { IsStreamOwner = false })
+            {
+                bunzip2.CopyTo(output);
+            }
         }
     }
 }

@@ -1,17 +1,12 @@
 namespace Syrora.Compress
 {
     /// <summary>
-    /// The compression methods, by the number a compressed record's header stores.
+    /// The compression methods; the number is stored in the header of compressed data (PPMd is 1).
     /// </summary>
-    internal enum CompressionMethod
+    public enum CompressionMethod
     {
-        /// <summary>PPMD.</summary>
         Ppmd = 1,
-
-        /// <summary>BZip2.</summary>
-        Bzip2 = 2,
-
-        /// <summary>Deflate.</summary>
-        Deflate = 3
+        Deflate = 2,
+        Bzip2 = 3,
     }
 }

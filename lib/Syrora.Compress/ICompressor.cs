@@ -3,17 +3,20 @@ using System.IO;
 namespace Syrora.Compress
 {
     /// <summary>
-    /// A compression method: compresses one stream into another and back.
+    /// Compresses a stream into another and back, by one method.
     /// </summary>
-    internal interface ICompressor
+    public interface ICompressor
     {
-        /// <summary>Gets the method this compressor uses.</summary>
-        CompressionMethod CompressionMethod { get; }
-
-        /// <summary>Compresses <paramref name="input"/> (from its position) into <paramref name="output"/>.</summary>
+        /// <summary>
+        /// Reads the input from its current position to its end and writes the compressed bytes to the output.
+        /// </summary>
         void Compress(Stream input, Stream output);
 
-        /// <summary>Decompresses <paramref name="input"/> (from its position) into <paramref name="output"/>.</summary>
+        /// <summary>
+        /// Reads compressed bytes from the input's current position and writes the original bytes to the output.
+        /// </summary>
         void Decompress(Stream input, Stream output);
+
+        CompressionMethod CompressionMethod { get; }
     }
 }
