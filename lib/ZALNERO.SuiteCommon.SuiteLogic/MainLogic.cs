@@ -7,7 +7,6 @@ using System.IO;
 using System.Linq;
 using SELDAVEX.Common.DatabaseInterface;
 using ZALNERO.Common.GeneralHardware;
-using ZALNERO.Common.GeneralHardware.DeviceSync;
 using ZALNERO.Common.GeneralSuiteAndModuleInterface;
 using ZALNERO.Common.License;
 using ZALNERO.Common.License.Enumerators;
@@ -114,7 +113,7 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
         public IGeneralHardware Hardware => hardware;
 
         /// <summary>The instrument's client and session store; null without an instrument or when it has none.</summary>
-        public IDeviceSync DeviceSync => hardware?.GetInterface<IDeviceSync>();
+        public ZALNERO.Common.GeneralHardware.DeviceSync.IDeviceSync DeviceSync => hardware?.GetInterface<ZALNERO.Common.GeneralHardware.DeviceSync.IDeviceSync>();
 
         /// <summary>Moves sessions from the instrument into the database; made when the suite is initialized.</summary>
         public TransferLogic TransferLogic { get; private set; }

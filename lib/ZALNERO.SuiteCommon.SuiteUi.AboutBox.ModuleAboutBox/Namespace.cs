@@ -1,3 +1,0 @@
-namespace ZALNERO.SuiteCommon.SuiteUi.AboutBox.ModuleAboutBox
-{
-}
