@@ -78,20 +78,23 @@ namespace ZALNERO.Common.PrintWizard
         }
 
         /// <summary>
-        /// The page rendered on white at <paramref name="resolution"/> dots per inch.
+        /// The page rendered on white at <paramref name="resolution"/> dots per inch. It is drawn
+        /// in pixels of a 100 dpi bitmap (so a point of a font is as long as on a printer's
+        /// 1/100 inch page), scaled up to the resolution.
         /// </summary>
         public Bitmap RenderPage(int page, float resolution)
         {
             var bitmap = new Bitmap((int)Math.Ceiling(PrintTemplate.PageSize.Width * resolution / 100f), (int)Math.Ceiling(PrintTemplate.PageSize.Height * resolution / 100f));
-            bitmap.SetResolution(resolution, resolution);
+            bitmap.SetResolution(100f, 100f);
             using (Graphics graphics = Graphics.FromImage(bitmap))
             {
                 graphics.Clear(Color.White);
-                graphics.PageUnit = GraphicsUnit.Inch;
-                graphics.PageScale = 0.01f;
+                graphics.PageUnit = GraphicsUnit.Pixel;
+                graphics.ScaleTransform(resolution / 100f, resolution / 100f);
                 DrawPage(graphics, page, PrintMode.Print);
             }
 
+            bitmap.SetResolution(resolution, resolution);
             return bitmap;
         }
 

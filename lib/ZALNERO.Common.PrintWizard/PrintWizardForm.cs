@@ -267,8 +267,8 @@ namespace ZALNERO.Common.PrintWizard
             {
                 base.OnPaint(e);
                 Graphics graphics = e.Graphics;
-                graphics.PageUnit = GraphicsUnit.Inch;
-                graphics.PageScale = 0.01f * Zoom;
+                graphics.PageUnit = GraphicsUnit.Pixel;
+                graphics.ScaleTransform(Zoom * graphics.DpiX / 100f, Zoom * graphics.DpiY / 100f);
                 foreach (PageElement element in OnPage())
                 {
                     PrintPages.DrawElement(graphics, element, PrintMode.Design);

@@ -1,0 +1,91 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using PdfSharp.Pdf.IO;
+using SELDAVEX.Common.DatabaseInterface;
+using Xunit;
+using ZALNERO.Common.PrintWizard;
+using ZALNERO.Common.PrintWizard.GeneralPrintElements;
+
+namespace Tests.Print
+{
+    public class PrintWizardTests
+    {
+        [Fact]
+        public void AReportOfTheGeneralElementsIsPrintedToFiles()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "PrintWizardTests-" + Guid.NewGuid());
+            try
+            {
+                var wizard = new PrintWizard(Path.Combine(folder, "Templates"), null)
+                {
+                    CurrentSessionsList = new ISession[]
+                    {
+                        new FakeSession(ModuleId.IMP, new DateTime(2024, 3, 1, 10, 30, 0), new HardwareInfo("Titan", 1234, null, null, "1234", string.Empty, DateTime.MinValue, DateTime.MinValue)),
+                    },
+                };
+                var template = new PrintTemplate("a1b2c3", "Report");
+                template.Elements.Add(new PrintTemplateElement { TypeName = typeof(Text).FullName, Bounds = new Rectangle(50, 50, 700, 100) });
+                template.Elements.Add(new PrintTemplateElement { TypeName = typeof(SessionDate).FullName, Bounds = new Rectangle(50, 200, 700, 100) });
+                template.Elements.Add(new PrintTemplateElement { TypeName = typeof(HardwareName).FullName, Page = 2, Bounds = new Rectangle(50, 50, 700, 100) });
+                wizard.AddTemplate(template.ToXml());
+                wizard.TemplateId = "a1b2c3";
+
+                string pdf = wizard.PrintToFile(folder, "report", FileType.PDF, PrintMode.SavePDF, false);
+                string jpeg = wizard.PrintToFile(folder, "report", FileType.JPEG, PrintMode.Print, false);
+
+                string pdfText = File.ReadAllText(pdf);
+                Assert.StartsWith("%PDF", pdfText);
+                Assert.Equal(2, PdfReader.Open(pdf, PdfDocumentOpenMode.Import).PageCount);
+                using (var picture = new Bitmap(jpeg))
+                {
+                    float scale = PrintPages.FileResolution / 100f;
+                    int pageHeight = (int)Math.Ceiling(PrintTemplate.PageSize.Height * scale);
+                    Assert.Equal(2 * pageHeight, picture.Height);
+                    Assert.True(DarkPixels(picture, new Rectangle(50, 50, 700, 100), scale, 0) > 50, "the text is printed");
+                    Assert.True(DarkPixels(picture, new Rectangle(50, 200, 700, 100), scale, 0) > 50, "the session date is printed");
+                    Assert.True(DarkPixels(picture, new Rectangle(50, 50, 700, 100), scale, pageHeight) > 50, "the hardware is printed on page 2");
+                    Assert.Equal(0, DarkPixels(picture, new Rectangle(50, 400, 700, 600), scale, 0));
+                }
+            }
+            finally
+            {
+                if (Directory.Exists(folder) && Environment.GetEnvironmentVariable("KEEP_PRINT") == null)
+                {
+                    Directory.Delete(folder, true);
+                }
+            }
+        }
+
+        [Fact]
+        public void TheDefaultLayoutStartsANewPageWhenARowDoesNotFit()
+        {
+            Type[] cells = Enumerable.Repeat(typeof(Text), 10).ToArray();
+
+            PrintTemplate template = PrintTemplate.CreateDefault("id", new[] { typeof(Text), typeof(SessionDate), typeof(HardwareName) }, 80, cells, 300);
+
+            Assert.Equal(2, template.PageCount);
+            Assert.Equal(3 + 4, template.Elements.Count(element => element.Page == 1));
+            Assert.All(template.Elements, element => Assert.True(element.Bounds.Bottom <= PrintTemplate.PageSize.Height - PrintTemplate.Margin));
+            Assert.Equal(PrintTemplate.Margin, template.Elements.First(element => element.Page == 2).Bounds.Top);
+        }
+
+        private static int DarkPixels(Bitmap picture, Rectangle area, float scale, int top)
+        {
+            int count = 0;
+            for (int x = (int)(area.Left * scale); x < (int)(area.Right * scale); x++)
+            {
+                for (int y = top + (int)(area.Top * scale); y < top + (int)(area.Bottom * scale); y++)
+                {
+                    if (picture.GetPixel(x, y).GetBrightness() < 0.5f)
+                    {
+                        count++;
+                    }
+                }
+            }
+
+            return count;
+        }
+    }
+}
