@@ -48,7 +48,7 @@ namespace Tests.Print
         {
             public string Name { get; set; }
 
-            public EarSideId EarSideId { get; set; }
+            public int EarSideId { get; set; }
 
             public byte[] Data { get; set; }
 

@@ -10,6 +10,9 @@ using ZALNERO.Common.PrintWizard.GeneralPrintElements;
 
 namespace Tests.Print
 {
+    // The elements are WinForms controls; under Mono, controls made on a thread running beside the
+    // OtoAccess test keep its host window's messages from arriving, so these run in its collection.
+    [Collection("Remoting")]
     public class PrintWizardTests
     {
         [Fact]
@@ -51,7 +54,7 @@ namespace Tests.Print
             }
             finally
             {
-                if (Directory.Exists(folder) && Environment.GetEnvironmentVariable("KEEP_PRINT") == null)
+                if (Directory.Exists(folder))
                 {
                     Directory.Delete(folder, true);
                 }
