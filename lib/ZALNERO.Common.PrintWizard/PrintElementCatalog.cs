@@ -69,7 +69,7 @@ namespace ZALNERO.Common.PrintWizard
                     listTypes = AppDomain.CurrentDomain.GetAssemblies()
                         .Where(assembly => !assembly.IsDynamic)
                         .SelectMany(LoadableTypes)
-                        .Where(type => type.IsClass && !type.IsAbstract && typeof(IPrintableList).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null)
+                        .Where(IsPrintableList)
                         .ToList();
                 }
 
@@ -86,6 +86,26 @@ namespace ZALNERO.Common.PrintWizard
             catch (ReflectionTypeLoadException exception)
             {
                 return exception.Types.Where(type => type != null);
+            }
+        }
+
+        /// <summary>
+        /// Whether <paramref name="type"/> is a list the catalog can make; false for a type that
+        /// cannot be loaded (one whose fields name an assembly that is not there).
+        /// </summary>
+        private static bool IsPrintableList(Type type)
+        {
+            try
+            {
+                return type.IsClass && !type.IsAbstract && typeof(IPrintableList).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null;
+            }
+            catch (TypeLoadException)
+            {
+                return false;
+            }
+            catch (System.IO.FileNotFoundException)
+            {
+                return false;
             }
         }
 
