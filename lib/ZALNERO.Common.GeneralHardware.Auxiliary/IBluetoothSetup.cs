@@ -5,7 +5,6 @@ namespace ZALNERO.Common.GeneralHardware.Auxiliary
     /// </summary>
     public interface IBluetoothSetup
     {
-        void SendCommand(string command);
 
         int BaudRate { get; set; }
     }

@@ -7,7 +7,6 @@ namespace ZALNERO.Common.GeneralHardware.Auxiliary
     /// </summary>
     public interface IForcedSaving
     {
-        object this[string name] { get; set; }
 
         void Load();
 

@@ -5,7 +5,6 @@ namespace ZALNERO.Common.GeneralHardware.Auxiliary
     /// </summary>
     public interface ILedControl
     {
-        ILedGroup this[int index] { get; }
 
         void SetSingleColoredDiode(int index, LedState value, int colorCode);
 

@@ -10,19 +10,7 @@ namespace ZALNERO.Common.GeneralHardware.Auxiliary
     {
         void Load();
 
-        void BootedWithCalibrationFirmware();
-
-        void BootedWithImpFirmware();
-
         event ProbeShoulderBoxStatusChangedDelegate ProbeShoulderBoxStatusChanged;
-
-        Impedance.Calibration.IImpedanceSetup ImpedanceSetup { get; }
-
-        ABRIS.Calibration.IAbrisSetup AbrisSetup { get; }
-
-        OAE.Calibration.IDpoaeSetup DpoaeSetup { get; }
-
-        TransducerType this[OutputTransducer output] { get; set; }
 
         void Apply();
 
@@ -33,8 +21,6 @@ namespace ZALNERO.Common.GeneralHardware.Auxiliary
         void Reload();
 
         ShoulderBoxStatus ShoulderBoxStatus { get; }
-
-        CableType CableType { get; }
 
         ShortExtensionCableStatus ShortExtensionCableStatus { get; }
     }

@@ -13,10 +13,6 @@ namespace ZALNERO.Common.GeneralHardware.Auxiliary
 
         ProbeStatusType Type { get; set; }
 
-        bool ProbeConnected { get; }
-
-        bool ShoulderBoxConnected { get; }
-
         ShoulderBoxStatus ShoulderBoxStatus { get; }
 
         int Frequency { get; set; }

@@ -7,7 +7,6 @@ namespace ZALNERO.Common.GeneralHardware.Auxiliary
     /// </summary>
     public interface IRealTimeClock
     {
-        object this[string name] { get; set; }
 
         void Load();
 

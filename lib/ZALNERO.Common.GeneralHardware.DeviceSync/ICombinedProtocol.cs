@@ -23,16 +23,6 @@ namespace ZALNERO.Common.GeneralHardware.DeviceSync
 
         int FileId { get; set; }
 
-        byte[] MetaData { get; set; }
-
-        bool OnHardware { get; set; }
-
-        XmlDocument XmlDocument { get; }
-
-        bool Equals(object obj);
-
-        int GetHashCode();
-
         void AddTest(ITestSetup testSetup, int idx);
 
         ModuleId ModuleID { get; }

@@ -19,8 +19,6 @@ namespace ZALNERO.Common.GeneralHardware.DeviceSync
 
         void Swap(int combinedProtocol1Index, int combinedProtocol2Index);
 
-        ICombinedProtocol this[int index] { get; }
-
         void Save();
 
         IEnumerable<ICombinedProtocol> Protocols { get; }

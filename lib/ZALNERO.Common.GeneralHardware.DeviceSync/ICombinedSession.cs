@@ -9,8 +9,6 @@ namespace ZALNERO.Common.GeneralHardware.DeviceSync
     /// </summary>
     public interface ICombinedSession
     {
-        /// <summary>Gets the protocol's XML (UTF-8).</summary>
-        Stream XmlStream { get; }
 
         /// <summary>Gets the protocol's name.</summary>
         string ProtocolName { get; }

@@ -18,8 +18,6 @@ namespace ZALNERO.Common.GeneralHardware.DeviceSync
 
         IEnumerable<int> FileIds { get; }
 
-        void DeleteFile(int fileId);
-
         void ResetClientIDCounter();
 
         int RemoveAllClients();

@@ -32,12 +32,6 @@ namespace ZALNERO.Common.GeneralHardware.DeviceSync
 
         bool ChangesSaved { get; }
 
-        bool OnHardware { get; set; }
-
-        object MetaData { get; set; }
-
-        void LoadDataFromHardware( Guid hardwareGuid, string firstName, string lastName, string address, string zip, DateTime birthDate, string phone, string id);
-
         string ToString();
 
         bool Equals(object obj);

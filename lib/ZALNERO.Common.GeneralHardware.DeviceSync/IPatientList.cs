@@ -16,8 +16,6 @@ namespace ZALNERO.Common.GeneralHardware.DeviceSync
 
         void Swap(int patient1Index, int patient2Index);
 
-        IPatient this[int index] { get; }
-
         void Save();
 
         bool ListChanged { get; set; }

@@ -5,7 +5,6 @@ namespace ZALNERO.Common.GeneralHardware.DeviceSync
     /// </summary>
     public interface ITestSetup
     {
-        int MeasurementsCount { get; }
 
         int Id { get; }
 

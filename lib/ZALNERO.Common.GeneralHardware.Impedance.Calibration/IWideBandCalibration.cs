@@ -10,12 +10,6 @@ namespace ZALNERO.Common.GeneralHardware.Impedance.Calibration
     {
         event Action<string> NewMeasurement;
 
-        bool CalibrationDone { get; }
-
-        double FinalChi { get; }
-
-        double FinalErrorRMS { get; }
-
         bool LongTube { set; }
     }
 }

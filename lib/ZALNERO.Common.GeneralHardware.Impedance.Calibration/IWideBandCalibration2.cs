@@ -5,9 +5,6 @@ namespace ZALNERO.Common.GeneralHardware.Impedance.Calibration
     /// </summary>
     public interface IWideBandCalibration2 : IMeasurement
     {
-        double Temperature { get; set; }
-
-        double Altitude { get; set; }
 
         void Continue();
 

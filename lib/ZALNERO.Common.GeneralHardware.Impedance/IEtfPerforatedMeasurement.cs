@@ -11,8 +11,6 @@ namespace ZALNERO.Common.GeneralHardware.Impedance
 
         void Pause();
 
-        void Resume();
-
         event NewEtfPerforatedMeasurementDelegate NewMeasurement;
 
         event EustaticTubeOpenDelegate EustaticTubeOpen;

@@ -35,8 +35,6 @@ namespace ZALNERO.Common.GeneralHardware.Impedance
 
         void Pause();
 
-        void Resume();
-
         bool AutoStart { get; set; }
 
         bool ForcedStart { get; set; }

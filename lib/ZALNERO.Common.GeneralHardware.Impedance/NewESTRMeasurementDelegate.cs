@@ -1,7 +1,8 @@
 namespace ZALNERO.Common.GeneralHardware.Impedance
 {
     /// <summary>
-    /// Delivers an ESRT sample.
+    /// Delivers an ESRT sample: its time (ms) and the two values the instrument reports with it
+    /// (compliance and pressure).
     /// </summary>
-    public delegate void NewESTRMeasurementDelegate(int time, double frequency, double compliance);
+    public delegate void NewESTRMeasurementDelegate(int time, int compliance, int pressure);
 }

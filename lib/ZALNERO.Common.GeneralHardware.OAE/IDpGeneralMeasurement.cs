@@ -1,7 +1,8 @@
 namespace ZALNERO.Common.GeneralHardware.OAE
 {
     /// <summary>
-    /// The dp general measurement of an instrument.
+    /// What the DP-gram and DP-I/O tests have in common: the settings of a DPOAE test, its
+    /// points and the events it reports.
     /// </summary>
     public interface IDpGeneralMeasurement : IMeasurement
     {
@@ -15,27 +16,17 @@ namespace ZALNERO.Common.GeneralHardware.OAE
 
         bool AutomaticGainControl { get; set; }
 
-        int F2 { get; set; }
-
         double F2F1Ratio { get; set; }
 
         bool HasRun { get; }
-
-        int L1 { get; set; }
-
-        void AddMeasurePoint(ZALNERO.Common.GeneralHardware.OAE.DPGramPoint newPoint);
 
         int L1L2Relation { get; set; }
 
         int RejectionLevel { get; set; }
 
-        int MinimumLevel { set; }
-
         int MaxTestPointTime { set; }
 
         int MaxTestTime { set; }
-
-        int MinNumberOfPassedTestPoints { set; }
 
         double TargetPressure { get; set; }
 

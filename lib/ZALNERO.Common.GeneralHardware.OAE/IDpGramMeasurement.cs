@@ -1,104 +1,17 @@
 namespace ZALNERO.Common.GeneralHardware.OAE
 {
     /// <summary>
-    /// The dp gram measurement of an instrument.
+    /// A DP-gram test: DPOAE measured at a list of F2 frequencies.
     /// </summary>
-    public interface IDpGramMeasurement : IMeasurement
+    public interface IDpGramMeasurement : IDpGeneralMeasurement
     {
-        bool AutoStart { get; set; }
-
-        bool ForcedStart { get; set; }
-
-        bool EnablePassRefer { get; set; }
-
-        bool Calibrating { get; }
-
-        bool AutomaticGainControl { get; set; }
-
+        /// <summary>Gets or sets the F2 frequency (Hz).</summary>
         int F2 { get; set; }
 
-        double F2F1Ratio { get; set; }
-
-        bool HasRun { get; }
-
-        int L1 { get; set; }
-
-        void AddMeasurePoint(ZALNERO.Common.GeneralHardware.OAE.DPGramPoint newPoint);
-
-        int L1L2Relation { get; set; }
-
-        int RejectionLevel { get; set; }
-
+        /// <summary>Sets the lowest DP level a point needs (dB SPL).</summary>
         int MinimumLevel { set; }
 
-        int MaxTestPointTime { set; }
-
-        int MaxTestTime { set; }
-
-        int MinNumberOfPassedTestPoints { set; }
-
-        double TargetPressure { get; set; }
-
-        bool RejectionLevelOff { set; }
-
-        float ReliabilityToHardware { get; set; }
-
-        bool RunDescending { set; }
-
-        bool RunInLoops { set; }
-
-        StabilityStopCriteria StabilityStopCriteria { set; }
-
-        StopCondition StopCondition { set; }
-
-        int Tolerance { set; }
-
-        bool UsePeakPressure { get; set; }
-
-        bool UseSimpleView { get; set; }
-
-        bool UseDualView { get; set; }
-
-        event ProbeStatusChangedDelegate ProbeStatusChanged;
-
-        event NoiseLevelDelegate NoiseLevelChanged;
-
-        event BeginLevelAdjustmentDelegate BeginLevelAdjustment;
-
-        event BeginMeasurementDelegate BeginMeasurement;
-
-        event DataReadyDelegate DataReady;
-
-        event EndLevelAdjustmentDelegate EndLevelAdjustment;
-
-        event OnEndTestDelegate EndTest;
-
-        event LevelExceededDelegate LevelExceeded;
-
-        event UpdateTimeDelegate UpdateTime;
-
-        void ClearMeasurement();
-
-        void GotoNextMeasurepoint();
-
-        void ResetLevelExceeded();
-
-        void ShutDownMeasurement();
-
-        void DisengageTimer();
-
-        void ContinueMeasurement();
-
-        void DeleteMeasurePoints();
-
-        void PauseMeasurement();
-
-        void SkipPoint();
-
-        bool SaveRawDataToFile { get; set; }
-
-        bool SimulationPass { get; set; }
-
-        bool DisableMicrophoneCompensation { get; set; }
+        /// <summary>Adds a frequency point to the test.</summary>
+        void AddMeasurePoint(DPGramPoint newPoint);
     }
 }

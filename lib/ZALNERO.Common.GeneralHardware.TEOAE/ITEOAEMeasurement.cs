@@ -31,8 +31,6 @@ namespace ZALNERO.Common.GeneralHardware.TEOAE
 
         Ear EarSide { get; set; }
 
-        int SamplingRate { get; }
-
         int MaxNoiseLevel { get; set; }
 
         void Pause();

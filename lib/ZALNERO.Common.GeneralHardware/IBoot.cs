@@ -12,11 +12,5 @@ namespace ZALNERO.Common.GeneralHardware
 
         /// <summary>Boots the current program again.</summary>
         void Reset();
-
-        /// <summary>Gets the group whose program runs.</summary>
-        MeasurementGroup BootedModuleId { get; }
-
-        /// <summary>Registers an action to run when the DSP has booted for the group.</summary>
-        void RegisterDspBooted(MeasurementGroup activeGroup, BootPriority priority, Action action);
     }
 }

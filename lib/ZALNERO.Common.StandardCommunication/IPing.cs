@@ -7,8 +7,6 @@ namespace ZALNERO.Common.StandardCommunication
     /// </summary>
     public interface IPing
     {
-        /// <summary>Raised with the link quality, 0 (lost) to 1 (good).</summary>
-        event Action<float> PingValueReciever;
 
         /// <summary>Starts checking.</summary>
         void BeginPing();

@@ -23,7 +23,11 @@ using ZALNERO.Common.Logic.Tools.IO;
 
 namespace ZALNERO.Titan.Common.Simulated
 {
+    using DecayMeasurement = ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance.DecayMeasurement;
+    using ManualTympMeasurement = ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance.ManualTympMeasurement;
     using ProbeStatusMonitor = ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance.ProbeStatusMonitor;
+    using SweptProbeToneMeasurement = ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance.SweptProbeToneMeasurement;
+    using TympMeasurement = ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance.TympMeasurement;
     /// <summary>
     /// Handles simulated hardware that outputs normal data simulating
     /// a patient measured with ideal measurement equipment.
