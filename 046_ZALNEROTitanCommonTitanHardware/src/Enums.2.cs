@@ -777,6 +777,8 @@ namespace ZALNERO.Titan.Common.TitanHardware
 		Monitor = 0x01,
 		/// <summary>PC is controlling Titan</summary>
 		PcControlled = 0x02,
+		/// <summary>Connected by USB with the PC in control (the same as PcControlled).</summary>
+		Usb = PcControlled,
 		/// <summary>
 		/// PcConnectionType values are single bits and can be combined.
 		/// </summary>

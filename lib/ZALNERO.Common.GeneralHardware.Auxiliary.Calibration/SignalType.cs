@@ -9,6 +9,12 @@ namespace ZALNERO.Common.GeneralHardware.Auxiliary.Calibration
         Calibration,
 
         /// <summary>Reference.</summary>
-        Reference
+        Reference,
+
+        /// <summary>Reference tone.</summary>
+        ReferenceTone,
+
+        /// <summary>Click.</summary>
+        Click
     }
 }

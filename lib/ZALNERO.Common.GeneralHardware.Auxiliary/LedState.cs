@@ -9,6 +9,9 @@ namespace ZALNERO.Common.GeneralHardware.Auxiliary
         Flashing,
 
         /// <summary>Off.</summary>
-        Off
+        Off,
+
+        /// <summary>On.</summary>
+        On
     }
 }

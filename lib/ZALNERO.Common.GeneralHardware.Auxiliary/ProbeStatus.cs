@@ -63,6 +63,87 @@ namespace ZALNERO.Common.GeneralHardware.Auxiliary
         Calibrated,
 
         /// <summary>Connected.</summary>
-        Connected
+        Connected,
+
+        /// <summary>Not connected.</summary>
+        NotConnected,
+
+        /// <summary>Not defined.</summary>
+        NotDefined,
+
+        /// <summary>Noise exceeded.</summary>
+        NoiseExceeded,
+
+        /// <summary>Short circuit.</summary>
+        ShortCircuit,
+
+        /// <summary>Test.</summary>
+        Test,
+
+        /// <summary>Leaking.</summary>
+        Leaking,
+
+        /// <summary>No probe.</summary>
+        NoProbe,
+
+        /// <summary>Too noisy.</summary>
+        TooNoisy,
+
+        /// <summary>Level exceeded.</summary>
+        LevelExceeded,
+
+        /// <summary>Level not exceeded.</summary>
+        LevelNotExceeded,
+
+        /// <summary>Probe not calibration.</summary>
+        ProbeNotCalibration,
+
+        /// <summary>Mimswarning.</summary>
+        MIMSWarning,
+
+        /// <summary>Warm.</summary>
+        Warm,
+
+        /// <summary>Not calibrated.</summary>
+        NOT_CALIBRATED,
+
+        /// <summary>Integrity device.</summary>
+        INTEGRITY_DEVICE,
+
+        /// <summary>No probe.</summary>
+        NO_PROBE,
+
+        /// <summary>Mic low.</summary>
+        MIC_LOW,
+
+        /// <summary>Leaking.</summary>
+        LEAKING,
+
+        /// <summary>Wait.</summary>
+        WAIT,
+
+        /// <summary>Probe unplugged.</summary>
+        PROBE_UNPLUGGED,
+
+        /// <summary>Noisy.</summary>
+        NOISY,
+
+        /// <summary>Status standby.</summary>
+        StatusStandby,
+
+        /// <summary>Status in ear.</summary>
+        StatusInEar,
+
+        /// <summary>Status in forced start.</summary>
+        StatusInForcedStart,
+
+        /// <summary>Status pe tubes working.</summary>
+        StatusPeTubesWorking,
+
+        /// <summary>Status hhuplugged.</summary>
+        StatusHHUPlugged,
+
+        /// <summary>Status hhuinit.</summary>
+        StatusHHUInit
     }
 }

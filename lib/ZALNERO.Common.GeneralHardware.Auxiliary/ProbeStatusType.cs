@@ -12,6 +12,12 @@ namespace ZALNERO.Common.GeneralHardware.Auxiliary
         Normal,
 
         /// <summary>Regular.</summary>
-        Regular
+        Regular,
+
+        /// <summary>Dp.</summary>
+        DP,
+
+        /// <summary>Listen.</summary>
+        Listen
     }
 }

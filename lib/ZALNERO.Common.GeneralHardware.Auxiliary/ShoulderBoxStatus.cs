@@ -21,6 +21,18 @@ namespace ZALNERO.Common.GeneralHardware.Auxiliary
         ProbeShoulderBoxCableExtensions,
 
         /// <summary>Shoulder Box Not Present.</summary>
-        ShoulderBoxNotPresent
+        ShoulderBoxNotPresent,
+
+        /// <summary>Undefined.</summary>
+        Undefined,
+
+        /// <summary>Imp.</summary>
+        Imp,
+
+        /// <summary>Abr.</summary>
+        Abr,
+
+        /// <summary>Transducer found.</summary>
+        TRANSDUCER_FOUND
     }
 }

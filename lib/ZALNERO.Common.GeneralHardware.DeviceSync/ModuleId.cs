@@ -19,6 +19,9 @@ namespace ZALNERO.Common.GeneralHardware.DeviceSync
         TeoaeStandardApplet = 0x80000,
 
         /// <summary>Impedance.</summary>
-        Impedance = Tymp
+        Impedance = Tymp,
+
+        /// <summary>No module.</summary>
+        NullModule = 0
     }
 }

@@ -9,6 +9,21 @@ namespace ZALNERO.Common.GeneralHardware.DeviceSync
         Left,
 
         /// <summary>Right.</summary>
-        Right
+        Right,
+
+        /// <summary>The left ear (the same as Left).</summary>
+        left = Left,
+
+        /// <summary>The right ear (the same as Right).</summary>
+        right = Right,
+
+        /// <summary>Both ears.</summary>
+        Both = 2,
+
+        /// <summary>Both ears (the same as Both).</summary>
+        both = Both,
+
+        /// <summary>No valid side.</summary>
+        error = 3
     }
 }

@@ -19,5 +19,8 @@ namespace ZALNERO.Common.GeneralHardware.Impedance.Calibration
         float MaxError { get; }
 
         String ToString();
+
+        /// <summary>Same text as ToString, with names qualified by a prefix (for example "cal.Zx").</summary>
+        string ToString(string prefix);
     }
 }

@@ -12,6 +12,15 @@ namespace ZALNERO.Common.GeneralHardware.Impedance.WBT
         Child,
 
         /// <summary>Young.</summary>
-        Young
+        Young,
+
+        /// <summary>Code0.</summary>
+        Code0,
+
+        /// <summary>Code1.</summary>
+        Code1,
+
+        /// <summary>Infant.</summary>
+        Infant
     }
 }

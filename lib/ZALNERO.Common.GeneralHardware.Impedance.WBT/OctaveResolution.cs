@@ -9,6 +9,9 @@ namespace ZALNERO.Common.GeneralHardware.Impedance.WBT
         Fifth,
 
         /// <summary>THIRD OCTAVE.</summary>
-        THIRD_OCTAVE
+        THIRD_OCTAVE,
+
+        /// <summary>Eighth.</summary>
+        Eighth
     }
 }

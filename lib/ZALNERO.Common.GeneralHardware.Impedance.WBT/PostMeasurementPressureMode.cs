@@ -6,6 +6,9 @@ namespace ZALNERO.Common.GeneralHardware.Impedance.WBT
     public enum PostMeasurementPressureMode
     {
         /// <summary>Hold At Last Pressure.</summary>
-        HoldAtLastPressure
+        HoldAtLastPressure,
+
+        /// <summary>Auto reset.</summary>
+        AutoReset
     }
 }

@@ -5,5 +5,11 @@ namespace ZALNERO.Common.GeneralHardware.Impedance.WBT
     /// </summary>
     public enum ReflexType
     {
+
+        /// <summary>Static.</summary>
+        Static,
+
+        /// <summary>Expansion.</summary>
+        Expansion
     }
 }

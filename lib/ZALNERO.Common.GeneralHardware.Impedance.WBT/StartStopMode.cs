@@ -5,5 +5,11 @@ namespace ZALNERO.Common.GeneralHardware.Impedance.WBT
     /// </summary>
     public enum StartStopMode
     {
+
+        /// <summary>Manual.</summary>
+        Manual,
+
+        /// <summary>Automatic.</summary>
+        Automatic
     }
 }

@@ -6,14 +6,16 @@ namespace ZALNERO.Common.GeneralHardware.Impedance.WBT
     /// <summary>
     /// Turns a wideband spectrum into fractional-octave bands. The raw spectrum has its values at
     /// equal frequency steps up to <see cref="MaxFrequency"/> (value i at (i + 1) / count of it); the
-    /// bands have their centres at <see cref="MinFrequency"/> · 2^(k / resolution) up to
-    /// <see cref="MaxFrequency"/>, and each band value is the mean of the raw values within half a
-    /// band of its centre (the nearest raw value where none lies within).
+    /// bands have their centres at <see cref="MaxFrequency"/> · 2^(-k / resolution), from the lowest
+    /// not below <see cref="MinFrequency"/> up to <see cref="MaxFrequency"/>, so bands of 1/24
+    /// octave are 107 (the number the instrument's simulation sends); each band value is the mean
+    /// of the raw values within half a band of its centre (the nearest raw value where none lies
+    /// within). The measurements show the lowest band at the 226 Hz probe tone.
     /// </summary>
     public class WideBandAbsorbanceAndFrequencyConverter
     {
-        /// <summary>The lowest band centre (Hz).</summary>
-        public const double MinFrequency = 226.0;
+        /// <summary>The lowest band centre (Hz): 106 bands of 1/24 octave below <see cref="MaxFrequency"/> (about 374.6 Hz).</summary>
+        public static readonly double MinFrequency = MaxFrequency * Math.Pow(2, -106.0 / 24);
 
         /// <summary>The highest frequency of the spectrum (Hz).</summary>
         public const double MaxFrequency = 8000.0;
@@ -26,8 +28,8 @@ namespace ZALNERO.Common.GeneralHardware.Impedance.WBT
             var result = new List<double>();
             for (int k = 0; ; k++)
             {
-                double frequency = MinFrequency * Math.Pow(2, (double)k / resolution);
-                if (frequency > MaxFrequency)
+                double frequency = MaxFrequency * Math.Pow(2, -(double)k / resolution);
+                if (frequency < MinFrequency * (1 - 1e-9))
                 {
                     break;
                 }
@@ -35,6 +37,7 @@ namespace ZALNERO.Common.GeneralHardware.Impedance.WBT
                 result.Add(frequency);
             }
 
+            result.Reverse();
             frequencies = result.ToArray();
         }
 

@@ -6,6 +6,18 @@ namespace ZALNERO.Common.GeneralHardware.Impedance.WBT
     public enum WideBandTympFrequency
     {
         /// <summary>Hz226.</summary>
-        Hz226
+        Hz226,
+
+        /// <summary>Hz678.</summary>
+        Hz678,
+
+        /// <summary>Hz800.</summary>
+        Hz800,
+
+        /// <summary>Hz1k.</summary>
+        Hz1k,
+
+        /// <summary>Hz2k.</summary>
+        Hz2k
     }
 }

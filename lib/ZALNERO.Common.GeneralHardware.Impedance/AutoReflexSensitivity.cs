@@ -12,6 +12,18 @@ namespace ZALNERO.Common.GeneralHardware.Impedance
         Medium,
 
         /// <summary>VERY SENSITIVE.</summary>
-        VERY_SENSITIVE
+        VERY_SENSITIVE,
+
+        /// <summary>Extreme.</summary>
+        extreme,
+
+        /// <summary>Low.</summary>
+        low,
+
+        /// <summary>Medium.</summary>
+        medium,
+
+        /// <summary>High.</summary>
+        high
     }
 }

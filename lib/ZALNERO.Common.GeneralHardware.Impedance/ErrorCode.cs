@@ -33,6 +33,15 @@ namespace ZALNERO.Common.GeneralHardware.Impedance
         SoundLevelFailure = 5,
 
         /// <summary>The pressure differs from the pressure of the calibration.</summary>
-        PressureNotInSameAsCalibrationPressure = 6
+        PressureNotInSameAsCalibrationPressure = 6,
+
+        /// <summary>Client misalignment.</summary>
+        ClientMisalignment,
+
+        /// <summary>Aborted by user.</summary>
+        AbortedByUser,
+
+        /// <summary>Probe tight.</summary>
+        ProbeTight
     }
 }

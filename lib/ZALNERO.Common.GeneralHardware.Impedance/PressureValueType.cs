@@ -9,6 +9,9 @@ namespace ZALNERO.Common.GeneralHardware.Impedance
         AbsolutePressure,
 
         /// <summary>Pressure Value.</summary>
-        PressureValue
+        PressureValue,
+
+        /// <summary>Manual.</summary>
+        Manual
     }
 }

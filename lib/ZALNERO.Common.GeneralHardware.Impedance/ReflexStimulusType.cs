@@ -51,6 +51,39 @@ namespace ZALNERO.Common.GeneralHardware.Impedance
         ToneTTE200,
 
         /// <summary>Tone TTE226.</summary>
-        ToneTTE226
+        ToneTTE226,
+
+        /// <summary>Ramped.</summary>
+        Ramped,
+
+        /// <summary>Pulsed click bb.</summary>
+        PulsedClickBB,
+
+        /// <summary>Continuous click bb.</summary>
+        ContinuousClickBB,
+
+        /// <summary>Pulsed band noise.</summary>
+        PulsedBandNoise,
+
+        /// <summary>Continuous band noise.</summary>
+        ContinuousBandNoise,
+
+        /// <summary>Pulsed m2000at85.</summary>
+        PulsedM2000At85,
+
+        /// <summary>M2000at85.</summary>
+        M2000At85,
+
+        /// <summary>Pulsed band noise low.</summary>
+        PulsedBandNoiseLow,
+
+        /// <summary>Continuous band noise low.</summary>
+        ContinuousBandNoiseLow,
+
+        /// <summary>Pulsed pure tone.</summary>
+        PulsedPureTone,
+
+        /// <summary>Continuous pure tone.</summary>
+        ContinuousPureTone
     }
 }

@@ -23,6 +23,15 @@ namespace ZALNERO.Common.GeneralHardware.Impedance
         WHB_LEV,
 
         /// <summary>ART.</summary>
-        ART
+        ART,
+
+        /// <summary>None.</summary>
+        None,
+
+        /// <summary>Power gram continuous.</summary>
+        PowerGramContinuous,
+
+        /// <summary>Stapedius reflex test.</summary>
+        StapediusReflexTest
     }
 }

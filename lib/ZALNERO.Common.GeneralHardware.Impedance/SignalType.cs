@@ -48,6 +48,18 @@ namespace ZALNERO.Common.GeneralHardware.Impedance
         WideBandRise,
 
         /// <summary>Wideband.</summary>
-        Wideband
+        Wideband,
+
+        /// <summary>Short.</summary>
+        Short,
+
+        /// <summary>Band noise.</summary>
+        BandNoise,
+
+        /// <summary>M2000at85.</summary>
+        M2000At85,
+
+        /// <summary>Long.</summary>
+        Long
     }
 }

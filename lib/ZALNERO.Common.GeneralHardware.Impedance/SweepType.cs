@@ -6,6 +6,9 @@ namespace ZALNERO.Common.GeneralHardware.Impedance
     public enum SweepType
     {
         /// <summary>Linear.</summary>
-        Linear
+        Linear,
+
+        /// <summary>Octave.</summary>
+        Octave
     }
 }

@@ -30,6 +30,24 @@ namespace ZALNERO.Common.GeneralHardware.Impedance
         SLOW,
 
         /// <summary>Slow.</summary>
-        Slow
+        Slow,
+
+        /// <summary>The fastest speed (the same as FASTEST).</summary>
+        FastestSpeed = FASTEST,
+
+        /// <summary>The fast speed (the same as FAST).</summary>
+        FastSpeed = FAST,
+
+        /// <summary>The slow speed (the same as SLOW).</summary>
+        SlowSpeed = SLOW,
+
+        /// <summary>The slowest speed.</summary>
+        SlowestSpeed,
+
+        /// <summary>A very fast speed.</summary>
+        VeryFast,
+
+        /// <summary>No speed limit: the pressure changes as the ear allows.</summary>
+        Eternity
     }
 }

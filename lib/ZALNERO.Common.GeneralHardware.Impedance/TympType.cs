@@ -15,6 +15,9 @@ namespace ZALNERO.Common.GeneralHardware.Impedance
         Reversed,
 
         /// <summary>Standard.</summary>
-        Standard
+        Standard,
+
+        /// <summary>Noise reduction test.</summary>
+        NoiseReductionTest
     }
 }

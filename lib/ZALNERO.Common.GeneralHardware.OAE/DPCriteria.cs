@@ -1,35 +1,39 @@
+using System;
+
 namespace ZALNERO.Common.GeneralHardware.OAE
 {
     /// <summary>
-    /// The criteria a DP point is judged by.
+    /// The criteria a DP test point failed. The measurement combines several with |= (from the
+    /// bits of the instrument's point result), so each criterion is its own bit and None is 0.
     /// </summary>
+    [Flags]
     public enum DPCriteria
     {
-        /// <summary>Dp Alignment.</summary>
-        DpAlignment,
+        /// <summary>No criterion failed.</summary>
+        None = 0,
 
-        /// <summary>Nl.</summary>
-        Nl,
+        /// <summary>The signal-to-noise ratio was not reached.</summary>
+        Snr = 0x01,
 
-        /// <summary>Noise Level.</summary>
-        NoiseLevel,
+        /// <summary>The standard deviation criterion was not met.</summary>
+        Sd = 0x02,
 
-        /// <summary>None.</summary>
-        None,
+        /// <summary>The residual noise level was not reached.</summary>
+        Rnl = 0x04,
 
-        /// <summary>Repeatable.</summary>
-        Repeatable,
+        /// <summary>The DP level was below its noise limit.</summary>
+        Nl = 0x08,
 
-        /// <summary>Response.</summary>
-        Response,
+        /// <summary>The noise level was too high (stored test points).</summary>
+        NoiseLevel = 0x10,
 
-        /// <summary>Rnl.</summary>
-        Rnl,
+        /// <summary>The DP was not aligned with its expected frequency (stored test points).</summary>
+        DpAlignment = 0x20,
 
-        /// <summary>Sd.</summary>
-        Sd,
+        /// <summary>The response was not repeatable (stored test points).</summary>
+        Repeatable = 0x40,
 
-        /// <summary>Snr.</summary>
-        Snr
+        /// <summary>No response (stored test points).</summary>
+        Response = 0x80,
     }
 }

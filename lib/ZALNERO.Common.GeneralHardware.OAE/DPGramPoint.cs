@@ -25,5 +25,8 @@ namespace ZALNERO.Common.GeneralHardware.OAE
 
         /// <summary>Gets or sets the stability the point needs (%).</summary>
         public int Stability { get; set; }
+
+        /// <summary>Gets or sets whether the point was added for this run only.</summary>
+        public bool Temporary { get; set; }
     }
 }

@@ -20,6 +20,18 @@ namespace ZALNERO.Common.GeneralHardware.OAE
 
         bool HasRun { get; }
 
+        /// <summary>Gets or sets the F2 frequency (Hz).</summary>
+        int F2 { get; set; }
+
+        /// <summary>Gets or sets the L1 level (dB SPL).</summary>
+        int L1 { get; set; }
+
+        /// <summary>Sets the lowest DP level a point needs (dB SPL).</summary>
+        int MinimumLevel { set; }
+
+        /// <summary>Sets how many points must pass for the test to pass.</summary>
+        int MinNumberOfPassedTestPoints { set; }
+
         int L1L2Relation { get; set; }
 
         int RejectionLevel { get; set; }

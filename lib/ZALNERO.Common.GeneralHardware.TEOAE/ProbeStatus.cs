@@ -56,6 +56,18 @@ namespace ZALNERO.Common.GeneralHardware.TEOAE
         ToneCheckTooMuchNoise,
 
         /// <summary>Tone Check Wave Rep Test Done.</summary>
-        ToneCheckWaveRepTestDone
+        ToneCheckWaveRepTestDone,
+
+        /// <summary>Probe status disconnected.</summary>
+        ProbeStatusDisconnected,
+
+        /// <summary>Probe empty.</summary>
+        ProbeEmpty,
+
+        /// <summary>Probe is empty.</summary>
+        ProbeIsEmpty,
+
+        /// <summary>Probe disconnect.</summary>
+        ProbeDisconnect
     }
 }

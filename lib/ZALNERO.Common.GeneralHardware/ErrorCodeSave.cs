@@ -15,6 +15,15 @@ namespace ZALNERO.Common.GeneralHardware
         ProbeError,
 
         /// <summary>Shoulder Box Error.</summary>
-        ShoulderBoxError
+        ShoulderBoxError,
+
+        /// <summary>Probe.</summary>
+        Probe,
+
+        /// <summary>Shoulder box.</summary>
+        ShoulderBox,
+
+        /// <summary>Cable.</summary>
+        Cable
     }
 }

@@ -104,5 +104,35 @@ namespace ZALNERO.Titan.Common.Simulated
             double offset = (pressure - PeakPressure) / width;
             return EarCanalVolume * scale + 0.6 * scale * Math.Exp(-offset * offset);
         }
+
+        /// <summary>The noise floor of a DPOAE recording after one averaging block (dB SPL).</summary>
+        public const double DpNoiseFloor = -5.0;
+
+        /// <summary>
+        /// Gets the level (dB SPL) of the distortion product 2·f1 − f2 for an F2 frequency and the
+        /// stimulus levels: a healthy cochlea, strongest near 2 kHz (about 10 dB SPL at 65/55 dB),
+        /// weaker by 2 dB per octave away from it, growing by 0.5 dB per dB of L2 and absent
+        /// (−20 dB SPL) below an L2 of 25 dB SPL.
+        /// </summary>
+        public static double DpLevel(double f2, double l1, double l2)
+        {
+            if (l2 < 25)
+            {
+                return -20.0;
+            }
+
+            double octaves = Math.Abs(Math.Log(Math.Max(f2, 1.0) / 2000.0, 2));
+            return 10.0 + 0.5 * (l2 - 55.0) - 2.0 * octaves;
+        }
+
+        /// <summary>
+        /// Gets the residual noise (dB SPL) after <paramref name="blocks"/> averaging blocks: the
+        /// noise floor falls by 3 dB per doubling of the blocks, a little higher at low F2.
+        /// </summary>
+        public static double DpNoise(double f2, int blocks)
+        {
+            double lowFrequencyNoise = f2 < 1500 ? 4.0 : 0.0;
+            return DpNoiseFloor + lowFrequencyNoise - 10.0 * Math.Log10(Math.Max(1, blocks));
+        }
     }
 }
