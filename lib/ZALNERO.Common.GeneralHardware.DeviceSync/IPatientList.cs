@@ -12,6 +12,9 @@ namespace ZALNERO.Common.GeneralHardware.DeviceSync
 
         IPatient NewPatient(Guid guid, string firstName, string lastName, string address, string zip, DateTime birthDate, string phone, string id, bool? isFemale);
 
+        /// <summary>Adds a patient whose gender is not known.</summary>
+        IPatient NewPatient(Guid guid, string firstName, string lastName, string address, string zip, DateTime birthDate, string phone, string id);
+
         void RemovePatient(IPatient patient);
 
         void Swap(int patient1Index, int patient2Index);

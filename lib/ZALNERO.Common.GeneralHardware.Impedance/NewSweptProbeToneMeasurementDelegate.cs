@@ -3,5 +3,5 @@ namespace ZALNERO.Common.GeneralHardware.Impedance
     /// <summary>
     /// Delivers a swept probe tone point.
     /// </summary>
-    public delegate void NewSweptProbeToneMeasurementDelegate(double pressure, double impedance, double phase);
+    public delegate void NewSweptProbeToneMeasurementDelegate(int frequency, double impedance, double phase);
 }

@@ -12,8 +12,8 @@ namespace ZALNERO.Common.GeneralHardware
         /// <summary>Gets the serial of the connected device.</summary>
         long Serial { get; }
 
-        /// <summary>Connects to the device with the serial (0: the first found).</summary>
-        bool Connect(long serialNumber);
+        /// <summary>Connects to the device with the serial (0, the default: the first found).</summary>
+        bool Connect(long serialNumber = 0);
 
         /// <summary>Disconnects from the device.</summary>
         void Disconnect();

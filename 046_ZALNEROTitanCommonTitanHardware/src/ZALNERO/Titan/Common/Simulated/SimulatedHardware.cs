@@ -15,14 +15,14 @@ using ZALNERO.Titan.Common.TitanHardware.Calibration;
 using ZALNERO.Titan.Common.TitanHardware.Impedance;
 using ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance;
 using ZALNERO.Titan.Common.TitanHardware.Sync;
-using Impedance = ZALNERO.Common.GeneralHardware.Impedance;
-using ABRIS = ZALNERO.Common.GeneralHardware.ABRIS;
-using OAE = ZALNERO.Common.GeneralHardware.OAE;
-using TEOAE = ZALNERO.Common.GeneralHardware.TEOAE;
 using ZALNERO.Common.Logic.Tools.IO;
 
 namespace ZALNERO.Titan.Common.Simulated
 {
+    using Impedance = ZALNERO.Common.GeneralHardware.Impedance;
+    using ABRIS = ZALNERO.Common.GeneralHardware.ABRIS;
+    using OAE = ZALNERO.Common.GeneralHardware.OAE;
+    using TEOAE = ZALNERO.Common.GeneralHardware.TEOAE;
     using DecayMeasurement = ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance.DecayMeasurement;
     using ManualTympMeasurement = ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance.ManualTympMeasurement;
     using ProbeStatusMonitor = ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance.ProbeStatusMonitor;
