@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 namespace ZALNERO.Common.GeneralHardware.Auxiliary
 {
     /// <summary>
@@ -10,5 +12,8 @@ namespace ZALNERO.Common.GeneralHardware.Auxiliary
         void Load();
 
         void Save();
+
+        /// <summary>Gets the type of each setup value, by name.</summary>
+        IDictionary<string, Type> ValueTypes { get; }
     }
 }

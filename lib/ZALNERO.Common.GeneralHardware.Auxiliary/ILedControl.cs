@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 namespace ZALNERO.Common.GeneralHardware.Auxiliary
 {
     /// <summary>
@@ -11,5 +12,11 @@ namespace ZALNERO.Common.GeneralHardware.Auxiliary
         short Intensity { get; set; }
 
         void Clear();
+
+        /// <summary>Gets the indexes of the diodes that take a colour.</summary>
+        IEnumerable<int> ColoredDiodeIndexes { get; }
+
+        /// <summary>Gets the colours (ARGB values) the diodes can show.</summary>
+        IEnumerable<int> SupportedColors { get; }
     }
 }

@@ -109,25 +109,13 @@ namespace ZALNERO.Common.GeneralHardware.Auxiliary
 
         /// <summary>Integrity device.</summary>
         INTEGRITY_DEVICE,
-
-        /// <summary>No probe.</summary>
-        NO_PROBE,
-
         /// <summary>Mic low.</summary>
         MIC_LOW,
-
-        /// <summary>Leaking.</summary>
-        LEAKING,
-
         /// <summary>Wait.</summary>
         WAIT,
 
         /// <summary>Probe unplugged.</summary>
         PROBE_UNPLUGGED,
-
-        /// <summary>Noisy.</summary>
-        NOISY,
-
         /// <summary>Status standby.</summary>
         StatusStandby,
 
@@ -144,6 +132,30 @@ namespace ZALNERO.Common.GeneralHardware.Auxiliary
         StatusHHUPlugged,
 
         /// <summary>Status hhuinit.</summary>
-        StatusHHUInit
+        StatusHHUInit,
+
+        /// <summary>Bad.</summary>
+        Bad,
+
+        /// <summary>Calibrating.</summary>
+        Calibrating,
+
+        /// <summary>Calibration succeeded.</summary>
+        CalibrationSucceeded,
+
+        /// <summary>In progress.</summary>
+        InProgress,
+
+        /// <summary>OK (the same as <see cref="OK"/>).</summary>
+        Ok = OK,
+
+        /// <summary>The same as <see cref="Noisy"/>.</summary>
+        NOISY = Noisy,
+
+        /// <summary>The same as <see cref="Leaking"/>.</summary>
+        LEAKING = Leaking,
+
+        /// <summary>The same as <see cref="NoProbe"/>.</summary>
+        NO_PROBE = NoProbe
     }
 }

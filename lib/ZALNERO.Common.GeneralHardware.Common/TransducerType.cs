@@ -13,10 +13,6 @@ namespace ZALNERO.Common.GeneralHardware.Common
 
         /// <summary>CM10.</summary>
         CM10,
-
-        /// <summary>Cir55.</summary>
-        Cir55,
-
         /// <summary>DD45.</summary>
         DD45,
 
@@ -72,6 +68,9 @@ namespace ZALNERO.Common.GeneralHardware.Common
         TDH39,
 
         /// <summary>Unknown.</summary>
-        Unknown
+        Unknown,
+
+        /// <summary>The same as <see cref="CIR55"/>.</summary>
+        Cir55 = CIR55
     }
 }

@@ -21,5 +21,8 @@ namespace ZALNERO.Common.GeneralHardware.DeviceSync
         void ResetClientIDCounter();
 
         int RemoveAllClients();
+
+        /// <summary>Copies the instrument's files to a directory.</summary>
+        void BackupData(string destinationDirectory);
     }
 }

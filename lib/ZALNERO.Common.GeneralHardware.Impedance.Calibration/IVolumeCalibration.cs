@@ -8,5 +8,11 @@ namespace ZALNERO.Common.GeneralHardware.Impedance.Calibration
     public interface IVolumeCalibration : IMeasurement
     {
         int Frequency { get; set; }
+
+        /// <summary>Gets or sets the calibration cavity in use.</summary>
+        CavitySize CavitySize { get; set; }
+
+        /// <summary>Occurs with the volume measured in the cavity.</summary>
+        event VolumeCalibrationResultDelegate VolumeCalibrationResult;
     }
 }

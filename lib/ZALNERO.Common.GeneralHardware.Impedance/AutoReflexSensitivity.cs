@@ -19,11 +19,10 @@ namespace ZALNERO.Common.GeneralHardware.Impedance
 
         /// <summary>Low.</summary>
         low,
-
-        /// <summary>Medium.</summary>
-        medium,
-
         /// <summary>High.</summary>
-        high
+        high,
+
+        /// <summary>The same as <see cref="Medium"/>.</summary>
+        medium = Medium
     }
 }

@@ -10,10 +10,6 @@ namespace ZALNERO.Common.GeneralHardware.Impedance
 
         /// <summary>FASTEST.</summary>
         FASTEST,
-
-        /// <summary>Fast.</summary>
-        Fast,
-
         /// <summary>Low Not Verified.</summary>
         LowNotVerified,
 
@@ -28,10 +24,6 @@ namespace ZALNERO.Common.GeneralHardware.Impedance
 
         /// <summary>SLOW.</summary>
         SLOW,
-
-        /// <summary>Slow.</summary>
-        Slow,
-
         /// <summary>The fastest speed (the same as FASTEST).</summary>
         FastestSpeed = FASTEST,
 
@@ -48,6 +40,12 @@ namespace ZALNERO.Common.GeneralHardware.Impedance
         VeryFast,
 
         /// <summary>No speed limit: the pressure changes as the ear allows.</summary>
-        Eternity
+        Eternity,
+
+        /// <summary>The same as <see cref="FAST"/>.</summary>
+        Fast = FAST,
+
+        /// <summary>The same as <see cref="SLOW"/>.</summary>
+        Slow = SLOW
     }
 }

@@ -12,5 +12,11 @@ namespace ZALNERO.Common.License
 
         /// <summary>Gets whether the feature of the module, named in the suites' terms, is licensed.</summary>
         bool IsLicensedGeneral(GeneralTypes module, GeneralTypes features);
+
+        /// <summary>Gets the licence key stored on the instrument.</summary>
+        string GetLicenseKey();
+
+        /// <summary>Stores a licence key on the instrument; true when the instrument accepts it.</summary>
+        bool SetLicenseKey(string licenseKey);
     }
 }

@@ -134,5 +134,43 @@ namespace ZALNERO.Titan.Common.Simulated
             double lowFrequencyNoise = f2 < 1500 ? 4.0 : 0.0;
             return DpNoiseFloor + lowFrequencyNoise - 10.0 * Math.Log10(Math.Max(1, blocks));
         }
+
+        /// <summary>
+        /// Gets the level (dB SPL) of the transient evoked emission in a band centred at a
+        /// frequency: about 10 dB near 1.5 kHz, falling by 4 dB per octave away from it, for a
+        /// click of 80 dB peSPL (1 dB less per 3 dB less stimulus).
+        /// </summary>
+        public static double TeoaeLevel(double centreFrequency, double stimulusLevel)
+        {
+            double octaves = Math.Abs(Math.Log(Math.Max(centreFrequency, 1.0) / 1500.0, 2));
+            return 10.0 - 4.0 * octaves - Math.Max(0.0, 80.0 - stimulusLevel) / 3.0;
+        }
+
+        /// <summary>
+        /// Gets the noise (dB SPL) in a TEOAE band after <paramref name="sweeps"/> accepted sweeps:
+        /// 15 dB after one sweep, falling by 3 dB per doubling, a little higher below 1 kHz.
+        /// </summary>
+        public static double TeoaeNoise(double centreFrequency, int sweeps)
+        {
+            double lowFrequencyNoise = centreFrequency < 1000 ? 4.0 : 0.0;
+            return 15.0 + lowFrequencyNoise - 10.0 * Math.Log10(Math.Max(1, sweeps));
+        }
+
+        /// <summary>
+        /// Gets the ABRIS detection (%) reached after <paramref name="time"/> seconds at a click
+        /// intensity (dB nHL): it grows with the square root of the time and reaches 100 (a pass)
+        /// after 30 s at 35 dB nHL, twice as long per 10 dB less.
+        /// </summary>
+        public static double AbrisDetection(double time, int intensity)
+        {
+            double passTime = 30.0 * Math.Pow(2, (35.0 - intensity) / 10.0);
+            return Math.Min(100.0, 100.0 * Math.Sqrt(Math.Max(0.0, time) / passTime));
+        }
+
+        /// <summary>Gets the EEG residual noise (nV) after <paramref name="time"/> seconds of averaging.</summary>
+        public static int AbrisNoise(double time)
+        {
+            return (int)Math.Round(400.0 / Math.Sqrt(Math.Max(1.0, time)));
+        }
     }
 }
