@@ -14,5 +14,11 @@ namespace ZALNERO.Common.GeneralHardware.ABRIS.Calibration
         double CalibrationLevel { get; set; }
 
         double CalibrationValue { get; set; }
+
+        /// <summary>Gets the lowest calibration value allowed.</summary>
+        double MinCalibrationValue { get; }
+
+        /// <summary>Gets the highest calibration value allowed.</summary>
+        double MaxCalibrationValue { get; }
     }
 }

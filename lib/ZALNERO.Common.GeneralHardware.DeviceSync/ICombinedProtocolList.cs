@@ -15,6 +15,9 @@ namespace ZALNERO.Common.GeneralHardware.DeviceSync
 
         ICombinedProtocol NewCombinedProtocol(string name);
 
+        /// <summary>Adds a combined protocol of a module (NullModule: of no single module).</summary>
+        ICombinedProtocol NewCombinedProtocol(string name, ModuleId module);
+
         void RemoveCombinedProtocol(int index);
 
         void Swap(int combinedProtocol1Index, int combinedProtocol2Index);

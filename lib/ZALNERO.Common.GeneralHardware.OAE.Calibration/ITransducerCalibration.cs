@@ -24,5 +24,11 @@ namespace ZALNERO.Common.GeneralHardware.OAE.Calibration
         event MichrophoneResultDelegate ProbeMichrophoneResult;
 
         event MichrophoneRangeDelegate ProbeMichrophoneGainOutOfRange;
+
+        /// <summary>Gets the lowest calibration value allowed.</summary>
+        double MinCalibrationValue { get; }
+
+        /// <summary>Gets the highest calibration value allowed.</summary>
+        double MaxCalibrationValue { get; }
     }
 }

@@ -24,6 +24,12 @@ namespace ZALNERO.Common.StandardCommunication
         Max,
 
         /// <summary>Min.</summary>
-        Min
+        Min,
+
+        /// <summary>Too low (the same as <see cref="Low"/>).</summary>
+        ToLow = Low,
+
+        /// <summary>Too high (the same as <see cref="High"/>).</summary>
+        ToHigh = High
     }
 }

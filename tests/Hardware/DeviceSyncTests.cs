@@ -1,0 +1,121 @@
+using System;
+using System.IO;
+using System.Linq;
+using Xunit;
+using ZALNERO.Common.GeneralHardware;
+using ZALNERO.Common.GeneralHardware.DeviceSync;
+using ZALNERO.Titan.Common.TitanHardware;
+
+namespace Tests.Hardware
+{
+    /// <summary>
+    /// The Titan driver's load and save strategies for the patients and protocols it keeps on the
+    /// instrument, run against the simulated instrument's storage: what one connection saves, the
+    /// next one loads.
+    /// </summary>
+    public class DeviceSyncTests : IDisposable
+    {
+        private readonly string dataPath;
+
+        public DeviceSyncTests()
+        {
+            dataPath = Path.Combine(Path.GetTempPath(), "titan-sync-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(dataPath);
+            TitanHwCreator.DataPath = dataPath;
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(dataPath, true);
+        }
+
+        [Fact]
+        public void APatientSavedToTheInstrumentIsListedAgainUnderItsIdAndName()
+        {
+            var id = Guid.NewGuid();
+            WithInstrument(sync =>
+            {
+                sync.PatientList.Load();
+                sync.PatientList.NewPatient(id, "Ada", "Lovelace", "1 Main St", "1234", new DateTime(1961, 4, 12), "555", "P-17", true);
+                sync.PatientList.Save();
+            });
+
+            IPatient loaded = null;
+            WithInstrument(sync =>
+            {
+                sync.PatientList.Load();
+                loaded = sync.PatientList.Clients.SingleOrDefault(p => p.UniqueId == id);
+            });
+
+            Assert.NotNull(loaded);
+            Assert.Equal("Ada Lovelace", loaded.ToString());
+            Assert.True(loaded.ChangesSaved);
+        }
+
+        [Fact]
+        public void ARemovedPatientIsGoneAfterReloading()
+        {
+            var kept = Guid.NewGuid();
+            var removed = Guid.NewGuid();
+            WithInstrument(sync =>
+            {
+                sync.PatientList.Load();
+                sync.PatientList.NewPatient(kept, "Kept", "One", "", "", new DateTime(1990, 1, 1), "", "1");
+                sync.PatientList.NewPatient(removed, "Removed", "Two", "", "", new DateTime(1991, 2, 2), "", "2");
+                sync.PatientList.Save();
+            });
+            WithInstrument(sync =>
+            {
+                sync.PatientList.Load();
+                sync.PatientList.RemovePatient(sync.PatientList.Clients.Single(p => p.UniqueId == removed));
+                sync.PatientList.Save();
+            });
+
+            Guid[] left = null;
+            WithInstrument(sync =>
+            {
+                sync.PatientList.Load();
+                left = sync.PatientList.Clients.Select(p => p.UniqueId).ToArray();
+            });
+
+            Assert.Equal(new[] { kept }, left);
+        }
+
+        [Fact]
+        public void ACombinedProtocolSavedToTheInstrumentIsThereAfterReloading()
+        {
+            WithInstrument(sync =>
+            {
+                sync.CombinedProtocolList.Load();
+                var protocol = sync.CombinedProtocolList.NewCombinedProtocol("Screening", ModuleId.NullModule);
+                protocol.AddProtocol(ModuleId.Tymp);
+                sync.CombinedProtocolList.Save();
+            });
+
+            bool found = false, other = true;
+            WithInstrument(sync =>
+            {
+                sync.CombinedProtocolList.Load();
+                found = sync.CombinedProtocolList.Contains("Screening");
+                other = sync.CombinedProtocolList.Contains("Diagnostic");
+            });
+
+            Assert.True(found);
+            Assert.False(other);
+        }
+
+        private static void WithInstrument(Action<IDeviceSync> work)
+        {
+            IGeneralHardware hardware = TitanHwCreator.CreateSimulatedHardware();
+            Assert.True(hardware.Connect());
+            try
+            {
+                work(hardware.GetInterface<IDeviceSync>());
+            }
+            finally
+            {
+                hardware.Disconnect();
+            }
+        }
+    }
+}

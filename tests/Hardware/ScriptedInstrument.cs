@@ -1,0 +1,90 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using ZALNERO.Common.StandardCommunication;
+
+namespace Tests.Hardware
+{
+    /// <summary>
+    /// An instrument on the other end of the driver's communication that answers the commands a
+    /// test scripts with fixed reply words (all others with an empty reply), and records the
+    /// commands it got.
+    /// </summary>
+    internal class ScriptedInstrument : IStandardCommunication
+    {
+        private readonly Dictionary<ushort, short[]> replies = new Dictionary<ushort, short[]>();
+
+        public List<ushort> Commands { get; } = new List<ushort>();
+
+        public void Reply(ushort command, params short[] words)
+        {
+            replies[command] = words;
+        }
+
+        public string HardwareTypeId => "Scripted";
+
+        public bool Connected => true;
+
+        public long Serial => 1;
+
+        public ProductInformation ProductInformation => new ProductInformation("Titan");
+
+        public int DataInSize => 4096;
+
+        public TimeoutHandlerDelegate TimeoutHandler { get; set; }
+
+        public UnknownEventDelegate UnknownEvent { get; set; }
+
+        public event SurpriseRemovedDelegate SurpriseRemoved
+        {
+            add { }
+            remove { }
+        }
+
+        public IList<long> FindDevices() => new List<long> { 1 };
+
+        public bool Connect(long serial) => true;
+
+        public void Disconnect()
+        {
+        }
+
+        public void SendCommand(ushort command, ref Parameters parameters)
+        {
+            Commands.Add(command);
+            var reply = new Parameters();
+            if (replies.TryGetValue(command, out var words))
+            {
+                foreach (short word in words)
+                {
+                    reply.Write(word);
+                }
+            }
+
+            reply.ResetPosition();
+            parameters = reply;
+        }
+
+        public void SendCommand(ushort command, ref Parameters parameters, Stream sendData, int dataLength)
+        {
+            SendCommand(command, ref parameters);
+        }
+
+        public void SendCommand(ushort command, ref Parameters parameters, Stream receiveData)
+        {
+            SendCommand(command, ref parameters);
+        }
+
+        public void SetEventReceiver(ushort command, NewEventDelegate eventReciever)
+        {
+        }
+
+        public NewEventDelegate GetEventReicever(ushort command) => null;
+
+        public void RemoveEventReceiver(ushort command)
+        {
+        }
+
+        public T GetInterface<T>() where T : class => null;
+    }
+}
