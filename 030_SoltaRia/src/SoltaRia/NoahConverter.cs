@@ -121,7 +121,7 @@ namespace SoltaRia
         /// Asks every supported converter for the sessions it can build, so an action may show up
         /// under more than one module; no exceptions are caught here.
         /// </summary>
-        public IEnumerable<(SessionDTOv2 session, IEnumerable<Guid> consumedActionIds)> Sessions(IEnumerable<ActionDTO> actions)
+        public IEnumerable<(SessionDTOv2 Session, IEnumerable<Guid> Ids)> Sessions(IEnumerable<ActionDTO> actions)
         {
 			
 			var retVals = new List<(SessionDTOv2 session, IEnumerable<Guid> consumedActionIds)>();

@@ -1,4 +1,4 @@
-using SoltaRia.Helpers.Logger;
+using static SoltaRia.Helpers.Logger;
 using System;
 using System.Text;
 using System.Xml;

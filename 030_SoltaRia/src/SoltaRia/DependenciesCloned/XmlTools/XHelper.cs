@@ -57,7 +57,7 @@ namespace SoltaRia.DependenciesCloned.XmlTools
         {
             object current = null;
 
-            foreach (var el in elements.Reverse())
+            foreach (var el in Enumerable.Reverse(elements))
             {
                 if (el is string)
                 {

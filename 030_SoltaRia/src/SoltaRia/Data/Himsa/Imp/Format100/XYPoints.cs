@@ -2,10 +2,11 @@ using System;
 using System.Globalization;
 using System.Xml;
 using SoltaRia.DependenciesCloned.XmlTools;
-using Format501 = HIMSA.Admittance.Format501;
 
 namespace SoltaRia.Data.Himsa.Imp.Format100
 {
+    using Format501 = HIMSA.Admittance.Format501;
+
     /// <summary>
     /// XYPoints deals with reflex measurement points
     /// </summary>

@@ -1,9 +1,10 @@
 using System;
 using System.Globalization;
-using Format501 = HIMSA.Admittance.Format501;
 
 namespace SoltaRia.Data.Himsa.Imp.Format100
 {
+    using Format501 = HIMSA.Admittance.Format501;
+
     /// <summary>
     /// A tympanometry point: X is pressure in daPa, Y admittance magnitude in mmho, Z phase in
     /// degrees.

@@ -1,0 +1,13 @@
+using System.Xml.Serialization;
+
+namespace HIMSA.AudioSession.Format502
+{
+    /// <summary>
+    /// Where an audiogram's stimulus or masker is presented.
+    /// </summary>
+    [XmlType(Namespace = "http://www.himsa.com/Measurement/Audiogram/502")]
+    public enum SignalOutput_Type
+    {
+        NoSignalOutput,
+    }
+}

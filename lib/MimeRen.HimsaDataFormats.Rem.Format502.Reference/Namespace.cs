@@ -1,0 +1,3 @@
+namespace MimeRen.HimsaDataFormats.Rem.Format502.Reference
+{
+}

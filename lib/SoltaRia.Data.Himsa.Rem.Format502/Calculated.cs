@@ -1,0 +1,14 @@
+using SoltaRia.Data.Himsa.Rem.ProprietaryDataReaders;
+
+namespace SoltaRia.Data.Himsa.Rem.Format502
+{
+    /// <summary>
+    /// A calculated real-ear curve: where it comes from and its test code (as "REIR").
+    /// </summary>
+    internal class Calculated
+    {
+        public DataOrigin DataOrigin { get; set; }
+
+        public string TestType { get; set; }
+    }
+}

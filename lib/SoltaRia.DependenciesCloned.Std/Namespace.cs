@@ -1,0 +1,3 @@
+namespace SoltaRia.DependenciesCloned.Std
+{
+}

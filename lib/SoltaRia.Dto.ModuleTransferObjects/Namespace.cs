@@ -1,0 +1,3 @@
+namespace SoltaRia.Dto.ModuleTransferObjects
+{
+}

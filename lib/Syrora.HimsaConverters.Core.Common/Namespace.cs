@@ -1,0 +1,3 @@
+namespace Syrora.HimsaConverters.Core.Common
+{
+}
