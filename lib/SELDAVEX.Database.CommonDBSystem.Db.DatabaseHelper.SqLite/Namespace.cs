@@ -1,0 +1,3 @@
+namespace SELDAVEX.Database.CommonDBSystem.Db.DatabaseHelper.SqLite
+{
+}

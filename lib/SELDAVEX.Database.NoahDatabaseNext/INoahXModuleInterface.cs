@@ -1,0 +1,19 @@
+namespace SELDAVEX.Database.NoahDatabaseNext
+{
+    /// <summary>
+    /// What the Noah host offers a module: its current client, session and user, and new actions.
+    /// </summary>
+    public interface INoahXModuleInterface
+    {
+        INoahXClient CurrentClient { get; }
+
+        INoahXSession CurrentSession { get; }
+
+        INoahXUser CurrentUser { get; }
+
+        /// <summary>Raised when an action is added to, changed in or removed from a session.</summary>
+        event INoahXModuleInterface_ActionListChangedEventHandler ActionListChanged;
+
+        INoahXAction CreateAction();
+    }
+}

@@ -1,0 +1,192 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using SELDAVEX.Common.DatabaseInterface;
+
+namespace SELDAVEX.Database.NoahDatabaseNext
+{
+    /// <summary>
+    /// A session of a module stored in Noah as the actions of one action group. A session read from
+    /// Noah loads its protocol and tests from its actions when first asked for them; Save writes a new
+    /// session as new actions and an existing one over its actions, both through the module's session
+    /// generator.
+    /// </summary>
+    public class NOAHSession : EternalMarshalByRefObject, ISession
+    {
+        /// <summary>
+        /// Data type code of a journal entry (the session's report).
+        /// </summary>
+        private const short JournalCode = 256;
+
+        private readonly INoahXModuleInterface moduleServer;
+        private readonly ModuleId moduleId;
+        private readonly NOAHClient client;
+        private readonly List<INoahXAction> actions;
+        private readonly List<ITest> tests = new List<ITest>();
+        private readonly NOAHProtocol protocol = new NOAHProtocol();
+        private bool loaded;
+
+        /// <summary>
+        /// A new session, created now.
+        /// </summary>
+        public NOAHSession(INoahXModuleInterface moduleServer, string sessionName, ModuleId moduleId, NOAHClient client)
+            : this(moduleServer, sessionName, moduleId, DateTime.Now, client)
+        {
+        }
+
+        /// <summary>
+        /// A new session with its creation time.
+        /// </summary>
+        public NOAHSession(INoahXModuleInterface moduleServer, string sessionName, ModuleId moduleId, DateTime createDate, NOAHClient client)
+        {
+            this.moduleServer = moduleServer;
+            this.moduleId = moduleId;
+            this.client = client;
+            actions = new List<INoahXAction>();
+            loaded = true;
+            Name = sessionName;
+            CreateDate = createDate;
+            protocol.ModuleId = moduleId.ToGuid();
+        }
+
+        /// <summary>
+        /// A new session holding data another module (its Noah module id) measured.
+        /// </summary>
+        public NOAHSession(INoahXModuleInterface moduleServer, string sessionName, ModuleId moduleId, int alienModuleID, NOAHClient client)
+            : this(moduleServer, sessionName, moduleId, DateTime.Now, client)
+        {
+            AlienModuleId = alienModuleID;
+        }
+
+        /// <summary>
+        /// A session stored in Noah as the actions.
+        /// </summary>
+        public NOAHSession(INoahXModuleInterface moduleServer, IEnumerable<INoahXAction> actions, ModuleId moduleId, NOAHClient client)
+        {
+            this.moduleServer = moduleServer;
+            this.moduleId = moduleId;
+            this.client = client;
+            this.actions = actions?.Where(action => action != null).ToList() ?? new List<INoahXAction>();
+            loaded = this.actions.Count == 0;
+            INoahXAction first = this.actions.FirstOrDefault();
+            CreateDate = first == null ? DateTime.Now : first.DisplayDateTime(moduleId);
+            protocol.ModuleId = moduleId.ToGuid();
+        }
+
+        public string Name { get; set; }
+
+        public Guid ModuleId
+        {
+            get { return moduleId.ToGuid(); }
+            set { }
+        }
+
+        public DateTime CreateDate { get; set; }
+
+        /// <summary>
+        /// The Noah module id of the module that measured the data, 0 when it is this suite.
+        /// </summary>
+        public int AlienModuleId { get; }
+
+        public IProtocol Protocol
+        {
+            get
+            {
+                EnsureLoaded();
+                return protocol;
+            }
+        }
+
+        public IEnumerable<ITest> Tests
+        {
+            get
+            {
+                EnsureLoaded();
+                return tests;
+            }
+        }
+
+        public string Image { get; set; }
+
+        public string Report { get; set; }
+
+        /// <summary>
+        /// The client the session belongs to, null when it was read without one.
+        /// </summary>
+        public NOAHClient Client
+        {
+            get { return client; }
+        }
+
+        /// <summary>
+        /// A new test of the session (ITest); null for any other type.
+        /// </summary>
+        public T GetInstance<T>() where T : class
+        {
+            if (typeof(T) == typeof(ITest))
+            {
+                EnsureLoaded();
+                var test = new NOAHTest();
+                tests.Add(test);
+                return test as T;
+            }
+
+            return null;
+        }
+
+        public IHardwareInfo GetHardwareInfo()
+        {
+            return HardwareInfo.Unknown;
+        }
+
+        /// <summary>
+        /// A Noah session has no data of its own beyond its settings, so nothing is added.
+        /// </summary>
+        public void EmbedMetaDataInProtocolSettings()
+        {
+        }
+
+        /// <summary>
+        /// True when the action is one of the session's.
+        /// </summary>
+        public bool ContainActionId(int id)
+        {
+            return actions.Any(action => action.ID == id);
+        }
+
+        public void Save()
+        {
+            Save(true);
+        }
+
+        /// <summary>
+        /// A new session becomes actions of its creation time's action group; a stored one is written
+        /// over its measurement actions and journal.
+        /// </summary>
+        public void Save(bool isLogging = true)
+        {
+            ISessionsGenerator generator = DependencySingleton.Instance.GetSessionsFactory(moduleId, moduleServer);
+            if (actions.Count == 0)
+            {
+                generator.Save(this, CreateDate);
+                return;
+            }
+
+            EnsureLoaded();
+            List<INoahXAction> measurements = actions.Where(action => action.DataType.Code != JournalCode).ToList();
+            INoahXAction journal = actions.FirstOrDefault(action => action.DataType.Code == JournalCode);
+            generator.Update(measurements.ElementAtOrDefault(0), measurements.ElementAtOrDefault(1), journal, this);
+        }
+
+        private void EnsureLoaded()
+        {
+            if (loaded)
+            {
+                return;
+            }
+
+            loaded = true;
+            DependencySingleton.Instance.GetSessionsFactory(moduleId, moduleServer).Load(actions, this);
+        }
+    }
+}
