@@ -31,6 +31,9 @@ namespace SELDAVEX.Database.NoahDatabaseNext
 
         string Description { get; set; }
 
+        /// <summary>The initials of the user who made the action.</summary>
+        string UserInitials { get; }
+
         /// <summary>The ids of the actions this one refers to.</summary>
         int[] ReferencedActions { get; set; }
 

@@ -15,5 +15,11 @@ namespace SELDAVEX.Database.NoahDatabaseNext
         event INoahXModuleInterface_ActionListChangedEventHandler ActionListChanged;
 
         INoahXAction CreateAction();
+
+        /// <summary>A data type of the code, format and format extension.</summary>
+        INoahXDataType CreateDataType(short code, short format, short formatExt);
+
+        /// <summary>The data types of the code in each of the formats (for a filter).</summary>
+        System.Collections.Generic.IEnumerable<INoahXDataType> CreateDataTypes(DataType code, params short[] formats);
     }
 }

@@ -27,6 +27,11 @@ namespace SELDAVEX.Database.NoahDatabaseNext
         private bool loaded;
 
         /// <summary>
+        /// What Load is given: the stored actions, or the first kind's A, B and journal (with nulls).
+        /// </summary>
+        private IEnumerable<INoahXAction> loadActions;
+
+        /// <summary>
         /// A new session, created now.
         /// </summary>
         public NOAHSession(INoahXModuleInterface moduleServer, string sessionName, ModuleId moduleId, NOAHClient client)
@@ -71,6 +76,25 @@ namespace SELDAVEX.Database.NoahDatabaseNext
             INoahXAction first = this.actions.FirstOrDefault();
             CreateDate = first == null ? DateTime.Now : first.DisplayDateTime(moduleId);
             protocol.ModuleId = moduleId.ToGuid();
+        }
+
+        /// <summary>
+        /// A session stored in Noah as one or two measurement actions (actionB may be null) and its
+        /// journal entry, found among the action group's actions.
+        /// </summary>
+        public NOAHSession(INoahXModuleInterface moduleServer, INoahXAction actionA, INoahXAction actionB, ModuleId moduleId, NOAHClient client)
+            : this(moduleServer, actionA, actionB, FindJournal(moduleServer, actionA), moduleId, client)
+        {
+        }
+
+        /// <summary>
+        /// A session stored in Noah as one or two measurement actions and a journal entry (either may be
+        /// null); loading hands the three to the generator in this order.
+        /// </summary>
+        public NOAHSession(INoahXModuleInterface moduleServer, INoahXAction actionA, INoahXAction actionB, INoahXAction journal, ModuleId moduleId, NOAHClient client)
+            : this(moduleServer, new[] { actionA, actionB, journal }, moduleId, client)
+        {
+            loadActions = new[] { actionA, actionB, journal };
         }
 
         public string Name { get; set; }
@@ -186,7 +210,19 @@ namespace SELDAVEX.Database.NoahDatabaseNext
             }
 
             loaded = true;
-            DependencySingleton.Instance.GetSessionsFactory(moduleId, moduleServer).Load(actions, this);
+            DependencySingleton.Instance.GetSessionsFactory(moduleId, moduleServer).Load(loadActions ?? actions, this);
+        }
+
+        private static INoahXAction FindJournal(INoahXModuleInterface moduleServer, INoahXAction action)
+        {
+            if (action == null)
+            {
+                return null;
+            }
+
+            return moduleServer?.CurrentClient?.Sessions?
+                .SelectMany(session => session.Actions)
+                .FirstOrDefault(candidate => candidate.DataType.Code == JournalCode && candidate.ActionGroup == action.ActionGroup);
         }
     }
 }

@@ -33,6 +33,8 @@ namespace NoahStandIn
 
         public string Description { get; set; }
 
+        public string UserInitials { get; internal set; }
+
         public int[] ReferencedActions { get; set; }
 
         /// <summary>

@@ -48,21 +48,17 @@ namespace NoahStandIn
             return new NoahAction(NoahModuleId);
         }
 
-        /// <summary>
-        /// One data type.
-        /// </summary>
-        public INoahXDataType CreateDataType(short code, short format)
+        public INoahXDataType CreateDataType(short code, short format, short formatExt)
         {
-            return new NoahDataType { Code = code, Format = format };
+            return new NoahDataType { Code = code, Format = format, FormatExt = formatExt };
         }
 
         /// <summary>
-        /// The data types of the code in the format, one for each format extension a module may use
-        /// (a list a filter takes).
+        /// One data type of the code for each format.
         /// </summary>
-        public IEnumerable<INoahXDataType> CreateDataTypes(short code, short format)
+        public IEnumerable<INoahXDataType> CreateDataTypes(DataType code, params short[] formats)
         {
-            return new[] { CreateDataType(code, format) };
+            return formats.Select(format => CreateDataType((short)code, format, 0)).ToList();
         }
 
         internal void RaiseActionListChanged(int sessionIndex, int actionIndex)

@@ -43,6 +43,7 @@ namespace NoahStandIn
             var noahAction = (NoahAction)action;
             noahAction.ID = NoahHost.NewActionId();
             noahAction.CreateDate = noahAction.LastModifiedDate = DateTime.Now;
+            noahAction.UserInitials = NoahHost.UserInitials;
             if (noahAction.ActionGroup == default(DateTime))
             {
                 noahAction.ActionGroup = noahAction.CreateDate;
