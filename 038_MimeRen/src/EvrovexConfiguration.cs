@@ -38,7 +38,7 @@ namespace MimeRen
         /// Gets the supported Noah module ids.
         /// </summary>
         /// <value>List of supported moduleIds.</value>
-        public ModuleId[] SupportedModules { get; private set; }
+        public ModuleId[] SupportedModules { get; private set; } = { ModuleId.REM, ModuleId.HIT, ModuleId.Audiometer, ModuleId.IMP, ModuleId.DPOAE, ModuleId.ABRIS, ModuleId.VO, ModuleId.TOAE, ModuleId.ASSR, ModuleId.ABR };
 
         /// <summary>
         /// Determines whether the specified NOAH action is for the module.

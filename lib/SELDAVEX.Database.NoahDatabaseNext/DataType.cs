@@ -15,5 +15,6 @@ namespace SELDAVEX.Database.NoahDatabaseNext
         ABRRightSession = 8,
         Report = 256,
         TitanSuiteData = 257,
+        OtherInformation = 257,
     }
 }

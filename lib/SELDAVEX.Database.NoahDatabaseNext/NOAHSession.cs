@@ -25,6 +25,7 @@ namespace SELDAVEX.Database.NoahDatabaseNext
         private readonly List<ITest> tests = new List<ITest>();
         private readonly NOAHProtocol protocol = new NOAHProtocol();
         private bool loaded;
+        private string name;
 
         /// <summary>
         /// What Load is given: the stored actions, or the first kind's A, B and journal (with nulls).
@@ -97,7 +98,22 @@ namespace SELDAVEX.Database.NoahDatabaseNext
             loadActions = new[] { actionA, actionB, journal };
         }
 
-        public string Name { get; set; }
+        /// <summary>
+        /// The session's name (its protocol's), read with the session.
+        /// </summary>
+        public string Name
+        {
+            get
+            {
+                EnsureLoaded();
+                return name;
+            }
+
+            set
+            {
+                name = value;
+            }
+        }
 
         public Guid ModuleId
         {

@@ -24,6 +24,11 @@ namespace SELDAVEX.Database.NoahDatabaseNext
 
         private const short JournalCode = (short)DataType.Report;
 
+        /// <summary>
+        /// Data type of a module's quality assurance entries (other information).
+        /// </summary>
+        protected const DataType dtc_Qa = DataType.OtherInformation;
+
         protected SessionsGenerator(INoahXModuleInterface moduleServer)
         {
             ModuleServer = moduleServer;

@@ -92,13 +92,18 @@ namespace ZALNERO.Common.XmlTools
         }
 
         /// <summary>
-        /// The document written out as UTF-8 bytes.
+        /// The document written out as UTF-8 bytes, without byte order mark (the bytes read back as
+        /// text give the document).
         /// </summary>
         public static byte[] ToBytes(this XmlDocument document)
         {
             using (var stream = new MemoryStream())
             {
-                document.Save(stream);
+                using (var writer = new StreamWriter(stream, new UTF8Encoding(false)))
+                {
+                    document.Save(writer);
+                }
+
                 return stream.ToArray();
             }
         }
