@@ -1,0 +1,17 @@
+namespace ZALNERO.Common.GeneralHardware.Impedance.WBT
+{
+    /// <summary>
+    /// The age groups of wideband norms.
+    /// </summary>
+    public enum Age
+    {
+        /// <summary>Adult.</summary>
+        Adult,
+
+        /// <summary>Child.</summary>
+        Child,
+
+        /// <summary>Young.</summary>
+        Young
+    }
+}

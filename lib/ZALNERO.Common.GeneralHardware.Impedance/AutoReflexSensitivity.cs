@@ -1,0 +1,17 @@
+namespace ZALNERO.Common.GeneralHardware.Impedance
+{
+    /// <summary>
+    /// How sensitive the automatic reflex detection is.
+    /// </summary>
+    public enum AutoReflexSensitivity
+    {
+        /// <summary>Highly Sensitive.</summary>
+        HighlySensitive,
+
+        /// <summary>Medium.</summary>
+        Medium,
+
+        /// <summary>VERY SENSITIVE.</summary>
+        VERY_SENSITIVE
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZALNERO.Common.GeneralHardware
+{
+    /// <summary>
+    /// The order in which actions registered for a booted DSP run.
+    /// </summary>
+    public enum BootPriority
+    {
+    }
+}

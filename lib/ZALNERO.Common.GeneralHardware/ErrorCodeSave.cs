@@ -1,0 +1,20 @@
+namespace ZALNERO.Common.GeneralHardware
+{
+    /// <summary>
+    /// What went wrong when calibration data was saved.
+    /// </summary>
+    public enum ErrorCodeSave
+    {
+        /// <summary>Cable Box Error.</summary>
+        CableBoxError,
+
+        /// <summary>No Errors.</summary>
+        NoErrors,
+
+        /// <summary>Probe Error.</summary>
+        ProbeError,
+
+        /// <summary>Shoulder Box Error.</summary>
+        ShoulderBoxError
+    }
+}
