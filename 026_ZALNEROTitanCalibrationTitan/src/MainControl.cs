@@ -15,7 +15,7 @@ using ZALNERO.Titan.Common.TitanHardware;
 using System.Windows.Forms;
 using System.Xml;
 using MessageBox = ZALNERO.Common.UI.MessageBox;
-using Properties = Seldavex.Titan.TitanPlatformCalibration.Properties;
+using PlatformResources = Seldavex.Titan.TitanPlatformCalibration.Properties.Resources;
 
 namespace ZALNERO.Titan.CalibrationTitan
 {
@@ -116,22 +116,22 @@ namespace ZALNERO.Titan.CalibrationTitan
             }
             catch (System.IO.IOException)
             {
-                var failText = new System.Text.StringBuilder(Properties.Resources.ErrorSavingFailed);
+                var failText = new System.Text.StringBuilder(PlatformResources.ErrorSavingFailed);
                 var errorCodeSave = calibrationManager.ErrorCodeSave;
                 if ((errorCodeSave & ErrorCodeSave.Probe) != 0)
                 {
-                    failText.AppendLine(Properties.Resources.ErrorCodeSave_Probe);
+                    failText.AppendLine(PlatformResources.ErrorCodeSave_Probe);
                 }
                 if ((errorCodeSave & ErrorCodeSave.ShoulderBox) != 0)
                 {
-                    failText.AppendLine(Properties.Resources.ErrorCodeSave_ShoulderBox);
+                    failText.AppendLine(PlatformResources.ErrorCodeSave_ShoulderBox);
                 }
                 if ((errorCodeSave & ErrorCodeSave.Cable) != 0)
                 {
-                    failText.AppendLine(Properties.Resources.ErrorCodeSave_Cable);
+                    failText.AppendLine(PlatformResources.ErrorCodeSave_Cable);
                 }
                 Splash.CloseSplash();
-                if (MessageBox.Show(failText.ToString(), Properties.Resources.ErrorSaving,
+                if (MessageBox.Show(failText.ToString(), PlatformResources.ErrorSaving,
                     MessageBoxButtons.RetryCancel, MessageBoxIcon.Error) == DialogResult.Retry)
                 {
                     Save();
@@ -150,7 +150,7 @@ namespace ZALNERO.Titan.CalibrationTitan
             }
             catch (CommandFailedException)
             {
-                MessageBox.Show(Properties.Resources.ErrorReloadMessage, Properties.Resources.ErrorReloadHeading);
+                MessageBox.Show(PlatformResources.ErrorReloadMessage, PlatformResources.ErrorReloadHeading);
             }
         }
 

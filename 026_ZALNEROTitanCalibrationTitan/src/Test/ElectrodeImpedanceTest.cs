@@ -110,7 +110,7 @@ namespace ZALNERO.Titan.CalibrationTitan.Test
                 return;
             }
 
-            bool shoulderBoxStatus = probeShoulderBoxStatus.ShoulderBoxStatus;
+            ShoulderBoxStatus shoulderBoxStatus = probeShoulderBoxStatus.ShoulderBoxStatus;
 
             Enabled = true;
             // The Running check keeps repeated status changes from starting the measurement twice.
