@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 using ZALNERO.Common.GeneralHardware;
 
@@ -58,6 +59,76 @@ namespace ZALNERO.Common.UI.CalibrationUi
         public Control Ui
         {
             get { return this; }
+        }
+
+        /// <summary>
+        /// Lays the page out: the instructions (when given) on top, then a caption and a control
+        /// on each row. Returns the instructions' control.
+        /// </summary>
+        protected InstructionsControl LayoutPage(string instructions, params (string Caption, Control Control)[] rows)
+        {
+            SuspendLayout();
+            var table = new System.Windows.Forms.TableLayoutPanel
+            {
+                Dock = DockStyle.Fill,
+                ColumnCount = 2,
+                AutoScroll = true,
+                BackColor = Color.Transparent,
+            };
+            table.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 180));
+            table.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
+
+            InstructionsControl instructionsControl = null;
+            int row = 0;
+            if (instructions != null)
+            {
+                instructionsControl = new InstructionsControl { Text = instructions, Dock = DockStyle.Fill, Height = 70 };
+                table.Controls.Add(instructionsControl, 0, row);
+                table.SetColumnSpan(instructionsControl, 2);
+                row++;
+            }
+
+            foreach ((string caption, Control control) in rows)
+            {
+                if (caption != null)
+                    table.Controls.Add(new Label { Text = caption, AutoSize = true, Anchor = AnchorStyles.Left }, 0, row);
+                control.Anchor = AnchorStyles.Left;
+                table.Controls.Add(control, 1, row);
+                row++;
+            }
+
+            Controls.Add(table);
+            ResumeLayout();
+            return instructionsControl;
+        }
+
+        /// <summary>
+        /// Runs <paramref name="action"/> on the page's thread; the instrument raises its events
+        /// on its own.
+        /// </summary>
+        protected void OnUiThread(Action action)
+        {
+            if (IsDisposed)
+                return;
+
+            if (InvokeRequired)
+            {
+                if (IsHandleCreated)
+                    BeginInvoke(action);
+                return;
+            }
+
+            action();
+        }
+
+        /// <summary>
+        /// <paramref name="value"/> held to the range of <paramref name="adjustControl"/>.
+        /// </summary>
+        protected static double Clamp(AdjustControl adjustControl, double value)
+        {
+            double low = Math.Min(adjustControl.Minimum, adjustControl.Maximum);
+            double high = Math.Max(adjustControl.Minimum, adjustControl.Maximum);
+            return Math.Max(low, Math.Min(high, value));
         }
 
         /// <summary>
