@@ -1,0 +1,197 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Windows.Forms;
+using ZALNERO.Common.GeneralHardware;
+using ZALNERO.Common.GeneralHardware.OAE.Calibration;
+using ZALNERO.Common.StandardCommunication;
+
+namespace ZALNERO.Common.UI.CalibrationUi.Dpoae
+{
+    /// <summary>
+    /// The DPOAE transducer calibration: for each probe output and each calibration point of its
+    /// transducer (signal and frequency, from the DPOAE standard) the probe plays the calibration
+    /// level and the calibration value is adjusted until the coupler reads it; the probe
+    /// microphone's gain is calculated for each point. Enter keeps the gain and steps on to the
+    /// next point.
+    /// </summary>
+    public class TransducerCalibration : CalibrationControl, ICalibrationControl
+    {
+        private readonly ComboBox comboBoxOutput = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 220 };
+        private readonly ComboBox comboBoxPoint = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 220 };
+        private readonly AdjustControl adjustValue = new AdjustControl { StepSize = 0.1, LargeStep = 1 };
+        private readonly Label labelLevel = new Label { AutoSize = true };
+        private readonly Button buttonCalculateGain = new Button { Text = "Calculate gain", Width = 140, Height = 28 };
+        private readonly MeterControl meterGain = new MeterControl { Minimum = -5, Maximum = 5, Resolution = 0.01, Width = 220 };
+        private ITransducerCalibration measurement;
+        private IDpoaeSetup setup;
+        private IDpoaeStandard standard;
+        private bool updating;
+
+        public event ValuesChangedDelegate ValuesChanged = () => { };
+
+        public TransducerCalibration()
+        {
+            LayoutPage("Put the probe in the coupler. Adjust the calibration value until the sound level meter reads the calibration level, then calculate the microphone gain; Enter goes to the next point.",
+                ("Output", comboBoxOutput),
+                ("Signal and frequency", comboBoxPoint),
+                ("Calibration level", labelLevel),
+                ("Calibration value", adjustValue),
+                (null, buttonCalculateGain),
+                ("Microphone gain", meterGain));
+            RegisterAutoSelectComboBoxes(adjustValue, comboBoxOutput, comboBoxPoint);
+
+            comboBoxOutput.SelectedIndexChanged += comboBoxOutput_SelectedIndexChanged;
+            comboBoxPoint.SelectedIndexChanged += comboBoxPoint_SelectedIndexChanged;
+            adjustValue.ValueChanged += adjustValue_ValueChanged;
+            buttonCalculateGain.Click += (sender, e) => measurement.CalculateGain();
+        }
+
+        public void Activate(IGeneralHardware hardware)
+        {
+            measurement = Activate<ITransducerCalibration>(hardware);
+            setup = hardware.GetInterface<IDpoaeSetup>();
+            standard = hardware.GetInterface<IDpoaeStandard>();
+            adjustValue.Minimum = measurement.MinCalibrationValue;
+            adjustValue.Maximum = measurement.MaxCalibrationValue;
+            measurement.ProbeMichrophoneResult += measurement_ProbeMichrophoneResult;
+            measurement.ProbeMichrophoneGainOutOfRange += measurement_ProbeMichrophoneGainOutOfRange;
+
+            updating = true;
+            comboBoxOutput.Items.Clear();
+            foreach (OutputTransducer output in Enum.GetValues(typeof(OutputTransducer)).Cast<OutputTransducer>().Where(output => output != OutputTransducer.Unknown && HasCalibrationPoints(output)))
+                comboBoxOutput.Items.Add(output);
+            updating = false;
+
+            if (comboBoxOutput.Items.Count == 0)
+                throw new NotSupportedException("No DPOAE output has a transducer to calibrate.");
+
+            comboBoxOutput.SelectedIndex = -1;
+            comboBoxOutput.SelectedIndex = 0;
+        }
+
+        public override void Deactivate()
+        {
+            if (measurement != null)
+            {
+                measurement.ProbeMichrophoneResult -= measurement_ProbeMichrophoneResult;
+                measurement.ProbeMichrophoneGainOutOfRange -= measurement_ProbeMichrophoneGainOutOfRange;
+            }
+            base.Deactivate();
+        }
+
+        public override string ToString()
+        {
+            return "Transducer Calibration";
+        }
+
+        /// <summary>
+        /// The gain of the point is kept before Enter goes to the next one.
+        /// </summary>
+        protected override void BeforeAutoSelectComboBox()
+        {
+            measurement.CalculateGain();
+        }
+
+        private void measurement_ProbeMichrophoneResult(double gain)
+        {
+            meterGain.Value = gain;
+        }
+
+        private void measurement_ProbeMichrophoneGainOutOfRange(ErrorRange errorRange, double limit)
+        {
+            bool tooHigh = errorRange == ErrorRange.ExceededMaximum || errorRange == ErrorRange.High || errorRange == ErrorRange.Max;
+            OnUiThread(() => MessageBox.Show(string.Format(
+                tooHigh ? Properties.Resources.WarningGainIsToHigh : Properties.Resources.WarningGainIsToLow, limit),
+                Properties.Resources.Warning));
+        }
+
+        private bool HasCalibrationPoints(OutputTransducer output)
+        {
+            return CalibrationPoints(output).Any();
+        }
+
+        /// <summary>
+        /// The calibration points of the transducer on <paramref name="output"/>; none when the
+        /// output has no known transducer.
+        /// </summary>
+        private IEnumerable<CalibrationInfo> CalibrationPoints(OutputTransducer output)
+        {
+            TransducerType transducerType;
+            try
+            {
+                transducerType = setup[output];
+            }
+            catch (KeyNotFoundException)
+            {
+                return Enumerable.Empty<CalibrationInfo>();
+            }
+
+            if (transducerType == TransducerType.Unknown)
+                return Enumerable.Empty<CalibrationInfo>();
+
+            return standard.GetCalibrationInfos(transducerType, output) ?? Enumerable.Empty<CalibrationInfo>();
+        }
+
+        private void comboBoxOutput_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (updating || comboBoxOutput.SelectedItem == null)
+                return;
+
+            comboBoxPoint.Items.Clear();
+            foreach (CalibrationInfo info in CalibrationPoints((OutputTransducer)comboBoxOutput.SelectedItem))
+                comboBoxPoint.Items.Add(new Point(info));
+            if (comboBoxPoint.Items.Count > 0)
+                comboBoxPoint.SelectedIndex = 0;
+        }
+
+        private void comboBoxPoint_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            var point = comboBoxPoint.SelectedItem as Point;
+            if (point == null)
+                return;
+
+            if (measurement.Running)
+                measurement.Stop();
+            var output = (OutputTransducer)comboBoxOutput.SelectedItem;
+            measurement.Output = output;
+            measurement.Signal = point.Info.Signal;
+            measurement.Frequency = point.Info.Frequency;
+            measurement.CalibrationLevel = standard.GetDefaultCalibrationLevel(setup[output], output, point.Info.Signal, point.Info.Frequency);
+            measurement.Start();
+
+            updating = true;
+            adjustValue.Value = Clamp(adjustValue, measurement.CalibrationValue);
+            updating = false;
+            labelLevel.Text = measurement.CalibrationLevel.ToString("F1", CultureInfo.CurrentCulture) + " dB";
+        }
+
+        private void adjustValue_ValueChanged(object sender, EventArgs e)
+        {
+            if (updating || measurement == null)
+                return;
+
+            measurement.CalibrationValue = adjustValue.Value;
+            ValuesChanged();
+        }
+
+        /// <summary>
+        /// A calibration point in the list: its signal and frequency.
+        /// </summary>
+        private sealed class Point
+        {
+            public Point(CalibrationInfo info)
+            {
+                Info = info;
+            }
+
+            public CalibrationInfo Info { get; }
+
+            public override string ToString()
+            {
+                return Info.Frequency == 0 ? Info.Signal.ToString() : Info.Signal + " " + Info.Frequency + " Hz";
+            }
+        }
+    }
+}
