@@ -14,7 +14,7 @@ namespace ZALNERO.Common.FirmwareUpdate.Interfaces
         bool Detected { get; }
 
         /// <summary>
-        /// The firmware version the instrument runs; null when it was not detected.
+        /// The firmware version the instrument runs; 0.0 when it was not detected.
         /// </summary>
         Version HardwareFirmwareVersion { get; }
 

@@ -5,7 +5,6 @@ using System.Linq;
 using ZALNERO.Common.FirmwareUpdate.Interfaces;
 using ZALNERO.Common.StandardCommunication;
 using ZALNERO.Common.StandardCommunication.Tools;
-using ZALNERO.Common.UsbCommunication;
 
 namespace ZALNERO.Common.FirmwareUpdate.Titan
 {
@@ -57,7 +56,10 @@ namespace ZALNERO.Common.FirmwareUpdate.Titan
 
         public bool Detected { get; private set; }
 
-        public Version HardwareFirmwareVersion { get; private set; }
+        /// <summary>
+        /// The firmware version the instrument runs; 0.0 when it was not detected.
+        /// </summary>
+        public Version HardwareFirmwareVersion { get; private set; } = new Version(0, 0);
 
         /// <summary>
         /// The firmware version of the loaded images, set by <see cref="UpdateFileVersionNumbers"/>.
@@ -179,7 +181,7 @@ namespace ZALNERO.Common.FirmwareUpdate.Titan
         {
             try
             {
-                return new UsbCommunication(TitanProductId, false);
+                return new ZALNERO.Common.UsbCommunication.UsbCommunication(TitanProductId, false);
             }
             catch (Exception)
             {
