@@ -1,0 +1,57 @@
+using Xunit;
+using ZALNERO.Common.GeneralHardware;
+using ZALNERO.Common.GeneralHardware.HardwareCalibration;
+using ZALNERO.Common.StandardCommunication;
+using ZALNERO.Titan.Common.TitanHardware;
+
+namespace Tests.Calibration
+{
+    public class CalibrationRoundTripTests
+    {
+        private static IGeneralHardware Instrument(CalibrationDevice device)
+        {
+            IGeneralHardware hardware = TitanHwCreator.CreateHardware();
+            ((ICommunicationControl)hardware).Communication = device;
+            return hardware;
+        }
+
+        [Theory]
+        [InlineData(0)]
+        [InlineData(1)]
+        public void OutputCalibrationWrittenToAChannelIsReadBackByTheNextCalibration(int channel)
+        {
+            var device = new CalibrationDevice();
+            IGeneralHardware hardware = Instrument(device);
+
+            var calibration = hardware.CreateMeasurement<IOutputCalibration>();
+            calibration.Channel = channel;
+            calibration.Start();
+            Assert.Equal(3700, calibration.Offset);
+            Assert.Equal(-2f, calibration.Gain);
+            calibration.Offset = 3810;
+            calibration.Gain = -1.25f;
+            calibration.Stop();
+
+            var next = hardware.CreateMeasurement<IOutputCalibration>();
+            next.Channel = channel;
+            next.Start();
+            Assert.Equal(3810, next.Offset);
+            Assert.Equal(-1.25f, next.Gain);
+            next.Stop();
+            Assert.Equal(1, device.Outputs.Count);
+        }
+
+        [Fact]
+        public void SavedCalibrationIsWrittenToTheInstrumentsMemory()
+        {
+            var device = new CalibrationDevice();
+            var manager = Instrument(device).GetInterface<ICalibrationManager>();
+            manager.Connect();
+
+            manager.Save();
+
+            Assert.Equal(1, device.CalibrationWrites);
+            Assert.Equal(ErrorCodeSave.NoErrors, manager.ErrorCodeSave);
+        }
+    }
+}
