@@ -97,6 +97,11 @@ namespace ZALNERO.Common.UI.CalibrationUi
                 row++;
             }
 
+            table.RowCount = row + 1;
+            for (int index = 0; index < row; index++)
+                table.RowStyles.Add(new RowStyle(SizeType.AutoSize));
+            table.RowStyles.Add(new RowStyle(SizeType.Percent, 100));
+
             Controls.Add(table);
             ResumeLayout();
             return instructionsControl;
