@@ -38,7 +38,7 @@ namespace Tests.Calibration
             Assert.Equal(3810, next.Offset);
             Assert.Equal(-1.25f, next.Gain);
             next.Stop();
-            Assert.Equal(1, device.Outputs.Count);
+            Assert.Single(device.Outputs);
         }
 
         [Fact]
