@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Windows.Forms;
 using ZALNERO.Common.GeneralHardware;
+using ZALNERO.Common.GeneralHardware.Auxiliary;
+using ZALNERO.Common.GeneralHardware.Common;
 using ZALNERO.Common.GeneralHardware.TEOAE.Calibration;
 using ZALNERO.Common.StandardCommunication;
 
@@ -10,7 +13,8 @@ namespace ZALNERO.Common.UI.CalibrationUi.TEOAE
     /// <summary>
     /// The TEOAE calibration: the probe, in its coupler, plays the TEOAE signal; the calibration
     /// value (the level above the calibration level) is adjusted until the sound level meter
-    /// reads the level, and the probe microphone's gain is calculated.
+    /// reads the level, and the probe microphone's gain is calculated. An instrument with no OAE
+    /// probe set up has no TEOAE calibration.
     /// </summary>
     public class TeoaeCalibration : CalibrationControl, ICalibrationControl
     {
@@ -48,8 +52,30 @@ namespace ZALNERO.Common.UI.CalibrationUi.TEOAE
             measurement.ProbeMichrophoneResult += measurement_ProbeMichrophoneResult;
             measurement.ProbeMichrophoneGainOutOfRange += measurement_ProbeMichrophoneGainOutOfRange;
 
+            if (!HasOaeProbe(hardware))
+                throw new NotSupportedException(hardware.ProductName + " has no OAE probe set up for the TEOAE calibration.");
+
             comboBoxSignal.SelectedIndex = -1;
             comboBoxSignal.SelectedIndex = 0;
+        }
+
+        /// <summary>
+        /// Whether the instrument's probe output holds an OAE probe, the transducer the TEOAE
+        /// calibration plays on.
+        /// </summary>
+        private static bool HasOaeProbe(IGeneralHardware hardware)
+        {
+            TransducerType probe;
+            try
+            {
+                probe = hardware.GetInterface<ICalibrationSetup>()[OutputTransducer.IowProbe];
+            }
+            catch (KeyNotFoundException)
+            {
+                return false;
+            }
+
+            return probe == TransducerType.IowProbe || probe == TransducerType.IowaProbe;
         }
 
         public override void Deactivate()

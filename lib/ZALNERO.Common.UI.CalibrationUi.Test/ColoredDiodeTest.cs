@@ -1,4 +1,6 @@
 using System;
+using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using ZALNERO.Common.GeneralHardware;
 using ZALNERO.Common.GeneralHardware.Auxiliary;
@@ -6,19 +8,16 @@ using ZALNERO.Common.GeneralHardware.Auxiliary;
 namespace ZALNERO.Common.UI.CalibrationUi.Test
 {
     /// <summary>
-    /// The diode test: sets a colored diode of the instrument to a state and color, sets the
-    /// diodes' intensity, and clears them.
+    /// The diode test: sets a colored diode of the instrument to a state and color, to see that
+    /// it shows them; the diodes are switched off when the page is left.
     /// </summary>
     public class ColoredDiodeTest : CalibrationControl, ICalibrationControl
     {
         private readonly ComboBox comboBoxDiode = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 220 };
         private readonly ComboBox comboBoxColor = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 220 };
         private readonly ComboBox comboBoxState = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 220 };
-        private readonly AdjustControl adjustIntensity = new AdjustControl { Minimum = 0, Maximum = 100, StepSize = 1, LargeStep = 10 };
         private readonly Button buttonSet = new Button { Text = "Set diode", Width = 140, Height = 28 };
-        private readonly Button buttonClear = new Button { Text = "Clear all", Width = 140, Height = 28 };
         private ILedControl ledControl;
-        private bool updating;
 
         public event ValuesChangedDelegate ValuesChanged = () => { };
 
@@ -32,35 +31,24 @@ namespace ZALNERO.Common.UI.CalibrationUi.Test
                 ("Diode", comboBoxDiode),
                 ("Color", comboBoxColor),
                 ("State", comboBoxState),
-                (null, buttonSet),
-                ("Intensity", adjustIntensity),
-                (null, buttonClear));
+                (null, buttonSet));
             buttonSet.Click += buttonSet_Click;
-            buttonClear.Click += (sender, e) => ledControl.Clear();
-            adjustIntensity.ValueChanged += (sender, e) =>
-            {
-                if (!updating)
-                    ledControl.Intensity = (short)adjustIntensity.Value;
-            };
         }
 
         public void Activate(IGeneralHardware hardware)
         {
             ledControl = Activate<ILedControl>(hardware);
 
-            updating = true;
             comboBoxDiode.Items.Clear();
             foreach (int index in ledControl.ColoredDiodeIndexes)
                 comboBoxDiode.Items.Add(index);
             comboBoxColor.Items.Clear();
             foreach (int color in ledControl.SupportedColors)
-                comboBoxColor.Items.Add(color);
+                comboBoxColor.Items.Add(new ColorItem(color));
             if (comboBoxDiode.Items.Count > 0)
                 comboBoxDiode.SelectedIndex = 0;
             if (comboBoxColor.Items.Count > 0)
                 comboBoxColor.SelectedIndex = 0;
-            adjustIntensity.Value = Clamp(adjustIntensity, ledControl.Intensity);
-            updating = false;
 
             buttonSet.Enabled = comboBoxDiode.Items.Count > 0 && comboBoxColor.Items.Count > 0;
         }
@@ -68,7 +56,10 @@ namespace ZALNERO.Common.UI.CalibrationUi.Test
         public override void Deactivate()
         {
             if (ledControl != null && hardware != null && hardware.Connected)
-                ledControl.Clear();
+            {
+                foreach (int index in comboBoxDiode.Items)
+                    ledControl.SetSingleColoredDiode(index, LedState.Off, Color.Black.ToArgb());
+            }
             base.Deactivate();
         }
 
@@ -79,7 +70,27 @@ namespace ZALNERO.Common.UI.CalibrationUi.Test
 
         private void buttonSet_Click(object sender, EventArgs e)
         {
-            ledControl.SetSingleColoredDiode((int)comboBoxDiode.SelectedItem, (LedState)comboBoxState.SelectedItem, (int)comboBoxColor.SelectedItem);
+            ledControl.SetSingleColoredDiode((int)comboBoxDiode.SelectedItem, (LedState)comboBoxState.SelectedItem, ((ColorItem)comboBoxColor.SelectedItem).Code);
+        }
+
+        /// <summary>
+        /// A color in the list: its ARGB code, shown by its name.
+        /// </summary>
+        private sealed class ColorItem
+        {
+            public ColorItem(int code)
+            {
+                Code = code;
+            }
+
+            public int Code { get; }
+
+            public override string ToString()
+            {
+                Color named = Enum.GetValues(typeof(KnownColor)).Cast<KnownColor>().Select(Color.FromKnownColor)
+                    .FirstOrDefault(color => !color.IsSystemColor && color.ToArgb() == Code);
+                return named.IsEmpty ? Code.ToString("X8") : named.Name;
+            }
         }
     }
 }
