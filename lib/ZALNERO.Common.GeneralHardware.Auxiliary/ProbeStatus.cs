@@ -63,6 +63,99 @@ namespace ZALNERO.Common.GeneralHardware.Auxiliary
         Calibrated,
 
         /// <summary>Connected.</summary>
-        Connected
+        Connected,
+
+        /// <summary>Not connected.</summary>
+        NotConnected,
+
+        /// <summary>Not defined.</summary>
+        NotDefined,
+
+        /// <summary>Noise exceeded.</summary>
+        NoiseExceeded,
+
+        /// <summary>Short circuit.</summary>
+        ShortCircuit,
+
+        /// <summary>Test.</summary>
+        Test,
+
+        /// <summary>Leaking.</summary>
+        Leaking,
+
+        /// <summary>No probe.</summary>
+        NoProbe,
+
+        /// <summary>Too noisy.</summary>
+        TooNoisy,
+
+        /// <summary>Level exceeded.</summary>
+        LevelExceeded,
+
+        /// <summary>Level not exceeded.</summary>
+        LevelNotExceeded,
+
+        /// <summary>Probe not calibration.</summary>
+        ProbeNotCalibration,
+
+        /// <summary>Mimswarning.</summary>
+        MIMSWarning,
+
+        /// <summary>Warm.</summary>
+        Warm,
+
+        /// <summary>Not calibrated.</summary>
+        NOT_CALIBRATED,
+
+        /// <summary>Integrity device.</summary>
+        INTEGRITY_DEVICE,
+        /// <summary>Mic low.</summary>
+        MIC_LOW,
+        /// <summary>Wait.</summary>
+        WAIT,
+
+        /// <summary>Probe unplugged.</summary>
+        PROBE_UNPLUGGED,
+        /// <summary>Status standby.</summary>
+        StatusStandby,
+
+        /// <summary>Status in ear.</summary>
+        StatusInEar,
+
+        /// <summary>Status in forced start.</summary>
+        StatusInForcedStart,
+
+        /// <summary>Status pe tubes working.</summary>
+        StatusPeTubesWorking,
+
+        /// <summary>Status hhuplugged.</summary>
+        StatusHHUPlugged,
+
+        /// <summary>Status hhuinit.</summary>
+        StatusHHUInit,
+
+        /// <summary>Bad.</summary>
+        Bad,
+
+        /// <summary>Calibrating.</summary>
+        Calibrating,
+
+        /// <summary>Calibration succeeded.</summary>
+        CalibrationSucceeded,
+
+        /// <summary>In progress.</summary>
+        InProgress,
+
+        /// <summary>OK (the same as <see cref="OK"/>).</summary>
+        Ok = OK,
+
+        /// <summary>The same as <see cref="Noisy"/>.</summary>
+        NOISY = Noisy,
+
+        /// <summary>The same as <see cref="Leaking"/>.</summary>
+        LEAKING = Leaking,
+
+        /// <summary>The same as <see cref="NoProbe"/>.</summary>
+        NO_PROBE = NoProbe
     }
 }

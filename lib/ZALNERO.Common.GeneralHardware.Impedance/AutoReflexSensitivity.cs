@@ -12,6 +12,17 @@ namespace ZALNERO.Common.GeneralHardware.Impedance
         Medium,
 
         /// <summary>VERY SENSITIVE.</summary>
-        VERY_SENSITIVE
+        VERY_SENSITIVE,
+
+        /// <summary>Extreme.</summary>
+        extreme,
+
+        /// <summary>Low.</summary>
+        low,
+        /// <summary>High.</summary>
+        high,
+
+        /// <summary>The same as <see cref="Medium"/>.</summary>
+        medium = Medium
     }
 }
