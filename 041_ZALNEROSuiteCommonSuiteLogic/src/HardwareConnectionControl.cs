@@ -11,6 +11,7 @@ using ZALNERO.Common.License;
 using ZALNERO.SuiteCommon.SuiteCommonLibrary.Enums;
 using ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces;
 using ZALNERO.SuiteCommon.SuiteLogic.Exstensions;
+using ModuleId = SELDAVEX.Common.DatabaseInterface.ModuleId;
 
 namespace ZALNERO.SuiteCommon.SuiteLogic
 {

@@ -21,6 +21,7 @@ using System.Web;
 using ZALNERO.Common.Logic.Tools.IO;
 using ZALNERO.Common.PrintWizard;
 using ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces;
+using IConfiguration = ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces.IConfiguration;
 
 namespace ZALNERO.SuiteCommon.SuiteLogic
 {

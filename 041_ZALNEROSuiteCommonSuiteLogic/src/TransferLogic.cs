@@ -31,7 +31,7 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
             {
                 if (m.ModuleId != SELDAVEX.Common.DatabaseInterface.ModuleId.None)
                 {
-                    moduleDictionary.Add(m.ModuleId, m.ModuleSync);
+                    moduleDictionary.Add(m.ModuleId.ToDeviceModuleId(), m.ModuleSync);
                 }
             }
             database = mainLogic.Database;
@@ -219,10 +219,9 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
 
         private bool IsSameModule(ICombinedSession session, IModuleSync sync)
         {
-            // Throws if the session holds no read sessions. Ids are compared as lower case text,
-            // so the two enum types only need matching names.
-            var id = session.ReadSessions().First().ModuleId.ToString().ToLower();
-            var syncModules = ((IModuleLogic)sync).ModuleId.ToString().ToLower();
+            // Throws if the session holds no read sessions.
+            var id = session.ReadSessions().First().ModuleId;
+            var syncModules = ((IModuleLogic)sync).ModuleId.ToDeviceModuleId();
             return id.Equals(syncModules);
         }
 

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace SELDAVEX.Common.DatabaseInterface
@@ -36,5 +37,11 @@ namespace SELDAVEX.Common.DatabaseInterface
 
         /// <summary>Opens the action the host asked the suite for on its command line.</summary>
         void SendCommandLineActionRequestToDbImpl(int uniqueActionId);
+
+        /// <summary>Raised before the selected client is replaced by another.</summary>
+        event Action PrepareSwitchPatient;
+
+        /// <summary>Raised after the selected client changed, with the old and the new client's index.</summary>
+        event Action<int, int> PatientChanged;
     }
 }

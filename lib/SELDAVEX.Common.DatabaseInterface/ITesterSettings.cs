@@ -1,3 +1,5 @@
+using System.Xml;
+
 namespace SELDAVEX.Common.DatabaseInterface
 {
     /// <summary>
@@ -6,5 +8,8 @@ namespace SELDAVEX.Common.DatabaseInterface
     public interface ITesterSettings
     {
         string Id { get; }
+
+        /// <summary>Writes the settings into the given element (read back by the module's settings creator).</summary>
+        void Save(XmlElement element);
     }
 }

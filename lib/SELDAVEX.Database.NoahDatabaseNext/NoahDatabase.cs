@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using SELDAVEX.Common.DatabaseInterface;
 
@@ -23,6 +24,17 @@ namespace SELDAVEX.Database.NoahDatabaseNext
         /// The suite's Noah module id (manufacturer id in the upper 16 bits).
         /// </summary>
         public int NoahModuleId { get; }
+
+        /// <summary>
+        /// Noah selects the client before it starts the suite and the suite keeps that client, so
+        /// the client never switches here.
+        /// </summary>
+        public event Action PrepareSwitchPatient;
+
+        /// <summary>
+        /// See <see cref="PrepareSwitchPatient"/>: the client never switches here.
+        /// </summary>
+        public event Action<int, int> PatientChanged;
 
         public DatabaseType DatabaseType
         {

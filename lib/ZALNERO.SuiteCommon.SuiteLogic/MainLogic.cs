@@ -17,6 +17,7 @@ using ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces;
 using ZALNERO.SuiteCommon.SuiteCommonLibrary.ModuleSelection;
 using ZALNERO.SuiteCommon.SuiteLogic.Exstensions;
 using ZALNERO.SuiteCommon.SuiteLogic.Helpers;
+using IConfiguration = ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces.IConfiguration;
 
 namespace ZALNERO.SuiteCommon.SuiteLogic
 {

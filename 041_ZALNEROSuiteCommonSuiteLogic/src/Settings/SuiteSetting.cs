@@ -17,6 +17,7 @@ namespace ZALNERO.SuiteCommon.SuiteLogic.Settings
     using ZALNERO.Common.XmlTools;
     using Exstensions;
 	using SuiteCommonLibrary.Enums;
+    using IConfiguration = ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces.IConfiguration;
 
     /// <summary>
     ///     The settings storage class
