@@ -146,8 +146,8 @@ namespace ZALNERO.SuiteCommon.SuiteUi
                 brushBigFont = new SolidBrush(System.Drawing.Color.FromArgb(253, 221, 208));
             }
 
-            XbrushWhite = new XSolidBrush(XColor.FromKnownColor(System.Drawing.KnownColor.White));
-            XbrushBlack = new XSolidBrush(XColor.FromKnownColor(System.Drawing.KnownColor.Black));
+            XbrushWhite = new XSolidBrush(XColor.FromKnownColor(XKnownColor.White));
+            XbrushBlack = new XSolidBrush(XColor.FromKnownColor(XKnownColor.Black));
             XbrushRedLight = new XSolidBrush(XColor.FromArgb(253, 221, 208));
             XelementeColorRed = XColor.FromArgb(236, 30, 37);
             if (color == true)
@@ -156,7 +156,7 @@ namespace ZALNERO.SuiteCommon.SuiteUi
                 Xinnerbrush = new XSolidBrush(XColor.FromArgb(214, 234, 212));
                 XelementeColorRed = XColor.FromArgb(236, 30, 37);
                 XpenRectangleRed = new XPen(XColor.FromArgb(236, 30, 37), 0.5);
-                XbrushBigFont = new XSolidBrush(XColor.FromKnownColor(System.Drawing.KnownColor.White));
+                XbrushBigFont = new XSolidBrush(XColor.FromKnownColor(XKnownColor.White));
             }
             else
             {
@@ -176,11 +176,11 @@ namespace ZALNERO.SuiteCommon.SuiteUi
         {
             if (s == "" || s == " ")
                 return;
-            XFont font = new XFont(fontName, fontsize, Bold ? XFontStyle.Bold : XFontStyle.Regular);
+            XFont font = new XFont(fontName, fontsize, Bold ? XFontStyleEx.Bold : XFontStyleEx.Regular);
             float width = (float)Xg.MeasureString(s, font).Width;
             // The text's baseline is placed one font height below y, so y marks the top of the
             // text.
-            PointF p = new PointF((x - move) * pdfScale - width, (y + font.Height) * pdfScale);
+            XPoint p = new XPoint((x - move) * pdfScale - width, (y + font.Height) * pdfScale);
             Xg.DrawString(s, font, b, p);
         }
 
@@ -188,9 +188,9 @@ namespace ZALNERO.SuiteCommon.SuiteUi
         {
             if (s == "" || s == " ")
                 return;
-            XFont font = new XFont(fontName, fontsize, Bold ? XFontStyle.Bold : XFontStyle.Regular);
+            XFont font = new XFont(fontName, fontsize, Bold ? XFontStyleEx.Bold : XFontStyleEx.Regular);
             // The baseline is placed fontsize below y, so y marks roughly the top of the text.
-            PointF p = new PointF(x * pdfScale, (y + fontsize) * pdfScale);
+            XPoint p = new XPoint(x * pdfScale, (y + fontsize) * pdfScale);
             Xg.DrawString(s, font, b, p);
         }
 
@@ -202,13 +202,13 @@ namespace ZALNERO.SuiteCommon.SuiteUi
         {
             if (s == "" || s == " ")
                 return;
-            XFont font = new XFont(fontName, fontsize, bold ? XFontStyle.Bold : XFontStyle.Regular);
+            XFont font = new XFont(fontName, fontsize, bold ? XFontStyleEx.Bold : XFontStyleEx.Regular);
             float move = (height - font.Height) / 2;
             if (move < 0)
                 move = 0;
             // Here fontsize is added after scaling, unlike the other overloads where it is added
             // before, so it is not scaled again.
-            PointF p = new PointF(x * pdfScale, (y + move) * pdfScale + fontsize);
+            XPoint p = new XPoint(x * pdfScale, (y + move) * pdfScale + fontsize);
             Xg.DrawString(s, font, new XSolidBrush(XColor.FromArgb(c.A, c.R, c.G, c.B)), p);
         }
 
@@ -216,9 +216,9 @@ namespace ZALNERO.SuiteCommon.SuiteUi
         {
             if (s == "" || s == " ")
                 return;
-            XBrush b = new SolidBrush(C);
-            XFont font = new XFont(fontName, fontsize, Bold ? XFontStyle.Bold : XFontStyle.Regular);
-            PointF p = new PointF((x + offsetX) * pdfScale, (y + fontsize + offsetY) * pdfScale);
+            XBrush b = new XSolidBrush(XColor.FromArgb(C.A, C.R, C.G, C.B));
+            XFont font = new XFont(fontName, fontsize, Bold ? XFontStyleEx.Bold : XFontStyleEx.Regular);
+            XPoint p = new XPoint((x + offsetX) * pdfScale, (y + fontsize + offsetY) * pdfScale);
             Xg.DrawString(s, font, b, p);
         }
 
@@ -226,8 +226,8 @@ namespace ZALNERO.SuiteCommon.SuiteUi
         {
             if (s == "" || s == " ")
                 return;
-            RectangleF rect = new RectangleF(x * pdfScale, y * pdfScale, width * pdfScale, height * pdfScale);
-            XFont font = new XFont(fontName, fontsize, Bold ? XFontStyle.Bold : XFontStyle.Regular);
+            XRect rect = new XRect(x * pdfScale, y * pdfScale, width * pdfScale, height * pdfScale);
+            XFont font = new XFont(fontName, fontsize, Bold ? XFontStyleEx.Bold : XFontStyleEx.Regular);
             XSize tmp = Xg.MeasureString(s, font);
             Xg.DrawString(s, font, b, rect, XStringFormats.Center);
         }
@@ -236,9 +236,9 @@ namespace ZALNERO.SuiteCommon.SuiteUi
         {
             if (s == "" || s == " ")
                 return;
-            XBrush b = new XSolidBrush(C);
-            RectangleF rect = new RectangleF(x * pdfScale, y * pdfScale, width * pdfScale, height * pdfScale);
-            XFont font = new XFont(fontName, fontsize, Bold ? XFontStyle.Bold : XFontStyle.Regular);
+            XBrush b = new XSolidBrush(XColor.FromArgb(C.A, C.R, C.G, C.B));
+            XRect rect = new XRect(x * pdfScale, y * pdfScale, width * pdfScale, height * pdfScale);
+            XFont font = new XFont(fontName, fontsize, Bold ? XFontStyleEx.Bold : XFontStyleEx.Regular);
             var tmp = Xg.MeasureString(s, font);
             Xg.DrawString(s, font, b, rect, XStringFormats.Center);
         }
@@ -250,27 +250,27 @@ namespace ZALNERO.SuiteCommon.SuiteUi
 
         public void DrawRect(XPen p, float x, float y, float width, float height)
         {
-            Xg.DrawRectangle(p, new RectangleF(x * pdfScale, y * pdfScale, width * pdfScale, height * pdfScale));
+            Xg.DrawRectangle(p, new XRect(x * pdfScale, y * pdfScale, width * pdfScale, height * pdfScale));
         }
 
         public void DrawRect(XBrush b, float x, float y, float width, float height)
         {
-            Xg.DrawRectangle(b, new RectangleF(x * pdfScale, y * pdfScale, width * pdfScale, height * pdfScale));
+            Xg.DrawRectangle(b, new XRect(x * pdfScale, y * pdfScale, width * pdfScale, height * pdfScale));
         }
 
         public void DrawCurve(XPen p, List<PointF> list)
         {
-            List<PointF> tmp = new List<PointF>();
+            List<XPoint> tmp = new List<XPoint>();
             foreach (System.Drawing.PointF point in list)
             {
-                tmp.Add(new System.Drawing.PointF(point.X * pdfScale, point.Y * pdfScale));
+                tmp.Add(new XPoint(point.X * pdfScale, point.Y * pdfScale));
             }
             Xg.DrawCurve(p, tmp.ToArray());
         }
 
         private void DrawCirkel(Color c, float lineWIdth, int x, int y, int width, int height)
         {
-            Xg.DrawEllipse(new XPen(XColor.FromArgb(c.A, c.R, c.G, c.B), (double)lineWIdth), new RectangleF(x * pdfScale, y * pdfScale, width * pdfScale, height * pdfScale));
+            Xg.DrawEllipse(new XPen(XColor.FromArgb(c.A, c.R, c.G, c.B), (double)lineWIdth), new XRect(x * pdfScale, y * pdfScale, width * pdfScale, height * pdfScale));
         }
 
         /// <summary>
@@ -290,7 +290,7 @@ namespace ZALNERO.SuiteCommon.SuiteUi
                 float heightMove = (height * pdfScale - logo.Height) / 2;
                 XRect dest = new XRect(x * pdfScale + widthMove, y * pdfScale + heightMove, logo.Width, logo.Height);
                 XRect source = new XRect(0.0, 0.0, (double)logo.Width, (double)logo.Height);
-                Xg.DrawImage(logo, dest, source, XGraphicsUnit.Point);
+                Xg.DrawImage(logo.ToXImage(), dest, source, XGraphicsUnit.Point);
             }
             else
             {
@@ -299,13 +299,13 @@ namespace ZALNERO.SuiteCommon.SuiteUi
                 float heightMove = (height * pdfScale - logo.Height / scale) / 2;
                 XRect dest = new XRect(x * pdfScale + widthMove, y * pdfScale + heightMove, (float)logo.Width / scale, (float)logo.Height / scale);
                 XRect source = new XRect(0.0, 0.0, (double)logo.Width, (double)logo.Height);
-                Xg.DrawImage(logo, dest, source, XGraphicsUnit.Point);
+                Xg.DrawImage(logo.ToXImage(), dest, source, XGraphicsUnit.Point);
             }
         }
 
         private XSize MeasureString(string text, bool Bold, float fontsize)
         {
-            XFont titleFont = new XFont(fontName, fontsize, Bold ? XFontStyle.Bold : XFontStyle.Regular);
+            XFont titleFont = new XFont(fontName, fontsize, Bold ? XFontStyleEx.Bold : XFontStyleEx.Regular);
             return Xg.MeasureString(text, titleFont);
         }
 
@@ -424,8 +424,8 @@ namespace ZALNERO.SuiteCommon.SuiteUi
             DrawStringLeft(fontsize3, false, XbrushRed, "Falls ja,", 374 - 1, 128);
             DrawStringLeft(fontsize3, false, XbrushRed, "warum entspricht das bisher getragene Gerät nicht mehr den Anforderungen?", 374 - 1, 128 + fontsize3 + 5);
 
-            Xg.DrawString("R", new XFont("Helvetica CE 55 Roman", bigFontSize, XFontStyle.Bold), XbrushBigFont, new PointF((374 - 8) * pdfScale, (219 + bigFontSize) * pdfScale));
-            Xg.DrawString("L", new XFont("Helvetica CE 55 Roman", bigFontSize, XFontStyle.Bold), XbrushBigFont, new PointF((466 - 8) * pdfScale, (219 + bigFontSize) * pdfScale));
+            Xg.DrawString("R", new XFont("Helvetica CE 55 Roman", bigFontSize, XFontStyleEx.Bold), XbrushBigFont, new XPoint((374 - 8) * pdfScale, (219 + bigFontSize) * pdfScale));
+            Xg.DrawString("L", new XFont("Helvetica CE 55 Roman", bigFontSize, XFontStyleEx.Bold), XbrushBigFont, new XPoint((466 - 8) * pdfScale, (219 + bigFontSize) * pdfScale));
 
             DrawStringLeft(fontsize4, false, XbrushRed, "Rechts", 374, 220);
             DrawStringLeft(fontsize4, false, XbrushRed, "Links", 374 + 91, 220);
@@ -437,7 +437,7 @@ namespace ZALNERO.SuiteCommon.SuiteUi
             DrawRect(XpenRectangleRed, 79, 618, 294, 334);
             DrawRect(XpenRectangleRed, 516, 618, 294, 334);
 
-            Xg.DrawLine(new XPen(XbrushRed.Color, 0.5), new PointF(80 * pdfScale, 618 * pdfScale), new PointF(809 * pdfScale, 618 * pdfScale));
+            Xg.DrawLine(new XPen(XbrushRed.Color, 0.5), new XPoint(80 * pdfScale, 618 * pdfScale), new XPoint(809 * pdfScale, 618 * pdfScale));
             // This narrow white strip blanks out the frame line between the two ear-finding areas.
             DrawRect(XbrushWhite, 375 + 67, 206, 4, 85);
 
@@ -534,7 +534,7 @@ namespace ZALNERO.SuiteCommon.SuiteUi
             // One dB row is 275 / 14, about 19.64 units; 13 labels from -10 to 110 use the rows,
             // and the 0 dB row (index 1) gets the heavier line.
             float y = (float)(598 - 323) / 14;
-            Xg.DrawString("R", new XFont("Helvetica CE 55 Roman", bigFontSize, XFontStyle.Bold), XbrushRedLight, new PointF((118 + 9) * pdfScale, (334 + bigFontSize) * pdfScale));
+            Xg.DrawString("R", new XFont("Helvetica CE 55 Roman", bigFontSize, XFontStyleEx.Bold), XbrushRedLight, new XPoint((118 + 9) * pdfScale, (334 + bigFontSize) * pdfScale));
             XPen darkGray = new XPen(XbrushRed.Color, 1.1);
             for (int i = 0; i < 13; i++)
             {
@@ -570,7 +570,7 @@ namespace ZALNERO.SuiteCommon.SuiteUi
             DrawRect(XbrushWhite, 555, 323, 245, 275);
             DrawRect(XpenRectangleRed, 555, 323, 245, 275);
 
-            Xg.DrawString("L", new XFont("Helvetica CE 55 Roman", bigFontSize, XFontStyle.Bold), XbrushRedLight, new PointF((555 + 185) * pdfScale, (334 + bigFontSize) * pdfScale));
+            Xg.DrawString("L", new XFont("Helvetica CE 55 Roman", bigFontSize, XFontStyleEx.Bold), XbrushRedLight, new XPoint((555 + 185) * pdfScale, (334 + bigFontSize) * pdfScale));
 
             for (int i = 0; i < 13; i++)
             {
@@ -597,7 +597,7 @@ namespace ZALNERO.SuiteCommon.SuiteUi
             DrawRect(XbrushWhite, 118, 646, 235, 282);
             DrawRect(XpenRectangleRed, 118, 646, 235, 282);
 
-            Xg.DrawString("R", new XFont("Helvetica CE 55 Roman", bigFontSize, XFontStyle.Bold), XbrushRedLight, new PointF((118 + 9) * pdfScale, (657 + bigFontSize) * pdfScale));
+            Xg.DrawString("R", new XFont("Helvetica CE 55 Roman", bigFontSize, XFontStyleEx.Bold), XbrushRedLight, new XPoint((118 + 9) * pdfScale, (657 + bigFontSize) * pdfScale));
 
             // One speech-level row is 282 / 8 = 35.25 units for the eight labels from 5 to 110 dB.
             float yy = (float)(928 - 646) / 8;
@@ -643,7 +643,7 @@ namespace ZALNERO.SuiteCommon.SuiteUi
             DrawRect(XbrushWhite, 555, 646, 235, 282);
             DrawRect(XpenRectangleRed, 555, 646, 235, 282);
 
-            Xg.DrawString("L", new XFont("Helvetica CE 55 Roman", bigFontSize, XFontStyle.Bold), XbrushRedLight, new PointF((555 + 185) * pdfScale, (657 + bigFontSize) * pdfScale));
+            Xg.DrawString("L", new XFont("Helvetica CE 55 Roman", bigFontSize, XFontStyleEx.Bold), XbrushRedLight, new XPoint((555 + 185) * pdfScale, (657 + bigFontSize) * pdfScale));
 
             for (int i = 0; i < 23; i++)
             {
@@ -1067,11 +1067,11 @@ namespace ZALNERO.SuiteCommon.SuiteUi
         /// </summary>
         private void DrawData(XBrush B, XPen P)
         {
-            P = new XPen(Color.Black);
+            P = new XPen(XColors.Black);
             // Crosses are drawn thicker than the form lines so a marked box stands out from its
             // frame.
-            XPen X = new XPen(Color.Black, 1.5);
-            B = new XSolidBrush(Color.Black);
+            XPen X = new XPen(XColors.Black, 1.5);
+            B = new XSolidBrush(XColors.Black);
             int yOffset = 4;
             int xOffset = 4;
             float fontmul = (float)1.25;
@@ -1369,7 +1369,7 @@ namespace ZALNERO.SuiteCommon.SuiteUi
 
             if (data != "")
             {
-                XFont dataFont = new XFont(fontName, fontSize, XFontStyle.Regular);
+                XFont dataFont = new XFont(fontName, fontSize, XFontStyleEx.Regular);
                 bool isLine2 = true;
 
                 for (int i = 0; i < words.Count(); i++)

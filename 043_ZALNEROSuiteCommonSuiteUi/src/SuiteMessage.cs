@@ -7,6 +7,7 @@ namespace ZALNERO.SuiteCommon.SuiteUi
     using SELDAVEX.Common.DatabaseInterface;
 
     using ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces;
+    using IConfiguration = ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces.IConfiguration;
 
     #endregion using ...
 

@@ -32,6 +32,7 @@ using ZALNERO.SuiteCommon.SuiteUi.M600ResultPage;
 using Nuggets.CrashReport.Green;
 using MessageBox = ZALNERO.Common.UI.MessageBox;
 using Panel = ZALNERO.Common.UI.Panel;
+using ModuleId = SELDAVEX.Common.DatabaseInterface.ModuleId;
 
 namespace ZALNERO.SuiteCommon.SuiteUi
 {
@@ -281,7 +282,7 @@ namespace ZALNERO.SuiteCommon.SuiteUi
             if (!moduleUis.ContainsKey(moduleId))
             {
                 moduleUis.Add(suiteLogic.SelectedModule.ModuleId, moduleUiCreator.CreateModuleUi(moduleId, suiteLogic, this));
-                moduleUis[moduleId].GetControl().Dock = DockStyle.Fill;
+                ((Control)moduleUis[moduleId].GetControl()).Dock = DockStyle.Fill;
             }
 
             return moduleUis[moduleId];
@@ -303,7 +304,7 @@ namespace ZALNERO.SuiteCommon.SuiteUi
                 controlToRemove = mainPanel.Controls[0];
             }
 
-            mainPanel.Controls.Add(currentModuleUi.GetControl());
+            mainPanel.Controls.Add((Control)currentModuleUi.GetControl());
 
             // Remove old control to avoid dublication (and the black XY event issues).
             if (controlToRemove != null && currentModuleUi.GetControl() != controlToRemove)

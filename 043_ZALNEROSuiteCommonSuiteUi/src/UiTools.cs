@@ -12,6 +12,7 @@ using System.Resources;
 using System.Windows.Forms;
 
 using Colors = ZALNERO.Common.UI.Colors;
+using IConfiguration = ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces.IConfiguration;
 
 namespace ZALNERO.SuiteCommon.SuiteUi
 {

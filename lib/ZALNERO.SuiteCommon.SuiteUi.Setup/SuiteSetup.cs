@@ -7,6 +7,7 @@ using SELDAVEX.Common.DatabaseInterface;
 using ZALNERO.Common.Logic.Tools;
 using ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces;
 using ZALNERO.SuiteCommon.SuiteResources.Properties;
+using IConfiguration = ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces.IConfiguration;
 
 namespace ZALNERO.SuiteCommon.SuiteUi.Setup
 {
