@@ -1,3 +1,4 @@
+using MimeRen;
 using System;
 using SELDAVEX.Common.DatabaseInterface;
 

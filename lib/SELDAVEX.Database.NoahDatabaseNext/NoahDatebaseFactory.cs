@@ -1,3 +1,4 @@
+using MimeRen;
 using NoahStandIn;
 using SELDAVEX.Common.DatabaseInterface;
 

@@ -1,6 +1,7 @@
+using SELDAVEX.Common.DatabaseInterface;
 using SELDAVEX.Database.NoahDatabaseNext;
 
-namespace SELDAVEX.Common.DatabaseInterface
+namespace MimeRen
 {
     /// <summary>
     /// What a suite tells the Noah database (SELDAVEX.Database.NoahDatabaseNext): the modules it
