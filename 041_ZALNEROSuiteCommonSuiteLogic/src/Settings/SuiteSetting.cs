@@ -17,6 +17,7 @@ namespace ZALNERO.SuiteCommon.SuiteLogic.Settings
     using ZALNERO.Common.XmlTools;
     using Exstensions;
 	using SuiteCommonLibrary.Enums;
+    using IConfiguration = ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces.IConfiguration;
 
     /// <summary>
     ///     The settings storage class
@@ -304,7 +305,7 @@ namespace ZALNERO.SuiteCommon.SuiteLogic.Settings
             {
                 // This resolves to the static Equals(object, object), so two nulls, the same
                 // instance or an instance equal by its own Equals counts as no change.
-                if (PrintToFileSettings.Equals(printToFileSettings, value))
+                if (Equals(printToFileSettings, value))
                 {
                     return;
                 }
