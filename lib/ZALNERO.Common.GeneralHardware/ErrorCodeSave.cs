@@ -1,29 +1,32 @@
+using System;
+
 namespace ZALNERO.Common.GeneralHardware
 {
     /// <summary>
-    /// What went wrong when calibration data was saved.
+    /// What went wrong when calibration data was saved; several errors combine as flags.
     /// </summary>
+    [Flags]
     public enum ErrorCodeSave
     {
-        /// <summary>Cable Box Error.</summary>
-        CableBoxError,
-
         /// <summary>No Errors.</summary>
-        NoErrors,
+        NoErrors = 0,
 
         /// <summary>Probe Error.</summary>
-        ProbeError,
+        ProbeError = 1,
 
         /// <summary>Shoulder Box Error.</summary>
-        ShoulderBoxError,
+        ShoulderBoxError = 2,
 
-        /// <summary>Probe.</summary>
-        Probe,
+        /// <summary>Cable Box Error.</summary>
+        CableBoxError = 4,
 
-        /// <summary>Shoulder box.</summary>
-        ShoulderBox,
+        /// <summary>Probe (the same as <see cref="ProbeError"/>).</summary>
+        Probe = ProbeError,
 
-        /// <summary>Cable.</summary>
-        Cable
+        /// <summary>Shoulder box (the same as <see cref="ShoulderBoxError"/>).</summary>
+        ShoulderBox = ShoulderBoxError,
+
+        /// <summary>Cable (the same as <see cref="CableBoxError"/>).</summary>
+        Cable = CableBoxError
     }
 }

@@ -7,13 +7,14 @@ namespace Tests.Calibration
 {
     /// <summary>
     /// An instrument on a test channel that keeps its output calibration (offset, gain and
-    /// distortion per channel) and acknowledges a calibration write; every other command is
-    /// answered with zeros.
+    /// distortion per channel), reports its probe status and acknowledges a calibration write
+    /// with the part results it is given; every other command is answered with zeros.
     /// </summary>
     internal sealed class CalibrationDevice : IStandardCommunication
     {
         private const ushort WriteCalibrationCommand = 0x0730;
         private const ushort CalibrationSavedEvent = 0x14C0;
+        private const ushort StatusCommand = 1871;
 
         private readonly Dictionary<ushort, NewEventDelegate> receivers = new Dictionary<ushort, NewEventDelegate>();
 
@@ -22,6 +23,12 @@ namespace Tests.Calibration
 
         /// <summary>How often the calibration was written to the instrument's memory.</summary>
         public int CalibrationWrites { get; private set; }
+
+        /// <summary>Whether the probe is reported as connected.</summary>
+        public bool ProbeConnected { get; set; }
+
+        /// <summary>The save acknowledgement's results (nonzero = failed), in the event's order.</summary>
+        public short[] SaveResults { get; set; } = new short[4];
 
         public string HardwareTypeId => "Test";
 
@@ -80,12 +87,19 @@ namespace Tests.Calibration
                 reply.Write(stored.Gain);
                 reply.Write(stored.Thd);
             }
+            else if (command == StatusCommand)
+            {
+                reply.Write((short)0);
+                reply.Write((short)0);
+                reply.Write((short)(ProbeConnected ? 1 : 0));
+                reply.Write((short)0);
+            }
             else if (command == WriteCalibrationCommand && parameters.ReadInt16() == 0 && parameters.ReadInt16() == 1)
             {
                 CalibrationWrites++;
                 var saved = new Parameters();
-                for (int part = 0; part < 4; part++)
-                    saved.Write((short)0);
+                foreach (short result in SaveResults)
+                    saved.Write(result);
                 saved.ResetPosition();
                 if (receivers.TryGetValue(CalibrationSavedEvent, out NewEventDelegate receiver))
                     receiver(CalibrationSavedEvent, saved, null, 0);

@@ -1,3 +1,4 @@
+using System.IO;
 using Xunit;
 using ZALNERO.Common.GeneralHardware;
 using ZALNERO.Common.GeneralHardware.HardwareCalibration;
@@ -52,6 +53,19 @@ namespace Tests.Calibration
 
             Assert.Equal(1, device.CalibrationWrites);
             Assert.Equal(ErrorCodeSave.NoErrors, manager.ErrorCodeSave);
+        }
+
+        [Fact]
+        public void FailedPartsOfASaveAreReportedTogether()
+        {
+            // headset, shoulder box, probe, cable box; the shoulder box reads as connected
+            var device = new CalibrationDevice { ProbeConnected = true, SaveResults = new short[] { 1, 0, 1, 1 } };
+            var manager = Instrument(device).GetInterface<ICalibrationManager>();
+            manager.Connect();
+
+            Assert.Throws<IOException>(() => manager.Save());
+
+            Assert.Equal(ErrorCodeSave.Probe | ErrorCodeSave.Cable, manager.ErrorCodeSave);
         }
     }
 }

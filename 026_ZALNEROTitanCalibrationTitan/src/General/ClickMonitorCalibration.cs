@@ -6,6 +6,7 @@ using ZALNERO.Common.GeneralHardware.Auxiliary;
 using ZALNERO.Common.GeneralHardware.Auxiliary.Calibration;
 using ZALNERO.Common.GeneralHardware.Auxiliary.DataObjects;
 using ZALNERO.Common.Logic.Tools;
+using ZALNERO.Common.StandardCommunication;
 using ZALNERO.Common.UI;
 using ZALNERO.Common.UI.CalibrationUi;
 using Seldavex.Titan.TitanPlatformCalibration;
