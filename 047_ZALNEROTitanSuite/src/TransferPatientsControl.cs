@@ -9,6 +9,7 @@ namespace ZALNERO.Titan.Suite
 	using ZALNERO.Common.GeneralHardware;
 	using ZALNERO.Common.GeneralHardware.DeviceSync;
 	using ZALNERO.SuiteCommon.SuiteLogic;
+	using SuiteLogic = ZALNERO.SuiteCommon.SuiteLogic;
 	using ZALNERO.SuiteCommon.SuiteResources.Properties;
 	using ZALNERO.SuiteCommon.SuiteUi;
 	using ZALNERO.Titan.Suite.UI;

@@ -1,12 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 
 namespace SELDAVEX.Common.DatabaseInterface
 {
     /// <summary>
-    /// A client of the database with the sessions recorded for it.
+    /// A client of the database with the sessions recorded for it; tells when one of its
+    /// details changes.
     /// </summary>
-    public interface IPatient
+    public interface IPatient : INotifyPropertyChanged
     {
         Guid UniqueId { get; }
 

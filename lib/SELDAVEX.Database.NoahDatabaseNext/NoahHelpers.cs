@@ -24,5 +24,14 @@ namespace SELDAVEX.Database.NoahDatabaseNext
 
             return 0;
         }
+
+        /// <summary>
+        /// The action id a window message carries in its parameter (how a second start of the
+        /// suite hands Noah's action to the running one).
+        /// </summary>
+        public static int ToNoahUniqueActionId(this IntPtr messageParameter)
+        {
+            return (int)messageParameter.ToInt64();
+        }
     }
 }

@@ -327,22 +327,7 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
         /// </summary>
         public bool IsLicensed(ModuleId moduleId)
         {
-            ILicense license = hardware?.GetInterface<ILicense>();
-            if (license == null)
-            {
-                return false;
-            }
-
-            switch (moduleId)
-            {
-                case ModuleId.Impedance:
-                case ModuleId.Fitting:
-                case ModuleId.Speech:
-                case ModuleId.Otoscope:
-                    return license.IsLicensedGeneral(moduleId.ToGeneralTypes(), GeneralTypes.None);
-                default:
-                    return license.IsLicensed(Types.Titan, Types.None);
-            }
+            return hardware.HasEchoLicense(moduleId);
         }
 
         public void Print(PrintMode mode, string templateId)

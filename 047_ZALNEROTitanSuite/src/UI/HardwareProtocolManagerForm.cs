@@ -133,7 +133,7 @@ namespace ZALNERO.Titan.Suite.UI
                 foreach (Protocol protocol in combinedProtocol.Protocols)
                 {
                     IModuleLogic moduleLogic = protocol.Module;
-                    IProtocol hardwareProtocolItem = hardwareProtocol.AddProtocol(moduleLogic.ModuleId);
+                    IProtocol hardwareProtocolItem = hardwareProtocol.AddProtocol(moduleLogic.ModuleId.ToDeviceModuleId());
                     moduleLogic.ModuleSync.GetProtocolSetup(protocol.Name, hardwareProtocolItem);
 
                     // linkedTestSetupsIndex counts only this module's tests, while testsIndex is

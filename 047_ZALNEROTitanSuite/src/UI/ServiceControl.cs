@@ -21,7 +21,7 @@ using ZALNERO.SuiteCommon.SuiteCommonLibrary;
 using ZALNERO.SuiteCommon.SuiteLogic;
 using ZALNERO.SuiteCommon.SuiteResources.Properties;
 using ZALNERO.SuiteCommon.SuiteUi;
-using GeneralHardware;
+using GeneralHardware = ZALNERO.Common.GeneralHardware;
 using ZALNERO.Common.GeneralSuiteAndModuleInterface;
 using ZALNERO.SuiteCommon.SuiteCommonLibrary.Exstensions;
 using ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces;

@@ -22,8 +22,8 @@ namespace ZALNERO.Titan.Suite.UI
         private void UpdateResources()
         {
             Text = global::ZALNERO.SuiteCommon.SuiteResources.Properties.Resources.StartupScreenSelectorDialogHeader;
-            buttonOK.Text = Common.UI.Properties.Resources.Ok;
-            buttonCancel.Text = Common.UI.Properties.Resources.Cancel;
+            buttonOK.Text = ZALNERO.Common.UI.Properties.Resources.Ok;
+            buttonCancel.Text = ZALNERO.Common.UI.Properties.Resources.Cancel;
         }
 
         /// <summary>

@@ -38,7 +38,7 @@ namespace ZALNERO.Titan.Suite.UI
             this.tabPageTeoae = new System.Windows.Forms.TabPage();
             this.tabPageDpoae = new System.Windows.Forms.TabPage();
             this.tabPageWbr = new System.Windows.Forms.TabPage();
-            this.panelMain = new Common.UI.Panel();
+            this.panelMain = new ZALNERO.Common.UI.Panel();
             this.tabPanelModules = new ZALNERO.Common.UI.TabPanel();
             this.connectionBackgroundWorker = new global::ZALNERO.Common.Components.STABackgroundWorker();
             this.SuspendLayout();

@@ -140,7 +140,7 @@ namespace ZALNERO.Titan.Suite.UI
             {
                 IModuleLogic module = modulecreator.CreateModule(id, this.suiteConfiguration, logger);
                 this.modules.Add(module);
-                AddModule(module);
+                AddModule((Control)module);
             }
 
             // Load Modules
@@ -175,7 +175,7 @@ namespace ZALNERO.Titan.Suite.UI
                 return;
             }
 
-            panelMain.Controls.Add(module);
+            panelMain.Controls.Add((Control)module);
 
             if (this.selectedRegionCode != RegionCode.UNKNOWN)
             {

@@ -19,7 +19,7 @@ namespace ZALNERO.Titan.Suite.UI
 {
     #region Class/Enum Declarations
 
-    internal class UnknownPatientForm : Common.UI.GradientForm
+    internal partial class UnknownPatientForm : ZALNERO.Common.UI.GradientForm
     {
         static UnknownPatientForm()
         {
@@ -85,9 +85,9 @@ namespace ZALNERO.Titan.Suite.UI
             {
                 case 0: return new EnumWrapper<Match>(Match.Id);
                 case 1: return new EnumWrapper<Match>(Match.Birthdate);
-                case 2: return new EnumWrapper<Match>(Match.Name);
-                case 3: return new EnumWrapper<Match>(Match.Missed);
-                case 4: return new EnumWrapper<Match>(Match.Surfix);
+                case 2: return new EnumWrapper<Match>(Match.LastName);
+                case 3: return new EnumWrapper<Match>(Match.FirstName);
+                case 4: return new EnumWrapper<Match>(Match.Address);
                 case 5: return new EnumWrapper<Match>(Match.Phone);
                 case 6: return new EnumWrapper<Match>(Match.Zip);
                 default: return new EnumWrapper<Match>(Match.None);

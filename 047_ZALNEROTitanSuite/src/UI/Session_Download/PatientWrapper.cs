@@ -9,6 +9,8 @@ namespace ZALNERO.Titan.Suite.UI.Session_Download {
     using ZALNERO.Common.UI;
     using SuiteCommon.SuiteResources.Properties;
     using Label = ZALNERO.Common.UI.Label;
+    using IPatient = SELDAVEX.Common.DatabaseInterface.IPatient;
+    using ISession = SELDAVEX.Common.DatabaseInterface.ISession;
 
     internal class PatientWrapper {
         private readonly IList masterControls;
@@ -196,7 +198,7 @@ namespace ZALNERO.Titan.Suite.UI.Session_Download {
         }
 
         private void AddCopyCheckBox(ZALNERO.Common.GeneralHardware.DeviceSync.IPatient patient, ICombinedSession session) {
-            Common.UI.CheckBox checkBox = new Common.UI.CheckBox {Anchor = AnchorStyles.None, AutoSize = true, Checked = false};
+            ZALNERO.Common.UI.CheckBox checkBox = new ZALNERO.Common.UI.CheckBox {Anchor = AnchorStyles.None, AutoSize = true, Checked = false};
             checkBoxWrappers.Add(new CheckBoxWrapper(patient, session, checkBox));
             checkBox.CheckedChanged += checkBox_CopyCheckedChanged;
             masterControls.Add(checkBox);
@@ -235,9 +237,9 @@ namespace ZALNERO.Titan.Suite.UI.Session_Download {
         private struct CheckBoxWrapper {
             private readonly ZALNERO.Common.GeneralHardware.DeviceSync.IPatient patient;
             public readonly ICombinedSession Session;
-            public readonly Common.UI.CheckBox Checkbox;
+            public readonly ZALNERO.Common.UI.CheckBox Checkbox;
 
-            public CheckBoxWrapper(ZALNERO.Common.GeneralHardware.DeviceSync.IPatient pat, ICombinedSession session, Common.UI.CheckBox checkbox) {
+            public CheckBoxWrapper(ZALNERO.Common.GeneralHardware.DeviceSync.IPatient pat, ICombinedSession session, ZALNERO.Common.UI.CheckBox checkbox) {
                 this.patient = pat;
                 this.Session = session;
                 this.Checkbox = checkbox;

@@ -8,7 +8,7 @@ using ZALNERO.Common.License;
 using ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces;
 using ZALNERO.SuiteCommon.SuiteResources.Properties;
 
-namespace ZALNERO.SuiteCommon.SuiteUi.AboutBox.SuiteAboutBox
+namespace ZALNERO.SuiteCommon.SuiteUi
 {
     /// <summary>
     /// The suite's about box: name, version and build, and for each connected instrument its

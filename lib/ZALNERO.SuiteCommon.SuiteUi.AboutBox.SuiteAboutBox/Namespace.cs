@@ -1,0 +1,3 @@
+namespace ZALNERO.SuiteCommon.SuiteUi.AboutBox.SuiteAboutBox
+{
+}
