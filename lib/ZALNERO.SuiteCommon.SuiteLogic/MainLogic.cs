@@ -144,6 +144,9 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
 
                 database = value;
                 ClientSearch = new ClientSearch(database);
+                // The print wizard prints the sessions of this database with the templates kept
+                // under the settings path.
+                RegisterInterface<IPrintWizard>(new PrintWizard(Path.Combine(Configuration.SettingsPath, "PrintTemplates"), database));
                 if (database != null)
                 {
                     database.PatientChanged += DatabaseOnPatientChanged;
@@ -337,10 +340,15 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
             Tools.Print(this, database?.SelectedPatient, module?.ModuleId ?? ModuleId.None, templateId, mode, printToFile.Enabled, printToFile.OpenAfterCreation, FileType.PDF, null);
         }
 
-        /// <summary>The suite holds one template per module, so the template in use stays chosen.</summary>
+        /// <summary>
+        /// Opens the print wizard on the template for the user to choose or edit one; the chosen
+        /// template's id (the given one when the wizard is cancelled).
+        /// </summary>
         public string ChoosePrintTemplate(string currentTemplateId)
         {
-            return currentTemplateId;
+            IPrintWizard printWizard = Tools.GetPrintWizard(this, currentTemplateId);
+            printWizard.Print(PrintMode.Template);
+            return printWizard.TemplateId;
         }
 
         public void SaveAndExit()
