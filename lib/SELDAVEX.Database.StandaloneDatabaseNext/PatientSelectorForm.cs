@@ -3,13 +3,16 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using SELDAVEX.Common.DatabaseInterface;
+using ZALNERO.SuiteCommon.SuiteLogic.Helpers;
 using ZALNERO.SuiteCommon.SuiteResources.Properties;
+using ZALNERO.Titan.Common.TitanHardware.Sync;
+using ZALNERO.Titan.Suite.UI;
 
 namespace SELDAVEX.Database.StandaloneDatabaseNext
 {
     /// <summary>
-    /// The standalone database's client selection: a searchable list of the saved clients and the
-    /// entry of a new client.
+    /// The standalone database's client selection: a searchable list of the saved clients, and a
+    /// new client entered in the suite's new-client form.
     /// </summary>
     public class PatientSelectorForm : Form
     {
@@ -18,14 +21,6 @@ namespace SELDAVEX.Database.StandaloneDatabaseNext
         private readonly TextBox textBoxSearch = new TextBox();
 
         private readonly ListView listViewClients = new ListView();
-
-        private readonly TextBox textBoxFirstName = new TextBox();
-
-        private readonly TextBox textBoxLastName = new TextBox();
-
-        private readonly TextBox textBoxId = new TextBox();
-
-        private readonly DateTimePicker dateTimePickerBirthDate = new DateTimePicker();
 
         private readonly Button buttonNew = new Button();
 
@@ -71,16 +66,29 @@ namespace SELDAVEX.Database.StandaloneDatabaseNext
         private void UpdateButtons()
         {
             buttonOk.Enabled = listViewClients.SelectedItems.Count == 1;
-            buttonNew.Enabled = textBoxFirstName.Text.Trim().Length > 0 && textBoxLastName.Text.Trim().Length > 0;
         }
 
         private void ButtonNewClick(object sender, EventArgs e)
         {
-            SAPatient client = database.GetInstance<SAPatient>();
-            client.FirstName = textBoxFirstName.Text.Trim();
-            client.LastName = textBoxLastName.Text.Trim();
-            client.SocialSecurityNumber = textBoxId.Text.Trim();
-            client.BirthDate = dateTimePickerBirthDate.Value.Date;
+            SAPatient client;
+            // A client without identity opens the form empty.
+            using (var newClientForm = new NewClientForm(new SyncPatient(ClientSearch.NullGuid, string.Empty, string.Empty, string.Empty, string.Empty, DateTime.Today, string.Empty, string.Empty)))
+            {
+                if (newClientForm.ShowDialog(this) != DialogResult.OK)
+                {
+                    return;
+                }
+
+                client = database.GetInstance<SAPatient>();
+                client.FirstName = newClientForm.FirstName;
+                client.LastName = newClientForm.LastName;
+                client.BirthDate = newClientForm.BirthDate.Date;
+                client.SocialSecurityNumber = newClientForm.Id;
+                client.Address = newClientForm.Address;
+                client.ZipCode = newClientForm.Zip;
+                client.Phone = newClientForm.Telephone;
+            }
+
             try
             {
                 client.Save();
@@ -91,7 +99,7 @@ namespace SELDAVEX.Database.StandaloneDatabaseNext
                 return;
             }
 
-            textBoxFirstName.Text = textBoxLastName.Text = textBoxId.Text = textBoxSearch.Text = string.Empty;
+            textBoxSearch.Text = string.Empty;
             FillList();
             foreach (ListViewItem item in listViewClients.Items)
             {
@@ -133,7 +141,7 @@ namespace SELDAVEX.Database.StandaloneDatabaseNext
             textBoxSearch.TextChanged += (sender, args) => FillList();
 
             listViewClients.Location = new Point(12, 40);
-            listViewClients.Size = new Size(536, 230);
+            listViewClients.Size = new Size(536, 370);
             listViewClients.View = View.Details;
             listViewClients.FullRowSelect = true;
             listViewClients.MultiSelect = false;
@@ -145,20 +153,10 @@ namespace SELDAVEX.Database.StandaloneDatabaseNext
             listViewClients.SelectedIndexChanged += (sender, args) => UpdateButtons();
             listViewClients.DoubleClick += ButtonOkClick;
 
-            var groupBoxNew = new GroupBox { Text = Resources.String_NewClientData, Location = new Point(12, 280), Size = new Size(536, 130) };
-            AddField(groupBoxNew, Resources.String_FirstName, textBoxFirstName, 22);
-            AddField(groupBoxNew, Resources.String_LastName, textBoxLastName, 48);
-            AddField(groupBoxNew, Resources.String_Birthdate, dateTimePickerBirthDate, 74);
-            AddField(groupBoxNew, Resources.String_ID, textBoxId, 100);
-            dateTimePickerBirthDate.Format = DateTimePickerFormat.Short;
-            dateTimePickerBirthDate.Value = DateTime.Today;
-            textBoxFirstName.TextChanged += (sender, args) => UpdateButtons();
-            textBoxLastName.TextChanged += (sender, args) => UpdateButtons();
             buttonNew.Text = Resources.ButtonNew;
-            buttonNew.Location = new Point(430, 96);
-            buttonNew.Size = new Size(95, 24);
+            buttonNew.Location = new Point(12, 424);
+            buttonNew.Size = new Size(95, 26);
             buttonNew.Click += ButtonNewClick;
-            groupBoxNew.Controls.Add(buttonNew);
 
             buttonOk.Text = Resources.OkButton;
             buttonOk.Location = new Point(372, 424);
@@ -171,17 +169,9 @@ namespace SELDAVEX.Database.StandaloneDatabaseNext
 
             AcceptButton = buttonOk;
             CancelButton = buttonCancel;
-            Controls.AddRange(new Control[] { labelSearch, textBoxSearch, listViewClients, groupBoxNew, buttonOk, buttonCancel });
+            Controls.AddRange(new Control[] { labelSearch, textBoxSearch, listViewClients, buttonNew, buttonOk, buttonCancel });
             ResumeLayout(false);
             PerformLayout();
-        }
-
-        private static void AddField(GroupBox groupBox, string caption, Control editor, int top)
-        {
-            groupBox.Controls.Add(new Label { Text = caption, Location = new Point(10, top + 3), AutoSize = true });
-            editor.Location = new Point(150, top);
-            editor.Size = new Size(260, 20);
-            groupBox.Controls.Add(editor);
         }
     }
 }
