@@ -5,5 +5,22 @@ namespace ZALNERO.Common.GeneralHardware.Auxiliary
     /// </summary>
     public enum ShoulderBoxStatus
     {
+        /// <summary>Connected.</summary>
+        Connected,
+
+        /// <summary>Connected But Not Piloting.</summary>
+        ConnectedButNotPiloting,
+
+        /// <summary>Not Connected.</summary>
+        NotConnected,
+
+        /// <summary>Disconnected.</summary>
+        Disconnected,
+
+        /// <summary>Probe Shoulder Box Cable Extensions.</summary>
+        ProbeShoulderBoxCableExtensions,
+
+        /// <summary>Shoulder Box Not Present.</summary>
+        ShoulderBoxNotPresent
     }
 }

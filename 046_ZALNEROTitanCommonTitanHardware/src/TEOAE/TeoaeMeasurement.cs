@@ -9,7 +9,8 @@ using ZALNERO.Common.GeneralHardware.TEOAE;
 
 namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
 {
-    class TeoaeMeasurement : MeasurementBase, ITEOAEMeasurement
+    using ProbeStatus = ZALNERO.Common.GeneralHardware.TEOAE.ProbeStatus;
+    partial class TeoaeMeasurement : MeasurementBase, ITEOAEMeasurement
     {
         /// <summary>
         /// The lock is static, so every instance of this class shares it, and sends from different
@@ -623,7 +624,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
                 onTEOAESync(this.earside, settings, eventBulkData, eventEndResult, bandToReport);
             }
 
-            MeasurementEnded(Impedance.ErrorCode.NoError);
+            MeasurementEnded(ZALNERO.Common.GeneralHardware.Impedance.ErrorCode.NoError);
         }
 
         #region Activation and Deactivation of measurement
