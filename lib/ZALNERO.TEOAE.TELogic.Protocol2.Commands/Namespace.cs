@@ -1,0 +1,3 @@
+namespace ZALNERO.TEOAE.TELogic.Protocol2.Commands
+{
+}
