@@ -38,8 +38,9 @@ using ZALNERO.TEOAE.TestGui.Measures.TEOAE;
 using ZALNERO.TEOAE.TETestData;
 using SELDAVEX.Common.DatabaseInterface;
 using ZALNERO.TEOAE.TETestUI;
-using ZALNERO.TEOAE.Common;
 using ISession = SELDAVEX.Common.DatabaseInterface.ISession;
+using IPatient = SELDAVEX.Common.DatabaseInterface.IPatient;
+using IProtocol = ZALNERO.Common.GeneralHardware.DeviceSync.IProtocol;
 
 namespace ZALNERO.TEOAE.TEMainUI
 {

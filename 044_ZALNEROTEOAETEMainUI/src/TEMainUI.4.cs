@@ -7,11 +7,11 @@ namespace ZALNERO.TEOAE.TEMainUI
   using System.ComponentModel;
   using System.Windows.Forms;
 
-  public partial class TEMainUI : Common.UI.GradientUserControl, SuiteCommon.SuiteCommonLibrary.Interfaces.IModuleLogic, INotifyPropertyChanged, ModuleControlInterface.IModuleSync, ModuleControlInterface.IModuleCombined, ModuleControlInterface.IModuleUi, IMessageFilter, SuiteCommon.SuiteCommonLibrary.Interfaces.ISessionAutoSave
+  public partial class TEMainUI : Common.UI.GradientUserControl, SuiteCommon.SuiteCommonLibrary.Interfaces.IModuleLogic, INotifyPropertyChanged, Common.ModuleControlInterface.IModuleSync, Common.ModuleControlInterface.IModuleCombined, Common.ModuleControlInterface.IModuleUi, IMessageFilter, SuiteCommon.SuiteCommonLibrary.Interfaces.ISessionAutoSave
   {
     private void LoadSelectedSessionFromDb()
     {
-      SessionIdentifiers selectedSession = this.suiteControl?.Database.SelectedPatient.SelectedSession;
+      ISession selectedSession = this.suiteControl?.Database.SelectedPatient.SelectedSession;
       // A missing suite control or patient selection yields null here, and sessions of other
       // modules are ignored.
       if (selectedSession == null || selectedSession.ModuleId != ModuleId.TE_OAE.ToGuid())

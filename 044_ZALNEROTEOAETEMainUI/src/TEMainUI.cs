@@ -25,6 +25,7 @@ using ZALNERO.TEOAE.TETestData.Extensions;
 using ZALNERO.TEOAE.TETestUI;
 using ZALNERO.TEOAE.TETestData.SettingHolder2;
 using SELDAVEX.Common.DatabaseInterface;
+using IPatient = SELDAVEX.Common.DatabaseInterface.IPatient;
 using ZALNERO.TEOAE.TETestUI.SummaryPrint;
 using ZALNERO.SuiteCommon.SuiteUi;
 using ZALNERO.SuiteCommon.SuiteUi.UserGuide;

@@ -44,6 +44,11 @@ namespace ZALNERO.TEOAE.TECommon.Properties
             get { return ResourceManager.GetString("AreYouSureCancel", resourceCulture); }
         }
 
+        public static string BandSummaryHeader
+        {
+            get { return ResourceManager.GetString("BandSummaryHeader", resourceCulture); }
+        }
+
         public static string CFHz
         {
             get { return ResourceManager.GetString("CFHz", resourceCulture); }
@@ -116,6 +121,11 @@ namespace ZALNERO.TEOAE.TECommon.Properties
             get { return ResourceManager.GetString("EmptyText", resourceCulture); }
         }
 
+        public static string ForcedStart
+        {
+            get { return ResourceManager.GetString("ForcedStart", resourceCulture); }
+        }
+
         public static string GroupBoxHeaderAdditionalViews
         {
             get { return ResourceManager.GetString("GroupBoxHeaderAdditionalViews", resourceCulture); }
@@ -164,6 +174,11 @@ namespace ZALNERO.TEOAE.TECommon.Properties
         public static string LabelMinimumNumberOfBandsThatNeedsToPass
         {
             get { return ResourceManager.GetString("LabelMinimumNumberOfBandsThatNeedsToPass", resourceCulture); }
+        }
+
+        public static string Left
+        {
+            get { return ResourceManager.GetString("Left", resourceCulture); }
         }
 
         public static string LongRecordingWindowMilliseconds
@@ -216,6 +231,11 @@ namespace ZALNERO.TEOAE.TECommon.Properties
             get { return ResourceManager.GetString("NotesRegardingRecordingConditions", resourceCulture); }
         }
 
+        public static string Pass
+        {
+            get { return ResourceManager.GetString("Pass", resourceCulture); }
+        }
+
         public static string ProbeCheck
         {
             get { return ResourceManager.GetString("ProbeCheck", resourceCulture); }
@@ -224,6 +244,11 @@ namespace ZALNERO.TEOAE.TECommon.Properties
         public static string ProbeCheckDisabledDuringTesting
         {
             get { return ResourceManager.GetString("ProbeCheckDisabledDuringTesting", resourceCulture); }
+        }
+
+        public static string ProbeFit
+        {
+            get { return ResourceManager.GetString("ProbeFit", resourceCulture); }
         }
 
         public static string RadioButtonInSeconds
@@ -246,9 +271,19 @@ namespace ZALNERO.TEOAE.TECommon.Properties
             get { return ResourceManager.GetString("RecordingWindowSettings", resourceCulture); }
         }
 
+        public static string Refer
+        {
+            get { return ResourceManager.GetString("Refer", resourceCulture); }
+        }
+
         public static string ResponseWaveform
         {
             get { return ResourceManager.GetString("ResponseWaveform", resourceCulture); }
+        }
+
+        public static string Right
+        {
+            get { return ResourceManager.GetString("Right", resourceCulture); }
         }
 
         public static string SelectNormDataCategory
@@ -354,6 +389,14 @@ namespace ZALNERO.TEOAE.TECommon.Properties
             get { return ResourceManager.GetString("String_DiscardUnsavedSettings", resourceCulture); }
         }
 
+        /// <summary>
+        ///   Looks up a localized string similar to String_EndCounts {0} {1}.
+        /// </summary>
+        public static string String_EndCounts
+        {
+            get { return ResourceManager.GetString("String_EndCounts", resourceCulture); }
+        }
+
         public static string String_EnterFileName
         {
             get { return ResourceManager.GetString("String_EnterFileName", resourceCulture); }
@@ -441,6 +484,14 @@ namespace ZALNERO.TEOAE.TECommon.Properties
             get { return ResourceManager.GetString("String_RecordingWindow", resourceCulture); }
         }
 
+        /// <summary>
+        ///   Looks up a localized string similar to String_RunningCounts {0} {1} {2} {3} {4}.
+        /// </summary>
+        public static string String_RunningCounts
+        {
+            get { return ResourceManager.GetString("String_RunningCounts", resourceCulture); }
+        }
+
         public static string String_SameProtocolName
         {
             get { return ResourceManager.GetString("String_SameProtocolName", resourceCulture); }
@@ -524,6 +575,56 @@ namespace ZALNERO.TEOAE.TECommon.Properties
         public static string String_saveAsReadOnly
         {
             get { return ResourceManager.GetString("String_saveAsReadOnly", resourceCulture); }
+        }
+
+        public static string Summary_AcceptedSweeps
+        {
+            get { return ResourceManager.GetString("Summary_AcceptedSweeps", resourceCulture); }
+        }
+
+        public static string Summary_Pressure
+        {
+            get { return ResourceManager.GetString("Summary_Pressure", resourceCulture); }
+        }
+
+        public static string Summary_ProbeFit
+        {
+            get { return ResourceManager.GetString("Summary_ProbeFit", resourceCulture); }
+        }
+
+        public static string Summary_RejectedSweeps
+        {
+            get { return ResourceManager.GetString("Summary_RejectedSweeps", resourceCulture); }
+        }
+
+        public static string Summary_Reproducibility
+        {
+            get { return ResourceManager.GetString("Summary_Reproducibility", resourceCulture); }
+        }
+
+        public static string Summary_Result
+        {
+            get { return ResourceManager.GetString("Summary_Result", resourceCulture); }
+        }
+
+        public static string Summary_StimulusLevel
+        {
+            get { return ResourceManager.GetString("Summary_StimulusLevel", resourceCulture); }
+        }
+
+        public static string Summary_StimulusStability
+        {
+            get { return ResourceManager.GetString("Summary_StimulusStability", resourceCulture); }
+        }
+
+        public static string Summary_Time
+        {
+            get { return ResourceManager.GetString("Summary_Time", resourceCulture); }
+        }
+
+        public static string Summary_TotalOAE
+        {
+            get { return ResourceManager.GetString("Summary_TotalOAE", resourceCulture); }
         }
 
         public static string TEGraphMenu1

@@ -431,7 +431,7 @@ namespace ZALNERO.TEOAE.TELogic
             var entries = new List<string>();
             for (int i = 0; i < test.Settings.TestLineData.Count; i++)
             {
-                TEBandResult band = test.GetBand(side, i);
+                TEBandResult band = test.GetBandLevels(side, test.Settings.TestLineData[i]);
                 if (band == null)
                 {
                     continue;

@@ -358,18 +358,76 @@ namespace ZALNERO.TEOAE.TETestData
         }
 
         /// <summary>
+        /// The levels of the ear in a band: those the instrument sent for a band of the test, else
+        /// the power means (dB SPL) of the TE and noise spectra over the band's exact edges; null
+        /// when there is neither.
+        /// </summary>
+        public TEBandResult GetBandLevels(EarSide side, TestLineSetting line)
+        {
+            TEEarResult ear = GetEar(side);
+            if (ear == null || line == null)
+            {
+                return null;
+            }
+
+            int index = Settings.TestLineData.FindIndex(item => item.HasSameBand(line));
+            TEBandResult measured = index >= 0 ? GetBand(side, index) : null;
+            if (measured != null)
+            {
+                return measured;
+            }
+
+            double signal = PowerMean(ear.OaeData, line.ExactStartFrequency, line.ExactEndFrequency);
+            double noise = PowerMean(ear.NoiseData, line.ExactStartFrequency, line.ExactEndFrequency);
+            if (double.IsNaN(signal) || double.IsNaN(noise))
+            {
+                return null;
+            }
+
+            return new TEBandResult
+            {
+                Index = index,
+                StartFrequency = line.StartFrequency,
+                EndFrequency = line.EndFrequency,
+                Signal = signal,
+                Noise = noise
+            };
+        }
+
+        /// <summary>
+        /// The power mean in dB of the spectrum points from the start frequency up to (not
+        /// including) the end frequency; NaN without points there.
+        /// </summary>
+        public static double PowerMean(IEnumerable<XYPoint> spectrum, double startFrequency, double endFrequency)
+        {
+            double sum = 0;
+            int count = 0;
+            foreach (XYPoint point in spectrum)
+            {
+                if (point.X >= startFrequency && point.X < endFrequency && !double.IsNaN(point.Y))
+                {
+                    sum += Math.Pow(10.0, point.Y / 10.0);
+                    count++;
+                }
+            }
+
+            return count == 0 ? double.NaN : 10.0 * Math.Log10(sum / count);
+        }
+
+        /// <summary>
         /// Whether a band of the ear passes: its SNR (as shown, see TEBandResult.SNR) reaches the
-        /// band's minimum SNR and its TE level the test's minimum TE level.
+        /// band's minimum SNR and its TE level the test's minimum TE level (levels as GetBandLevels
+        /// gives them).
         /// </summary>
         public bool IsBandPassed(EarSide side, int index)
         {
-            TEBandResult band = GetBand(side, index);
-            if (band == null || index >= Settings.TestLineData.Count)
+            if (index < 0 || index >= Settings.TestLineData.Count)
             {
                 return false;
             }
 
-            return band.SNR >= Settings.TestLineData[index].MinSNR && band.Signal >= Settings.MinOAE;
+            TEBandResult band = GetBandLevels(side, Settings.TestLineData[index]);
+            return band != null && band.SNR >= Settings.TestLineData[index].MinSNR && band.Signal >= Settings.MinOAE;
         }
 
         /// <summary>

@@ -28,6 +28,11 @@ namespace ZALNERO.TEOAE.TETestData
 
         public bool Mandatory { get; set; }
 
+        /// <summary>
+        /// The name the band is shown under.
+        /// </summary>
+        public string LineName { get; set; }
+
         public TestLineSetting Copy
         {
             get { return (TestLineSetting)MemberwiseClone(); }

@@ -14,7 +14,6 @@ using ZALNERO.TEOAE.TESettingsUI.Properties;
 using ZALNERO.TEOAE.TECommon;
 using ZALNERO.TEOAE.TELogic;
 using ZALNERO.TEOAE.TECommon.EP5;
-using ZALNERO.SELDAVEX.TEOAE.Hardware.seldaVex;
 
 namespace ZALNERO.TEOAE.TESettingsUI
 {

@@ -25,6 +25,7 @@ using TabPage = System.Windows.Forms.TabPage;
 using RadioButton = ZALNERO.Common.UI.RadioButton;
 using ToolTip = ZALNERO.Common.UI.ToolTip;
 using Panel = ZALNERO.Common.UI.Panel;
+using LicenseManager = ZALNERO.TEOAE.TECommon.LicenseManager;
 
 namespace ZALNERO.TEOAE.TESettingsUI
 {

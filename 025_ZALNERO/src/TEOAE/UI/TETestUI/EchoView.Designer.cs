@@ -49,13 +49,13 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             this.toolStripMenuItemClinical = new System.Windows.Forms.ToolStripMenuItem();
             this.tableLayoutPanelEchoView = new ZALNERO.Common.UI.TableLayoutPanel();
             this.panel4 = new ZALNERO.Common.UI.Panel();
-            this.teChartFFTResponceRight = new TestUI();
+            this.teChartFFTResponceRight = new ZALNERO.TEOAE.TETestUIPrint.UI.TEChart();
             this.panel3 = new ZALNERO.Common.UI.Panel();
             this.echoFFTBarViewRight = new ZALNERO.TEOAE.TETestUIPrint.UI.EchoFFTBarView();
             this.panel1 = new ZALNERO.Common.UI.Panel();
             this.echoFFTBarViewLeft = new ZALNERO.TEOAE.TETestUIPrint.UI.EchoFFTBarView();
             this.panel2 = new ZALNERO.Common.UI.Panel();
-            this.teChartFFTResponceLeft = new TestUI();
+            this.teChartFFTResponceLeft = new ZALNERO.TEOAE.TETestUIPrint.UI.TEChart();
             this.contextMenuStrip1.SuspendLayout();
             this.tableLayoutPanelEchoView.SuspendLayout();
             this.panel4.SuspendLayout();
@@ -457,7 +457,7 @@ namespace ZALNERO.TEOAE.UI.TETestUI
         private System.Windows.Forms.ToolStripMenuItem toolStripLower10MenuItem;
         private System.Windows.Forms.ToolStripMenuItem toolStripLowerNoneMenuItem;
         private System.Windows.Forms.ToolStripMenuItem FftNewToolStripMenuItem;
-        private TestUI teChartFFTResponceRight;
-        private TestUI teChartFFTResponceLeft;
+        private ZALNERO.TEOAE.TETestUIPrint.UI.TEChart teChartFFTResponceRight;
+        private ZALNERO.TEOAE.TETestUIPrint.UI.TEChart teChartFFTResponceLeft;
     }
 }
