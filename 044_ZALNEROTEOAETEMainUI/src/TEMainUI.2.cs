@@ -41,6 +41,8 @@ using ZALNERO.TEOAE.TETestUI;
 using ISession = SELDAVEX.Common.DatabaseInterface.ISession;
 using IPatient = SELDAVEX.Common.DatabaseInterface.IPatient;
 using IProtocol = ZALNERO.Common.GeneralHardware.DeviceSync.IProtocol;
+using ModuleId = SELDAVEX.Common.DatabaseInterface.ModuleId;
+using DeviceSync = ZALNERO.Common.GeneralHardware.DeviceSync;
 
 namespace ZALNERO.TEOAE.TEMainUI
 {

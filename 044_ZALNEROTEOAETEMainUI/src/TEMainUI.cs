@@ -26,6 +26,7 @@ using ZALNERO.TEOAE.TETestUI;
 using ZALNERO.TEOAE.TETestData.SettingHolder2;
 using SELDAVEX.Common.DatabaseInterface;
 using IPatient = SELDAVEX.Common.DatabaseInterface.IPatient;
+using ModuleId = SELDAVEX.Common.DatabaseInterface.ModuleId;
 using ZALNERO.TEOAE.TETestUI.SummaryPrint;
 using ZALNERO.SuiteCommon.SuiteUi;
 using ZALNERO.SuiteCommon.SuiteUi.UserGuide;

@@ -176,11 +176,6 @@ namespace ZALNERO.TEOAE.TECommon.Properties
             get { return ResourceManager.GetString("LabelMinimumNumberOfBandsThatNeedsToPass", resourceCulture); }
         }
 
-        public static string Left
-        {
-            get { return ResourceManager.GetString("Left", resourceCulture); }
-        }
-
         public static string LongRecordingWindowMilliseconds
         {
             get { return ResourceManager.GetString("LongRecordingWindowMilliseconds", resourceCulture); }
@@ -231,11 +226,6 @@ namespace ZALNERO.TEOAE.TECommon.Properties
             get { return ResourceManager.GetString("NotesRegardingRecordingConditions", resourceCulture); }
         }
 
-        public static string Pass
-        {
-            get { return ResourceManager.GetString("Pass", resourceCulture); }
-        }
-
         public static string ProbeCheck
         {
             get { return ResourceManager.GetString("ProbeCheck", resourceCulture); }
@@ -271,19 +261,9 @@ namespace ZALNERO.TEOAE.TECommon.Properties
             get { return ResourceManager.GetString("RecordingWindowSettings", resourceCulture); }
         }
 
-        public static string Refer
-        {
-            get { return ResourceManager.GetString("Refer", resourceCulture); }
-        }
-
         public static string ResponseWaveform
         {
             get { return ResourceManager.GetString("ResponseWaveform", resourceCulture); }
-        }
-
-        public static string Right
-        {
-            get { return ResourceManager.GetString("Right", resourceCulture); }
         }
 
         public static string SelectNormDataCategory
@@ -407,6 +387,11 @@ namespace ZALNERO.TEOAE.TECommon.Properties
             get { return ResourceManager.GetString("String_ErrorLoadingProtocol", resourceCulture); }
         }
 
+        public static string String_ExportFailed
+        {
+            get { return ResourceManager.GetString("String_ExportFailed", resourceCulture); }
+        }
+
         public static string String_FileExported
         {
             get { return ResourceManager.GetString("String_FileExported", resourceCulture); }
@@ -471,6 +456,11 @@ namespace ZALNERO.TEOAE.TECommon.Properties
             get { return ResourceManager.GetString("String_OverlapWarning", resourceCulture); }
         }
 
+        public static string String_PrintFailed
+        {
+            get { return ResourceManager.GetString("String_PrintFailed", resourceCulture); }
+        }
+
         public static string String_ProtocolName
         {
             get { return ResourceManager.GetString("String_ProtocolName", resourceCulture); }
@@ -520,6 +510,21 @@ namespace ZALNERO.TEOAE.TECommon.Properties
         public static string String_TemporarySettings
         {
             get { return ResourceManager.GetString("String_TemporarySettings", resourceCulture); }
+        }
+
+        public static string String_TestEnded
+        {
+            get { return ResourceManager.GetString("String_TestEnded", resourceCulture); }
+        }
+
+        public static string String_TestNotStarted
+        {
+            get { return ResourceManager.GetString("String_TestNotStarted", resourceCulture); }
+        }
+
+        public static string String_Testing
+        {
+            get { return ResourceManager.GetString("String_Testing", resourceCulture); }
         }
 
         public static string String_TooManyBands

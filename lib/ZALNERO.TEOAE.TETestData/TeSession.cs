@@ -38,6 +38,7 @@ namespace ZALNERO.TEOAE.TETestData
         {
             Session = session;
             Created = session.CreateDate;
+            Report = session.Report;
             Tests = new List<TETest>();
             ProtocolSettings = ReadProtocol(session);
             List<ITest> stored = session.Tests?.ToList() ?? new List<ITest>();
@@ -75,6 +76,11 @@ namespace ZALNERO.TEOAE.TETestData
         public IGeneralHardware Hardware { get; private set; }
 
         public IPatient Patient { get; private set; }
+
+        /// <summary>
+        /// The report written for the session.
+        /// </summary>
+        public string Report { get; set; }
 
         public ProtocolSettings GetProtocolSettings()
         {
@@ -183,6 +189,11 @@ namespace ZALNERO.TEOAE.TETestData
         {
             iSession.ModuleId = ModuleId.TEOAE.ToGuid();
             iSession.Name = session.ProtocolSettings.Name;
+            if (!string.IsNullOrEmpty(session.Report))
+            {
+                iSession.Report = session.Report;
+            }
+
             if (iSession.CreateDate == default(DateTime))
             {
                 iSession.CreateDate = session.Created;

@@ -270,7 +270,7 @@ namespace ZALNERO.TEOAE.TETestUIPrint.UI
                 return;
             }
 
-            string text = result == ScreenerStatus.Pass ? TECommon.Properties.Resources.Pass : TECommon.Properties.Resources.Refer;
+            string text = result == ScreenerStatus.Pass ? ZALNERO.SuiteCommon.SuiteResources.Properties.Resources.PASS : ZALNERO.SuiteCommon.SuiteResources.Properties.Resources.REFER;
             using (var font = new Font(Font.FontFamily, 14F, FontStyle.Bold))
             using (var brush = new SolidBrush(result == ScreenerStatus.Pass ? Color.Green : Color.DarkOrange))
             {

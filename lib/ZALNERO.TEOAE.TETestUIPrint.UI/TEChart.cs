@@ -487,7 +487,7 @@ namespace ZALNERO.TEOAE.TETestUIPrint.UI
             }
             else if (chartType == TEChartType.FFTResponse && screenerStatus != ScreenerStatus.NotAvailable)
             {
-                text = screenerStatus == ScreenerStatus.Pass ? TECommon.Properties.Resources.Pass : TECommon.Properties.Resources.Refer;
+                text = screenerStatus == ScreenerStatus.Pass ? ZALNERO.SuiteCommon.SuiteResources.Properties.Resources.PASS : ZALNERO.SuiteCommon.SuiteResources.Properties.Resources.REFER;
                 color = screenerStatus == ScreenerStatus.Pass ? Color.Green : Color.DarkOrange;
             }
 

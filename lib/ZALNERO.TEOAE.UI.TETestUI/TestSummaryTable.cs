@@ -79,8 +79,8 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             using (var border = new Pen(Color.FromArgb(60, 0, 0, 0)))
             using (var bold = new Font(Font, FontStyle.Bold))
             {
-                graphics.DrawString(Resources.Right, bold, rightBrush, nameWidth + 4, 3);
-                graphics.DrawString(Resources.Left, bold, leftBrush, nameWidth + valueWidth + 4, 3);
+                graphics.DrawString(ZALNERO.SuiteCommon.SuiteResources.Properties.Resources.Right, bold, rightBrush, nameWidth + 4, 3);
+                graphics.DrawString(ZALNERO.SuiteCommon.SuiteResources.Properties.Resources.Left, bold, leftBrush, nameWidth + valueWidth + 4, 3);
                 for (int i = 0; i < rows.Count; i++)
                 {
                     float top = (i + 1) * rowHeight;
@@ -133,9 +133,9 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             switch (status)
             {
                 case ScreenerStatus.Pass:
-                    return Resources.Pass;
+                    return ZALNERO.SuiteCommon.SuiteResources.Properties.Resources.PASS;
                 case ScreenerStatus.Refer:
-                    return Resources.Refer;
+                    return ZALNERO.SuiteCommon.SuiteResources.Properties.Resources.REFER;
                 default:
                     return "-";
             }

@@ -1,0 +1,3 @@
+namespace ZALNERO.TEOAE.UI.TETestUI.Summary
+{
+}
