@@ -307,39 +307,7 @@ namespace ZALNERO.TEOAE.TELogic
         /// </summary>
         public void StopTest()
         {
-            TETest test;
-            EndTestData endData;
-            lock (lockObject)
-            {
-                if (TestStatus == TestStatus.Ended)
-                {
-                    return;
-                }
-
-                test = RunningTest;
-                measurement?.Stop();
-                TestStatus = TestStatus.Ended;
-                endData = new EndTestData();
-                if (test != null)
-                {
-                    test.ManualStop = true;
-                    TEEarResult ear = test.GetEar(runningEar);
-                    endData.time = (short)ear.RunningData.time;
-                    endData.acceptedSweeps = ear.RunningData.accepted;
-                    endData.rejectedSweeps = ear.RunningData.rejected;
-                    endData.reproducability = ear.RunningData.waverepro;
-                    endData.totalOAEResponse = ear.RunningData.totalOAEResponse;
-                    endData.stimAvgLevel = (int)Math.Round(ear.RunningData.stimLevel);
-                    endData.stimFFTCorr = (short)ear.ProbeCheckCorrelation;
-                    test.SetEndData(runningEar, endData);
-                }
-            }
-
-            OnEndTest?.Invoke(endData);
-            if (test != null)
-            {
-                DoAnalyticLog(LogAction.TestStopped, test, SettingHolderObj.CurrentProtocol?.Name, runningEar);
-            }
+            EndRunningTest(true);
         }
 
         public void PauseTest()
@@ -606,6 +574,7 @@ namespace ZALNERO.TEOAE.TELogic
 
         private void ReleaseMeasurement()
         {
+            ITEOAEMeasurement released;
             lock (lockObject)
             {
                 if (shoulderBoxButton != null)
@@ -614,26 +583,28 @@ namespace ZALNERO.TEOAE.TELogic
                     shoulderBoxButton = null;
                 }
 
-                if (measurement == null)
+                released = measurement;
+                measurement = null;
+                TestStatus = TestStatus.Ended;
+                if (released == null)
                 {
                     return;
                 }
 
-                if (measurement.Running)
-                {
-                    measurement.Stop();
-                }
-
-                measurement.onTEDataReady -= Measurement_onTEDataReady;
-                measurement.onTEBulkData -= Measurement_onTEBulkData;
-                measurement.onTEBandData -= Measurement_onTEBandData;
-                measurement.onTEEndTest -= Measurement_onTEEndTest;
-                measurement.onTEProbeStatus -= Measurement_onTEProbeStatus;
-                measurement.EndMeasurement -= Measurement_EndMeasurement;
-                measurement.DeActivate();
-                measurement = null;
-                TestStatus = TestStatus.Ended;
+                released.onTEDataReady -= Measurement_onTEDataReady;
+                released.onTEBulkData -= Measurement_onTEBulkData;
+                released.onTEBandData -= Measurement_onTEBandData;
+                released.onTEEndTest -= Measurement_onTEEndTest;
+                released.onTEProbeStatus -= Measurement_onTEProbeStatus;
+                released.EndMeasurement -= Measurement_EndMeasurement;
             }
+
+            if (released.Running)
+            {
+                released.Stop();
+            }
+
+            released.DeActivate();
         }
 
         /// <summary>
@@ -768,9 +739,53 @@ namespace ZALNERO.TEOAE.TELogic
         /// </summary>
         private void Measurement_EndMeasurement(int errorCode)
         {
-            if (TestStatus != TestStatus.Ended)
+            EndRunningTest(false);
+        }
+
+        /// <summary>
+        /// Ends the running test with what it measured so far (the instrument's end result, when it
+        /// comes, replaces it); a test stopped by hand stops the instrument's measurement too,
+        /// outside the lock, since stopping waits for the measurement's thread.
+        /// </summary>
+        private void EndRunningTest(bool byHand)
+        {
+            TETest test;
+            EndTestData endData = new EndTestData();
+            EarSide ear;
+            lock (lockObject)
             {
-                StopTest();
+                if (TestStatus == TestStatus.Ended)
+                {
+                    return;
+                }
+
+                TestStatus = TestStatus.Ended;
+                test = RunningTest;
+                ear = runningEar;
+                if (test != null)
+                {
+                    test.ManualStop = byHand;
+                    TEEarResult result = test.GetEar(ear);
+                    endData.time = (short)result.RunningData.time;
+                    endData.acceptedSweeps = result.RunningData.accepted;
+                    endData.rejectedSweeps = result.RunningData.rejected;
+                    endData.reproducability = result.RunningData.waverepro;
+                    endData.totalOAEResponse = result.RunningData.totalOAEResponse;
+                    endData.stimAvgLevel = (int)Math.Round(result.RunningData.stimLevel);
+                    endData.stimFFTCorr = (short)result.ProbeCheckCorrelation;
+                    test.SetEndData(ear, endData);
+                }
+            }
+
+            if (byHand && measurement != null && measurement.Running)
+            {
+                measurement.Stop();
+            }
+
+            OnEndTest?.Invoke(endData);
+            if (test != null)
+            {
+                DoAnalyticLog(byHand ? LogAction.TestStopped : LogAction.EndOfTest, test, SettingHolderObj.CurrentProtocol?.Name, ear);
             }
         }
 
