@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using System.Drawing;
 
 namespace ZALNERO.Common.UI
 {
@@ -7,6 +8,8 @@ namespace ZALNERO.Common.UI
     /// </summary>
     public class ToolTip : System.Windows.Forms.ToolTip
     {
+        private Color backColor = SystemColors.Info;
+
         public ToolTip()
         {
         }
@@ -14,6 +17,27 @@ namespace ZALNERO.Common.UI
         public ToolTip(IContainer container)
             : base(container)
         {
+        }
+
+        /// <summary>
+        /// The background of the tips; a (partly) transparent colour leaves the tip window's own
+        /// background, which cannot be transparent.
+        /// </summary>
+        public new Color BackColor
+        {
+            get
+            {
+                return backColor;
+            }
+
+            set
+            {
+                backColor = value;
+                if (value.A == 255)
+                {
+                    base.BackColor = value;
+                }
+            }
         }
     }
 }
