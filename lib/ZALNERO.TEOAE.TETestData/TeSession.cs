@@ -9,6 +9,7 @@ using ZALNERO.Common.GeneralSuiteAndModuleInterface;
 using ZALNERO.Common.XmlTools;
 using ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces;
 using ISession = SELDAVEX.Common.DatabaseInterface.ISession;
+using IConfiguration = ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces.IConfiguration;
 
 namespace ZALNERO.TEOAE.TETestData
 {
