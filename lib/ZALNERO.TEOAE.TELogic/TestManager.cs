@@ -177,6 +177,11 @@ namespace ZALNERO.TEOAE.TELogic
         /// <summary>
         /// The instrument the tests run on; none stops any test.
         /// </summary>
+        /// <summary>
+        /// Whether the module is shown, so the instrument's TE measurement is held.
+        /// </summary>
+        private bool isActive;
+
         public IGeneralHardware Hardware
         {
             get { return hardware; }
@@ -190,6 +195,11 @@ namespace ZALNERO.TEOAE.TELogic
                 ReleaseMeasurement();
                 hardware = value;
                 LicenseManager.Instance().ReadLicense(value);
+                // The suite hands over the instrument after the module was shown, too.
+                if (isActive)
+                {
+                    OpenMeasurement();
+                }
             }
         }
 
@@ -219,6 +229,12 @@ namespace ZALNERO.TEOAE.TELogic
         /// Opens the instrument's TE measurement and listens to it while the module is shown.
         /// </summary>
         public void Activate()
+        {
+            isActive = true;
+            OpenMeasurement();
+        }
+
+        private void OpenMeasurement()
         {
             lock (lockObject)
             {
@@ -255,6 +271,7 @@ namespace ZALNERO.TEOAE.TELogic
         /// </summary>
         public void DeActivate()
         {
+            isActive = false;
             if (TestStatus != TestStatus.Ended)
             {
                 StopTest();

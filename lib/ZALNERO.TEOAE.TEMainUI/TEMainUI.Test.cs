@@ -122,6 +122,7 @@ namespace ZALNERO.TEOAE.TEMainUI
                         Tag = i,
                         Checked = true,
                         Dock = DockStyle.Top,
+                        BackColor = EarColor(testManager.EarSide),
                         HasDataChecked = session.Tests[i].HasData(testManager.EarSide),
                         Enabled = !testManager.IsHistoric || session.Tests[i].HasData(EarSide.Both)
                     };
@@ -173,8 +174,17 @@ namespace ZALNERO.TEOAE.TEMainUI
             foreach (TestButton button in GetTestButtons())
             {
                 int index = (int)button.Tag;
+                button.BackColor = EarColor(testManager.EarSide);
                 button.HasDataChecked = session != null && index < session.Tests.Count && session.Tests[index].HasData(bothEars ? EarSide.Both : testManager.EarSide);
             }
+        }
+
+        /// <summary>
+        /// The colour of the ear tested: the active test's button has it.
+        /// </summary>
+        private static System.Drawing.Color EarColor(EarSide side)
+        {
+            return side == EarSide.Left ? Colors.Blue : Colors.Red;
         }
 
         private bool IsCurrentSessionSelected()

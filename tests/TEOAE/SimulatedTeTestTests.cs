@@ -104,5 +104,24 @@ namespace Tests.TEOAE
             Assert.True(test.GetEar(EarSide.Right).Ended);
             Assert.True(test.HasData(EarSide.Right));
         }
+    
+        [Fact]
+        public void AnInstrumentHandedOverWhileTheModuleIsShownCanRunATest()
+        {
+            // The suite shows the module first and gives it the instrument when it connects.
+            manager.DeActivate();
+            manager.Hardware = null;
+            manager.Activate();
+            Assert.False(manager.StartTest());
+
+            manager.Hardware = hardware;
+            protocol.Tests[0].TestDuration = 5;
+            var ended = new ManualResetEventSlim();
+            manager.OnEndTest += data => ended.Set();
+
+            Assert.True(manager.StartTest());
+            Assert.True(ended.Wait(TimeSpan.FromSeconds(30)));
+            Assert.True(manager.DataManagerObj.CurrentSession.Tests[0].HasData(EarSide.Right));
+        }
     }
 }
