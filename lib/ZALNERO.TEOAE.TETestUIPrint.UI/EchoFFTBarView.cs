@@ -257,13 +257,35 @@ namespace ZALNERO.TEOAE.TETestUIPrint.UI
             UpdateUI();
         }
 
-        private void DrawScreenerResult(Graphics graphics, TETest shown, bool isEnded)
+        /// <summary>
+        /// The result the view shows: the one it was given, else, once the test shown has ended,
+        /// the test's own pass or refer.
+        /// </summary>
+        public ScreenerStatus ShownResult
+        {
+            get
+            {
+                lock (lockObject)
+                {
+                    return GetShownResult(test, ended);
+                }
+            }
+        }
+
+        private ScreenerStatus GetShownResult(TETest shown, bool isEnded)
         {
             ScreenerStatus result = ScreenerStatus;
             if (result == ScreenerStatus.NotAvailable && shown != null && isEnded)
             {
                 result = shown.GetScreenerResult(earSide);
             }
+
+            return result;
+        }
+
+        private void DrawScreenerResult(Graphics graphics, TETest shown, bool isEnded)
+        {
+            ScreenerStatus result = GetShownResult(shown, isEnded);
 
             if (result == ScreenerStatus.NotAvailable)
             {
