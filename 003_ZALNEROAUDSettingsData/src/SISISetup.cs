@@ -1,6 +1,7 @@
 #region -Using Directives-
 using System;
 using ZALNERO.AUD.AUDCommon;
+using Enums = ZALNERO.AUD.AUDCommon.Enums;
 using ZALNERO.AUD.SettingsData.KeyboardHandling;
 using ZALNERO.Common.AudiogramSuiteAndModuleInterface;
 using ZALNERO.Common.XmlTools;

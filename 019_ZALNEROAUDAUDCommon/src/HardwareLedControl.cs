@@ -3,12 +3,12 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using DGH=ZALNERO.Common.GeneralHardware;
-using SELDAVEX=ZALNERO.Common.GeneralSuiteAndModuleInterface;
 using DTMC=Seldavex.Common.HardwareTools.ColoredControlLed;
 using T2=System.Tuple<System.Enum, System.Drawing.Color>;
 
 namespace ZALNERO.AUD.AUDCommon
 {
+	using SELDAVEX=ZALNERO.Common.GeneralSuiteAndModuleInterface;
 	/// <summary>
 	/// Drives the coloured LED for the ear under test; every call is a no-op while the hardware is
 	/// absent or disconnected.

@@ -4,7 +4,8 @@ namespace ZALNERO.Common.GeneralSuiteAndModuleInterface
     /// The ear a test, curve or control belongs to. Right, Left and Both keep the numbers of
     /// Ch2EarSide so the two can be cast into each other. The other names the parts use stand for
     /// the same numbers; Both also serves the controls that follow the selected ear, and
-    /// Ipsilateral and Contralateral_1 mark the placeholder lines of a latency printout. The
+    /// Ipsilateral and Contralateral_1 mark the placeholder lines of a latency printout; PhonesLeft,
+    /// PhonesRight and PhonesBoth are the headphone sides the audiometry LED shows apart. The
     /// members are declared in ascending order of their numbers (as unsigned), each number's main
     /// name placed where Enum.ToString looks first, so ToString gives the main name whatever name a
     /// value was set under.
@@ -47,6 +48,9 @@ namespace ZALNERO.Common.GeneralSuiteAndModuleInterface
         NULL = None,
         Ipsilateral = 4,
         Contralateral_1 = 5,
+        PhonesLeft = 6,
+        PhonesRight = 7,
+        PhonesBoth = 8,
         UNDEFINED = Undefined,
         ES_Undefined = Undefined,
         Undefined = -1,

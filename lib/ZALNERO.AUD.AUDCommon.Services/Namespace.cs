@@ -1,0 +1,3 @@
+namespace ZALNERO.AUD.AUDCommon.Services
+{
+}
