@@ -6,6 +6,7 @@ using ZALNERO.Common.Data;
 using ZALNERO.Common.GeneralSuiteAndModuleInterface;
 using REMCommon;
 using SELDAVEX.Common.DatabaseInterface;
+using IProtocol = ZALNERO.Common.Data.IProtocol;
 
 namespace ZALNERO.REM.SettingsData.Interfaces
 {

@@ -1,0 +1,56 @@
+namespace REMCommon
+{
+    /// <summary>
+    /// The real-ear and test box tests and test setups of the real-ear module, and the instruments
+    /// and links it runs them on. Stored by name.
+    /// </summary>
+    public enum REMTestType
+    {
+        ProbeMic,
+        Probe,
+        InsituLocal,
+        InsituMobile,
+        InsituUltraMobile,
+        BinauralInsituMobile,
+        InsituVideoMobile,
+        InsituMobileAdvanced,
+        InsituHAAFVideo,
+        WiredMobileFM,
+        WiredBinauralMobileFM,
+        InsituVideoMobileAdvanced,
+        StandAloneTransparencyTest,
+        ProbePlus,
+        NoahLink,
+        FrequencyModulatedNoahLink,
+        InsituHAAF,
+        REMOpenfit,
+        REMInputOutput,
+        REMAbsoluteThreshold,
+        REMMaxLimitMeasurement,
+        REMRECDTest,
+        REMWideBandTympanometry,
+        REMNoiseReduction,
+        REMRETSPLTest,
+        REMInsertGainTest,
+        REMVentTest,
+        REMOutputPressure,
+        REMResponseGainInputOutput,
+        REMSpeechMap,
+        REMDirectionality,
+        REMVisibleSpeech,
+        REMPause,
+        REMNothing,
+        AUDIBLE,
+        BCA,
+        DRC,
+        WBCT,
+        INVIVO,
+        CALIBRATION,
+        TSP,
+        CUSTOM,
+        REAR,
+        ResponseGainInputOutput,
+        Gain,
+        InputOutput,
+    }
+}
