@@ -22,7 +22,8 @@ namespace ZALNERO.AUD.SettingsData
         }
 
         /// <summary>
-        /// Appends the PhonemesSoundOverlay element with the kept content to the parent.
+        /// Appends the PhonemesSoundOverlay element with the kept content to the parent; the content
+        /// is written as stored, images included or not.
         /// </summary>
         public void SaveDataXML(XmlElement parent, bool includeImages)
         {
