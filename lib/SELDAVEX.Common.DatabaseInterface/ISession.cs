@@ -34,5 +34,8 @@ namespace SELDAVEX.Common.DatabaseInterface
         void EmbedMetaDataInProtocolSettings();
 
         void Save(bool isLogging = true);
+
+        /// <summary>Removes the session and its tests from the database.</summary>
+        void Delete();
     }
 }
