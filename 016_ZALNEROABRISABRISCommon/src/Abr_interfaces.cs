@@ -22,7 +22,9 @@ namespace ZALNERO.ABRIS.ABRISCommon
 		High,
 		Bad,
 		Dimmed,
-		Position_only
+		Position_only,
+		StatusGood = Good,
+		Off = 6, NotFitted, NotRefreshed, StatusIdle, StatusNULL, StatusConnected, StatusResistanceUnstable, StatusStimuliOn
 	}
 
 	/// <summary>

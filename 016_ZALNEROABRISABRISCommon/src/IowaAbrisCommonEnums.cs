@@ -20,14 +20,18 @@ namespace ZALNERO.ABRIS.ABRISCommon
         IP30ABR = 55,
         EarCupSanibelIP30 = 56,
 
-        DD45 = 100
+        DD45 = 100,
+        NotSet = Unknown, Headphones = TDH39, EarBud = EARABR, BoneConduction = B71, BPHN = BERAPhone,
+        Unspecified = 101, ABRIsLtp, Boneclick, Air, TDH49, TDH50, EarClipType2, TripleEarClipType2, TripleHeadphones,
+        BoneConductionForehead, TripleFlexibleBCHP, CMITripleEarclip
     }
 
     public enum ProtocolType : int
     {
         Undefined = 0,
         USER = 1,
-        FACTORY = 2
+        FACTORY = 2,
+        Custom = USER, Default = FACTORY
     }
 
     public enum ABRISProbeStatus
@@ -49,6 +53,7 @@ namespace ZALNERO.ABRIS.ABRISCommon
     {
         Undefined = 0,
         Mastoid = 1,
-        Nape = 2
+        Nape = 2,
+        Default = Mastoid, Montage = Nape
     }
 }

@@ -10,6 +10,8 @@ namespace ZALNERO.ABRIS.ABRISCommon
         CLICK = 9,
         CHIRP = 2,
         HILOCHIRP = 3,
-        NBCHIRP = 4
+        NBCHIRP = 4,
+        Click = CLICK, Chirp = CHIRP, HILOChirp = HILOCHIRP, NarrowBand = NBCHIRP, StimuliTypeClick = CLICK,
+        StimuliTypeNone = 0, StimuliTypeTone = 7
     }
 }
