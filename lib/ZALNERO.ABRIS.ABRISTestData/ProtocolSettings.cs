@@ -20,7 +20,7 @@ namespace ZALNERO.ABRIS.ABRISTestData
         private static readonly int[] timeoutChoices = { 120, 180, 240, 300 };
         private static readonly int[] residualNoiseChoices = { 30, 40, 50 };
 
-        private XmlDocument restorePoint;
+        private XmlElement restorePoint;
 
         /// <summary>
         /// A new user protocol with the default settings and a new guid.
@@ -107,7 +107,7 @@ namespace ZALNERO.ABRIS.ABRISTestData
             get
             {
                 var copy = new ProtocolSettings();
-                copy.LoadFromXML(ToXml().DocumentElement);
+                copy.LoadFromXML(ToXml());
                 copy.IsNew = IsNew;
                 copy.IsSaved = IsSaved;
                 return copy;
@@ -152,7 +152,7 @@ namespace ZALNERO.ABRIS.ABRISTestData
         {
             if (restorePoint != null)
             {
-                LoadFromXML(restorePoint.DocumentElement);
+                LoadFromXML(restorePoint);
             }
         }
 
@@ -237,11 +237,14 @@ namespace ZALNERO.ABRIS.ABRISTestData
             return Name;
         }
 
-        private XmlDocument ToXml()
+        /// <summary>
+        /// The protocol's "Protocol" element in a document of its own.
+        /// </summary>
+        private XmlElement ToXml()
         {
             var document = XmlHelper.CreateDocument("Settings");
             SaveToXML(document.DocumentElement);
-            return document;
+            return XmlHelper.SelectSingleNode(document.DocumentElement, "Protocol");
         }
     }
 }
