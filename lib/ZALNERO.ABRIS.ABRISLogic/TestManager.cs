@@ -1,10 +1,12 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using SELDAVEX.Common.DatabaseInterface;
 using ZALNERO.ABRIS.ABRISCommon;
 using ZALNERO.ABRIS.ABRISTestData;
 using ZALNERO.Common.GeneralHardware;
+using ZALNERO.Common.GeneralHardware.ABRIS;
 using ZALNERO.Common.GeneralSuiteAndModuleInterface;
 using ZALNERO.Common.XmlTools;
 using ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces;
@@ -34,6 +36,7 @@ namespace ZALNERO.ABRIS.ABRISLogic
         private double maxLeftHi;
         private double maxLeftLo;
         private int residualNoise;
+        private IABRISMeasurement measurement;
 
         private TestManager()
         {
@@ -189,7 +192,7 @@ namespace ZALNERO.ABRIS.ABRISLogic
                 return;
             }
 
-            StopMeasurement();
+            StopMeasurement(false);
             EndTest(false);
         }
 
@@ -370,7 +373,7 @@ namespace ZALNERO.ABRIS.ABRISLogic
 
             if (ended)
             {
-                StopMeasurement();
+                StopMeasurement(true);
                 EndTest(!AllPassed());
             }
         }
@@ -458,17 +461,122 @@ namespace ZALNERO.ABRIS.ABRISLogic
 
         #region Instrument
 
+        /// <summary>
+        /// Sets up the instrument's ABRIS test for the protocol and the ears and starts it; false
+        /// when the instrument has no ABRIS test or cannot start it.
+        /// </summary>
         private bool StartMeasurement(IAbrisProtocolSettings protocol, EarSide side)
         {
-            return false;
+            var abrisMeasurement = hardware.CreateMeasurement<IABRISMeasurement>();
+            if (abrisMeasurement == null)
+            {
+                return false;
+            }
+
+            abrisMeasurement.Stimulus = (int)protocol.Stimulitype;
+            abrisMeasurement.IntensityHigh = protocol.Intensity1;
+            abrisMeasurement.IntensityLow = protocol.Intensity2;
+            abrisMeasurement.Simultaneous = side == EarSide.Both;
+            abrisMeasurement.EarSide = side == EarSide.Left ? Ear.Left : Ear.Right;
+            abrisMeasurement.RejectionLevel = protocol.RejectionLevel;
+            abrisMeasurement.TestDuration = protocol.TimeOutSeconds;
+            abrisMeasurement.ElectrodeImpedance += Measurement_ElectrodeImpedance;
+            abrisMeasurement.Detection += Measurement_Detection;
+            abrisMeasurement.Eeg += Measurement_Eeg;
+            abrisMeasurement.EndMeasurement += Measurement_EndMeasurement;
+            measurement = abrisMeasurement;
+            try
+            {
+                abrisMeasurement.Start();
+            }
+            catch (GeneralHardwareException)
+            {
+                Release(abrisMeasurement);
+                return false;
+            }
+
+            return true;
         }
 
-        private void StopMeasurement()
+        /// <summary>
+        /// Stops the instrument's test. From the instrument's own thread (one of its events) the
+        /// stop runs on another thread, since stopping waits for that thread to end.
+        /// </summary>
+        private void StopMeasurement(bool fromInstrument)
         {
+            var abrisMeasurement = measurement;
+            if (abrisMeasurement == null)
+            {
+                return;
+            }
+
+            Release(abrisMeasurement);
+            if (fromInstrument)
+            {
+                Task.Run(() => abrisMeasurement.Stop());
+            }
+            else if (abrisMeasurement.Running)
+            {
+                abrisMeasurement.Stop();
+            }
         }
 
         private void SetMeasurementRejectionLevel(double level)
         {
+            var abrisMeasurement = measurement;
+            if (abrisMeasurement != null)
+            {
+                abrisMeasurement.RejectionLevel = level;
+            }
+        }
+
+        private void Release(IABRISMeasurement abrisMeasurement)
+        {
+            abrisMeasurement.ElectrodeImpedance -= Measurement_ElectrodeImpedance;
+            abrisMeasurement.Detection -= Measurement_Detection;
+            abrisMeasurement.Eeg -= Measurement_Eeg;
+            abrisMeasurement.EndMeasurement -= Measurement_EndMeasurement;
+            if (measurement == abrisMeasurement)
+            {
+                measurement = null;
+            }
+        }
+
+        private void Measurement_ElectrodeImpedance(double vertex, double ground, double leftOrMastoid)
+        {
+            ElectrodeImpedances((int)vertex, (int)ground, (int)leftOrMastoid);
+        }
+
+        private void Measurement_Detection(Ear ear, double time, double percentHigh, double percentLow, int noise)
+        {
+            DetectionPoint(ToEarSide(ear), time, percentHigh, percentLow, noise);
+        }
+
+        private void Measurement_Eeg(Ear ear, double[] samples, bool rejected)
+        {
+            RawData(ToEarSide(ear), samples, rejected);
+        }
+
+        /// <summary>
+        /// The instrument ended the test: without error at its time limit, with an error (an
+        /// electrode off, the connection lost) before it.
+        /// </summary>
+        private void Measurement_EndMeasurement(int errorCode)
+        {
+            var abrisMeasurement = measurement;
+            if (abrisMeasurement != null)
+            {
+                Release(abrisMeasurement);
+            }
+
+            EndTest(errorCode == 0 && !AllPassed());
+        }
+
+        private static EarSide ToEarSide(Ear ear)
+        {
+            return ear == Ear.Left || ear == Ear.OtosuiteLeft ? EarSide.Left
+                : ear == Ear.Right || ear == Ear.OtosuiteRight ? EarSide.Right
+                : EarSide.Both;
         }
 
         #endregion
