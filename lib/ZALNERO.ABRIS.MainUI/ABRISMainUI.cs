@@ -550,10 +550,12 @@ namespace ZALNERO.ABRIS.MainUI
 
             banner.SetNoise(side, peak);
             banner.SetNewEEGVal(side, raw, state);
+            // The graph spans -50 to 50; the samples are scaled so that the instrument's full
+            // scale reaches its edge.
             if (raw.Length >= 100)
             {
                 simpleGraphEeg.GraphColor = state == NoiseState.OK ? Color.Green : Color.Red;
-                simpleGraphEeg.SetNewEEGVal(raw);
+                simpleGraphEeg.SetNewEEGVal(raw.Select(sample => sample * 50 / ABRISConstants.maxDspPreValue).ToArray());
             }
         }
 
