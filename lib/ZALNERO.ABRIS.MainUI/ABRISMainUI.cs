@@ -175,6 +175,7 @@ namespace ZALNERO.ABRIS.MainUI
                 }
             }
 
+            UpdateSettings();
             UpdateControls();
         }
 
@@ -403,6 +404,7 @@ namespace ZALNERO.ABRIS.MainUI
             }
 
             testManager.SettingHolderObj.SetProtocolSettings(protocol, true);
+            UpdateSettings();
             UpdateControls();
         }
 
@@ -437,6 +439,7 @@ namespace ZALNERO.ABRIS.MainUI
                 choice.ShowDialog(this);
             }
 
+            UpdateSettings();
             UpdateControls();
         }
 
@@ -449,6 +452,7 @@ namespace ZALNERO.ABRIS.MainUI
             }
 
             ReloadProtocols();
+            UpdateSettings();
             UpdateControls();
         }
 
@@ -614,8 +618,9 @@ namespace ZALNERO.ABRIS.MainUI
         }
 
         /// <summary>
-        /// The ear's result as its label shows it: pass, refer or incomplete in the label colours,
-        /// nothing for an ear without data.
+        /// The ear's result as its label shows it in the label colours: pass or refer; with
+        /// pass/refer not enabled a response, or the highest detection for a refer; else
+        /// incomplete. Nothing for an ear without data.
         /// </summary>
         private void UpdateResult(ZALNERO.Common.UI.Label label, EarSide side)
         {
@@ -634,14 +639,19 @@ namespace ZALNERO.ABRIS.MainUI
             switch (status)
             {
                 case LabelStatus.PASS:
-                case LabelStatus.CONDITIONAL_PASS:
                     text = Resources.String_PASS;
+                    break;
+                case LabelStatus.CONDITIONAL_PASS:
+                    text = Resources.String_Response;
                     break;
                 case LabelStatus.REFER:
                     text = Resources.String_REFER;
                     break;
                 default:
-                    text = Resources.String_INCOMPLETE;
+                    // A refer with pass/refer not enabled shows the highest detection reached.
+                    bool referred = result.Hi_or_both == TestResult.REFER || result.Lo == TestResult.REFER;
+                    var points = side == EarSide.Left ? session.DataLeftHi : session.DataRightHi;
+                    text = referred && points.Count > 0 ? Math.Round(points.Max(point => point.Y)) + " %" : Resources.String_INCOMPLETE;
                     break;
             }
 
@@ -681,8 +691,29 @@ namespace ZALNERO.ABRIS.MainUI
         }
 
         /// <summary>
-        /// Brings the banner, the ear button and the buttons' states in line with the protocol,
-        /// the instrument and whether a test runs.
+        /// Shows the protocol's stimulus and rejection level, the transducers and the montage in
+        /// the banner, and the protocol's time limit on the response graph.
+        /// </summary>
+        private void UpdateSettings()
+        {
+            var protocol = testManager.SettingHolderObj.ProtocolSettings;
+            if (protocol == null || testManager.IsHistoricMode)
+            {
+                return;
+            }
+
+            banner.UpdateSettings(protocol, testManager.SettingHolderObj.GeneralSettings);
+            foreach (var curve in new[] { curveRightHi, curveRightLo, curveLeftHi, curveLeftLo })
+            {
+                curve.CoordinateSystem.XAxis.Max = protocol.TimeOutSeconds;
+            }
+
+            chartResponse.UpdateUi();
+        }
+
+        /// <summary>
+        /// Brings the ear button and the buttons' states in line with the protocol, the
+        /// instrument and whether a test runs.
         /// </summary>
         private void UpdateControls()
         {
@@ -694,12 +725,7 @@ namespace ZALNERO.ABRIS.MainUI
 
             bool running = testManager.IsRunning;
             var protocol = testManager.SettingHolderObj.ProtocolSettings;
-            if (protocol != null && !testManager.IsHistoricMode)
-            {
-                banner.UpdateSettings(protocol, testManager.SettingHolderObj.GeneralSettings);
-                banner.EnableButtons = running;
-            }
-
+            banner.EnableButtons = running;
             UpdateEarButton();
             buttonStart.Text = running ? Resources.StringButtonStop : Resources.StringButtonStart;
             buttonStart.Enabled = Hardware != null && protocol != null && (running || !testManager.IsHistoricMode);
