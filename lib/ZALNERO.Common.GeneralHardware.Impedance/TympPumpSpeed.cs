@@ -10,10 +10,6 @@ namespace ZALNERO.Common.GeneralHardware.Impedance
 
         /// <summary>FASTEST.</summary>
         FASTEST,
-
-        /// <summary>Fast.</summary>
-        Fast,
-
         /// <summary>Low Not Verified.</summary>
         LowNotVerified,
 
@@ -28,8 +24,28 @@ namespace ZALNERO.Common.GeneralHardware.Impedance
 
         /// <summary>SLOW.</summary>
         SLOW,
+        /// <summary>The fastest speed (the same as FASTEST).</summary>
+        FastestSpeed = FASTEST,
 
-        /// <summary>Slow.</summary>
-        Slow
+        /// <summary>The fast speed (the same as FAST).</summary>
+        FastSpeed = FAST,
+
+        /// <summary>The slow speed (the same as SLOW).</summary>
+        SlowSpeed = SLOW,
+
+        /// <summary>The slowest speed.</summary>
+        SlowestSpeed,
+
+        /// <summary>A very fast speed.</summary>
+        VeryFast,
+
+        /// <summary>No speed limit: the pressure changes as the ear allows.</summary>
+        Eternity,
+
+        /// <summary>The same as <see cref="FAST"/>.</summary>
+        Fast = FAST,
+
+        /// <summary>The same as <see cref="SLOW"/>.</summary>
+        Slow = SLOW
     }
 }
