@@ -11,29 +11,10 @@ namespace ZALNERO.ABRIS.ABRISLogic
     /// </summary>
     public class LicenseHolder
     {
-        /// <summary>
-        /// The ABRIS module's number in the instrument's licence, the module's number in the
-        /// session module ids (0x0A0000).
-        /// </summary>
-        private const Types AbrisModule = (Types)0x0A;
-
         private static LicenseHolder licenseHolder;
 
         private LicenseHolder()
         {
-        }
-
-        /// <summary>
-        /// The ABRIS features, by their numbers in the instrument's licence.
-        /// </summary>
-        private enum Feature
-        {
-            Click = 1,
-            Chirp = 2,
-            HiLoChirp = 3,
-            Intensity = 4,
-            ResidualNoise = 5,
-            TimeLimit = 6
         }
 
         public bool HasClickLicense { get; private set; }
@@ -62,12 +43,12 @@ namespace ZALNERO.ABRIS.ABRISLogic
         public void ReadLicense(IGeneralHardware hardware)
         {
             ILicense license = hardware?.GetInterface<ILicense>();
-            HasClickLicense = IsLicensed(license, Feature.Click);
-            HasChirpLicense = IsLicensed(license, Feature.Chirp);
-            HasHiLoChirpLicense = IsLicensed(license, Feature.HiLoChirp);
-            HasIntensityLicense = IsLicensed(license, Feature.Intensity);
-            HasResidualNoiseLicense = IsLicensed(license, Feature.ResidualNoise);
-            HasTimeLicense = IsLicensed(license, Feature.TimeLimit);
+            HasClickLicense = IsLicensed(license, GeneralTypes.AbrisClick);
+            HasChirpLicense = IsLicensed(license, GeneralTypes.AbrisChirp);
+            HasHiLoChirpLicense = IsLicensed(license, GeneralTypes.AbrisHiLoChirp);
+            HasIntensityLicense = IsLicensed(license, GeneralTypes.AbrisIntensity);
+            HasResidualNoiseLicense = IsLicensed(license, GeneralTypes.AbrisResidualNoise);
+            HasTimeLicense = IsLicensed(license, GeneralTypes.AbrisTimeLimit);
         }
 
         /// <summary>
@@ -100,9 +81,13 @@ namespace ZALNERO.ABRIS.ABRISLogic
             return stimulus && intensity && time && noise;
         }
 
-        private static bool IsLicensed(ILicense license, Feature feature)
+        /// <summary>
+        /// The ABRIS module runs on the instrument's base licence (as the suite licenses it), so a
+        /// feature is asked for under <see cref="GeneralTypes.Titan"/>; the instrument answers.
+        /// </summary>
+        private static bool IsLicensed(ILicense license, GeneralTypes feature)
         {
-            return license != null && license.IsLicensed(AbrisModule, (Types)feature);
+            return license != null && license.IsLicensedGeneral(GeneralTypes.Titan, feature);
         }
     }
 }

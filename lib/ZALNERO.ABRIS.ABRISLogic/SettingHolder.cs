@@ -189,14 +189,16 @@ namespace ZALNERO.ABRIS.ABRISLogic
         }
 
         /// <summary>
-        /// The read-only default protocol: a click at the default intensity and time limit.
+        /// The read-only default protocol: a click at the default intensity and time limit. It is
+        /// the one protocol without a guid of its own (the empty guid), so the choice of it is
+        /// kept across starts.
         /// </summary>
         private static IAbrisProtocolSettings CreateFactoryProtocol()
         {
             return new ProtocolSettings
             {
                 Name = Resources.ABRISFactorySettings,
-                Guid = new Guid("6f1e2d3c-4b5a-4978-8695-a4b3c2d1e0f9"),
+                Guid = Guid.Empty,
                 FactoryProtocol = true,
                 ReadOnly = true,
                 IsSaved = true

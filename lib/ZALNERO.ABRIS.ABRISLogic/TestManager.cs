@@ -542,9 +542,17 @@ namespace ZALNERO.ABRIS.ABRISLogic
             }
         }
 
+        /// <summary>
+        /// The instrument reports kilohms; the session and the display keep ohms.
+        /// </summary>
         private void Measurement_ElectrodeImpedance(double vertex, double ground, double leftOrMastoid)
         {
-            ElectrodeImpedances((int)vertex, (int)ground, (int)leftOrMastoid);
+            ElectrodeImpedances(ToOhms(vertex), ToOhms(ground), ToOhms(leftOrMastoid));
+        }
+
+        private static int ToOhms(double kiloOhms)
+        {
+            return (int)Math.Round(kiloOhms * 1000);
         }
 
         private void Measurement_Detection(Ear ear, double time, double percentHigh, double percentLow, int noise)

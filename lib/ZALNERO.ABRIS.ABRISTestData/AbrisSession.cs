@@ -20,11 +20,6 @@ namespace ZALNERO.ABRIS.ABRISTestData
     {
         private const string TestName = "ABRIS";
 
-        /// <summary>
-        /// Impedances up to this many ohms count as good electrode contact.
-        /// </summary>
-        private const int GoodImpedanceLimit = 12000;
-
         private readonly Dictionary<EarSide, EarData> ears = new Dictionary<EarSide, EarData>
         {
             { EarSide.Right, new EarData() },
@@ -73,7 +68,8 @@ namespace ZALNERO.ABRIS.ABRISTestData
 
         /// <summary>
         /// The status an electrode impedance (in ohms) is shown with: NULL for no reading (negative
-        /// or the device's not-available value), good up to the good limit, bad above it.
+        /// or the device's not-available value), else good: the instrument judges the contact and
+        /// reports impedances only while it is good (a test ends when an electrode falls off).
         /// </summary>
         public static ElectrodeStatus GetElecStatus(int impedance)
         {
@@ -82,7 +78,7 @@ namespace ZALNERO.ABRIS.ABRISTestData
                 return ElectrodeStatus.StatusNULL;
             }
 
-            return impedance <= GoodImpedanceLimit ? ElectrodeStatus.StatusGood : ElectrodeStatus.Bad;
+            return ElectrodeStatus.StatusGood;
         }
 
         /// <summary>

@@ -15,10 +15,13 @@ namespace ZALNERO.ABRIS.ABRISTestData
         private const string TestName = "ABRIS";
         private const string XmlVersion = "1";
 
-        private static readonly int[] intensityChoices = { 30, 35, 40, 45 };
-        private static readonly double[] rejectionLevelChoices = { 20, 40, 80 };
-        private static readonly int[] timeoutChoices = { 120, 180, 240, 300 };
-        private static readonly int[] residualNoiseChoices = { 30, 40, 50 };
+        // The choices the settings dialog offers: the module's defaults (ABRISConstants). No
+        // part names other intensities, time limits, residual noise limits or rejection levels,
+        // so none are offered and the rejection level stays unset (0).
+        private static readonly int[] intensityChoices = { ABRISConstants.defaultStimulusIntensity };
+        private static readonly double[] rejectionLevelChoices = { };
+        private static readonly int[] timeoutChoices = { ABRISConstants.defaultTimeLimit };
+        private static readonly int[] residualNoiseChoices = { };
 
         private XmlElement restorePoint;
 
@@ -115,8 +118,8 @@ namespace ZALNERO.ABRIS.ABRISTestData
         }
 
         /// <summary>
-        /// Sets every test setting to its default: a click at the default intensity, the middle
-        /// rejection level, the default time limit and no residual noise limit. Name, guid and
+        /// Sets every test setting to its default: a click at the default intensity, no rejection
+        /// level, the default time limit and no residual noise limit. Name, guid and
         /// type stay as they are.
         /// </summary>
         public void LoadDefault()
@@ -127,7 +130,7 @@ namespace ZALNERO.ABRIS.ABRISTestData
             NbFrequency1 = 2000;
             NbFrequency2 = 4000;
             UseAgc = false;
-            RejectionLevel = rejectionLevelChoices[rejectionLevelChoices.Length / 2];
+            RejectionLevel = 0;
             AllowRejectionLevelChange = false;
             EnablePassRefer = false;
             TestSimultaniously = false;

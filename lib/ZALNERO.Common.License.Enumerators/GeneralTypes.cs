@@ -102,6 +102,24 @@ namespace ZALNERO.Common.License.Enumerators
         ViewResponse,
 
         /// <summary>Video otoscope in a combined instrument.</summary>
-        VisiblePartOfEarCombined
+        VisiblePartOfEarCombined,
+
+        /// <summary>ABRIS: the click stimulus.</summary>
+        AbrisClick,
+
+        /// <summary>ABRIS: the chirp stimulus.</summary>
+        AbrisChirp,
+
+        /// <summary>ABRIS: the high/low chirp stimulus (two intensities).</summary>
+        AbrisHiLoChirp,
+
+        /// <summary>ABRIS: intensities other than the default one.</summary>
+        AbrisIntensity,
+
+        /// <summary>ABRIS: the residual noise limit.</summary>
+        AbrisResidualNoise,
+
+        /// <summary>ABRIS: time limits other than the default one.</summary>
+        AbrisTimeLimit
     }
 }
