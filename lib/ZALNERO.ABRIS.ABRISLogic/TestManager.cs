@@ -23,6 +23,12 @@ namespace ZALNERO.ABRIS.ABRISLogic
     {
         private const string TestName = "ABRIS";
 
+        /// <summary>
+        /// The instrument's EEG samples are tenths of a microvolt; the instrument's ABRIS
+        /// measurement reports microvolts, the module's limits and displays take the samples.
+        /// </summary>
+        public const double RawPerMicrovolt = 10;
+
         private static TestManager testManager;
 
         private readonly object lockObject = new object();
@@ -324,8 +330,8 @@ namespace ZALNERO.ABRIS.ABRISLogic
         }
 
         /// <summary>
-        /// A block of EEG samples: its peak against the noise limit, or too little signal (an
-        /// electrode off), gives its noise state.
+        /// A block of EEG samples (the instrument's): its peak against the noise limit, or too
+        /// little signal (an electrode off), gives its noise state.
         /// </summary>
         private void RawData(EarSide side, double[] samples, bool rejected)
         {
@@ -560,9 +566,9 @@ namespace ZALNERO.ABRIS.ABRISLogic
             DetectionPoint(ToEarSide(ear), time, percentHigh, percentLow, noise);
         }
 
-        private void Measurement_Eeg(Ear ear, double[] samples, bool rejected)
+        private void Measurement_Eeg(Ear ear, double[] microvolts, bool rejected)
         {
-            RawData(ToEarSide(ear), samples, rejected);
+            RawData(ToEarSide(ear), microvolts.Select(sample => sample * RawPerMicrovolt).ToArray(), rejected);
         }
 
         /// <summary>

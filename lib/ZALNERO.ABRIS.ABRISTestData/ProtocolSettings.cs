@@ -17,9 +17,9 @@ namespace ZALNERO.ABRIS.ABRISTestData
 
         // The choices the settings dialog offers: the module's defaults (ABRISConstants). No
         // part names other intensities, time limits, residual noise limits or rejection levels,
-        // so none are offered and the rejection level stays unset (0).
+        // so none are offered; the one rejection level is unset (0), as the banner needs one.
         private static readonly int[] intensityChoices = { ABRISConstants.defaultStimulusIntensity };
-        private static readonly double[] rejectionLevelChoices = { };
+        private static readonly double[] rejectionLevelChoices = { 0 };
         private static readonly int[] timeoutChoices = { ABRISConstants.defaultTimeLimit };
         private static readonly int[] residualNoiseChoices = { };
 

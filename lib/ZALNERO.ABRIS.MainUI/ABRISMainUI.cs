@@ -555,12 +555,11 @@ namespace ZALNERO.ABRIS.MainUI
 
             banner.SetNoise(side, peak);
             banner.SetNewEEGVal(side, raw, state);
-            // The graph spans -50 to 50; the samples are scaled so that the instrument's full
-            // scale reaches its edge.
+            // The graph spans -50 to 50 µV.
             if (raw.Length >= 100)
             {
                 simpleGraphEeg.GraphColor = state == NoiseState.OK ? Color.Green : Color.Red;
-                simpleGraphEeg.SetNewEEGVal(raw.Select(sample => sample * 50 / ABRISConstants.maxDspPreValue).ToArray());
+                simpleGraphEeg.SetNewEEGVal(raw.Select(sample => sample / TestManager.RawPerMicrovolt).ToArray());
             }
         }
 

@@ -16,7 +16,11 @@ namespace ZALNERO.Titan.Common.Simulated
     {
         private const int BlockTime = 100;
         private const int DefaultDuration = 180;
-        private const int EegSamples = 128;
+        /// <summary>The instrument's EEG block: 20 ms of samples (the ABRIS module's sample length).</summary>
+        private const int EegSamples = 324;
+
+        /// <summary>The simulated EEG's amplitude (µV): a regular EEG, as the ABRIS module judges one.</summary>
+        private const double EegAmplitude = 80.0;
 
         /// <summary>
         /// Creates the test on the simulated instrument.
@@ -86,7 +90,7 @@ namespace ZALNERO.Titan.Common.Simulated
                     var samples = new double[EegSamples];
                     for (int i = 0; i < samples.Length; i++)
                     {
-                        samples[i] = 5.0 * (random.NextDouble() - 0.5);
+                        samples[i] = EegAmplitude * (2 * random.NextDouble() - 1);
                     }
 
                     Eeg?.Invoke(ear, samples, false);
