@@ -306,6 +306,29 @@ namespace ZALNERO.ABRIS.ABRISLogic
             OnClose?.Invoke();
         }
 
+        /// <summary>
+        /// Writes the named protocol into a protocol of the instrument: its settings under the
+        /// setup, and one test (the instrument's ABRIS test id) with the ABRIS measurement set up
+        /// for it. Nothing without an instrument, a protocol or a protocol of that name.
+        /// </summary>
+        public void GetProtocolSetup(string protocolName, ZALNERO.Common.GeneralHardware.DeviceSync.IProtocol protocol)
+        {
+            var settings = SettingHolderObj.GetVisibleProtocols().FirstOrDefault(item => item.Name == protocolName);
+            if (hardware == null || protocol == null || settings == null)
+            {
+                return;
+            }
+
+            var abrisMeasurement = CreateMeasurement(settings, settings.TestSimultaniously ? EarSide.Both : earSide);
+            if (abrisMeasurement == null)
+            {
+                return;
+            }
+
+            settings.SaveToXML(protocol.Setup);
+            protocol.AddTest((int)ZALNERO.Common.GeneralHardware.DeviceSync.ModuleId.ABRIS).SetHardwareMeasurements(abrisMeasurement);
+        }
+
         private bool UsesLowCurve => runningProtocol != null && runningProtocol.Stimulitype == StimuliType.HILOCHIRP;
 
         private static EarSideId GetEarSideId(AbrisSession session)
@@ -473,19 +496,12 @@ namespace ZALNERO.ABRIS.ABRISLogic
         /// </summary>
         private bool StartMeasurement(IAbrisProtocolSettings protocol, EarSide side)
         {
-            var abrisMeasurement = hardware.CreateMeasurement<IABRISMeasurement>();
+            var abrisMeasurement = CreateMeasurement(protocol, side);
             if (abrisMeasurement == null)
             {
                 return false;
             }
 
-            abrisMeasurement.Stimulus = (int)protocol.Stimulitype;
-            abrisMeasurement.IntensityHigh = protocol.Intensity1;
-            abrisMeasurement.IntensityLow = protocol.Intensity2;
-            abrisMeasurement.Simultaneous = side == EarSide.Both;
-            abrisMeasurement.EarSide = side == EarSide.Left ? Ear.Left : Ear.Right;
-            abrisMeasurement.RejectionLevel = protocol.RejectionLevel;
-            abrisMeasurement.TestDuration = protocol.TimeOutSeconds;
             abrisMeasurement.ElectrodeImpedance += Measurement_ElectrodeImpedance;
             abrisMeasurement.Detection += Measurement_Detection;
             abrisMeasurement.Eeg += Measurement_Eeg;
@@ -502,6 +518,28 @@ namespace ZALNERO.ABRIS.ABRISLogic
             }
 
             return true;
+        }
+
+        /// <summary>
+        /// The instrument's ABRIS test set up for the protocol and the ears, or null when the
+        /// instrument has none.
+        /// </summary>
+        private IABRISMeasurement CreateMeasurement(IAbrisProtocolSettings protocol, EarSide side)
+        {
+            var abrisMeasurement = hardware.CreateMeasurement<IABRISMeasurement>();
+            if (abrisMeasurement == null)
+            {
+                return null;
+            }
+
+            abrisMeasurement.Stimulus = (int)protocol.Stimulitype;
+            abrisMeasurement.IntensityHigh = protocol.Intensity1;
+            abrisMeasurement.IntensityLow = protocol.Intensity2;
+            abrisMeasurement.Simultaneous = side == EarSide.Both;
+            abrisMeasurement.EarSide = side == EarSide.Left ? Ear.Left : Ear.Right;
+            abrisMeasurement.RejectionLevel = protocol.RejectionLevel;
+            abrisMeasurement.TestDuration = protocol.TimeOutSeconds;
+            return abrisMeasurement;
         }
 
         /// <summary>

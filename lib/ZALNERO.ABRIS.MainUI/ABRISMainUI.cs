@@ -298,6 +298,40 @@ namespace ZALNERO.ABRIS.MainUI
 
         #endregion
 
+        #region IModuleSync
+
+        /// <summary>
+        /// The instrument's stored ABRIS records are read by its ABRIS parser, not played back
+        /// through a measurement: an ABRIS session of the instrument gets no measurements.
+        /// </summary>
+        public void PrepareSyncData(ZALNERO.Common.GeneralHardware.DeviceSync.ISession session)
+        {
+            if (session == null || (int)session.ModuleId != (int)ModuleId.ABRIS)
+            {
+                return;
+            }
+
+            foreach (var testData in session.TestData)
+            {
+                testData.SetHardwareMeasurements();
+            }
+        }
+
+        /// <summary>
+        /// No measurement is played back (see <see cref="PrepareSyncData"/>), so no ear changes.
+        /// </summary>
+        public ZALNERO.Common.GeneralHardware.DeviceSync.Side CurrentSide
+        {
+            set { }
+        }
+
+        public void GetProtocolSetup(string protocolName, ZALNERO.Common.GeneralHardware.DeviceSync.IProtocol protocol)
+        {
+            testManager.GetProtocolSetup(protocolName, protocol);
+        }
+
+        #endregion
+
         #region IModuleUi
 
         public object GetControl()
