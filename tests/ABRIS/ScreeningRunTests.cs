@@ -1,12 +1,13 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Threading;
+using System.Windows.Forms;
 using SELDAVEX.Common.DatabaseInterface;
 using SELDAVEX.Database.StandaloneDatabaseNext;
 using Xunit;
 using ZALNERO.ABRIS.ABRISCommon;
 using ZALNERO.ABRIS.ABRISLogic;
+using ZALNERO.ABRIS.MainUI;
 using ZALNERO.Common.GeneralHardware;
 using ZALNERO.Common.GeneralSuiteAndModuleInterface;
 using ZALNERO.Titan.Common.TitanHardware;
@@ -26,50 +27,48 @@ namespace Tests.ABRIS
         }
 
         [Fact]
-        public void AScreeningOfTheRightEarOnTheSimulatedInstrumentPassesAndIsSavedAsASessionOfTheClient()
+        public void AScreeningOfTheRightEarThroughTheModuleOnTheSimulatedInstrumentPassesAndIsSavedAsAnAbrisSession()
         {
-            ABRISConstants.SuiteDataPath = folder + Path.DirectorySeparatorChar;
-            IGeneralHardware hardware = TitanHwCreator.CreateSimulatedHardware();
-            Assert.True(hardware.Connect(0));
-            var testManager = TestManager.Instance();
-            testManager.Hardware = hardware;
-            testManager.ClearCurrentSession();
-            testManager.SettingHolderObj.SetProtocolSettings(testManager.SettingHolderObj.GetVisibleProtocols().First(protocol => protocol.FactoryProtocol), false);
-            testManager.EarSide = EarSide.Right;
-            var ended = new ManualResetEvent(false);
-            Action<EarSide> onEnd = side => ended.Set();
-            testManager.OnEndTest += onEnd;
-            try
+            Directory.CreateDirectory(folder);
+            TitanHwCreator.DataPath = folder + Path.DirectorySeparatorChar;
+            IGeneralHardware instrument = TitanHwCreator.CreateSimulatedHardware();
+            Assert.True(instrument.Connect(0));
+            var module = new ABRISMainUI(new TestConfiguration(folder), null);
+            using (var form = new Form { Size = new System.Drawing.Size(1000, 700) })
             {
-                Assert.True(testManager.StartTest());
-                Assert.True(ended.WaitOne(TimeSpan.FromSeconds(60)), "the test ends");
-            }
-            finally
-            {
-                testManager.OnEndTest -= onEnd;
-            }
+                form.Controls.Add(module);
+                form.Show();
+                module.Hardware = instrument;
+                module.Activate();
+                bool? completed = null;
+                module.ProtocolEnded += done => completed = done;
 
-            var result = testManager.CurrentSession;
-            Assert.Equal(TestResult.PASS, result.RightResult.Hi_or_both);
-            Assert.Equal(TestResult.NOT_USED, result.RightResult.Lo);
-            Assert.True(result.DataRightHi.Max(point => point.Y) >= ResultRules.PassPercent);
-            Assert.False(result.HasData(EarSide.Left));
+                module.StartProtocol(EarSide.Right, module.ProtocolList.First());
+                var until = DateTime.Now.AddSeconds(60);
+                while (completed == null && DateTime.Now < until)
+                {
+                    Application.DoEvents();
+                }
 
-            IDatabase database = new SAInterface(folder);
-            IPatient client = database.GetInstance<IPatient>();
-            client.LastName = "Berg";
-            client.Save(true);
-            ISession session = client.GetInstance<ISession>();
-            testManager.SaveCurrentSession(session);
-            session.Save(true);
+                Assert.True(completed, "the protocol ends, completed");
+                Assert.True(module.HasUnsavedData);
+
+                IPatient client = new SAInterface(folder).GetInstance<IPatient>();
+                client.LastName = "Berg";
+                client.Save(true);
+                module.SaveToDatabase(client, default(DateTime));
+                Assert.False(module.HasUnsavedData);
+                form.Close();
+            }
 
             ISession stored = new SAInterface(folder).Find<IPatient>("", 0, 10, out int total).Single().Sessions.Single();
-            var loaded = TestManager.LoadSession(stored);
+            var saved = TestManager.LoadSession(stored);
             Assert.Equal(ModuleId.ABRIS, stored.ModuleId.ToModuleIdEnum());
             Assert.Equal((int)EarSideId.Right, stored.Tests.Single().EarSideId);
-            Assert.Equal(TestResult.PASS, loaded.RightResult.Hi_or_both);
-            Assert.Equal(result.DataRightHi.Count, loaded.DataRightHi.Count);
-            Assert.Equal(result.GetProtocolSettings().Name, loaded.GetProtocolSettings().Name);
+            Assert.Equal(TestResult.PASS, saved.RightResult.Hi_or_both);
+            Assert.Equal(TestResult.NOT_USED, saved.RightResult.Lo);
+            Assert.True(saved.DataRightHi.Max(point => point.Y) >= ResultRules.PassPercent);
+            Assert.False(saved.HasData(EarSide.Left));
         }
     }
 }
