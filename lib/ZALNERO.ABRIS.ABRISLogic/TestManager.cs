@@ -164,9 +164,20 @@ namespace ZALNERO.ABRIS.ABRISLogic
             }
 
             RestoreCurrentSession();
+
+            // A protocol for simultaneous binaural testing tests both ears; a monaural one an ear.
+            if (protocol.TestSimultaniously)
+            {
+                EarSide = EarSide.Both;
+            }
+            else if (earSide == EarSide.Both)
+            {
+                EarSide = EarSide.Right;
+            }
+
             lock (lockObject)
             {
-                testedSide = protocol.TestSimultaniously ? EarSide.Both : earSide;
+                testedSide = earSide;
                 runningProtocol = protocol.Copy;
                 maxRightHi = maxRightLo = maxLeftHi = maxLeftLo = 0;
                 residualNoise = -1;

@@ -165,6 +165,7 @@ namespace ZALNERO.ABRIS.MainUI
             }
 
             Hardware?.GetInterface<IBoot>()?.Boot(MeasurementGroup.ABRIS);
+            banner.ResetElectrodes();
             ReloadProtocols();
             var selected = suiteControl?.Database?.SelectedPatient?.SelectedSession;
             if (selected != null && selected.ModuleId == ModuleId.ToGuid() && selected != testManager.CurrentSession.Session)
@@ -361,7 +362,7 @@ namespace ZALNERO.ABRIS.MainUI
         private void InitializeComponent()
         {
             SuspendLayout();
-            banner = new ABRISBanner { Dock = DockStyle.Top, Height = 210 };
+            banner = new ABRISBanner { Dock = DockStyle.Top, Height = 268 };
             chartResponse = new Chart { Dock = DockStyle.Fill, BackColor = Color.White };
             curveRightHi = NewResponseCurve(Colors.Red, LineStyle.Solid);
             curveRightLo = NewResponseCurve(Colors.Red, LineStyle.Dash);
@@ -412,6 +413,7 @@ namespace ZALNERO.ABRIS.MainUI
             curve.CoordinateSystem.XAxis.SetUnits(Resources.Str_Sec);
             curve.CoordinateSystem.YAxis.SetUnits("%");
             curve.CoordinateSystem.YAxis.AddGridLines(LineStyle.Dash, new[] { ResultRules.PassPercent });
+            curve.CoordinateSystem.YAxis.AddLabels(0, ResultRules.PassPercent, 4);
             curve.Color = color;
             curve.LineStyle = style;
             curve.LineWidth = 2;
@@ -458,7 +460,8 @@ namespace ZALNERO.ABRIS.MainUI
         }
 
         /// <summary>
-        /// Lets the user pick the transducer for both ears.
+        /// Lets the user pick the transducer for both ears: of the kinds the choice names, those
+        /// the instrument's ABRIS records hold (headphones, TDH39, and inserts, EARABR).
         /// </summary>
         private void ButtonTransducer_Click(object sender, EventArgs e)
         {
@@ -537,6 +540,11 @@ namespace ZALNERO.ABRIS.MainUI
                 return;
             }
 
+            // The electrodes start anew, and the banner shows the protocol that runs
+            // (StartProtocol may have chosen another).
+            banner.ResetElectrodes();
+            ReloadProtocols();
+            UpdateSettings();
             banner.ResetNoiseGraph();
             UpdateResult(labelRightResult, EarSide.Right);
             UpdateResult(labelLeftResult, EarSide.Left);
@@ -605,11 +613,12 @@ namespace ZALNERO.ABRIS.MainUI
                 return;
             }
 
-            foreach (var curve in new[] { curveRightHi, curveRightLo, curveLeftHi, curveLeftLo })
-            {
-                curve.DataList.Clear();
-            }
-
+            // What the session keeps (the other ear's curves when one ear starts anew) stays shown.
+            var session = testManager.CurrentSession;
+            Fill(curveRightHi, session.DataRightHi);
+            Fill(curveRightLo, session.DataRightLo);
+            Fill(curveLeftHi, session.DataLeftHi);
+            Fill(curveLeftLo, session.DataLeftLo);
             chartResponse.UpdateUi();
             UpdateResult(labelRightResult, EarSide.Right);
             UpdateResult(labelLeftResult, EarSide.Left);
@@ -740,6 +749,8 @@ namespace ZALNERO.ABRIS.MainUI
             foreach (var curve in new[] { curveRightHi, curveRightLo, curveLeftHi, curveLeftLo })
             {
                 curve.CoordinateSystem.XAxis.Max = protocol.TimeOutSeconds;
+                curve.CoordinateSystem.XAxis.ClearLabels();
+                curve.CoordinateSystem.XAxis.AddLabels(6);
             }
 
             chartResponse.UpdateUi();

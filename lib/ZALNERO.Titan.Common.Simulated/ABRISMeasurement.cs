@@ -19,8 +19,13 @@ namespace ZALNERO.Titan.Common.Simulated
         /// <summary>The instrument's EEG block: 20 ms of samples (the ABRIS module's sample length).</summary>
         private const int EegSamples = 324;
 
-        /// <summary>The simulated EEG's amplitude (µV): a regular EEG, as the ABRIS module judges one.</summary>
-        private const double EegAmplitude = 80.0;
+        /// <summary>
+        /// The simulated EEG: a wave of this amplitude (µV) with a little noise, a regular EEG as
+        /// the ABRIS module judges one.
+        /// </summary>
+        private const double EegAmplitude = 44.0;
+
+        private const double EegNoise = 6.0;
 
         /// <summary>
         /// Creates the test on the simulated instrument.
@@ -90,7 +95,7 @@ namespace ZALNERO.Titan.Common.Simulated
                     var samples = new double[EegSamples];
                     for (int i = 0; i < samples.Length; i++)
                     {
-                        samples[i] = EegAmplitude * (2 * random.NextDouble() - 1);
+                        samples[i] = EegAmplitude * Math.Sin(2 * Math.PI * (0.3 * second + 3.0 * i / samples.Length)) + EegNoise * (2 * random.NextDouble() - 1);
                     }
 
                     Eeg?.Invoke(ear, samples, false);
