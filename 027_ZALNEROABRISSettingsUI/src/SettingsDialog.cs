@@ -23,7 +23,6 @@ namespace ZALNERO.ABRIS.SettingsUI
     using Button = ZALNERO.Common.UI.Button;
     using CheckBox = ZALNERO.Common.UI.CheckBox;
     using Color = System.Drawing.Color;
-    using IConfiguration = ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces.IConfiguration;
     using ComboBox = ZALNERO.Common.UI.ComboBox;
     using GroupBox = ZALNERO.Common.UI.GroupBox;
     using Label = ZALNERO.Common.UI.Label;

@@ -19,7 +19,6 @@ using ZALNERO.Common.ModuleControlInterface;
 using ZALNERO.Common.UI;
 using ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces;
 using ZALNERO.SuiteCommon.SuiteUi;
-using IConfiguration = ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces.IConfiguration;
 using Resources = ZALNERO.ABRIS.ABRISCommon.Properties.Resources;
 
 namespace ZALNERO.ABRIS.MainUI
