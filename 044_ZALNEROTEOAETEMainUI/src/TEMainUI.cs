@@ -25,6 +25,8 @@ using ZALNERO.TEOAE.TETestData.Extensions;
 using ZALNERO.TEOAE.TETestUI;
 using ZALNERO.TEOAE.TETestData.SettingHolder2;
 using SELDAVEX.Common.DatabaseInterface;
+using IPatient = SELDAVEX.Common.DatabaseInterface.IPatient;
+using ModuleId = SELDAVEX.Common.DatabaseInterface.ModuleId;
 using ZALNERO.TEOAE.TETestUI.SummaryPrint;
 using ZALNERO.SuiteCommon.SuiteUi;
 using ZALNERO.SuiteCommon.SuiteUi.UserGuide;
@@ -57,6 +59,7 @@ using TEProtocolSettings = SELDAVEX.FileAndDatabaseHandling.Types.TeTest.TEProto
 using ZALNERO.TEOAE.TETestData.System;
 using System.Reflection;
 using ZALNERO.TEOAE.TECommon.ExtesionMethods;
+using IConfiguration = ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces.IConfiguration;
 
 namespace ZALNERO.TEOAE.TEMainUI
 {
