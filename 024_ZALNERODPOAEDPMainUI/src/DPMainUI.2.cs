@@ -58,7 +58,6 @@ using ZALNERO.SuiteCommon.SuiteLogic.Exstensions;
 
 namespace ZALNERO.DPOAE.DPMainUI
 {
-    [Guid("8D244355-31C9-4A02-B11E-917560580D95")]
     public partial class DPMainUI : GradientUserControl, IModuleLogic, INotifyPropertyChanged, IModuleSync, IModuleCombined, IModuleUi, IMessageFilter, ISessionAutoSave
     {
         /// <summary>

@@ -16,7 +16,7 @@ using DPSettingsUI = ZALNERO.DPOAE.DPSettingsUI;
 
 using Constants = ZALNERO.DPOAE.DPMainUI.Constants;
 
-using DPMainUI.Events;
+using ZALNERO.DPOAE.DPMainUI.Events;
 
 using SELDAVEX.Common.DatabaseInterface;
 

@@ -13,7 +13,6 @@ namespace ZALNERO.DPOAE.DPMainUI
     /// <summary>
     /// Main page/user control for the AD229 DP tests and DP Settings.
     /// </summary>
-    [Guid("8D244355-31C9-4A02-B11E-917560580D95")]
     public partial class DPMainUI : GradientUserControl, IModuleLogic, INotifyPropertyChanged, IModuleSync, IModuleCombined, IModuleUi, IMessageFilter, ISessionAutoSave
     {
         /// <summary>

@@ -1,0 +1,7 @@
+namespace ZALNERO.DPOAE.DPCommon
+{
+    /// <summary>
+    /// The noise exceeded the rejection level during a test.
+    /// </summary>
+    public delegate void LevelExceededHandler();
+}

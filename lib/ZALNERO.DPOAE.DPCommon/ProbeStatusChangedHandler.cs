@@ -1,0 +1,9 @@
+using ZALNERO.Common.GeneralHardware;
+
+namespace ZALNERO.DPOAE.DPCommon
+{
+    /// <summary>
+    /// The probe's state changed during a test.
+    /// </summary>
+    public delegate void ProbeStatusChangedHandler(ProbeStatus status);
+}

@@ -1,0 +1,3 @@
+namespace ZALNERO.DPOAE.DPTestLogic.Helpers
+{
+}
