@@ -4,7 +4,7 @@ using System.Globalization;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using ZALNERO.DPOAE.DPSettings;
+using ZALNERO.DPOAE.Data.DPSettings;
 using ZALNERO.DPOAE.DPCommon;
 
 namespace ZALNERO.DPOAE.DPSettingsUI

@@ -387,7 +387,7 @@ namespace ZALNERO.DPOAE.DPTestLogic
         ///  Factory method for instantiation of singleton object.
         /// </summary>
         /// <returns>Returns the new (or already created) instance of singleton object LogicManager.</returns>
-        public static LogicManager Instance(ProtocolSettingsCollection protocolSettingsCollection)
+        public static LogicManager Instance(ProtocolSettingsCollection protocolSettingsCollection = null)
         {
             // The argument is used only on the first call. Later calls return the existing
             // instance and ignore it. The Lazy is created anew on each call, so the stored static

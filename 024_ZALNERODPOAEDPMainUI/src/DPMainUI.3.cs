@@ -168,9 +168,9 @@ namespace ZALNERO.DPOAE.DPMainUI
             // The forced start is reset for the first test of the temporary protocol, with no ear
             // set, whenever the hardware changes.
             SetForcedStart(GetForcedStartSetting(
-                              idx: 0,
+                              index: 0,
                               side: EarSide.NotSet,
-                              forTemporaryProtocol: true),
+                              forceUseSettings: true),
                           EarSide.NotSet);
         }
 
@@ -507,9 +507,9 @@ namespace ZALNERO.DPOAE.DPMainUI
             }
 
             SetForcedStart(GetForcedStartSetting(
-                               idx: DPTestLogic.TestManager.Instance().Index,
+                               index: DPTestLogic.TestManager.Instance().Index,
                                side: side,
-                               forTemporaryProtocol: false),
+                               forceUseSettings: false),
                            side);
         }
 

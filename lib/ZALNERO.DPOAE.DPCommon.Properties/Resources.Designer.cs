@@ -131,12 +131,6 @@ namespace ZALNERO.DPOAE.DPCommon.Properties {
             }
         }
 
-        public static string DpoaeNormData {
-            get {
-                return ResourceManager.GetString("DpoaeNormData", resourceCulture);
-            }
-        }
-
         public static string DPProtocol_AddSeries_NumberOfFrequencies {
             get {
                 return ResourceManager.GetString("DPProtocol_AddSeries_NumberOfFrequencies", resourceCulture);
@@ -158,12 +152,6 @@ namespace ZALNERO.DPOAE.DPCommon.Properties {
         public static string DPSettingsCreate {
             get {
                 return ResourceManager.GetString("DPSettingsCreate", resourceCulture);
-            }
-        }
-
-        public static string DPStability_Off {
-            get {
-                return ResourceManager.GetString("DPStability_Off", resourceCulture);
             }
         }
 
@@ -209,24 +197,9 @@ namespace ZALNERO.DPOAE.DPCommon.Properties {
             }
         }
 
-        public static string Frequency {
-            get {
-                return ResourceManager.GetString("Frequency", resourceCulture);
-            }
-        }
-
         public static string FrequencyF2 {
             get {
                 return ResourceManager.GetString("FrequencyF2", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to FrequencyXHertz {0}.
-        /// </summary>
-        public static string FrequencyXHertz {
-            get {
-                return ResourceManager.GetString("FrequencyXHertz", resourceCulture);
             }
         }
 
@@ -266,12 +239,6 @@ namespace ZALNERO.DPOAE.DPCommon.Properties {
             }
         }
 
-        public static string Level {
-            get {
-                return ResourceManager.GetString("Level", resourceCulture);
-            }
-        }
-
         public static string LevelL1 {
             get {
                 return ResourceManager.GetString("LevelL1", resourceCulture);
@@ -284,15 +251,6 @@ namespace ZALNERO.DPOAE.DPCommon.Properties {
             }
         }
 
-        /// <summary>
-        ///   Looks up a localized string similar to LevelXDbSPL {0}.
-        /// </summary>
-        public static string LevelXDbSPL {
-            get {
-                return ResourceManager.GetString("LevelXDbSPL", resourceCulture);
-            }
-        }
-
         public static string MaximalsExceededIO {
             get {
                 return ResourceManager.GetString("MaximalsExceededIO", resourceCulture);
@@ -302,60 +260,6 @@ namespace ZALNERO.DPOAE.DPCommon.Properties {
         public static string MeasureAtAmbientPressure {
             get {
                 return ResourceManager.GetString("MeasureAtAmbientPressure", resourceCulture);
-            }
-        }
-
-        public static string MeasureOnlySelectedFrequency {
-            get {
-                return ResourceManager.GetString("MeasureOnlySelectedFrequency", resourceCulture);
-            }
-        }
-
-        public static string MenuItemLowerPercentile {
-            get {
-                return ResourceManager.GetString("MenuItemLowerPercentile", resourceCulture);
-            }
-        }
-
-        public static string MenuItemNextMeasurementPoint {
-            get {
-                return ResourceManager.GetString("MenuItemNextMeasurementPoint", resourceCulture);
-            }
-        }
-
-        public static string MenuItemUpperPercentile {
-            get {
-                return ResourceManager.GetString("MenuItemUpperPercentile", resourceCulture);
-            }
-        }
-
-        public static string MenuToolStripAdd {
-            get {
-                return ResourceManager.GetString("MenuToolStripAdd", resourceCulture);
-            }
-        }
-
-        public static string MenuToolStripView {
-            get {
-                return ResourceManager.GetString("MenuToolStripView", resourceCulture);
-            }
-        }
-
-        public static string MenuToolStripZoomIn {
-            get {
-                return ResourceManager.GetString("MenuToolStripZoomIn", resourceCulture);
-            }
-        }
-
-        public static string MenuToolStripZoomOut {
-            get {
-                return ResourceManager.GetString("MenuToolStripZoomOut", resourceCulture);
-            }
-        }
-
-        public static string MenuToolStripZoomRestore {
-            get {
-                return ResourceManager.GetString("MenuToolStripZoomRestore", resourceCulture);
             }
         }
 
@@ -398,39 +302,9 @@ namespace ZALNERO.DPOAE.DPCommon.Properties {
             }
         }
 
-        public static string NoMeasurePointSelected {
-            get {
-                return ResourceManager.GetString("NoMeasurePointSelected", resourceCulture);
-            }
-        }
-
         public static string NoProbeConnected {
             get {
                 return ResourceManager.GetString("NoProbeConnected", resourceCulture);
-            }
-        }
-
-        public static string NormCategory_Female {
-            get {
-                return ResourceManager.GetString("NormCategory_Female", resourceCulture);
-            }
-        }
-
-        public static string NormCategory_Male {
-            get {
-                return ResourceManager.GetString("NormCategory_Male", resourceCulture);
-            }
-        }
-
-        public static string NormCategory_Newborn {
-            get {
-                return ResourceManager.GetString("NormCategory_Newborn", resourceCulture);
-            }
-        }
-
-        public static string NormCategory_None {
-            get {
-                return ResourceManager.GetString("NormCategory_None", resourceCulture);
             }
         }
 
@@ -455,12 +329,6 @@ namespace ZALNERO.DPOAE.DPCommon.Properties {
             }
         }
 
-        public static string OnlyAvailableForCurrentSession {
-            get {
-                return ResourceManager.GetString("OnlyAvailableForCurrentSession", resourceCulture);
-            }
-        }
-
         /// <summary>
         ///   Looks up a localized string similar to Peak {0}.
         /// </summary>
@@ -473,12 +341,6 @@ namespace ZALNERO.DPOAE.DPCommon.Properties {
         public static string ProbeBlocking {
             get {
                 return ResourceManager.GetString("ProbeBlocking", resourceCulture);
-            }
-        }
-
-        public static string ProbeCheck {
-            get {
-                return ResourceManager.GetString("ProbeCheck", resourceCulture);
             }
         }
 
@@ -569,12 +431,6 @@ namespace ZALNERO.DPOAE.DPCommon.Properties {
         public static string ResidualNoiseTableHeader {
             get {
                 return ResourceManager.GetString("ResidualNoiseTableHeader", resourceCulture);
-            }
-        }
-
-        public static string Response {
-            get {
-                return ResourceManager.GetString("Response", resourceCulture);
             }
         }
 
@@ -785,18 +641,6 @@ namespace ZALNERO.DPOAE.DPCommon.Properties {
         public static string TooNoisy {
             get {
                 return ResourceManager.GetString("TooNoisy", resourceCulture);
-            }
-        }
-
-        public static string UnableToAddFrequency {
-            get {
-                return ResourceManager.GetString("UnableToAddFrequency", resourceCulture);
-            }
-        }
-
-        public static string UnableToAddLevel {
-            get {
-                return ResourceManager.GetString("UnableToAddLevel", resourceCulture);
             }
         }
 
