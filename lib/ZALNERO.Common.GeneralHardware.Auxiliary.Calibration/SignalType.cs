@@ -1,0 +1,14 @@
+namespace ZALNERO.Common.GeneralHardware.Auxiliary.Calibration
+{
+    /// <summary>
+    /// The stimulus signals of the click monitor.
+    /// </summary>
+    public enum SignalType
+    {
+        /// <summary>Calibration.</summary>
+        Calibration,
+
+        /// <summary>Reference.</summary>
+        Reference
+    }
+}

@@ -1,0 +1,17 @@
+namespace ZALNERO.Common.GeneralHardware.Auxiliary
+{
+    /// <summary>
+    /// How the probe state is checked.
+    /// </summary>
+    public enum ProbeStatusType
+    {
+        /// <summary>Chirp.</summary>
+        Chirp,
+
+        /// <summary>Normal.</summary>
+        Normal,
+
+        /// <summary>Regular.</summary>
+        Regular
+    }
+}

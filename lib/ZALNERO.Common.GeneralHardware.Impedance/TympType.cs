@@ -1,0 +1,20 @@
+namespace ZALNERO.Common.GeneralHardware.Impedance
+{
+    /// <summary>
+    /// The kinds of tympanometry.
+    /// </summary>
+    public enum TympType
+    {
+        /// <summary>Clinical.</summary>
+        Clinical,
+
+        /// <summary>Extended.</summary>
+        Extended,
+
+        /// <summary>Reversed.</summary>
+        Reversed,
+
+        /// <summary>Standard.</summary>
+        Standard
+    }
+}

@@ -1,0 +1,28 @@
+using ZALNERO.Common.StandardCommunication;
+
+namespace ZALNERO.Common.GeneralHardware.OAE.Calibration
+{
+    /// <summary>
+    /// The transducer calibration of an instrument.
+    /// </summary>
+    public interface ITransducerCalibration : IMeasurement
+    {
+        OutputTransducer Output { get; set; }
+
+        SignalType Signal { get; set; }
+
+        int Frequency { get; set; }
+
+        double CalibrationLevel { get; set; }
+
+        double CalibrationValue { get; set; }
+
+        void CalculateGain();
+
+        double Gain { get; }
+
+        event MichrophoneResultDelegate ProbeMichrophoneResult;
+
+        event MichrophoneRangeDelegate ProbeMichrophoneGainOutOfRange;
+    }
+}
