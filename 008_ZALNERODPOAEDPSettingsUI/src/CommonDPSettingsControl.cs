@@ -7,6 +7,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using ZALNERO.Common.UI;
+using ZALNERO.Common.GeneralHardware.OAE;
 using ZALNERO.DPOAE.Data.DPSettings;
 using ZALNERO.DPOAE.DPCommon;
 using ZALNERO.SuiteCommon.SuiteResources.Properties;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using ZALNERO.Common.GeneralHardware;
+using ZALNERO.Common.GeneralHardware.Auxiliary;
 using ZALNERO.Common.GeneralHardware.OAE;
 using ZALNERO.Common.GeneralSuiteAndModuleInterface;
 using ZALNERO.DPOAE.Data.DPSettings;

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Threading;
 
 using ZALNERO.Common.GeneralHardware;
+using ZALNERO.Common.GeneralHardware.Auxiliary;
 using ZALNERO.Common.GeneralSuiteAndModuleInterface;
 
 using ZALNERO.DPOAE.DPCommon;

@@ -1,4 +1,4 @@
-using ZALNERO.Common.GeneralHardware;
+using ZALNERO.Common.GeneralHardware.Auxiliary;
 
 namespace ZALNERO.DPOAE.DPCommon
 {
