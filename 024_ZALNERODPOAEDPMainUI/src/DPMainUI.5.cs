@@ -688,7 +688,7 @@ namespace ZALNERO.DPOAE.DPMainUI
             // Pressure choice is editable only with the probe connected, the licence held, no data
             // for this ear and no test running.
             var isHistoricMode = sessionListControl1.SelectedIndex <= 0;
-            var isConnected = this.hardware != null && this.hardware.ConnectionType != SuiteProbeConnection.None;
+            var isConnected = this.hardware != null && this.hardware.ConnectionType != ZALNERO.Common.GeneralHardware.ConnectionType.None;
             var hasLicense = licenseHolder.HasLicenseToEditPeakPressure;
             var currentTestHasData = dpSessionManager.CurrentTestHasData(this.logicManager.EarSide);
 

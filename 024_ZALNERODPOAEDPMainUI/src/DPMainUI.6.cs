@@ -24,7 +24,7 @@ using ZALNERO.DPOAE.DPTestLogic.Logs;
 using ZALNERO.DPOAE.DPTestLogic.TestTools;
 using ZALNERO.DPOAE.UI.DPTestUI;
 using ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces;
-using ZALNERO.SuiteCommon.SuiteData.Tools;
+using static ZALNERO.SuiteCommon.SuiteData.Tools;
 using ZALNERO.SuiteCommon.SuiteLogic;
 using ZALNERO.SuiteCommon.SuiteLogic.SuiteLogs;
 using ZALNERO.SuiteCommon.SuiteUi;

@@ -6,8 +6,9 @@ using ZALNERO.Common.GeneralSuiteAndModuleInterface;
 using ZALNERO.Common.IaGraph;
 using ZALNERO.DPOAE.Data.DPTestData;
 using ZALNERO.DPOAE.DPCommon;
+using ZALNERO.DPOAE.UI.DPTestUI;
 
-namespace ZALNERO.DPOAE.UI.DPTestUI
+namespace ZALNERO.DPOAE.DPMainUI
 {
     /// <summary>
     /// The basic view of DP results: for each ear shown, a bar for the DP level and one for the
