@@ -169,7 +169,7 @@ namespace ZALNERO.DPOAE.DPMainUI
                 Color color = side == EarSide.Left ? Color.RoyalBlue : Color.Red;
                 dpBars = new BarCurve { CoordinateSystem = coordinates, Color = color, Color2 = color, BarWidth = 12 };
                 noiseBars = new BarCurve { CoordinateSystem = coordinates, Color = Color.Silver, Color2 = Color.Silver, BarWidth = 12 };
-                found = new PointsCurve { CoordinateSystem = coordinates, Color = Color.Black, PointType = PointType.Dot, PointSize = 6 };
+                found = new PointsCurve { CoordinateSystem = coordinates, Color = Color.Black, PointType = PointType.Dot, PointSize = 6, LineVisible = false };
                 Chart.AddCurve(1, dpBars);
                 Chart.AddCurve(2, noiseBars);
                 Chart.AddCurve(3, found);
@@ -179,7 +179,7 @@ namespace ZALNERO.DPOAE.DPMainUI
 
             /// <summary>
             /// Shows the ear's result (none for null): DP bars from the noise floor up, noise bars
-            /// from the bottom, a dot over each found DP, the result as title.
+            /// from the bottom of the axis, a dot over each found DP, the result as title.
             /// </summary>
             public void Show(RecordedData data, int targetPressure, bool usePressure)
             {
@@ -187,6 +187,7 @@ namespace ZALNERO.DPOAE.DPMainUI
                 dpBars.DataList = lines.Select(line => new XYPoint(line.F2, line.DpLevel)).ToList();
                 dpBars.DataList2 = lines.Select(line => new XYPoint(line.F2, line.Noise)).ToList();
                 noiseBars.DataList = lines.Select(line => new XYPoint(line.F2, line.Noise)).ToList();
+                noiseBars.DataList2 = lines.Select(line => new XYPoint(line.F2, noiseBars.CoordinateSystem.YAxis.Min)).ToList();
                 found.DataList = lines.Where(line => line.DPFound).Select(line => new XYPoint(line.F2, line.DpLevel + 3)).ToList();
                 string title = data == null || !data.HasData ? string.Empty : Result(data);
                 if (usePressure && data != null && data.HasData)

@@ -41,6 +41,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
             plannedCurve.PointType = PointType.VLine;
             plannedCurve.PointSize = 6;
             plannedCurve.Color = Color.DarkGray;
+            plannedCurve.LineVisible = false;
             Chart.AddCurve(2, plannedCurve);
 
             dpCurve = Chart.NewCurve<PointsCurve>();
@@ -54,6 +55,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
             foundCurve.CoordinateSystem = CoordinateSystem;
             foundCurve.PointType = PointType.Dot;
             foundCurve.PointSize = 8;
+            foundCurve.LineVisible = false;
             Chart.AddCurve(6, foundCurve);
 
             selectionMarker = Chart.NewPointMarker(false, false, ContentAlignment.MiddleCenter);

@@ -27,6 +27,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
             tones.CoordinateSystem = CoordinateSystem;
             tones.PointType = PointType.Triangle;
             tones.PointSize = 7;
+            tones.LineVisible = false;
             Chart.AddCurve(2, tones);
             Curve = spectrum;
             CoordinateSystem.XAxis.SetUnits("Hz");
