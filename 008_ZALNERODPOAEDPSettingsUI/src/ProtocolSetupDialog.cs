@@ -1090,7 +1090,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
 
         #region ------------------------------- Utility - methods --------------------------------
         /// <summary>
-        /// A Distortion test needs at least one frequency and a DPGram test at least one level;
+        /// A DPGram test needs at least one frequency and a Distortion (I/O) test at least one level;
         /// other test types never count as unconfigured.
         /// </summary>
         private bool HasUnconfiguredTests()
@@ -1101,8 +1101,8 @@ namespace ZALNERO.DPOAE.DPSettingsUI
             {
                 foreach (TestSettings ts in SelectedProtocol.Tests)
                 {
-                    if ((ts.CommonSettings.Frequencies.Count == 0 && ts.CommonSettings.TestType == TestType.Distortion)
-                        || (ts.CommonSettings.Levels.Count == 0 && ts.CommonSettings.TestType == TestType.DPGram))
+                    if ((ts.CommonSettings.Frequencies.Count == 0 && ts.CommonSettings.TestType == TestType.DPGram)
+                        || (ts.CommonSettings.Levels.Count == 0 && ts.CommonSettings.TestType == TestType.Distortion))
                     {
                         unconfigured = true;
                         break;
@@ -1339,7 +1339,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
         #endregion
 
         /// <summary>
-        /// True when a DPGram level exceeds the maximum for that test's frequency.
+        /// True when a Distortion (I/O) level exceeds the maximum for that test's frequency.
         /// </summary>
         private bool TestContainesIlligalValues()
         {
@@ -1349,7 +1349,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
             }
             foreach (TestSettings ts in SelectedProtocol.Tests)
             {
-                if (ts.CommonSettings.TestType == TestType.DPGram)
+                if (ts.CommonSettings.TestType == TestType.Distortion)
                 {
                     foreach (Level le in ts.CommonSettings.Levels)
                     {

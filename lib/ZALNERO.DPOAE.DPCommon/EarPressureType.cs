@@ -9,8 +9,8 @@ namespace ZALNERO.DPOAE.DPCommon
     public enum EarPressureType
     {
         None = Peak,
-        Peak = 0,
         EarPressure_Peak = Peak,
+        Peak = 0,
         Advanced = Peak,
         Ambient = 1,
     }

@@ -6,7 +6,8 @@ namespace ZALNERO.DPOAE.DPCommon
     /// The state of a DPOAE test. The end states are the bits of the status word the instrument
     /// reports when a test ends (completed, interrupted by the user, passed, referred, error), so
     /// a reported word is cast to this type and tested bit by bit; Measuring (also RunningTest) is
-    /// the module's own state while the instrument measures.
+    /// the module's own state while the instrument measures. Of the two names of one number the
+    /// main one is declared last, where ToString of a flags type looks.
     /// </summary>
     [Flags]
     public enum TestStatus

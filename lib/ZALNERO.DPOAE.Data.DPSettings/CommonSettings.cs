@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -109,7 +110,19 @@ namespace ZALNERO.DPOAE.Data.DPSettings
         /// <summary>
         /// The noise stability a point must reach before it may stop.
         /// </summary>
+        [XmlIgnore]
         public StabilityStopCriteria NoiseStopCondition { get; set; }
+
+        /// <summary>
+        /// NoiseStopCondition as its number, as stored.
+        /// </summary>
+        [XmlElement("NoiseStopCondition")]
+        [EditorBrowsable(EditorBrowsableState.Never)]
+        public int NoiseStopConditionValue
+        {
+            get => (int)NoiseStopCondition;
+            set => NoiseStopCondition = (StabilityStopCriteria)value;
+        }
 
         /// <summary>
         /// The points are measured round after round until the test time ends.
