@@ -20,6 +20,7 @@ using ZALNERO.DPOAE.DPCommon;
 using ZALNERO.DPOAE.Data.DPTestData;
 using ZALNERO.DPOAE.DPCommon.Properties;
 using ModuleId = SELDAVEX.Common.DatabaseInterface.ModuleId;
+using IProtocol = ZALNERO.Common.GeneralHardware.DeviceSync.IProtocol;
 using ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces;
 
 namespace ZALNERO.DPOAE.DPTestLogic

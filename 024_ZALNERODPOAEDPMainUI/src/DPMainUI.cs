@@ -32,6 +32,7 @@ using ZALNERO.SuiteCommon.SuiteUi.UserGuide;
 using IaGraph;
 using Conversions = ZALNERO.SuiteCommon.SuiteLogic.Conversions;
 using SuiteResources = ZALNERO.SuiteCommon.SuiteResources;
+using DeviceSync = ZALNERO.Common.GeneralHardware.DeviceSync;
 
 namespace ZALNERO.DPOAE.DPMainUI
 {
