@@ -1,10 +1,12 @@
 using System;
 using System.IO;
 using System.Linq;
+using ZALNERO.Common.GeneralHardware;
 using ZALNERO.Common.GeneralSuiteAndModuleInterface;
 using ZALNERO.DPOAE.Data.DPSettings;
 using ZALNERO.DPOAE.Data.DPTestData;
 using ZALNERO.DPOAE.DPTestLogic;
+using ZALNERO.Titan.Common.TitanHardware;
 
 namespace Tests.DPOAE
 {
@@ -17,7 +19,28 @@ namespace Tests.DPOAE
     {
         private static readonly string DataPath = Path.Combine(Path.GetTempPath(), "DpoaeTests" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
 
+        private static IGeneralHardware simulatedInstrument;
+
         public static ProtocolSettingsCollection Protocols { get; private set; }
+
+        /// <summary>
+        /// The simulated instrument, made and connected once, as the suite keeps one for the
+        /// whole run.
+        /// </summary>
+        public static IGeneralHardware SimulatedInstrument
+        {
+            get
+            {
+                if (simulatedInstrument == null)
+                {
+                    TitanHwCreator.DataPath = DataPath;
+                    simulatedInstrument = TitanHwCreator.CreateSimulatedHardware();
+                    simulatedInstrument.Connect(0);
+                }
+
+                return simulatedInstrument;
+            }
+        }
 
         public static LogicManager Logic { get; private set; }
 
@@ -26,7 +49,7 @@ namespace Tests.DPOAE
         /// <summary>
         /// Loads the protocol named for the right ear on the instrument, in a new current session.
         /// </summary>
-        public static void Load(string protocolName, FakeDpInstrument instrument, Action<CommonSettings> change = null)
+        public static void Load(string protocolName, IGeneralHardware instrument, Action<CommonSettings> change = null)
         {
             DpSettingsDefaultValues.ModuleDataPath = DataPath;
             Protocols = ProtocolSettingsCollection.Instance(SuiteID.SuiteTitan);
@@ -43,8 +66,8 @@ namespace Tests.DPOAE
             var session = new Session("Tests") { IsCurrent = true };
             Sessions.SessionList.Add(session);
             Sessions.SetSelectedSession(session);
-            Logic.EarSide = EarSide.Right;
             Logic.Hardware = instrument;
+            Logic.EarSide = EarSide.Right;
             Logic.LoadProtocolToTestManager(protocol);
             Sessions.CreateTestRecords(Protocols);
             foreach (Test test in Logic.GetTestManager)
