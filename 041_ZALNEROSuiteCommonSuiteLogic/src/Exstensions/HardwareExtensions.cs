@@ -199,6 +199,12 @@ namespace ZALNERO.SuiteCommon.SuiteLogic.Exstensions
           return MeasurementGroup.Speech;
         case ModuleId.Otoscope:
           return MeasurementGroup.Otoscope;
+        case ModuleId.DPOAE:
+          return MeasurementGroup.OAE;
+        case ModuleId.TEOAE:
+          return MeasurementGroup.TEOAE;
+        case ModuleId.ABRIS:
+          return MeasurementGroup.ABRIS;
         case ModuleId.Empty:
           return MeasurementGroup.Empty;
         default:
