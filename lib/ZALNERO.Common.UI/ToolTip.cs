@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using System.Drawing;
 
 namespace ZALNERO.Common.UI
 {
@@ -14,6 +15,25 @@ namespace ZALNERO.Common.UI
         public ToolTip(IContainer container)
             : base(container)
         {
+        }
+
+        /// <summary>
+        /// The tool tip's background colour. A see-through colour keeps the default background:
+        /// the tool tip's window takes only opaque colours (Mono's rejects the others).
+        /// </summary>
+        public new Color BackColor
+        {
+            get
+            {
+                return base.BackColor;
+            }
+            set
+            {
+                if (value.A == 255)
+                {
+                    base.BackColor = value;
+                }
+            }
         }
     }
 }
