@@ -34,5 +34,8 @@ namespace SELDAVEX.Common.DatabaseInterface
         void EmbedMetaDataInProtocolSettings();
 
         void Save(bool isLogging = true);
+
+        /// <summary>Removes the session from the database.</summary>
+        void Delete();
     }
 }

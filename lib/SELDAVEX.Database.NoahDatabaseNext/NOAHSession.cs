@@ -218,6 +218,16 @@ namespace SELDAVEX.Database.NoahDatabaseNext
             generator.Update(measurements.ElementAtOrDefault(0), measurements.ElementAtOrDefault(1), journal, this);
         }
 
+        /// <summary>
+        /// Deletes the session's measurement actions and journal from Noah.
+        /// </summary>
+        public void Delete()
+        {
+            List<INoahXAction> measurements = actions.Where(action => action.DataType.Code != JournalCode).ToList();
+            INoahXAction journal = actions.FirstOrDefault(action => action.DataType.Code == JournalCode);
+            DependencySingleton.Instance.GetSessionsFactory(moduleId, moduleServer).Remove(measurements.ElementAtOrDefault(0), measurements.ElementAtOrDefault(1), journal);
+        }
+
         private void EnsureLoaded()
         {
             if (loaded)

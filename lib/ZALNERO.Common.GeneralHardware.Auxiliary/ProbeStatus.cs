@@ -62,9 +62,6 @@ namespace ZALNERO.Common.GeneralHardware.Auxiliary
         /// <summary>Calibrated.</summary>
         Calibrated,
 
-        /// <summary>Connected.</summary>
-        Connected,
-
         /// <summary>Not connected.</summary>
         NotConnected,
 
@@ -77,14 +74,8 @@ namespace ZALNERO.Common.GeneralHardware.Auxiliary
         /// <summary>Short circuit.</summary>
         ShortCircuit,
 
-        /// <summary>Test.</summary>
-        Test,
-
         /// <summary>Leaking.</summary>
         Leaking,
-
-        /// <summary>No probe.</summary>
-        NoProbe,
 
         /// <summary>Too noisy.</summary>
         TooNoisy,
@@ -154,6 +145,15 @@ namespace ZALNERO.Common.GeneralHardware.Auxiliary
 
         /// <summary>The same as <see cref="Leaking"/>.</summary>
         LEAKING = Leaking,
+
+        /// <summary>The probe is connected (the same as <see cref="NormalOper"/>, the state the instrument reports for a connected probe).</summary>
+        Connected = NormalOper,
+
+        /// <summary>The probe is connected and ready to test (the same as <see cref="NormalOper"/>).</summary>
+        Test = NormalOper,
+
+        /// <summary>No probe is connected (the same as <see cref="ProbeOut"/>, the state the instrument reports for it).</summary>
+        NoProbe = ProbeOut,
 
         /// <summary>The same as <see cref="NoProbe"/>.</summary>
         NO_PROBE = NoProbe

@@ -44,6 +44,10 @@ namespace Tests.Print
         {
         }
 
+        public void Delete()
+        {
+        }
+
         private class FakeTest : ITest
         {
             public string Name { get; set; }
