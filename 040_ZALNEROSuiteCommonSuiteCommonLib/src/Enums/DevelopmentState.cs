@@ -9,6 +9,8 @@ namespace ZALNERO.SuiteCommon.SuiteCommonLibrary.Enums
         Beta,
         ReleaseCandidate,
         Release,
+        Debug,
+        NumatoTest,
         Rc = ReleaseCandidate,
         Production = Release
     };

@@ -1,0 +1,3 @@
+namespace ZALNERO.SuiteCommon.SuiteLogic.Conversions
+{
+}
