@@ -8,6 +8,8 @@ namespace ZALNERO.Common.UI
     /// </summary>
     public class ToolTip : System.Windows.Forms.ToolTip
     {
+        private Color backColor = SystemColors.Info;
+
         public ToolTip()
         {
         }
@@ -18,17 +20,19 @@ namespace ZALNERO.Common.UI
         }
 
         /// <summary>
-        /// The tool tip's background colour. A see-through colour keeps the default background:
-        /// the tool tip's window takes only opaque colours (Mono's rejects the others).
+        /// The background of the tips; a (partly) transparent colour leaves the tip window's own
+        /// background, which cannot be transparent.
         /// </summary>
         public new Color BackColor
         {
             get
             {
-                return base.BackColor;
+                return backColor;
             }
+
             set
             {
+                backColor = value;
                 if (value.A == 255)
                 {
                     base.BackColor = value;
