@@ -50,7 +50,7 @@ namespace ZALNERO.SuiteCommon.SuiteUi.UserGuide
             var okButton = new Button { Text = SuiteTexts.OkButton, Dock = DockStyle.Right, Width = 90 };
             okButton.Click += OkButton_Click;
             var cancelButton = new Button { Text = SuiteTexts.CancelButton, DialogResult = DialogResult.Cancel, Dock = DockStyle.Right, Width = 90 };
-            var resetButton = new Button { Text = SuiteTexts.ResetGuideButtonText, Dock = DockStyle.Left, Width = 110 };
+            var resetButton = new Button { Text = SuiteTexts.ResetGuideButtonText, Dock = DockStyle.Left, Width = 130 };
             resetButton.Click += ResetButton_Click;
 
             var bottomPanel = new Panel { Dock = DockStyle.Bottom, Height = 36, Padding = new Padding(8, 6, 8, 6) };
