@@ -35,7 +35,7 @@ namespace SELDAVEX.Common.DatabaseInterface
 
         void Save(bool isLogging = true);
 
-        /// <summary>Removes the session from the database.</summary>
+        /// <summary>Removes the session and its tests from the database.</summary>
         void Delete();
     }
 }

@@ -226,6 +226,7 @@ namespace SELDAVEX.Database.NoahDatabaseNext
             List<INoahXAction> measurements = actions.Where(action => action.DataType.Code != JournalCode).ToList();
             INoahXAction journal = actions.FirstOrDefault(action => action.DataType.Code == JournalCode);
             DependencySingleton.Instance.GetSessionsFactory(moduleId, moduleServer).Remove(measurements.ElementAtOrDefault(0), measurements.ElementAtOrDefault(1), journal);
+            actions.Clear();
         }
 
         private void EnsureLoaded()
