@@ -10,7 +10,6 @@ using ZALNERO.DPOAE.Data.DPTestData;
 using ZALNERO.DPOAE.DPCommon;
 using ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces;
 using ISession = SELDAVEX.Common.DatabaseInterface.ISession;
-using IConfiguration = ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces.IConfiguration;
 
 namespace ZALNERO.DPOAE.DPTestLogic
 {
