@@ -20,6 +20,7 @@ using ZALNERO.DPOAE.DPCommon;
 using ZALNERO.DPOAE.Data.DPTestData;
 using ZALNERO.DPOAE.DPCommon.Properties;
 using ModuleId = SELDAVEX.Common.DatabaseInterface.ModuleId;
+using IProtocol = ZALNERO.Common.GeneralHardware.DeviceSync.IProtocol;
 using ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces;
 
 namespace ZALNERO.DPOAE.DPTestLogic
@@ -387,7 +388,7 @@ namespace ZALNERO.DPOAE.DPTestLogic
         ///  Factory method for instantiation of singleton object.
         /// </summary>
         /// <returns>Returns the new (or already created) instance of singleton object LogicManager.</returns>
-        public static LogicManager Instance(ProtocolSettingsCollection protocolSettingsCollection)
+        public static LogicManager Instance(ProtocolSettingsCollection protocolSettingsCollection = null)
         {
             // The argument is used only on the first call. Later calls return the existing
             // instance and ignore it. The Lazy is created anew on each call, so the stored static
