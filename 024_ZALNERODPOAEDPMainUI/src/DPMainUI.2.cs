@@ -24,7 +24,6 @@ using ZALNERO.Common.Logic.Scope;
 using ZALNERO.Common.Logic.Tools;
 using ZALNERO.Common.Logic.UiIntegration;
 using ZALNERO.Common.Logic.UserSettings;
-using ZALNERO.Common.Math;
 using ZALNERO.Common.StandardCommunication;
 using ZALNERO.Common.StandardCommunication.DGMCommand;
 using ZALNERO.Common.UI;
@@ -48,6 +47,9 @@ using ZALNERO.SuiteCommon.SuiteUi.UserGuide;
 using SELDAVEX.Common.DatabaseInterface;
 using ScopeColor = ZALNERO.Common.Logic.Scope.Color;
 using ISession = SELDAVEX.Common.DatabaseInterface.ISession;
+using IPatient = SELDAVEX.Common.DatabaseInterface.IPatient;
+using IProtocol = ZALNERO.Common.GeneralHardware.DeviceSync.IProtocol;
+using ModuleId = SELDAVEX.Common.DatabaseInterface.ModuleId;
 using MessageBox = ZALNERO.Common.UI.MessageBox;
 using ZALNERO.Common.GeneralHardware;
 using ZALNERO.DPOAE.DPMainUI.Properties;
@@ -58,7 +60,6 @@ using ZALNERO.SuiteCommon.SuiteLogic.Exstensions;
 
 namespace ZALNERO.DPOAE.DPMainUI
 {
-    [Guid("8D244355-31C9-4A02-B11E-917560580D95")]
     public partial class DPMainUI : GradientUserControl, IModuleLogic, INotifyPropertyChanged, IModuleSync, IModuleCombined, IModuleUi, IMessageFilter, ISessionAutoSave
     {
         /// <summary>
