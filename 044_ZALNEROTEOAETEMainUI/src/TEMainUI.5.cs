@@ -4,7 +4,6 @@ using ZALNERO.Common.TEOAE.Test;
 using ZALNERO.Common.TEOAE.TestData;
 using ZALNERO.Common.TEOAE.TestUI;
 using ZALNERO.Common.UI;
-using HScrollBar = ZALNERO.Common.UI.HScrollBar;
 using ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces;
 using ZALNERO.SuiteCommon.SuiteUi;
 using ZALNERO.TEOAE.Logic;

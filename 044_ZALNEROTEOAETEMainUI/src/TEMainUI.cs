@@ -59,7 +59,6 @@ using TEProtocolSettings = SELDAVEX.FileAndDatabaseHandling.Types.TeTest.TEProto
 using ZALNERO.TEOAE.TETestData.System;
 using System.Reflection;
 using ZALNERO.TEOAE.TECommon.ExtesionMethods;
-using IConfiguration = ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces.IConfiguration;
 
 namespace ZALNERO.TEOAE.TEMainUI
 {

@@ -21,7 +21,6 @@ using ISession = SELDAVEX.Common.DatabaseInterface.ISession;
 using SyncSession = ZALNERO.Common.GeneralHardware.DeviceSync.ISession;
 using TEStimulusType = ZALNERO.TEOAE.TECommon.StimulusType;
 using TestStatus = ZALNERO.TEOAE.TECommon.TestStatus;
-using IConfiguration = ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces.IConfiguration;
 
 namespace ZALNERO.TEOAE.TELogic
 {

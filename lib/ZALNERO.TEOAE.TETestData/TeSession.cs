@@ -9,7 +9,6 @@ using ZALNERO.Common.GeneralSuiteAndModuleInterface;
 using ZALNERO.Common.XmlTools;
 using ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces;
 using ISession = SELDAVEX.Common.DatabaseInterface.ISession;
-using IConfiguration = ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces.IConfiguration;
 
 namespace ZALNERO.TEOAE.TETestData
 {

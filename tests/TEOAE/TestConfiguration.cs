@@ -6,7 +6,6 @@ using ZALNERO.Common.GeneralHardware;
 using ZALNERO.Common.GeneralSuiteAndModuleInterface;
 using ZALNERO.SuiteCommon.SuiteCommonLibrary.Enums;
 using ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces;
-using IConfiguration = ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces.IConfiguration;
 
 namespace Tests.TEOAE
 {

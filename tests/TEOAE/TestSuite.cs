@@ -7,7 +7,6 @@ using ZALNERO.Common.GeneralSuiteAndModuleInterface;
 using ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces;
 using ZALNERO.SuiteCommon.SuiteCommonLibrary.Enums;
 using ZALNERO.SuiteCommon.SuiteCommonLibrary.Logging;
-using IConfiguration = ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces.IConfiguration;
 
 namespace Tests.TEOAE
 {

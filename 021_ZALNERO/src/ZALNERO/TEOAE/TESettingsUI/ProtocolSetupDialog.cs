@@ -25,7 +25,6 @@ using GroupBox = ZALNERO.Common.UI.GroupBox;
 using Label = ZALNERO.Common.UI.Label;
 using ListView = ZALNERO.Common.UI.ListView;
 using ToolTip = ZALNERO.Common.UI.ToolTip;
-using IConfiguration = ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces.IConfiguration;
 
 namespace ZALNERO.TEOAE.TESettingsUI
 {
