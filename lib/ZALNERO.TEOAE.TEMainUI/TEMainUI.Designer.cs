@@ -501,7 +501,6 @@ namespace ZALNERO.TEOAE.TEMainUI
             menuGroupBox5.Name = "menuGroupBox5";
             menuGroupBox5.RoundedCorners = Corners.BottomLeft;
             // panel1
-            panel1.Controls.Add(sessionListControl1);
             panel1.Controls.Add(contentFrame1);
             resources.ApplyResources(panel1, "panel1");
             panel1.Name = "panel1";
@@ -601,6 +600,7 @@ namespace ZALNERO.TEOAE.TEMainUI
             Controls.Add(pauseButton1);
             Controls.Add(menuGroupBox5);
             Controls.Add(menuGroupBox6);
+            Controls.Add(sessionListControl1);
             Controls.Add(labelInstrumentImage);
             Controls.Add(roundButtonEar);
             Controls.Add(menuGroupBox3);

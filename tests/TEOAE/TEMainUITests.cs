@@ -8,7 +8,10 @@ using SELDAVEX.Common.DatabaseInterface;
 using SELDAVEX.Database.StandaloneDatabaseNext;
 using ZALNERO.Common.GeneralHardware;
 using ZALNERO.Common.GeneralSuiteAndModuleInterface;
+using ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces;
+using ZALNERO.SuiteCommon.SuiteLogic;
 using ZALNERO.SuiteCommon.SuiteLogic.Settings;
+using ZALNERO.SuiteCommon.SuiteUi.PasswordProtection;
 using ZALNERO.TEOAE.TECommon;
 using ZALNERO.TEOAE.TELogic;
 using ZALNERO.TEOAE.TEMainUI;
@@ -20,7 +23,8 @@ using Xunit;
 namespace Tests.TEOAE
 {
     /// <summary>
-    /// The TE module's screen as the suite makes it (ModuleCreator: new TEMainUI(config, logger)) on the simulated instrument.
+    /// The TE module's screen as the suite makes it (ModuleCreator: new TEMainUI(config, logger)), joined
+    /// to the suite's MainLogic and run on the simulated instrument as the suite's simulation mode hands it over.
     /// </summary>
     public class TEMainUITests
     {
@@ -30,42 +34,53 @@ namespace Tests.TEOAE
             string folder = Path.Combine(Path.GetTempPath(), "TeMainUITests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             var configuration = new TestConfiguration(folder);
+            var settings = new SuiteSetting(configuration);
+            var suite = new MainLogic(new SimulatedHardwareCreator(), new HardwareId[0], configuration, settings, new PasswordProtection(settings.Password));
+            // The suite's ear selection: nothing in the suite registers one yet (see TestEarSettings).
+            suite.RegisterInterface<IEarSettings>(new TestEarSettings());
             var database = new SAInterface(folder);
             var client = (SAPatient)database.GetInstance<IPatient>();
             client.FirstName = "Ada";
             client.LastName = "Tester";
             client.Save();
             database.SelectedPatient = client;
-            var suite = new TestSuite(database, configuration, new SuiteSetting(configuration));
-            IGeneralHardware hardware = TitanHwCreator.CreateSimulatedHardware();
-            Assert.True(hardware.Connect(0));
+            suite.Database = database;
 
-            var module = new TEMainUI(configuration, new TestActionLogger()) { Dock = DockStyle.Fill };
+            // The module's manager lives as long as the program: the screen starts with a fresh one, as the
+            // program does, not with the one another test left with a measured session.
+            ResetTestManager();
+            var module = new TEMainUI(configuration, new Logging.TestActionLogger(null)) { Dock = DockStyle.Fill };
             try
             {
-                RunOnScreen(module, suite, hardware, configuration);
+                RunOnScreen(module, suite, configuration);
             }
             finally
             {
-                hardware.Disconnect();
-                // The module's manager lives as long as the program, listened to by this screen's
-                // controls: the other tests get a manager of their own.
-                typeof(TestManager).GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+                suite.SetHardware(null);
+                suite.SimulatedHardware.Disconnect();
+                // listened to by this screen's controls: the other tests get a manager of their own
+                ResetTestManager();
             }
         }
 
-        private static void RunOnScreen(TEMainUI module, TestSuite suite, IGeneralHardware hardware, TestConfiguration configuration)
+        private static void ResetTestManager()
+        {
+            typeof(TestManager).GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+        }
+
+        private static void RunOnScreen(TEMainUI module, MainLogic suite, TestConfiguration configuration)
         {
             using (var form = new Form { ClientSize = new Size(1280, 800) })
             {
                 form.Controls.Add(module);
-                suite.ModuleList.Add(module);
-                module.Initialize(suite);
-                suite.RaiseLoaded();
+                suite.SetModules(new IModuleLogic[] { module });
+                suite.Initialize();
                 form.Show();
-                module.Activate();
-                module.Hardware = hardware;
-                module.LicenseUpdated(hardware);
+                Assert.Same(module, suite.SelectedModule);
+                // simulation mode, as the suite's main control starts it
+                suite.SetHardware(null);
+                Assert.True(suite.SimulatedHardware.Connect(0));
+                suite.SetHardware(suite.SimulatedHardware);
                 Pump(TimeSpan.FromSeconds(1), () => false);
 
                 bool? completed = null;
@@ -87,8 +102,7 @@ namespace Tests.TEOAE
                 Assert.Equal(test.GetScreenerResult(EarSide.Right), bars.ShownResult);
 
                 module.RequestDeactivate();
-                module.Hardware = null;
-                module.Close();
+                suite.Close();
             }
         }
 
