@@ -11,12 +11,15 @@ using System.Drawing;
 using SELDAVEX.Common.DatabaseInterface;
 using ZALNERO.Common.DatabaseInterface;
 
-using MIA = ZALNERO.Common.MIA2;
+using ISession = ZALNERO.Common.DatabaseInterface.ISession;
+using ITest = ZALNERO.Common.DatabaseInterface.ITest;
 using DataConverter = ZALNERO.Common.Data.DataConverter;
 using ZALNERO.Common.XmlTools;
 
 namespace ZALNERO.Common.MiaDatabaseNext
 {
+	using MIA = ZALNERO.Common.MIA2;
+
 	/// <summary>
 	/// Wraps one database session record and the tests stored under it. Two sessions are equal when
 	/// their database ids match, so every unsaved session (id 0) equals every other unsaved one.

@@ -5,11 +5,13 @@ using System.IO;
 using SELDAVEX.Common.DatabaseInterface;
 using ZALNERO.Common.DatabaseInterface;
 
-using MIA = ZALNERO.Common.MIA2;
+using ITest = ZALNERO.Common.DatabaseInterface.ITest;
 using Syrora.Compress;
 
 namespace ZALNERO.Common.MiaDatabaseNext
 {
+	using MIA = ZALNERO.Common.MIA2;
+
 	/// <summary>
 	/// Wraps one stored test. Data is held uncompressed in memory and compressed only when saved
 	/// after ActivateCompressedData.

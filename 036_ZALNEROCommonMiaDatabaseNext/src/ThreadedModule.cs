@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.IO;
 using System.Drawing;
 using ZALNERO.Common.Logic.Tools;
+using EternalMarshalByRefObject = SELDAVEX.Common.DatabaseInterface.EternalMarshalByRefObject;
 
 namespace ZALNERO.Common.MiaDatabaseNext
 {

@@ -1,3 +1,0 @@
-namespace ZALNERO.Common.DatabaseInterface
-{
-}
