@@ -19,7 +19,7 @@ namespace SELDAVEX.Database.NoahDatabaseNext
         private const short JournalCode = 256;
 
         private readonly INoahXModuleInterface moduleServer;
-        private readonly ModuleId moduleId;
+        private ModuleId moduleId;
         private readonly NOAHClient client;
         private readonly List<INoahXAction> actions;
         private readonly List<ITest> tests = new List<ITest>();
@@ -115,10 +115,18 @@ namespace SELDAVEX.Database.NoahDatabaseNext
             }
         }
 
+        /// <summary>
+        /// The owning module; a module that made the session through the client's GetInstance sets it
+        /// before saving.
+        /// </summary>
         public Guid ModuleId
         {
             get { return moduleId.ToGuid(); }
-            set { }
+            set
+            {
+                moduleId = value.ToModuleIdEnum();
+                protocol.ModuleId = value;
+            }
         }
 
         public DateTime CreateDate { get; set; }

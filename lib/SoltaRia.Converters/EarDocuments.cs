@@ -8,12 +8,13 @@ namespace SoltaRia.Converters
 {
     /// <summary>
     /// Splits a session document by ear. Each module marks the ear of its measured and calculated
-    /// results in an EarSide (or Earside) element inside them; results without one belong to both
-    /// ears.
+    /// results (in the RecordedData of a test, at whatever depth the module's test document puts it)
+    /// in an EarSide (or Earside) element inside them, in any case; results without one belong to
+    /// both ears.
     /// </summary>
     internal static class EarDocuments
     {
-        private const string ResultsPath = "Session/Test/Data/RecordedData/*[local-name()='Measured' or local-name()='Calculated']";
+        private const string ResultsPath = "Session/Test//RecordedData/*[local-name()='Measured' or local-name()='Calculated']";
 
         /// <summary>
         /// The ears the document holds measured results for, left before right.
@@ -58,11 +59,11 @@ namespace SoltaRia.Converters
         internal static EarSideId EarOf(XmlElement result)
         {
             XmlNode side = result.SelectSingleNode("descendant-or-self::*[local-name()='EarSide' or local-name()='Earside'][1]");
-            switch (side?.InnerText.Trim())
+            switch (side?.InnerText.Trim().ToLowerInvariant())
             {
-                case "Left":
+                case "left":
                     return EarSideId.Left;
-                case "Right":
+                case "right":
                     return EarSideId.Right;
                 default:
                     return EarSideId.Na;

@@ -55,6 +55,16 @@ namespace Tests.Conversion
         }
 
         [Fact]
+        public void AResultsEarIsReadWhateverItsCase()
+        {
+            string document = SessionDocuments.Teoae().Replace("<EarSide>Right</EarSide>", "<EarSide>right</EarSide>");
+
+            List<ActionDTO> actions = Converter(430).Export(Session(ModuleId.TEOAE, document)).ToList();
+
+            Assert.Equal(new short[] { 12 }, actions.Select(action => action.DataType.Code).ToArray());
+        }
+
+        [Fact]
         public void TheSessionReportBecomesTheModulesJournalEntry()
         {
             List<ActionDTO> actions = Converter(430).Export(Session(ModuleId.IMP, SessionDocuments.Impedance())).ToList();

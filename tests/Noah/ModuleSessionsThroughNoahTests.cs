@@ -1,0 +1,153 @@
+using System;
+using System.IO;
+using System.Linq;
+using MimeRen;
+using NoahStandIn;
+using SELDAVEX.Common.DatabaseInterface;
+using SELDAVEX.Database.NoahDatabaseNext;
+using Xunit;
+using ZALNERO.ABRIS.ABRISCommon;
+using ZALNERO.ABRIS.ABRISLogic;
+using ZALNERO.Common.GeneralHardware.TEOAE;
+using ZALNERO.Common.GeneralSuiteAndModuleInterface;
+using ZALNERO.DPOAE.Data.DPTestData;
+using ZALNERO.TEOAE.TECommon;
+using ZALNERO.TEOAE.TETestData;
+using AbrisProtocol = ZALNERO.ABRIS.ABRISTestData.ProtocolSettings;
+using TeProtocol = ZALNERO.TEOAE.TETestData.ProtocolSettings;
+
+namespace Tests.Noah
+{
+    /// <summary>
+    /// A session of each module, made and saved by the module's own classes into the suite's Noah
+    /// database (the stand-in Noah), becomes Noah actions per ear measured and is read back by the
+    /// module with the same measurements.
+    /// </summary>
+    [Collection("Remoting")]
+    public class ModuleSessionsThroughNoahTests : IDisposable
+    {
+        /// <summary>
+        /// The converters find the ears a session measured in the Measured results of its tests
+        /// (Test/.../RecordedData/Measured naming an EarSide), where the instrument's parsers and the
+        /// impedance module put them. The TE test keeps its results per ear in Result/Left and
+        /// Result/Right, so Noah gets no action of a TE session.
+        /// </summary>
+        private const string TeResultsHaveNoEar = "Waits for the TE module's stored test to hold its results as RecordedData/Measured with an EarSide (README, Noah)";
+
+        /// <summary>
+        /// The DPOAE module keeps the whole session (its records, ears marked) in the protocol
+        /// settings and no tests; the Noah session document holds measured results in its tests only,
+        /// and gives the protocol settings back under a Settings root the session's reader rejects.
+        /// </summary>
+        private const string DpSessionHasNoTests = "Waits for the DPOAE module to store its records as tests of the session (README, Noah)";
+
+        private const int TitanSuiteModuleId = 0x00160018;
+
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "NoahModuleTests-" + Guid.NewGuid().ToString("N"));
+
+        public void Dispose()
+        {
+            if (Directory.Exists(folder))
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact(Skip = TeResultsHaveNoEar)]
+        public void ATeSessionComesBackWithItsBandsAndResult()
+        {
+            IPatient client = NoahClient();
+            var configuration = new Tests.TEOAE.TestConfiguration(folder);
+            var protocol = new TeProtocol(false) { Name = "Screening" };
+            var settings = new TestSettings(false) { Name = "TE", PassReferEnable = true, MinNumberBandsToPass = 3 };
+            settings.CreateDefault();
+            protocol.Tests.Add(settings);
+            var session = new TeSession(null, configuration, client, protocol);
+            TETest test = session.Tests[0];
+            double[] signals = { 12, 11, 10, 3, 2 };
+            for (int i = 0; i < signals.Length; i++)
+            {
+                test.SetBandData(EarSide.Right, new BandData { band = i + 1, signal = signals[i], noise = 1.5 });
+            }
+
+            test.SetEndData(EarSide.Right, new EndTestData { acceptedSweeps = 240, reproducability = 88, totalOAEResponse = 9.5 });
+            TeSession.GetISession(client.GetInstance<ISession>(), session, configuration).Save(true);
+
+            Assert.Equal(new short[] { 12 }, MeasurementDataTypes());
+            var read = new TeSession(Assert.Single(NoahClient(false).Sessions));
+            TETest readTest = Assert.Single(read.Tests);
+            Assert.Equal("Screening", read.ProtocolSettings.Name);
+            Assert.Equal(Enumerable.Range(0, 5).Select(i => test.GetBand(EarSide.Right, i).SNR), Enumerable.Range(0, 5).Select(i => readTest.GetBand(EarSide.Right, i).SNR));
+            Assert.Equal(240, readTest.GetEar(EarSide.Right).AcceptedSweeps);
+            Assert.Equal(ScreenerStatus.Pass, readTest.GetScreenerResult(EarSide.Right));
+            Assert.False(readTest.HasData(EarSide.Left));
+        }
+
+        [Fact]
+        public void AnAbrisSessionComesBackWithItsCurveAndResult()
+        {
+            IPatient client = NoahClient();
+            TestManager manager = TestManager.Instance();
+            manager.ClearCurrentSession();
+            var session = manager.CurrentSession;
+            session.SetProtocolSettings(new AbrisProtocol { Name = "Screening" }, EarSide.Right);
+            session.SetElectrodes(EarSide.Right, true, 3, 4, 5, -1);
+            session.AddPoint(0, 12.5, false, EarSide.Right);
+            session.AddPoint(1, 99.9, false, EarSide.Right);
+            session.SetResult(new ABRISTestResult { Hi_or_both = TestResult.PASS, Lo = TestResult.NOT_USED }, EarSide.Right);
+            manager.SaveCurrentSession(client.GetInstance<ISession>()).Save(true);
+            manager.ClearCurrentSession();
+
+            Assert.Equal(new short[] { 8 }, MeasurementDataTypes());
+            var read = TestManager.LoadSession(Assert.Single(NoahClient(false).Sessions));
+            Assert.Equal(TestResult.PASS, read.RightResult.Hi_or_both);
+            Assert.Equal(new[] { 12.5, 99.9 }, read.DataRightHi.Select(point => point.Y));
+            Assert.Equal(new[] { 3, 4, 5, -1 }, read.GetElectrodes(EarSide.Right, true));
+            Assert.False(read.HasData(EarSide.Left));
+        }
+
+        [Fact(Skip = DpSessionHasNoTests)]
+        public void ADpGramSessionComesBackWithItsPoints()
+        {
+            IPatient client = NoahClient();
+            Tests.DPOAE.DpModule.Load("DPOAE 1.5-6 kHz", new Tests.DPOAE.FakeDpInstrument(f2 => f2 == 4000 ? -5 : 6));
+            Assert.True(Tests.DPOAE.DpModule.Logic.Start());
+            RecordedData measured = Tests.DPOAE.DpModule.Result("DP-Gram");
+            var sessions = Tests.DPOAE.DpModule.Sessions;
+            sessions.SaveSession(sessions.GetISession(new DateTime(2024, 5, 6, 10, 30, 0), client), false, null);
+
+            Assert.Equal(new short[] { 14 }, MeasurementDataTypes());
+            sessions.LoadSessions(NoahClient(false).Sessions);
+            Session read = sessions.SessionList.Single(session => !session.IsCurrent);
+            RecordedData readResult = read.Test.Single(record => record.TestName == "DP-Gram").GetData(EarSide.Right);
+            Assert.Equal(measured.Measured.TestLines.Select(line => (line.F2, line.DpLevel, line.Noise)), readResult.Measured.TestLines.Select(line => (line.F2, line.DpLevel, line.Noise)));
+            Assert.Equal(measured.Measured.TestStatus, readResult.Measured.TestStatus);
+        }
+
+        /// <summary>
+        /// The client selected in Noah as the suite's Noah database gives it; new starts Noah with
+        /// one client, else the database is opened again on what Noah holds.
+        /// </summary>
+        private static IPatient NoahClient(bool newNoah = true)
+        {
+            if (newNoah)
+            {
+                NoahHost.Reset();
+                NoahHost.Install("4.30");
+                NoahHost.AddClient("Ann", "Lee", new DateTime(1970, 3, 4));
+            }
+
+            IDatabase database = NoahDatebaseFactory.Create(null, TitanSuiteModuleId, new EvrovexConfiguration());
+            Assert.True(database.IsConnected);
+            return database.SelectedPatient;
+        }
+
+        /// <summary>
+        /// The data type codes of the measurement actions Noah holds (journal entries left out).
+        /// </summary>
+        private static short[] MeasurementDataTypes()
+        {
+            return NoahHost.Actions.Where(action => action.DataType.Code != 256).Select(action => action.DataType.Code).ToArray();
+        }
+    }
+}
