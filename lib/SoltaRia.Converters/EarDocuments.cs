@@ -1,16 +1,18 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
 using SoltaRia.DependenciesCloned.CommonDb;
 using SoltaRia.DependenciesCloned.XmlTools;
+using SuiteEarSide = ZALNERO.Common.GeneralSuiteAndModuleInterface.EarSide;
 
 namespace SoltaRia.Converters
 {
     /// <summary>
     /// Splits a session document by ear. Each module marks the ear of its measured and calculated
     /// results (in the RecordedData of a test, at whatever depth the module's test document puts it)
-    /// in an EarSide (or Earside) element inside them, in any case; results without one belong to
-    /// both ears.
+    /// in an EarSide (or Earside) element inside them, by any of the names of the suite's ear sides;
+    /// results without one belong to both ears.
     /// </summary>
     internal static class EarDocuments
     {
@@ -59,11 +61,16 @@ namespace SoltaRia.Converters
         internal static EarSideId EarOf(XmlElement result)
         {
             XmlNode side = result.SelectSingleNode("descendant-or-self::*[local-name()='EarSide' or local-name()='Earside'][1]");
-            switch (side?.InnerText.Trim().ToLowerInvariant())
+            if (!Enum.TryParse(side?.InnerText.Trim(), true, out SuiteEarSide ear))
             {
-                case "left":
+                return EarSideId.Na;
+            }
+
+            switch (ear)
+            {
+                case SuiteEarSide.Left:
                     return EarSideId.Left;
-                case "right":
+                case SuiteEarSide.Right:
                     return EarSideId.Right;
                 default:
                     return EarSideId.Na;

@@ -22,12 +22,12 @@ namespace SoltaRia.Data.Converters.Imp
         }
 
         /// <summary>
-        /// Null when the document holds no measured result for the ear.
+        /// Null when the document holds no measurement for the ear.
         /// </summary>
         public ActionDTO Save(XmlDocument ralviNor, EarSideId earSideId, DateTime groupId)
         {
             XmlDocument earDocument = EarDocuments.ForEar(ralviNor, earSideId);
-            if (earDocument == null)
+            if (earDocument == null || !ImpedanceResults.HoldMeasurement(earDocument))
             {
                 return null;
             }

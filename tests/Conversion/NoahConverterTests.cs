@@ -54,14 +54,32 @@ namespace Tests.Conversion
             Assert.Equal(MeasuredResults(document), MeasuredResults(Encoding.UTF8.GetString(session.Data)));
         }
 
-        [Fact]
-        public void AResultsEarIsReadWhateverItsCase()
+        [Theory]
+        [InlineData("right")]
+        [InlineData("EarRight")]
+        [InlineData("RIGHT")]
+        public void AResultsEarIsReadByAnyNameOfTheSuitesEarSide(string right)
         {
-            string document = SessionDocuments.Teoae().Replace("<EarSide>Right</EarSide>", "<EarSide>right</EarSide>");
+            string document = SessionDocuments.Teoae().Replace("<EarSide>Right</EarSide>", "<EarSide>" + right + "</EarSide>");
 
             List<ActionDTO> actions = Converter(430).Export(Session(ModuleId.TEOAE, document)).ToList();
 
             Assert.Equal(new short[] { 12 }, actions.Select(action => action.DataType.Code).ToArray());
+        }
+
+        [Fact]
+        public void AnImpedanceEarWhoseResultsMeasuredNothingGetsNoAction()
+        {
+            // The left ear's reflex line without points and the placeholder of a tympanometry test
+            // without lines, as the impedance module keeps them.
+            string empty = "<Measured><XYDataOrigin>ReflexTestData</XYDataOrigin><EarSide>left</EarSide><Level>80</Level><Stimulus>_1_kHz</Stimulus>" +
+                "<Output>Ipsi</Output><ReflexDetected>false</ReflexDetected></Measured><Measured><XYDataOrigin>NONE</XYDataOrigin><EarSide>EarLeft</EarSide></Measured>";
+            string document = SessionDocuments.Impedance().Replace("<EarSide>Left</EarSide>", "<EarSide>Right</EarSide>");
+            document = document.Insert(document.IndexOf("</Data>", StringComparison.Ordinal), "<RecordedData><Settings />" + empty + "</RecordedData>");
+
+            List<ActionDTO> actions = Converter(430).Export(Session(ModuleId.IMP, document)).ToList();
+
+            Assert.Equal(new short[] { 16 }, actions.Where(action => action.DataType.Code != 256).Select(action => action.DataType.Code).ToArray());
         }
 
         [Fact]

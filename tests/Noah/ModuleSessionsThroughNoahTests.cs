@@ -1,10 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
-using MimeRen;
-using NoahStandIn;
 using SELDAVEX.Common.DatabaseInterface;
-using SELDAVEX.Database.NoahDatabaseNext;
 using Xunit;
 using ZALNERO.ABRIS.ABRISCommon;
 using ZALNERO.ABRIS.ABRISLogic;
@@ -41,8 +38,6 @@ namespace Tests.Noah
         /// </summary>
         private const string DpSessionHasNoTests = "Waits for the DPOAE module to store its records as tests of the session (README, Noah)";
 
-        private const int TitanSuiteModuleId = 0x00160018;
-
         private readonly string folder = Path.Combine(Path.GetTempPath(), "NoahModuleTests-" + Guid.NewGuid().ToString("N"));
 
         public void Dispose()
@@ -56,7 +51,7 @@ namespace Tests.Noah
         [Fact(Skip = TeResultsHaveNoEar)]
         public void ATeSessionComesBackWithItsBandsAndResult()
         {
-            IPatient client = NoahClient();
+            IPatient client = SuiteNoah.Client();
             var configuration = new Tests.TEOAE.TestConfiguration(folder);
             var protocol = new TeProtocol(false) { Name = "Screening" };
             var settings = new TestSettings(false) { Name = "TE", PassReferEnable = true, MinNumberBandsToPass = 3 };
@@ -73,8 +68,8 @@ namespace Tests.Noah
             test.SetEndData(EarSide.Right, new EndTestData { acceptedSweeps = 240, reproducability = 88, totalOAEResponse = 9.5 });
             TeSession.GetISession(client.GetInstance<ISession>(), session, configuration).Save(true);
 
-            Assert.Equal(new short[] { 12 }, MeasurementDataTypes());
-            var read = new TeSession(Assert.Single(NoahClient(false).Sessions));
+            Assert.Equal(new short[] { 12 }, SuiteNoah.MeasurementDataTypes());
+            var read = new TeSession(Assert.Single(SuiteNoah.Client(false).Sessions));
             TETest readTest = Assert.Single(read.Tests);
             Assert.Equal("Screening", read.ProtocolSettings.Name);
             Assert.Equal(Enumerable.Range(0, 5).Select(i => test.GetBand(EarSide.Right, i).SNR), Enumerable.Range(0, 5).Select(i => readTest.GetBand(EarSide.Right, i).SNR));
@@ -86,7 +81,7 @@ namespace Tests.Noah
         [Fact]
         public void AnAbrisSessionComesBackWithItsCurveAndResult()
         {
-            IPatient client = NoahClient();
+            IPatient client = SuiteNoah.Client();
             TestManager manager = TestManager.Instance();
             manager.ClearCurrentSession();
             var session = manager.CurrentSession;
@@ -98,8 +93,8 @@ namespace Tests.Noah
             manager.SaveCurrentSession(client.GetInstance<ISession>()).Save(true);
             manager.ClearCurrentSession();
 
-            Assert.Equal(new short[] { 8 }, MeasurementDataTypes());
-            var read = TestManager.LoadSession(Assert.Single(NoahClient(false).Sessions));
+            Assert.Equal(new short[] { 8 }, SuiteNoah.MeasurementDataTypes());
+            var read = TestManager.LoadSession(Assert.Single(SuiteNoah.Client(false).Sessions));
             Assert.Equal(TestResult.PASS, read.RightResult.Hi_or_both);
             Assert.Equal(new[] { 12.5, 99.9 }, read.DataRightHi.Select(point => point.Y));
             Assert.Equal(new[] { 3, 4, 5, -1 }, read.GetElectrodes(EarSide.Right, true));
@@ -109,45 +104,19 @@ namespace Tests.Noah
         [Fact(Skip = DpSessionHasNoTests)]
         public void ADpGramSessionComesBackWithItsPoints()
         {
-            IPatient client = NoahClient();
+            IPatient client = SuiteNoah.Client();
             Tests.DPOAE.DpModule.Load("DPOAE 1.5-6 kHz", new Tests.DPOAE.FakeDpInstrument(f2 => f2 == 4000 ? -5 : 6));
             Assert.True(Tests.DPOAE.DpModule.Logic.Start());
             RecordedData measured = Tests.DPOAE.DpModule.Result("DP-Gram");
             var sessions = Tests.DPOAE.DpModule.Sessions;
             sessions.SaveSession(sessions.GetISession(new DateTime(2024, 5, 6, 10, 30, 0), client), false, null);
 
-            Assert.Equal(new short[] { 14 }, MeasurementDataTypes());
-            sessions.LoadSessions(NoahClient(false).Sessions);
+            Assert.Equal(new short[] { 14 }, SuiteNoah.MeasurementDataTypes());
+            sessions.LoadSessions(SuiteNoah.Client(false).Sessions);
             Session read = sessions.SessionList.Single(session => !session.IsCurrent);
             RecordedData readResult = read.Test.Single(record => record.TestName == "DP-Gram").GetData(EarSide.Right);
             Assert.Equal(measured.Measured.TestLines.Select(line => (line.F2, line.DpLevel, line.Noise)), readResult.Measured.TestLines.Select(line => (line.F2, line.DpLevel, line.Noise)));
             Assert.Equal(measured.Measured.TestStatus, readResult.Measured.TestStatus);
-        }
-
-        /// <summary>
-        /// The client selected in Noah as the suite's Noah database gives it; new starts Noah with
-        /// one client, else the database is opened again on what Noah holds.
-        /// </summary>
-        private static IPatient NoahClient(bool newNoah = true)
-        {
-            if (newNoah)
-            {
-                NoahHost.Reset();
-                NoahHost.Install("4.30");
-                NoahHost.AddClient("Ann", "Lee", new DateTime(1970, 3, 4));
-            }
-
-            IDatabase database = NoahDatebaseFactory.Create(null, TitanSuiteModuleId, new EvrovexConfiguration());
-            Assert.True(database.IsConnected);
-            return database.SelectedPatient;
-        }
-
-        /// <summary>
-        /// The data type codes of the measurement actions Noah holds (journal entries left out).
-        /// </summary>
-        private static short[] MeasurementDataTypes()
-        {
-            return NoahHost.Actions.Where(action => action.DataType.Code != 256).Select(action => action.DataType.Code).ToArray();
         }
     }
 }
