@@ -1,0 +1,10 @@
+namespace ZALNERO.Titan.Suite.Impedance.Enums
+{
+    /// <summary>
+    /// The frequency steps of a swept probe-tone test.
+    /// </summary>
+    public enum SweptProbeToneFreqInterval
+    {
+        Norm = 0,
+    }
+}

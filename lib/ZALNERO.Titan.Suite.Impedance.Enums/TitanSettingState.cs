@@ -1,0 +1,12 @@
+namespace ZALNERO.Titan.Suite.Impedance.Enums
+{
+    /// <summary>
+    /// How a protocol's tests are run: automatically, manually or either (All).
+    /// </summary>
+    public enum TitanSettingState
+    {
+        All = 0,
+        Automatic = 1,
+        Manual = 2,
+    }
+}
