@@ -1609,7 +1609,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
 			//executed only if atleast one Protocol file is there
 			string printDefinitionNode = "";
 			// appDir is concatenated without a separator, so SuiteDataPath must end with one.
-			string appDir = ZALNERO.Titan.Suite.Impedance.ImpCommon.ImpDefaultValues.SuiteDataPath;
+			string appDir = ImpCommon.ImpDefaultValues.SuiteDataPath;
 			if (File.Exists(protocolPath))
 			{
 				// Base path for media that goes along with certain tests

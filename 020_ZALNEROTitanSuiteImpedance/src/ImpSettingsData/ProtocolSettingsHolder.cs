@@ -4,7 +4,7 @@ using ZALNERO.Common.GeneralSuiteAndModuleInterface;
 
 using ZALNERO.SuiteCommon.SuiteData;
 
-using ZALNERO.Titan.Suite.Impedance.ImpCommon;
+using ImpCommon;
 using ZALNERO.Titan.Suite.Impedance.Settings;
 using ZALNERO.Titan.Suite.Impedance.Enums;
 using ZALNERO.Titan.Suite.Impedance.Settings.Tests;
@@ -244,7 +244,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
             }
             catch(Exception ex)
             {
-                MessageHandler.Instance().Report(global::ImpCommon.Properties.Resources.ImpUserSettingsWriteError + Environment.NewLine + Environment.NewLine + ex.Message, MessagePriority.Low);
+                MessageHandler.Instance().Report(global::ImpCommon.Properties.Resources.ImpUserSettingsWriteError + Environment.NewLine + Environment.NewLine + ex.Message, MessagePriority.Low, null);
             }
         }
 
@@ -509,7 +509,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
             }
             catch(Exception ex)
             {
-                MessageHandler.Instance().Report(global::ImpCommon.Properties.Resources.ImpUserSettingsWriteError + Environment.NewLine + Environment.NewLine + ex.Message, MessagePriority.Low);
+                MessageHandler.Instance().Report(global::ImpCommon.Properties.Resources.ImpUserSettingsWriteError + Environment.NewLine + Environment.NewLine + ex.Message, MessagePriority.Low, null);
             }
         }
 

@@ -8,7 +8,7 @@ using ZALNERO.Common.UI;
 using ToolTip = System.Windows.Forms.ToolTip;
 using ZALNERO.Common.XmlTools;
 using ZALNERO.SuiteCommon.SuiteResources;
-using ZALNERO.Titan.Suite.Impedance.ImpCommon;
+using ImpCommon;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ImpCommon;
 using ImpCommon.NormData;

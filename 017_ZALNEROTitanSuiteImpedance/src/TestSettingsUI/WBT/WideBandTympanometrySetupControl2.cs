@@ -16,7 +16,7 @@ using ZALNERO.Common.UI.Misc;
 using ZALNERO.Suite.Common.UI.Control;
 using ZALNERO.SuiteCommon.SuiteResources;
 using ZALNERO.Titan.Suite.Impedance.Controls;
-using ZALNERO.Titan.Suite.Impedance.ImpCommon;
+using ImpCommon;
 using ZALNERO.Titan.Suite.Impedance.ImpUIControlSettings.AbsorbanceUI;
 using ZALNERO.Titan.Suite.Impedance.ImpUIControlSettings.SettingsDlg;
 using ZALNERO.Titan.Suite.Impedance.ImpUIControlSettings.TympanometryUI;

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 
-namespace ZALNERO.Titan.Suite.Impedance.ImpCommon
+namespace ImpCommon
 {
     /// <summary>
     /// Where the impedance module keeps its files, and the suite version its exports carry. The suite
