@@ -245,7 +245,7 @@ namespace ZALNERO.Titan.Suite.Impedance
         {
             XmlHelper.AddElement(parent, "XYDataOrigin", "ReflexTestData");
 
-            XmlHelper.WriteValue(parent, "EarSide", EarSide.ToString());
+            XmlHelper.WriteValue(parent, "EarSide", earSide.ToString());
             XmlHelper.WriteValue(parent, "Row", this.Row.ToString());
             XmlHelper.WriteValue(parent, "Col", this.Column.ToString());
             XmlHelper.WriteValue(parent, "Level", Level.ToString());

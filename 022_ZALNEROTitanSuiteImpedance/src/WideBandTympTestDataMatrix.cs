@@ -4,7 +4,7 @@ namespace ZALNERO.Titan.Suite.Impedance
     using System.Collections.Generic;
     using System.Linq;
     using System.Xml;
-    using Common.GeneralSuiteAndModuleInterface;
+    using ZALNERO.Common.GeneralSuiteAndModuleInterface;
     using ZALNERO.Common.XmlTools;
     using ZALNERO.Titan.Suite.Impedance.Enums;
     using ZALNERO.Titan.Suite.Impedance.WBT;
