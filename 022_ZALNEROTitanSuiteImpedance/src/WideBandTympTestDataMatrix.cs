@@ -471,7 +471,7 @@ namespace ZALNERO.Titan.Suite.Impedance
         /// <summary>
         /// Gets or sets the ear side
         /// </summary>
-        public Common.GeneralSuiteAndModuleInterface.EarSide EarSide { get; set; }
+        public ZALNERO.Common.GeneralSuiteAndModuleInterface.EarSide EarSide { get; set; }
 
         /// <summary>
         /// gets or sets a value if the test has been forced started with an invalid test seal
@@ -1477,7 +1477,7 @@ namespace ZALNERO.Titan.Suite.Impedance
                     Origin = XmlHelper.ReadAttribute<TympCurveType>(node, "Origin", TympCurveType.Compliance),
                     Index = XmlHelper.ReadAttribute<int>(node, "Index", 0),
                     Frequency = XmlHelper.ReadAttribute<int>(node, "Frequency", 0),
-                    EarSide = XmlHelper.ReadAttribute<Common.GeneralSuiteAndModuleInterface.EarSide>(node, "EarSide", (Common.GeneralSuiteAndModuleInterface.EarSide)(-1))
+                    EarSide = XmlHelper.ReadAttribute<ZALNERO.Common.GeneralSuiteAndModuleInterface.EarSide>(node, "EarSide", (ZALNERO.Common.GeneralSuiteAndModuleInterface.EarSide)(-1))
                 };
                 XmlElement point1Elem = XmlHelper.SelectSingleNode(node, "Point1");
                 data.Point1 = new XYPoint(XmlHelper.ReadValue<double>(point1Elem, "X", 0.0), XmlHelper.ReadValue<double>(point1Elem, "Y", 0.0));
@@ -1563,7 +1563,7 @@ namespace ZALNERO.Titan.Suite.Impedance
             ViewSettings3.LoadFromXML(element, "ViewSettings3");
 
             // Load Parent data
-            EarSide = XmlHelper.ReadValue(element, "EarSide", Common.GeneralSuiteAndModuleInterface.EarSide.Left);
+            EarSide = XmlHelper.ReadValue(element, "EarSide", ZALNERO.Common.GeneralSuiteAndModuleInterface.EarSide.Left);
             ForcedStart = XmlHelper.ReadValue(element, "ForcedStart", false);
             IsValidVolume = XmlHelper.ReadValue(element, "IsValidVolume", true);
             Has3DTLicense = XmlHelper.ReadValue(element, "Has3DTLicense", true);
