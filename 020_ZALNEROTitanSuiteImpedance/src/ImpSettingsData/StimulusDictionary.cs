@@ -161,7 +161,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
             IpsiMaximumLevelDictionary[Stimulus.WB] = 105;
             IpsiMaximumLevelDictionary[Stimulus.LP] = MaxIpsiLevel;
             IpsiMaximumLevelDictionary[Stimulus.HP] = MaxIpsiLevel;
-            ContraMaximumLevelDictionary[Stimulus._250_Hz] = MaxIpsiLevel;
+            ContraMaximumLevelDictionary[Stimulus._250_Hz] = 100;
             ContraMaximumLevelDictionary[Stimulus._500_Hz] = 115;
             ContraMaximumLevelDictionary[Stimulus._1_kHz] = MaxContraLevel;
             ContraMaximumLevelDictionary[Stimulus._2_kHz] = MaxContraLevel;

@@ -1,0 +1,128 @@
+using System.Xml;
+using Xunit;
+using ZALNERO.Common.XmlTools;
+using ZALNERO.Titan.Suite.Impedance.Enums;
+using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
+using ZALNERO.Titan.Suite.Impedance.Settings;
+
+namespace Tests.Impedance
+{
+    public class ImpSettingsTests
+    {
+        private static XmlElement Save(ProtocolSettings protocol)
+        {
+            XmlDocument document = XmlHelper.CreateDocument("ImpSettings", "ImpSettings.xsd", "1");
+            XmlElement element = XmlHelper.AddElement(document.DocumentElement, "Protocol");
+            protocol.SaveToXML(element);
+            return element;
+        }
+
+        private static ProtocolSettings SaveAndLoad(ProtocolSettings protocol)
+        {
+            var loaded = new ProtocolSettings();
+            loaded.LoadFromXML(Save(protocol));
+            return loaded;
+        }
+
+        [Theory]
+        [InlineData(TestType.Tymp, TestType.Tympanometry)]
+        [InlineData(TestType.ETF_1000, TestType.Etf1)]
+        [InlineData(TestType.ETF_1250, TestType.Etf2)]
+        [InlineData(TestType.ETF_500, TestType.Etf3)]
+        [InlineData(TestType.Pause, TestType.Pause)]
+        [InlineData(TestType.ReflexDecay, TestType.ReflexDecay)]
+        [InlineData(TestType.ReflexLatency, TestType.ReflexLatency)]
+        [InlineData(TestType.ReflexStapedialThreshold, TestType.Reflex)]
+        [InlineData(TestType.ReflexIpsilateral, TestType.ReflexAutoSearch)]
+        [InlineData(TestType.ESRT, TestType.ESRT)]
+        [InlineData(TestType.SweptProbeTone, TestType.SweptProbeTone)]
+        [InlineData(TestType.WBT_Tymp, TestType.WideBandTympanometry)]
+        [InlineData(TestType.WBT_Absorbance, TestType.WideBandAbsorbance)]
+        [InlineData(TestType.WBT_Reflexes, TestType.WideBandReflex)]
+        public void EachTestAProtocolCanHoldIsReadBackAsSaved(TestType added, TestType expected)
+        {
+            var protocol = new ProtocolSettings { Name = "Protocol", PrintTemplateID = "Template" };
+            TestSettings test = protocol.AddTest(added);
+            test.TestName = "Test " + added;
+
+            ProtocolSettings loaded = SaveAndLoad(protocol);
+
+            Assert.Equal("Protocol", loaded.Name);
+            Assert.Equal(protocol.GUID, loaded.GUID);
+            Assert.Single(loaded.TestsList);
+            Assert.Equal(expected, loaded.TestsList[0].Testtype);
+            Assert.Equal(Save(protocol).OuterXml, Save(loaded).OuterXml);
+        }
+
+        [Fact]
+        public void ChangedTestValuesAreReadBackAsSaved()
+        {
+            var protocol = new ProtocolSettings { Name = "Changed", RunTestInCombinedView = false };
+            var tymp = (TympanometrySettings)protocol.AddTest(TestType.Tympanometry);
+            tymp.ProbeToneFrequency = 1000;
+            tymp.PumpSpeed = PumpSpeed.Fast;
+            tymp.Gradient = Gradient.Ratio;
+            tymp.TympViewTerm = TympViewTerm.Admittance;
+            tymp.NormativeBoxMaxVolume = 1.7;
+            tymp.GraphB = true;
+            var reflex = (StandardReflexSettings)protocol.AddTest(TestType.ReflexAutoSearch);
+            reflex.LevelIncrease = 10;
+            reflex.TestStopCriteria = TestStopCriteria.Robust;
+            reflex.SubReflexSettingsList[0].Output = Output.Contra;
+            reflex.SubReflexSettingsList[0].Stimulus = Stimulus._2_kNB;
+            reflex.SubReflexSettingsList[0].StartLevel = 70;
+            var wideBandReflex = (WideBandReflexSettings)protocol.AddTest(TestType.WideBandReflex);
+            wideBandReflex.IsReflexGrowthMode = true;
+            wideBandReflex.Confirmation = Confirmation.AtNextLevel;
+            wideBandReflex.WbreflexAdvancedSettings.Scale = WBRScale.mPa_150;
+
+            ProtocolSettings loaded = SaveAndLoad(protocol);
+
+            Assert.True(protocol.Equals(loaded));
+            var loadedTymp = (TympanometrySettings)loaded.TestsList[0];
+            Assert.Equal(1000, loadedTymp.ProbeToneFrequency);
+            Assert.Equal(Gradient.Ratio, loadedTymp.Gradient);
+            Assert.Equal(Stimulus._2_kNB, ((StandardReflexSettings)loaded.TestsList[1]).SubReflexSettingsList[0].Stimulus);
+            Assert.Equal(WBRScale.mPa_150, ((WideBandReflexSettings)loaded.TestsList[2]).WbreflexAdvancedSettings.Scale);
+        }
+
+        [Fact]
+        public void ATestChangedAfterSavingNoLongerEqualsTheLoadedOne()
+        {
+            var protocol = new ProtocolSettings { Name = "Protocol" };
+            var etf = protocol.AddTest(TestType.Etf1);
+            ProtocolSettings loaded = SaveAndLoad(protocol);
+
+            ((ETF1Settings)etf).PumpSpeed = PumpSpeed.VerySlow;
+
+            Assert.False(protocol.Equals(loaded));
+        }
+
+        [Fact]
+        public void TheFactoryProtocolsOfTheResourcesLoad()
+        {
+            var document = new XmlDocument();
+            document.LoadXml(global::ImpCommon.Properties.Resources.ImpFactorySettings);
+
+            XmlElement protocolNode = XmlHelper.SelectSingleNode(document.DocumentElement, "Protocol");
+            var protocol = new ProtocolSettings();
+            protocol.LoadFromXML(protocolNode);
+
+            Assert.False(string.IsNullOrEmpty(protocol.Name));
+            Assert.NotEmpty(protocol.TestsList);
+        }
+
+        [Theory]
+        [InlineData(Stimulus._1_kHz, Output.Ipsi, 110)]
+        [InlineData(Stimulus._4_kNB, Output.Ipsi, 85)]
+        [InlineData(Stimulus._250_Hz, Output.Contra, 100)]
+        [InlineData(Stimulus._6_kNB, Output.Contra, 100)]
+        public void ASubReflexWithoutStartAndStopLevelsStopsAtTheStimulusMaximum(Stimulus stimulus, Output output, int expected)
+        {
+            StimulusDictionary.InitSimulationMaximumLevel();
+            var subReflex = new SubReflexSettings(false) { Stimulus = stimulus, Output = output, StopLevel = 60 };
+
+            Assert.Equal(expected, subReflex.StopLevel);
+        }
+    }
+}
