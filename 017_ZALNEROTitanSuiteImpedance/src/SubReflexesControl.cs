@@ -7,7 +7,7 @@ using ZALNERO.Titan.Suite.Impedance.Enums;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.TestSettingsUI;
 
-namespace ZALNERO.Titan.Suite.Impedance
+namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
 {
     /// <summary>
     /// A control for handling subreflexes for impedance test.

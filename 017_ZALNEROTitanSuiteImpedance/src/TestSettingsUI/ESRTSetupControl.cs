@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using ZALNERO.Common.UI;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
-using ZALNERO.Titan.SuiteCommon.Wizard;
 using System.Globalization;
 
 namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI

@@ -20,7 +20,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
       bool valueChanging = false;
       Array frequencies = null;
       bool useFrequencyList = false;
-      Titan_OctaveFrequencyList.OctaveStep step = Titan_OctaveFrequencyList.OctaveStep.OneThird;
+      Titan_OctaveFrequencyList.OctaveStep step = Titan_OctaveFrequencyList.OctaveStep.STEP_3_OCT;
       int startFrequency = 100;
       int stopFrequency = 10000;
       int startIndex = 16;

@@ -9,7 +9,6 @@ using Resources = global::ImpCommon.Properties.Resources;
 
 namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
 {
-   public delegate void NameChangedDelegate(string name);
    
    /// <summary>
    /// Editor for a pause step's name, text and picture. Edits reach PauseSettingsObj only through

@@ -28,11 +28,11 @@ using GroupBox = ZALNERO.Common.UI.GroupBox;
 using Label = ZALNERO.Common.UI.Label;
 using ListView = ZALNERO.Common.UI.ListView;
 using TableLayoutPanel = ZALNERO.Common.UI.TableLayoutPanel;
-using Properties = ZALNERO.SuiteCommon.SuiteResources.Properties;
 
 // ReSharper disable once CheckNamespace
 namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
 {
+    using Properties = ZALNERO.SuiteCommon.SuiteResources.Properties;
 	/// <summary>
 	/// Dialog for creating, editing, importing and exporting test protocols.
 	/// </summary>
@@ -739,7 +739,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                         tests.Add(te);
                         continue;
                     }
-                    te.testType = ts.Testtype;
+                    te.testType = (DWTestType)ts.Testtype;
                     tests.Add(te);
 
                     switch (ts.Testtype)
