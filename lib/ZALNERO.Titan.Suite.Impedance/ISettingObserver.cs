@@ -1,4 +1,4 @@
-namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
+namespace ZALNERO.Titan.Suite.Impedance
 {
     /// <summary>
     /// A listener told when the impedance settings change and when a protocol is loaded.
