@@ -573,7 +573,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                     // save all visible and combined tests to panelExports for displayWizardButton_Click
                     PanelExport PE = new PanelExport();
                     PE.panel = currentProtocol.CombinedView.Panel;
-                    PE.Type = DisplayType.Combined;
+                    PE.Type = DisplayType.CombinedDisplay;
                     PE.dockingInfo = currentProtocol.CombinedView.DockingInfo;
                     panelExports.Add(PE);                    
                 }
@@ -587,7 +587,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                     {
                         PanelExport PE = new PanelExport();
                         PE.panel = t.testView.Panel;
-                        PE.Type = DisplayType.NonCombined;
+                        PE.Type = DisplayType.SingleDisplay;
                         PE.dockingInfo = t.testView.DockingInfo;
                         PE.associatedDisplays = t.testView.AssociatedTests;
                         panelExports.Add(PE);                        
@@ -915,7 +915,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
             // The palette controls are disposed whether or not the wizard was accepted.
             foreach (UserControlClass uc in testList)
             {
-                uc.UserControl.Dispose();
+                ((System.IDisposable)uc.UserControl).Dispose();
             }
             testList.Clear();
             IsDirty = true;
@@ -1032,7 +1032,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                 return true;
             
             // Collect the display-wizard results
-            foreach (PanelExport PE in panelExports.Where(panel => panel.Type == DisplayType.Combined))
+            foreach (PanelExport PE in panelExports.Where(panel => panel.Type == DisplayType.CombinedDisplay))
                 displayIsDirty = true;
 
             if (panelExports == null || panelExports.Count == 0)
@@ -1075,7 +1075,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                 List<int> associatedDisplays = new List<int>();
                 foreach (PanelExport PE in panelExports)
                 {
-                    if (PE.Type == DisplayType.Combined)
+                    if (PE.Type == DisplayType.CombinedDisplay)
                     {
                         if (currentProtocol.CombinedView == null)
                             currentProtocol.CombinedView = new TestView();
