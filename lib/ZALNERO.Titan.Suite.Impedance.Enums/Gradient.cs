@@ -9,13 +9,21 @@ namespace ZALNERO.Titan.Suite.Impedance.Enums
     public enum Gradient
     {
         NotCalculated = Undefined,
+        None = Undefined,
+        OFF = Undefined,
         Undefined = 0,
         PressureGradient = Pressure,
         Car80 = Pressure,
-        Pressure = 1,
         Coarse = Pressure,
-        Compliance = 2,
+        DaPa = Pressure,
+        Pressure = 1,
+        ON = Pressure,
         Volume = Compliance,
+        CentiLiter = Compliance,
+        Compliance = 2,
+        ON_GreaterMonitor = Compliance,
         Ratio = 3,
+        Percentage = Ratio,
+        ON_Print = Ratio,
     }
 }

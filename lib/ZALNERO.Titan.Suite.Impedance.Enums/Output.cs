@@ -9,14 +9,21 @@ namespace ZALNERO.Titan.Suite.Impedance.Enums
     public enum Output
     {
         IPSILATERAL = Ipsi,
-        Ipsi = 0,
         Ipsilateral = Ipsi,
         IPSI = Ipsi,
-        Contra = 1,
+        Ipsi = 0,
+        SideA = Ipsi,
+        NORMAL = Ipsi,
+        RELB = Ipsi,
         CONTRALATERAL = Contra,
+        Contra = 1,
         Contralateral = Contra,
-        Undefined = -1,
+        SideB = Contra,
+        Output_1 = Contra,
+        Tone = Contra,
         NOT_DEFINED = Undefined,
+        Undefined = -1,
         Out_Eyetalk = Undefined,
+        UnknownOutput = Undefined,
     }
 }

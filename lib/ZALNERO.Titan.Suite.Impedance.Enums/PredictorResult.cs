@@ -5,9 +5,13 @@ namespace ZALNERO.Titan.Suite.Impedance.Enums
     /// </summary>
     public enum PredictorResult
     {
+        NotDefined = Undefined,
         Undefined = 0,
+        Normal = LowRisk,
         LowRisk = 1,
+        Intermediate = MediumRisk,
         MediumRisk = 2,
         HighRisk = 3,
+        BelowAverage = HighRisk,
     }
 }

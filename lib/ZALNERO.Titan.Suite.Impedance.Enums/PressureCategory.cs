@@ -6,7 +6,9 @@ namespace ZALNERO.Titan.Suite.Impedance.Enums
     /// </summary>
     public enum PressureCategory
     {
+        AmbientPressure = Ambient,
         Ambient = 0,
         TPP = 1,
+        PeakPressure = TPP,
     }
 }

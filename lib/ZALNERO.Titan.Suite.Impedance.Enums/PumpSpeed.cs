@@ -8,13 +8,20 @@ namespace ZALNERO.Titan.Suite.Impedance.Enums
     /// </summary>
     public enum PumpSpeed
     {
+        AllowEternity = NotDefined,
         NotDefined = 0,
+        VeryFast = Automatic,
         Automatic = 1,
+        FastestSpeed = Fast,
         Fast = 2,
-        Medium = 3,
         Fast_600 = Medium,
-        Slow = 4,
+        Medium = 3,
+        Normal = Medium,
+        FastSpeed = Medium,
         Standard_400 = Slow,
+        Slow = 4,
+        SlowSpeed = Slow,
         VerySlow = 5,
+        SlowestSpeed = VerySlow,
     }
 }

@@ -7,8 +7,10 @@ namespace ZALNERO.Titan.Suite.Impedance.Enums
     /// </summary>
     public enum ReflexStimulusType
     {
-        ClickBandPass = Continuous,
         Continuous = 0,
+        ClickBandPass = Continuous,
         Pulsed = 1,
+        pulsed = Pulsed,
+        Ramped = Pulsed,
     }
 }

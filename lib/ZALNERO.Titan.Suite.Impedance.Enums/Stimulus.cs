@@ -7,6 +7,8 @@ namespace ZALNERO.Titan.Suite.Impedance.Enums
     /// kHz tone the reflex lines start with); those names share the stimulus's number. The members are
     /// declared in ascending order of their numbers (as unsigned), each number's main name placed where
     /// Enum.ToString looks first, so ToString gives the main name whatever name a value was set under.
+    /// The numbers from 100 are the stimulus kinds the test logic's hardware conversions name (chirp,
+    /// band noises, pure tone); no saved test or stimulus list holds them.
     /// </summary>
     public enum Stimulus
     {
@@ -25,20 +27,42 @@ namespace ZALNERO.Titan.Suite.Impedance.Enums
         _2_kNB = 11,
         _3_kNB = 12,
         _4_kNB = 13,
-        _6_NB = _6_kNB,
         _6_kNB = 14,
+        _6_NB = _6_kNB,
         _8_NB = _8_kNB,
         _8_kNB = 15,
-        Wideband = WB,
         WB = 16,
+        Wideband = WB,
         LP = 17,
         HP = 18,
         WAV = 19,
+        ContraSwitched = WAV,
         _750_Hz = 20,
         _1500_Hz = 21,
         _125_Hz = 22,
-        None = Undefined,
+        Chirp = 100,
+        NarrowM250 = 101,
+        NarrowM500 = 102,
+        NarrowM1000 = 103,
+        NarrowM2000 = 104,
+        NarrowM4000 = 105,
+        LongCurveAt70 = 106,
+        M250 = 110,
+        M500 = 111,
+        M1000 = 112,
+        M2000 = 113,
+        M4000 = 114,
+        L250 = 115,
+        L500 = 116,
+        L1000 = 117,
+        L2000 = 118,
+        L4000 = 119,
+        M2000At85 = 120,
+        EREIN = 121,
+        PureTone = 122,
         Undefined = -1,
+        None = Undefined,
         UnknownStimulus = Undefined,
+        SM = Undefined,
     }
 }

@@ -9,8 +9,12 @@ namespace ZALNERO.Titan.Suite.Impedance.Enums
     public enum StopCriteria
     {
         FixedNumberOfReflexes = MaxNumberOfStimuli,
-        MaxNumberOfStimuli = 0,
         LevelAndDuration = MaxNumberOfStimuli,
+        TestStopCriteriaManual = MaxNumberOfStimuli,
+        MaxNumberOfStimuli = 0,
+        Reflex = AutoStop,
         AutoStop = 1,
+        ReflexCriteriaAndPass = AutoStop,
+        ReflexFound = AutoStop,
     }
 }

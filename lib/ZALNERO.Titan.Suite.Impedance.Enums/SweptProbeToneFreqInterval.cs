@@ -5,6 +5,8 @@ namespace ZALNERO.Titan.Suite.Impedance.Enums
     /// </summary>
     public enum SweptProbeToneFreqInterval
     {
+        Linear = Norm,
         Norm = 0,
+        Steps = 1,
     }
 }

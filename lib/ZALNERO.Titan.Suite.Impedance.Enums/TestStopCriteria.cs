@@ -9,13 +9,21 @@ namespace ZALNERO.Titan.Suite.Impedance.Enums
     public enum TestStopCriteria
     {
         None = 0,
-        VerySensitive = 1,
         EndAtMasking = VerySensitive,
+        XdB = VerySensitive,
+        VerySensitive = 1,
         TestEndedAtABR = Sensitive,
         Sensitive = 2,
+        Low = Sensitive,
         Default = Normal,
         Normal = 3,
         FixedLevel = Normal,
+        BOX = Normal,
+        THREE_REFLEX_MAX = Normal,
+        RunAvgAndSigLevel = Normal,
+        Manual = Normal,
+        MarkerAndStabLight = Normal,
         Robust = 4,
+        VeryLow = Robust,
     }
 }

@@ -7,6 +7,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Enums
     {
         All = 0,
         Automatic = 1,
+        AdvancedSettings = Automatic,
         Manual = 2,
     }
 }

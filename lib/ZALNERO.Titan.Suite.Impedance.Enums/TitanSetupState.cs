@@ -8,5 +8,9 @@ namespace ZALNERO.Titan.Suite.Impedance.Enums
         New = 0,
         ReadOnly = 1,
         HW_SETUP_UNIQUE = 2,
+        Edit = 3,
+        PROTOCOL = Edit,
+        SESSION = Edit,
+        TEST = Edit,
     }
 }

@@ -5,7 +5,13 @@ namespace ZALNERO.Titan.Suite.Impedance.Enums
     /// </summary>
     public enum TympCurveType
     {
+        None = NONE,
         NONE = 0,
+        Y = Compliance,
         Compliance = 1,
+        G = 2,
+        B = 3,
+        P = 4,
+        Phase = P,
     }
 }

@@ -7,7 +7,12 @@ namespace ZALNERO.Titan.Suite.Impedance.Enums
     /// </summary>
     public enum TympViewTerm
     {
+        AdmittanceStatic = Compliance,
+        HPA = Compliance,
+        Middle = Compliance,
         Compliance = 0,
+        Ml = Compliance,
+        SPL = Compliance,
         Admittance = 1,
         Real = Admittance,
     }

@@ -7,7 +7,10 @@ namespace ZALNERO.Titan.Suite.Impedance.Enums
     {
         Phase = WbtTympanograms,
         WbtTympanograms = 0,
+        Tymp = WbtTympanograms,
         Wbt3DGraph = 1,
+        Tymp3D = Wbt3DGraph,
         WbtAbsorbance = 2,
+        Absorbance = WbtAbsorbance,
     }
 }
