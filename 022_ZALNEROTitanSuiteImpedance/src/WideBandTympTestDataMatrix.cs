@@ -709,18 +709,18 @@ namespace ZALNERO.Titan.Suite.Impedance
         /// <summary>
         /// Gets the calibration click fro the long or small probe respectively
         /// </summary>
-        /// <param name="longTube"> flag to check if the tube is long.</param>
+        /// <param name="longClick"> flag to check if the tube is long.</param>
         /// <param name="largeDiameter">flag to set the tube as short.</param>
         /// <returns> returns calibration click list.</returns>
-        public List<int> CalibrationClick(bool longTube,bool largeDiameter)
+        public List<int> CalibrationClick(bool longClick,bool largeDiameter)
         { 
             // The two flags select one of four separate lists. The list itself is returned, so
             // changes made by a caller affect the stored calibration click.
-            if(longTube&&largeDiameter)
+            if(longClick&&largeDiameter)
             {
                 return calibrationClickLongLarge;
             }
-           else if (longTube)
+           else if (longClick)
             {
                 return calibrationClickLongSmall;
             }

@@ -20,7 +20,7 @@ using ZALNERO.Common.UI.IOWidgets;
 using ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces;
 using ZALNERO.SuiteCommon.SuiteLogic;
 using ZALNERO.Titan.Suite.Impedance.Enums;
-using ZALNERO.Titan.Suite.Impedance.ImpCommon;
+using ImpCommon;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;

@@ -31,7 +31,7 @@ using ZALNERO.Common.GeneralHardware.XmlUtils;
 using ZALNERO.Common.GeneralHardware.XmlUtils.HandlerUi;
 using ZALNERO.SuiteCommon.SuiteLogic.SuiteDialogs;
 using ZALNERO.Titan.Suite.Impedance.Calculations;
-using ZALNERO.Titan.Suite.Impedance.ImpCommon;
+using ImpCommon;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsUI;
 using SELDAVEX.Common.DatabaseInterface.QueryObjectsLevel2;

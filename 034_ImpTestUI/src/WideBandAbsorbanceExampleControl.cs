@@ -10,7 +10,7 @@ using ZALNERO.Common.UI;
 using ImpCommon;
 using ImpCommon.Properties;
 using ZALNERO.Common.GeneralSuiteAndModuleInterface;
-using ZALNERO.Titan.Suite.Impedance.ImpCommon;
+using ImpCommon;
 using ZALNERO.Titan.Suite.Impedance.Enums;
 
 namespace ImpTestUI

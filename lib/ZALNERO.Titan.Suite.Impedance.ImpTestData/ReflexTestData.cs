@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Xml;
 using ZALNERO.Common.GeneralSuiteAndModuleInterface;
 using ZALNERO.Common.XmlTools;
@@ -18,8 +19,8 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestData
         public ReflexTestData(TestType type)
             : base(type)
         {
-            ReflexMatrixDataLeft = new ReflexMatrixData(EarSide.Left);
-            ReflexMatrixDataRight = new ReflexMatrixData(EarSide.Right);
+            ReflexMatrixDataLeft = CreateMatrix(EarSide.Left);
+            ReflexMatrixDataRight = CreateMatrix(EarSide.Right);
         }
 
         public ReflexMatrixData ReflexMatrixDataLeft { get; }
@@ -56,8 +57,8 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestData
         public override void ClearAll()
         {
             base.ClearAll();
-            ReflexMatrixDataLeft.TestDataLines.Clear();
-            ReflexMatrixDataRight.TestDataLines.Clear();
+            ReflexMatrixDataLeft.Clear();
+            ReflexMatrixDataRight.Clear();
         }
 
         /// <summary>
@@ -84,13 +85,13 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestData
             settings.TestName = XmlHelper.ReadValue(element, "TestName", settings.TestName);
             SetReflexTestSettings(settings);
 
-            ReflexMatrixDataLeft.TestDataLines.Clear();
-            ReflexMatrixDataRight.TestDataLines.Clear();
+            ReflexMatrixDataLeft.Clear();
+            ReflexMatrixDataRight.Clear();
             foreach (XmlElement measured in XmlHelper.SelectNodes(element, "Data/RecordedData/Measured"))
             {
-                var line = new ReflexTestDataLine();
+                ReflexTestDataLine line = CreateLine(Testtype);
                 line.LoadFromXML(measured);
-                GetReflexMatrixData(line.earSide).TestDataLines.Add(line);
+                GetReflexMatrixData(line.earSide).AddLoadedLine(line);
             }
         }
 
@@ -110,13 +111,39 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestData
                 XmlHelper.AddElement(parent, "TestName", "");
             }
 
-            foreach (ReflexTestDataLine line in ReflexMatrixDataLeft.TestDataLines)
+            ReflexMatrixDataLeft.Renumber();
+            ReflexMatrixDataRight.Renumber();
+            foreach (ReflexTestDataLine line in ReflexMatrixDataLeft.TestDataLines.Where(line => line.earSide == EarSide.Left))
             {
                 line.SaveToXML(XmlHelper.AddElement(recordedData, "Measured"));
             }
-            foreach (ReflexTestDataLine line in ReflexMatrixDataRight.TestDataLines)
+            foreach (ReflexTestDataLine line in ReflexMatrixDataRight.TestDataLines.Where(line => line.earSide == EarSide.Right))
             {
                 line.SaveToXML(XmlHelper.AddElement(recordedData, "Measured"));
+            }
+        }
+
+        /// <summary>
+        /// The matrix of an ear.
+        /// </summary>
+        protected virtual ReflexMatrixData CreateMatrix(EarSide side)
+        {
+            return new ReflexMatrixData(side);
+        }
+
+        /// <summary>
+        /// An empty reflex line of the test type, to load a saved one into.
+        /// </summary>
+        protected virtual ReflexTestDataLine CreateLine(TestType type)
+        {
+            switch (type)
+            {
+                case TestType.ReflexDecay:
+                    return new ReflexDecayTestDataLine();
+                case TestType.ReflexLatency:
+                    return new ReflexLatencyTestDataLine();
+                default:
+                    return new ReflexTestDataLine();
             }
         }
 

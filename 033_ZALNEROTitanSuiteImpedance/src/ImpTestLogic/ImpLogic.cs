@@ -9,6 +9,7 @@ using ZALNERO.Common.GeneralSuiteAndModuleInterface;
 using ZALNERO.Common.GeneralHardware;
 using ZALNERO.Common.GeneralHardware.Impedance;
 using ZALNERO.Common.LicenseInterface;
+using ReflexStimulusType = ZALNERO.Common.GeneralHardware.Impedance.ReflexStimulusType;
 
 
 namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic

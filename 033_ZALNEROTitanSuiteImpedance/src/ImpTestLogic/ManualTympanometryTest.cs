@@ -1,8 +1,6 @@
 using GeneralHardware = ZALNERO.Common.GeneralHardware;
 
 namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic {
-    public delegate void NewVolumeData(double vol);
-    public delegate void TestHasStoppedDe();
     /// <summary>
     /// Runs a manual tympanometry measurement and raises newVolumeDataEvent with each converted
     /// volume reading.

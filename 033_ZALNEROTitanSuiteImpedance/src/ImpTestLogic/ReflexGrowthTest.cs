@@ -9,6 +9,7 @@ using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.Enums;
 using ImpCommon;
 using ImpCommon.Properties;
+using ReflexStimulusType = ZALNERO.Titan.Suite.Impedance.Enums.ReflexStimulusType;
 
 namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 {

@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using ZALNERO.Common.XmlTools;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 

@@ -11,7 +11,7 @@ using ZALNERO.Common.GeneralSuiteAndModuleInterface;
 using ZALNERO.Common.Logging;
 using ZALNERO.Common.StandardCommunication;
 using ZALNERO.Titan.Suite.Impedance.Enums;
-using ZALNERO.Titan.Suite.Impedance.ImpCommon;
+using ImpCommon;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.WBT;

@@ -6,7 +6,7 @@ using ZALNERO.Common.GeneralHardware;
 using ZALNERO.Common.GeneralSuiteAndModuleInterface;
 using ZALNERO.Common.StandardCommunication;
 
-using ZALNERO.Titan.Suite.Impedance.Resources;
+using ImpCommon.Properties;
 using ZALNERO.Titan.Suite.Impedance.Enums;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;

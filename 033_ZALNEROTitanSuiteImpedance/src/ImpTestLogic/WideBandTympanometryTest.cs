@@ -5,7 +5,7 @@ using System.IO;
 using ZALNERO.Common.GeneralHardware;
 using ZALNERO.Common.GeneralHardware.Impedance.WBT;
 using ZALNERO.Common.GeneralSuiteAndModuleInterface;
-using ZALNERO.Titan.Suite.Impedance.ImpCommon;
+using ImpCommon;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.WBT;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
@@ -468,7 +468,8 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                     data.Absorbance795_2k,
                     data.Frequencies,
                     data.Absorbances,
-                    data.BulkData);
+                    data.BulkData,
+                    false);
                 // The age category is written again on every sweep point, so the result follows
                 // the client's category at the time of the last point.
                 widebandTestData.LastResultData().AgeCategory = LogicManager.Instance().GetClientAgeCategory();
@@ -941,7 +942,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 }
                 WideBandTympanometryTestData widebandTestData = (WideBandTympanometryTestData)testData;
                 WideBandTympTestDataMatrix resultData = new WideBandTympTestDataMatrix();
-                var filter = new AbsorbanceAndFrequencyConverter();
+                var filter = new WideBandAbsorbanceAndFrequencyConverter();
                 // The frequency axis comes from averaging at 24 per octave, so the result's
                 // frequency count is whatever that call returns, not a fixed number.
                 int numOctaves = 24;
