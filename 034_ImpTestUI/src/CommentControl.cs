@@ -14,6 +14,7 @@ using ImpCommon;
 using ZALNERO.Titan.Suite.Impedance;
 using ZALNERO.Titan.Suite.Impedance.ImpUIControlSetting;
 using ZALNERO.Common.GeneralSuiteAndModuleInterface;
+using HelperClasses = ZALNERO.Common.DisplayWizard.HelperClasses;
 
 #endregion
 

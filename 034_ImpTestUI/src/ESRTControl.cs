@@ -131,7 +131,7 @@ namespace ImpTestUI
             int index = 0;
             foreach (TestEntry testEntry in testes)
             {
-                if (testEntry.testType == testType)
+                if (testEntry.testType == (DWTestType)testType)
                 {
                     if (initAsociated)
                     {

@@ -408,7 +408,7 @@ namespace ImpTestUI
             int index = 0;
             foreach (TestEntry entry in testes)
             {
-                if (entry.testType == testType)
+                if (entry.testType == (DWTestType)testType)
                 {
                     if (test)
                     {

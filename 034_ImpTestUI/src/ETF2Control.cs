@@ -161,7 +161,7 @@ namespace ImpTestUI
             int i = 0;
             foreach (TestEntry testEntry in testes)
             {
-                if (testEntry.testType == testType)
+                if (testEntry.testType == (DWTestType)testType)
                 {
                     if (empty)
                     {

@@ -14,6 +14,8 @@ using ZALNERO.Common.DisplayWizard.Interfaces;
 using ZALNERO.Common.GeneralSuiteAndModuleInterface;
 using ZALNERO.Common.UI;
 using ZALNERO.Titan.Suite.Impedance.ImpUIControlSetting;
+using Enums = ZALNERO.Titan.Suite.Impedance.Enums;
+using ControlMessage = ZALNERO.Titan.Suite.Impedance.ControlMessage;
 
 namespace ImpTestUI
 {
@@ -127,7 +129,7 @@ namespace ImpTestUI
 
             foreach (TestEntry te in testes)
             {
-                if (te.testType == testType)
+                if (te.testType == (DWTestType)testType)
                 {
                     if (createShowOption)
                     {

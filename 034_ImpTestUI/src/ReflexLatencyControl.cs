@@ -28,6 +28,7 @@ using ZALNERO.Titan.Suite.Impedance.VisualReportEditor;
 
 using ImpCommon;
 using ImpCommon.Properties;
+using Enums = ZALNERO.Titan.Suite.Impedance.Enums;
 
 namespace ImpTestUI
 {
@@ -221,7 +222,7 @@ namespace ImpTestUI
 
             foreach (TestEntry temp in testes)
             {
-                if (temp.testType == this.testType)
+                if (temp.testType == (DWTestType)this.testType)
                 {
                     if (setAssociatedTests)
                     {

@@ -268,7 +268,7 @@ public class TympControl : TitanUserControl, IDockingControl, ISessionObserver, 
 				UpdateTextFields(selectedTestDataLineList[selectedTestDataLineList.Count - 1]);
 			}
 			generelTympControl.UpdateGraph(selectedTestDataLineList);
-			generelTympControl.ShowPressureMarker(show: false);
+			generelTympControl.ShowPressureMarker(false);
 			currentTestIsRunning = true;
 		}
 	}
@@ -692,7 +692,7 @@ public class TympControl : TitanUserControl, IDockingControl, ISessionObserver, 
 				selected = true;
 				if (isManualMode)
 				{
-					generelTympControl.SetManualMode(manual: true);
+					generelTympControl.SetManualMode(true);
 				}
 			}
 		}
@@ -701,7 +701,7 @@ public class TympControl : TitanUserControl, IDockingControl, ISessionObserver, 
 			selected = false;
 			if (isManualMode)
 			{
-				generelTympControl.SetManualMode(manual: false);
+				generelTympControl.SetManualMode(false);
 			}
 		}
 		CreateSelectedTestDataLineList(currentTestIndex);
@@ -727,12 +727,12 @@ public class TympControl : TitanUserControl, IDockingControl, ISessionObserver, 
 		{
 			if (isManualMode && selected)
 			{
-				generelTympControl.SetManualMode(manual: true);
+				generelTympControl.SetManualMode(true);
 				currentTestIsRunning = true;
 			}
 			else
 			{
-				generelTympControl.SetManualMode(manual: false);
+				generelTympControl.SetManualMode(false);
 				currentTestIsRunning = false;
 			}
 		}
@@ -760,7 +760,7 @@ public class TympControl : TitanUserControl, IDockingControl, ISessionObserver, 
 				currentTestIsRunning = false;
 				if (isManualMode)
 				{
-					generelTympControl.SetManualMode(manual: true);
+					generelTympControl.SetManualMode(true);
 					currentTestIsRunning = true;
 				}
 			}
@@ -776,7 +776,7 @@ public class TympControl : TitanUserControl, IDockingControl, ISessionObserver, 
 				selected = true;
 				if (isManualMode)
 				{
-					generelTympControl.SetManualMode(manual: true);
+					generelTympControl.SetManualMode(true);
 				}
 			}
 		}
@@ -785,7 +785,7 @@ public class TympControl : TitanUserControl, IDockingControl, ISessionObserver, 
 			selected = false;
 			if (isManualMode)
 			{
-				generelTympControl.SetManualMode(manual: false);
+				generelTympControl.SetManualMode(false);
 				if (currentTestIsRunning)
 				{
 					currentTestIsRunning = false;
@@ -933,7 +933,7 @@ public class TympControl : TitanUserControl, IDockingControl, ISessionObserver, 
 		int num = 0;
 		foreach (TestEntry test in testes)
 		{
-			if (test.testType == testType)
+			if (test.testType == (DWTestType)testType)
 			{
 				if (flag)
 				{
@@ -1029,11 +1029,11 @@ public class TympControl : TitanUserControl, IDockingControl, ISessionObserver, 
 		}
 		// NaN with isValid true is passed to clear the volume. The other fields use empty strings
 		// rather than "-".
-		textFieldLarge.SetVolume(double.NaN, isValid: true, 0);
+		textFieldLarge.SetVolume(double.NaN, true, 0);
 		textFieldLarge.SetPressure("");
 		textFieldLarge.SetGradient("");
 		textFieldLarge.SetCompliance("");
-		textFieldSmall.SetVolume(double.NaN, isValid: true, 0);
+		textFieldSmall.SetVolume(double.NaN, true, 0);
 		textFieldSmall.SetPressure("");
 		textFieldSmall.SetGradient("");
 		textFieldSmall.SetCompliance("");

@@ -28,7 +28,7 @@ using ImpCommon.Properties;
 namespace ImpTestUI
 {
     [ToolboxItem("ImpUIControls")]
-    public class WideBandGenerelTympControl : ZALNERO.Titan.Suite.Impedance.TitanUserControl,
+    public class WideBandGenerelTympControl : ImpTestUI.TitanUserControl,
         IDockingControl, ISessionObserver, ControlTransferInterface, ISettingObserver
     {
         #region Properties
@@ -1252,27 +1252,27 @@ namespace ImpTestUI
             // Normative limits exist only for 226 Hz and 1000 Hz. Every other view hides the box.
             if (WBTModel.WideBandTympFrequency == WBTSingleTympFrequency.Hz226)
             {
-                tempNormativeBoxMaxPressure = tempData.GetTestSettings().NormativeBoxSettings226Hz.NormativeBoxMaxPressure;
-                tempNormativeBoxMinPressure = tempData.GetTestSettings().NormativeBoxSettings226Hz.NormativeBoxMinPRessure;
-                tempNormativeBoxMaxVolume = tempData.GetTestSettings().NormativeBoxSettings226Hz.NormativeBoxMaxVolume;
-                tempNormativeBoxMinVolume = tempData.GetTestSettings().NormativeBoxSettings226Hz.NormativeBoxMinVolume;
+                tempNormativeBoxMaxPressure = ((WideBandTympanometrySettings)tempData.GetTestSettings()).NormativeBoxSettings226Hz.NormativeBoxMaxPressure;
+                tempNormativeBoxMinPressure = ((WideBandTympanometrySettings)tempData.GetTestSettings()).NormativeBoxSettings226Hz.NormativeBoxMinPRessure;
+                tempNormativeBoxMaxVolume = ((WideBandTympanometrySettings)tempData.GetTestSettings()).NormativeBoxSettings226Hz.NormativeBoxMaxVolume;
+                tempNormativeBoxMinVolume = ((WideBandTympanometrySettings)tempData.GetTestSettings()).NormativeBoxSettings226Hz.NormativeBoxMinVolume;
                 SetNormativeBox(tempNormativeBoxMinPressure, tempNormativeBoxMaxPressure, tempNormativeBoxMinVolume, tempNormativeBoxMaxVolume);
 
                 // The fill and the frame are both driven by the same NormativeBoxVisable setting.
-                NormativeAreaVisable = tempData.GetTestSettings().NormativeBoxSettings226Hz.NormativeBoxVisable;
-                NormativeBoxVisable = tempData.GetTestSettings().NormativeBoxSettings226Hz.NormativeBoxVisable;
+                NormativeAreaVisable = ((WideBandTympanometrySettings)tempData.GetTestSettings()).NormativeBoxSettings226Hz.NormativeBoxVisable;
+                NormativeBoxVisable = ((WideBandTympanometrySettings)tempData.GetTestSettings()).NormativeBoxSettings226Hz.NormativeBoxVisable;
 
             }
             else if (WBTModel.WideBandTympFrequency == WBTSingleTympFrequency.Hz1000)
             {
-                tempNormativeBoxMaxPressure = tempData.GetTestSettings().NormativeBoxSettings1000Hz.NormativeBoxMaxPressure;
-                tempNormativeBoxMinPressure = tempData.GetTestSettings().NormativeBoxSettings1000Hz.NormativeBoxMinPRessure;
-                tempNormativeBoxMaxVolume = tempData.GetTestSettings().NormativeBoxSettings1000Hz.NormativeBoxMaxVolume;
-                tempNormativeBoxMinVolume = tempData.GetTestSettings().NormativeBoxSettings1000Hz.NormativeBoxMinVolume;
+                tempNormativeBoxMaxPressure = ((WideBandTympanometrySettings)tempData.GetTestSettings()).NormativeBoxSettings1000Hz.NormativeBoxMaxPressure;
+                tempNormativeBoxMinPressure = ((WideBandTympanometrySettings)tempData.GetTestSettings()).NormativeBoxSettings1000Hz.NormativeBoxMinPRessure;
+                tempNormativeBoxMaxVolume = ((WideBandTympanometrySettings)tempData.GetTestSettings()).NormativeBoxSettings1000Hz.NormativeBoxMaxVolume;
+                tempNormativeBoxMinVolume = ((WideBandTympanometrySettings)tempData.GetTestSettings()).NormativeBoxSettings1000Hz.NormativeBoxMinVolume;
                 SetNormativeBox(tempNormativeBoxMinPressure, tempNormativeBoxMaxPressure, tempNormativeBoxMinVolume, tempNormativeBoxMaxVolume);
 
-                NormativeAreaVisable = tempData.GetTestSettings().NormativeBoxSettings1000Hz.NormativeBoxVisable;
-                NormativeBoxVisable = tempData.GetTestSettings().NormativeBoxSettings1000Hz.NormativeBoxVisable;
+                NormativeAreaVisable = ((WideBandTympanometrySettings)tempData.GetTestSettings()).NormativeBoxSettings1000Hz.NormativeBoxVisable;
+                NormativeBoxVisable = ((WideBandTympanometrySettings)tempData.GetTestSettings()).NormativeBoxSettings1000Hz.NormativeBoxVisable;
             }
             else
             {
@@ -1833,7 +1833,7 @@ namespace ImpTestUI
             int i = 0;
             foreach (var temp in testes)
             {
-                if (temp.testType == DWTestType.WideBandTymp)
+                if (temp.testType == DWTestType.WideBandTympanometry)
                 {
                     if (firstTest)
                         AssociateWithTest(i);

@@ -20,7 +20,6 @@ using System.Globalization;
 using ImpCommon;
 using ZALNERO.Common.IaGraph.Curves;
 using ZALNERO.SuiteCommon.SuiteResources.Properties;
-using ZALNERO.Common.IaGraph.Axis;
 using ZALNERO.Common.IaGraph3D;
 using ZALNERO.Common.UI;
 using ZALNERO.Common.Logic.Tools;
@@ -456,7 +455,7 @@ namespace ImpTestUI
 			foreach (ZALNERO.Common.DisplayWizard.HelperClasses.TestEntry test in testes)
 			{
 				//Add submenus from the tests it is possibly associated with.
-				if (test.testType == ZALNERO.Common.DisplayWizard.HelperClasses.DWTestType.WBT)
+				if (test.testType == ZALNERO.Common.DisplayWizard.HelperClasses.DWTestType.WideBandTympanometry)
 				{
 					if (firstAdd)
 					{

@@ -206,7 +206,7 @@ namespace ImpTestUI
             int i = 0;
             foreach (TestEntry entry in testes)
             {
-                if (entry.testType == DWTestType.WBTYMPANOMETRY)
+                if (entry.testType == DWTestType.WideBandTympanometry)
                 {
                     if (empty)
                     {

@@ -241,7 +241,7 @@ namespace ImpTestUI
             foreach (TestEntry thisTest in tests)
             {
                 //Only for WBT
-                if (thisTest.testType == DWTestType.WBT_WIDEBAND_TYMPANOGRAM)
+                if (thisTest.testType == DWTestType.WideBandTympanometry)
                 {
                     // Preselect the last one.
                     if (noneSelected)

@@ -81,5 +81,16 @@ namespace ZALNERO.Common.CommonTools.CollectionTools
         {
             return string.Join(separator, items);
         }
+
+        /// <summary>
+        /// Adds the items to the end of the list.
+        /// </summary>
+        public static void AddRange<T>(this IList<T> list, IEnumerable<T> items)
+        {
+            foreach (T item in items.ToList())
+            {
+                list.Add(item);
+            }
+        }
     }
 }

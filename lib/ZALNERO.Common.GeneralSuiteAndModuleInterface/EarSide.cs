@@ -41,6 +41,7 @@ namespace ZALNERO.Common.GeneralSuiteAndModuleInterface
         Selected = Both,
         SelectedEar = Both,
         Auto = Both,
+        Bilateral = Both,
         Both = 2,
         NONE = None,
         None = 3,

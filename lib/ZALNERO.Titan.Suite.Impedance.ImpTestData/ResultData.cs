@@ -130,6 +130,25 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestData
         }
 
         /// <summary>
+        /// A copy with its own lists: later points added to this one do not reach the copy.
+        /// </summary>
+        public ResultData Copy()
+        {
+            var copy = new ResultData();
+            lock (dataList)
+            {
+                copy.dataList.AddRange(dataList);
+            }
+            lock (phaseList)
+            {
+                copy.phaseList.AddRange(phaseList);
+            }
+            copy.measuredPressure = measuredPressure;
+            copy.targetPressure = targetPressure;
+            return copy;
+        }
+
+        /// <summary>
         /// A copy of the points, as measured when positiveValue is true, with Y negated otherwise (to
         /// draw the curve below the axis).
         /// </summary>

@@ -356,7 +356,7 @@ namespace ImpTestUI.ReflexMatrixControl
             {
                 switch (displayMode)
                 {
-                    case DisplayMode.Percent:
+                    case DisplayMode.DisplayAll:
                         DrawMatrixPercent();
                         break;
 

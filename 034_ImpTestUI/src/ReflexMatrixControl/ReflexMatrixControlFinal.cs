@@ -15,6 +15,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using ImpCommon.Properties;
 using ImpCommon;
+using GeneralSuiteAndModuleInterface = ZALNERO.Common.GeneralSuiteAndModuleInterface;
 
 namespace ImpTestUI.ReflexMatrixControl
 {
@@ -207,7 +208,7 @@ namespace ImpTestUI.ReflexMatrixControl
 			int index = 0;
 			foreach (TestEntry test in testes)
 			{
-				if (test.testType == DWTestType.ReflexGrowth || test.testType == DWTestType.Reflex)
+				if (test.testType == DWTestType.ReflexGrowth || test.testType == DWTestType.ReflexFixedIntensity)
 				{
 					if (associateAll)
 					{

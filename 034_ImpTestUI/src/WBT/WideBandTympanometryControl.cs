@@ -230,7 +230,7 @@ namespace ImpTestUI.WBT
             {
                 for (int i = 0; i < testes.Count; i++)
                 {
-                    if (testes[i].testType == DWTestType.WBT)
+                    if (testes[i].testType == DWTestType.WideBandTympanometry)
                     {
                         AssociateWithTest(i);
                     }
@@ -239,7 +239,7 @@ namespace ImpTestUI.WBT
 
             for (int i = 0; i < testes.Count; i++)
             {
-                if (testes[i].testType == DWTestType.WBT)
+                if (testes[i].testType == DWTestType.WideBandTympanometry)
                 {
                     System.Windows.Forms.ToolStripMenuItem mitem = new ToolStripMenuItem(Resources.StringShowFrom + " " + testes[i].testName);
                     mitem.CheckOnClick = true;

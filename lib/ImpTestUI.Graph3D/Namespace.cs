@@ -1,0 +1,3 @@
+namespace ImpTestUI.Graph3D
+{
+}

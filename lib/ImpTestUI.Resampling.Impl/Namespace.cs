@@ -1,0 +1,3 @@
+namespace ImpTestUI.Resampling.Impl
+{
+}

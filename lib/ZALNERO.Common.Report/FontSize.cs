@@ -1,0 +1,14 @@
+namespace ZALNERO.Common.Report
+{
+    /// <summary>
+    /// The text sizes of the report editor.
+    /// </summary>
+    public enum FontSize
+    {
+        XSmall,
+        Small,
+        Medium,
+        Large,
+        XLarge
+    }
+}

@@ -1,0 +1,28 @@
+using System.Xml;
+
+namespace ZALNERO.Titan.Suite.Impedance.ImpUIControlSetting
+{
+    /// <summary>
+    /// The display settings of the patulous eustachian tube view: which ear it shows (left, right or the selected one).
+    /// </summary>
+    public class ETF3ControlSettings : XmlControlSettings
+    {
+        public bool showLeft;
+        public bool showRight;
+        public bool showSelected = true;
+
+        protected override void LoadAttributes(XmlElement common)
+        {
+            showLeft = ReadBool(common, "ShowLeft", false);
+            showRight = ReadBool(common, "ShowRight", false);
+            showSelected = ReadBool(common, "ShowSelected", true);
+        }
+
+        protected override void SaveAttributes(XmlElement common)
+        {
+            WriteBool(common, "ShowLeft", showLeft);
+            WriteBool(common, "ShowRight", showRight);
+            WriteBool(common, "ShowSelected", showSelected);
+        }
+    }
+}
