@@ -11,6 +11,7 @@ using ZALNERO.Titan.Suite.Impedance.Enums;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.Settings;
+using IConfiguration = ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces.IConfiguration;
 using ISession = SELDAVEX.Common.DatabaseInterface.ISession;
 
 namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
