@@ -46,7 +46,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
 			get { return this.printTypes; }
 		}
 
-    public PageElementType PrintType
+    public virtual PageElementType PrintType
 		{
 			get { return this.printType; }
 			set { this.printType = value; }

@@ -3,7 +3,7 @@ using SELDAVEX.Common.DatabaseInterface;
 using ZALNERO.Common.PrintWizard;
 using ZALNERO.Common.UI;
 using ZALNERO.Common.XmlTools;
-using ZALNERO.IMP.ImpCommon.Properties;
+using ImpCommon.Properties;
 using ZALNERO.IMP.ImpTestData.Types.UIReport;
 using System;
 using System.Collections.Generic;

@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using System.Xml;
 
 using ZALNERO.Common.IaGraph3D;
+using SELDAVEX.Common.DatabaseInterface;
 using ZALNERO.Common.UI;
 using ZALNERO.Common.XmlTools;
 

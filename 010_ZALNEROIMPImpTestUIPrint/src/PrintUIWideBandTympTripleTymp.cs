@@ -20,10 +20,11 @@ using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.Settings.WBT;
 using ZALNERO.Titan.Suite.Impedance.WBT;
 using ImpCommon;
+using Properties = ImpCommon.Properties;
 
 namespace ZALNERO.IMP.ImpTestUIPrint
 {
-    public class PrintUIWideBandTympTripleTymp : PrintElementBase
+    public class PrintUIWideBandTympTripleTymp : PrintElementBase, IPrintable
     {
         private const string border = "Border";
         new private const string DefaultType = "default";

@@ -13,7 +13,7 @@ using ZALNERO.IMP.ImpTestUIPrint.ReflexTable;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ImpCommon.Properties;
 using Ia.GraphLibrary;
-using ImpSettingsData;
+using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.Enums;
 using SELDAVEX.Common.DatabaseInterface;
 using System.IO;
@@ -21,7 +21,7 @@ using ZALNERO.Common.XmlTools;
 using ZALNERO.Common.GeneralSuiteAndModuleInterface;
 namespace ZALNERO.IMP.ImpTestUIPrint
 {
-    public class PrintUILatency : PrintElementBase
+    public class PrintUILatency : PrintElementBase, ZALNERO.Common.PrintWizard.IPrintable
     {
         #region Fields
         private const string defaultType = "default";
@@ -313,7 +313,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
     }
 
 
-    public class PrintUIReflex : PrintElementBase
+    public class PrintUIReflex : PrintElementBase, ZALNERO.Common.PrintWizard.IPrintable
     {
         #region Fields
         private const string border = "Border";

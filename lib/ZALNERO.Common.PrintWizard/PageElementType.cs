@@ -12,6 +12,12 @@ namespace ZALNERO.Common.PrintWizard
             IsDefault = isDefault;
         }
 
+        /// <summary>An action type (not the element's default look).</summary>
+        public PageElementType(string name, string displayText)
+            : this(name, displayText, false)
+        {
+        }
+
         /// <summary>The name the element switches on.</summary>
         public string Name { get; }
 

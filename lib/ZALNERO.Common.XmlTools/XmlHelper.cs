@@ -362,7 +362,7 @@ namespace ZALNERO.Common.XmlTools
         /// <summary>
         /// The UTF-8 text that the Base64 string holds.
         /// </summary>
-        public static string Base64Decode(string base64)
+        public static string Base64Decode(this string base64)
         {
             return Encoding.UTF8.GetString(Convert.FromBase64String(base64 ?? string.Empty));
         }

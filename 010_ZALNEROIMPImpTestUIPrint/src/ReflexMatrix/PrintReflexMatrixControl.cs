@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using ZALNERO.Common.IaGraph;
 using ZALNERO.Common.UI;
 using ZALNERO.IMP.Exstensions;
+using ImpTestUI.ReflexMatrixControl;
 using ZALNERO.IMP.ImpTestUIPrint.ReflexTable;
 using ZALNERO.Titan.Suite.Impedance;
 using ZALNERO.Titan.Suite.Impedance.Enums;
