@@ -76,6 +76,17 @@ namespace ImpTestUI.ReflexMatrixControl
         }
 
         /// <summary>
+        /// Disposes every chart of the grid (the grid keeps its cells until Clear).
+        /// </summary>
+        public void DisposeAllMatrixGraphs()
+        {
+            foreach (Chart chart in matrix.Cells())
+            {
+                chart?.Dispose();
+            }
+        }
+
+        /// <summary>
         /// Empties the grid (the charts are disposed by the view).
         /// </summary>
         public void Clear()

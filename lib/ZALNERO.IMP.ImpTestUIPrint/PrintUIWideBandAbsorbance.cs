@@ -6,6 +6,7 @@ using System.Xml;
 using SELDAVEX.Common.DatabaseInterface;
 using ZALNERO.Common.IaGraph;
 using ZALNERO.Common.XmlTools;
+using ZALNERO.Titan.Suite.Impedance;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.WBT;
 using Resources = ImpCommon.Properties.Resources;
