@@ -136,8 +136,8 @@ namespace Tests.Impedance
             var left = new ReflexTestDataLine { earSide = EarSide.Left, Level = 90, Stimulus = Stimulus._1_kHz, Output = Output.Contra };
             left.ResultData.AddXYPoint(new XYPoint(0, 0));
             left.ResultData.AddXYPoint(new XYPoint(100, 0.05));
-            data.ReflexMatrixDataLeft.TestDataLines.Add(left);
-            data.ReflexMatrixDataRight.TestDataLines.Add(new ReflexTestDataLine { earSide = EarSide.Right, Level = 85 });
+            data.ReflexMatrixDataLeft.AddLoadedLine(left);
+            data.ReflexMatrixDataRight.AddLoadedLine(new ReflexTestDataLine { earSide = EarSide.Right, Level = 85 });
             XmlElement test = NewTestElement();
             data.SaveToXML(test);
 

@@ -11,6 +11,8 @@ using ZALNERO.Titan.Suite.Impedance.Enums;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Common.GeneralHardware.Impedance.WBT;
+using ReflexStartDelegate = ZALNERO.Common.GeneralHardware.Impedance.ReflexStartDelegate;
+using EndOfSubReflexDelegate = ZALNERO.Common.GeneralHardware.Impedance.EndOfSubReflexDelegate;
 using ImpCommon;
 using ImpCommon.ModuleCommon.TestData;
 
