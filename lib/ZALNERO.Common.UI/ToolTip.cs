@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using System.Drawing;
 
 namespace ZALNERO.Common.UI
 {
@@ -7,6 +8,8 @@ namespace ZALNERO.Common.UI
     /// </summary>
     public class ToolTip : System.Windows.Forms.ToolTip
     {
+        private Color backColor = SystemColors.Info;
+
         public ToolTip()
         {
         }
@@ -14,6 +17,26 @@ namespace ZALNERO.Common.UI
         public ToolTip(IContainer container)
             : base(container)
         {
+        }
+
+        /// <summary>
+        /// The tip's background. A colour that is not opaque (the screens set Transparent) is kept
+        /// but not given to the tip window, which cannot show through and keeps its own colour.
+        /// </summary>
+        public new Color BackColor
+        {
+            get
+            {
+                return backColor;
+            }
+            set
+            {
+                backColor = value;
+                if (value.A == 255)
+                {
+                    base.BackColor = value;
+                }
+            }
         }
     }
 }

@@ -7,6 +7,7 @@ using ZALNERO.Titan.Suite.Impedance;
 using ZALNERO.Titan.Suite.Impedance.Enums;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.Settings;
+using ZALNERO.Titan.Suite.Impedance.WBT;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 
 namespace Tests.Impedance
@@ -48,6 +49,184 @@ namespace Tests.Impedance
             Assert.Equal(points.First(point => point.Y == maximum).X, line.PeakPressure, 0);
             Assert.Equal(line.PeakPressure, impedance.Logic.NeutralTympLeft);
             Assert.Equal(0, impedance.Logic.NeutralTympRight);
+        }
+
+        private static StandardReflexSettings Reflex(ProtocolSettings protocol, TestType type, params Tuple<Stimulus, Output>[] rows)
+        {
+            var reflex = (StandardReflexSettings)protocol.AddTest(type);
+            reflex.AutoRun = true;
+            reflex.SubReflexSettingsList.Clear();
+            foreach (Tuple<Stimulus, Output> row in rows)
+            {
+                reflex.SubReflexSettingsList.Add(new SubReflexSettings(true) { AutoRun = true, Stimulus = row.Item1, Output = row.Item2, StartLevel = 70, StopLevel = 100 });
+            }
+
+            return reflex;
+        }
+
+        /// <summary>The levels of the row's cells marked as a reflex.</summary>
+        private static List<int> ReflexLevels(ReflexMatrixData matrix, int row)
+        {
+            List<int> levels = matrix.GetColumnsLevelList();
+            List<ReflexLabalMode> marks = matrix.GetReflexDetectedMatrix(matrix.EarSide)[row];
+            return levels.Where((level, column) => marks[column] == ReflexLabalMode.Reflex).ToList();
+        }
+
+        [Fact]
+        public void AReflexTestMeasuresEveryLevelOfEachStimulusAndTheLowestReflexIsTheThreshold()
+        {
+            var protocol = new ProtocolSettings { Name = "Reflex" };
+            StandardReflexSettings settings = Reflex(protocol, TestType.ReflexFixedIntensity,
+                Tuple.Create(Stimulus._1_kHz, Output.Ipsi), Tuple.Create(Stimulus._2_kHz, Output.Contra));
+
+            impedance.Run(protocol, EarSide.Right);
+
+            ReflexMatrixData matrix = impedance.Data<ReflexTestData>(0).GetReflexMatrixData(EarSide.Right);
+            Assert.Equal(new[] { 70, 75, 80, 85, 90, 95, 100 }, matrix.GetColumnsLevelList());
+            for (int row = 0; row < 2; row++)
+            {
+                for (int column = 0; column < 7; column++)
+                {
+                    Assert.True(matrix.GetTestData(row, column).GetLastDataLine().ResultData.GetCount() > 0, "cell " + row + "," + column + " has no curve");
+                }
+            }
+
+            // The simulated ear answers from 85 dB at 1 kHz and from 90 dB at 2 kHz, and at every
+            // level above.
+            Assert.Equal(new[] { 85, 90, 95, 100 }, ReflexLevels(matrix, 0));
+            Assert.Equal(new[] { 90, 95, 100 }, ReflexLevels(matrix, 1));
+            Assert.Equal(85, impedance.Logic.GetDetectedReflex(EarSide.Right, Output.Ipsi, Stimulus._1_kHz, settings.TestStopCriteria, 5, 70));
+            Assert.Equal(90, impedance.Logic.GetDetectedReflex(EarSide.Right, Output.Contra, Stimulus._2_kHz, settings.TestStopCriteria, 5, 70));
+            Assert.Equal(-1, impedance.Logic.GetDetectedReflex(EarSide.Left, Output.Ipsi, Stimulus._1_kHz, settings.TestStopCriteria, 5, 70));
+            Assert.Empty(ReflexLevels(impedance.Data<ReflexTestData>(0).GetReflexMatrixData(EarSide.Left), 0));
+        }
+
+        [Fact]
+        public void AReflexGrowthSearchStopsEachStimulusAtItsFirstReflex()
+        {
+            var protocol = new ProtocolSettings { Name = "Growth" };
+            StandardReflexSettings settings = Reflex(protocol, TestType.ReflexGrowth, Tuple.Create(Stimulus._500_Hz, Output.Ipsi));
+            settings.Stopcriteria = StopCriteria.Reflex;
+            settings.LevelIncrease = 10;
+
+            impedance.Run(protocol, EarSide.Left);
+
+            ReflexMatrixData matrix = impedance.Data<ReflexTestData>(0).GetReflexMatrixData(EarSide.Left);
+            Assert.Equal(new[] { 70, 80, 90, 100 }, matrix.GetColumnsLevelList());
+            Assert.Equal(new[] { 90 }, ReflexLevels(matrix, 0));
+            Assert.Equal(0, matrix.GetTestData(0, 3).GetLastDataLine().ResultData.GetCount());
+            Assert.Equal(90, impedance.Logic.GetDetectedReflex(EarSide.Left, Output.Ipsi, Stimulus._500_Hz, settings.TestStopCriteria, 10, 70));
+        }
+
+        [Fact]
+        public void AWidebandTympanogramMeasuresAbsorbanceOverPressureAndFrequency()
+        {
+            impedance.Run(Protocol(TestType.WideBandTympanometry), EarSide.Right);
+
+            var data = impedance.Data<WideBandTympanometryTestData>(0);
+            WideBandTympTestDataMatrix measurement = Assert.Single(data.GetWideBandTestDataLine(EarSide.Right));
+            Assert.Equal(121, measurement.Pressures.Count);
+            Assert.Equal(200, measurement.Pressures.First());
+            Assert.Equal(-400, measurement.Pressures.Last());
+            Assert.Equal(226, measurement.Frequencies.First(), 0);
+            Assert.Equal(8000, measurement.Frequencies.Last(), 0);
+            Assert.Equal(measurement.Pressures.Count, measurement.AbsorbanceCount);
+            Assert.All(measurement.Absorbances, row => Assert.Equal(measurement.Frequencies.Count, row.Count));
+
+            // The two absorbance curves are the rows measured nearest the peak and nearest 0 daPa.
+            int peakRow = measurement.Pressures.IndexOf(measurement.Pressures.OrderBy(p => Math.Abs(p - measurement.PeakPressure)).First());
+            int zeroRow = measurement.Pressures.IndexOf(0);
+            Assert.Equal(measurement.Absorbances[peakRow], measurement.AbsorbancePeakPressure);
+            Assert.Equal(measurement.Absorbances[zeroRow], measurement.AbsorbanceZeroPressure);
+            Assert.InRange(measurement.PeakPressure, -50, 50);
+            Assert.Empty(data.GetWideBandTestDataLine(EarSide.Left));
+        }
+
+        [Fact]
+        public void DecayAndLatencyRunTenDecibelsAboveTheThresholdTheReflexTestFound()
+        {
+            var protocol = new ProtocolSettings { Name = "Threshold, decay, latency" };
+            Reflex(protocol, TestType.ReflexFixedIntensity, Tuple.Create(Stimulus._1_kHz, Output.Ipsi));
+            protocol.AddTest(TestType.ReflexDecay).AutoRun = true;
+            protocol.AddTest(TestType.ReflexLatency).AutoRun = true;
+
+            impedance.Run(protocol, EarSide.Right);
+
+            Assert.Equal(85, impedance.Logic.GetDetectedReflex(EarSide.Right, Output.Ipsi, Stimulus._1_kHz, TestStopCriteria.Default, 5, 70));
+            var decay = (ReflexDecayTestDataLine)Assert.Single(impedance.Data<ReflexTestData>(1).GetReflexMatrixData(EarSide.Right).TestDataLines);
+            Assert.Equal(95, decay.Level);
+            Assert.True(decay.ResultData.GetCount() > 100, "the decay curve has " + decay.ResultData.GetCount() + " points");
+            var latency = (ReflexLatencyTestDataLine)Assert.Single(impedance.Data<ReflexTestData>(2).GetReflexMatrixData(EarSide.Right).TestDataLines);
+            Assert.Equal(95, latency.Level);
+            Assert.True(latency.ResultData.GetCount() > 10, "the latency curve has " + latency.ResultData.GetCount() + " points");
+            Assert.InRange(latency.LatencyValue, 1, 300);
+        }
+
+        [Fact]
+        public void TheEustachianTubeTestsRunOneAfterAnotherEachStepAfterTheTestersGoAhead()
+        {
+            impedance.Run(Protocol(TestType.Etf1, TestType.Etf2, TestType.Etf3), EarSide.Right);
+
+            // Non-perforated: three tympanograms (before, after swallowing under over- and
+            // underpressure), each with its own peak.
+            List<TympanometryTestDataLine> tympanograms = impedance.Data<ETF1TestData>(0).RightTympTestDataLineList;
+            Assert.Equal(3, tympanograms.Count);
+            Assert.All(tympanograms, line => Assert.True(line.ResultData.GetCount() > 20));
+            Assert.Equal(3, tympanograms.Select(line => line.PeakPressure).Distinct().Count());
+            Assert.All(impedance.Data<ETF1TestData>(0).LeftTympTestDataLineList, line => Assert.Equal(0, line.ResultData.GetCount()));
+
+            // Perforated: the pressures at which the tube opened and closed.
+            var perforated = (ETF2TestDataLine)impedance.Data<TestData>(1).GetTestDataLine(EarSide.Right);
+            Assert.NotEmpty(perforated.TubeOpenList.PointList);
+            Assert.Equal(perforated.TubeOpenList.PointList.Count, perforated.TubeClosedList.PointList.Count);
+
+            // Patulous: the admittance over the time of the test.
+            Assert.True(impedance.Data<TestData>(2).GetTestDataLine(EarSide.Right).ResultData.GetCount() > 50);
+        }
+
+        [Fact]
+        public void ASweptProbeToneTestSweepsTheFrequencyBetweenTheTympanogramsBeforeAndAfter()
+        {
+            var protocol = new ProtocolSettings { Name = "Swept probe tone" };
+            var settings = (SweptProbeToneSettings)protocol.AddTest(TestType.SweptProbeTone);
+            settings.AutoRun = true;
+            settings.PosttympanometTest = true;
+
+            impedance.Run(protocol, EarSide.Left);
+
+            var data = impedance.Data<SweptProbeToneTestData>(0);
+            Assert.True(data.GetTestDataLine(true, EarSide.Left).ResultData.GetCount() > 20);
+            Assert.True(data.GetTestDataLine(false, EarSide.Left).ResultData.GetCount() > 20);
+            List<XYPoint> sweep = data.GetTestDataLine(1, EarSide.Left).ResultData.DataList;
+            Assert.True(sweep.Count > 10);
+            Assert.All(sweep, point => Assert.InRange(point.X, settings.StartFreq, settings.StopFreq));
+            Assert.Equal(0, data.GetTestDataLine(1, EarSide.Right).ResultData.GetCount());
+        }
+
+        [Fact]
+        public void WidebandAbsorbanceAndWidebandReflexesRecordTheirCurves()
+        {
+            impedance.Run(Protocol(TestType.WideBandAbsorbance, TestType.WideBandReflex), EarSide.Left);
+
+            WideBandAbsorbanceTestDataLine absorbance = Assert.Single(impedance.Data<WideBandAbsorbanceTestData>(0).GetWideBandTestDataLine(EarSide.Left));
+            List<XYPoint> curve = absorbance.WBAResultData.DataList;
+            Assert.True(curve.Count > 50);
+            Assert.All(curve, point => Assert.InRange(point.Y, 0.0, 1.0));
+            Assert.True(curve.Zip(curve.Skip(1), (a, b) => b.X > a.X).All(rising => rising), "the frequencies do not rise");
+
+            ReflexTestDataLine reflex = impedance.Data<WideBandReflexTestData>(1).GetReflexMatrixData(EarSide.Left).TestDataLines.First();
+            Assert.IsType<WideBandReflexTestDataLine>(reflex);
+            Assert.True(reflex.ResultData.GetCount() > 50);
+        }
+
+        [Fact]
+        public void AnEsrtTestRecordsTheAdmittanceCourse()
+        {
+            impedance.Run(Protocol(TestType.ESRT), EarSide.Right);
+
+            var data = impedance.Data<ESRTTestData>(0);
+            Assert.True(data.RightTestDataLineList.Sum(line => line.ResultData.GetCount()) > 50);
+            Assert.Equal(0, data.LeftTestDataLineList.Sum(line => line.ResultData.GetCount()));
         }
     }
 }

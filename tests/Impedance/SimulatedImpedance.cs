@@ -36,6 +36,8 @@ namespace Tests.Impedance
             Logic.SetHardware(Hardware);
             TestObserver.Instance.OnTestDone += TestDone;
             TestObserver.Instance.OnSubTestDone += SubTestDone;
+            TestObserver.Instance.OnPause += Pause;
+            TestObserver.Instance.OnShowWarning += Warning;
             Logic.ProtocolEndedEvent += ProtocolEnded;
         }
 
@@ -47,11 +49,13 @@ namespace Tests.Impedance
         }
 
         /// <summary>
-        /// Loads the protocol, runs the tests it marks to run on the ear and waits for the run to end.
+        /// Loads the protocol into a new session (no test data yet), runs the tests it marks to run
+        /// on the ear and waits for the run to end.
         /// </summary>
         public void Run(ProtocolSettings protocol, EarSide ear)
         {
             Logic.Earside = ear;
+            TestDataManager.Instance().ClearAll();
             Logic.LoadSelectedProtocol(protocol);
             protocolEnded.Reset();
             Logic.Start();
@@ -73,6 +77,8 @@ namespace Tests.Impedance
             Logic.StopAllTests();
             TestObserver.Instance.OnTestDone -= TestDone;
             TestObserver.Instance.OnSubTestDone -= SubTestDone;
+            TestObserver.Instance.OnPause -= Pause;
+            TestObserver.Instance.OnShowWarning -= Warning;
             Logic.ProtocolEndedEvent -= ProtocolEnded;
             Logic.SetHardware(null);
             Hardware.Disconnect();
@@ -87,6 +93,19 @@ namespace Tests.Impedance
         private void SubTestDone(int subIndex)
         {
             Logic.EndOfSubTest(Logic.CurrentSettingsIndex, subIndex);
+        }
+
+        /// <summary>The tester confirms a pause (the next step of a tube test, a new level) and the test goes on.</summary>
+        private void Pause(int testIndex, int subTest, int value)
+        {
+            Logic.ContinueTest(testIndex);
+        }
+
+        /// <summary>The tester takes the level a latency or decay test proposes and the test goes on.</summary>
+        private void Warning(int subIndex, string text, int level)
+        {
+            Logic.SetManualTestInfo(Logic.CurrentSettingsIndex, new ManualReflexDecayTestInfo { ReflexValue = level, Description = "SetNewIntensity" });
+            Logic.ContinueTest(Logic.CurrentSettingsIndex);
         }
 
         private void ProtocolEnded()
