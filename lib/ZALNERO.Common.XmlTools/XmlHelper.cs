@@ -32,12 +32,12 @@ namespace ZALNERO.Common.XmlTools
         public static XmlNamespaceManager NsManager => nsManager;
 
         /// <summary>
-        /// A new document with an XML declaration and a root element of the given name in no namespace.
+        /// A new document whose only (and so first) child is a root element of the given name in no
+        /// namespace; the callers take the document's first child as its root.
         /// </summary>
         public static XmlDocument CreateDocument(string rootName)
         {
             var document = new XmlDocument();
-            document.AppendChild(document.CreateXmlDeclaration("1.0", "utf-8", null));
             document.AppendChild(document.CreateElement(rootName));
             return document;
         }
