@@ -38,8 +38,11 @@ using ZALNERO.TEOAE.TestGui.Measures.TEOAE;
 using ZALNERO.TEOAE.TETestData;
 using SELDAVEX.Common.DatabaseInterface;
 using ZALNERO.TEOAE.TETestUI;
-using ZALNERO.TEOAE.Common;
 using ISession = SELDAVEX.Common.DatabaseInterface.ISession;
+using IPatient = SELDAVEX.Common.DatabaseInterface.IPatient;
+using IProtocol = ZALNERO.Common.GeneralHardware.DeviceSync.IProtocol;
+using ModuleId = SELDAVEX.Common.DatabaseInterface.ModuleId;
+using DeviceSync = ZALNERO.Common.GeneralHardware.DeviceSync;
 
 namespace ZALNERO.TEOAE.TEMainUI
 {

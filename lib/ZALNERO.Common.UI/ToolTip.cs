@@ -20,8 +20,8 @@ namespace ZALNERO.Common.UI
         }
 
         /// <summary>
-        /// The tip's background. A colour that is not opaque (the screens set Transparent) is kept
-        /// but not given to the tip window, which cannot show through and keeps its own colour.
+        /// The background of the tips; a (partly) transparent colour leaves the tip window's own
+        /// background, which cannot be transparent.
         /// </summary>
         public new Color BackColor
         {
@@ -29,6 +29,7 @@ namespace ZALNERO.Common.UI
             {
                 return backColor;
             }
+
             set
             {
                 backColor = value;
