@@ -24,7 +24,7 @@ using ImpCommon;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
-using ZALNERO.Titan.Suite.Impedance.ImpTestUI;
+using ImpTestUI;
 using ZALNERO.Titan.Suite.Impedance.ImpUIControlSettings;
 using ZALNERO.Titan.Suite.Impedance.ImpUIControlSettings.Eabr;
 using ZALNERO.Titan.Suite.Impedance.ImpUIControlSettings.Eabr.Eabr;

@@ -16,8 +16,6 @@ using ZALNERO.Common.UI;
 using IACommonControls;
 using ImpCommon;
 using ImpCommon.Properties;
-using ImpSettingsData;
-using ImpSettingsData.Comparers;
 using ImpTestData;
 using ImpTestLogic;
 using ImpTestUI;
@@ -32,8 +30,6 @@ using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
 using ZALNERO.Titan.Suite.Impedance.Main;
-using ArrowButton = IACommonControls.ArrowButton;
-using StopWatch = DataStructures.StopWatch;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData.Comparers;
 
 namespace ZALNERO.Titan.Suite.Impedance

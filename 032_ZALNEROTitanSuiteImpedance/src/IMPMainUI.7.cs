@@ -16,7 +16,7 @@ using ZALNERO.SuiteCommon.SuiteUi.Extensions;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
-using ZALNERO.Titan.Suite.Impedance.ImpTestUI;
+using ImpTestUI;
 using ZALNERO.Titan.Suite.Impedance.Settings;
 using ImpCommon;
 using UiTools = ZALNERO.SuiteCommon.SuiteUi.UiTools;

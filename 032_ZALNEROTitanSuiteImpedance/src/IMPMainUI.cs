@@ -43,7 +43,7 @@ using ZALNERO.Titan.Suite.Impedance.Exceptions;
 using ZALNERO.Titan.Suite.Impedance.Exceptions.DbExceptions.Logik;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
-using ZALNERO.Titan.Suite.Impedance.ImpTestUI;
+using ImpTestUI;
 using ZALNERO.Titan.Suite.Impedance.Main;
 using ZALNERO.Titan.Suite.Impedance.Settings;
 using ZALNERO.Titan.Suite.Impedance.Strings;

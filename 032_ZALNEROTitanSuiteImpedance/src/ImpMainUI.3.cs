@@ -26,7 +26,6 @@ using ZALNERO.Common.GeneralHardware.Impedance;
 using ZALNERO.Common.GeneralSuiteAndModuleInterface;
 using ZALNERO.Common.GeneralSuiteAndModuleInterface.IMP;
 using ZALNERO.Common.ModuleControlInterface;
-using ZALNERO.Common.Properties;
 using ZALNERO.Common.UI;
 using ZALNERO.Common.UI.Communication;
 using ZALNERO.SuiteCommon.SuiteCommonLibrary.Exstensions;

@@ -133,6 +133,10 @@ namespace Tests.Impedance
             public void Save(bool isLogging = true)
             {
             }
+
+            public void Delete()
+            {
+            }
         }
 
         private sealed class MemoryTest : ITest

@@ -1,0 +1,3 @@
+namespace CommonDbCompatibility.Database.Sessions.Objects
+{
+}

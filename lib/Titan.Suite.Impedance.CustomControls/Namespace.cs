@@ -1,0 +1,3 @@
+namespace Titan.Suite.Impedance.CustomControls
+{
+}

@@ -1,0 +1,3 @@
+namespace ZALNERO.Common.DisplayWizard.XmlUtils
+{
+}

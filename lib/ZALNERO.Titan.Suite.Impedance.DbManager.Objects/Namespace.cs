@@ -1,0 +1,3 @@
+namespace ZALNERO.Titan.Suite.Impedance.DbManager.Objects
+{
+}
