@@ -39,6 +39,9 @@ using ZALNERO.SuiteCommon.SuiteLogic.Exstensions;
 using ZALNERO.Titan.Suite.Impedance.LongPressButtons;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic.Interfaces;
 using ISession = SELDAVEX.Common.DatabaseInterface.ISession;
+using IPatient = SELDAVEX.Common.DatabaseInterface.IPatient;
+using Tools = ZALNERO.SuiteCommon.SuiteLogic.Tools;
+using IProtocol = ZALNERO.Common.GeneralHardware.DeviceSync.IProtocol;
 
 
 namespace ZALNERO.Titan.Suite.Impedance

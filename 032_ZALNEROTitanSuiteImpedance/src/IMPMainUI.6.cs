@@ -8,6 +8,7 @@ using SELDAVEX.Common.DatabaseInterface;
 using ZALNERO.Common.GeneralHardware;
 using ZALNERO.Common.GeneralHardware.ETH.IEEE1451.Recievers;
 using ZALNERO.Common.GeneralHardware.Impedance;
+using ZALNERO.Common.GeneralHardware.Auxiliary;
 using ZALNERO.Common.GeneralHardware.Impedance.TpanBoards;
 using ZALNERO.Common.GeneralSuiteAndModuleInterface;
 using ZALNERO.Common.GeneralSuiteAndModuleInterface.IMP;

@@ -52,6 +52,7 @@ using ZALNERO.Titan.Suite.Impedance.WBT;
 using CommonDb;
 using CommonDbCompatibility;
 using CommonDbCompatibility.Database.Sessions.Objects;
+using DeviceSync = ZALNERO.Common.GeneralHardware.DeviceSync;
 
 namespace ZALNERO.Titan.Suite.Impedance {
     using System;
@@ -170,7 +171,7 @@ namespace ZALNERO.Titan.Suite.Impedance {
                 hasCombinedView = false;
                 foreach (PanelExport exp in panelexports)
                 {
-                    if (exp.Type == DisplayType.Combined)
+                    if (exp.Type == DisplayType.CombinedDisplay)
                     {
                         combinedPanel = exp.panel;
                         hasCombinedView = true;

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using ZALNERO.Common.UI;
 using ZALNERO.SuiteCommon.SuiteResources;
+using SuiteResources = ZALNERO.SuiteCommon.SuiteResources;
 using ZALNERO.Titan.Suite.Impedance.Enums;
 using System.Windows.Forms;
 using ImpCommon;

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using ZALNERO.Common.UI;
 using ZALNERO.SuiteCommon.SuiteResources;
+using SuiteResources = ZALNERO.SuiteCommon.SuiteResources;
 using ZALNERO.Titan.Suite.Impedance.Enums;
 using ImpCommon;
 using Resources = ImpCommon.Properties.Resources;

@@ -455,6 +455,14 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
         }
 
         /// <summary>
+        /// Whether the test at the index is running (false for an index without a test).
+        /// </summary>
+        public bool IsRunnig(int index)
+        {
+            return testManager.GetTest(index)?.IsRunning() ?? false;
+        }
+
+        /// <summary>
         /// Starts the tests chosen to run, one after another (the selected test when none is
         /// chosen); when tests run, stops them.
         /// </summary>

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 
 using ZALNERO.Common.UI;
-using GeneralHardware;
+using ZALNERO.Common.GeneralHardware;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
 using ZALNERO.Titan.Suite.Impedance.ManualTestInfo;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
