@@ -15,10 +15,10 @@ using System.Drawing;
 using System.Windows.Forms;
 using ImpCommon.Properties;
 using ImpCommon;
-using GeneralSuiteAndModuleInterface = ZALNERO.Common.GeneralSuiteAndModuleInterface;
 
 namespace ImpTestUI.ReflexMatrixControl
 {
+	using GeneralSuiteAndModuleInterface = ZALNERO.Common.GeneralSuiteAndModuleInterface;
 	/// <summary>
 	/// Panel that shows the reflex matrix of one ear: a fixed left or right ear, or the ear
 	/// currently selected in the test logic. The inner ReflexMatrixControl does the drawing; this

@@ -1,0 +1,3 @@
+namespace ZALNERO.Common.GeneralHardware.ETH.IEEE1451.Recievers
+{
+}
