@@ -31,7 +31,7 @@ using ZALNERO.Common.GeneralHardware.XmlUtils;
 using ZALNERO.Common.GeneralHardware.XmlUtils.HandlerUi;
 using ZALNERO.SuiteCommon.SuiteLogic.SuiteDialogs;
 using ZALNERO.Titan.Suite.Impedance.Calculations;
-using ZALNERO.Titan.Suite.Impedance.ImpCommon;
+using ImpCommon;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsUI;
 using SELDAVEX.Common.DatabaseInterface.QueryObjectsLevel2;
@@ -43,7 +43,7 @@ using ZALNERO.Titan.Suite.Impedance.Exceptions;
 using ZALNERO.Titan.Suite.Impedance.Exceptions.DbExceptions.Logik;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
-using ZALNERO.Titan.Suite.Impedance.ImpTestUI;
+using ImpTestUI;
 using ZALNERO.Titan.Suite.Impedance.Main;
 using ZALNERO.Titan.Suite.Impedance.Settings;
 using ZALNERO.Titan.Suite.Impedance.Strings;
@@ -52,6 +52,7 @@ using ZALNERO.Titan.Suite.Impedance.WBT;
 using CommonDb;
 using CommonDbCompatibility;
 using CommonDbCompatibility.Database.Sessions.Objects;
+using DeviceSync = ZALNERO.Common.GeneralHardware.DeviceSync;
 
 namespace ZALNERO.Titan.Suite.Impedance {
     using System;
@@ -170,7 +171,7 @@ namespace ZALNERO.Titan.Suite.Impedance {
                 hasCombinedView = false;
                 foreach (PanelExport exp in panelexports)
                 {
-                    if (exp.Type == DisplayType.Combined)
+                    if (exp.Type == DisplayType.CombinedDisplay)
                     {
                         combinedPanel = exp.panel;
                         hasCombinedView = true;

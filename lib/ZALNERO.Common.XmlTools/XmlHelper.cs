@@ -32,12 +32,12 @@ namespace ZALNERO.Common.XmlTools
         public static XmlNamespaceManager NsManager => nsManager;
 
         /// <summary>
-        /// A new document with an XML declaration and a root element of the given name in no namespace.
+        /// A new document whose only (and so first) child is a root element of the given name in no
+        /// namespace; the callers take the document's first child as its root.
         /// </summary>
         public static XmlDocument CreateDocument(string rootName)
         {
             var document = new XmlDocument();
-            document.AppendChild(document.CreateXmlDeclaration("1.0", "utf-8", null));
             document.AppendChild(document.CreateElement(rootName));
             return document;
         }
@@ -362,7 +362,7 @@ namespace ZALNERO.Common.XmlTools
         /// <summary>
         /// The UTF-8 text that the Base64 string holds.
         /// </summary>
-        public static string Base64Decode(string base64)
+        public static string Base64Decode(this string base64)
         {
             return Encoding.UTF8.GetString(Convert.FromBase64String(base64 ?? string.Empty));
         }

@@ -18,6 +18,7 @@ using ImpCommon;
 
 namespace ImpTestUI.ReflexMatrixControl
 {
+	using GeneralSuiteAndModuleInterface = ZALNERO.Common.GeneralSuiteAndModuleInterface;
 	/// <summary>
 	/// Panel that shows the reflex matrix of one ear: a fixed left or right ear, or the ear
 	/// currently selected in the test logic. The inner ReflexMatrixControl does the drawing; this
@@ -207,7 +208,7 @@ namespace ImpTestUI.ReflexMatrixControl
 			int index = 0;
 			foreach (TestEntry test in testes)
 			{
-				if (test.testType == DWTestType.ReflexGrowth || test.testType == DWTestType.Reflex)
+				if (test.testType == DWTestType.ReflexGrowth || test.testType == DWTestType.ReflexFixedIntensity)
 				{
 					if (associateAll)
 					{
