@@ -2,12 +2,7 @@ namespace ZALNERO.ABRIS.ABRISCommon
 {
     public enum TransducerType
     {
-        /// <summary>
-        /// Values are explicit and not consecutive, so casts from stored integers depend on them;
-        /// Unknown is -1.
-        /// </summary>
-        Unknown = -1,
-        TDH39 = 1,
+        NotSet = Unknown, Headphones = TDH39,
         EARABR = 2,
         B71 = 3,
         BERAPhone = 14,
@@ -21,7 +16,12 @@ namespace ZALNERO.ABRIS.ABRISCommon
         EarCupSanibelIP30 = 56,
 
         DD45 = 100,
-        NotSet = Unknown, Headphones = TDH39, EarBud = EARABR, BoneConduction = B71, BPHN = BERAPhone,
+        /// <summary>
+        /// Values are explicit and not consecutive, so casts from stored integers depend on them;
+        /// Unknown is -1.
+        /// </summary>
+        Unknown = -1,
+        TDH39 = 1, EarBud = EARABR, BoneConduction = B71, BPHN = BERAPhone,
         Unspecified = 101, ABRIsLtp, Boneclick, Air, TDH49, TDH50, EarClipType2, TripleEarClipType2, TripleHeadphones,
         BoneConductionForehead, TripleFlexibleBCHP, CMITripleEarclip
     }
@@ -29,9 +29,9 @@ namespace ZALNERO.ABRIS.ABRISCommon
     public enum ProtocolType : int
     {
         Undefined = 0,
-        USER = 1,
+        Custom = USER,
         FACTORY = 2,
-        Custom = USER, Default = FACTORY
+        USER = 1, Default = FACTORY
     }
 
     public enum ABRISProbeStatus
@@ -52,8 +52,8 @@ namespace ZALNERO.ABRIS.ABRISCommon
     public enum ImageType : int
     {
         Undefined = 0,
-        Mastoid = 1,
+        Default = Mastoid,
         Nape = 2,
-        Default = Mastoid, Montage = Nape
+        Mastoid = 1, Montage = Nape
     }
 }

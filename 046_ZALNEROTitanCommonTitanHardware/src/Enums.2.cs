@@ -114,11 +114,11 @@ namespace ZALNERO.Titan.Common.TitanHardware
 		/// <summary>Sets the bluetooth transfer configuration.</summary>
 		BTUartConfig = 0x040D,
 
-		/// <summary>Is the feature licensed</summary>
-		IsLicensed = 0x040E,
+		/// <summary>Asks whether a feature is licensed (the same command as IsLicensed).</summary>
+		LicenseGet = IsLicensed,
 
-		/// <summary>Is Function licensed</summary>
-		IsFunctionLicensed = 0x040F,
+		/// <summary>Asks whether an enterprise function is licensed (the same command as IsFunctionLicensed).</summary>
+		LicenseGetEnterprise = IsFunctionLicensed,
 
 		/// <summary>Attach Fkey text to current point in Speech test</summary>
 		SetFKeyText = 0x0411,
@@ -301,8 +301,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
 		GetMaxLevel = 0x0750,
 		SetHeightAboveSeaLevel = 0x0751,
 		SetForcedStart = 0x0755,
-
-		SetPowerSave = 0x07F2,
+		PowerSave = 0x07f2,
 
 		//Wide Band tymp
         StartWideBandTympTest = 0x0791,
@@ -327,7 +326,8 @@ namespace ZALNERO.Titan.Common.TitanHardware
 
 		GetDspFirmwareVersion = 0x07f0,
 		ControlCpuFlashAccess = 0x07f1,
-		PowerSave = 0x07f2,
+
+		SetPowerSave = 0x07F2,
 
 		/// <summary>Gets the current versions.</summary>
 		GetVersions = 0x0800,
@@ -348,8 +348,9 @@ namespace ZALNERO.Titan.Common.TitanHardware
 		ReadFile = 0x4001,
 		/// <summary>Get the session protocol.</summary>
 		Getsessionprotocol = 0x4002,
-		/// <summary>Get the license key.</summary>
-		GetLicenseKey = 0x4003,
+
+		/// <summary>Reads the licence key (the same command as GetLicenseKey).</summary>
+		LicenseReadKey = GetLicenseKey,
 		/// <summary>Gets the setup of the instrument.</summary>
 		GetSetup = 0x4004,
 		/// <summary>Reads bulk from the DSP.</summary>
@@ -385,17 +386,16 @@ namespace ZALNERO.Titan.Common.TitanHardware
 		/// <summary>Boots a DSP program (the same command as BootDsp).</summary>
 		Boot = BootDsp,
 
-		/// <summary>Asks whether a feature is licensed (the same command as IsLicensed).</summary>
-		LicenseGet = IsLicensed,
+		/// <summary>Is the feature licensed</summary>
+		IsLicensed = 0x040E,
 
-		/// <summary>Asks whether an enterprise function is licensed (the same command as IsFunctionLicensed).</summary>
-		LicenseGetEnterprise = IsFunctionLicensed,
+		/// <summary>Is Function licensed</summary>
+		IsFunctionLicensed = 0x040F,
 
 		/// <summary>Stores a licence key (the same command as SetLicenseKey).</summary>
 		LicenseSet = SetLicenseKey,
-
-		/// <summary>Reads the licence key (the same command as GetLicenseKey).</summary>
-		LicenseReadKey = GetLicenseKey,
+		/// <summary>Get the license key.</summary>
+		GetLicenseKey = 0x4003,
 
 		/// <summary>Selects a CPU or DSP memory range for writing (the same command as SetWriteMemoryInit).</summary>
 		ReadCPUorDSPdata = SetWriteMemoryInit,
@@ -719,12 +719,6 @@ namespace ZALNERO.Titan.Common.TitanHardware
 	/// </summary>
 	internal enum PressureDriftCompensation
 	{
-		/// <summary>no compensation</summary>
-		None = 0,
-		/// <summary>pressure compensation</summary>
-		Pressure = 1,
-		/// <summary>drift compensation</summary>
-		Drift = 2,
 
 		/// <summary>No compensation (the same as None).</summary>
 		Off = None,
@@ -734,6 +728,12 @@ namespace ZALNERO.Titan.Common.TitanHardware
 
 		/// <summary>Slow drift compensation (the same as Drift).</summary>
 		Slow = Drift,
+		/// <summary>no compensation</summary>
+		None = 0,
+		/// <summary>pressure compensation</summary>
+		Pressure = 1,
+		/// <summary>drift compensation</summary>
+		Drift = 2,
 
 		/// <summary>Drift compensation from a first negative sub-reflex (the same as Drift).</summary>
 		FirstSubReflexNegative = Drift
@@ -744,12 +744,12 @@ namespace ZALNERO.Titan.Common.TitanHardware
 	/// </summary>
 	internal enum PumpActiveBetweenReflexes
 	{
-		NoPressureAdjust = 0,
-		PressureAdjust = 4,
 
 		/// <summary>No pressure adjustment (the same as NoPressureAdjust).</summary>
 		Off = NoPressureAdjust
-	}
+	,
+		PressureAdjust = 4,
+		NoPressureAdjust = 0}
 
 	internal enum ReflexTypeEx
 	{
@@ -759,12 +759,12 @@ namespace ZALNERO.Titan.Common.TitanHardware
 
 	internal enum UseIntegrationInReflexDetection
 	{
-		ReflexBox = 0,
-		ReflexArea = 2,
 
 		/// <summary>No integration (the same as ReflexBox).</summary>
 		Off = ReflexBox
-	}
+	,
+		ReflexArea = 2,
+		ReflexBox = 0}
 
 	/// <summary>
 	/// Different PC Connection types.
@@ -962,8 +962,8 @@ namespace ZALNERO.Titan.Common.TitanHardware
         /// <summary>Unknown transducer type.</summary>
         Unknown = -1,
 
-        /// <summary>Undefined type</summary>
-        Undefined = 0,
+        /// <summary>Transducer not used (the same as Undefined).</summary>
+        NotUsed = Undefined,
 
         /// <summary>iow probe</summary>
         IowProbe = 1,
@@ -989,17 +989,17 @@ namespace ZALNERO.Titan.Common.TitanHardware
 
         /// <summary>IP30ELephantEarphone - is a headphone. Hardware expects this type for validating HW enhance for DPOAE.</summary>
         IP30 = 0x2030,
-        /// <summary>IP30ELephantEarDorrivex - is a headphone. Hardware expects this type for validating HW enhance for DPOAE.</summary>
-        IP30EarCupsDorrivex = 0x7081,
-
-        /// <summary>Transducer not used (the same as Undefined).</summary>
-        NotUsed = Undefined,
-
-        /// <summary>Ear cup headphone (the same as EarCupDorrivex).</summary>
-        EarCupSanibel = EarCupDorrivex,
 
         /// <summary>IP30 with ear cups (the same as IP30EarCupsDorrivex).</summary>
         IP30EarCupsSanibel = IP30EarCupsDorrivex
-    }
+    ,
+
+        /// <summary>Undefined type</summary>
+        Undefined = 0,
+
+        /// <summary>Ear cup headphone (the same as EarCupDorrivex).</summary>
+        EarCupSanibel = EarCupDorrivex,
+        /// <summary>IP30ELephantEarDorrivex - is a headphone. Hardware expects this type for validating HW enhance for DPOAE.</summary>
+        IP30EarCupsDorrivex = 0x7081}
     #endregion
 }

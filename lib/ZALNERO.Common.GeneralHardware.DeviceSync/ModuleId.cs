@@ -6,8 +6,9 @@ namespace ZALNERO.Common.GeneralHardware.DeviceSync
     /// </summary>
     public enum ModuleId
     {
-        /// <summary>Tympanometry and reflexes.</summary>
-        Tymp = 0x20000,
+
+        /// <summary>Impedance.</summary>
+        Impedance = Tymp,
 
         /// <summary>DP-gram.</summary>
         DPGram = 0x30000,
@@ -17,9 +18,8 @@ namespace ZALNERO.Common.GeneralHardware.DeviceSync
 
         /// <summary>TEOAE.</summary>
         TeoaeStandardApplet = 0x80000,
-
-        /// <summary>Impedance.</summary>
-        Impedance = Tymp,
+        /// <summary>Tympanometry and reflexes.</summary>
+        Tymp = 0x20000,
 
         /// <summary>No module.</summary>
         NullModule = 0

@@ -5,23 +5,23 @@ namespace ZALNERO.Common.GeneralHardware.DeviceSync
     /// </summary>
     public enum Side
     {
-        /// <summary>Left.</summary>
-        Left,
-
-        /// <summary>Right.</summary>
-        Right,
 
         /// <summary>The left ear (the same as Left).</summary>
         left = Left,
 
         /// <summary>The right ear (the same as Right).</summary>
         right = Right,
+        /// <summary>Left.</summary>
+        Left = 0,
 
-        /// <summary>Both ears.</summary>
-        Both = 2,
+        /// <summary>Right.</summary>
+        Right = 1,
 
         /// <summary>Both ears (the same as Both).</summary>
         both = Both,
+
+        /// <summary>Both ears.</summary>
+        Both = 2,
 
         /// <summary>No valid side.</summary>
         error = 3

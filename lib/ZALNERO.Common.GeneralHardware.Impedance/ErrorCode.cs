@@ -8,14 +8,14 @@ namespace ZALNERO.Common.GeneralHardware.Impedance
         /// <summary>The cause is not known.</summary>
         Unknown = -1,
 
-        /// <summary>No error.</summary>
-        NoError = 0,
-
         /// <summary>No error (the same as <see cref="NoError"/>).</summary>
         MEAS_NO_ERROR = NoError,
 
         /// <summary>No error (the same as <see cref="NoError"/>).</summary>
         None = NoError,
+
+        /// <summary>No error.</summary>
+        NoError = 0,
 
         /// <summary>The stimulus reached its maximum level without a response.</summary>
         ERR_MEAS_MAXLEVEL_OVERLOAD = 1,

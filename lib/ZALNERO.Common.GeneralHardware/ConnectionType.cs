@@ -8,11 +8,11 @@ namespace ZALNERO.Common.GeneralHardware
     /// </summary>
     public enum ConnectionType
     {
-        /// <summary>Not connected.</summary>
-        None = 0,
 
         /// <summary>No connection set yet (the same as <see cref="None"/>).</summary>
         NotSet = None,
+        /// <summary>Not connected.</summary>
+        None = 0,
 
         /// <summary>No connection defined (the same as <see cref="None"/>).</summary>
         NotDefined = None,
@@ -47,11 +47,11 @@ namespace ZALNERO.Common.GeneralHardware
         /// <summary>A demonstration instrument (the same as <see cref="Simulation"/>).</summary>
         DEMO = Simulation,
 
-        /// <summary>By a serial port.</summary>
-        Serial = 4,
-
         /// <summary>The same as <see cref="Serial"/>.</summary>
         SerialPort = Serial,
+
+        /// <summary>By a serial port.</summary>
+        Serial = 4,
 
         /// <summary>Through a debugger connection.</summary>
         Debugger = 5,

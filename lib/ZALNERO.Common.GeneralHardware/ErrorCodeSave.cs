@@ -11,15 +11,6 @@ namespace ZALNERO.Common.GeneralHardware
         /// <summary>No Errors.</summary>
         NoErrors = 0,
 
-        /// <summary>Probe Error.</summary>
-        ProbeError = 1,
-
-        /// <summary>Shoulder Box Error.</summary>
-        ShoulderBoxError = 2,
-
-        /// <summary>Cable Box Error.</summary>
-        CableBoxError = 4,
-
         /// <summary>Probe (the same as <see cref="ProbeError"/>).</summary>
         Probe = ProbeError,
 
@@ -28,5 +19,14 @@ namespace ZALNERO.Common.GeneralHardware
 
         /// <summary>Cable (the same as <see cref="CableBoxError"/>).</summary>
         Cable = CableBoxError
-    }
+    ,
+
+        /// <summary>Probe Error.</summary>
+        ProbeError = 1,
+
+        /// <summary>Shoulder Box Error.</summary>
+        ShoulderBoxError = 2,
+
+        /// <summary>Cable Box Error.</summary>
+        CableBoxError = 4}
 }

@@ -5,9 +5,9 @@ namespace ZALNERO.Common.PrintWizard
     /// </summary>
     public enum FileType
     {
+        Pdf = PDF,
         /// <summary>A PDF document, one PDF page a printed page.</summary>
         PDF = 0,
-        Pdf = PDF,
 
         /// <summary>A JPEG picture with the pages one below the other.</summary>
         JPEG = 1,

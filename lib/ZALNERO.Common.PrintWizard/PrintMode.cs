@@ -7,27 +7,27 @@ namespace ZALNERO.Common.PrintWizard
     /// </summary>
     public enum PrintMode
     {
-        /// <summary>Prints the pages (to the printer, or to a PDF file where printing to file is on).</summary>
-        Print = 0,
         SavePDF = Print,
         PRINTQUEUE = Print,
         QuickPrint = Print,
+        /// <summary>Prints the pages (to the printer, or to a PDF file where printing to file is on).</summary>
+        Print = 0,
         Visible = Print,
 
         /// <summary>Shows the pages in the print preview.</summary>
         Preview = 1,
         PREVIEW = Preview,
+        DesignPrint = Design,
 
         /// <summary>An element draws itself on the wizard's design page.</summary>
         Design = 2,
-        DesignPrint = Design,
         ModeDesign = Design,
         TermDoc = Design,
+        Simulate = Template,
+        Test = Template,
 
         /// <summary>Opens the wizard to choose, lay out and edit templates.</summary>
         Template = 3,
-        Simulate = Template,
-        Test = Template,
         TitanCustom = Template,
         TEContext = Template,
         EDIT_LAYOUT = Template,

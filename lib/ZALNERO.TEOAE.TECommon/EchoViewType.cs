@@ -7,8 +7,8 @@ namespace ZALNERO.TEOAE.TECommon
     /// </summary>
     public enum EchoViewType
     {
-        OriginalBar = 0,
         Combine = OriginalBar,
+        OriginalBar = 0,
         BASIC = OriginalBar,
         AdvancedBandView = 1,
         Advanced = AdvancedBandView,

@@ -6,16 +6,16 @@ namespace ZALNERO.TEOAE.TECommon
     public enum LicenseType
     {
         /// <summary>Testing with the instrument at all (AABR, OAE and tympanometry).</summary>
-        AabrOaeTymp,
-        TEOAE_EXTENDED,
-        MultiBand,
-        AdvancedDisplay,
-        Fft,
-        NormData,
-        ExtendedDuration,
+        AabrOaeTymp = 0,
+        TEOAE_EXTENDED = 1,
+        MultiBand = 2,
+        AdvancedDisplay = 3,
+        Fft = 4,
+        NormData = 5,
         TEOAE_MORE_TEST_TIME = ExtendedDuration,
-        Pressure,
+        ExtendedDuration = 6,
+        Pressure = 7,
         /// <summary>The screening norm categories (first, second and full second test).</summary>
-        Max
+        Max = 8
     }
 }

@@ -10,11 +10,11 @@ namespace ZALNERO.TEOAE.TECommon
         NotSelected = None,
         Male = 1,
         MaleAdult = Male,
-        Female = 2,
         FemaleAdult = Female,
-        Newborn = 3,
+        Female = 2,
         NewBorn = Newborn,
         Neonates = Newborn,
+        Newborn = 3,
         FirstTest = 4,
         Secondtest = 5,
         FullSecondTest = 6

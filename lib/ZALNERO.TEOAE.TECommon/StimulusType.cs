@@ -6,12 +6,12 @@ namespace ZALNERO.TEOAE.TECommon
     /// </summary>
     public enum StimulusType
     {
-        None = 0,
         NONE = None,
-        Click = 1,
+        None = 0,
         CLICK = Click,
-        Linear = 2,
+        Click = 1,
         LINEAR = Linear,
+        Linear = 2,
         Periodic = 3
     }
 }

@@ -7,13 +7,13 @@ namespace ZALNERO.TEOAE.TECommon
     /// </summary>
     public enum TestStatus
     {
-        Ended = 0,
         Stopped = Ended,
+        Ended = 0,
         Finished = Ended,
-        Starting = 1,
         STARTING = Starting,
-        Running = 2,
+        Starting = 1,
         RUNNING = Running,
+        Running = 2,
         Testing = Running,
         Paused = 3
     }

@@ -6,13 +6,13 @@ namespace ZALNERO.TEOAE.TECommon
     /// </summary>
     public enum ViewType
     {
-        None = 0,
         NONE = None,
+        None = 0,
         BothSpectrasHidden = None,
-        OnlyTE = 1,
         TEANDCLICK = OnlyTE,
-        OnlyWaveform = 2,
+        OnlyTE = 1,
         WAVEFORM = OnlyWaveform,
+        OnlyWaveform = 2,
         CombineStimAndTeGraph = 3,
         ALL = CombineStimAndTeGraph
     }

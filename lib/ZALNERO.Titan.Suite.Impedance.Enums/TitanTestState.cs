@@ -7,19 +7,19 @@ namespace ZALNERO.Titan.Suite.Impedance.Enums
     /// </summary>
     public enum TitanTestState
     {
-        Idle = 0,
         Stopped = Idle,
         Ready = Idle,
         NotTested = Idle,
         NONE = Idle,
         Undefined = Idle,
         STOP = Idle,
+        Idle = 0,
         STOP_PLAY = Idle,
-        Running = 1,
         ActualTestRunning = Running,
         Test = Running,
-        ManualControl = 2,
+        Running = 1,
         MANUAL_TEST = ManualControl,
+        ManualControl = 2,
         CalibrationRunning = 3,
     }
 }
