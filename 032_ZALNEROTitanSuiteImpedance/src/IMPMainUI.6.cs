@@ -8,6 +8,7 @@ using SELDAVEX.Common.DatabaseInterface;
 using ZALNERO.Common.GeneralHardware;
 using ZALNERO.Common.GeneralHardware.ETH.IEEE1451.Recievers;
 using ZALNERO.Common.GeneralHardware.Impedance;
+using ZALNERO.Common.GeneralHardware.Auxiliary;
 using ZALNERO.Common.GeneralHardware.Impedance.TpanBoards;
 using ZALNERO.Common.GeneralSuiteAndModuleInterface;
 using ZALNERO.Common.GeneralSuiteAndModuleInterface.IMP;
@@ -16,8 +17,6 @@ using ZALNERO.Common.UI;
 using IACommonControls;
 using ImpCommon;
 using ImpCommon.Properties;
-using ImpSettingsData;
-using ImpSettingsData.Comparers;
 using ImpTestData;
 using ImpTestLogic;
 using ImpTestUI;
@@ -32,8 +31,6 @@ using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
 using ZALNERO.Titan.Suite.Impedance.Main;
-using ArrowButton = IACommonControls.ArrowButton;
-using StopWatch = DataStructures.StopWatch;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData.Comparers;
 
 namespace ZALNERO.Titan.Suite.Impedance
