@@ -83,6 +83,9 @@ namespace ZALNERO.ABRIS.MainUI
             testManager.OnClearGraphs += TestManager_OnClearGraphs;
             testManager.OnLoadSession += TestManager_OnLoadSession;
             testManager.OnEarChange += UpdateEarButton;
+
+            // The suite's main control finds the module logic of a module's screen in its Tag.
+            Tag = this;
         }
 
         #region Events

@@ -53,6 +53,7 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
             CommandLineArgs = Environment.GetCommandLineArgs().Skip(1).ToList();
             RealHardware = hardwareIds.Where(id => !id.IsSimulated()).Select(hardwareCreator.CreateHardware).Where(created => created != null).ToArray();
             RegisterInterface(passwordProtection);
+            RegisterInterface<IEarSettings>(new EarSettings(suiteSetting));
         }
 
         public event PropertyChangedEventHandler PropertyChanged;

@@ -12,6 +12,7 @@ namespace ZALNERO.SuiteCommon.SuiteCommonLibrary.Enums
         Debug,
         NumatoTest,
         Rc = ReleaseCandidate,
-        Production = Release
+        Production = Release,
+        Stable = Release
     };
 }
