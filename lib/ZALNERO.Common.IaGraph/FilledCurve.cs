@@ -8,18 +8,18 @@ namespace ZALNERO.Common.IaGraph
     /// <summary>
     /// A filled area between the line through DataList and the line through DataList2 (or, without
     /// DataList2, the bottom of the Y axis). The fill runs from Color at the first line to Color2 at
-    /// the second.
+    /// the second; without Color2 the fill is plain Color.
     /// </summary>
     public class FilledCurve : Curve
     {
         private IList<XYPoint> dataList2 = new List<XYPoint>();
+        private Color? color2;
 
-        public FilledCurve()
+        public Color Color2
         {
-            Color2 = Color.Black;
+            get { return color2 ?? Color; }
+            set { color2 = value; }
         }
-
-        public Color Color2 { get; set; }
 
         /// <summary>
         /// The points of the second border of the area.
