@@ -9,7 +9,7 @@ namespace MimeRen
     internal class TOAESessionGenerator : ConverterSessionsGenerator
     {
         public TOAESessionGenerator(INoahXModuleInterface moduleServer)
-            : base(moduleServer, ModuleId.AS_TEOAE)
+            : base(moduleServer, ModuleId.TEOAE)
         {
         }
     }

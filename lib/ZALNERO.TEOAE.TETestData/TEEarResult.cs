@@ -1,12 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
-using System.Text;
 using System.Xml;
 using ZALNERO.Common.GeneralHardware.TEOAE;
 using ZALNERO.Common.GeneralSuiteAndModuleInterface;
 using ZALNERO.Common.XmlTools;
+using ZALNERO.TEOAE.TECommon;
 
 namespace ZALNERO.TEOAE.TETestData
 {
@@ -17,6 +16,8 @@ namespace ZALNERO.TEOAE.TETestData
     /// </summary>
     public class TEEarResult
     {
+        private const double HertzPerKilohertz = 1000.0;
+
         public TEEarResult()
         {
             RunningData = new RunningData();
@@ -157,80 +158,82 @@ namespace ZALNERO.TEOAE.TETestData
         }
 
         /// <summary>
-        /// Writes the results as an element of the parent.
+        /// Writes the results as a Measured element of the recorded data, named and laid out as the
+        /// instrument's stored TE tests are (spectra over kHz, bands numbered from 1), with what
+        /// only the module keeps beside them.
         /// </summary>
-        public void SaveToXML(XmlElement parent, string name)
+        public void SaveToXML(XmlElement recordedData, EarSide side, ScreenerStatus screenerResult, Func<int, bool> isBandPassed)
         {
-            XmlElement ear = parent.AddElement(name);
-            ear.WriteValue("@Ended", Ended);
-            ear.WriteValue("@TotalOAE", TotalOAE);
-            ear.WriteValue("@Reproducibility", Reproducibility);
-            ear.WriteValue("@AcceptedSweeps", AcceptedSweeps);
-            ear.WriteValue("@RejectedSweeps", RejectedSweeps);
-            ear.WriteValue("@StimulusLevel", StimulusLevel);
-            ear.WriteValue("@StimulusStability", StimulusStability);
-            ear.WriteValue("@ProbeCheckCorrelation", ProbeCheckCorrelation);
-            ear.WriteValue("@ForcedStart", ForcedStart);
-            ear.WriteValue("@BulkVersion", BulkVersion);
-            ear.WriteValue("@Time", RunningData.time);
-            ear.WriteValue("@NoiseLevel", (int)RunningData.noiselevel);
-            ear.WriteValue("@StimLevel", RunningData.stimLevel);
-            ear.WriteValue("BufferA", ToText(BufferA));
-            ear.WriteValue("BufferB", ToText(BufferB));
-            ear.WriteValue("Spike", ToText(SpikeData));
-            ear.WriteValue("Probe", ToText(ProbeData));
-            ear.WriteValue("Oae", ToText(OaeData));
-            ear.WriteValue("Noise", ToText(NoiseData));
-            XmlElement bands = ear.AddElement("Bands");
+            XmlElement measured = recordedData.AddElement("Measured");
+            measured.WriteValue("EarSide", side);
+            measured.WriteValue("TestType", "TEOAE");
+            measured.WriteValue("BulkVersion", BulkVersion);
+            measured.WriteValue("AcceptedSweeps", AcceptedSweeps);
+            measured.WriteValue("RejectedSweeps", RejectedSweeps);
+            measured.WriteValue("Time", RunningData.time);
+            measured.WriteValue("WaveReproducability", Reproducibility);
+            measured.WriteValue("TotalOAEResponse", TotalOAE);
+            measured.WriteValue("StimulusLevel", StimulusLevel);
+            measured.WriteValue("Stability", StimulusStability);
+            measured.WriteValue("ProbeCheckCorrelation", ProbeCheckCorrelation);
+            measured.WriteValue(side + "ScreenerResult", screenerResult);
+            measured.WriteValue("Ended", Ended);
+            measured.WriteValue("ForcedStart", ForcedStart);
+            measured.WriteValue("NoiseLevel", (int)RunningData.noiselevel);
+            measured.WriteValue("StimLevel", RunningData.stimLevel);
+            WritePoints(measured, "SpikeData", SpikeData, 1);
+            WritePoints(measured, "ProbeData", ProbeData, HertzPerKilohertz);
+            WritePoints(measured, "NoiseData", NoiseData, HertzPerKilohertz);
+            WritePoints(measured, "OaeData", OaeData, HertzPerKilohertz);
+            WritePoints(measured, "BufferA", BufferA, 1);
+            WritePoints(measured, "BufferB", BufferB, 1);
+            XmlElement bands = measured.AddElement("BandResults");
             foreach (TEBandResult band in Bands)
             {
                 XmlElement element = bands.AddElement("Band");
-                element.WriteValue("@Index", band.Index);
+                element.WriteValue("@Index", band.Index + 1);
                 element.WriteValue("@Start", band.StartFrequency);
                 element.WriteValue("@End", band.EndFrequency);
                 element.WriteValue("@Signal", band.Signal);
                 element.WriteValue("@Noise", band.Noise);
+                element.WriteValue("@Passed", isBandPassed(band.Index));
             }
         }
 
         /// <summary>
-        /// Reads results written by SaveToXML.
+        /// Reads a Measured element written by SaveToXML or by the instrument; results the
+        /// instrument stores have ended.
         /// </summary>
-        public static TEEarResult LoadFromXML(XmlElement ear)
+        public static TEEarResult LoadFromXML(XmlElement measured)
         {
             var result = new TEEarResult();
-            if (ear == null)
-            {
-                return result;
-            }
-
-            result.Ended = ear.ReadValue("@Ended", false);
-            result.TotalOAE = ear.ReadValue("@TotalOAE", double.NaN);
-            result.Reproducibility = ear.ReadValue("@Reproducibility", 0);
-            result.AcceptedSweeps = ear.ReadValue("@AcceptedSweeps", 0);
-            result.RejectedSweeps = ear.ReadValue("@RejectedSweeps", 0);
-            result.StimulusLevel = ear.ReadValue("@StimulusLevel", 0);
-            result.StimulusStability = ear.ReadValue("@StimulusStability", 0);
-            result.ProbeCheckCorrelation = ear.ReadValue("@ProbeCheckCorrelation", 0.0);
-            result.ForcedStart = ear.ReadValue("@ForcedStart", false);
-            result.BulkVersion = ear.ReadValue("@BulkVersion", 0);
-            result.RunningData.time = ear.ReadValue("@Time", 0.0);
-            result.RunningData.noiselevel = (short)ear.ReadValue("@NoiseLevel", 0);
-            result.RunningData.stimLevel = ear.ReadValue("@StimLevel", 0.0);
+            result.Ended = measured.ReadValue("Ended", true);
+            result.TotalOAE = measured.ReadValue("TotalOAEResponse", double.NaN);
+            result.Reproducibility = measured.ReadValue("WaveReproducability", 0);
+            result.AcceptedSweeps = measured.ReadValue("AcceptedSweeps", 0);
+            result.RejectedSweeps = measured.ReadValue("RejectedSweeps", 0);
+            result.StimulusLevel = (int)Math.Round(measured.ReadValue("StimulusLevel", 0.0));
+            result.StimulusStability = (int)Math.Round(measured.ReadValue("Stability", 0.0));
+            result.ProbeCheckCorrelation = measured.ReadValue("ProbeCheckCorrelation", 0.0);
+            result.ForcedStart = measured.ReadValue("ForcedStart", false);
+            result.BulkVersion = measured.ReadValue("BulkVersion", 0);
+            result.RunningData.time = measured.ReadValue("Time", 0.0);
+            result.RunningData.noiselevel = (short)measured.ReadValue("NoiseLevel", 0);
+            result.RunningData.stimLevel = measured.ReadValue("StimLevel", 0.0);
             result.RunningData.accepted = (short)result.AcceptedSweeps;
             result.RunningData.rejected = (short)result.RejectedSweeps;
             result.RunningData.totalOAEResponse = result.TotalOAE;
-            result.BufferA.AddRange(FromText(ear.ReadValue("BufferA", string.Empty)));
-            result.BufferB.AddRange(FromText(ear.ReadValue("BufferB", string.Empty)));
-            result.SpikeData.AddRange(FromText(ear.ReadValue("Spike", string.Empty)));
-            result.ProbeData.AddRange(FromText(ear.ReadValue("Probe", string.Empty)));
-            result.OaeData.AddRange(FromText(ear.ReadValue("Oae", string.Empty)));
-            result.NoiseData.AddRange(FromText(ear.ReadValue("Noise", string.Empty)));
-            foreach (XmlElement element in ear.SelectElements("Bands/Band"))
+            result.SpikeData.AddRange(ReadPoints(measured, "SpikeData", 1));
+            result.ProbeData.AddRange(ReadPoints(measured, "ProbeData", HertzPerKilohertz));
+            result.NoiseData.AddRange(ReadPoints(measured, "NoiseData", HertzPerKilohertz));
+            result.OaeData.AddRange(ReadPoints(measured, "OaeData", HertzPerKilohertz));
+            result.BufferA.AddRange(ReadPoints(measured, "BufferA", 1));
+            result.BufferB.AddRange(ReadPoints(measured, "BufferB", 1));
+            foreach (XmlElement element in measured.SelectElements("BandResults/Band"))
             {
                 result.Bands.Add(new TEBandResult
                 {
-                    Index = element.ReadValue("@Index", 0),
+                    Index = element.ReadValue("@Index", 0) - 1,
                     StartFrequency = element.ReadValue("@Start", 0),
                     EndFrequency = element.ReadValue("@End", 0),
                     Signal = element.ReadValue("@Signal", double.NaN),
@@ -241,33 +244,33 @@ namespace ZALNERO.TEOAE.TETestData
             return result;
         }
 
-        private static string ToText(List<XYPoint> points)
+        /// <summary>
+        /// Writes the points as Point elements with X (divided by the scale) and Y.
+        /// </summary>
+        private static void WritePoints(XmlElement measured, string name, List<XYPoint> points, double xScale)
         {
-            var text = new StringBuilder();
+            XmlElement element = measured.AddElement(name);
             foreach (XYPoint point in points)
             {
-                if (text.Length > 0)
-                {
-                    text.Append(' ');
-                }
-
-                text.Append(point.X.ToString("R", CultureInfo.InvariantCulture)).Append(';').Append(point.Y.ToString("R", CultureInfo.InvariantCulture));
+                XmlElement item = element.AddElement("Point");
+                item.WriteValue("X", point.X / xScale);
+                item.WriteValue("Y", point.Y);
             }
-
-            return text.ToString();
         }
 
-        private static IEnumerable<XYPoint> FromText(string text)
+        /// <summary>
+        /// The points of a Point list, X multiplied by the scale (rounded to 9 decimals, so that a
+        /// frequency written in kHz comes back as the same Hz).
+        /// </summary>
+        private static IEnumerable<XYPoint> ReadPoints(XmlElement measured, string name, double xScale)
         {
-            foreach (string pair in text.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+            foreach (XmlElement point in measured.SelectElements(name + "/Point"))
             {
-                string[] values = pair.Split(';');
-                double x;
-                double y;
-                if (values.Length == 2 && double.TryParse(values[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
-                    && double.TryParse(values[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
+                double x = point.ReadValue("X", double.NaN);
+                double y = point.ReadValue("Y", double.NaN);
+                if (!double.IsNaN(x))
                 {
-                    yield return new XYPoint(x, y);
+                    yield return new XYPoint(xScale == 1 ? x : Math.Round(x * xScale, 9), y);
                 }
             }
         }

@@ -481,26 +481,50 @@ namespace ZALNERO.TEOAE.TETestData
         }
 
         /// <summary>
-        /// Writes the results of both ears as a Result element.
+        /// Writes the results as the instrument's stored TE tests hold them (the layout the Noah
+        /// converters read): a Data element with a RecordedData per ear measured, whose Measured
+        /// element names the ear, with the ear's screening result and each band's pass.
         /// </summary>
         public void SaveResultToXML(XmlElement parent)
         {
-            XmlElement result = parent.AddElement("Result");
-            result.WriteValue("@ExtendedRun", ExtendedRun);
-            result.WriteValue("@ManualStop", ManualStop);
-            left.SaveToXML(result, "Left");
-            right.SaveToXML(result, "Right");
+            XmlElement data = parent.AddElement("Data");
+            data.WriteValue("@ExtendedRun", ExtendedRun);
+            data.WriteValue("@ManualStop", ManualStop);
+            foreach (EarSide side in new[] { EarSide.Left, EarSide.Right })
+            {
+                if (HasData(side, true))
+                {
+                    GetEar(side).SaveToXML(data.AddElement("RecordedData"), side, GetScreenerResult(side), index => IsBandPassed(side, index));
+                }
+            }
         }
 
         /// <summary>
-        /// Reads the results written by SaveResultToXML.
+        /// Reads the results of a Data element, as SaveResultToXML or the instrument's stored tests
+        /// write it; an ear without a Measured element naming it has measured nothing.
         /// </summary>
-        public void LoadResultFromXML(XmlElement result)
+        public void LoadResultFromXML(XmlElement data)
         {
-            ExtendedRun = result.ReadValue("@ExtendedRun", false);
-            ManualStop = result.ReadValue("@ManualStop", false);
-            left = TEEarResult.LoadFromXML(result.SelectElements("Left").FirstOrDefault());
-            right = TEEarResult.LoadFromXML(result.SelectElements("Right").FirstOrDefault());
+            ExtendedRun = data.ReadValue("@ExtendedRun", false);
+            ManualStop = data.ReadValue("@ManualStop", false);
+            left = new TEEarResult();
+            right = new TEEarResult();
+            foreach (XmlElement measured in data.SelectElements("RecordedData/Measured"))
+            {
+                EarSide side;
+                if (Enum.TryParse(measured.ReadValue("EarSide", string.Empty).Trim(), true, out side) && (side == EarSide.Left || side == EarSide.Right))
+                {
+                    TEEarResult ear = TEEarResult.LoadFromXML(measured);
+                    if (side == EarSide.Left)
+                    {
+                        left = ear;
+                    }
+                    else
+                    {
+                        right = ear;
+                    }
+                }
+            }
         }
 
         private static int Length(double[] values)

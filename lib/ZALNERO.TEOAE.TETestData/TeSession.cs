@@ -304,7 +304,7 @@ namespace ZALNERO.TEOAE.TETestData
             try
             {
                 XmlDocument document = XmlHelper.Load(stored.Data);
-                XmlElement element = document.DocumentElement.SelectElements("Result").FirstOrDefault();
+                XmlElement element = document.DocumentElement.SelectElements("Data").FirstOrDefault();
                 if (element != null)
                 {
                     test.LoadResultFromXML(element);

@@ -24,14 +24,6 @@ namespace Tests.Noah
     public class ModuleSessionsThroughNoahTests : IDisposable
     {
         /// <summary>
-        /// The converters find the ears a session measured in the Measured results of its tests
-        /// (Test/.../RecordedData/Measured naming an EarSide), where the instrument's parsers and the
-        /// impedance module put them. The TE test keeps its results per ear in Result/Left and
-        /// Result/Right, so Noah gets no action of a TE session.
-        /// </summary>
-        private const string TeResultsHaveNoEar = "Waits for the TE module's stored test to hold its results as RecordedData/Measured with an EarSide (README, Noah)";
-
-        /// <summary>
         /// The DPOAE module keeps the whole session (its records, ears marked) in the protocol
         /// settings and no tests; the Noah session document holds measured results in its tests only,
         /// and gives the protocol settings back under a Settings root the session's reader rejects.
@@ -48,7 +40,7 @@ namespace Tests.Noah
             }
         }
 
-        [Fact(Skip = TeResultsHaveNoEar)]
+        [Fact]
         public void ATeSessionComesBackWithItsBandsAndResult()
         {
             IPatient client = SuiteNoah.Client();
@@ -69,7 +61,10 @@ namespace Tests.Noah
             TeSession.GetISession(client.GetInstance<ISession>(), session, configuration).Save(true);
 
             Assert.Equal(new short[] { 12 }, SuiteNoah.MeasurementDataTypes());
-            var read = new TeSession(Assert.Single(SuiteNoah.Client(false).Sessions));
+            ISession readSession = Assert.Single(SuiteNoah.Client(false).Sessions);
+            // the TE module lists its sessions by its module id
+            Assert.Equal(ModuleId.TEOAE.ToGuid(), readSession.ModuleId);
+            var read = new TeSession(readSession);
             TETest readTest = Assert.Single(read.Tests);
             Assert.Equal("Screening", read.ProtocolSettings.Name);
             Assert.Equal(Enumerable.Range(0, 5).Select(i => test.GetBand(EarSide.Right, i).SNR), Enumerable.Range(0, 5).Select(i => readTest.GetBand(EarSide.Right, i).SNR));

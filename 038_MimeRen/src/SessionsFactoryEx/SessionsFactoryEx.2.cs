@@ -452,7 +452,7 @@ namespace MimeRen.SessionsFactoryEx
 
 		protected override SELDAVEX.Common.DatabaseInterface.ModuleId GetModuleId()
 		{
-			return SELDAVEX.Common.DatabaseInterface.ModuleId.AS_TEOAE;
+			return SELDAVEX.Common.DatabaseInterface.ModuleId.TEOAE;
 		}
 
 		protected override FormatExtModuleIdTypes GetFormatExtModuleId()
