@@ -9,7 +9,6 @@ using ZALNERO.Common.GeneralSuiteAndModuleInterface;
 using ZALNERO.Common.XmlTools;
 using ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces;
 using ISession = SELDAVEX.Common.DatabaseInterface.ISession;
-using IConfiguration = ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces.IConfiguration;
 
 namespace ZALNERO.TEOAE.TETestData
 {
@@ -305,7 +304,7 @@ namespace ZALNERO.TEOAE.TETestData
             try
             {
                 XmlDocument document = XmlHelper.Load(stored.Data);
-                XmlElement element = document.DocumentElement.SelectElements("Result").FirstOrDefault();
+                XmlElement element = document.DocumentElement.SelectElements("Data").FirstOrDefault();
                 if (element != null)
                 {
                     test.LoadResultFromXML(element);
