@@ -19,6 +19,12 @@ namespace SELDAVEX.Common.DatabaseInterface
 
         IEnumerable<ITest> Tests { get; }
 
+        /// <summary>The screener who measured the session on a screening instrument; null when none did.</summary>
+        string ScreenerName { get; }
+
+        /// <summary>The examiner who made the session.</summary>
+        IExaminer Examiner { get; }
+
         /// <summary>A picture of the printed session, Base64 encoded.</summary>
         string Image { get; set; }
 

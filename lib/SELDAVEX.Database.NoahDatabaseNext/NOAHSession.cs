@@ -98,6 +98,22 @@ namespace SELDAVEX.Database.NoahDatabaseNext
             loadActions = new[] { actionA, actionB, journal };
         }
 
+        /// <summary>Noah knows no screener.</summary>
+        public string ScreenerName => null;
+
+        /// <summary>
+        /// The examiner: the Noah user signed in for a new session, the initials of the user who
+        /// stored the first action for a stored one.
+        /// </summary>
+        public IExaminer Examiner
+        {
+            get
+            {
+                INoahXAction first = actions.FirstOrDefault();
+                return first == null ? new NoahExaminer(moduleServer?.CurrentUser) : (IExaminer)new ActionExaminer(first.UserInitials);
+            }
+        }
+
         /// <summary>
         /// The session's name (its protocol's), read with the session.
         /// </summary>
@@ -258,6 +274,17 @@ namespace SELDAVEX.Database.NoahDatabaseNext
             return moduleServer?.CurrentClient?.Sessions?
                 .SelectMany(session => session.Actions)
                 .FirstOrDefault(candidate => candidate.DataType.Code == JournalCode && candidate.ActionGroup == action.ActionGroup);
+        }
+    
+        /// <summary>The examiner of a stored session, named by the initials its action keeps.</summary>
+        private class ActionExaminer : EternalMarshalByRefObject, IExaminer
+        {
+            public ActionExaminer(string initials)
+            {
+                Name = initials ?? string.Empty;
+            }
+
+            public string Name { get; }
         }
     }
 }

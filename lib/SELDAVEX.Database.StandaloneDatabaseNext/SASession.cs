@@ -44,6 +44,12 @@ namespace SELDAVEX.Database.StandaloneDatabaseNext
             }
         }
 
+        /// <summary>The standalone database knows no screener.</summary>
+        public string ScreenerName => null;
+
+        /// <summary>The examiner signed in when the session was made.</summary>
+        public IExaminer Examiner { get; private set; } = new SAExaminer(Environment.UserName);
+
         public string Image { get; set; }
 
         public string Report { get; set; }
@@ -128,6 +134,7 @@ namespace SELDAVEX.Database.StandaloneDatabaseNext
                 new XAttribute("UniqueId", UniqueId.ToString("D")),
                 new XAttribute("ModuleId", ModuleId.ToString("D")),
                 new XAttribute("CreateDate", CreateDate.ToString("o", CultureInfo.InvariantCulture)),
+                new XAttribute("Examiner", Examiner.Name ?? string.Empty),
                 new XElement("Name", Name ?? string.Empty),
                 ((SAProtocol)Protocol).ToXml());
             if (Image != null)
@@ -154,6 +161,11 @@ namespace SELDAVEX.Database.StandaloneDatabaseNext
                 Image = (string)element.Element("Image"),
                 Report = (string)element.Element("Report"),
             };
+            if (element.Attribute("Examiner") != null)
+            {
+                session.Examiner = new SAExaminer((string)element.Attribute("Examiner"));
+            }
+
             ((SAProtocol)session.Protocol).ReadXml(element.Element("Protocol"));
             session.tests.AddRange(element.Elements("Test").Select(SATest.FromXml));
             return session;

@@ -5,7 +5,7 @@ using ZALNERO.SuiteCommon.SuiteResources.Properties;
 namespace ZALNERO.SuiteCommon.SuiteUi.Extensions
 {
     /// <summary>
-    /// Pictures of the ear sides.
+    /// Pictures and colours of the ear sides.
     /// </summary>
     public static class EarSideExtensions
     {
@@ -25,6 +25,23 @@ namespace ZALNERO.SuiteCommon.SuiteUi.Extensions
                     return Resources.Ear_both_32x32;
                 default:
                     return null;
+            }
+        }
+
+        /// <summary>
+        /// The ear's colour: blue for the left ear, red for the right; no colour of its own (empty)
+        /// for any other side.
+        /// </summary>
+        public static Color ToColor(this EarSide earSide)
+        {
+            switch (earSide)
+            {
+                case EarSide.Left:
+                    return Color.Blue;
+                case EarSide.Right:
+                    return Color.Red;
+                default:
+                    return Color.Empty;
             }
         }
     }

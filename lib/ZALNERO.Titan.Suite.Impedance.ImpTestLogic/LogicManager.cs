@@ -660,14 +660,32 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
         }
 
         /// <summary>
-        /// Stops the tests and lets go of the instrument's measurements.
+        /// Stops the tests and lets go of the instrument's measurements; the observers are told
+        /// the module closes. Observers that close the logic in turn (the module's screen does)
+        /// find it closing and are not told again.
         /// </summary>
         public void Close()
         {
-            StopAllTests();
-            StopManualTest();
-            TestObserver.Instance.Close();
+            if (closing)
+            {
+                return;
+            }
+
+            closing = true;
+            try
+            {
+                StopAllTests();
+                StopManualTest();
+                TestObserver.Instance.Close();
+            }
+            finally
+            {
+                closing = false;
+            }
         }
+
+        /// <summary>Whether <see cref="Close"/> is telling the observers.</summary>
+        private bool closing;
 
         #endregion
 

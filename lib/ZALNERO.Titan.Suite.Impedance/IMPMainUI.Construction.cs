@@ -45,7 +45,10 @@ namespace ZALNERO.Titan.Suite.Impedance
 
             InitializeComponent();
             UpdateResources();
-            SetCombinedViewButton(false);
+            // The single view until a protocol is loaded (no test's panel to show yet).
+            toolTip1.SetToolTip(viewButton, global::ImpCommon.Properties.Resources.str_Combined_view);
+            viewButton.BackgroundImage = ZALNERO.Common.UI.Properties.Resources.combined_view_32x32;
+            viewButton.Tag = "Single";
 
             logger?.AddLogger(TestManager.Instance());
             logicManager.AgeCategoryChanged += LogicManager_ageCategoryChanged;

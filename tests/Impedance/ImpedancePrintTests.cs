@@ -113,6 +113,10 @@ namespace Tests.Impedance
 
             public IEnumerable<ITest> Tests => tests;
 
+            public string ScreenerName => null;
+
+            public IExaminer Examiner => null;
+
             public string Image { get; set; }
 
             public string Report { get; set; }

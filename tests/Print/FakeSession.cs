@@ -28,6 +28,10 @@ namespace Tests.Print
 
         public IEnumerable<ITest> Tests { get; } = new ITest[] { new FakeTest() };
 
+        public string ScreenerName => null;
+
+        public IExaminer Examiner => null;
+
         public string Image { get; set; }
 
         public string Report { get; set; }

@@ -5,7 +5,7 @@ namespace ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces
     /// <summary>
     /// Unknown is the default value.
     /// </summary>
-    public enum LogAction { Unknown, EndOfTest, StartOfTest, TestStopped, Sessiontransfer, Measure, Calibrate, Abort}
+    public enum LogAction { Unknown, EndOfTest, StartOfTest, TestStopped, Sessiontransfer, Measure, Calibrate, Abort, IntegrationAction}
 
     /// <summary>
     /// Summary of one test as text fields for logging.
