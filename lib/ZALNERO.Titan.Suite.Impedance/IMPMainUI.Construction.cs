@@ -49,6 +49,8 @@ namespace ZALNERO.Titan.Suite.Impedance
             toolTip1.SetToolTip(viewButton, global::ImpCommon.Properties.Resources.str_Combined_view);
             viewButton.BackgroundImage = ZALNERO.Common.UI.Properties.Resources.combined_view_32x32;
             viewButton.Tag = "Single";
+            // The suite's main control finds the module's logic in the screen's Tag.
+            Tag = this;
 
             logger?.AddLogger(TestManager.Instance());
             logicManager.AgeCategoryChanged += LogicManager_ageCategoryChanged;

@@ -1,0 +1,220 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using SELDAVEX.Common.DatabaseInterface;
+using SELDAVEX.Database.StandaloneDatabaseNext;
+using Tests.TEOAE;
+using Xunit;
+using ZALNERO.Common.GeneralHardware;
+using ZALNERO.Common.GeneralSuiteAndModuleInterface;
+using ZALNERO.SuiteCommon.SuiteLogic.Settings;
+using ZALNERO.Titan.Common.TitanHardware;
+using ZALNERO.Titan.Suite.Impedance;
+using ZALNERO.Titan.Suite.Impedance.Enums;
+using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
+using ZALNERO.Titan.Suite.Impedance.ImpTestData;
+using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
+using ZALNERO.Titan.Suite.Impedance.Settings;
+using ZALNERO.Titan.Suite.Impedance.WBT;
+using Side = ZALNERO.Common.GeneralHardware.DeviceSync.Side;
+
+namespace Tests.Impedance
+{
+    /// <summary>
+    /// The impedance module's screen as the suite makes it (ModuleCreator: new IMPMainUI(config, logger))
+    /// on the simulated instrument: a protocol is started on the screen, its tests run through the
+    /// module's logic and each test's view draws the result in the right ear's red.
+    /// </summary>
+    public class IMPMainUITests
+    {
+        [Fact]
+        public void TheScreenRunsATympanometryAndAReflexTestAndDrawsTheTympanogramAndTheReflexCurves()
+        {
+            var protocol = new ProtocolSettings { Name = "Tymp and reflex" };
+            TestSettings tymp = protocol.AddTest(TestType.Tympanometry);
+            tymp.AutoRun = true;
+            tymp.TestName = "Tympanometry";
+            var reflex = (StandardReflexSettings)protocol.AddTest(TestType.ReflexFixedIntensity);
+            reflex.AutoRun = true;
+            reflex.TestName = "Reflex";
+            reflex.SubReflexSettingsList.Clear();
+            reflex.SubReflexSettingsList.Add(new SubReflexSettings(true) { AutoRun = true, Stimulus = Stimulus._1_kHz, Output = Output.Ipsi, StartLevel = 80, StopLevel = 95 });
+
+            OnScreen(protocol, module =>
+            {
+                var tympLine = (TympanometryTestDataLine)TestDataManager.Instance().GetTestData(0).GetTestDataLine(EarSide.Right);
+                Assert.True(tympLine.ResultData.DataList.Count > 20);
+                ReflexMatrixData matrix = ((ReflexTestData)TestDataManager.Instance().GetTestData(1)).GetReflexMatrixData(EarSide.Right);
+                Assert.Equal(4, matrix.TestDataLines.Count());
+
+                // the reflex view is shown at the end of the run; the tympanogram once its test is chosen
+                int reflexRed = RedPixels(View(module, "impedance-screen-reflex"));
+                module.ShowTest(default(Side), Guid.Empty, 0);
+                Pump(TimeSpan.FromSeconds(1), () => false);
+                int tympRed = RedPixels(View(module, "impedance-screen-tymp"));
+
+                Assert.True(reflexRed > 400, "the reflex view shows " + reflexRed + " red pixels");
+                Assert.True(tympRed > 200, "the tympanometry view shows " + tympRed + " red pixels");
+            });
+        }
+
+        [Fact]
+        public void TheScreenRunsAWidebandTympanometryAndDrawsItsAbsorbance()
+        {
+            var protocol = new ProtocolSettings { Name = "Wideband" };
+            TestSettings wbt = protocol.AddTest(TestType.WideBandTympanometry);
+            wbt.AutoRun = true;
+            wbt.TestName = "WBT";
+
+            OnScreen(protocol, module =>
+            {
+                var data = (WideBandTympanometryTestData)TestDataManager.Instance().GetTestData(0);
+                Assert.Single(data.GetWideBandTestDataLine(EarSide.Right));
+
+                int red = RedPixels(View(module, "impedance-screen-wbt"));
+                Assert.True(red > 200, "the wideband view shows " + red + " red pixels");
+            });
+        }
+
+        /// <summary>
+        /// Makes the module on a form with the suite's database, a client and the simulated
+        /// instrument, starts the protocol for the right ear on the screen and waits for its end,
+        /// then lets the check look at the screen.
+        /// </summary>
+        private static void OnScreen(ProtocolSettings protocol, Action<IMPMainUI> check)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "ImpMainUITests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            var configuration = new TestConfiguration(folder);
+            var database = new SAInterface(folder);
+            var client = (SAPatient)database.GetInstance<IPatient>();
+            client.FirstName = "Ada";
+            client.LastName = "Tester";
+            client.Save();
+            database.SelectedPatient = client;
+            var suite = new TestSuite(database, configuration, new SuiteSetting(configuration));
+            TitanHwCreator.DataPath = folder + Path.DirectorySeparatorChar;
+            IGeneralHardware hardware = TitanHwCreator.CreateSimulatedHardware();
+            Assert.True(hardware.Connect(0));
+            StimulusDictionary.InitSimulationMaximumLevel();
+
+            bool ended = false;
+            ProtocolEnded protocolEnded = () => ended = true;
+            var module = new IMPMainUI(configuration, new TestActionLogger()) { Dock = DockStyle.Fill };
+            using (var form = new Form { ClientSize = new Size(1280, 800) })
+            {
+                try
+                {
+                    form.Controls.Add(module);
+                    suite.ModuleList.Add(module);
+                    module.Initialize(suite);
+                    ProtocolSettingsHolder.Instance().AllProtocols.Add(protocol);
+                    // the module's logic lives as long as the program: it is given this screen's
+                    // protocol, not the one an earlier screen (disposed) showed
+                    LogicManager.Instance().LoadSelectedProtocol(protocol.Name, true);
+                    suite.RaiseLoaded();
+                    form.Show();
+                    module.Activate();
+                    module.Hardware = hardware;
+                    module.LicenseUpdated(hardware);
+                    Pump(TimeSpan.FromSeconds(1), () => false);
+
+                    LogicManager.Instance().ProtocolEndedEvent += protocolEnded;
+                    module.StartProtocol(EarSide.Right, protocol.Name);
+                    Pump(TimeSpan.FromSeconds(120), () => ended);
+                    // the views draw the end of the last test after the run is reported
+                    Pump(TimeSpan.FromSeconds(1), () => false);
+                    Assert.True(ended, "the protocol did not end");
+
+                    check(module);
+                    module.RequestDeactivate();
+                }
+                finally
+                {
+                    // closed as the suite closes its modules, while the form stands: the screen lets go of
+                    // the instrument, whose probe monitor reports from its own thread
+                    LogicManager.Instance().ProtocolEndedEvent -= protocolEnded;
+                    module.Close();
+                    // the screen keeps itself subscribed to the (program-long) settings and test events
+                    // after it closes; the next test's screen takes its place, as in a new program
+                    SettingObserver.Instance().UnSubscribe(module);
+                    typeof(IMPMainUI).GetMethod("Unsubscribe", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(UserControl) }, null)
+                        .Invoke(module, new object[] { module });
+                    hardware.Disconnect();
+                    ProtocolSettingsHolder.Instance().AllProtocols.Remove(protocol);
+                }
+            }
+        }
+
+        /// <summary>The picture of the module's view area (the shown test's views), kept under the name in the temp folder.</summary>
+        private static Bitmap View(IMPMainUI module, string name)
+        {
+            var views = (Control)typeof(IMPMainUI).GetField("mainPanel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(module);
+            var picture = new Bitmap(views.Width, views.Height);
+            using (Graphics graphics = Graphics.FromImage(picture))
+            {
+                Draw(views, graphics, Point.Empty);
+            }
+
+            picture.Save(Path.Combine(Path.GetTempPath(), name + ".png"));
+            return picture;
+        }
+
+        /// <summary>
+        /// Draws each visible control where it stands, children over their parent (Mono's
+        /// DrawToBitmap draws a control without its children).
+        /// </summary>
+        private static void Draw(Control control, Graphics graphics, Point at)
+        {
+            if (!control.Visible || control.Width <= 0 || control.Height <= 0)
+            {
+                return;
+            }
+
+            using (var own = new Bitmap(control.Width, control.Height))
+            {
+                control.DrawToBitmap(own, new Rectangle(Point.Empty, control.Size));
+                graphics.DrawImage(own, at);
+            }
+
+            for (int index = control.Controls.Count - 1; index >= 0; index--)
+            {
+                Control child = control.Controls[index];
+                Draw(child, graphics, new Point(at.X + child.Left, at.Y + child.Top));
+            }
+        }
+
+        /// <summary>The number of pixels in the (right) ear's red.</summary>
+        private static int RedPixels(Bitmap picture)
+        {
+            int count = 0;
+            for (int x = 0; x < picture.Width; x++)
+            {
+                for (int y = 0; y < picture.Height; y++)
+                {
+                    Color pixel = picture.GetPixel(x, y);
+                    if (pixel.R > 180 && pixel.G < 90 && pixel.B < 90)
+                    {
+                        count++;
+                    }
+                }
+            }
+
+            return count;
+        }
+
+        private static void Pump(TimeSpan limit, Func<bool> done)
+        {
+            var watch = Stopwatch.StartNew();
+            while (!done() && watch.Elapsed < limit)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
+    }
+}
