@@ -245,7 +245,7 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
         /// </summary>
         public void Initialize()
         {
-            foreach (IModuleLogic module in modules.Where(module => module.ModuleId != ModuleId.None))
+            foreach (IModuleLogic module in modules.Where(module => module.ModuleId != ModuleId.None && module.ModuleId != ModuleId.Service))
             {
                 module.Initialize(this);
             }
@@ -442,7 +442,7 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
         private IModuleLogic StartModule()
         {
             IModuleLogic chosen = new DefaultModuleSelector().Execute(this);
-            return modules.Contains(chosen) ? chosen : GetModuleLogic(ModuleId.None);
+            return modules.Contains(chosen) ? chosen : GetModuleLogic(ModuleId.Service);
         }
 
         private void CreateTransferLogic()
