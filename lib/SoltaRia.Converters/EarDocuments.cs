@@ -12,21 +12,22 @@ namespace SoltaRia.Converters
     /// Splits a session document by ear. Each module marks the ear of its measured and calculated
     /// results (in the RecordedData of a test, at whatever depth the module's test document puts it)
     /// in an EarSide (or Earside) element inside them, by any of the names of the suite's ear sides;
-    /// results without one belong to both ears.
+    /// results without one belong to both ears. An empty Measured element (the placeholder the
+    /// instrument's parsers write for an ear a test did not measure) measured nothing.
     /// </summary>
     internal static class EarDocuments
     {
         private const string ResultsPath = "Session/Test//RecordedData/*[local-name()='Measured' or local-name()='Calculated']";
 
         /// <summary>
-        /// The ears the document holds measured results for, left before right.
+        /// The ears the document holds measured results (not empty) for, left before right.
         /// </summary>
         internal static IEnumerable<EarSideId> EarsMeasured(XmlDocument document)
         {
             var ears = new List<EarSideId>();
             foreach (EarSideId ear in new[] { EarSideId.Left, EarSideId.Right })
             {
-                if (Results(document).Any(result => result.LocalName == "Measured" && Belongs(result, ear)))
+                if (Results(document).Any(result => IsMeasurement(result) && Belongs(result, ear)))
                 {
                     ears.Add(ear);
                 }
@@ -37,7 +38,7 @@ namespace SoltaRia.Converters
 
         /// <summary>
         /// A copy of the document without the other ear's results (all results for an ear other than
-        /// Left or Right); null when the ear has no measured result.
+        /// Left or Right); null when the ear has no measured result that holds anything.
         /// </summary>
         internal static XmlDocument ForEar(XmlDocument document, EarSideId ear)
         {
@@ -52,7 +53,7 @@ namespace SoltaRia.Converters
                 result.ParentNode.RemoveChild(result);
             }
 
-            return Results(copy).Any(result => result.LocalName == "Measured") ? copy : null;
+            return Results(copy).Any(IsMeasurement) ? copy : null;
         }
 
         /// <summary>
@@ -75,6 +76,14 @@ namespace SoltaRia.Converters
                 default:
                     return EarSideId.Na;
             }
+        }
+
+        /// <summary>
+        /// Whether the result is a Measured result holding anything.
+        /// </summary>
+        private static bool IsMeasurement(XmlElement result)
+        {
+            return result.LocalName == "Measured" && !string.IsNullOrWhiteSpace(result.InnerXml);
         }
 
         private static bool Belongs(XmlElement result, EarSideId ear)

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Text;
+using System.Xml;
 using SELDAVEX.Common.DatabaseInterface;
 using ZALNERO.Common.GeneralHardware;
 using ZALNERO.Common.GeneralSuiteAndModuleInterface;
@@ -17,8 +17,9 @@ namespace ZALNERO.DPOAE.DPTestLogic
     /// Keeps the DPOAE sessions of the selected client: entry 0 of the session list is the
     /// session being measured, the others are the client's saved sessions. The tests write their
     /// start times, point lines and results into the current session; the screen shows the
-    /// selected one. Sessions are saved in the database with their results as XML in the
-    /// session's protocol settings.
+    /// selected one. Sessions are saved in the database with their settings as the protocol
+    /// settings and each test's results as a test of the session (Test/Data/RecordedData/Measured
+    /// naming the ear, the layout of the instrument's transferred sessions).
     /// </summary>
     public class DpSessionManager
     {
@@ -485,8 +486,9 @@ namespace ZALNERO.DPOAE.DPTestLogic
         }
 
         /// <summary>
-        /// Writes the session into the database session: module, name, date, report, and the
-        /// whole session as XML in the protocol settings.
+        /// Writes the session into the database session: module, name, date, report, the session's
+        /// settings as the protocol settings and each test's record as a test of the session (the
+        /// tests it already holds are written over, in order).
         /// </summary>
         private static void Fill(ISession isession, Session session)
         {
@@ -498,30 +500,49 @@ namespace ZALNERO.DPOAE.DPTestLogic
             {
                 isession.Protocol.ModuleId = ModuleId.DPOAE.ToGuid();
                 isession.Protocol.Name = session.ProtocolName;
-                isession.Protocol.Settings = Encoding.UTF8.GetBytes(session.ToXml());
+                isession.Protocol.Settings = session.SettingsXml();
+            }
+
+            List<ITest> stored = isession.Tests?.ToList() ?? new List<ITest>();
+            for (int i = 0; i < session.Test.Count; i++)
+            {
+                TestRecord record = session.Test[i];
+                ITest test = i < stored.Count ? stored[i] : isession.GetInstance<ITest>();
+                test.Name = record.TestName;
+                test.EarSideId = record.HasData(EarSide.Left) ? (record.HasData(EarSide.Right) ? 4 : 2) : (record.HasData(EarSide.Right) ? 3 : 1);
+                test.Data = record.ToXml();
             }
         }
 
         /// <summary>
-        /// The DPOAE session a database session holds, or null when it holds none.
+        /// The DPOAE session a database session holds (its settings, and a record per test), or
+        /// null when it holds none.
         /// </summary>
         private static Session FromISession(ISession isession)
         {
             byte[] settings = isession.Protocol?.Settings;
-            if (settings == null || settings.Length == 0)
+            List<ITest> tests = (isession.Tests ?? Enumerable.Empty<ITest>()).Where(test => test.Data != null && test.Data.Length > 0).ToList();
+            if ((settings == null || settings.Length == 0) && tests.Count == 0)
             {
                 return null;
             }
 
             try
             {
-                Session session = Session.FromXml(Encoding.UTF8.GetString(settings));
+                Session session = settings == null || settings.Length == 0 ? new Session(string.Empty) : Session.FromXml(settings);
+                if (tests.Count > 0)
+                {
+                    session.Test = tests.Select(test => TestRecord.FromXml(test.Data)).ToList();
+                }
+
                 session.ISession = isession;
                 session.IsCurrent = false;
+                session.Created = isession.CreateDate;
+                session.ProtocolName = string.IsNullOrEmpty(session.ProtocolName) ? isession.Name ?? string.Empty : session.ProtocolName;
                 session.Settings[0].Report = isession.Report ?? session.Settings[0].Report;
                 return session;
             }
-            catch (InvalidOperationException)
+            catch (Exception exception) when (exception is InvalidOperationException || exception is XmlException)
             {
                 return null;
             }

@@ -19,8 +19,10 @@ namespace ZALNERO.DPOAE.Data.DPTestData
         public EarSide Earside { get; set; }
 
         /// <summary>
-        /// One line per measured point (the last measurement of each point).
+        /// One line per measured point (the last measurement of each point), stored as TestLine
+        /// elements.
         /// </summary>
+        [XmlArrayItem("TestLine")]
         public List<DPTestLine> TestLines { get; set; }
 
         /// <summary>

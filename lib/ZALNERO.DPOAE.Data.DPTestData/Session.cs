@@ -126,21 +126,40 @@ namespace ZALNERO.DPOAE.Data.DPTestData
         }
 
         /// <summary>
-        /// The session the XML holds.
+        /// The session without its tests (as stored in the database session's protocol settings;
+        /// the tests are stored as tests of the database session).
+        /// </summary>
+        public byte[] SettingsXml()
+        {
+            Session settings = FromXml(ToXml());
+            settings.Test.Clear();
+            return DpXml.ToBytes(settings);
+        }
+
+        /// <summary>
+        /// The session the XML holds, whatever its root is named.
         /// </summary>
         public static Session FromXml(string xml)
         {
-            var serializer = new XmlSerializer(typeof(Session));
-            using (var reader = new StringReader(xml))
-            {
-                var session = (Session)serializer.Deserialize(reader);
-                if (session.Settings.Count == 0)
-                {
-                    session.Settings.Add(new SessionSettings());
-                }
+            return WithSettings(DpXml.Read<Session>(xml));
+        }
 
-                return session;
+        /// <summary>
+        /// The session the XML holds, whatever its root is named.
+        /// </summary>
+        public static Session FromXml(byte[] xml)
+        {
+            return WithSettings(DpXml.Read<Session>(xml));
+        }
+
+        private static Session WithSettings(Session session)
+        {
+            if (session.Settings.Count == 0)
+            {
+                session.Settings.Add(new SessionSettings());
             }
+
+            return session;
         }
     }
 }

@@ -8,7 +8,10 @@ namespace ZALNERO.DPOAE.Data.DPTestData
 {
     /// <summary>
     /// The results of one test of a session: Data[0] the right ear's, Data[1] the left ear's.
+    /// Stored as a test of the database session (a Test document, as the instrument's transferred
+    /// sessions hold their tests), with the results of the ears measured only.
     /// </summary>
+    [XmlRoot("Test")]
     public class TestRecord
     {
         public TestRecord()
@@ -51,6 +54,30 @@ namespace ZALNERO.DPOAE.Data.DPTestData
         public bool HasData(EarSide side)
         {
             return Data.Any(data => (side == EarSide.Both || data.Measured.Earside == side) && data.HasData);
+        }
+
+        /// <summary>
+        /// The record as stored: the results of the ears that have any.
+        /// </summary>
+        public byte[] ToXml()
+        {
+            return DpXml.ToBytes(new TestRecord { TestName = TestName, Data = Data.Where(data => data.HasData).ToList() });
+        }
+
+        /// <summary>
+        /// The record a stored test holds, with a result for each ear: the ears' results that
+        /// have points, right before left, and an empty one (with the other ear's settings) for
+        /// an ear without.
+        /// </summary>
+        public static TestRecord FromXml(byte[] xml)
+        {
+            TestRecord stored = DpXml.Read<TestRecord>(xml);
+            List<RecordedData> measured = stored.Data.Where(data => data.HasData).ToList();
+            CommonSettings settings = measured.Select(data => data.Settings).FirstOrDefault() ?? stored.Data.Select(data => data.Settings).FirstOrDefault() ?? new CommonSettings();
+            stored.Data = new[] { EarSide.Right, EarSide.Left }
+                .Select(side => measured.FirstOrDefault(data => data.Measured.Earside == side) ?? new RecordedData(side, settings.Copy))
+                .ToList();
+            return stored;
         }
 
         /// <summary>

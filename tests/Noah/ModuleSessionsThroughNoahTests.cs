@@ -31,13 +31,6 @@ namespace Tests.Noah
         /// </summary>
         private const string TeResultsHaveNoEar = "Waits for the TE module's stored test to hold its results as RecordedData/Measured with an EarSide (README, Noah)";
 
-        /// <summary>
-        /// The DPOAE module keeps the whole session (its records, ears marked) in the protocol
-        /// settings and no tests; the Noah session document holds measured results in its tests only,
-        /// and gives the protocol settings back under a Settings root the session's reader rejects.
-        /// </summary>
-        private const string DpSessionHasNoTests = "Waits for the DPOAE module to store its records as tests of the session (README, Noah)";
-
         private readonly string folder = Path.Combine(Path.GetTempPath(), "NoahModuleTests-" + Guid.NewGuid().ToString("N"));
 
         public void Dispose()
@@ -101,13 +94,20 @@ namespace Tests.Noah
             Assert.False(read.HasData(EarSide.Left));
         }
 
-        [Fact(Skip = DpSessionHasNoTests)]
+        [Fact]
         public void ADpGramSessionComesBackWithItsPoints()
         {
             IPatient client = SuiteNoah.Client();
-            Tests.DPOAE.DpModule.Load("DPOAE 1.5-6 kHz", new Tests.DPOAE.FakeDpInstrument(f2 => f2 == 4000 ? -5 : 6));
+            Tests.DPOAE.DpModule.Load("DPOAE 1.5-6 kHz", Tests.DPOAE.DpModule.SimulatedInstrument);
             Assert.True(Tests.DPOAE.DpModule.Logic.Start());
+            DateTime until = DateTime.Now.AddSeconds(60);
+            while (Tests.DPOAE.DpModule.Logic.GetTestManager.IsRunning && DateTime.Now < until)
+            {
+                System.Threading.Thread.Sleep(50);
+            }
+
             RecordedData measured = Tests.DPOAE.DpModule.Result("DP-Gram");
+            Assert.NotEmpty(measured.Measured.TestLines);
             var sessions = Tests.DPOAE.DpModule.Sessions;
             sessions.SaveSession(sessions.GetISession(new DateTime(2024, 5, 6, 10, 30, 0), client), false, null);
 
