@@ -1,0 +1,123 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using SELDAVEX.Common.DatabaseInterface;
+using SELDAVEX.Database.StandaloneDatabaseNext;
+using Xunit;
+using ZALNERO.Titan.Suite.UI;
+using TabPanel = ZALNERO.Common.UI.TabPanel;
+using Timer = System.Windows.Forms.Timer;
+
+namespace Tests.Suite
+{
+    /// <summary>
+    /// The suite started by its own Program.Main (in a domain of its own, whose entry assembly is
+    /// the suite's), on the standalone database in the suite's settings folder; the dialogs the
+    /// start asks (client, region) are answered as a user would.
+    /// </summary>
+    public class SuiteStartTests
+    {
+        [Fact]
+        public void TheSuiteStartsOnItsOwnPageWithATabPerModule()
+        {
+            var configuration = new TitanConfiguration.TitanConfiguration();
+            var database = new SAInterface(configuration.SettingsPath);
+            if (!database.Clients.Any())
+            {
+                SAPatient client = database.GetInstance<SAPatient>();
+                client.FirstName = "Anna";
+                client.LastName = "Berg";
+                client.SocialSecurityNumber = "C1001";
+                client.Save();
+            }
+
+            AppDomain suiteDomain = AppDomain.CreateDomain("Suite", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                var start = new Thread(() =>
+                {
+                    suiteDomain.DoCallBack(WatchTheStart);
+                    suiteDomain.ExecuteAssembly(typeof(TitanMainForm).Assembly.Location);
+                });
+                start.SetApartmentState(ApartmentState.STA);
+                start.Start();
+                Assert.True(start.Join(TimeSpan.FromSeconds(120)), "the suite did not start and close");
+
+                Assert.Equal("Service IMP ABRIS DPOAE TEOAE", suiteDomain.GetData("tabs"));
+                Assert.Equal("Service", suiteDomain.GetData("selected"));
+            }
+            finally
+            {
+                AppDomain.Unload(suiteDomain);
+            }
+        }
+
+        /// <summary>
+        /// Runs in the suite's domain on the thread that then runs Program.Main: answers the start's
+        /// dialogs and, once the modules are loaded, notes the tabs and closes the main form.
+        /// </summary>
+        private static void WatchTheStart()
+        {
+            var watcher = new Timer { Interval = 200 };
+            watcher.Tick += (sender, args) =>
+            {
+                AnswerDialogs();
+                TitanMainForm form = Application.OpenForms.OfType<TitanMainForm>().FirstOrDefault();
+                SuiteMainControl suite = form == null ? null : Find<SuiteMainControl>(form).SingleOrDefault();
+                if (suite == null || suite.IsLoading || !form.Visible)
+                {
+                    return;
+                }
+
+                watcher.Stop();
+                TabPanel tabs = Find<TabPanel>(suite).Single();
+                AppDomain.CurrentDomain.SetData("tabs", string.Join(" ", tabs.Items.Cast<ModuleWrapper>().Select(wrapper => wrapper.Module.ModuleId)));
+                AppDomain.CurrentDomain.SetData("selected", suite.Suite.SelectedModule?.ModuleId.ToString());
+                form.Close();
+            };
+            watcher.Start();
+        }
+
+        /// <summary>Picks the first client in the client list and confirms any other dialog.</summary>
+        private static void AnswerDialogs()
+        {
+            foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(open => open.Modal).ToList())
+            {
+                if (dialog is PatientSelectorForm)
+                {
+                    var clients = (ListView)Field(dialog, "listViewClients");
+                    clients.Items[0].Selected = true;
+                    ((Button)Field(dialog, "buttonOk")).PerformClick();
+                }
+                else if (dialog.AcceptButton != null)
+                {
+                    dialog.AcceptButton.PerformClick();
+                }
+            }
+        }
+
+        private static object Field(object owner, string name)
+        {
+            return owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        private static IEnumerable<T> Find<T>(Control parent) where T : Control
+        {
+            foreach (Control child in parent.Controls)
+            {
+                if (child is T found)
+                {
+                    yield return found;
+                }
+
+                foreach (T inner in Find<T>(child))
+                {
+                    yield return inner;
+                }
+            }
+        }
+    }
+}
