@@ -20,6 +20,13 @@ using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
 using ZALNERO.Titan.Suite.Impedance.Settings;
 using ZALNERO.Titan.Suite.Impedance.WBT;
+using PdfSharp.Pdf.IO;
+using ZALNERO.Common.PrintWizard;
+using ZALNERO.Common.PrintWizard.GeneralPrintElements;
+using ZALNERO.IMP.ImpTestUIPrint;
+using ZALNERO.SuiteCommon.SuiteLogic;
+using ComboBox = System.Windows.Forms.ComboBox;
+using FileType = ZALNERO.Common.PrintWizard.FileType;
 using Side = ZALNERO.Common.GeneralHardware.DeviceSync.Side;
 
 namespace Tests.Impedance
@@ -44,7 +51,7 @@ namespace Tests.Impedance
             reflex.SubReflexSettingsList.Clear();
             reflex.SubReflexSettingsList.Add(new SubReflexSettings(true) { AutoRun = true, Stimulus = Stimulus._1_kHz, Output = Output.Ipsi, StartLevel = 80, StopLevel = 95 });
 
-            OnScreen(protocol, module =>
+            OnScreen(protocol, (module, suite, client) =>
             {
                 var tympLine = (TympanometryTestDataLine)TestDataManager.Instance().GetTestData(0).GetTestDataLine(EarSide.Right);
                 Assert.True(tympLine.ResultData.DataList.Count > 20);
@@ -70,7 +77,7 @@ namespace Tests.Impedance
             wbt.AutoRun = true;
             wbt.TestName = "WBT";
 
-            OnScreen(protocol, module =>
+            OnScreen(protocol, (module, suite, client) =>
             {
                 var data = (WideBandTympanometryTestData)TestDataManager.Instance().GetTestData(0);
                 Assert.Single(data.GetWideBandTestDataLine(EarSide.Right));
@@ -80,12 +87,63 @@ namespace Tests.Impedance
             });
         }
 
+        [Fact]
+        public void TheScreenPrintsItsSessionToAPdfSavesItAndShowsItAgainFromTheDatabase()
+        {
+            // the printout's layout: the tympanogram and the session's date (the default layout
+            // holds the report too, which is drawn with WPF, absent under Mono)
+            var protocol = new ProtocolSettings { Name = "Tymp to keep", PrintTemplateID = "imp-screen-test" };
+            var template = new PrintTemplate("imp-screen-test", "Impedance");
+            template.Elements.Add(new PrintTemplateElement { TypeName = typeof(SessionDate).FullName, Bounds = new Rectangle(50, 50, 700, 60) });
+            template.Elements.Add(new PrintTemplateElement { TypeName = typeof(PrintUITymp).FullName, Bounds = new Rectangle(50, 150, 600, 400) });
+            TestSettings tymp = protocol.AddTest(TestType.Tympanometry);
+            tymp.AutoRun = true;
+            tymp.TestName = "Tympanometry";
+
+            OnScreen(protocol, (module, suite, client) =>
+            {
+                var measured = ((TympanometryTestDataLine)TestDataManager.Instance().GetTestData(0).GetTestDataLine(EarSide.Right)).ResultData.DataList.ToArray();
+
+                // the printout of the module's session, as the suite's print to file makes it
+                string folder = Path.Combine(Path.GetTempPath(), "ImpMainUIPrint-" + Guid.NewGuid().ToString("N"));
+                ((PrintWizard)suite.GetInterface<IPrintWizard>()).AddTemplate(template.ToXml());
+                IPrintWizard wizard = Tools.GetPrintWizard(suite, LogicManager.Instance().CurrentSettings.PrintTemplateID);
+                string pdf = wizard.PrintToFile(folder, "impedance", FileType.PDF, PrintMode.SavePDF, false);
+                string jpeg = wizard.PrintToFile(folder, "impedance", FileType.JPEG, PrintMode.Print, false);
+                Assert.StartsWith("%PDF", File.ReadAllText(pdf));
+                Assert.True(PdfReader.Open(pdf, PdfDocumentOpenMode.Import).PageCount >= 1);
+                using (var page = new Bitmap(jpeg))
+                {
+                    Assert.True(RedPixels(page) > 200, "the printed page shows " + RedPixels(page) + " red pixels");
+                }
+
+                module.SaveToDatabase();
+                Pump(TimeSpan.FromSeconds(1), () => false);
+                ISession saved = Assert.Single(client.Sessions);
+                Assert.Equal(ModuleId.IMP.ToGuid(), saved.ModuleId);
+                Assert.NotEmpty(saved.Tests);
+
+                // the stored session chosen in the session list is shown with the measured tympanogram
+                var sessions = (ComboBox)typeof(IMPMainUI).GetField("sessionComboBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(module);
+                Assert.Equal(2, sessions.Items.Count);
+                sessions.SelectedIndex = 1;
+                module.sessionComboBox_SelectionChangeCommitted(sessions, EventArgs.Empty);
+                Pump(TimeSpan.FromSeconds(2), () => false);
+
+                Assert.Equal(TitanViewState.Database, LogicManager.Instance().ViewState);
+                var shown = ((TympanometryTestDataLine)TestDataManager.Instance().GetTestData(0).GetTestDataLine(EarSide.Right)).ResultData.DataList;
+                // the session keeps the admittance to four decimals
+                Assert.Equal(measured.Select(point => Math.Round(point.Y, 4)), shown.Select(point => Math.Round(point.Y, 4)));
+                Assert.True(RedPixels(View(module, "impedance-screen-stored")) > 200, "the stored tympanogram is drawn");
+            });
+        }
+
         /// <summary>
         /// Makes the module on a form with the suite's database, a client and the simulated
         /// instrument, starts the protocol for the right ear on the screen and waits for its end,
         /// then lets the check look at the screen.
         /// </summary>
-        private static void OnScreen(ProtocolSettings protocol, Action<IMPMainUI> check)
+        private static void OnScreen(ProtocolSettings protocol, Action<IMPMainUI, TestSuite, SAPatient> check)
         {
             string folder = Path.Combine(Path.GetTempPath(), "ImpMainUITests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
@@ -130,7 +188,7 @@ namespace Tests.Impedance
                     Pump(TimeSpan.FromSeconds(1), () => false);
                     Assert.True(ended, "the protocol did not end");
 
-                    check(module);
+                    check(module, suite, client);
                     module.RequestDeactivate();
                 }
                 finally
