@@ -5,12 +5,17 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using PdfSharp.Pdf.IO;
 using SELDAVEX.Common.DatabaseInterface;
 using SELDAVEX.Database.StandaloneDatabaseNext;
 using Tests.TEOAE;
 using Xunit;
 using ZALNERO.Common.GeneralHardware;
 using ZALNERO.Common.GeneralSuiteAndModuleInterface;
+using ZALNERO.Common.PrintWizard;
+using ZALNERO.Common.PrintWizard.GeneralPrintElements;
+using ZALNERO.IMP.ImpTestUIPrint;
+using ZALNERO.SuiteCommon.SuiteLogic;
 using ZALNERO.SuiteCommon.SuiteLogic.Settings;
 using ZALNERO.Titan.Common.TitanHardware;
 using ZALNERO.Titan.Suite.Impedance;
@@ -20,11 +25,6 @@ using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
 using ZALNERO.Titan.Suite.Impedance.Settings;
 using ZALNERO.Titan.Suite.Impedance.WBT;
-using PdfSharp.Pdf.IO;
-using ZALNERO.Common.PrintWizard;
-using ZALNERO.Common.PrintWizard.GeneralPrintElements;
-using ZALNERO.IMP.ImpTestUIPrint;
-using ZALNERO.SuiteCommon.SuiteLogic;
 using ComboBox = System.Windows.Forms.ComboBox;
 using FileType = ZALNERO.Common.PrintWizard.FileType;
 using Side = ZALNERO.Common.GeneralHardware.DeviceSync.Side;
@@ -34,7 +34,8 @@ namespace Tests.Impedance
     /// <summary>
     /// The impedance module's screen as the suite makes it (ModuleCreator: new IMPMainUI(config, logger))
     /// on the simulated instrument: a protocol is started on the screen, its tests run through the
-    /// module's logic and each test's view draws the result in the right ear's red.
+    /// module's logic and each test's view draws the result in the right ear's red; the session is
+    /// printed, saved and shown again.
     /// </summary>
     public class IMPMainUITests
     {
