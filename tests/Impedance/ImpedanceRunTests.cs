@@ -168,11 +168,12 @@ namespace Tests.Impedance
             impedance.Run(Protocol(TestType.Etf1, TestType.Etf2, TestType.Etf3), EarSide.Right);
 
             // Non-perforated: three tympanograms (before, after swallowing under over- and
-            // underpressure), each with its own peak.
+            // underpressure), each with the peak of its own curve (the simulated peaks lie on a
+            // 10 daPa grid, so two sweeps may well share one).
             List<TympanometryTestDataLine> tympanograms = impedance.Data<ETF1TestData>(0).RightTympTestDataLineList;
             Assert.Equal(3, tympanograms.Count);
             Assert.All(tympanograms, line => Assert.True(line.ResultData.GetCount() > 20));
-            Assert.Equal(3, tympanograms.Select(line => line.PeakPressure).Distinct().Count());
+            Assert.All(tympanograms, line => Assert.Equal(line.ResultData.DataList.OrderByDescending(point => point.Y).First().X, line.PeakPressure, 0));
             Assert.All(impedance.Data<ETF1TestData>(0).LeftTympTestDataLineList, line => Assert.Equal(0, line.ResultData.GetCount()));
 
             // Perforated: the pressures at which the tube opened and closed.
