@@ -245,7 +245,7 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
         /// </summary>
         public void Initialize()
         {
-            foreach (IModuleLogic module in modules.Where(module => module.ModuleId != ModuleId.None && module.ModuleId != ModuleId.Service))
+            foreach (IModuleLogic module in modules.Where(module => module.ModuleId != ModuleId.None))
             {
                 module.Initialize(this);
             }
@@ -295,7 +295,19 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
             foreach (IModuleLogic module in modules)
             {
                 module.Hardware = newHardware;
-                if (newHardware != null)
+                if (newHardware == null)
+                {
+                    continue;
+                }
+
+                // A module's screen takes its licence on its own thread (the instrument is found
+                // on the suite's connection thread), after the instrument it was just given.
+                IModuleLogic licensed = module;
+                if (module is System.Windows.Forms.Control screen && screen.InvokeRequired)
+                {
+                    screen.BeginInvoke(new Action(() => licensed.LicenseUpdated(newHardware)));
+                }
+                else
                 {
                     module.LicenseUpdated(newHardware);
                 }
@@ -442,7 +454,7 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
         private IModuleLogic StartModule()
         {
             IModuleLogic chosen = new DefaultModuleSelector().Execute(this);
-            return modules.Contains(chosen) ? chosen : GetModuleLogic(ModuleId.Service);
+            return modules.Contains(chosen) ? chosen : GetModuleLogic(ModuleId.None);
         }
 
         private void CreateTransferLogic()

@@ -135,7 +135,8 @@ namespace ZALNERO.Titan.Suite.Impedance
 
         /// <summary>
         /// Lists the current session and the client's saved ones; outside the database view the
-        /// current session is the one shown.
+        /// current session is the one shown, and before any protocol is loaded (the first
+        /// activation) choosing it loads the current session or the last protocol.
         /// </summary>
         private void UpdateSessionsComboBox()
         {
@@ -143,6 +144,10 @@ namespace ZALNERO.Titan.Suite.Impedance
             if (logicManager.ViewState != TitanViewState.Database && sessionComboBox.Items.Count > 0)
             {
                 sessionComboBox.SelectedIndex = 0;
+                if (protocolComboBox.Items.Count == 0)
+                {
+                    sessionComboBox_SelectionChangeCommitted(sessionComboBox, null);
+                }
             }
         }
 

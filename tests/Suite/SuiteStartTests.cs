@@ -46,8 +46,8 @@ namespace Tests.Suite
                 start.Start();
                 Assert.True(start.Join(TimeSpan.FromSeconds(120)), "the suite did not start and close");
 
-                Assert.Equal("Service IMP ABRIS DPOAE TEOAE", suiteDomain.GetData("tabs"));
-                Assert.Equal("Service", suiteDomain.GetData("selected"));
+                Assert.Equal("None IMP ABRIS DPOAE TEOAE", suiteDomain.GetData("tabs"));
+                Assert.Equal("None", suiteDomain.GetData("selected"));
             }
             finally
             {
