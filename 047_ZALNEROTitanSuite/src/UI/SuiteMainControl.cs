@@ -39,6 +39,7 @@ namespace ZALNERO.Titan.Suite.UI
     public sealed partial class SuiteMainControl : UserControl, IDisposable, ISessionAutoSave
     {
         public event Action ReconnectDB;
+        private const string LoadThreadName = "Titan main load thread";
         private readonly List<IModuleLogic> modules = new List<IModuleLogic>();
         /// <summary>
         /// Maps each module logic to its tab wrapper. Lookups throw for a module that was never
@@ -144,7 +145,7 @@ namespace ZALNERO.Titan.Suite.UI
             }
 
             // Load Modules
-            new Thread(this.LoadModules) { Name = "Titan main load thread" }.Start();
+            new Thread(this.LoadModules) { Name = LoadThreadName }.Start();
             this.autoDisposeId = AutoDispose.Add(this);
 
             this.bluetoothDlg = new BluetoothHardwareDialog(this.mainLogic);
@@ -162,8 +163,9 @@ namespace ZALNERO.Titan.Suite.UI
         {
             // Runs on the load thread while the handle may not exist yet. BeginInvoke needs a
             // handle, so this polls every 50 ms until one exists and then re-enters itself on the
-            // UI thread.
-            if (InvokeRequired || !IsHandleCreated)
+            // UI thread. Under Mono the handle exists a moment before InvokeRequired holds, so the
+            // load thread is also known by its name.
+            if (InvokeRequired || !IsHandleCreated || Thread.CurrentThread.Name == LoadThreadName)
             {
                 while (!IsHandleCreated)
                 {
@@ -188,7 +190,7 @@ namespace ZALNERO.Titan.Suite.UI
 
         private void LoadModulesFinished()
         {
-            if (InvokeRequired)
+            if (InvokeRequired || Thread.CurrentThread.Name == LoadThreadName)
             {
                 BeginInvoke(new MethodInvoker(LoadModulesFinished));
             }
