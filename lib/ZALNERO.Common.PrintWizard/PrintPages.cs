@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
@@ -62,7 +63,9 @@ namespace ZALNERO.Common.PrintWizard
 
         /// <summary>
         /// Lets <paramref name="element"/> draw itself; what it does to the graphics' transform is
-        /// undone afterwards.
+        /// undone afterwards. An element whose drawing needs an assembly this platform lacks (the
+        /// XAML report needs WPF, which Mono has not) leaves its place empty and the rest of the
+        /// page is drawn.
         /// </summary>
         public static void DrawElement(Graphics graphics, PageElement element, PrintMode mode)
         {
@@ -70,6 +73,10 @@ namespace ZALNERO.Common.PrintWizard
             try
             {
                 element.Printable.Print(graphics, element, mode);
+            }
+            catch (FileNotFoundException exception) when (exception.FileName != null && exception.FileName.Contains("Culture="))
+            {
+                Trace.TraceWarning("The print element {0} cannot be drawn: {1}", element.Printable.GetType().FullName, exception.Message);
             }
             finally
             {

@@ -53,9 +53,13 @@ namespace ZALNERO.TEOAE.TETestData
         }
 
         /// <summary>
-        /// Whether sessions measured on simulated hardware may be saved.
+        /// Whether sessions measured on simulated hardware may be saved: only when the suite was
+        /// started with the "EnableSavingSimulationData" argument.
         /// </summary>
-        public static bool CanSaveSimulationData { get; set; }
+        public static bool CanSaveSimulationData
+        {
+            get { return Environment.GetCommandLineArgs().Any(argument => argument.ToLowerInvariant().Contains("enablesavingsimulationdata")); }
+        }
 
         public List<TETest> Tests { get; private set; }
 
