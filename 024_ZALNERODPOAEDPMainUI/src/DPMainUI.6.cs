@@ -41,7 +41,7 @@ namespace ZALNERO.DPOAE.DPMainUI
 		private void EnterTemporarySetup()
 		{
 			// Cleared while a modal settings dialog may be open; every exit path below sets it
-			// back to true, except the Cancel-after-dialog return, which leaves it false.
+			// back to true.
 			canBeDeactivated = false;
 
 			if (logicManager.CurrentProtocol == null)
@@ -158,6 +158,7 @@ namespace ZALNERO.DPOAE.DPMainUI
 			Graphs.ClearTest();
 			if (dialogResult == DialogResult.Cancel)
 			{
+				canBeDeactivated = true;
 				return;
 			}
 

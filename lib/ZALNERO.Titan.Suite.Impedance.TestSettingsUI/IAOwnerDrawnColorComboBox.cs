@@ -41,6 +41,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                 return;
             }
 
+            base.OnDrawItem(e);
             object item = Items[e.Index];
             bool selected = (e.State & DrawItemState.Selected) == DrawItemState.Selected && (e.State & DrawItemState.ComboBoxEdit) != DrawItemState.ComboBoxEdit;
             Color background = selected ? SystemColors.Highlight : IsHighlighted(item) ? HighlightColor : NonHighlightColor;
@@ -52,7 +53,6 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
 
             TextRenderer.DrawText(e.Graphics, GetItemText(item), e.Font ?? Font, e.Bounds, text, TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
             e.DrawFocusRectangle();
-            base.OnDrawItem(e);
         }
     }
 }
