@@ -25,6 +25,8 @@ namespace ZALNERO.Common.UI
         private Point scrollOffset;
         private Size contentSize;
         private bool updatingBars;
+        private bool horizontalShown;
+        private bool verticalShown;
 
         public ScrollPanel()
         {
@@ -56,8 +58,8 @@ namespace ZALNERO.Common.UI
             get
             {
                 Size client = ClientSize;
-                int width = client.Width - (vScrollBar != null && vScrollBar.Visible ? BarThickness : 0);
-                int height = client.Height - (hScrollBar != null && hScrollBar.Visible ? BarThickness : 0);
+                int width = client.Width - (verticalShown ? BarThickness : 0);
+                int height = client.Height - (horizontalShown ? BarThickness : 0);
                 return new Size(Math.Max(0, width), Math.Max(0, height));
             }
         }
@@ -159,7 +161,9 @@ namespace ZALNERO.Common.UI
                     bool needVertical = contentSize.Height > client.Height;
                     bool needHorizontal = contentSize.Width > client.Width - (needVertical ? BarThickness : 0);
                     needVertical = needVertical || (needHorizontal && contentSize.Height > client.Height - BarThickness);
-                    bool changed = needVertical != vScrollBar.Visible || needHorizontal != hScrollBar.Visible;
+                    bool changed = needVertical != verticalShown || needHorizontal != horizontalShown;
+                    horizontalShown = needHorizontal;
+                    verticalShown = needVertical;
                     hScrollBar.Visible = needHorizontal;
                     vScrollBar.Visible = needVertical;
                     PlaceScrollBars();
@@ -230,8 +234,8 @@ namespace ZALNERO.Common.UI
             hScrollBar.SetBounds(0, client.Height - BarThickness, view.Width, BarThickness);
             vScrollBar.LargeChange = Math.Max(1, view.Height);
             hScrollBar.LargeChange = Math.Max(1, view.Width);
-            vScrollBar.Maximum = vScrollBar.Visible ? Math.Max(0, contentSize.Height - view.Height) : 0;
-            hScrollBar.Maximum = hScrollBar.Visible ? Math.Max(0, contentSize.Width - view.Width) : 0;
+            vScrollBar.Maximum = verticalShown ? Math.Max(0, contentSize.Height - view.Height) : 0;
+            hScrollBar.Maximum = horizontalShown ? Math.Max(0, contentSize.Width - view.Width) : 0;
         }
 
         /// <summary>
