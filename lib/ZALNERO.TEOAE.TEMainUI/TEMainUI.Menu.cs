@@ -43,7 +43,6 @@ namespace ZALNERO.TEOAE.TEMainUI
             protocolSetupToolStripMenuItem.Enabled &= idle;
             exportToolStripMenuItem.Enabled = session != null && session.HasData(EarSide.Both);
             printToolStripMenuItem.Enabled = session != null && session.HasData(EarSide.Both);
-            templateSetupToolStripMenuItem.Visible = testManager.HasLicense(LicenseType.NormData);
             simulationModeToolStripMenuItem.Checked = suiteControl?.SimulationModeControl?.IsSimulationMode ?? false;
             saveDatabaseReportToolStripMenuItem.Checked = suiteControl?.SuiteSetting.SaveDatabaseReport ?? false;
         }
