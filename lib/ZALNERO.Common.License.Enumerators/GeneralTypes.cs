@@ -120,6 +120,39 @@ namespace ZALNERO.Common.License.Enumerators
         AbrisResidualNoise,
 
         /// <summary>ABRIS: time limits other than the default one.</summary>
-        AbrisTimeLimit
+        AbrisTimeLimit,
+
+        /// <summary>The DPOAE module.</summary>
+        Dpoae,
+
+        /// <summary>The TEOAE module.</summary>
+        Teoae,
+
+        /// <summary>The ABRIS module.</summary>
+        Abris,
+
+        /// <summary>TEOAE: testing with the instrument at all (AABR, OAE and tympanometry).</summary>
+        AabrOaeTymp,
+
+        /// <summary>TEOAE: the extended (linear click) stimulus.</summary>
+        TeoaeExtended,
+
+        /// <summary>TEOAE: bands other than the centre frequency bands.</summary>
+        MultiBand,
+
+        /// <summary>TEOAE: the advanced band view.</summary>
+        AdvancedDisplay,
+
+        /// <summary>TEOAE: the FFT view.</summary>
+        Fft,
+
+        /// <summary>TEOAE: norm data.</summary>
+        NormData,
+
+        /// <summary>TEOAE: test times beyond the base.</summary>
+        ExtendedDuration,
+
+        /// <summary>TEOAE: the screening norm categories.</summary>
+        Max
     }
 }

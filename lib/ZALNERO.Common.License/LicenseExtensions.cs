@@ -8,13 +8,12 @@ namespace ZALNERO.Common.License
     public static class LicenseExtensions
     {
         /// <summary>
-        /// Gets whether a DPOAE feature is licensed on the instrument. The DPOAE module runs on
-        /// the instrument's base licence, so the feature is asked for under <see cref="GeneralTypes.Titan"/>;
-        /// the instrument answers (a feature it does not know is not licensed).
+        /// Gets whether a DPOAE feature is licensed on the instrument: the feature is asked for
+        /// under the DPOAE module, <see cref="GeneralTypes.Dpoae"/>; the instrument answers.
         /// </summary>
         public static bool HasDpoaeLicense(this ILicense license, GeneralTypes feature)
         {
-            return license != null && license.IsLicensedGeneral(GeneralTypes.Titan, feature);
+            return license != null && license.IsLicensedGeneral(GeneralTypes.Dpoae, feature);
         }
     }
 }

@@ -13,8 +13,9 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
     {
         /// <summary>
         /// Whether the instrument holds the licence for the module (what lets data of the module
-        /// be kept in a licensed database such as Echo's): for its general test type where the
-        /// module has one, else for the instrument itself. False without an instrument or licence.
+        /// be kept in a licensed database such as Echo's): for its general test type or its own module
+        /// licence where the module has one, else for the instrument itself. False without an
+        /// instrument or licence.
         /// </summary>
         public static bool HasEchoLicense(this IGeneralHardware hardware, ModuleId moduleId)
         {
@@ -31,6 +32,12 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
                 case ModuleId.Speech:
                 case ModuleId.Otoscope:
                     return license.IsLicensedGeneral(moduleId.ToGeneralTypes(), GeneralTypes.None);
+                case ModuleId.DPOAE:
+                    return license.IsLicensedGeneral(GeneralTypes.Dpoae, GeneralTypes.None);
+                case ModuleId.TEOAE:
+                    return license.IsLicensedGeneral(GeneralTypes.Teoae, GeneralTypes.None);
+                case ModuleId.ABRIS:
+                    return license.IsLicensedGeneral(GeneralTypes.Abris, GeneralTypes.None);
                 default:
                     return license.IsLicensed(Types.Titan, Types.None);
             }

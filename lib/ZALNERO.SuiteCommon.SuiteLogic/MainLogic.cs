@@ -339,7 +339,7 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
 
         /// <summary>
         /// Whether the connected instrument is licensed for the module: for its general test type
-        /// where the module has one, else for the instrument itself.
+        /// or its own module licence where the module has one, else for the instrument itself.
         /// </summary>
         public bool IsLicensed(ModuleId moduleId)
         {

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ZALNERO.Common.GeneralHardware;
 using ZALNERO.Common.License;
 using ZALNERO.Common.License.Enumerators;
@@ -6,15 +7,32 @@ namespace ZALNERO.TEOAE.TECommon
 {
     /// <summary>
     /// What the connected instrument's licence allows the TE module. Nothing is licensed until a
-    /// licence has been read from an instrument; the TE features follow the instrument's Titan
-    /// licence, the frequencies above 5 kHz its high frequency range, testing under pressure its
-    /// impedance licence and the combined runs its sync licence.
+    /// licence has been read from an instrument; each TE feature, and the frequencies above 5 kHz
+    /// (high frequency range), is asked of the instrument's TE module licence, testing under
+    /// pressure follows its impedance licence and the combined runs its sync licence.
     /// </summary>
     public class LicenseManager
     {
         private static LicenseManager instance;
 
+        /// <summary>
+        /// The TE features, each by the name it is asked for of the instrument's TE module licence.
+        /// </summary>
+        private static readonly Dictionary<LicenseType, GeneralTypes> Features = new Dictionary<LicenseType, GeneralTypes>
+        {
+            { LicenseType.AabrOaeTymp, GeneralTypes.AabrOaeTymp },
+            { LicenseType.TEOAE_EXTENDED, GeneralTypes.TeoaeExtended },
+            { LicenseType.MultiBand, GeneralTypes.MultiBand },
+            { LicenseType.AdvancedDisplay, GeneralTypes.AdvancedDisplay },
+            { LicenseType.Fft, GeneralTypes.Fft },
+            { LicenseType.NormData, GeneralTypes.NormData },
+            { LicenseType.ExtendedDuration, GeneralTypes.ExtendedDuration },
+            { LicenseType.Max, GeneralTypes.Max }
+        };
+
         private bool moduleLicensed;
+
+        private HashSet<LicenseType> features = new HashSet<LicenseType>();
 
         private bool highFrequencyRange;
 
@@ -37,10 +55,20 @@ namespace ZALNERO.TEOAE.TECommon
         public void ReadLicense(IGeneralHardware hardware)
         {
             ILicense license = hardware?.GetInterface<ILicense>();
-            moduleLicensed = license != null && license.IsLicensed(Types.Titan, Types.None);
-            highFrequencyRange = moduleLicensed && license.IsLicensedGeneral(GeneralTypes.Titan, GeneralTypes.HighFrequencyRange);
+            moduleLicensed = license != null && license.IsLicensedGeneral(GeneralTypes.Teoae, GeneralTypes.None);
+            highFrequencyRange = moduleLicensed && license.IsLicensedGeneral(GeneralTypes.Teoae, GeneralTypes.HighFrequencyRange);
             pressure = moduleLicensed && license.IsLicensedGeneral(GeneralTypes.TitanImpedance, GeneralTypes.None);
             externalSync = moduleLicensed && license.IsLicensedGeneral(GeneralTypes.MainUi, GeneralTypes.Sync);
+            var licensed = new HashSet<LicenseType>();
+            foreach (KeyValuePair<LicenseType, GeneralTypes> feature in Features)
+            {
+                if (moduleLicensed && license.IsLicensedGeneral(GeneralTypes.Teoae, feature.Value))
+                {
+                    licensed.Add(feature.Key);
+                }
+            }
+
+            features = licensed;
         }
 
         public bool HasLicense(LicenseType licenseType)
@@ -50,7 +78,7 @@ namespace ZALNERO.TEOAE.TECommon
                 case LicenseType.Pressure:
                     return pressure;
                 default:
-                    return moduleLicensed;
+                    return features.Contains(licenseType);
             }
         }
 
