@@ -7,18 +7,23 @@ namespace Tests.Hardware
 {
     /// <summary>
     /// An instrument on the other end of the driver's communication that answers the commands a
-    /// test scripts with fixed reply words (all others with an empty reply), and records the
-    /// commands it got.
+    /// test scripts with fixed reply words or with words made from the command's parameters (all
+    /// others with an empty reply), and records the commands it got.
     /// </summary>
     internal class ScriptedInstrument : IStandardCommunication
     {
-        private readonly Dictionary<ushort, short[]> replies = new Dictionary<ushort, short[]>();
+        private readonly Dictionary<ushort, Func<Parameters, short[]>> replies = new Dictionary<ushort, Func<Parameters, short[]>>();
 
         public List<ushort> Commands { get; } = new List<ushort>();
 
         public void Reply(ushort command, params short[] words)
         {
-            replies[command] = words;
+            replies[command] = parameters => words;
+        }
+
+        public void Reply(ushort command, Func<Parameters, short[]> answer)
+        {
+            replies[command] = answer;
         }
 
         public string HardwareTypeId => "Scripted";
@@ -53,9 +58,10 @@ namespace Tests.Hardware
         {
             Commands.Add(command);
             var reply = new Parameters();
-            if (replies.TryGetValue(command, out var words))
+            if (replies.TryGetValue(command, out var answer))
             {
-                foreach (short word in words)
+                parameters.ResetPosition();
+                foreach (short word in answer(parameters))
                 {
                     reply.Write(word);
                 }
