@@ -31,11 +31,9 @@ namespace ZALNERO.Common.PrintWizard
                     continue;
                 }
 
-                if (!string.IsNullOrEmpty(templateElement.Settings))
-                {
-                    printable.PrintSettings = templateElement.Settings;
-                }
-
+                // every element is handed its settings (its own where the template holds none): the
+                // impedance elements build what they print when they get them
+                printable.PrintSettings = string.IsNullOrEmpty(templateElement.Settings) ? printable.PrintSettings : templateElement.Settings;
                 Elements.Add(new PageElement(printable, templateElement));
             }
         }

@@ -250,11 +250,7 @@ namespace ZALNERO.Common.PrintWizard
                         IPrintable printable = catalog.Create(templateElement.TypeName, false);
                         if (printable != null)
                         {
-                            if (!string.IsNullOrEmpty(templateElement.Settings))
-                            {
-                                printable.PrintSettings = templateElement.Settings;
-                            }
-
+                            printable.PrintSettings = string.IsNullOrEmpty(templateElement.Settings) ? printable.PrintSettings : templateElement.Settings;
                             elements.Add(templateElement, new PageElement(printable, templateElement));
                         }
                     }

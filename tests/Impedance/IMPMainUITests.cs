@@ -91,15 +91,23 @@ namespace Tests.Impedance
         [Fact]
         public void TheScreenPrintsItsSessionToAPdfSavesItAndShowsItAgainFromTheDatabase()
         {
-            // the printout's layout: the tympanogram and the session's date (the default layout
-            // holds the report too, which is drawn with WPF, absent under Mono)
+            // the printout's layout: the session's date, the tympanogram and the reflexes (the default
+            // layout holds the report too, which is drawn with WPF, absent under Mono)
             var protocol = new ProtocolSettings { Name = "Tymp to keep", PrintTemplateID = "imp-screen-test" };
             var template = new PrintTemplate("imp-screen-test", "Impedance");
+            var tympPlace = new Rectangle(50, 150, 600, 400);
+            var reflexPlace = new Rectangle(50, 600, 700, 300);
             template.Elements.Add(new PrintTemplateElement { TypeName = typeof(SessionDate).FullName, Bounds = new Rectangle(50, 50, 700, 60) });
-            template.Elements.Add(new PrintTemplateElement { TypeName = typeof(PrintUITymp).FullName, Bounds = new Rectangle(50, 150, 600, 400) });
+            template.Elements.Add(new PrintTemplateElement { TypeName = typeof(PrintUITymp).FullName, Bounds = tympPlace });
+            template.Elements.Add(new PrintTemplateElement { TypeName = typeof(PrintUIReflex).FullName, Bounds = reflexPlace });
             TestSettings tymp = protocol.AddTest(TestType.Tympanometry);
             tymp.AutoRun = true;
             tymp.TestName = "Tympanometry";
+            var reflex = (StandardReflexSettings)protocol.AddTest(TestType.ReflexFixedIntensity);
+            reflex.AutoRun = true;
+            reflex.TestName = "Reflex";
+            reflex.SubReflexSettingsList.Clear();
+            reflex.SubReflexSettingsList.Add(new SubReflexSettings(true) { AutoRun = true, Stimulus = Stimulus._1_kHz, Output = Output.Ipsi, StartLevel = 80, StopLevel = 95 });
 
             OnScreen(protocol, (module, suite, client) =>
             {
@@ -115,7 +123,10 @@ namespace Tests.Impedance
                 Assert.True(PdfReader.Open(pdf, PdfDocumentOpenMode.Import).PageCount >= 1);
                 using (var page = new Bitmap(jpeg))
                 {
-                    Assert.True(RedPixels(page) > 200, "the printed page shows " + RedPixels(page) + " red pixels");
+                    float scale = PrintPages.FileResolution / 100f;
+                    Func<Rectangle, int> red = place => RedPixels(page.Clone(new Rectangle((int)(place.X * scale), (int)(place.Y * scale), (int)(place.Width * scale), (int)(place.Height * scale)), page.PixelFormat));
+                    Assert.True(red(tympPlace) > 200, "the printed tympanogram shows " + red(tympPlace) + " red pixels");
+                    Assert.True(red(reflexPlace) > 200, "the printed reflexes show " + red(reflexPlace) + " red pixels");
                 }
 
                 module.SaveToDatabase();
