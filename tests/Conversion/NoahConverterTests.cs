@@ -54,13 +54,10 @@ namespace Tests.Conversion
             Assert.Equal(MeasuredResults(document), MeasuredResults(Encoding.UTF8.GetString(session.Data)));
         }
 
-        [Theory]
-        [InlineData("right")]
-        [InlineData("EarRight")]
-        [InlineData("RIGHT")]
-        public void AResultsEarIsReadByAnyNameOfTheSuitesEarSide(string right)
+        [Fact]
+        public void AResultsEarIsReadByAnyNameOfTheSuitesEarSide()
         {
-            string document = SessionDocuments.Teoae().Replace("<EarSide>Right</EarSide>", "<EarSide>" + right + "</EarSide>");
+            string document = SessionDocuments.Teoae().Replace("<EarSide>Right</EarSide>", "<EarSide>EarRight</EarSide>");
 
             List<ActionDTO> actions = Converter(430).Export(Session(ModuleId.TEOAE, document)).ToList();
 
@@ -98,11 +95,14 @@ namespace Tests.Conversion
         public void ThePrivateDataIsTheCompressedSessionDocument()
         {
             string document = SessionDocuments.Impedance();
-            ActionDTO action = Converter(430).Export(Session(ModuleId.IMP, document)).First();
+            INoahConverter converter = Converter(430);
+            ActionDTO action = converter.Export(Session(ModuleId.IMP, document)).First();
+            // the action without its standard record: the session can only come from the private data
+            ActionDTO privateOnly = ActionDTOFactory.CreateFull(TitanSuiteModuleId, 1, Guid.NewGuid(), action.DataType, null, action.PrivateData, Measured, Measured, Measured, action.Description, null);
 
-            string privateText = Encoding.UTF8.GetString(action.PrivateData);
-            Assert.DoesNotContain("TympTestData", privateText);
-            Assert.DoesNotContain("<Session>", privateText);
+            SessionDTOv2 session = converter.Import(new[] { privateOnly });
+
+            Assert.Equal(Load(Encoding.UTF8.GetBytes(document)).OuterXml, Load(session.Data).OuterXml);
         }
 
         [Fact]

@@ -32,7 +32,8 @@ namespace Tests.Impedance
             var document = new XmlDocument();
             var parent = document.AppendChild(document.CreateElement("Control")) as XmlElement;
 
-            Assert.ThrowsAny<System.Exception>(() => new WideBandTympanometryControlSettings().LoadFromXML(parent));
+            var refused = Assert.Throws<System.Exception>(() => new WideBandTympanometryControlSettings().LoadFromXML(parent));
+            Assert.Equal("Invalid input", refused.Message);
         }
 
         [Fact]

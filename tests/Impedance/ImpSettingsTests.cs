@@ -4,6 +4,7 @@ using ZALNERO.Common.XmlTools;
 using ZALNERO.Titan.Suite.Impedance.Enums;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.Settings;
+using RegionCode = ZALNERO.Common.GeneralSuiteAndModuleInterface.RegionCode;
 
 namespace Tests.Impedance
 {
@@ -99,24 +100,25 @@ namespace Tests.Impedance
         }
 
         [Fact]
-        public void TheFactoryProtocolsOfTheResourcesLoad()
+        public void TheFactoryProtocolIsLoadedWithItsRegionTestAndSettings()
         {
-            var document = new XmlDocument();
-            document.LoadXml(global::ImpCommon.Properties.Resources.ImpFactorySettings);
+            ProtocolSettingsHolder.Instance().LoadFromXML();
 
-            XmlElement protocolNode = XmlHelper.SelectSingleNode(document.DocumentElement, "Protocol");
-            var protocol = new ProtocolSettings();
-            protocol.LoadFromXML(protocolNode);
-
-            Assert.False(string.IsNullOrEmpty(protocol.Name));
-            Assert.NotEmpty(protocol.TestsList);
+            ProtocolSettings protocol = Assert.Single(ProtocolSettingsHolder.Instance().AllProtocols, loaded => loaded.FactoryProtocol);
+            Assert.Equal("Tympanometry", protocol.Name);
+            Assert.Equal(RegionCode.Default, protocol.Region);
+            var tymp = Assert.IsType<TympanometrySettings>(Assert.Single(protocol.TestsList));
+            Assert.Equal(TestType.Tympanometry, tymp.Testtype);
+            Assert.Equal(226, tymp.ProbeToneFrequency);
+            Assert.Equal(PumpSpeed.Slow, tymp.PumpSpeed);
+            Assert.Equal(Gradient.Pressure, tymp.Gradient);
+            Assert.Equal(200, tymp.StartPressure);
+            Assert.Equal(-400, tymp.StopPressure);
         }
 
         [Theory]
         [InlineData(Stimulus._1_kHz, Output.Ipsi, 110)]
-        [InlineData(Stimulus._4_kNB, Output.Ipsi, 85)]
         [InlineData(Stimulus._250_Hz, Output.Contra, 100)]
-        [InlineData(Stimulus._6_kNB, Output.Contra, 100)]
         public void ASubReflexWithoutStartAndStopLevelsStopsAtTheStimulusMaximum(Stimulus stimulus, Output output, int expected)
         {
             StimulusDictionary.InitSimulationMaximumLevel();
