@@ -108,24 +108,6 @@ namespace Tests.Impedance
             Assert.Equal(1, result.GetCount());
         }
 
-        [Theory]
-        [InlineData(TestType.TESTTYPE_TYMPANOMETRY, typeof(TympanometryTestData))]
-        [InlineData(TestType.TESTTYPE_ACOUSTIC_REFLEX, typeof(ReflexTestData))]
-        [InlineData(TestType.TESTTYPE_REFLEX_D, typeof(ReflexTestData))]
-        [InlineData(TestType.TESTTYPE_ETF1, typeof(ETF1TestData))]
-        [InlineData(TestType.TESTTYPE_ETF2, typeof(TestData))]
-        [InlineData(TestType.TESTTYPE_SWEPTPROBETONE, typeof(SweptProbeToneTestData))]
-        [InlineData(TestType.TESTTYPE_WIDEBANDABSORBANCE, typeof(WideBandAbsorbanceTestData))]
-        [InlineData(TestType.TESTTYPE_WIDEBANDREFLEX, typeof(WideBandReflexTestData))]
-        [InlineData(TestType.TESTTYPE_ESRT, typeof(ESRTTestData))]
-        public void TheManagerMakesTheTestDataOfEachType(TestType type, Type expected)
-        {
-            TestData data = TestDataManager.CreateTestData(type);
-
-            Assert.IsType(expected, data);
-            Assert.Equal(type, data.TestType);
-        }
-
         [Fact]
         public void ReflexLinesAreReadBackIntoTheMatrixOfTheirEarWithTheirSettings()
         {

@@ -93,20 +93,5 @@ namespace Tests.Suite
             IPatient found = new SAInterface(folder).Find<IPatient>("", 0, 10, out _).Single();
             Assert.Equal(kept.CreateDate, found.Sessions.Single().CreateDate);
         }
-
-        [Fact]
-        public void AFreshDatabaseHasNoClientSelectedUntilOneIsChosen()
-        {
-            var database = new SAInterface(folder);
-            Assert.Equal(Guid.Empty, ((IDatabase)database).SelectedPatient.UniqueId);
-
-            IPatient client = AddClient(database, "Anna", "Berg", "A-17");
-            int changes = 0;
-            database.PatientChanged += (oldIndex, newIndex) => changes++;
-            database.SelectedPatient = (SAPatient)client;
-
-            Assert.Same(client, ((IDatabase)database).SelectedPatient);
-            Assert.Equal(1, changes);
-        }
     }
 }

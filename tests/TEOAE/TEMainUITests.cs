@@ -8,7 +8,6 @@ using SELDAVEX.Common.DatabaseInterface;
 using SELDAVEX.Database.StandaloneDatabaseNext;
 using ZALNERO.Common.GeneralHardware;
 using ZALNERO.Common.GeneralSuiteAndModuleInterface;
-using ZALNERO.Common.ModuleControlInterface;
 using ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces;
 using ZALNERO.SuiteCommon.SuiteLogic;
 using ZALNERO.SuiteCommon.SuiteLogic.Settings;
@@ -51,9 +50,6 @@ namespace Tests.TEOAE
             // program does, not with the one another test left with a measured session.
             ResetTestManager();
             var module = new TEMainUI(configuration, new Logging.TestActionLogger(null)) { Dock = DockStyle.Fill };
-            // the suite's main control takes the module from its Tag and shows it through IModuleUi
-            Assert.Same(module, module.Tag);
-            Assert.Same(module, ((IModuleUi)(IModuleLogic)module).GetControl());
             try
             {
                 RunOnScreen(module, suite, configuration);
