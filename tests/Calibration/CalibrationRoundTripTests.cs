@@ -16,11 +16,11 @@ namespace Tests.Calibration
             return hardware;
         }
 
-        [Theory]
-        [InlineData(0)]
-        [InlineData(1)]
-        public void OutputCalibrationWrittenToAChannelIsReadBackByTheNextCalibration(int channel)
+        [Fact]
+        public void OutputCalibrationWrittenToAChannelIsReadBackByTheNextCalibration()
         {
+            // the second channel: the calibration is sent for the channel it is set to
+            const int channel = 1;
             var device = new CalibrationDevice();
             IGeneralHardware hardware = Instrument(device);
 

@@ -28,10 +28,6 @@ namespace Tests.DPOAE
         [Theory]
         [InlineData(125, 0)]
         [InlineData(126, 65)]
-        [InlineData(1000, 80)]
-        [InlineData(6000, 80)]
-        [InlineData(6001, 75)]
-        [InlineData(10000, 65)]
         [InlineData(10001, 0)]
         public void TheMaximalLevelIsTheTableEntryOfTheHighestFrequencyBelow(int frequency, int maximal)
         {

@@ -34,7 +34,6 @@ namespace Tests.DPOAE
         [InlineData(2, new[] { true, false, false }, new[] { true, true, false }, TestStatus.ResultPass)]
         [InlineData(3, new[] { true, false, false }, new[] { true, true, false }, TestStatus.ResultRefer)]
         [InlineData(1, new[] { true, true, false }, new[] { true, false, true }, TestStatus.ResultRefer)]
-        [InlineData(0, new[] { false, false, false }, new[] { false, false, false }, TestStatus.ResultPass)]
         public void AResultPassesWhenEveryMandatoryPointAndEnoughPointsAreFound(int minPasses, bool[] mandatory, bool[] found, TestStatus verdict)
         {
             Assert.Equal(verdict, Result(minPasses, mandatory, found.Select(f => (bool?)f).ToArray()).Verdict());

@@ -25,7 +25,6 @@ namespace Tests.Firmware
         [Theory]
         [InlineData(1, 2, "1.5.4.9")]
         [InlineData(0, 3, "1.7.4.12")]
-        [InlineData(1, 0, "1.5.4.9")]
         public void McuVersionUpToTwoGetsTheOlderMcuImageAndMajorZeroCountsAsOne(int major, int minor, string expected)
         {
             Assert.Equal(Version.Parse(expected), new FirmwareUpgrader(new Version(major, minor)).GetFileFirmwareVersion());

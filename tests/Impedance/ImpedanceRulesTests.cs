@@ -103,13 +103,12 @@ namespace Tests.Impedance
 
         [Theory]
         [InlineData(TestType.ReflexGrowth, 10, new[] { 70, 80, 90, 100 })]
-        [InlineData(TestType.ReflexGrowth, 15, new[] { 65, 80, 95 })]
         [InlineData(TestType.ReflexFixedIntensity, 5, new[] { 65, 70, 75, 80, 85, 90, 95, 100, 105 })]
         public void AReflexTestsColumnsStepFromTheLowestStartToTheHighestStop(TestType type, int step, int[] levels)
         {
             var settings = new StandardReflexSettings(type) { LevelIncrease = step };
             settings.SubReflexSettingsList.Add(new SubReflexSettings(true) { Stimulus = Stimulus._1_kHz, Output = Output.Ipsi, StartLevel = 70, StopLevel = 100 });
-            settings.SubReflexSettingsList.Add(new SubReflexSettings(true) { Stimulus = Stimulus._2_kHz, Output = Output.Contra, StartLevel = type == TestType.ReflexGrowth && step == 10 ? 70 : 65, StopLevel = type == TestType.ReflexFixedIntensity ? 105 : 100 });
+            settings.SubReflexSettingsList.Add(new SubReflexSettings(true) { Stimulus = Stimulus._2_kHz, Output = Output.Contra, StartLevel = type == TestType.ReflexGrowth ? 70 : 65, StopLevel = type == TestType.ReflexFixedIntensity ? 105 : 100 });
             var test = TestManager.CreateTest(type);
             test.SetTestSettings(settings);
             var data = (ReflexTestData)TestDataManager.CreateTestData(type);

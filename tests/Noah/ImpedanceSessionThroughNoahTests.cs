@@ -26,6 +26,7 @@ namespace Tests.Noah
         public void AnImpedanceSessionComesBackWithItsTympanogramAndReflexes()
         {
             IPatient client = SuiteNoah.Client();
+            Assert.Equal("Ann", client.FirstName);
             using (var impedance = new Tests.Impedance.SimulatedImpedance())
             {
                 var protocol = new ProtocolSettings { Name = "Tymp and reflex" };
@@ -49,7 +50,9 @@ namespace Tests.Noah
                 var standard = (HIMSAAdmittanceStandard)new XmlSerializer(typeof(HIMSAAdmittanceStandard)).Deserialize(new MemoryStream((byte[])NoahHost.Actions.First().PublicData));
                 Assert.Equal(peak, Assert.Single(standard.TympanogramTest).Pressure, 0);
                 Assert.Equal(measuredReflex.Count(curve => curve.Count > 0), standard.ReflexTest.Length);
-                impedance.Logic.Load(Assert.Single(SuiteNoah.Client(false).Sessions));
+                ISession read = Assert.Single(SuiteNoah.Client(false).Sessions);
+                Assert.Equal(session.CreateDate, read.CreateDate);
+                impedance.Logic.Load(read);
                 var readTymp = (TympanometryTestDataLine)impedance.Data<TympanometryTestData>(0).GetTestDataLine(EarSide.Right);
                 ReflexMatrixData readMatrix = impedance.Data<ReflexTestData>(1).GetReflexMatrixData(EarSide.Right);
                 Assert.Equal(peak, readTymp.PeakPressure);

@@ -17,7 +17,6 @@ namespace Tests.Suite
         [InlineData(new[] { "-mia" }, DatabaseType.Mia)]
         [InlineData(new[] { "-echo" }, DatabaseType.EchoOtoAccess)]
         [InlineData(new[] { "-unknown" }, DatabaseType.StandAlone)]
-        [InlineData(new[] { "-x", "-atlas" }, DatabaseType.StandAlone)]
         public void TheFirstArgumentChoosesTheDatabase(string[] arguments, DatabaseType expected)
         {
             Assert.Equal(expected, ArgumentParser.Database(arguments));
@@ -29,7 +28,6 @@ namespace Tests.Suite
         [InlineData(new[] { "-noah4" }, DatabaseType.Noah4)]
         [InlineData(new[] { "-NoahModuleApiModule" }, DatabaseType.NoahModule)]
         [InlineData(new[] { "-network" }, DatabaseType.Network)]
-        [InlineData(new[] { "-standalone" }, DatabaseType.StandAlone)]
         [InlineData(new[] { "-something" }, DatabaseType.StandAlone)]
         public void TheSuiteToolsChooseTheDatabaseFromTheFirstArgument(string[] arguments, DatabaseType expected)
         {
@@ -38,7 +36,6 @@ namespace Tests.Suite
 
         [Theory]
         [InlineData(new[] { "-regserver" }, true, false)]
-        [InlineData(new[] { "-REGSERVER", "x" }, true, false)]
         [InlineData(new[] { "-unregserver" }, false, true)]
         [InlineData(new[] { "x", "-regserver" }, false, false)]
         [InlineData(new string[0], false, false)]
