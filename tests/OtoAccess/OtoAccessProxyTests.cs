@@ -35,12 +35,46 @@ namespace Tests.OtoAccess
             File.WriteAllText(program, "#!/bin/sh\nwhile [ -e '" + running + "' ]; do sleep 0.1; done\n");
             Syscall("chmod", "+x " + program);
             int port = FreePort();
+            // what the registry held before: the first key of the suite's path that is missing, else the values
+            string missingKey = FirstMissingKey(SuiteKey);
+            object installPath, serverPort;
+            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(SuiteKey))
+            {
+                installPath = key?.GetValue("InstallPath");
+                serverPort = key?.GetValue("OtoAccessServerPort");
+            }
+
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey(SuiteKey))
             {
                 key.SetValue("InstallPath", folder);
                 key.SetValue("OtoAccessServerPort", port.ToString());
             }
 
+            try
+            {
+                RunTheModule(running, port);
+            }
+            finally
+            {
+                // the flag gone, the suite program the module started ends
+                Directory.Delete(folder, true);
+                if (missingKey != null)
+                {
+                    Registry.LocalMachine.DeleteSubKeyTree(missingKey, false);
+                }
+                else
+                {
+                    using (RegistryKey key = Registry.LocalMachine.OpenSubKey(SuiteKey, true))
+                    {
+                        Restore(key, "InstallPath", installPath);
+                        Restore(key, "OtoAccessServerPort", serverPort);
+                    }
+                }
+            }
+        }
+
+        private static void RunTheModule(string running, int port)
+        {
             var database = new OtoAccessMiaDatabase();
             var host = new OtoAccessHost(database);
             var module = Assert.Single(host.LoadModules(typeof(ModuleLoader).Assembly));
@@ -97,6 +131,36 @@ namespace Tests.OtoAccess
             // news comes through the host window's message loop).
             File.Delete(running);
             Assert.True(SpinWait.SpinUntil(() => { Application.DoEvents(); return database.FinalizedSessionCount == 2; }, 10000));
+        }
+
+        private static string FirstMissingKey(string path)
+        {
+            string name = string.Empty;
+            foreach (string part in path.Split(new[] { '\\' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                name = name.Length == 0 ? part : name + "\\" + part;
+                using (RegistryKey key = Registry.LocalMachine.OpenSubKey(name))
+                {
+                    if (key == null)
+                    {
+                        return name;
+                    }
+                }
+            }
+
+            return null;
+        }
+
+        private static void Restore(RegistryKey key, string name, object value)
+        {
+            if (value == null)
+            {
+                key.DeleteValue(name, false);
+            }
+            else
+            {
+                key.SetValue(name, value);
+            }
         }
 
         private static int FreePort()

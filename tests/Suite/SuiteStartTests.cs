@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -24,13 +25,14 @@ namespace Tests.Suite
         {
             var configuration = new TitanConfiguration.TitanConfiguration();
             var database = new SAInterface(configuration.SettingsPath);
+            SAPatient added = null;
             if (!database.Clients.Any())
             {
-                SAPatient client = database.GetInstance<SAPatient>();
-                client.FirstName = "Anna";
-                client.LastName = "Berg";
-                client.SocialSecurityNumber = "C1001";
-                client.Save();
+                added = database.GetInstance<SAPatient>();
+                added.FirstName = "Anna";
+                added.LastName = "Berg";
+                added.SocialSecurityNumber = "C1001";
+                added.Save();
             }
 
             AppDomain suiteDomain = AppDomain.CreateDomain("Suite", null, AppDomain.CurrentDomain.SetupInformation);
@@ -51,6 +53,11 @@ namespace Tests.Suite
             finally
             {
                 AppDomain.Unload(suiteDomain);
+                // the database keeps a client in a file of its own: the one added here goes again
+                if (added != null)
+                {
+                    File.Delete(Path.Combine(database.DatabasePath, "Clients", added.UniqueId.ToString("D") + ".xml"));
+                }
             }
         }
 
