@@ -82,12 +82,11 @@ namespace ZALNERO.ABRIS.ABRISLogic
         }
 
         /// <summary>
-        /// The ABRIS module runs on the instrument's base licence (as the suite licenses it), so a
-        /// feature is asked for under <see cref="GeneralTypes.Titan"/>; the instrument answers.
+        /// A feature is asked for under the ABRIS module's licence; the instrument answers.
         /// </summary>
         private static bool IsLicensed(ILicense license, GeneralTypes feature)
         {
-            return license != null && license.IsLicensedGeneral(GeneralTypes.Titan, feature);
+            return license != null && license.IsLicensedGeneral(GeneralTypes.Abris, feature);
         }
     }
 }

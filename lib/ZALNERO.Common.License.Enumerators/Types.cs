@@ -138,6 +138,24 @@ namespace ZALNERO.Common.License.Enumerators
         /// <summary>TEOAE: the screening norm categories.</summary>
         Max = 42,
 
+        /// <summary>ABRIS: the click stimulus.</summary>
+        AbrisClick = 43,
+
+        /// <summary>ABRIS: the chirp stimulus.</summary>
+        AbrisChirp = 44,
+
+        /// <summary>ABRIS: the high/low chirp stimulus.</summary>
+        AbrisHiLoChirp = 45,
+
+        /// <summary>ABRIS: intensities other than the default one.</summary>
+        AbrisIntensity = 46,
+
+        /// <summary>ABRIS: a residual noise limit.</summary>
+        AbrisResidualNoise = 47,
+
+        /// <summary>ABRIS: time limits other than the default one.</summary>
+        AbrisTimeLimit = 48,
+
         /// <summary>First enterprise licence (USB); enterprise licences lie from here to <see cref="TitanUSB_F"/>.</summary>
         TitanUSB = 0x100,
 
