@@ -141,10 +141,13 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
                     {
                         module.DisconnectFromDB();
                     }
+
+                    OnDisconnectFromDB?.Invoke();
                 }
 
                 database = value;
                 ClientSearch = new ClientSearch(database);
+                ClientSearch.LoadList();
                 // The print wizard prints the sessions of this database with the templates kept
                 // under the settings path.
                 RegisterInterface<IPrintWizard>(new PrintWizard(Path.Combine(Configuration.SettingsPath, "PrintTemplates"), database));
@@ -160,6 +163,8 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
                     {
                         module.ConnectToDB();
                     }
+
+                    OnReconnectToDB?.Invoke();
                 }
 
                 OnPropertyChanged(nameof(Database));

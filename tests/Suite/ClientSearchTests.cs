@@ -1,10 +1,18 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using SELDAVEX.Common.DatabaseInterface;
 using SELDAVEX.Database.StandaloneDatabaseNext;
 using Xunit;
+using ZALNERO.Common.GeneralHardware;
+using ZALNERO.SuiteCommon.SuiteLogic;
 using ZALNERO.SuiteCommon.SuiteLogic.Helpers;
+using ZALNERO.SuiteCommon.SuiteLogic.Settings;
+using ZALNERO.SuiteCommon.SuiteUi.PasswordProtection;
+using ZALNERO.Titan.Suite;
+using ZALNERO.Titan.Suite.UI;
 
 namespace Tests.Suite
 {
@@ -43,6 +51,33 @@ namespace Tests.Suite
             var search = new ClientSearch(database);
             search.LoadList();
             return search;
+        }
+
+        /// <summary>
+        /// The MAIN tab's ClientUpload page as the suite's main control joins it: its MainLogic
+        /// given the database, then the suite's page told the suite is loaded.
+        /// </summary>
+        [Fact]
+        public void ClientUploadListsTheDatabasesClientsItsSearchFinds()
+        {
+            var configuration = new TEOAE.TestConfiguration(folder);
+            var settings = new SuiteSetting(configuration);
+            var suite = new MainLogic(new TitanConfiguration.HardwareCreator(), new HardwareId[0], configuration, settings, new PasswordProtection(settings.Password));
+            suite.Database = database;
+            using (var page = new ServiceControl(suite))
+            {
+                page.mainLogic_SuiteLoaded(null, null);
+                var clientUpload = (TransferPatientsControl)Field(page, "transferPatientsControl");
+                ((TextBox)Field(clientUpload, "textBoxSearchText")).Text = "ann";
+
+                var found = (ListView)Field(clientUpload, "listDbPatients");
+                Assert.Equal(new[] { "Annersen" }, found.Items.Cast<ListViewItem>().Select(item => item.Text));
+            }
+        }
+
+        private static object Field(object owner, string name)
+        {
+            return owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
         }
 
         [Fact]
