@@ -274,8 +274,19 @@ namespace ZALNERO.ABRIS.MainUI
             return null;
         }
 
+        /// <summary>
+        /// The database is let go (it changes): an unsaved screening is saved to the selected client
+        /// and stays shown. ABRIS hooks nothing that starts a test outside its screen, so nothing
+        /// is unhooked, and ConnectToDB has nothing to restore (the client is read from the suite's
+        /// database when needed).
+        /// </summary>
         public void DisconnectFromDB()
         {
+            if (HasUnsavedData)
+            {
+                SaveSession(suiteControl.Database.SelectedPatient, default(DateTime));
+                UpdateControls();
+            }
         }
 
         public void ConnectToDB()

@@ -10,6 +10,10 @@ using ZALNERO.ABRIS.ABRISLogic;
 using ZALNERO.ABRIS.MainUI;
 using ZALNERO.Common.GeneralHardware;
 using ZALNERO.Common.GeneralSuiteAndModuleInterface;
+using ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces;
+using ZALNERO.SuiteCommon.SuiteLogic;
+using ZALNERO.SuiteCommon.SuiteLogic.Settings;
+using ZALNERO.SuiteCommon.SuiteUi.PasswordProtection;
 using ZALNERO.Titan.Common.TitanHardware;
 
 namespace Tests.ABRIS
@@ -26,14 +30,30 @@ namespace Tests.ABRIS
             }
         }
 
+        /// <summary>
+        /// The module joined to the suite's MainLogic on a client of the standalone database; the
+        /// unsaved screening is kept (saved to that client, still shown) when the suite's database
+        /// is switched.
+        /// </summary>
         [Fact]
-        public void AScreeningOfTheRightEarThroughTheModuleOnTheSimulatedInstrumentPassesAndIsSavedAsAnAbrisSession()
+        public void AScreeningOfTheRightEarThroughTheModuleOnTheSimulatedInstrumentPassesAndIsKeptWhenTheDatabaseIsSwitched()
         {
             Directory.CreateDirectory(folder);
             TitanHwCreator.DataPath = folder + Path.DirectorySeparatorChar;
             IGeneralHardware instrument = TitanHwCreator.CreateSimulatedHardware();
             Assert.True(instrument.Connect(0));
-            var module = new ABRISMainUI(new TestConfiguration(folder), null);
+            var configuration = new TestConfiguration(folder);
+            var settings = new SuiteSetting(configuration);
+            var suite = new MainLogic(new TitanConfiguration.HardwareCreator(), new HardwareId[0], configuration, settings, new PasswordProtection(settings.Password));
+            var database = new SAInterface(folder);
+            var client = (SAPatient)database.GetInstance<IPatient>();
+            client.LastName = "Berg";
+            client.Save(true);
+            database.SelectedPatient = client;
+            suite.Database = database;
+            var module = new ABRISMainUI(configuration, null);
+            suite.SetModules(new IModuleLogic[] { module });
+            module.Initialize(suite);
             using (var form = new Form { Size = new System.Drawing.Size(1000, 700) })
             {
                 form.Controls.Add(module);
@@ -53,11 +73,9 @@ namespace Tests.ABRIS
                 Assert.True(completed, "the protocol ends, completed");
                 Assert.True(module.HasUnsavedData);
 
-                IPatient client = new SAInterface(folder).GetInstance<IPatient>();
-                client.LastName = "Berg";
-                client.Save(true);
-                module.SaveToDatabase(client, default(DateTime));
+                suite.Database = new SAInterface(folder);
                 Assert.False(module.HasUnsavedData);
+                Assert.Single(module.Sessions);
                 form.Close();
             }
 
