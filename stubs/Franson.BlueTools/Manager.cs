@@ -4,8 +4,8 @@ using System;
 namespace Franson.BlueTools
 {
     /// <summary>
-    /// The Bluetooth stack: its networks (one per radio). This system has no Bluetooth radio the
-    /// stack can use, so the manager holds no network.
+    /// The Bluetooth stack: its networks (one per stack). The system's stack is installed, so the
+    /// manager holds its network, but no radio is behind it (see <see cref="Network"/>).
     /// </summary>
     public class Manager : IDisposable
     {
@@ -13,7 +13,7 @@ namespace Franson.BlueTools
 
         private Manager()
         {
-            Networks = new Network[0];
+            Networks = new[] { new Network("Microsoft", true) };
         }
 
         /// <summary>Gets the stack's manager.</summary>

@@ -4,14 +4,15 @@ using System.Collections.Generic;
 namespace Franson.BlueTools
 {
     /// <summary>
-    /// A Bluetooth radio and the devices it has seen.
+    /// A Bluetooth stack's network and the devices it has seen. The stack is there, its radio is
+    /// not: a discovery never ends and a device cannot be opened.
     /// </summary>
     public class Network
     {
         private readonly List<RemoteDevice> devices = new List<RemoteDevice>();
 
         /// <summary>
-        /// Creates a network for a radio.
+        /// Creates the network of a stack.
         /// </summary>
         public Network(string name, bool isHardwareAvailable)
         {
@@ -28,10 +29,10 @@ namespace Franson.BlueTools
         /// <summary>Raised when a device is out of reach.</summary>
         public event BlueToolsEventHandler DeviceLost;
 
-        /// <summary>Gets the radio's name.</summary>
+        /// <summary>Gets the stack's name.</summary>
         public string Name { get; }
 
-        /// <summary>Gets whether the radio can be used.</summary>
+        /// <summary>Gets whether the stack answers (it does; its missing radio shows in discovery and connecting).</summary>
         public bool IsHardwareAvailable { get; }
 
         /// <summary>Gets the devices seen so far.</summary>
@@ -44,18 +45,12 @@ namespace Franson.BlueTools
         public bool DiscoveryPending { get; private set; }
 
         /// <summary>
-        /// Looks for devices; a radio that cannot be used finds none and ends at once.
+        /// Looks for devices. The stack takes the request, but with no radio behind it no inquiry
+        /// runs: the discovery stays pending, finds nothing and never completes until it is cancelled.
         /// </summary>
         public void DiscoverDevicesAsync()
         {
             DiscoveryPending = true;
-            foreach (RemoteDevice device in Devices)
-            {
-                DeviceDiscovered?.Invoke(this, new DiscoveryEventArgs(EventType.DeviceDiscovered, device));
-            }
-
-            DiscoveryPending = false;
-            DeviceDiscoveryCompleted?.Invoke(this, new BlueToolsEventArgs(EventType.DeviceDiscoveryCompleted));
         }
 
         /// <summary>Stops a running discovery.</summary>
@@ -65,18 +60,11 @@ namespace Franson.BlueTools
         }
 
         /// <summary>
-        /// Opens a device by its address; throws when the radio cannot be used.
+        /// Opens a device by its address; with no radio it throws.
         /// </summary>
         public RemoteDevice ConnectDevice(Address address, string name)
         {
-            if (!IsHardwareAvailable)
-            {
-                throw new BlueToolsException("The Bluetooth radio is not available.");
-            }
-
-            var device = new RemoteDevice(address, name, DeviceClass.Unknown);
-            devices.Add(device);
-            return device;
+            throw new BlueToolsException("The Bluetooth radio is not available.");
         }
 
         /// <summary>

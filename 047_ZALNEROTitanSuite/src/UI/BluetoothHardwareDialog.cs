@@ -201,12 +201,7 @@ public class BluetoothHardwareDialog : GradientForm
 
     private void timer1_Tick(object sender, EventArgs e)
     {
-        // As on Load: without Bluetooth, DiscoverDone comes back at once and would search again
-        // without end (the timer runs from construction, before the dialog is shown).
-        if (btManager.IsBluetoothAvailable)
-        {
-            StartSeach();
-        }
+        StartSeach();
     }
 
     #endregion
