@@ -20,7 +20,7 @@ namespace Tests.Suite
                 SuiteName = "Test Suite",
                 SuiteVersion = new Version(2, 1, 305, 9),
                 DevelopmentState = DevelopmentState.Beta,
-                NoahConfiguration = new SuiteNoahConfiguration { NoahModuleId = (ManufacturerId << 16) | moduleId, Executable = "TitanSuite.exe", Logofile = "Logo.dll" }
+                NoahConfiguration = new SuiteNoahConfiguration { NoahModuleId = (ManufacturerId << 16) | moduleId, Executable = "TitanModuleSuite.exe", Logofile = "Logo.dll" }
             };
         }
 
@@ -34,7 +34,7 @@ namespace Tests.Suite
             Assert.True(NoahModuleRegistry.IsRegistered(ManufacturerId, moduleId));
             Assert.Equal("Test Suite", NoahModuleRegistry.Value(ManufacturerId, moduleId, "ModuleName"));
             Assert.Equal("2.1.305 BETA", NoahModuleRegistry.Value(ManufacturerId, moduleId, "Version"));
-            Assert.EndsWith("TitanSuite.exe", NoahModuleRegistry.Value(ManufacturerId, moduleId, "ExePath"));
+            Assert.EndsWith("TitanModuleSuite.exe", NoahModuleRegistry.Value(ManufacturerId, moduleId, "ExePath"));
 
             Assert.True(NoahRegistrationTools.Register(new[] { "-unregserver" }, Configuration()));
             Assert.False(NoahModuleRegistry.IsRegistered(ManufacturerId, moduleId));
