@@ -93,6 +93,8 @@ namespace Tests.Noah
         public void ADpGramSessionComesBackWithItsPoints()
         {
             IPatient client = SuiteNoah.Client();
+            // The screen lists the client's sessions when it opens, and again after a save.
+            Assert.Empty(client.Sessions);
             Tests.DPOAE.DpModule.Load("DPOAE 1.5-6 kHz", Tests.DPOAE.DpModule.SimulatedInstrument);
             Assert.True(Tests.DPOAE.DpModule.Logic.Start());
             DateTime until = DateTime.Now.AddSeconds(60);
@@ -107,7 +109,7 @@ namespace Tests.Noah
             sessions.SaveSession(sessions.GetISession(new DateTime(2024, 5, 6, 10, 30, 0), client), false, null);
 
             Assert.Equal(new short[] { 14 }, SuiteNoah.MeasurementDataTypes());
-            sessions.LoadSessions(SuiteNoah.Client(false).Sessions);
+            sessions.LoadSessions(client.Sessions);
             Session read = sessions.SessionList.Single(session => !session.IsCurrent);
             RecordedData readResult = read.Test.Single(record => record.TestName == "DP-Gram").GetData(EarSide.Right);
             Assert.Equal(measured.Measured.TestLines.Select(line => (line.F2, line.DpLevel, line.Noise)), readResult.Measured.TestLines.Select(line => (line.F2, line.DpLevel, line.Noise)));
