@@ -42,7 +42,8 @@ namespace OtoAccessStandIn
 
         /// <summary>
         /// Creates every module class of the assembly (public, not abstract, marked with
-        /// ModuleTypeAttribute, implementing IModule), lowest Priority first, and adds them to the shell.
+        /// ModuleTypeAttribute, implementing IModule), lowest Priority first, and adds them to the
+        /// shell, each with a button that opens it.
         /// </summary>
         public IList<IModule> LoadModules(Assembly assembly)
         {
@@ -54,6 +55,12 @@ namespace OtoAccessStandIn
                 .Select(m => (IModule)Activator.CreateInstance(m.Type))
                 .ToList();
             modules.AddRange(loaded);
+            foreach (IModule module in loaded)
+            {
+                var button = new Button { Text = module.ModuleName, Dock = DockStyle.Top };
+                button.Click += (sender, args) => OpenModule(module);
+                Controls.Add(button);
+            }
             return loaded;
         }
 
