@@ -2,7 +2,15 @@ namespace ZALNERO.ABRIS.ABRISCommon
 {
     public enum TransducerType
     {
-        NotSet = Unknown, Headphones = TDH39,
+        Unspecified = 101, ABRIsLtp, Boneclick, Air, TDH49, TDH50, EarClipType2, TripleEarClipType2, TripleHeadphones,
+        BoneConductionForehead, TripleFlexibleBCHP, CMITripleEarclip,
+        /// <summary>
+        /// Values are explicit and not consecutive, so casts from stored integers depend on them;
+        /// Unknown is -1.
+        /// </summary>
+        Unknown = -1,
+        TDH39 = 1,
+        NotSet = Unknown, Headphones = TDH39, EarBud = EARABR, BoneConduction = B71, BPHN = BERAPhone,
         EARABR = 2,
         B71 = 3,
         BERAPhone = 14,
@@ -15,23 +23,15 @@ namespace ZALNERO.ABRIS.ABRISCommon
         IP30ABR = 55,
         EarCupSanibelIP30 = 56,
 
-        DD45 = 100,
-        /// <summary>
-        /// Values are explicit and not consecutive, so casts from stored integers depend on them;
-        /// Unknown is -1.
-        /// </summary>
-        Unknown = -1,
-        TDH39 = 1, EarBud = EARABR, BoneConduction = B71, BPHN = BERAPhone,
-        Unspecified = 101, ABRIsLtp, Boneclick, Air, TDH49, TDH50, EarClipType2, TripleEarClipType2, TripleHeadphones,
-        BoneConductionForehead, TripleFlexibleBCHP, CMITripleEarclip
+        DD45 = 100
     }
 
     public enum ProtocolType : int
     {
         Undefined = 0,
-        Custom = USER,
-        FACTORY = 2,
-        USER = 1, Default = FACTORY
+        Custom = USER, Default = FACTORY,
+        USER = 1,
+        FACTORY = 2
     }
 
     public enum ABRISProbeStatus
@@ -52,8 +52,8 @@ namespace ZALNERO.ABRIS.ABRISCommon
     public enum ImageType : int
     {
         Undefined = 0,
-        Default = Mastoid,
-        Nape = 2,
-        Mastoid = 1, Montage = Nape
+        Default = Mastoid, Montage = Nape,
+        Mastoid = 1,
+        Nape = 2
     }
 }

@@ -7,11 +7,11 @@ namespace ZALNERO.ABRIS.ABRISCommon
     /// </summary>
     public enum StimuliType
     {
-        CLICK = 9, Chirp = CHIRP,
+        CLICK = 9,
+        Click = CLICK, Chirp = CHIRP, HILOChirp = HILOCHIRP, NarrowBand = NBCHIRP, StimuliTypeClick = CLICK,
+        StimuliTypeNone = 0, StimuliTypeTone = 7,
+        CHIRP = 2,
         HILOCHIRP = 3,
-        NBCHIRP = 4,
-        Click = CLICK,
-        CHIRP = 2, HILOChirp = HILOCHIRP, NarrowBand = NBCHIRP, StimuliTypeClick = CLICK,
-        StimuliTypeNone = 0, StimuliTypeTone = 7
+        NBCHIRP = 4
     }
 }

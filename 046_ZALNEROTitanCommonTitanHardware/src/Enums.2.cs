@@ -117,8 +117,14 @@ namespace ZALNERO.Titan.Common.TitanHardware
 		/// <summary>Asks whether a feature is licensed (the same command as IsLicensed).</summary>
 		LicenseGet = IsLicensed,
 
+		/// <summary>Is the feature licensed</summary>
+		IsLicensed = 0x040E,
+
 		/// <summary>Asks whether an enterprise function is licensed (the same command as IsFunctionLicensed).</summary>
 		LicenseGetEnterprise = IsFunctionLicensed,
+
+		/// <summary>Is Function licensed</summary>
+		IsFunctionLicensed = 0x040F,
 
 		/// <summary>Attach Fkey text to current point in Speech test</summary>
 		SetFKeyText = 0x0411,
@@ -254,6 +260,9 @@ namespace ZALNERO.Titan.Common.TitanHardware
 
 		SetDpPuretoneLevelCalibration = 0x072C,
 
+		/// <summary>Measures the DPOAE transducer calibration (the same command as SetDpPuretoneLevelCalibration).</summary>
+		OaEMeasureHardwareTransducerCalibration = SetDpPuretoneLevelCalibration,
+
 		/// <summary>
 		/// The control word switches the stimulus on or off, while the calibration writes carry
 		/// type/value pairs.
@@ -288,6 +297,8 @@ namespace ZALNERO.Titan.Common.TitanHardware
 		SetPumpSpeed = 0x0744,
 		GetPressureSensorValue = 0x0746,
 		SetSBOutputSwitch = 0x0747,
+		/// <summary>Sets the diodes (the same command as SetProbeLed).</summary>
+		SetDiods = SetProbeLed,
 		SetProbeLed = 0x0748,
 		SetPga2500Led = 0x0749,
 		SetTestEar = 0x074A,
@@ -301,7 +312,8 @@ namespace ZALNERO.Titan.Common.TitanHardware
 		GetMaxLevel = 0x0750,
 		SetHeightAboveSeaLevel = 0x0751,
 		SetForcedStart = 0x0755,
-		PowerSave = 0x07f2,
+
+		SetPowerSave = 0x07F2,
 
 		//Wide Band tymp
         StartWideBandTympTest = 0x0791,
@@ -326,8 +338,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
 
 		GetDspFirmwareVersion = 0x07f0,
 		ControlCpuFlashAccess = 0x07f1,
-
-		SetPowerSave = 0x07F2,
+		PowerSave = 0x07f2,
 
 		/// <summary>Gets the current versions.</summary>
 		GetVersions = 0x0800,
@@ -348,9 +359,8 @@ namespace ZALNERO.Titan.Common.TitanHardware
 		ReadFile = 0x4001,
 		/// <summary>Get the session protocol.</summary>
 		Getsessionprotocol = 0x4002,
-
-		/// <summary>Reads the licence key (the same command as GetLicenseKey).</summary>
-		LicenseReadKey = GetLicenseKey,
+		/// <summary>Get the license key.</summary>
+		GetLicenseKey = 0x4003,
 		/// <summary>Gets the setup of the instrument.</summary>
 		GetSetup = 0x4004,
 		/// <summary>Reads bulk from the DSP.</summary>
@@ -380,22 +390,21 @@ namespace ZALNERO.Titan.Common.TitanHardware
 		
 		/// <summary>Set DPGram point.FOR USER TESTS ONLY></summary>
 		SetComplexDPGramPointSpectrum = 0x8601,
+
+		/// <summary>The DPOAE microphone gain the device reports (the MicrophoneGainDpoae event).</summary>
+		OaEHardwareTransducerCalibration = 0x14C5,
+
 		/// <summary>Set DPIO point.FOR USER TESTS ONLY></summary>
 		SetComplexDPIOPointSpectrum = 0x8602,
+
+		/// <summary>Reads the licence key (the same command as GetLicenseKey).</summary>
+		LicenseReadKey = GetLicenseKey,
 
 		/// <summary>Boots a DSP program (the same command as BootDsp).</summary>
 		Boot = BootDsp,
 
-		/// <summary>Is the feature licensed</summary>
-		IsLicensed = 0x040E,
-
-		/// <summary>Is Function licensed</summary>
-		IsFunctionLicensed = 0x040F,
-
 		/// <summary>Stores a licence key (the same command as SetLicenseKey).</summary>
 		LicenseSet = SetLicenseKey,
-		/// <summary>Get the license key.</summary>
-		GetLicenseKey = 0x4003,
 
 		/// <summary>Selects a CPU or DSP memory range for writing (the same command as SetWriteMemoryInit).</summary>
 		ReadCPUorDSPdata = SetWriteMemoryInit,
@@ -409,17 +418,8 @@ namespace ZALNERO.Titan.Common.TitanHardware
 		/// <summary>Writes a memory block to the DSP (the same command as WriteBulkToDSP).</summary>
 		SetMemoryBlock = WriteBulkToDSP,
 
-		/// <summary>Sets the diodes (the same command as SetProbeLed).</summary>
-		SetDiods = SetProbeLed,
-
 		/// <summary>Sets the parameters of the booted module.</summary>
 		SetModParameters = 0x0756,
-
-		/// <summary>Measures the DPOAE transducer calibration (the same command as SetDpPuretoneLevelCalibration).</summary>
-		OaEMeasureHardwareTransducerCalibration = SetDpPuretoneLevelCalibration,
-
-		/// <summary>The DPOAE microphone gain the device reports (the MicrophoneGainDpoae event).</summary>
-		OaEHardwareTransducerCalibration = 0x14C5
 	}
 
 	/// <summary>
@@ -719,7 +719,6 @@ namespace ZALNERO.Titan.Common.TitanHardware
 	/// </summary>
 	internal enum PressureDriftCompensation
 	{
-
 		/// <summary>No compensation (the same as None).</summary>
 		Off = None,
 
@@ -728,15 +727,16 @@ namespace ZALNERO.Titan.Common.TitanHardware
 
 		/// <summary>Slow drift compensation (the same as Drift).</summary>
 		Slow = Drift,
+
+		/// <summary>Drift compensation from a first negative sub-reflex (the same as Drift).</summary>
+		FirstSubReflexNegative = Drift,
+
 		/// <summary>no compensation</summary>
 		None = 0,
 		/// <summary>pressure compensation</summary>
 		Pressure = 1,
 		/// <summary>drift compensation</summary>
-		Drift = 2,
-
-		/// <summary>Drift compensation from a first negative sub-reflex (the same as Drift).</summary>
-		FirstSubReflexNegative = Drift
+		Drift = 2
 	}
 
 	/// <summary>
@@ -744,12 +744,11 @@ namespace ZALNERO.Titan.Common.TitanHardware
 	/// </summary>
 	internal enum PumpActiveBetweenReflexes
 	{
-
 		/// <summary>No pressure adjustment (the same as NoPressureAdjust).</summary>
-		Off = NoPressureAdjust
-	,
-		PressureAdjust = 4,
-		NoPressureAdjust = 0}
+		Off = NoPressureAdjust,
+		NoPressureAdjust = 0,
+		PressureAdjust = 4
+	}
 
 	internal enum ReflexTypeEx
 	{
@@ -759,12 +758,11 @@ namespace ZALNERO.Titan.Common.TitanHardware
 
 	internal enum UseIntegrationInReflexDetection
 	{
-
 		/// <summary>No integration (the same as ReflexBox).</summary>
-		Off = ReflexBox
-	,
-		ReflexArea = 2,
-		ReflexBox = 0}
+		Off = ReflexBox,
+		ReflexBox = 0,
+		ReflexArea = 2
+	}
 
 	/// <summary>
 	/// Different PC Connection types.
@@ -850,15 +848,6 @@ namespace ZALNERO.Titan.Common.TitanHardware
 	[Flags]
 	internal enum StartMode
 	{
-		/// <summary>Automatic mode.</summary>
-		Auto = 0x0000,
-		/// <summary>Manual mode.</summary>
-		Manual = 0x0001,
-		/// <summary>First requirment of forced start.</summary>
-		ForcedStartOff = 0x0002,
-		/// <summary>Second requirment of forced start.</summary>
-		ForcedStartOn = 0x0004,
-
 		/// <summary>Manual mode (the same as Manual).</summary>
 		Mani = Manual,
 
@@ -878,7 +867,16 @@ namespace ZALNERO.Titan.Common.TitanHardware
 		EquipmentCalibration = 0x0010,
 
 		/// <summary>Half automatic, a point passes with 6 of 7 criteria.</summary>
-		HalfAutomaticAnd6OutOf7 = 0x0020
+		HalfAutomaticAnd6OutOf7 = 0x0020,
+
+		/// <summary>Automatic mode.</summary>
+		Auto = 0x0000,
+		/// <summary>Manual mode.</summary>
+		Manual = 0x0001,
+		/// <summary>First requirment of forced start.</summary>
+		ForcedStartOff = 0x0002,
+		/// <summary>Second requirment of forced start.</summary>
+		ForcedStartOn = 0x0004
 	}
 
     /// <summary>
@@ -959,11 +957,14 @@ namespace ZALNERO.Titan.Common.TitanHardware
     /// </summary>
     internal enum HwTransducerType : short
     {
+        /// <summary>Transducer not used (the same as Undefined).</summary>
+        NotUsed = Undefined,
+
         /// <summary>Unknown transducer type.</summary>
         Unknown = -1,
 
-        /// <summary>Transducer not used (the same as Undefined).</summary>
-        NotUsed = Undefined,
+        /// <summary>Undefined type</summary>
+        Undefined = 0,
 
         /// <summary>iow probe</summary>
         IowProbe = 1,
@@ -979,6 +980,8 @@ namespace ZALNERO.Titan.Common.TitanHardware
         HDA200 = 32,
         /// <summary>HDA 280 type transducer for diagnostic audiometry (headphone)</summary>
         HDA280 = 64,
+        /// <summary>Ear cup headphone (the same as EarCupDorrivex).</summary>
+        EarCupSanibel = EarCupDorrivex,
         /// <summary>EarCupDorrivex is headphone</summary>
         EarCupDorrivex = 128,
         /// <summary>DD45 type transducer for diagnostic audiometry (headphone)</summary>
@@ -989,17 +992,11 @@ namespace ZALNERO.Titan.Common.TitanHardware
 
         /// <summary>IP30ELephantEarphone - is a headphone. Hardware expects this type for validating HW enhance for DPOAE.</summary>
         IP30 = 0x2030,
+        /// <summary>IP30ELephantEarDorrivex - is a headphone. Hardware expects this type for validating HW enhance for DPOAE.</summary>
+        IP30EarCupsDorrivex = 0x7081,
 
         /// <summary>IP30 with ear cups (the same as IP30EarCupsDorrivex).</summary>
-        IP30EarCupsSanibel = IP30EarCupsDorrivex
-    ,
-
-        /// <summary>Undefined type</summary>
-        Undefined = 0,
-
-        /// <summary>Ear cup headphone (the same as EarCupDorrivex).</summary>
-        EarCupSanibel = EarCupDorrivex,
-        /// <summary>IP30ELephantEarDorrivex - is a headphone. Hardware expects this type for validating HW enhance for DPOAE.</summary>
-        IP30EarCupsDorrivex = 0x7081}
+        IP30EarCupsSanibel = IP30EarCupsDorrivex,
+    }
     #endregion
 }
