@@ -145,6 +145,7 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
 
                 database = value;
                 ClientSearch = new ClientSearch(database);
+                ClientSearch.LoadList();
                 // The print wizard prints the sessions of this database with the templates kept
                 // under the settings path.
                 RegisterInterface<IPrintWizard>(new PrintWizard(Path.Combine(Configuration.SettingsPath, "PrintTemplates"), database));
