@@ -265,6 +265,15 @@ namespace ZALNERO.Titan.Common.Simulated
         }
 
         /// <summary>
+        /// The instrument's own measurement of the interface (MeasurementBase writes and reads the
+        /// setups kept on the instrument with it).
+        /// </summary>
+        public T CreateRealMeasurement<T>()
+        {
+            return TitanHwCreator.CreateHardware().CreateMeasurement<T>();
+        }
+
+        /// <summary>
         /// To get a interface pointer to a feature object.
         /// </summary>
         /// <typeparam name="T">Feature interface.</typeparam>
