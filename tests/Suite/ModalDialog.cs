@@ -8,32 +8,36 @@ namespace Tests.Suite
 {
     /// <summary>
     /// Answers the modal dialogs a program's action opens, as a user would: the action runs (and
-    /// returns when its dialog is closed); each time a dialog of the given type is shown, the
-    /// answer runs on it. A dialog still open after a minute is closed and the test fails.
+    /// returns when its dialog is closed); each dialog shown meanwhile (one a dialog opens too) is
+    /// handed to the answer once. A dialog still open after a minute is closed and the test fails.
     /// </summary>
     internal static class ModalDialog
     {
-        public static void Answer<T>(Action open, Action<T> answer) where T : Form
+        public static void Answer(Action open, Action<Form> answer)
         {
             Exception failure = null;
             var watch = Stopwatch.StartNew();
-            var answered = new System.Collections.Generic.HashSet<T>();
+            var answered = new System.Collections.Generic.HashSet<Form>();
             var timer = new Timer { Interval = 50 };
             timer.Tick += (sender, args) =>
             {
-                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(form => form.Visible && !answered.Contains(form));
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Modal && form.Visible && !answered.Contains(form));
                 if (dialog != null)
                 {
                     answered.Add(dialog);
-                    try
+                    // posted, so that the timer goes on while an answer waits in a dialog it opens
+                    dialog.BeginInvoke(new Action(() =>
                     {
-                        answer(dialog);
-                    }
-                    catch (Exception error)
-                    {
-                        failure = failure ?? error;
-                        dialog.Close();
-                    }
+                        try
+                        {
+                            answer(dialog);
+                        }
+                        catch (Exception error)
+                        {
+                            failure = failure ?? error;
+                            dialog.Close();
+                        }
+                    }));
                 }
                 else if (watch.Elapsed > TimeSpan.FromMinutes(1))
                 {
@@ -56,7 +60,7 @@ namespace Tests.Suite
 
             if (failure != null)
             {
-                throw new Exception("answering " + typeof(T).Name + " failed", failure);
+                throw new Exception("answering a dialog failed", failure);
             }
         }
     }

@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using SELDAVEX.Common.DatabaseInterface;
 using SELDAVEX.Database.StandaloneDatabaseNext;
 using TitanConfiguration;
 using Xunit;
@@ -24,76 +23,120 @@ using ModuleId = SELDAVEX.Common.DatabaseInterface.ModuleId;
 namespace Tests.Suite
 {
     /// <summary>
-    /// The suite's own page (the MAIN tab) as SuiteMainControl makes it: MainLogic on the suite's
-    /// configuration, settings and password protection, the ServiceControl on it, and the simulated
-    /// instrument handed over as the suite's simulation mode does; a client of the database.
+    /// The suite's own page (the MAIN tab) and what it opens, on the suite as SuiteMainControl makes
+    /// it: MainLogic on the suite's configuration, settings and password protection, the
+    /// ServiceControl on it, the modules named made by ModuleCreator, and the simulated instrument
+    /// handed over as the suite's simulation mode does. Each runs in a domain of its own, on the
+    /// suite's settings folder, which is left as found.
     /// </summary>
-    public class ServicePageTests : IDisposable
+    public class ServicePageTests
     {
-        private readonly SettingsFolder settingsFolder = new SettingsFolder();
-        private readonly string databaseFolder = Path.Combine(Path.GetTempPath(), "ServicePageTests-" + Guid.NewGuid().ToString("N"));
-        private readonly string dataPath = TitanHwCreator.DataPath;
-        private readonly Form form = new Form { ClientSize = new Size(1280, 800) };
-        private readonly MainLogic suite;
-        private readonly ServiceControl page;
-        private readonly IPatient client;
-
-        public ServicePageTests()
-        {
-            // the simulated instrument keeps its clients and protocols under the suite's settings folder
-            var configuration = new TitanConfiguration.TitanConfiguration();
-            TitanHwCreator.DataPath = configuration.SettingsPath;
-            var settings = new SuiteSetting(configuration);
-            suite = new MainLogic(new HardwareCreator(), configuration.GetAvailebelHardwareIds(ModuleId.NONE), configuration, settings, new PasswordProtection(settings.Password));
-            page = new ServiceControl(suite);
-            page.mainLogic_SuiteLoaded(null, null);
-
-            var database = new SAInterface(databaseFolder);
-            client = database.GetInstance<IPatient>();
-            client.FirstName = "Greta";
-            client.LastName = "Holm-" + Guid.NewGuid().ToString("N").Substring(0, 6);
-            client.SocialSecurityNumber = "S-" + client.LastName;
-            client.Save(true);
-            database.SelectedPatient = (SAPatient)client;
-            suite.Database = database;
-
-            form.Controls.Add(page);
-            form.Show();
-            suite.SetModules(new IModuleLogic[] { page });
-            suite.Initialize();
-            page.Initialize(suite);
-            suite.SetHardware(null);
-            Assert.True(suite.SimulatedHardware.Connect(0));
-            suite.SetHardware(suite.SimulatedHardware);
-            Application.DoEvents();
-        }
-
-        public void Dispose()
-        {
-            suite.SetHardware(null);
-            suite.SimulatedHardware.Disconnect();
-            form.Dispose();
-            TitanHwCreator.DataPath = dataPath;
-            settingsFolder.Dispose();
-            Directory.Delete(databaseFolder, true);
-        }
-
         [Fact]
         public void TheClientUploadPageSendsADatabaseClientToTheInstrument()
         {
-            Click(Field<Control>(page, "roundButtonTransferPatients"));
-            var upload = Field<TransferPatientsControl>(page, "transferPatientsControl");
-            Assert.Same(upload, Field<Control>(page, "contentFrame").Controls.Cast<Control>().Single());
+            Run(nameof(ClientUpload));
+        }
 
-            var clients = Field<ListView>(upload, "listDbPatients");
-            ListViewItem shown = clients.Items.Cast<ListViewItem>().Single(item => ((IPatient)item.Tag).LastName == client.LastName);
-            shown.Selected = true;
-            Field<Button>(upload, "buttonAdd").PerformClick();
-            ModalDialog.Answer<Form>(() => Field<Button>(upload, "buttonApply").PerformClick(), message => message.AcceptButton?.PerformClick());
+        [Fact]
+        public void TheAboutBoxShowsTheSuitesVersionAndTheConnectedInstrument()
+        {
+            Run(nameof(AboutBox));
+        }
 
-            IDeviceSync instrument = suite.SimulatedHardware.GetInterface<IDeviceSync>();
-            instrument.PatientList.Load();
-            Assert.Contains(instrument.PatientList.Clients, stored => stored.UniqueId == client.UniqueId && stored.ToString() == "Greta " + client.LastName);
+        [Fact]
+        public void TheHardwareProtocolManagerPutsAProtocolOfTheLibraryOnTheInstrument()
+        {
+            Run(nameof(HardwareProtocols));
+        }
+
+        private static void Run(string body)
+        {
+            using (new SettingsFolder())
+            {
+                ProgramDomain.Run(typeof(ServicePageTests), body);
+            }
+        }
+
+        private static void ClientUpload()
+        {
+            using (var suite = new Suite())
+            {
+                Click(Field<Control>(suite.Page, "roundButtonTransferPatients"));
+                var upload = Field<TransferPatientsControl>(suite.Page, "transferPatientsControl");
+                Assert.Same(upload, Field<Control>(suite.Page, "contentFrame").Controls.Cast<Control>().Single());
+
+                var clients = Field<ListView>(upload, "listDbPatients");
+                ListViewItem shown = clients.Items.Cast<ListViewItem>().Single(item => ((IPatient)item.Tag).LastName == suite.Client.LastName);
+                shown.Selected = true;
+                Field<Button>(upload, "buttonAdd").PerformClick();
+                // Apply confirms the transfer in a message
+                ModalDialog.Answer(() => Field<Button>(upload, "buttonApply").PerformClick(), message => message.AcceptButton.PerformClick());
+
+                IDeviceSync instrument = suite.Logic.SimulatedHardware.GetInterface<IDeviceSync>();
+                instrument.PatientList.Load();
+                Assert.Contains(instrument.PatientList.Clients, stored => stored.UniqueId == suite.Client.UniqueId && stored.ToString() == "Greta " + suite.Client.LastName);
+            }
+        }
+
+        private static void AboutBox()
+        {
+            using (var suite = new Suite())
+            {
+                List<string> shown = null;
+                ModalDialog.Answer(() => Field<ToolStripMenuItem>(suite.Page, "toolStripMenuItemAbout").PerformClick(), about =>
+                {
+                    shown = Texts(Assert.IsType<SuiteAboutBox>(about)).ToList();
+                    about.Close();
+                });
+
+                Assert.Contains("Titan Suite", shown);
+                Assert.Contains(shown, text => text.EndsWith(" 3.7.2.0"));
+                Assert.Contains(suite.Logic.SimulatedHardware.ProductName, shown);
+                Assert.Contains(suite.Logic.SimulatedHardware.Serial.ToString(), shown);
+            }
+        }
+
+        private static void HardwareProtocols()
+        {
+            using (var suite = new Suite(ModuleId.Dp))
+            {
+                ICombinedProtocolList onInstrument = suite.Logic.SimulatedHardware.GetInterface<IDeviceSync>().CombinedProtocolList;
+                onInstrument.Load();
+                string chosen = null;
+                ModalDialog.Answer(() => Field<ToolStripMenuItem>(suite.Page, "toolStripMenuItemHardwareProtocols").PerformClick(), dialog =>
+                {
+                    if (!(dialog is HardwareProtocolManagerForm manager))
+                    {
+                        // the message that the transfer is done
+                        dialog.AcceptButton.PerformClick();
+                        return;
+                    }
+
+                    // a protocol of the DPOAE module's library that the instrument does not hold yet
+                    ListViewItem protocol = Field<ListView>(manager, "listProtocols").Items.Cast<ListViewItem>()
+                        .First(item => onInstrument.Protocols.All(held => held.ToString() != item.Text));
+                    chosen = protocol.Text;
+                    protocol.Selected = true;
+                    Field<Button>(manager, "buttonAdd").PerformClick();
+                    Assert.Contains(chosen, Field<ListView>(manager, "listHwProtocols").Items.Cast<ListViewItem>().Select(item => item.Text));
+                    Field<Button>(manager, "buttonOK").PerformClick();
+                });
+
+                onInstrument.Load();
+                Assert.Contains(chosen, onInstrument.Protocols.Select(protocol => protocol.ToString()));
+            }
+        }
+
+        private static IEnumerable<string> Texts(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child.Text;
+                foreach (string text in Texts(child))
+                {
+                    yield return text;
+                }
+            }
         }
 
         private static void Click(Control control)
@@ -104,6 +147,66 @@ namespace Tests.Suite
         private static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        /// <summary>
+        /// The suite with its page and the modules named, loaded, on a form, with a client of a
+        /// standalone database selected and the simulated instrument connected.
+        /// </summary>
+        private sealed class Suite : IDisposable
+        {
+            private readonly string databaseFolder = Path.Combine(Path.GetTempPath(), "ServicePageTests-" + Guid.NewGuid().ToString("N"));
+            private readonly Form form = new Form { ClientSize = new Size(1280, 800) };
+
+            public Suite(params ModuleId[] moduleIds)
+            {
+                var configuration = new TitanConfiguration.TitanConfiguration();
+                var settings = new SuiteSetting(configuration);
+                Logic = new MainLogic(new HardwareCreator(), configuration.GetAvailebelHardwareIds(ModuleId.NONE), configuration, settings, new PasswordProtection(settings.Password));
+                Page = new ServiceControl(Logic);
+                Page.mainLogic_SuiteLoaded(null, null);
+                IModuleLogic[] modules = moduleIds.Select(id => new ModuleCreator().CreateModule(id, configuration, new Logging.TestActionLogger(null))).ToArray();
+
+                var database = new SAInterface(databaseFolder);
+                Client = database.GetInstance<IPatient>();
+                Client.FirstName = "Greta";
+                Client.LastName = "Holm-" + Guid.NewGuid().ToString("N").Substring(0, 6);
+                Client.Save(true);
+                database.SelectedPatient = (SAPatient)Client;
+                Logic.Database = database;
+
+                form.Controls.Add(Page);
+                foreach (Control module in modules.Cast<Control>())
+                {
+                    module.Dock = DockStyle.Fill;
+                    module.Visible = false;
+                    form.Controls.Add(module);
+                }
+
+                form.Show();
+                Logic.SetModules(new IModuleLogic[] { Page }.Concat(modules).ToArray());
+                Logic.Initialize();
+                Page.Initialize(Logic);
+                Logic.SetHardware(null);
+                Assert.True(Logic.SimulatedHardware.Connect(0));
+                Logic.SetHardware(Logic.SimulatedHardware);
+                Application.DoEvents();
+            }
+
+            public MainLogic Logic { get; }
+
+            public ServiceControl Page { get; }
+
+            public IPatient Client { get; }
+
+            public void Dispose()
+            {
+                Logic.SetHardware(null);
+                Logic.SimulatedHardware.Disconnect();
+                Logic.Close();
+                form.Dispose();
+                Directory.Delete(databaseFolder, true);
+            }
         }
     }
 }

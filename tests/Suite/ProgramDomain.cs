@@ -1,0 +1,44 @@
+using System;
+using System.Reflection;
+
+namespace Tests.Suite
+{
+    /// <summary>
+    /// Runs a test's body in an application domain of its own, as the program runs in a process of
+    /// its own: the modules' managers and settings the program keeps in static members start fresh
+    /// there and are gone with it, so neither this test nor the others see what the other made.
+    /// </summary>
+    internal static class ProgramDomain
+    {
+        /// <summary>Runs the static method <paramref name="body"/> of the test class in a new domain.</summary>
+        public static void Run(Type testClass, string body)
+        {
+            AppDomain domain = AppDomain.CreateDomain(testClass.Name + "." + body, null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.SetData("body", testClass.GetMethod(body, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public));
+                domain.DoCallBack(RunBody);
+                if (domain.GetData("failure") is string failure)
+                {
+                    throw new Exception(failure);
+                }
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static void RunBody()
+        {
+            try
+            {
+                ((MethodInfo)AppDomain.CurrentDomain.GetData("body")).Invoke(null, null);
+            }
+            catch (TargetInvocationException error)
+            {
+                AppDomain.CurrentDomain.SetData("failure", error.InnerException.ToString());
+            }
+        }
+    }
+}
