@@ -53,6 +53,13 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
             CommandLineArgs = Environment.GetCommandLineArgs().Skip(1).ToList();
             RealHardware = hardwareIds.Where(id => !id.IsSimulated()).Select(hardwareCreator.CreateHardware).Where(created => created != null).ToArray();
             RegisterInterface(passwordProtection);
+            // A new password is the suite's: it is kept in the settings before the modules, which
+            // read it from there, hear of it.
+            passwordProtection.PasswordChanged += password =>
+            {
+                suiteSetting.Password = password;
+                suiteSetting.Save(false);
+            };
             RegisterInterface<IEarSettings>(new EarSettings(suiteSetting));
         }
 
