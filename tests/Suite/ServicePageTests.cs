@@ -20,6 +20,8 @@ using ZALNERO.Titan.Suite.UI;
 using IPatient = SELDAVEX.Common.DatabaseInterface.IPatient;
 using ModuleId = SELDAVEX.Common.DatabaseInterface.ModuleId;
 
+using static Tests.Suite.SuiteOnScreen;
+
 namespace Tests.Suite
 {
     /// <summary>
@@ -59,7 +61,7 @@ namespace Tests.Suite
 
         private static void ClientUpload()
         {
-            using (var suite = new Suite())
+            using (var suite = new SuiteOnScreen())
             {
                 Click(Field<Control>(suite.Page, "roundButtonTransferPatients"));
                 var upload = Field<TransferPatientsControl>(suite.Page, "transferPatientsControl");
@@ -80,7 +82,7 @@ namespace Tests.Suite
 
         private static void AboutBox()
         {
-            using (var suite = new Suite())
+            using (var suite = new SuiteOnScreen())
             {
                 List<string> shown = null;
                 ModalDialog.Answer(() => Field<ToolStripMenuItem>(suite.Page, "toolStripMenuItemAbout").PerformClick(), about =>
@@ -98,7 +100,7 @@ namespace Tests.Suite
 
         private static void HardwareProtocols()
         {
-            using (var suite = new Suite(ModuleId.Dp))
+            using (var suite = new SuiteOnScreen(ModuleId.Dp))
             {
                 ICombinedProtocolList onInstrument = suite.Logic.SimulatedHardware.GetInterface<IDeviceSync>().CombinedProtocolList;
                 onInstrument.Load();
@@ -139,74 +141,5 @@ namespace Tests.Suite
             }
         }
 
-        private static void Click(Control control)
-        {
-            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
-        }
-
-        /// <summary>
-        /// The suite with its page and the modules named, loaded, on a form, with a client of a
-        /// standalone database selected and the simulated instrument connected.
-        /// </summary>
-        private sealed class Suite : IDisposable
-        {
-            private readonly string databaseFolder = Path.Combine(Path.GetTempPath(), "ServicePageTests-" + Guid.NewGuid().ToString("N"));
-            private readonly Form form = new Form { ClientSize = new Size(1280, 800) };
-
-            public Suite(params ModuleId[] moduleIds)
-            {
-                var configuration = new TitanConfiguration.TitanConfiguration();
-                var settings = new SuiteSetting(configuration);
-                Logic = new MainLogic(new HardwareCreator(), configuration.GetAvailebelHardwareIds(ModuleId.NONE), configuration, settings, new PasswordProtection(settings.Password));
-                Page = new ServiceControl(Logic);
-                Page.mainLogic_SuiteLoaded(null, null);
-                IModuleLogic[] modules = moduleIds.Select(id => new ModuleCreator().CreateModule(id, configuration, new Logging.TestActionLogger(null))).ToArray();
-
-                var database = new SAInterface(databaseFolder);
-                Client = database.GetInstance<IPatient>();
-                Client.FirstName = "Greta";
-                Client.LastName = "Holm-" + Guid.NewGuid().ToString("N").Substring(0, 6);
-                Client.Save(true);
-                database.SelectedPatient = (SAPatient)Client;
-                Logic.Database = database;
-
-                form.Controls.Add(Page);
-                foreach (Control module in modules.Cast<Control>())
-                {
-                    module.Dock = DockStyle.Fill;
-                    module.Visible = false;
-                    form.Controls.Add(module);
-                }
-
-                form.Show();
-                Logic.SetModules(new IModuleLogic[] { Page }.Concat(modules).ToArray());
-                Logic.Initialize();
-                Page.Initialize(Logic);
-                Logic.SetHardware(null);
-                Assert.True(Logic.SimulatedHardware.Connect(0));
-                Logic.SetHardware(Logic.SimulatedHardware);
-                Application.DoEvents();
-            }
-
-            public MainLogic Logic { get; }
-
-            public ServiceControl Page { get; }
-
-            public IPatient Client { get; }
-
-            public void Dispose()
-            {
-                Logic.SetHardware(null);
-                Logic.SimulatedHardware.Disconnect();
-                Logic.Close();
-                form.Dispose();
-                Directory.Delete(databaseFolder, true);
-            }
-        }
     }
 }
