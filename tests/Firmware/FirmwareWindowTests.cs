@@ -1,0 +1,32 @@
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+using ZALNERO.Rabbit.Hardware.FirmwareUpdateTitan;
+
+namespace Tests.Firmware
+{
+    /// <summary>
+    /// The firmware updater's window (012 MainForm) on a computer with no instrument on USB.
+    /// </summary>
+    public class FirmwareWindowTests
+    {
+        [Fact]
+        public void WithNoInstrumentAttachedTheWindowListsNoneAndHasNothingToSend()
+        {
+            using (var window = new MainForm())
+            {
+                window.Show();
+                Application.DoEvents();
+
+                Assert.Empty(Field<ComboBox>(window, "comboBoxHardware").Items);
+                Assert.False(Field<Button>(window, "buttonSend").Enabled);
+                Assert.Equal("", Field<Label>(window, "labelFirmwareVersion").Text);
+            }
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+    }
+}
