@@ -1,0 +1,52 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Tests.Suite;
+using Xunit;
+using ZALNERO.Common.DisplayWizard;
+using ZALNERO.Common.DisplayWizard.HelperClasses;
+using ZALNERO.Titan.Suite.Impedance.Enums;
+using static Tests.Suite.SuiteOnScreen;
+using ReflexDecayControl = ImpTestUI.ReflexDecayControl;
+
+namespace Tests.Impedance
+{
+    /// <summary>
+    /// The display wizard (007) as the impedance protocol setup opens it: a new layout for the
+    /// protocol's tests, with the test view of each test type to place.
+    /// </summary>
+    public class DisplayWizardTests
+    {
+        [Fact]
+        public void ASectionPlacedOnADisplayAndATestTickedForItBecomeTheDisplayOfThatTest()
+        {
+            // the test views take the impedance module's managers, which live as long as the program
+            ProgramDomain.Run(typeof(DisplayWizardTests), nameof(PlaceASection));
+        }
+
+        private static void PlaceASection()
+        {
+            var views = new List<UserControlClass> { new UserControlClass(new ReflexDecayControl(), "Decay") };
+            var tests = new List<TestEntry>
+            {
+                new TestEntry { testName = "Pause", testType = (DWTestType)(-1) },
+                new TestEntry { testName = "Decay 1 kHz", testType = (DWTestType)TestType.Decay },
+            };
+
+            using (var wizard = new DisplayWizardForm(new List<PanelExport>(), views, tests, false, false))
+            {
+                wizard.Show();
+                // the display's menu: add display, add combined, a separator, then a section per view
+                Field<ContextMenuStrip>(wizard, "contextMenuStrip1").Items[3].PerformClick();
+                ProtocolEntry decay = Field<Control>(wizard, "TestLayoutPanel").Controls.Cast<ProtocolEntry>().Single(entry => entry.TestName == "Decay 1 kHz");
+                Click(decay.checkBox);
+                Field<Button>(wizard, "OK").PerformClick();
+
+                Assert.Equal(DialogResult.OK, wizard.DialogResult);
+                PanelExport display = Assert.Single(wizard.Panels);
+                Assert.IsType<ReflexDecayControl>(Assert.Single(display.panel.Controls.Cast<Control>()));
+                Assert.Equal(new[] { 1 }, display.associatedDisplays);
+            }
+        }
+    }
+}
