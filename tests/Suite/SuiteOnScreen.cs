@@ -53,6 +53,14 @@ namespace Tests.Suite
                 form.Controls.Add(module);
             }
 
+            // as the suite's tabs do: only the selected module's screen (the suite's page for none) shows
+            Logic.ModuleChanged += selected =>
+            {
+                foreach (Control screen in form.Controls)
+                {
+                    screen.Visible = screen == (selected as Control ?? Page);
+                }
+            };
             form.Show();
             Logic.SetModules(new IModuleLogic[] { Page }.Concat(modules).ToArray());
             Logic.Initialize();
@@ -83,7 +91,7 @@ namespace Tests.Suite
         /// <summary>A control's private field (a control the designer code made).</summary>
         public static T Field<T>(object owner, string name)
         {
-            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
         }
 
         /// <summary>Clicks a control that is no button (a round button, a label).</summary>
