@@ -6,13 +6,16 @@ namespace Tests.Suite
     /// <summary>
     /// Runs a test's body in an application domain of its own, as the program runs in a process of
     /// its own: the modules' managers and settings the program keeps in static members start fresh
-    /// there and are gone with it, so neither this test nor the others see what the other made.
+    /// there and are gone with it, so neither this test nor the others see what the other made. The
+    /// user settings the program saves there (kept per domain) are left as found.
     /// </summary>
     internal static class ProgramDomain
     {
         /// <summary>Runs the static method <paramref name="body"/> of the test class in a new domain.</summary>
         public static void Run(Type testClass, string body)
         {
+            // the user settings (user.config) the program saves are kept per domain under the local application data folder
+            var userSettings = new SettingsFolder(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "user.config");
             AppDomain domain = AppDomain.CreateDomain(testClass.Name + "." + body, null, AppDomain.CurrentDomain.SetupInformation);
             try
             {
@@ -26,6 +29,7 @@ namespace Tests.Suite
             finally
             {
                 AppDomain.Unload(domain);
+                userSettings.Dispose();
             }
         }
 

@@ -6,29 +6,38 @@ using System.Linq;
 namespace Tests.Suite
 {
     /// <summary>
-    /// The suite's settings folder (TitanConfiguration's SettingsPath, under the common application
-    /// data folder) as a test found it: Dispose writes back the files the test changed or deleted
-    /// and removes the files and folders it added, so a test that runs the program's classes on
-    /// their own settings leaves the machine as it was.
+    /// A folder the program keeps settings in (by default the suite's settings folder,
+    /// TitanConfiguration's SettingsPath under the common application data folder) as a test found
+    /// it: Dispose writes back the files the test changed or deleted and removes the files and
+    /// folders it added, so a test that runs the program's classes on their own settings leaves the
+    /// machine as it was. With a file pattern only the files it matches are kept (and only folders
+    /// left empty are removed).
     /// </summary>
     internal sealed class SettingsFolder : IDisposable
     {
         private readonly string root;
+        private readonly string pattern;
         private readonly bool existed;
         private readonly List<string> missingFolders = new List<string>();
         private readonly Dictionary<string, byte[]> files;
         private readonly HashSet<string> folders;
 
         public SettingsFolder()
+            : this(new TitanConfiguration.TitanConfiguration().SettingsPath)
         {
-            root = Path.GetFullPath(new TitanConfiguration.TitanConfiguration().SettingsPath.Replace('\\', Path.DirectorySeparatorChar));
+        }
+
+        public SettingsFolder(string folder, string pattern = "*")
+        {
+            this.pattern = pattern;
+            root = Path.GetFullPath(folder.Replace('\\', Path.DirectorySeparatorChar));
             existed = Directory.Exists(root);
-            for (string folder = root.TrimEnd(Path.DirectorySeparatorChar); !Directory.Exists(folder); folder = Path.GetDirectoryName(folder))
+            for (string missing = root.TrimEnd(Path.DirectorySeparatorChar); !Directory.Exists(missing); missing = Path.GetDirectoryName(missing))
             {
-                missingFolders.Add(folder);
+                missingFolders.Add(missing);
             }
 
-            files = existed ? Directory.GetFiles(root, "*", SearchOption.AllDirectories).ToDictionary(file => file, File.ReadAllBytes) : new Dictionary<string, byte[]>();
+            files = existed ? Directory.GetFiles(root, pattern, SearchOption.AllDirectories).ToDictionary(file => file, File.ReadAllBytes) : new Dictionary<string, byte[]>();
             folders = existed ? new HashSet<string>(Directory.GetDirectories(root, "*", SearchOption.AllDirectories)) : new HashSet<string>();
         }
 
@@ -36,7 +45,7 @@ namespace Tests.Suite
         {
             if (Directory.Exists(root))
             {
-                foreach (string file in Directory.GetFiles(root, "*", SearchOption.AllDirectories).Where(file => !files.ContainsKey(file)))
+                foreach (string file in Directory.GetFiles(root, pattern, SearchOption.AllDirectories).Where(file => !files.ContainsKey(file)))
                 {
                     File.Delete(file);
                 }
