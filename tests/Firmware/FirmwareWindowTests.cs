@@ -1,7 +1,7 @@
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using ZALNERO.Rabbit.Hardware.FirmwareUpdateTitan;
+using static Tests.Suite.SuiteOnScreen;
 
 namespace Tests.Firmware
 {
@@ -22,11 +22,6 @@ namespace Tests.Firmware
                 Assert.False(Field<Button>(window, "buttonSend").Enabled);
                 Assert.Equal("", Field<Label>(window, "labelFirmwareVersion").Text);
             }
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
         }
     }
 }

@@ -1,26 +1,14 @@
-using System;
 using System.Collections.Generic;
-using System.Drawing;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
-using SELDAVEX.Database.StandaloneDatabaseNext;
-using TitanConfiguration;
 using Xunit;
 using ZALNERO.Common.GeneralHardware.DeviceSync;
-using ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces;
-using ZALNERO.SuiteCommon.SuiteLogic;
-using ZALNERO.SuiteCommon.SuiteLogic.Settings;
 using ZALNERO.SuiteCommon.SuiteUi;
-using ZALNERO.SuiteCommon.SuiteUi.PasswordProtection;
-using ZALNERO.Titan.Common.TitanHardware;
 using ZALNERO.Titan.Suite;
 using ZALNERO.Titan.Suite.UI;
+using static Tests.Suite.SuiteOnScreen;
 using IPatient = SELDAVEX.Common.DatabaseInterface.IPatient;
 using ModuleId = SELDAVEX.Common.DatabaseInterface.ModuleId;
-
-using static Tests.Suite.SuiteOnScreen;
 
 namespace Tests.Suite
 {
