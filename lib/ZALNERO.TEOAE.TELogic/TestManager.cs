@@ -44,7 +44,7 @@ namespace ZALNERO.TEOAE.TELogic
 
         private IShoulderBoxButton shoulderBoxButton;
 
-        private int currentTestIndex = -1;
+        private int currentTestIndex;
 
         private int runningTestIndex = -1;
 

@@ -7,6 +7,7 @@ using System.Threading;
 using System.Windows.Forms;
 using SELDAVEX.Database.StandaloneDatabaseNext;
 using Xunit;
+using ZALNERO.SuiteCommon.SuiteLogic;
 using ZALNERO.Titan.Suite.UI;
 using TabPanel = ZALNERO.Common.UI.TabPanel;
 using Timer = System.Windows.Forms.Timer;
@@ -16,12 +17,13 @@ namespace Tests.Suite
     /// <summary>
     /// The suite started by its own Program.Main (in a domain of its own, whose entry assembly is
     /// the suite's), on the standalone database in the suite's settings folder; the dialogs the
-    /// start asks (client, region) are answered as a user would.
+    /// start asks (client, region) are answered as a user would, and simulation mode is switched on
+    /// and off again before any module was shown.
     /// </summary>
     public class SuiteStartTests
     {
         [Fact]
-        public void TheSuiteStartsOnItsOwnPageWithATabPerModule()
+        public void TheSuiteStartsOnItsOwnPageWithATabPerModuleAndLeavesSimulationModeOpen()
         {
             var configuration = new TitanConfiguration.TitanConfiguration();
             var database = new SAInterface(configuration.SettingsPath);
@@ -49,6 +51,7 @@ namespace Tests.Suite
 
                 Assert.Equal("None IMP ABRIS DPOAE TEOAE", suiteDomain.GetData("tabs"));
                 Assert.Equal("None", suiteDomain.GetData("selected"));
+                Assert.Equal("off", suiteDomain.GetData("simulation"));
             }
             finally
             {
@@ -63,7 +66,8 @@ namespace Tests.Suite
 
         /// <summary>
         /// Runs in the suite's domain on the thread that then runs Program.Main: answers the start's
-        /// dialogs and, once the modules are loaded, notes the tabs and closes the main form.
+        /// dialogs and, once the modules are loaded, switches simulation mode on, and once the simulated
+        /// instrument is in, notes the tabs, switches simulation mode off and closes the main form.
         /// </summary>
         private static void WatchTheStart()
         {
@@ -78,10 +82,33 @@ namespace Tests.Suite
                     return;
                 }
 
+                var logic = (MainLogic)suite.Suite;
+                if (!logic.SimulationModeControl.IsSimulationMode)
+                {
+                    // as a module's menu switches it; the device search then hands over the simulated instrument
+                    Tools.SwitchSimulationMode(form, true, logic, string.Empty, string.Empty);
+                    return;
+                }
+
+                if (logic.Hardware != logic.SimulatedHardware)
+                {
+                    return;
+                }
+
                 watcher.Stop();
                 TabPanel tabs = Find<TabPanel>(suite).Single();
                 AppDomain.CurrentDomain.SetData("tabs", string.Join(" ", tabs.Items.Cast<ModuleWrapper>().Select(wrapper => wrapper.Module.ModuleId)));
                 AppDomain.CurrentDomain.SetData("selected", suite.Suite.SelectedModule?.ModuleId.ToString());
+                try
+                {
+                    Tools.SwitchSimulationMode(form, false, logic, string.Empty, string.Empty);
+                    AppDomain.CurrentDomain.SetData("simulation", "off");
+                }
+                catch (Exception exception)
+                {
+                    AppDomain.CurrentDomain.SetData("simulation", exception.ToString());
+                }
+
                 form.Close();
             };
             watcher.Start();
