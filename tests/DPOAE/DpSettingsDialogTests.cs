@@ -1,3 +1,5 @@
+using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 using ZALNERO.DPOAE.Data.DPSettings;
@@ -32,6 +34,41 @@ namespace Tests.DPOAE
 
                 Assert.True(basic.Visible);
                 Assert.True(advanced.Visible);
+            }
+        }
+
+        [Fact]
+        public void AnInputOutputTestListsItsLevels()
+        {
+            // the factory DP I/O's levels
+            var test = new TestSettings(TestType.Distortion) { TestName = "DP I/O" };
+            foreach (int value in new[] { 35, 40, 45, 50, 55, 60, 65 })
+            {
+                test.CommonSettings.Levels.Add(new Level { Value = value });
+            }
+
+            var protocol = new ProtocolSettings { Name = "I/O", Tests = { test } };
+
+            using (var dialog = new SettingsDialog(protocol, 0, false, true))
+            {
+                dialog.Show();
+                Application.DoEvents();
+                var list = (ListBox)dialog.Controls.Find("listBoxLevels", true)[0];
+                Assert.Equal(new[] { "35 dB SPL", "40 dB SPL", "45 dB SPL", "50 dB SPL", "55 dB SPL", "60 dB SPL", "65 dB SPL" },
+                    list.Items.Cast<object>().Select(list.GetItemText));
+
+                // the list is owner-drawn: each level's row shows its text, not the bare background
+                using (var bitmap = new Bitmap(list.Width, list.Height))
+                {
+                    list.DrawToBitmap(bitmap, new Rectangle(Point.Empty, list.Size));
+                    for (int index = 0; index < list.Items.Count; index++)
+                    {
+                        Rectangle row = list.GetItemRectangle(index);
+                        int y = row.Top + row.Height / 2;
+                        Color background = bitmap.GetPixel(row.Right - 1, y);
+                        Assert.Contains(Enumerable.Range(row.Left, row.Width / 2), x => bitmap.GetPixel(x, y) != background);
+                    }
+                }
             }
         }
     }
