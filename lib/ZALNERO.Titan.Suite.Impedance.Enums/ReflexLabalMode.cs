@@ -1,7 +1,9 @@
 namespace ZALNERO.Titan.Suite.Impedance.Enums
 {
     /// <summary>
-    /// The label a reflex line carries: reflex found or not, or none yet (a line started or cleared).
+    /// The label a reflex line carries: reflex found (the cell marked in the pass colour) or not,
+    /// none yet (a line started or cleared), or detected (a cell of a row whose threshold mark was
+    /// moved or taken off, and a wideband reflex found).
     /// </summary>
     public enum ReflexLabalMode
     {
@@ -10,9 +12,9 @@ namespace ZALNERO.Titan.Suite.Impedance.Enums
         Not_Detected = NOREFLEX,
         Reflex = REFLEX,
         REFLEX = 1,
-        Detected = REFLEX,
         Pass = REFLEX,
         None = 2,
         Start = None,
+        Detected = 3,
     }
 }

@@ -3,7 +3,8 @@ namespace ZALNERO.Titan.Suite.Impedance.Enums
     /// <summary>
     /// Which session the impedance module shows: the session being measured now, or a saved one
     /// picked from the session list. The parts name the two views under several names; those names
-    /// share the view's number.
+    /// share the view's number. The manual, compare, pressure test, display-only and middle-ear
+    /// curve views are views of their own.
     /// </summary>
     public enum TitanViewState
     {
@@ -11,21 +12,21 @@ namespace ZALNERO.Titan.Suite.Impedance.Enums
         Session_Setup = ActualSession,
         TEST = ActualSession,
         Default = ActualSession,
+        ActualSession = 0,
         NewTest = ActualSession,
         Normal = ActualSession,
-        Manual = ActualSession,
         Settings = ActualSession,
         DATAVIEW = ActualSession,
-        ActualSession = 0,
+        HistoricSession = 1,
         Report = HistoricSession,
         REPORT = HistoricSession,
         Database = HistoricSession,
         ReviewOldTestOrModifyCurrent = HistoricSession,
-        HistoricSession = 1,
         CurrentSession = HistoricSession,
-        Compare = HistoricSession,
-        DisplayOnly = HistoricSession,
-        CurveMiddleEar = HistoricSession,
-        Pressure_Test = HistoricSession,
+        Manual = 2,
+        Compare = 3,
+        Pressure_Test = 4,
+        DisplayOnly = 5,
+        CurveMiddleEar = 6,
     }
 }

@@ -440,14 +440,14 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestData
         }
 
         /// <summary>
-        /// Takes the threshold mark off the cell.
+        /// Takes the threshold mark off the cell: it drops back to detected, as its label does.
         /// </summary>
         public void RemoveReflexDetected(EarSide side, int row, int col)
         {
             ReflexTestDataLine line = GetLine(side, row, col);
             if (line != null)
             {
-                line.ReflexDetected = ReflexLabalMode.NoReflex;
+                line.ReflexDetected = ReflexLabalMode.Detected;
             }
         }
 

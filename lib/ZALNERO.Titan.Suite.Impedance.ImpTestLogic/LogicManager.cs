@@ -249,7 +249,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
         private void OnConnectionLost()
         {
             runQueue.Clear();
-            TestState = TitanTestState.Idle;
+            TestState = TitanTestState.Stopped;
             HwLostConnection?.Invoke();
         }
 
@@ -342,6 +342,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 CreateTemporarySystem(copy);
             }
             ViewState = TitanViewState.ActualSession;
+            TestState = TitanTestState.Ready;
             ProtocolSettingsHolder.Instance().CurrentProtocolSettings = copy;
             if (!string.IsNullOrEmpty(copy.GUID))
             {
@@ -364,6 +365,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             StopAllTests();
             CreateTemporarySystem(settings);
             ViewState = TitanViewState.ActualSession;
+            TestState = TitanTestState.Ready;
             SettingObserver.Instance().LoadProtocol(settings.Name);
         }
 
@@ -492,7 +494,6 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
         {
             if (runQueue.Count == 0)
             {
-                TestState = TitanTestState.Idle;
                 return;
             }
             int index = runQueue.Dequeue();
@@ -517,7 +518,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
         public void EndOfSubTest(int testIndex, int subIndex)
         {
             Test test = testManager.GetTest(testManager.CurrentTestIndex) ?? testManager.GetTest(testIndex);
-            if (test == null || TestState == TitanTestState.Idle)
+            if (test == null || (TestState != TitanTestState.Running && TestState != TitanTestState.ManualControl))
             {
                 return;
             }
@@ -546,10 +547,9 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 RunNextTest();
                 return;
             }
-            bool wasRunning = TestState == TitanTestState.Running;
-            TestState = TitanTestState.Idle;
-            if (wasRunning)
+            if (TestState == TitanTestState.Running)
             {
+                TestState = TitanTestState.Test;
                 ProtocolEndedEvent?.Invoke();
             }
         }
@@ -560,6 +560,10 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
         public void StopAllTests()
         {
             runQueue.Clear();
+            if (TestState == TitanTestState.Running || TestState == TitanTestState.ManualControl)
+            {
+                TestState = TitanTestState.Stopped;
+            }
             bool stopped = false;
             foreach (Test test in testManager.TestList)
             {
@@ -578,7 +582,6 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             {
                 testManager.DoAnalyticLog(LogAction.TestStopped);
             }
-            TestState = TitanTestState.Idle;
         }
 
         /// <summary>
@@ -643,11 +646,11 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             if (test != null && test.IsManualMode)
             {
                 test.StopManualTest();
-                test.TestState = TitanTestState.Idle;
+                test.TestState = TitanTestState.Stopped;
             }
             if (TestState == TitanTestState.ManualControl)
             {
-                TestState = TitanTestState.Idle;
+                TestState = TitanTestState.Stopped;
             }
         }
 
@@ -789,6 +792,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             }
             testDataManager.LoadSavedActualSessiontestData();
             testDataManager.Report = savedActualReport;
+            TestState = TitanTestState.Ready;
             AttachSystem(savedActualSettings);
             savedActualSettings = null;
             return true;
@@ -812,6 +816,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 settings.TestsList.Add(testSettings);
             }
             ViewState = TitanViewState.HistoricSession;
+            TestState = TitanTestState.Ready;
             AttachSystem(settings);
         }
 

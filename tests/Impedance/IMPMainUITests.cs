@@ -28,14 +28,15 @@ using ZALNERO.Titan.Suite.Impedance.WBT;
 using ComboBox = System.Windows.Forms.ComboBox;
 using FileType = ZALNERO.Common.PrintWizard.FileType;
 using Side = ZALNERO.Common.GeneralHardware.DeviceSync.Side;
+using TitanConfiguration;
 
 namespace Tests.Impedance
 {
     /// <summary>
-    /// The impedance module's screen as the suite makes it (ModuleCreator: new IMPMainUI(config, logger))
-    /// on the simulated instrument: a protocol is started on the screen, its tests run through the
-    /// module's logic and each test's view draws the result in the right ear's red; the session is
-    /// printed, saved and shown again.
+    /// The impedance module's screen as the suite makes it (ModuleCreator: new IMPMainUI(config, logger);
+    /// ModuleUiCreator: the same object as the module's screen) on the simulated instrument: a protocol
+    /// is started on the screen, its tests run through the module's logic and each test's view draws
+    /// the result in the right ear's red; the session is printed, saved and shown again.
     /// </summary>
     public class IMPMainUITests
     {
@@ -68,6 +69,33 @@ namespace Tests.Impedance
                 Assert.True(reflexRed > 400, "the reflex view shows " + reflexRed + " red pixels");
                 Assert.True(tympRed > 200, "the tympanometry view shows " + tympRed + " red pixels");
             });
+        }
+
+        [Fact]
+        public void TheScreenOffersItsMenusAndProtocolListWhileItsProtocolIsIdleAndLocksThemWhileATestRuns()
+        {
+            var protocol = new ProtocolSettings { Name = "Tymp, idle and running" };
+            protocol.AddTest(TestType.Tympanometry).AutoRun = true;
+            bool idleOffered = false;
+            bool runningLocked = false;
+
+            OnScreen(protocol,
+                (module, suite, client) => Assert.True(Offered(module), "the menus and the protocol list stay locked after the run"),
+                module => idleOffered = Offered(module),
+                module => runningLocked = !Control<MenuStrip>(module, "menuStrip1").Enabled && !Control<ComboBox>(module, "protocolComboBox").Enabled);
+
+            Assert.True(idleOffered, "the menus and the protocol list are locked while the protocol is idle");
+            Assert.True(runningLocked, "the menus and the protocol list are offered while the test runs");
+        }
+
+        private static bool Offered(IMPMainUI module)
+        {
+            return Control<MenuStrip>(module, "menuStrip1").Enabled && Control<ComboBox>(module, "protocolComboBox").Enabled;
+        }
+
+        private static T Control<T>(IMPMainUI module, string name)
+        {
+            return (T)typeof(IMPMainUI).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(module);
         }
 
         [Fact]
@@ -140,11 +168,12 @@ namespace Tests.Impedance
         }
 
         /// <summary>
-        /// Makes the module on a form with the suite's database, a client and the simulated
-        /// instrument, starts the protocol for the right ear on the screen and waits for its end,
-        /// then lets the check look at the screen.
+        /// Makes the module and its screen on a form with the suite's database, a client and the
+        /// simulated instrument, lets the idle check look at the screen with the protocol loaded,
+        /// starts the protocol for the right ear on the screen, lets the running check look while the
+        /// run goes and waits for its end, then lets the check look at the screen.
         /// </summary>
-        private static void OnScreen(ProtocolSettings protocol, Action<IMPMainUI, TestSuite, SAPatient> check)
+        private static void OnScreen(ProtocolSettings protocol, Action<IMPMainUI, TestSuite, SAPatient> check, Action<IMPMainUI> idle = null, Action<IMPMainUI> running = null)
         {
             string folder = Path.Combine(Path.GetTempPath(), "ImpMainUITests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
@@ -163,13 +192,14 @@ namespace Tests.Impedance
 
             bool ended = false;
             ProtocolEnded protocolEnded = () => ended = true;
-            var module = new IMPMainUI(configuration, new TestActionLogger()) { Dock = DockStyle.Fill };
+            var module = (IMPMainUI)new ModuleCreator().CreateModule(ModuleId.Impedance, configuration, new TestActionLogger());
+            suite.ModuleList.Add(module);
+            Assert.Same(module, new ModuleUiCreator().CreateModuleUi(ModuleId.Impedance, suite, null));
             using (var form = new Form { ClientSize = new Size(1280, 800) })
             {
                 try
                 {
                     form.Controls.Add(module);
-                    suite.ModuleList.Add(module);
                     module.Initialize(suite);
                     ProtocolSettingsHolder.Instance().AllProtocols.Add(protocol);
                     // the module's logic lives as long as the program: it is given this screen's
@@ -181,9 +211,12 @@ namespace Tests.Impedance
                     module.Hardware = hardware;
                     module.LicenseUpdated(hardware);
                     Pump(TimeSpan.FromSeconds(1), () => false);
+                    idle?.Invoke(module);
 
                     LogicManager.Instance().ProtocolEndedEvent += protocolEnded;
                     module.StartProtocol(EarSide.Right, protocol.Name);
+                    Pump(TimeSpan.FromSeconds(10), () => ended || LogicManager.Instance().TestState == TitanTestState.Running);
+                    running?.Invoke(module);
                     Pump(TimeSpan.FromSeconds(120), () => ended);
                     // the views draw the end of the last test after the run is reported
                     Pump(TimeSpan.FromSeconds(1), () => false);

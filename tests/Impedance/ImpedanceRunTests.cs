@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using Xunit;
 using ZALNERO.Common.GeneralSuiteAndModuleInterface;
 using ZALNERO.Titan.Suite.Impedance;
@@ -9,6 +10,7 @@ using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.Settings;
 using ZALNERO.Titan.Suite.Impedance.WBT;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
+using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
 
 namespace Tests.Impedance
 {
@@ -116,6 +118,43 @@ namespace Tests.Impedance
             Assert.Equal(new[] { 90 }, ReflexLevels(matrix, 0));
             Assert.Equal(0, matrix.GetTestData(0, 3).GetLastDataLine().ResultData.GetCount());
             Assert.Equal(90, impedance.Logic.GetDetectedReflex(EarSide.Left, Output.Ipsi, Stimulus._500_Hz, settings.TestStopCriteria, 10, 70));
+        }
+
+        [Fact]
+        public void AReflexGrowthTestThatRunsThroughEndsTestedAndOneTheTesterStopsEndsStopped()
+        {
+            var protocol = new ProtocolSettings { Name = "Growth, stopped and run through" };
+            Reflex(protocol, TestType.ReflexGrowth, Tuple.Create(Stimulus._1_kHz, Output.Ipsi), Tuple.Create(Stimulus._2_kHz, Output.Ipsi));
+            int ends = 0;
+            ProtocolEnded ended = () => ends++;
+            impedance.Logic.ProtocolEndedEvent += ended;
+            try
+            {
+                // The tester presses start, and presses it again while the first stimulus is measured.
+                impedance.Logic.Earside = EarSide.Right;
+                TestDataManager.Instance().ClearAll();
+                impedance.Logic.LoadSelectedProtocol(protocol);
+                impedance.Logic.Start();
+                Func<int, int> points = row => impedance.Data<ReflexTestData>(0).GetReflexMatrixData(EarSide.Right).GetTestData(row, 0).GetLastDataLine().ResultData.GetCount();
+                Assert.True(SpinWait.SpinUntil(() => points(0) > 0, TimeSpan.FromSeconds(30)), "the first stimulus is not measured");
+                impedance.Logic.Start();
+
+                Assert.Equal(TitanTestState.Stopped, impedance.Logic.TestState);
+                Assert.Equal(TitanTestState.Stopped, TestManager.Instance().GetTest(0).TestState);
+                Assert.Equal(0, points(1));
+                Assert.Equal(0, ends);
+
+                // Run returns once the run's end is reported.
+                impedance.Run(protocol, EarSide.Right);
+
+                Assert.Equal(TitanTestState.Test, impedance.Logic.TestState);
+                Assert.Equal(TitanTestState.Idle, TestManager.Instance().GetTest(0).TestState);
+                Assert.True(points(1) > 0, "the second stimulus is not measured");
+            }
+            finally
+            {
+                impedance.Logic.ProtocolEndedEvent -= ended;
+            }
         }
 
         [Fact]

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.ComponentModel;
+using System.Linq;
 using SELDAVEX.Common.DatabaseInterface;
 using ZALNERO.Common.GeneralSuiteAndModuleInterface;
 using ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces;
@@ -34,7 +35,7 @@ namespace Tests.TEOAE
         public List<IModuleLogic> ModuleList = new List<IModuleLogic>();
         public IEnumerable<IModuleLogic> Modules => ModuleList;
         public IModuleLogic SelectedModule { get; set; }
-        public IModuleLogic GetModuleLogic(ModuleId moduleId) => null;
+        public IModuleLogic GetModuleLogic(ModuleId moduleId) => ModuleList.FirstOrDefault(module => module.ModuleId == moduleId);
         public void ChangeModule(ModuleId moduleId) { }
         public event ModuleChangeFaildedDelegate ModuleChangeFailed;
         public event NotifyCollectionChangedEventHandler ModulesCollectionChanged;
