@@ -30,15 +30,14 @@ namespace ZALNERO.Titan.Suite.Impedance
             MinimizeBox = false;
             MaximizeBox = false;
             ShowInTaskbar = false;
-            AutoSize = true;
-            AutoSizeMode = AutoSizeMode.GrowAndShrink;
+            ClientSize = new Size(436, 330);
 
             var earGroup = new ZALNERO.Common.UI.GroupBox { Text = SuiteResources.StartupEarGroupBoxHeader, Dock = DockStyle.Top, Height = 56 };
             radioButtonRight = new ZALNERO.Common.UI.RadioButton { Text = Resources.StringRight, Location = new Point(12, 24), AutoSize = true, Checked = true };
             radioButtonLeft = new ZALNERO.Common.UI.RadioButton { Text = Resources.StringLeft, Location = new Point(120, 24), AutoSize = true };
             earGroup.Controls.Add(radioButtonRight);
             earGroup.Controls.Add(radioButtonLeft);
-            printToFileControl = new GeneralPrintToFileControl { Dock = DockStyle.Top };
+            printToFileControl = new GeneralPrintToFileControl { Dock = DockStyle.Top, Height = 230 };
             var okButton = new ZALNERO.Common.UI.Button { Text = ZALNERO.Common.UI.Properties.Resources.Ok, DialogResult = DialogResult.OK };
             var cancelButton = new ZALNERO.Common.UI.Button { Text = ZALNERO.Common.UI.Properties.Resources.Cancel, DialogResult = DialogResult.Cancel };
             var buttons = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true, FlowDirection = FlowDirection.RightToLeft, BackColor = Color.Transparent };

@@ -23,8 +23,8 @@ namespace ZALNERO.Titan.Suite.Impedance
     /// </summary>
     public partial class IMPMainUI
     {
-        /// <summary>The width of the screen's left column.</summary>
-        private const int LeftColumnWidth = 200;
+        /// <summary>The width of the screen's left column: the manual panels (032 ManualSettings) are 250 wide.</summary>
+        private const int LeftColumnWidth = 266;
 
         public IMPMainUI(ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces.IConfiguration config, ITestActionLogger logger)
         {
@@ -175,10 +175,9 @@ namespace ZALNERO.Titan.Suite.Impedance
             comboBoxAgeSelection.SelectedIndexChanged += comboBoxAgeSelection_SelectedIndexChanged;
             iconButtonAbsorbanceExamples = NewIconButton(null, iconButtonAbsorbanceExamples_Click);
             iconButtonAbsorbanceExamples.Visible = false;
-            labelWBTCombobox = new ZALNERO.Common.UI.Label { Dock = DockStyle.Top, AutoSize = true };
+            labelWBTCombobox = new ZALNERO.Common.UI.Label();
             menuGroupBox2.Controls.Add(comboBoxAgeSelection);
             menuGroupBox2.Controls.Add(iconButtonAbsorbanceExamples);
-            menuGroupBox2.Controls.Add(labelWBTCombobox);
 
             // Auto or manual control; the leak meter; the manual panel of the selected test (row 2).
             manuelMenuGroupBox = NewGroup(string.Empty, ManualGroupBoxHeight);
@@ -227,6 +226,7 @@ namespace ZALNERO.Titan.Suite.Impedance
             printButton = NewIconButton(SuiteImages.Printer_24x24, printButton_Click);
             ReportButton = NewIconButton(null, ReportButton_Click);
             ReportButton.Text = SuiteImages.ReportEditor;
+            ReportButton.AutoSize = true;
             saveAndExitButton = NewIconButton(SuiteImages.Exit_24x24, saveAndExitButton_Click);
             startButton = new ZALNERO.Common.UI.StartButton { Size = new Size(LeftColumnWidth - 8, 40), Dock = DockStyle.Bottom };
             startButton.MouseDown += startButton_MouseDown;
@@ -237,6 +237,7 @@ namespace ZALNERO.Titan.Suite.Impedance
             menuGroupBox4.Controls.Add(buttonRow);
 
             leftTableLayoutPanel = new ZALNERO.Common.UI.TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 1, RowCount = 7, BackColor = Color.Transparent };
+            leftTableLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100f));
             leftTableLayoutPanel.RowStyles.Add(new RowStyle(SizeType.Absolute, 62f));
             leftTableLayoutPanel.RowStyles.Add(new RowStyle(SizeType.Absolute, ManualGroupBoxHeight));
             leftTableLayoutPanel.RowStyles.Add(new RowStyle(SizeType.Absolute, 62f));
