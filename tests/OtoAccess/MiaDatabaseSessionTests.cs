@@ -46,9 +46,8 @@ namespace Tests.OtoAccess
 
             int sessionId = 0;
             Session read = null;
-            var module = new SessionModule(mia =>
+            var module = new SessionModule(miaDatabase =>
             {
-                var miaDatabase = new HostDatabase(mia);
                 var session = new Session(miaDatabase, new Client(client.Id), ModuleId.IMP, created, "Tympanometry");
                 session.Settings = new MemoryStream(Encoding.UTF8.GetBytes(Settings));
                 var test = session.NewTest("Tymp 226 Hz");
@@ -104,9 +103,9 @@ namespace Tests.OtoAccess
         /// </summary>
         private class SessionModule : ThreadedModule
         {
-            private readonly Action<IMia> work;
+            private readonly Action<IMiaDatabase> work;
 
-            public SessionModule(Action<IMia> work)
+            public SessionModule(Action<IMiaDatabase> work)
             {
                 this.work = work;
             }
@@ -134,10 +133,12 @@ namespace Tests.OtoAccess
                 return new Inner(this);
             }
 
-            private class Inner : ZALNERO.Common.MIA2.Shell.IModule
+            /// <summary>
+            /// The module on its UI thread; it hands the sessions the host's database and its platform.
+            /// </summary>
+            private class Inner : ZALNERO.Common.MIA2.Shell.IModule, IMiaDatabase
             {
                 private readonly SessionModule outer;
-                private IMia database;
 
                 public Inner(SessionModule outer)
                 {
@@ -148,16 +149,22 @@ namespace Tests.OtoAccess
 
                 public string ModuleName => outer.ModuleName;
 
+                public IMia MiaDatabase { get; private set; }
+
+                public string Platform { get; set; } = "Titan";
+
+                public string PlatformVersion { get; set; } = "1.0";
+
                 public void Initialize(IShell shell, IMia database)
                 {
-                    this.database = database;
+                    MiaDatabase = database;
                 }
 
                 public void Activate()
                 {
                     try
                     {
-                        outer.work(database);
+                        outer.work(this);
                     }
                     catch (Exception e)
                     {
@@ -174,22 +181,6 @@ namespace Tests.OtoAccess
                     outer.form.Close();
                 }
             }
-        }
-
-        private class HostDatabase : IMiaDatabase
-        {
-            public HostDatabase(IMia database)
-            {
-                MiaDatabase = database;
-                Platform = "Titan";
-                PlatformVersion = "1.0";
-            }
-
-            public IMia MiaDatabase { get; }
-
-            public string Platform { get; set; }
-
-            public string PlatformVersion { get; set; }
         }
     }
 }
