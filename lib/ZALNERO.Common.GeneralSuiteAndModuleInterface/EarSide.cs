@@ -44,9 +44,6 @@ namespace ZALNERO.Common.GeneralSuiteAndModuleInterface
         SelectedEar = Both,
         Auto = Both,
         Bilateral = Both,
-        NONE = None,
-        None = 3,
-        NULL = None,
         Ipsilateral = 4,
         Contralateral_1 = 5,
         PhonesLeft = 6,
@@ -57,5 +54,8 @@ namespace ZALNERO.Common.GeneralSuiteAndModuleInterface
         Undefined = -1,
         EarUndefined = Undefined,
         NotSet = Undefined,
+        NONE = Undefined,
+        None = Undefined,
+        NULL = Undefined,
     }
 }

@@ -8,6 +8,7 @@ using ZALNERO.Common.DisplayWizard.HelperClasses;
 using ZALNERO.Titan.Suite.Impedance.Enums;
 using static Tests.Suite.SuiteOnScreen;
 using ReflexDecayControl = ImpTestUI.ReflexDecayControl;
+using TympControl = ImpTestUI.TympControl;
 
 namespace Tests.Impedance
 {
@@ -46,6 +47,30 @@ namespace Tests.Impedance
                 PanelExport display = Assert.Single(wizard.Panels);
                 Assert.IsType<ReflexDecayControl>(Assert.Single(display.panel.Controls.Cast<Control>()));
                 Assert.Equal(new[] { 1 }, display.associatedDisplays);
+            }
+        }
+
+        [Fact]
+        public void TheTympanometryViewForNoEarOfItsOwnIsPlacedOnADisplay()
+        {
+            ProgramDomain.Run(typeof(DisplayWizardTests), nameof(PlaceTheTympanogram));
+        }
+
+        private static void PlaceTheTympanogram()
+        {
+            // as the protocol setup hands it over: the view of a tympanometry test, for no ear of its own
+            var views = new List<UserControlClass> { new UserControlClass(new TympControl(TestType.Tympanometry), "Tympanometry") };
+            var tests = new List<TestEntry> { new TestEntry { testName = "Tymp 226 Hz", testType = (DWTestType)TestType.Tympanometry } };
+
+            using (var wizard = new DisplayWizardForm(new List<PanelExport>(), views, tests, false, false))
+            {
+                wizard.Show();
+                Field<ContextMenuStrip>(wizard, "contextMenuStrip1").Items[3].PerformClick();
+                Click(Field<Control>(wizard, "TestLayoutPanel").Controls.Cast<ProtocolEntry>().Single().checkBox);
+                Field<Button>(wizard, "OK").PerformClick();
+
+                PanelExport display = Assert.Single(wizard.Panels);
+                Assert.IsType<TympControl>(Assert.Single(display.panel.Controls.Cast<Control>()));
             }
         }
     }
