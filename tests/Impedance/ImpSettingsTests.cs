@@ -1,9 +1,16 @@
+using System.Linq;
+using System.Windows.Forms;
 using System.Xml;
+using Tests.Suite;
 using Xunit;
 using ZALNERO.Common.XmlTools;
+using ZALNERO.Titan.Suite.Impedance;
 using ZALNERO.Titan.Suite.Impedance.Enums;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.Settings;
+using ZALNERO.Titan.Suite.Impedance.TestSettingsUI;
+using static Tests.Suite.SuiteOnScreen;
+using ModuleId = SELDAVEX.Common.DatabaseInterface.ModuleId;
 using RegionCode = ZALNERO.Common.GeneralSuiteAndModuleInterface.RegionCode;
 
 namespace Tests.Impedance
@@ -125,6 +132,63 @@ namespace Tests.Impedance
             var subReflex = new SubReflexSettings(false) { Stimulus = stimulus, Output = output, StopLevel = 60 };
 
             Assert.Equal(expected, subReflex.StopLevel);
+        }
+
+        private const string MadeInSetup = "Copy with tymp and reflex";
+
+        [Fact]
+        public void AProtocolMadeInTheProtocolSetupIsListedAgainAfterARestart()
+        {
+            using (new SettingsFolder())
+            {
+                ProgramDomain.Run(typeof(ImpSettingsTests), nameof(MakeProtocolInSetup));
+                ProgramDomain.Run(typeof(ImpSettingsTests), nameof(ProtocolListedAgain));
+            }
+        }
+
+        private static void MakeProtocolInSetup()
+        {
+            using (var suite = new SuiteOnScreen(ModuleId.Impedance))
+            {
+                var module = (IMPMainUI)suite.Logic.GetModuleLogic(ModuleId.Impedance);
+                suite.Logic.ChangeModule(ModuleId.Impedance);
+                ModalDialog.Answer(() => Field<ToolStripMenuItem>(module, "testSetupToolStripMenuItem").PerformClick(), dialog =>
+                {
+                    if (dialog is ProtocolSetupDialog setup)
+                    {
+                        // a copy of the protocol shown, named, a tympanometry and a reflex test added, saved with OK
+                        Field<Button>(setup, "newButton").PerformClick();
+                        setup.testComboBox.Text = MadeInSetup;
+                        foreach (TestType added in new[] { TestType.Tympanometry, TestType.Reflex })
+                        {
+                            ListView available = Field<ListView>(setup, "testSelectionListView");
+                            foreach (ListViewItem item in available.Items)
+                            {
+                                item.Selected = Equals(item.Tag, added);
+                            }
+                            Field<Button>(setup, "addButton").PerformClick();
+                        }
+                        Field<Button>(setup, "buttonOk").PerformClick();
+                    }
+                    else
+                    {
+                        // copy the protocol shown: yes
+                        dialog.AcceptButton.PerformClick();
+                    }
+                });
+            }
+        }
+
+        private static void ProtocolListedAgain()
+        {
+            using (new SuiteOnScreen(ModuleId.Impedance))
+            {
+                ProtocolSettings protocol = ProtocolSettingsHolder.Instance().GetProtocolSettings(MadeInSetup);
+                Assert.NotNull(protocol);
+                Assert.Contains(MadeInSetup, ProtocolSettingsHolder.Instance().GetNamesOfProtocols());
+                Assert.IsType<TympanometrySettings>(protocol.TestsList[protocol.TestsList.Count - 2]);
+                Assert.IsType<StandardReflexSettings>(protocol.TestsList.Last());
+            }
         }
     }
 }
