@@ -7,8 +7,10 @@ using System.Threading;
 using System.Windows.Forms;
 using SELDAVEX.Database.StandaloneDatabaseNext;
 using Xunit;
+using ZALNERO.Common.GeneralHardware.Auxiliary;
 using ZALNERO.SuiteCommon.SuiteLogic;
 using ZALNERO.Titan.Suite.UI;
+using ModuleId = SELDAVEX.Common.DatabaseInterface.ModuleId;
 using TabPanel = ZALNERO.Common.UI.TabPanel;
 using Timer = System.Windows.Forms.Timer;
 
@@ -18,12 +20,15 @@ namespace Tests.Suite
     /// The suite started by its own Program.Main (in a domain of its own, whose entry assembly is
     /// the suite's), on the standalone database in the suite's settings folder; the dialogs the
     /// start asks (client, region) are answered as a user would, and simulation mode is switched on
-    /// and off again before any module was shown.
+    /// and off again before any module was shown, then on again with the impedance screen shown
+    /// (which starts the simulated instrument's probe monitor thread) before the suite is closed.
     /// </summary>
     public class SuiteStartTests
     {
+        private static IProbeStatusMonitor probeMonitor;
+
         [Fact]
-        public void TheSuiteStartsOnItsOwnPageWithATabPerModuleAndLeavesSimulationModeOpen()
+        public void TheSuiteStartsOnItsOwnPageWithATabPerModuleLeavesSimulationModeOpenAndEndsItsProbeMonitorOnClosing()
         {
             var configuration = new TitanConfiguration.TitanConfiguration();
             var database = new SAInterface(configuration.SettingsPath);
@@ -52,6 +57,9 @@ namespace Tests.Suite
                 Assert.Equal("None IMP ABRIS DPOAE TEOAE", suiteDomain.GetData("tabs"));
                 Assert.Equal("None", suiteDomain.GetData("selected"));
                 Assert.Equal("off", suiteDomain.GetData("simulation"));
+                // a probe monitor thread left running keeps the suite's process alive after its window closed
+                suiteDomain.DoCallBack(NoteTheProbeMonitor);
+                Assert.Equal("False", suiteDomain.GetData("probe monitor"));
             }
             finally
             {
@@ -67,7 +75,8 @@ namespace Tests.Suite
         /// <summary>
         /// Runs in the suite's domain on the thread that then runs Program.Main: answers the start's
         /// dialogs and, once the modules are loaded, switches simulation mode on, and once the simulated
-        /// instrument is in, notes the tabs, switches simulation mode off and closes the main form.
+        /// instrument is in, notes the tabs and switches simulation mode off; then switches it on again,
+        /// shows the impedance screen and, once its probe monitor runs, closes the main form.
         /// </summary>
         private static void WatchTheStart()
         {
@@ -95,7 +104,22 @@ namespace Tests.Suite
                     return;
                 }
 
-                watcher.Stop();
+                if (AppDomain.CurrentDomain.GetData("simulation") != null)
+                {
+                    probeMonitor = logic.SimulatedHardware.GetInterface<IProbeStatusMonitor>();
+                    if (logic.SelectedModule?.ModuleId != ModuleId.Impedance)
+                    {
+                        logic.ChangeModule(ModuleId.Impedance);
+                    }
+                    else if (probeMonitor.IsRunning)
+                    {
+                        watcher.Stop();
+                        form.Close();
+                    }
+
+                    return;
+                }
+
                 TabPanel tabs = Find<TabPanel>(suite).Single();
                 AppDomain.CurrentDomain.SetData("tabs", string.Join(" ", tabs.Items.Cast<ModuleWrapper>().Select(wrapper => wrapper.Module.ModuleId)));
                 AppDomain.CurrentDomain.SetData("selected", suite.Suite.SelectedModule?.ModuleId.ToString());
@@ -108,10 +132,14 @@ namespace Tests.Suite
                 {
                     AppDomain.CurrentDomain.SetData("simulation", exception.ToString());
                 }
-
-                form.Close();
             };
             watcher.Start();
+        }
+
+        /// <summary>Runs in the suite's domain after Program.Main returned: notes whether the probe monitor still runs.</summary>
+        private static void NoteTheProbeMonitor()
+        {
+            AppDomain.CurrentDomain.SetData("probe monitor", probeMonitor?.IsRunning.ToString());
         }
 
         /// <summary>Picks the first client in the client list and confirms any other dialog.</summary>

@@ -147,6 +147,7 @@ namespace ZALNERO.Titan.Common.Simulated
         /// </summary>
         public void Disconnect()
         {
+            probeStatusMonitor.Stop();
             connected = false;
             comm.Disconnect();
         }
