@@ -28,10 +28,9 @@ namespace Tests.ABRIS
 
         private static void CopyWithAnotherStimulus()
         {
-            using (var suite = new SuiteOnScreen(ModuleId.Abr))
+            using (var suite = new SuiteOnScreen())
             {
-                Control module = (Control)suite.Logic.GetModuleLogic(ModuleId.Abr);
-                suite.Logic.ChangeModule(ModuleId.Abr);
+                Control module = suite.Show<Control>(ModuleId.Abr);
                 string copy = null;
                 ModalDialog.Answer(() => Field<Button>(module, "buttonSetup").PerformClick(), dialog =>
                 {

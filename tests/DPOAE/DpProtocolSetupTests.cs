@@ -28,10 +28,9 @@ namespace Tests.DPOAE
 
         private static void CopyAndRename()
         {
-            using (var suite = new SuiteOnScreen(ModuleId.Dp))
+            using (var suite = new SuiteOnScreen())
             {
-                var module = (DPMainUI)suite.Logic.GetModuleLogic(ModuleId.Dp);
-                suite.Logic.ChangeModule(ModuleId.Dp);
+                var module = suite.Show<DPMainUI>(ModuleId.Dp);
                 string copy = null;
                 ModalDialog.Answer(() => Field<ToolStripMenuItem>(module, "protocolSetupToolStripMenuItem").PerformClick(), dialog =>
                 {

@@ -26,10 +26,9 @@ namespace Tests.Suite
 
         private static void SetPassword()
         {
-            using (var suite = new SuiteOnScreen(ModuleId.Dp))
+            using (var suite = new SuiteOnScreen())
             {
-                var module = (DPMainUI)suite.Logic.GetModuleLogic(ModuleId.Dp);
-                suite.Logic.ChangeModule(ModuleId.Dp);
+                var module = suite.Show<DPMainUI>(ModuleId.Dp);
                 var protocolSetup = Field<ToolStripMenuItem>(module, "protocolSetupToolStripMenuItem");
                 Assert.True(protocolSetup.Enabled);
                 string current = suite.Logic.SuiteSetting.Password ?? "";

@@ -13,11 +13,8 @@ using ModuleId = SELDAVEX.Common.DatabaseInterface.ModuleId;
 namespace Tests.Suite
 {
     /// <summary>
-    /// The suite's own page (the MAIN tab) and what it opens, on the suite as SuiteMainControl makes
-    /// it: MainLogic on the suite's configuration, settings and password protection, the
-    /// ServiceControl on it, the modules named made by ModuleCreator, and the simulated instrument
-    /// handed over as the suite's simulation mode does. Each runs in a domain of its own, on the
-    /// suite's settings folder, which is left as found.
+    /// The suite's own page (the MAIN tab) and what it opens, on the suite in simulation mode. Each
+    /// runs in a domain of its own, on the suite's settings folder, which is left as found.
     /// </summary>
     public class ServicePageTests
     {
@@ -88,7 +85,7 @@ namespace Tests.Suite
 
         private static void HardwareProtocols()
         {
-            using (var suite = new SuiteOnScreen(ModuleId.Dp))
+            using (var suite = new SuiteOnScreen())
             {
                 ICombinedProtocolList onInstrument = suite.Logic.SimulatedHardware.GetInterface<IDeviceSync>().CombinedProtocolList;
                 onInstrument.Load();
@@ -104,7 +101,7 @@ namespace Tests.Suite
 
                     // a protocol of the DPOAE module's library that the instrument does not hold yet
                     ListViewItem protocol = Field<ListView>(manager, "listProtocols").Items.Cast<ListViewItem>()
-                        .First(item => onInstrument.Protocols.All(held => held.ToString() != item.Text));
+                        .First(item => item.Group.Header == suite.Logic.GetModuleLogic(ModuleId.Dp).ModuleName && onInstrument.Protocols.All(held => held.ToString() != item.Text));
                     chosen = protocol.Text;
                     protocol.Selected = true;
                     Field<Button>(manager, "buttonAdd").PerformClick();

@@ -1,91 +1,98 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
-using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using SELDAVEX.Database.StandaloneDatabaseNext;
 using TitanConfiguration;
 using Xunit;
+using ZALNERO.Common.Logic.Tools;
 using ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces;
 using ZALNERO.SuiteCommon.SuiteLogic;
-using ZALNERO.SuiteCommon.SuiteLogic.Settings;
-using ZALNERO.SuiteCommon.SuiteUi.PasswordProtection;
 using ZALNERO.Titan.Suite.UI;
 using IPatient = SELDAVEX.Common.DatabaseInterface.IPatient;
-using ModuleId = SELDAVEX.Common.DatabaseInterface.ModuleId;
 
 namespace Tests.Suite
 {
     /// <summary>
-    /// The suite as SuiteMainControl makes it, on a form: MainLogic on the suite's configuration,
-    /// settings and password protection, its own page (ServiceControl), the modules named made by
-    /// ModuleCreator, a client of a standalone database selected, loaded as the suite loads, and the
-    /// simulated instrument handed over as the suite's simulation mode does.
+    /// The suite as TitanMainForm makes it (SuiteMainControl on the suite's configuration, module
+    /// creator, hardware creator and test action logger), on a form, given a standalone database of
+    /// its own with a client selected; once its modules are loaded, simulation mode is switched on
+    /// as the modules' menus switch it and the device search hands over the simulated instrument.
     /// </summary>
     internal sealed class SuiteOnScreen : IDisposable
     {
         private readonly string databaseFolder = Path.Combine(Path.GetTempPath(), "SuiteOnScreen-" + Guid.NewGuid().ToString("N"));
         private readonly Form form = new Form { ClientSize = new Size(1280, 800) };
 
-        public SuiteOnScreen(params ModuleId[] moduleIds)
+        public SuiteOnScreen()
         {
-            Configuration = new TitanConfiguration.TitanConfiguration();
-            var settings = new SuiteSetting(Configuration);
-            Logic = new MainLogic(new HardwareCreator(), Configuration.GetAvailebelHardwareIds(ModuleId.NONE), Configuration, settings, new PasswordProtection(settings.Password));
-            Page = new ServiceControl(Logic);
-            Page.mainLogic_SuiteLoaded(null, null);
-            IModuleLogic[] modules = moduleIds.Select(id => new ModuleCreator().CreateModule(id, Configuration, new Logging.TestActionLogger(null))).ToArray();
-
             var database = new SAInterface(databaseFolder);
             Client = database.GetInstance<IPatient>();
             Client.FirstName = "Greta";
             Client.LastName = "Holm-" + Guid.NewGuid().ToString("N").Substring(0, 6);
             Client.Save(true);
             database.SelectedPatient = (SAPatient)Client;
-            Logic.Database = database;
-
-            form.Controls.Add(Page);
-            foreach (Control module in modules.Cast<Control>())
-            {
-                module.Dock = DockStyle.Fill;
-                module.Visible = false;
-                form.Controls.Add(module);
-            }
-
-            // as the suite's tabs do: only the selected module's screen (the suite's page for none) shows
-            Logic.ModuleChanged += selected =>
-            {
-                foreach (Control screen in form.Controls)
-                {
-                    screen.Visible = screen == (selected as Control ?? Page);
-                }
-            };
+            SuiteMainControl made = null;
+            // the region asked at the first start is confirmed
+            ModalDialog.Answer(() => made = new SuiteMainControl(new TitanConfiguration.TitanConfiguration(), new ModuleCreator(), new HardwareCreator(), new Logging.TestActionLogger(null)), dialog => dialog.AcceptButton.PerformClick());
+            Control = made;
+            Control.Dock = DockStyle.Fill;
+            Control.Database = database;
+            form.Controls.Add(Control);
+            Control.Initialize();
             form.Show();
-            Logic.SetModules(new IModuleLogic[] { Page }.Concat(modules).ToArray());
-            Logic.Initialize();
-            Page.Initialize(Logic);
-            Logic.SetHardware(null);
-            Assert.True(Logic.SimulatedHardware.Connect(0));
-            Logic.SetHardware(Logic.SimulatedHardware);
+            Assert.True(Until(() => !Control.IsLoading), "the modules did not load");
+            ZALNERO.SuiteCommon.SuiteLogic.Tools.SwitchSimulationMode(form, true, Logic, string.Empty, string.Empty);
+            Assert.True(Until(() => Logic.Hardware == Logic.SimulatedHardware && !Control.ConnectionThreadRunning), "the simulated instrument was not handed over");
+            // the screens take it in the messages the device search posted them
             Application.DoEvents();
         }
 
-        public IConfiguration Configuration { get; }
+        public SuiteMainControl Control { get; }
 
-        public MainLogic Logic { get; }
+        public MainLogic Logic => (MainLogic)Control.Suite;
 
-        public ServiceControl Page { get; }
+        public IConfiguration Configuration => Logic.Configuration;
+
+        /// <summary>The suite's own page (the MAIN tab).</summary>
+        public ServiceControl Page => Field<ServiceControl>(Control, "serviceControl");
 
         public IPatient Client { get; }
 
+        /// <summary>Shows the module's tab and gives its screen.</summary>
+        public T Show<T>(SELDAVEX.Common.DatabaseInterface.ModuleId moduleId)
+        {
+            Logic.ChangeModule(moduleId);
+            Application.DoEvents();
+            return (T)Logic.GetModuleLogic(moduleId);
+        }
+
         public void Dispose()
         {
-            Logic.SetHardware(null);
-            Logic.SimulatedHardware.Disconnect();
-            Logic.Close();
+            // as the program ends: the suite lets go of the instrument and the database
+            AutoDispose.Cleanup();
             form.Dispose();
             Directory.Delete(databaseFolder, true);
+        }
+
+        /// <summary>Runs the screens' messages until the condition holds (true) or the time is up (false).</summary>
+        public static bool Until(Func<bool> done, int seconds = 60)
+        {
+            var watch = Stopwatch.StartNew();
+            while (!done())
+            {
+                if (watch.Elapsed > TimeSpan.FromSeconds(seconds))
+                {
+                    return false;
+                }
+
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+
+            return true;
         }
 
         /// <summary>A control's private field (a control the designer code made).</summary>

@@ -28,10 +28,9 @@ namespace Tests.TEOAE
 
         private static void NewSheet()
         {
-            using (var suite = new SuiteOnScreen(ModuleId.Te))
+            using (var suite = new SuiteOnScreen())
             {
-                Control module = (Control)suite.Logic.GetModuleLogic(ModuleId.Te);
-                suite.Logic.ChangeModule(ModuleId.Te);
+                Control module = suite.Show<Control>(ModuleId.Te);
                 string name = "Adults " + Guid.NewGuid().ToString("N").Substring(0, 6);
                 string file = null;
                 ModalDialog.Answer(() => Field<ToolStripMenuItem>(module, "templateSetupToolStripMenuItem").PerformClick(), dialog =>
