@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -7,17 +6,13 @@ using System.Reflection;
 using System.Windows.Forms;
 using PdfSharp.Pdf.IO;
 using SELDAVEX.Common.DatabaseInterface;
-using SELDAVEX.Database.StandaloneDatabaseNext;
-using Tests.TEOAE;
+using Tests.Suite;
 using Xunit;
-using ZALNERO.Common.GeneralHardware;
 using ZALNERO.Common.GeneralSuiteAndModuleInterface;
 using ZALNERO.Common.PrintWizard;
 using ZALNERO.Common.PrintWizard.GeneralPrintElements;
 using ZALNERO.IMP.ImpTestUIPrint;
 using ZALNERO.SuiteCommon.SuiteLogic;
-using ZALNERO.SuiteCommon.SuiteLogic.Settings;
-using ZALNERO.Titan.Common.TitanHardware;
 using ZALNERO.Titan.Suite.Impedance;
 using ZALNERO.Titan.Suite.Impedance.Enums;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
@@ -25,23 +20,27 @@ using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
 using ZALNERO.Titan.Suite.Impedance.Settings;
 using ZALNERO.Titan.Suite.Impedance.WBT;
+using static Tests.Suite.SuiteOnScreen;
 using ComboBox = System.Windows.Forms.ComboBox;
 using FileType = ZALNERO.Common.PrintWizard.FileType;
 using Side = ZALNERO.Common.GeneralHardware.DeviceSync.Side;
-using TitanConfiguration;
 
 namespace Tests.Impedance
 {
     /// <summary>
-    /// The impedance module's screen as the suite makes it (ModuleCreator: new IMPMainUI(config, logger);
-    /// ModuleUiCreator: the same object as the module's screen) on the simulated instrument: a protocol
-    /// is started on the screen, its tests run through the module's logic and each test's view draws
-    /// the result in the right ear's red; the session is printed, saved and shown again.
+    /// The impedance module's screen on the suite in simulation mode: a protocol is started on the
+    /// screen, its tests run through the module's logic and each test's view draws the result in the
+    /// right ear's red; the session is printed, saved and shown again.
     /// </summary>
     public class IMPMainUITests
     {
         [Fact]
         public void TheScreenRunsATympanometryAndAReflexTestAndDrawsTheTympanogramAndTheReflexCurves()
+        {
+            Run(nameof(TympAndReflex));
+        }
+
+        private static void TympAndReflex()
         {
             var protocol = new ProtocolSettings { Name = "Tymp and reflex" };
             TestSettings tymp = protocol.AddTest(TestType.Tympanometry);
@@ -53,7 +52,7 @@ namespace Tests.Impedance
             reflex.SubReflexSettingsList.Clear();
             reflex.SubReflexSettingsList.Add(new SubReflexSettings(true) { AutoRun = true, Stimulus = Stimulus._1_kHz, Output = Output.Ipsi, StartLevel = 80, StopLevel = 95 });
 
-            OnScreen(protocol, (module, suite, client) =>
+            OnScreen(protocol, (module, suite) =>
             {
                 var tympLine = (TympanometryTestDataLine)TestDataManager.Instance().GetTestData(0).GetTestDataLine(EarSide.Right);
                 Assert.True(tympLine.ResultData.DataList.Count > 20);
@@ -63,7 +62,7 @@ namespace Tests.Impedance
                 // the reflex view is shown at the end of the run; the tympanogram once its test is chosen
                 int reflexRed = RedPixels(View(module, "impedance-screen-reflex"));
                 module.ShowTest(default(Side), Guid.Empty, 0);
-                Pump(TimeSpan.FromSeconds(1), () => false);
+                Application.DoEvents();
                 int tympRed = RedPixels(View(module, "impedance-screen-tymp"));
 
                 Assert.True(reflexRed > 400, "the reflex view shows " + reflexRed + " red pixels");
@@ -74,18 +73,31 @@ namespace Tests.Impedance
         [Fact]
         public void TheScreenOffersItsMenusAndProtocolListWhileItsProtocolIsIdleAndLocksThemWhileATestRuns()
         {
+            Run(nameof(IdleAndRunning));
+        }
+
+        private static void IdleAndRunning()
+        {
             var protocol = new ProtocolSettings { Name = "Tymp, idle and running" };
             protocol.AddTest(TestType.Tympanometry).AutoRun = true;
             bool idleOffered = false;
             bool runningLocked = false;
 
             OnScreen(protocol,
-                (module, suite, client) => Assert.True(Offered(module), "the menus and the protocol list stay locked after the run"),
+                (module, suite) => Assert.True(Offered(module), "the menus and the protocol list stay locked after the run"),
                 module => idleOffered = Offered(module),
                 module => runningLocked = !Control<MenuStrip>(module, "menuStrip1").Enabled && !Control<ComboBox>(module, "protocolComboBox").Enabled);
 
             Assert.True(idleOffered, "the menus and the protocol list are locked while the protocol is idle");
             Assert.True(runningLocked, "the menus and the protocol list are offered while the test runs");
+        }
+
+        private static void Run(string body)
+        {
+            using (new SettingsFolder())
+            {
+                ProgramDomain.Run(typeof(IMPMainUITests), body);
+            }
         }
 
         private static bool Offered(IMPMainUI module)
@@ -101,12 +113,17 @@ namespace Tests.Impedance
         [Fact]
         public void TheScreenRunsAWidebandTympanometryAndDrawsItsAbsorbance()
         {
+            Run(nameof(Wideband));
+        }
+
+        private static void Wideband()
+        {
             var protocol = new ProtocolSettings { Name = "Wideband" };
             TestSettings wbt = protocol.AddTest(TestType.WideBandTympanometry);
             wbt.AutoRun = true;
             wbt.TestName = "WBT";
 
-            OnScreen(protocol, (module, suite, client) =>
+            OnScreen(protocol, (module, suite) =>
             {
                 var data = (WideBandTympanometryTestData)TestDataManager.Instance().GetTestData(0);
                 Assert.Single(data.GetWideBandTestDataLine(EarSide.Right));
@@ -118,6 +135,11 @@ namespace Tests.Impedance
 
         [Fact]
         public void TheScreenPrintsItsSessionToAPdfSavesItAndShowsItAgainFromTheDatabase()
+        {
+            Run(nameof(PrintSaveShow));
+        }
+
+        private static void PrintSaveShow()
         {
             // the printout's layout: the session's date, the tympanogram and the reflexes (the default
             // layout holds the report too, which is drawn with WPF, absent under Mono)
@@ -137,14 +159,14 @@ namespace Tests.Impedance
             reflex.SubReflexSettingsList.Clear();
             reflex.SubReflexSettingsList.Add(new SubReflexSettings(true) { AutoRun = true, Stimulus = Stimulus._1_kHz, Output = Output.Ipsi, StartLevel = 80, StopLevel = 95 });
 
-            OnScreen(protocol, (module, suite, client) =>
+            OnScreen(protocol, (module, suite) =>
             {
                 var measured = ((TympanometryTestDataLine)TestDataManager.Instance().GetTestData(0).GetTestDataLine(EarSide.Right)).ResultData.DataList.ToArray();
 
                 // the printout of the module's session, as the suite's print to file makes it
                 string folder = Path.Combine(Path.GetTempPath(), "ImpMainUIPrint-" + Guid.NewGuid().ToString("N"));
-                ((PrintWizard)suite.GetInterface<IPrintWizard>()).AddTemplate(template.ToXml());
-                IPrintWizard wizard = Tools.GetPrintWizard(suite, LogicManager.Instance().CurrentSettings.PrintTemplateID);
+                ((PrintWizard)suite.Logic.GetInterface<IPrintWizard>()).AddTemplate(template.ToXml());
+                IPrintWizard wizard = Tools.GetPrintWizard(suite.Logic, LogicManager.Instance().CurrentSettings.PrintTemplateID);
                 string pdf = wizard.PrintToFile(folder, "impedance", FileType.PDF, PrintMode.SavePDF, false);
                 string jpeg = wizard.PrintToFile(folder, "impedance", FileType.JPEG, PrintMode.Print, false);
                 Assert.StartsWith("%PDF", File.ReadAllText(pdf));
@@ -158,17 +180,16 @@ namespace Tests.Impedance
                 }
 
                 module.SaveToDatabase();
-                Pump(TimeSpan.FromSeconds(1), () => false);
-                ISession saved = Assert.Single(client.Sessions);
+                ISession saved = Assert.Single(suite.Client.Sessions);
                 Assert.Equal(ModuleId.IMP.ToGuid(), saved.ModuleId);
                 Assert.NotEmpty(saved.Tests);
 
                 // the stored session chosen in the session list is shown with the measured tympanogram
-                var sessions = (ComboBox)typeof(IMPMainUI).GetField("sessionComboBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(module);
+                var sessions = Control<ComboBox>(module, "sessionComboBox");
                 Assert.Equal(2, sessions.Items.Count);
                 sessions.SelectedIndex = 1;
                 module.sessionComboBox_SelectionChangeCommitted(sessions, EventArgs.Empty);
-                Pump(TimeSpan.FromSeconds(2), () => false);
+                Application.DoEvents();
 
                 Assert.Equal(TitanViewState.Database, LogicManager.Instance().ViewState);
                 var shown = ((TympanometryTestDataLine)TestDataManager.Instance().GetTestData(0).GetTestDataLine(EarSide.Right)).ResultData.DataList;
@@ -179,77 +200,30 @@ namespace Tests.Impedance
         }
 
         /// <summary>
-        /// Makes the module and its screen on a form with the suite's database, a client and the
-        /// simulated instrument, lets the idle check look at the screen with the protocol loaded,
-        /// starts the protocol for the right ear on the screen, lets the running check look while the
-        /// run goes and waits for its end, then lets the check look at the screen.
+        /// Shows the module's screen on the suite in simulation mode (in a domain of its own on the
+        /// suite's settings folder, which is left as found) with the protocol loaded, lets the idle
+        /// check look at it, starts the protocol for the right ear on the screen, lets the running
+        /// check look while the run goes and waits for its end, then lets the check look at the screen.
         /// </summary>
-        private static void OnScreen(ProtocolSettings protocol, Action<IMPMainUI, TestSuite, SAPatient> check, Action<IMPMainUI> idle = null, Action<IMPMainUI> running = null)
+        private static void OnScreen(ProtocolSettings protocol, Action<IMPMainUI, SuiteOnScreen> check, Action<IMPMainUI> idle = null, Action<IMPMainUI> running = null)
         {
-            string folder = Path.Combine(Path.GetTempPath(), "ImpMainUITests-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            var configuration = new TestConfiguration(folder);
-            var database = new SAInterface(folder);
-            var client = (SAPatient)database.GetInstance<IPatient>();
-            client.FirstName = "Ada";
-            client.LastName = "Tester";
-            client.Save();
-            database.SelectedPatient = client;
-            var suite = new TestSuite(database, configuration, new SuiteSetting(configuration));
-            TitanHwCreator.DataPath = folder + Path.DirectorySeparatorChar;
-            IGeneralHardware hardware = TitanHwCreator.CreateSimulatedHardware();
-            Assert.True(hardware.Connect(0));
-            StimulusDictionary.InitSimulationMaximumLevel();
-
-            bool ended = false;
-            ProtocolEnded protocolEnded = () => ended = true;
-            var module = (IMPMainUI)new ModuleCreator().CreateModule(ModuleId.Impedance, configuration, new TestActionLogger());
-            suite.ModuleList.Add(module);
-            Assert.Same(module, new ModuleUiCreator().CreateModuleUi(ModuleId.Impedance, suite, null));
-            using (var form = new Form { ClientSize = new Size(1280, 800) })
+            using (var suite = new SuiteOnScreen())
             {
-                try
-                {
-                    form.Controls.Add(module);
-                    module.Initialize(suite);
-                    ProtocolSettingsHolder.Instance().AllProtocols.Add(protocol);
-                    // the module's logic lives as long as the program: it is given this screen's
-                    // protocol, not the one an earlier screen (disposed) showed
-                    LogicManager.Instance().LoadSelectedProtocol(protocol.Name, true);
-                    suite.RaiseLoaded();
-                    form.Show();
-                    module.Activate();
-                    module.Hardware = hardware;
-                    module.LicenseUpdated(hardware);
-                    Pump(TimeSpan.FromSeconds(1), () => false);
-                    idle?.Invoke(module);
+                var module = suite.Show<IMPMainUI>(ModuleId.Impedance);
+                ProtocolSettingsHolder.Instance().AllProtocols.Add(protocol);
+                LogicManager.Instance().LoadSelectedProtocol(protocol.Name, true);
+                Application.DoEvents();
+                idle?.Invoke(module);
 
-                    LogicManager.Instance().ProtocolEndedEvent += protocolEnded;
-                    module.StartProtocol(EarSide.Right, protocol.Name);
-                    Pump(TimeSpan.FromSeconds(10), () => ended || LogicManager.Instance().TestState == TitanTestState.Running);
-                    running?.Invoke(module);
-                    Pump(TimeSpan.FromSeconds(120), () => ended);
-                    // the views draw the end of the last test after the run is reported
-                    Pump(TimeSpan.FromSeconds(1), () => false);
-                    Assert.True(ended, "the protocol did not end");
-
-                    check(module, suite, client);
-                    module.RequestDeactivate();
-                }
-                finally
-                {
-                    // closed as the suite closes its modules, while the form stands: the screen lets go of
-                    // the instrument, whose probe monitor reports from its own thread
-                    LogicManager.Instance().ProtocolEndedEvent -= protocolEnded;
-                    module.Close();
-                    // the screen keeps itself subscribed to the (program-long) settings and test events
-                    // after it closes; the next test's screen takes its place, as in a new program
-                    SettingObserver.Instance().UnSubscribe(module);
-                    typeof(IMPMainUI).GetMethod("Unsubscribe", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(UserControl) }, null)
-                        .Invoke(module, new object[] { module });
-                    hardware.Disconnect();
-                    ProtocolSettingsHolder.Instance().AllProtocols.Remove(protocol);
-                }
+                bool ended = false;
+                LogicManager.Instance().ProtocolEndedEvent += () => ended = true;
+                module.StartProtocol(EarSide.Right, protocol.Name);
+                Assert.True(Until(() => ended || LogicManager.Instance().TestState == TitanTestState.Running, 10), "the protocol did not start");
+                running?.Invoke(module);
+                Assert.True(Until(() => ended, 120), "the protocol did not end");
+                // the views take the end of the last test in the messages posted them
+                Application.DoEvents();
+                check(module, suite);
             }
         }
 
@@ -308,16 +282,6 @@ namespace Tests.Impedance
             }
 
             return count;
-        }
-
-        private static void Pump(TimeSpan limit, Func<bool> done)
-        {
-            var watch = Stopwatch.StartNew();
-            while (!done() && watch.Elapsed < limit)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
-            }
         }
     }
 }
