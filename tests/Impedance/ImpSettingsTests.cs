@@ -148,7 +148,7 @@ namespace Tests.Impedance
 
         private static void MakeProtocolInSetup()
         {
-            using (var suite = new SuiteOnScreen(ModuleId.Impedance))
+            using (var suite = new SuiteOnScreen())
             {
                 var module = (IMPMainUI)suite.Logic.GetModuleLogic(ModuleId.Impedance);
                 suite.Logic.ChangeModule(ModuleId.Impedance);
@@ -181,7 +181,7 @@ namespace Tests.Impedance
 
         private static void ProtocolListedAgain()
         {
-            using (new SuiteOnScreen(ModuleId.Impedance))
+            using (new SuiteOnScreen())
             {
                 ProtocolSettings protocol = ProtocolSettingsHolder.Instance().GetProtocolSettings(MadeInSetup);
                 Assert.NotNull(protocol);
