@@ -193,7 +193,9 @@ namespace ZALNERO.TEOAE.TEMainUI
         }
 
         /// <summary>
-        /// Tests the ear from now on: the views and buttons show it. Not while a test runs.
+        /// Tests the ear from now on: the views and buttons show it (once the screen has been shown
+        /// and made its session; another module's screen may change the ear before). Not while a
+        /// test runs.
         /// </summary>
         private void SetEarside(EarSide side)
         {
@@ -208,6 +210,11 @@ namespace ZALNERO.TEOAE.TEMainUI
             }
 
             testManager.EarSide = side;
+            if (!initiated)
+            {
+                return;
+            }
+
             roundButtonEar.Text = side == EarSide.Left ? SuiteResources.Left : SuiteResources.Right;
             roundButtonEar.Checked = side == EarSide.Left;
             probeView1.SetEar(side);
