@@ -1,18 +1,12 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using SELDAVEX.Common.DatabaseInterface;
 using SELDAVEX.Database.StandaloneDatabaseNext;
 using Xunit;
-using ZALNERO.Common.GeneralHardware;
-using ZALNERO.SuiteCommon.SuiteLogic;
 using ZALNERO.SuiteCommon.SuiteLogic.Helpers;
-using ZALNERO.SuiteCommon.SuiteLogic.Settings;
-using ZALNERO.SuiteCommon.SuiteUi.PasswordProtection;
 using ZALNERO.Titan.Suite;
-using ZALNERO.Titan.Suite.UI;
 
 namespace Tests.Suite
 {
@@ -54,30 +48,33 @@ namespace Tests.Suite
         }
 
         /// <summary>
-        /// The MAIN tab's ClientUpload page as the suite's main control joins it: its MainLogic
-        /// given the database, then the suite's page told the suite is loaded.
+        /// The MAIN tab's ClientUpload page on the suite given the database, in a domain of its own on
+        /// the suite's settings folder, which is left as found.
         /// </summary>
         [Fact]
         public void ClientUploadListsTheDatabasesClientsItsSearchFinds()
         {
-            var configuration = new TEOAE.TestConfiguration(folder);
-            var settings = new SuiteSetting(configuration);
-            var suite = new MainLogic(new TitanConfiguration.HardwareCreator(), new HardwareId[0], configuration, settings, new PasswordProtection(settings.Password));
-            suite.Database = database;
-            using (var page = new ServiceControl(suite))
+            using (new SettingsFolder())
             {
-                page.mainLogic_SuiteLoaded(null, null);
-                var clientUpload = (TransferPatientsControl)Field(page, "transferPatientsControl");
-                ((TextBox)Field(clientUpload, "textBoxSearchText")).Text = "ann";
-
-                var found = (ListView)Field(clientUpload, "listDbPatients");
-                Assert.Equal(new[] { "Annersen" }, found.Items.Cast<ListViewItem>().Select(item => item.Text));
+                ProgramDomain.Run(typeof(ClientSearchTests), nameof(SearchOnThePage));
             }
         }
 
-        private static object Field(object owner, string name)
+        private static void SearchOnThePage()
         {
-            return owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+            using (var test = new ClientSearchTests())
+            {
+                test.database.SelectedPatient = (SAPatient)test.LoadedSearch().AllClients.First();
+                using (var suite = new SuiteOnScreen(test.database))
+                {
+                    SuiteOnScreen.Click(SuiteOnScreen.Field<Control>(suite.Page, "roundButtonTransferPatients"));
+                    var clientUpload = SuiteOnScreen.Field<TransferPatientsControl>(suite.Page, "transferPatientsControl");
+                    SuiteOnScreen.Field<TextBox>(clientUpload, "textBoxSearchText").Text = "ann";
+
+                    var found = SuiteOnScreen.Field<ListView>(clientUpload, "listDbPatients");
+                    Assert.Equal(new[] { "Annersen" }, found.Items.Cast<ListViewItem>().Select(item => item.Text));
+                }
+            }
         }
 
         [Fact]

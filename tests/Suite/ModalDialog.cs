@@ -13,6 +13,12 @@ namespace Tests.Suite
     /// </summary>
     internal static class ModalDialog
     {
+        /// <summary>Runs an action that is to open no dialog: one it opens is closed and fails the test.</summary>
+        public static void None(Action open)
+        {
+            Answer(open, dialog => throw new InvalidOperationException("a dialog opened (" + dialog.Text + ")"));
+        }
+
         public static void Answer(Action open, Action<Form> answer)
         {
             Exception failure = null;
@@ -39,12 +45,13 @@ namespace Tests.Suite
                         }
                     }));
                 }
-                else if (watch.Elapsed > TimeSpan.FromMinutes(1))
+                else if (watch.Elapsed > TimeSpan.FromMinutes(1) && Application.OpenForms.Cast<Form>().Any(form => form.Modal))
                 {
                     failure = failure ?? new TimeoutException("a dialog was left open");
                     foreach (Form left in Application.OpenForms.Cast<Form>().Where(form => form.Modal).ToList())
                     {
-                        left.Close();
+                        // posted, so that the timer answers what closing it asks
+                        left.BeginInvoke(new Action(left.Close));
                     }
                 }
             };
@@ -52,6 +59,10 @@ namespace Tests.Suite
             try
             {
                 open();
+            }
+            catch (Exception) when (failure != null)
+            {
+                // the dialog's failure (below) is why the action failed
             }
             finally
             {

@@ -1,7 +1,6 @@
-using System;
+using System.Linq;
 using NoahStandIn;
 using Xunit;
-using ZALNERO.SuiteCommon.SuiteCommonLibrary.Enums;
 using ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces;
 using ZALNERO.Titan.Suite;
 
@@ -9,36 +8,40 @@ namespace Tests.Suite
 {
     public class NoahRegistrationTests
     {
-        private const int ManufacturerId = 0x7E51;
+        private static readonly string[] Values = { "ModuleName", "ExePath", "ButtonDLLPath", "Version" };
 
-        private readonly int moduleId = new Random().Next(1, 0xFFFF);
-
-        private SuiteConfiguration Configuration()
-        {
-            return new SuiteConfiguration
-            {
-                SuiteName = "Test Suite",
-                SuiteVersion = new Version(2, 1, 305, 9),
-                DevelopmentState = DevelopmentState.Beta,
-                NoahConfiguration = new SuiteNoahConfiguration { NoahModuleId = (ManufacturerId << 16) | moduleId, Executable = "TitanModuleSuite.exe", Logofile = "Logo.dll" }
-            };
-        }
+        private readonly IConfiguration configuration = new TitanConfiguration.TitanConfiguration();
 
         [Fact]
         public void RegserverRegistersTheSuiteWithNoahAndUnregserverRemovesIt()
         {
-            Assert.True(NoahRegistrationTools.IsRegistrationRequsted(new[] { "-regserver" }));
+            int manufacturer = configuration.NoahConfiguration.NoahModuleId >> 16;
+            int module = configuration.NoahConfiguration.NoahModuleId & 0xFFFF;
+            // the suite's registration as the machine holds it goes back at the end
+            string[] held = Values.Select(name => NoahModuleRegistry.Value(manufacturer, module, name)).ToArray();
+            try
+            {
+                Assert.True(NoahRegistrationTools.IsRegistrationRequsted(new[] { "-regserver" }));
 
-            Assert.True(NoahRegistrationTools.Register(new[] { "-REGSERVER" }, Configuration()));
+                Assert.True(NoahRegistrationTools.Register(new[] { "-REGSERVER" }, configuration));
 
-            Assert.True(NoahModuleRegistry.IsRegistered(ManufacturerId, moduleId));
-            Assert.Equal("Test Suite", NoahModuleRegistry.Value(ManufacturerId, moduleId, "ModuleName"));
-            Assert.Equal("2.1.305 BETA", NoahModuleRegistry.Value(ManufacturerId, moduleId, "Version"));
-            Assert.EndsWith("TitanModuleSuite.exe", NoahModuleRegistry.Value(ManufacturerId, moduleId, "ExePath"));
+                Assert.True(NoahModuleRegistry.IsRegistered(manufacturer, module));
+                Assert.Equal("Titan Suite", NoahModuleRegistry.Value(manufacturer, module, "ModuleName"));
+                Assert.Equal("3.7.2", NoahModuleRegistry.Value(manufacturer, module, "Version"));
+                Assert.EndsWith("TitanModuleSuite.exe", NoahModuleRegistry.Value(manufacturer, module, "ExePath"));
 
-            Assert.True(NoahRegistrationTools.Register(new[] { "-unregserver" }, Configuration()));
-            Assert.False(NoahModuleRegistry.IsRegistered(ManufacturerId, moduleId));
-            Assert.False(NoahRegistrationTools.Register(new[] { "-UNREGSERVER" }, Configuration()));
+                Assert.True(NoahRegistrationTools.Register(new[] { "-unregserver" }, configuration));
+                Assert.False(NoahModuleRegistry.IsRegistered(manufacturer, module));
+                Assert.False(NoahRegistrationTools.Register(new[] { "-UNREGSERVER" }, configuration));
+            }
+            finally
+            {
+                NoahModuleRegistry.Unregister(manufacturer, module);
+                if (held[0] != null)
+                {
+                    NoahModuleRegistry.Register(manufacturer, module, held[0], held[1], held[2], held[3]);
+                }
+            }
         }
 
         [Fact]
@@ -46,7 +49,7 @@ namespace Tests.Suite
         {
             Assert.False(NoahRegistrationTools.IsRegistrationRequsted(new[] { "Noah", "-REGSERVER" }));
             Assert.False(NoahRegistrationTools.IsRegistrationRequsted(new string[0]));
-            Assert.False(NoahRegistrationTools.Register(new[] { "Noah", "-REGSERVER" }, Configuration()));
+            Assert.False(NoahRegistrationTools.Register(new[] { "Noah", "-REGSERVER" }, configuration));
         }
     }
 }

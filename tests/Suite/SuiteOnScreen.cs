@@ -11,6 +11,7 @@ using ZALNERO.Common.Logic.Tools;
 using ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces;
 using ZALNERO.SuiteCommon.SuiteLogic;
 using ZALNERO.Titan.Suite.UI;
+using IDatabase = SELDAVEX.Common.DatabaseInterface.IDatabase;
 using IPatient = SELDAVEX.Common.DatabaseInterface.IPatient;
 
 namespace Tests.Suite
@@ -18,22 +19,29 @@ namespace Tests.Suite
     /// <summary>
     /// The suite as TitanMainForm makes it (SuiteMainControl on the suite's configuration, module
     /// creator, hardware creator and test action logger), on a form, given a standalone database of
-    /// its own with a client selected; once its modules are loaded, simulation mode is switched on
-    /// as the modules' menus switch it and the device search hands over the simulated instrument.
+    /// its own with a client selected (or the database given); once its modules are loaded,
+    /// simulation mode is switched on as the modules' menus switch it and the device search hands
+    /// over the simulated instrument.
     /// </summary>
     internal sealed class SuiteOnScreen : IDisposable
     {
         private readonly string databaseFolder = Path.Combine(Path.GetTempPath(), "SuiteOnScreen-" + Guid.NewGuid().ToString("N"));
         private readonly Form form = new Form { ClientSize = new Size(1280, 800) };
 
-        public SuiteOnScreen()
+        public SuiteOnScreen(IDatabase database = null)
         {
-            var database = new SAInterface(databaseFolder);
-            Client = database.GetInstance<IPatient>();
-            Client.FirstName = "Greta";
-            Client.LastName = "Holm-" + Guid.NewGuid().ToString("N").Substring(0, 6);
-            Client.Save(true);
-            database.SelectedPatient = (SAPatient)Client;
+            if (database == null)
+            {
+                var standalone = new SAInterface(databaseFolder);
+                var client = standalone.GetInstance<SAPatient>();
+                client.FirstName = "Greta";
+                client.LastName = "Holm-" + Guid.NewGuid().ToString("N").Substring(0, 6);
+                client.Save(true);
+                standalone.SelectedPatient = client;
+                database = standalone;
+            }
+
+            Client = database.SelectedPatient;
             SuiteMainControl made = null;
             // the region asked at the first start is confirmed
             ModalDialog.Answer(() => made = new SuiteMainControl(new TitanConfiguration.TitanConfiguration(), new ModuleCreator(), new HardwareCreator(), new Logging.TestActionLogger(null)), dialog => dialog.AcceptButton.PerformClick());
@@ -74,7 +82,10 @@ namespace Tests.Suite
             // as the program ends: the suite lets go of the instrument and the database
             AutoDispose.Cleanup();
             form.Dispose();
-            Directory.Delete(databaseFolder, true);
+            if (Directory.Exists(databaseFolder))
+            {
+                Directory.Delete(databaseFolder, true);
+            }
         }
 
         /// <summary>Runs the screens' messages until the condition holds (true) or the time is up (false).</summary>
