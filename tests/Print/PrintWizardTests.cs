@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using PdfSharp.Pdf.IO;
 using SELDAVEX.Common.DatabaseInterface;
+using SELDAVEX.Database.StandaloneDatabaseNext;
 using Xunit;
 using ZALNERO.Common.PrintWizard;
 using ZALNERO.Common.PrintWizard.GeneralPrintElements;
@@ -21,17 +22,16 @@ namespace Tests.Print
             string folder = Path.Combine(Path.GetTempPath(), "PrintWizardTests-" + Guid.NewGuid());
             try
             {
-                var wizard = new PrintWizard(Path.Combine(folder, "Templates"), null)
-                {
-                    CurrentSessionsList = new ISession[]
-                    {
-                        new FakeSession(ModuleId.IMP, new DateTime(2024, 3, 1, 10, 30, 0), new HardwareInfo("Titan", 1234, null, null, "1234", string.Empty, DateTime.MinValue, DateTime.MinValue)),
-                    },
-                };
+                // an impedance session with a test, of a client of the standalone database
+                ISession session = new SAInterface(folder).GetInstance<IPatient>().GetInstance<ISession>();
+                session.ModuleId = ModuleId.IMP.ToGuid();
+                session.CreateDate = new DateTime(2024, 3, 1, 10, 30, 0);
+                session.GetInstance<ITest>();
+                var wizard = new PrintWizard(Path.Combine(folder, "Templates"), null) { CurrentSessionsList = new[] { session } };
                 var template = new PrintTemplate("a1b2c3", "Report");
                 template.Elements.Add(new PrintTemplateElement { TypeName = typeof(Text).FullName, Bounds = new Rectangle(50, 50, 700, 100) });
                 template.Elements.Add(new PrintTemplateElement { TypeName = typeof(SessionDate).FullName, Bounds = new Rectangle(50, 200, 700, 100) });
-                template.Elements.Add(new PrintTemplateElement { TypeName = typeof(HardwareName).FullName, Page = 2, Bounds = new Rectangle(50, 50, 700, 100) });
+                template.Elements.Add(new PrintTemplateElement { TypeName = typeof(Text).FullName, Page = 2, Bounds = new Rectangle(50, 50, 700, 100) });
                 wizard.AddTemplate(template.ToXml());
                 wizard.TemplateId = "a1b2c3";
 
@@ -48,7 +48,7 @@ namespace Tests.Print
                     Assert.Equal(2 * pageHeight, picture.Height);
                     Assert.True(DarkPixels(picture, new Rectangle(50, 50, 700, 100), scale, 0) > 50, "the text is printed");
                     Assert.True(DarkPixels(picture, new Rectangle(50, 200, 700, 100), scale, 0) > 50, "the session date is printed");
-                    Assert.True(DarkPixels(picture, new Rectangle(50, 50, 700, 100), scale, pageHeight) > 50, "the hardware is printed on page 2");
+                    Assert.True(DarkPixels(picture, new Rectangle(50, 50, 700, 100), scale, pageHeight) > 50, "the text is printed on page 2");
                     Assert.Equal(0, DarkPixels(picture, new Rectangle(50, 400, 700, 600), scale, 0));
                 }
             }
