@@ -1,38 +1,43 @@
 using System;
 using System.Linq;
+using System.Windows.Forms;
+using Tests.Suite;
 using Xunit;
 using ZALNERO.Common.GeneralHardware;
 using ZALNERO.Common.License;
 using ZALNERO.Common.License.Enumerators;
 using ZALNERO.DPOAE.DPCommon;
+using ZALNERO.DPOAE.DPMainUI;
 using ZALNERO.DPOAE.DPTestLogic;
+using ModuleId = SELDAVEX.Common.DatabaseInterface.ModuleId;
 
 namespace Tests.DPOAE
 {
     /// <summary>
-    /// The licences the module reads from the instrument it is given.
+    /// The licences the module reads from the instrument the suite gives it.
     /// </summary>
-    [Collection("DPOAE")]
     public class DpLicenceTests
     {
         [Fact]
         public void ATestAtPeakPressureNeedsThePeakPressureLicenceAndOneAtAmbientPressureDoesNot()
         {
-            try
+            DpSimulatedInstrumentTests.Run(GetType(), nameof(PeakPressure));
+        }
+
+        private static void PeakPressure()
+        {
+            using (var suite = new SuiteOnScreen())
             {
-                DpModule.Load("DP I/O 2 kHz", new FakeDpInstrument(f2 => 0), settings => settings.DpPressureType = EarPressureType.Peak);
-                // as the screen reads them when it gets the instrument
+                var module = suite.Show<DPMainUI>(ModuleId.Dp);
+                SuiteOnScreen.Field<ComboBox>(module, "comboBoxProtocols").SelectedItem = DpSimulatedInstrumentTests.Protocol("DP I/O 2 kHz");
+                Test test = TestManager.Instance().First();
+                test.TestSettings.CommonSettings.DpPressureType = EarPressureType.Peak;
+                // as the screen reads them when it gets an instrument
                 LicenseHolder.Instance().InitLicenseManager(new LicensedInstrument(GeneralTypes.EditPressure));
-                Test test = DpModule.Logic.GetTestManager.First();
 
                 Assert.False(LicenseHolder.Instance().HasLicense(test, true));
                 test.TestSettings.CommonSettings.DpPressureType = EarPressureType.Ambient;
                 Assert.True(LicenseHolder.Instance().HasLicense(test, true));
-            }
-            finally
-            {
-                // the licences the holder starts with
-                LicenseHolder.Instance().InitLicenseManager(new LicensedInstrument(GeneralTypes.ExternalTrigger));
             }
         }
 

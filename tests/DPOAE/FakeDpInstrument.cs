@@ -11,12 +11,14 @@ namespace Tests.DPOAE
     /// Test double of a connected OAE instrument: it makes DP-gram measurements that measure each
     /// queued point with the DP level the test gives for its F2 over a fixed noise floor, report the
     /// DP found when the point's SNR and minimum level are met, and end with the completed status.
+    /// Its probe monitor reports the probe connected when started.
     /// </summary>
     public class FakeDpInstrument : IGeneralHardware
     {
         public const double NoiseFloor = -8;
 
         private readonly SetTestEar setTestEar = new SetTestEar();
+        private readonly ProbeMonitor probeMonitor = new ProbeMonitor();
 
         public FakeDpInstrument(Func<int, double> dpLevelAtF2)
         {
@@ -52,12 +54,57 @@ namespace Tests.DPOAE
 
         public T GetInterface<T>()
         {
+            if (typeof(T) == typeof(IProbeStatusMonitor))
+            {
+                return (T)(object)probeMonitor;
+            }
+
             return typeof(T) == typeof(ISetTestEar) ? (T)(object)setTestEar : default(T);
         }
 
         private class SetTestEar : ISetTestEar
         {
             public void SetTestEarSide(Ear ear)
+            {
+            }
+        }
+
+        private class ProbeMonitor : IProbeStatusMonitor
+        {
+            public event ProbeDataReadyDelegate ProbeDataReady { add { } remove { } }
+
+            public event ProbeStatusDelegate ProbeStatusEvent;
+
+            public event ShoulderBoxStatusDelegate ShoulderBoxStatusEvent { add { } remove { } }
+
+            public bool IsRunning { get; private set; }
+
+            public ProbeStatusType Type { get; set; }
+
+            public ShoulderBoxStatus ShoulderBoxStatus => default(ShoulderBoxStatus);
+
+            public int Frequency { get; set; }
+
+            public double Level { get; set; }
+
+            public ProbeStatus ProbeStatus => ProbeStatus.Connected;
+
+            public void Start()
+            {
+                IsRunning = true;
+                ProbeStatusEvent?.Invoke(ProbeStatus.Connected);
+            }
+
+            public void Stop()
+            {
+                IsRunning = false;
+            }
+
+            public void Activate()
+            {
+            }
+
+            public void DeActivate()
             {
             }
         }

@@ -1,13 +1,15 @@
 using System;
-using System.IO;
 using System.Linq;
 using SELDAVEX.Common.DatabaseInterface;
+using Tests.DPOAE;
+using Tests.Suite;
 using Xunit;
 using ZALNERO.ABRIS.ABRISCommon;
 using ZALNERO.ABRIS.ABRISLogic;
 using ZALNERO.Common.GeneralHardware.TEOAE;
 using ZALNERO.Common.GeneralSuiteAndModuleInterface;
 using ZALNERO.DPOAE.Data.DPTestData;
+using ZALNERO.DPOAE.DPMainUI;
 using ZALNERO.TEOAE.TECommon;
 using ZALNERO.TEOAE.TETestData;
 using AbrisProtocol = ZALNERO.ABRIS.ABRISTestData.ProtocolSettings;
@@ -21,23 +23,13 @@ namespace Tests.Noah
     /// module with the same measurements.
     /// </summary>
     [Collection("Remoting")]
-    public class ModuleSessionsThroughNoahTests : IDisposable
+    public class ModuleSessionsThroughNoahTests
     {
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "NoahModuleTests-" + Guid.NewGuid().ToString("N"));
-
-        public void Dispose()
-        {
-            if (Directory.Exists(folder))
-            {
-                Directory.Delete(folder, true);
-            }
-        }
-
         [Fact]
         public void ATeSessionComesBackWithItsBandsAndResult()
         {
             IPatient client = SuiteNoah.Client();
-            var configuration = new Tests.TEOAE.TestConfiguration(folder);
+            var configuration = new TitanConfiguration.TitanConfiguration();
             var protocol = new TeProtocol(false) { Name = "Screening" };
             var settings = new TestSettings(false) { Name = "TE", PassReferEnable = true, MinNumberBandsToPass = 3 };
             settings.CreateDefault();
@@ -92,28 +84,29 @@ namespace Tests.Noah
         [Fact]
         public void ADpGramSessionComesBackWithItsPoints()
         {
-            IPatient client = SuiteNoah.Client();
-            // The screen lists the client's sessions when it opens, and again after a save.
-            Assert.Empty(client.Sessions);
-            Tests.DPOAE.DpModule.Load("DPOAE 1.5-6 kHz", Tests.DPOAE.DpModule.SimulatedInstrument);
-            Assert.True(Tests.DPOAE.DpModule.Logic.Start());
-            DateTime until = DateTime.Now.AddSeconds(60);
-            while (Tests.DPOAE.DpModule.Logic.GetTestManager.IsRunning && DateTime.Now < until)
+            DpSimulatedInstrumentTests.Run(GetType(), nameof(DpGram));
+        }
+
+        /// <summary>Measured on the module's screen on the suite in simulation mode, on the Noah database.</summary>
+        private static void DpGram()
+        {
+            using (var suite = new SuiteOnScreen(SuiteNoah.Database()))
             {
-                System.Threading.Thread.Sleep(50);
+                var module = suite.Show<DPMainUI>(ModuleId.Dp);
+                // The screen lists the client's sessions when it opens, and again after a save.
+                Assert.Empty(suite.Client.Sessions);
+                RecordedData measured = DpSimulatedInstrumentTests.Measure(module, "DPOAE 1.5-6 kHz", EarSide.Right, "DP-Gram");
+                Assert.NotEmpty(measured.Measured.TestLines);
+                module.SaveToDatabase();
+
+                Assert.Equal(new short[] { 14 }, SuiteNoah.MeasurementDataTypes());
+                var sessions = ZALNERO.DPOAE.DPTestLogic.DpSessionManager.Instance(ZALNERO.DPOAE.DPTestLogic.LogicManager.Instance());
+                sessions.LoadSessions(SuiteNoah.Client(false).Sessions);
+                Session read = sessions.SessionList.Single(session => !session.IsCurrent);
+                RecordedData readResult = read.Test.Single(record => record.TestName == "DP-Gram").GetData(EarSide.Right);
+                Assert.Equal(measured.Measured.TestLines.Select(line => (line.F2, line.DpLevel, line.Noise)), readResult.Measured.TestLines.Select(line => (line.F2, line.DpLevel, line.Noise)));
+                Assert.Equal(measured.Measured.TestStatus, readResult.Measured.TestStatus);
             }
-
-            RecordedData measured = Tests.DPOAE.DpModule.Result("DP-Gram");
-            Assert.NotEmpty(measured.Measured.TestLines);
-            var sessions = Tests.DPOAE.DpModule.Sessions;
-            sessions.SaveSession(sessions.GetISession(new DateTime(2024, 5, 6, 10, 30, 0), client), false, null);
-
-            Assert.Equal(new short[] { 14 }, SuiteNoah.MeasurementDataTypes());
-            sessions.LoadSessions(client.Sessions);
-            Session read = sessions.SessionList.Single(session => !session.IsCurrent);
-            RecordedData readResult = read.Test.Single(record => record.TestName == "DP-Gram").GetData(EarSide.Right);
-            Assert.Equal(measured.Measured.TestLines.Select(line => (line.F2, line.DpLevel, line.Noise)), readResult.Measured.TestLines.Select(line => (line.F2, line.DpLevel, line.Noise)));
-            Assert.Equal(measured.Measured.TestStatus, readResult.Measured.TestStatus);
         }
     }
 }

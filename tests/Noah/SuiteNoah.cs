@@ -21,6 +21,11 @@ namespace Tests.Noah
         /// </summary>
         public static IPatient Client(bool newNoah = true)
         {
+            return Database(newNoah).SelectedPatient;
+        }
+
+        public static IDatabase Database(bool newNoah = true)
+        {
             if (newNoah)
             {
                 NoahHost.Reset();
@@ -30,7 +35,7 @@ namespace Tests.Noah
 
             IDatabase database = NoahDatebaseFactory.Create(null, TitanSuiteModuleId, new EvrovexConfiguration());
             Assert.True(database.IsConnected);
-            return database.SelectedPatient;
+            return database;
         }
 
         /// <summary>

@@ -5,6 +5,8 @@ using System.Runtime.InteropServices;
 using System.Xml;
 using System.Xml.Serialization;
 using SELDAVEX.Common.DatabaseInterface;
+using Tests.DPOAE;
+using Tests.Suite;
 using Xunit;
 using ZALNERO.Common.Data.DataConverter;
 using ZALNERO.Common.GeneralHardware.DeviceSync;
@@ -12,8 +14,8 @@ using ZALNERO.Common.GeneralSuiteAndModuleInterface;
 using ZALNERO.Common.XmlTools;
 using ZALNERO.DPOAE.Data.DPSettings;
 using ZALNERO.DPOAE.Data.DPTestData;
+using ZALNERO.DPOAE.DPTestLogic;
 using ZALNERO.Titan.Common.TitanHardware.OAE;
-using IPatient = SELDAVEX.Common.DatabaseInterface.IPatient;
 using ISession = SELDAVEX.Common.DatabaseInterface.ISession;
 using ModuleId = SELDAVEX.Common.DatabaseInterface.ModuleId;
 
@@ -35,26 +37,33 @@ namespace Tests.Noah
         [Fact]
         public void ATransferredDpGramGoesToNoahAsItsEarAndLoadsInTheModule()
         {
-            IPatient client = SuiteNoah.Client();
-            Tests.DPOAE.DpModule.Load("DPOAE 1.5-6 kHz", Tests.DPOAE.DpModule.SimulatedInstrument);
-            CommonSettings settings = Tests.DPOAE.DpModule.Protocols.GetNamedProtocolSettings("DPOAE 1.5-6 kHz").Tests[0].CommonSettings;
+            DpSimulatedInstrumentTests.Run(GetType(), nameof(TransferAndLoad));
+        }
 
-            ISession transferred = client.GetInstance<ISession>();
-            transferred.ModuleId = ModuleId.DPOAE.ToGuid();
-            transferred.CreateDate = new DateTime(2024, 5, 6, 11, 0, 0);
-            Assert.True(SessionTool.Convert(TransferredDocument(settings, (80, 85, -62), (160, -20, -70)), transferred));
-            transferred.Save();
+        /// <summary>On the suite given the Noah database, whose DPOAE module loads the session.</summary>
+        private static void TransferAndLoad()
+        {
+            using (var suite = new SuiteOnScreen(SuiteNoah.Database()))
+            {
+                CommonSettings settings = DpSimulatedInstrumentTests.Protocol("DPOAE 1.5-6 kHz").Tests[0].CommonSettings;
+                ISession transferred = suite.Client.GetInstance<ISession>();
+                transferred.ModuleId = ModuleId.DPOAE.ToGuid();
+                transferred.CreateDate = new DateTime(2024, 5, 6, 11, 0, 0);
+                Assert.True(SessionTool.Convert(TransferredDocument(settings, (80, 85, -62), (160, -20, -70)), transferred));
+                transferred.Save();
 
-            Assert.Equal(new short[] { 14 }, SuiteNoah.MeasurementDataTypes());
-            Tests.DPOAE.DpModule.Sessions.LoadSessions(SuiteNoah.Client(false).Sessions);
-            Session read = Tests.DPOAE.DpModule.Sessions.SessionList.Single(session => !session.IsCurrent);
-            TestRecord record = Assert.Single(read.Test);
-            Assert.Equal("DPGram", record.TestName);
-            RecordedData right = record.GetData(EarSide.Right);
-            Assert.Equal(new[] { (2000.0, 8.5, -6.2, true), (4000.0, -2.0, -7.0, false) }, right.Measured.TestLines.Select(line => (line.F2, line.DpLevel, line.Noise, line.DPFound)));
-            Assert.Equal(-15, right.Measured.PeakPressure);
-            Assert.False(record.HasData(EarSide.Left));
-            Assert.Equal(EarSide.Left, record.Data[1].Measured.Earside);
+                Assert.Equal(new short[] { 14 }, SuiteNoah.MeasurementDataTypes());
+                DpSessionManager sessions = DpSessionManager.Instance(LogicManager.Instance());
+                sessions.LoadSessions(SuiteNoah.Client(false).Sessions);
+                Session read = sessions.SessionList.Single(session => !session.IsCurrent);
+                TestRecord record = Assert.Single(read.Test);
+                Assert.Equal("DPGram", record.TestName);
+                RecordedData right = record.GetData(EarSide.Right);
+                Assert.Equal(new[] { (2000.0, 8.5, -6.2, true), (4000.0, -2.0, -7.0, false) }, right.Measured.TestLines.Select(line => (line.F2, line.DpLevel, line.Noise, line.DPFound)));
+                Assert.Equal(-15, right.Measured.PeakPressure);
+                Assert.False(record.HasData(EarSide.Left));
+                Assert.Equal(EarSide.Left, record.Data[1].Measured.Earside);
+            }
         }
 
         /// <summary>
