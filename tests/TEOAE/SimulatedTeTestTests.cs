@@ -28,7 +28,7 @@ namespace Tests.TEOAE
         public SimulatedTeTestTests()
         {
             TEConstants.SuiteDataPath = Folder;
-            var configuration = new TestConfiguration(Folder);
+            var configuration = new TitanConfiguration.TitanConfiguration();
             manager = TestManager.Instance(configuration);
             hardware = TitanHwCreator.CreateSimulatedHardware();
             Assert.True(hardware.Connect(0));

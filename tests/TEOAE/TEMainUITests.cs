@@ -33,8 +33,11 @@ namespace Tests.TEOAE
                 var module = suite.Show<TEMainUI>(ModuleId.Te);
                 bool? completed = null;
                 module.ProtocolEnded += done => completed = done;
-                module.StartProtocol(EarSide.Right, "TE Screening");
-                Assert.True(Until(() => completed.HasValue), "the protocol did not end");
+                ModalDialog.None(() =>
+                {
+                    module.StartProtocol(EarSide.Right, "TE Screening");
+                    Assert.True(Until(() => completed.HasValue), "the protocol did not end");
+                });
 
                 Assert.True(completed);
                 TETest test = TestManager.Instance(suite.Configuration).DataManagerObj.CurrentSession.Tests[0];

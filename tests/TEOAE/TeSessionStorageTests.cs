@@ -30,7 +30,7 @@ namespace Tests.TEOAE
         [Fact]
         public void ASessionSavedInTheDatabaseIsReadBackWithItsProtocolBandsAndResult()
         {
-            var configuration = new TestConfiguration(folder);
+            var configuration = new TitanConfiguration.TitanConfiguration();
             IDatabase database = new SAInterface(folder);
             IPatient client = database.GetInstance<IPatient>();
             client.LastName = "Berg";
