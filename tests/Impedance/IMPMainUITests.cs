@@ -52,7 +52,7 @@ namespace Tests.Impedance
             reflex.SubReflexSettingsList.Clear();
             reflex.SubReflexSettingsList.Add(new SubReflexSettings(true) { AutoRun = true, Stimulus = Stimulus._1_kHz, Output = Output.Ipsi, StartLevel = 80, StopLevel = 95 });
 
-            OnScreen(protocol, (module, suite) =>
+            OnScreen(protocol, EarSide.Right, (module, suite) =>
             {
                 var tympLine = (TympanometryTestDataLine)TestDataManager.Instance().GetTestData(0).GetTestDataLine(EarSide.Right);
                 Assert.True(tympLine.ResultData.DataList.Count > 20);
@@ -83,7 +83,7 @@ namespace Tests.Impedance
             bool idleOffered = false;
             bool runningLocked = false;
 
-            OnScreen(protocol,
+            OnScreen(protocol, EarSide.Right,
                 (module, suite) => Assert.True(Offered(module), "the menus and the protocol list stay locked after the run"),
                 module => idleOffered = Offered(module),
                 module => runningLocked = !Control<MenuStrip>(module, "menuStrip1").Enabled && !Control<ComboBox>(module, "protocolComboBox").Enabled);
@@ -123,7 +123,7 @@ namespace Tests.Impedance
             wbt.AutoRun = true;
             wbt.TestName = "WBT";
 
-            OnScreen(protocol, (module, suite) =>
+            OnScreen(protocol, EarSide.Right, (module, suite) =>
             {
                 var data = (WideBandTympanometryTestData)TestDataManager.Instance().GetTestData(0);
                 Assert.Single(data.GetWideBandTestDataLine(EarSide.Right));
@@ -159,7 +159,7 @@ namespace Tests.Impedance
             reflex.SubReflexSettingsList.Clear();
             reflex.SubReflexSettingsList.Add(new SubReflexSettings(true) { AutoRun = true, Stimulus = Stimulus._1_kHz, Output = Output.Ipsi, StartLevel = 80, StopLevel = 95 });
 
-            OnScreen(protocol, (module, suite) =>
+            OnScreen(protocol, EarSide.Right, (module, suite) =>
             {
                 var measured = ((TympanometryTestDataLine)TestDataManager.Instance().GetTestData(0).GetTestDataLine(EarSide.Right)).ResultData.DataList.ToArray();
 
@@ -200,14 +200,15 @@ namespace Tests.Impedance
         }
 
         /// <summary>
-        /// Shows the module's screen on the suite in simulation mode (in a domain of its own on the
-        /// suite's settings folder, which is left as found) with the protocol loaded, lets the idle
-        /// check look at it, starts the protocol for the right ear on the screen, lets the running
-        /// check look while the run goes and waits for its end, then lets the check look at the screen.
+        /// Shows the module's screen on the suite in simulation mode (on the database given, else a
+        /// standalone one) with the protocol loaded, lets the idle check look at it, starts the
+        /// protocol for the ear on the screen, lets the running check look while the run goes and
+        /// waits for its end (the tester goes ahead at each pause and takes the level a reflex decay
+        /// or latency test proposes), then lets the check look at the screen.
         /// </summary>
-        private static void OnScreen(ProtocolSettings protocol, Action<IMPMainUI, SuiteOnScreen> check, Action<IMPMainUI> idle = null, Action<IMPMainUI> running = null)
+        internal static void OnScreen(ProtocolSettings protocol, EarSide ear, Action<IMPMainUI, SuiteOnScreen> check, Action<IMPMainUI> idle = null, Action<IMPMainUI> running = null, IDatabase database = null)
         {
-            using (var suite = new SuiteOnScreen())
+            using (var suite = new SuiteOnScreen(database))
             {
                 var module = suite.Show<IMPMainUI>(ModuleId.Impedance);
                 ProtocolSettingsHolder.Instance().AllProtocols.Add(protocol);
@@ -217,10 +218,13 @@ namespace Tests.Impedance
 
                 bool ended = false;
                 LogicManager.Instance().ProtocolEndedEvent += () => ended = true;
-                module.StartProtocol(EarSide.Right, protocol.Name);
-                Assert.True(Until(() => ended || LogicManager.Instance().TestState == TitanTestState.Running, 10), "the protocol did not start");
-                running?.Invoke(module);
-                Assert.True(Until(() => ended, 120), "the protocol did not end");
+                ModalDialog.Answer(() =>
+                {
+                    module.StartProtocol(ear, protocol.Name);
+                    Assert.True(Until(() => ended || LogicManager.Instance().TestState == TitanTestState.Running, 10), "the protocol did not start");
+                    running?.Invoke(module);
+                    Assert.True(Until(() => ended, 120), "the protocol did not end");
+                }, dialog => dialog.AcceptButton.PerformClick());
                 // the views take the end of the last test in the messages posted them
                 Application.DoEvents();
                 check(module, suite);

@@ -13,7 +13,9 @@ namespace Tests.Impedance
 {
     /// <summary>
     /// The impedance module's logic on the simulated instrument, wired the way the module's main
-    /// view wires it: test and sub-test ends go from the test observer to the logic manager.
+    /// view wires it: test and sub-test ends go from the test observer to the logic manager. Only
+    /// for the tests the screen cannot run yet: it fails to make the tube tests' and the ESRT's views
+    /// (their layout resources are empty) and leaves a reflex decay test waiting.
     /// </summary>
     internal sealed class SimulatedImpedance : IDisposable
     {
