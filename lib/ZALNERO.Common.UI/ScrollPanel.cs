@@ -271,7 +271,14 @@ namespace ZALNERO.Common.UI
             switch (scrollPaintType)
             {
                 case HScrollBar.PaintTypes.Opaque:
-                    e.Graphics.Clear(BackColor.A == 255 ? BackColor : Parent?.BackColor ?? SystemColors.Control);
+                    // the nearest colour that is no see-through one: the panel's own or its parents'
+                    Control opaque = this;
+                    while (opaque.BackColor.A < 255 && opaque.Parent != null)
+                    {
+                        opaque = opaque.Parent;
+                    }
+
+                    e.Graphics.Clear(opaque.BackColor.A == 255 ? opaque.BackColor : SystemColors.Control);
                     break;
                 case HScrollBar.PaintTypes.Mixed:
                     GradientPainter.Paint(e.Graphics, ClientRectangle, GradientPainter.LightColor, GradientPainter.DarkColor);
