@@ -51,7 +51,7 @@ namespace ImpTestUI
         private ZALNERO.Common.UI.TableLayoutPanel tableLayoutPanel3;
         private ZALNERO.Common.UI.Label PresurreLabel2;
         private ZALNERO.Common.UI.Label LatencyLabel2;
-        private System.Windows.Forms.ToolTip toolTip1;
+        private ZALNERO.Common.UI.ToolTip toolTip1;
 
         private delegate string GetGraphTitleDelegate();
         private delegate void SetStimulusValueDelegate(string text);
@@ -442,7 +442,7 @@ namespace ImpTestUI
             this.tableLayoutPanel3 = new ZALNERO.Common.UI.TableLayoutPanel();
             this.PresurreLabel2 = new ZALNERO.Common.UI.Label();
             this.LatencyLabel2 = new ZALNERO.Common.UI.Label();
-            this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
+            this.toolTip1 = new ZALNERO.Common.UI.ToolTip(this.components);
             this.panel1.SuspendLayout();
             this.tableLayoutPanel1.SuspendLayout();
             this.tableLayoutPanel2.SuspendLayout();
