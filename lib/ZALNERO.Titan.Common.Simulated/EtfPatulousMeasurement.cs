@@ -6,7 +6,8 @@ namespace ZALNERO.Titan.Common.Simulated
 {
     /// <summary>
     /// Simulated patulous Eustachian tube test: the compliance over the duration, every 100 ms,
-    /// moving with the breathing of an open tube (0.25 Hz, ±0.05 ml around 0.5 ml).
+    /// moving with the breathing of an open tube (0.25 Hz, ±0.05 ml around 0 ml, the middle of
+    /// the ±0.25 ml the tube test's view shows).
     /// </summary>
     internal class EtfPatulousMeasurement : MeasurementBase, IEtfPatulousMeasurement
     {
@@ -60,7 +61,7 @@ namespace ZALNERO.Titan.Common.Simulated
                     break;
                 }
 
-                NewMeasurement?.Invoke(time, 0.5 + 0.05 * Math.Sin(2 * Math.PI * 0.25 * time / 1000.0));
+                NewMeasurement?.Invoke(time, 0.05 * Math.Sin(2 * Math.PI * 0.25 * time / 1000.0));
             }
 
             lock (this)
