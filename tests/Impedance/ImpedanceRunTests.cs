@@ -184,44 +184,56 @@ namespace Tests.Impedance
         [Fact]
         public void DecayAndLatencyRunTenDecibelsAboveTheThresholdTheReflexTestFound()
         {
+            Run(nameof(DecayAndLatency));
+        }
+
+        private static void DecayAndLatency()
+        {
             var protocol = new ProtocolSettings { Name = "Threshold, decay, latency" };
             Reflex(protocol, TestType.ReflexFixedIntensity, Tuple.Create(Stimulus._1_kHz, Output.Ipsi));
             protocol.AddTest(TestType.ReflexDecay).AutoRun = true;
             protocol.AddTest(TestType.ReflexLatency).AutoRun = true;
 
-            impedance.Run(protocol, EarSide.Right);
-
-            Assert.Equal(85, impedance.Logic.GetDetectedReflex(EarSide.Right, Output.Ipsi, Stimulus._1_kHz, TestStopCriteria.Default, 5, 70));
-            var decay = (ReflexDecayTestDataLine)Assert.Single(impedance.Data<ReflexTestData>(1).GetReflexMatrixData(EarSide.Right).TestDataLines);
-            Assert.Equal(95, decay.Level);
-            Assert.True(decay.ResultData.GetCount() > 100, "the decay curve has " + decay.ResultData.GetCount() + " points");
-            var latency = (ReflexLatencyTestDataLine)Assert.Single(impedance.Data<ReflexTestData>(2).GetReflexMatrixData(EarSide.Right).TestDataLines);
-            Assert.Equal(95, latency.Level);
-            Assert.True(latency.ResultData.GetCount() > 10, "the latency curve has " + latency.ResultData.GetCount() + " points");
-            Assert.InRange(latency.LatencyValue, 1, 300);
+            IMPMainUITests.OnScreen(protocol, EarSide.Right, (module, suite) =>
+            {
+                Assert.Equal(85, Logic.GetDetectedReflex(EarSide.Right, Output.Ipsi, Stimulus._1_kHz, TestStopCriteria.Default, 5, 70));
+                var decay = (ReflexDecayTestDataLine)Assert.Single(Data<ReflexTestData>(1).GetReflexMatrixData(EarSide.Right).TestDataLines);
+                Assert.Equal(95, decay.Level);
+                Assert.True(decay.ResultData.GetCount() > 100, "the decay curve has " + decay.ResultData.GetCount() + " points");
+                var latency = (ReflexLatencyTestDataLine)Assert.Single(Data<ReflexTestData>(2).GetReflexMatrixData(EarSide.Right).TestDataLines);
+                Assert.Equal(95, latency.Level);
+                Assert.True(latency.ResultData.GetCount() > 10, "the latency curve has " + latency.ResultData.GetCount() + " points");
+                Assert.InRange(latency.LatencyValue, 1, 300);
+            });
         }
 
         [Fact]
         public void TheEustachianTubeTestsRunOneAfterAnotherEachStepAfterTheTestersGoAhead()
         {
-            impedance.Run(Protocol(TestType.Etf1, TestType.Etf2, TestType.Etf3), EarSide.Right);
+            Run(nameof(EustachianTubeTests));
+        }
 
-            // Non-perforated: three tympanograms (before, after swallowing under over- and
-            // underpressure), each with the peak of its own curve (the simulated peaks lie on a
-            // 10 daPa grid, so two sweeps may well share one).
-            List<TympanometryTestDataLine> tympanograms = impedance.Data<ETF1TestData>(0).RightTympTestDataLineList;
-            Assert.Equal(3, tympanograms.Count);
-            Assert.All(tympanograms, line => Assert.True(line.ResultData.GetCount() > 20));
-            Assert.All(tympanograms, line => Assert.Equal(line.ResultData.DataList.OrderByDescending(point => point.Y).First().X, line.PeakPressure, 0));
-            Assert.All(impedance.Data<ETF1TestData>(0).LeftTympTestDataLineList, line => Assert.Equal(0, line.ResultData.GetCount()));
+        private static void EustachianTubeTests()
+        {
+            IMPMainUITests.OnScreen(Protocol(TestType.Etf1, TestType.Etf2, TestType.Etf3), EarSide.Right, (module, suite) =>
+            {
+                // Non-perforated: three tympanograms (before, after swallowing under over- and
+                // underpressure), each with the peak of its own curve (the simulated peaks lie on a
+                // 10 daPa grid, so two sweeps may well share one).
+                List<TympanometryTestDataLine> tympanograms = Data<ETF1TestData>(0).RightTympTestDataLineList;
+                Assert.Equal(3, tympanograms.Count);
+                Assert.All(tympanograms, line => Assert.True(line.ResultData.GetCount() > 20));
+                Assert.All(tympanograms, line => Assert.Equal(line.ResultData.DataList.OrderByDescending(point => point.Y).First().X, line.PeakPressure, 0));
+                Assert.All(Data<ETF1TestData>(0).LeftTympTestDataLineList, line => Assert.Equal(0, line.ResultData.GetCount()));
 
-            // Perforated: the pressures at which the tube opened and closed.
-            var perforated = (ETF2TestDataLine)impedance.Data<TestData>(1).GetTestDataLine(EarSide.Right);
-            Assert.NotEmpty(perforated.TubeOpenList.PointList);
-            Assert.Equal(perforated.TubeOpenList.PointList.Count, perforated.TubeClosedList.PointList.Count);
+                // Perforated: the pressures at which the tube opened and closed.
+                var perforated = (ETF2TestDataLine)Data<TestData>(1).GetTestDataLine(EarSide.Right);
+                Assert.NotEmpty(perforated.TubeOpenList.PointList);
+                Assert.Equal(perforated.TubeOpenList.PointList.Count, perforated.TubeClosedList.PointList.Count);
 
-            // Patulous: the admittance over the time of the test.
-            Assert.True(impedance.Data<TestData>(2).GetTestDataLine(EarSide.Right).ResultData.GetCount() > 50);
+                // Patulous: the admittance over the time of the test.
+                Assert.True(Data<TestData>(2).GetTestDataLine(EarSide.Right).ResultData.GetCount() > 50);
+            });
         }
 
         [Fact]
@@ -262,11 +274,17 @@ namespace Tests.Impedance
         [Fact]
         public void AnEsrtTestRecordsTheAdmittanceCourse()
         {
-            impedance.Run(Protocol(TestType.ESRT), EarSide.Right);
+            Run(nameof(Esrt));
+        }
 
-            var data = impedance.Data<ESRTTestData>(0);
-            Assert.True(data.RightTestDataLineList.Sum(line => line.ResultData.GetCount()) > 50);
-            Assert.Equal(0, data.LeftTestDataLineList.Sum(line => line.ResultData.GetCount()));
+        private static void Esrt()
+        {
+            IMPMainUITests.OnScreen(Protocol(TestType.ESRT), EarSide.Right, (module, suite) =>
+            {
+                var data = Data<ESRTTestData>(0);
+                Assert.True(data.RightTestDataLineList.Sum(line => line.ResultData.GetCount()) > 50);
+                Assert.Equal(0, data.LeftTestDataLineList.Sum(line => line.ResultData.GetCount()));
+            });
         }
     }
 }
