@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Windows.Forms;
+using Tests.Impedance;
 using Tests.Suite;
 using Xunit;
 using ZALNERO.Common.GeneralHardware;
@@ -9,6 +10,8 @@ using ZALNERO.DPOAE.DPMainUI;
 using ZALNERO.DPOAE.DPTestLogic;
 using static Tests.DPOAE.DpSimulatedInstrumentTests;
 using ModuleId = SELDAVEX.Common.DatabaseInterface.ModuleId;
+using ImpProtocol = ZALNERO.Titan.Suite.Impedance.Settings.ProtocolSettings;
+using ImpTest = ZALNERO.Titan.Suite.Impedance.Enums.TestType;
 
 namespace Tests.DPOAE
 {
@@ -35,6 +38,21 @@ namespace Tests.DPOAE
 
                 Assert.Equal(TestStatus.Complete | TestStatus.ResultPass, (TestStatus)Measure(module, "DPOAE 1.5-6 kHz", EarSide.Right, "DP-Gram").Measured.TestStatus);
             }
+        }
+
+        [Fact]
+        public void AfterATympanometryOnTheImpedanceScreenTheDpScreenRunsItsDpGram()
+        {
+            Run(GetType(), nameof(AfterImpedance));
+        }
+
+        private static void AfterImpedance()
+        {
+            var tymp = new ImpProtocol { Name = "Tymp before DP" };
+            tymp.AddTest(ImpTest.Tympanometry).AutoRun = true;
+            // the impedance screen starts the instrument's probe monitor first; the DP screen then has to hear of the probe
+            IMPMainUITests.OnScreen(tymp, EarSide.Right, (impedance, suite) =>
+                Assert.Equal(6, Measure(suite.Show<DPMainUI>(ModuleId.Dp), "DPOAE 1.5-6 kHz", EarSide.Right, "DP-Gram").Measured.TestLines.Count));
         }
     }
 }

@@ -11,7 +11,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance
     using ProbeStatus = ZALNERO.Common.GeneralHardware.Auxiliary.ProbeStatus;
     /// <summary>
     /// Simulated probe monitor: while started, it reports Calibrated every 100 ms and reports
-    /// Connected once, on the first pass.
+    /// Connected on the first pass after each Start.
     /// </summary>
     sealed class ProbeStatusMonitor : IProbeStatusMonitor
     {
@@ -105,10 +105,12 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance
             if (!this.hardware.Connected)
                 throw new HardwareNotConnectedException();
 
-            // Checking and setting the flag under the lock makes repeat calls to Start no-ops, so
-            // only one monitor thread is created.
+            // Checking and setting the flag under the lock makes repeat calls to Start create no
+            // second monitor thread. Each call lets the thread report Connected again to the
+            // handlers then attached, as the instrument reports the probe on every start.
             lock (this)
             {
+                probeConnected = false;
                 if (started)
                     return;
                 started = true;
@@ -153,8 +155,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance
                     // Handlers run under the lock, so a handler that calls Stop from another
                     // thread and waits on this one would deadlock.
                     InvokeProbeStatus(ProbeStatus.Calibrated);
-                    // The probeConnected field is never reset, so Connected is raised only once
-                    // per instance, even across restarts.
+                    // The probeConnected field is cleared by Start, so Connected is raised once
+                    // after each Start.
                     if (!probeConnected)
                     {
                         probeConnected = true;
