@@ -32,7 +32,7 @@ namespace ZALNERO.Common.UI
         public event EventHandler Activated;
 
         /// <summary>
-        /// Raised when a click on the check box changes <see cref="Checked"/>.
+        /// Raised when <see cref="Checked"/> changes, by a click on the check box or from code.
         /// </summary>
         public event EventHandler CheckedStateChanged;
 
@@ -42,7 +42,16 @@ namespace ZALNERO.Common.UI
         public bool Checked
         {
             get { return isChecked; }
-            set { isChecked = value; Invalidate(); }
+            set
+            {
+                bool changed = value != isChecked;
+                isChecked = value;
+                Invalidate();
+                if (changed)
+                {
+                    CheckedStateChanged?.Invoke(this, EventArgs.Empty);
+                }
+            }
         }
 
         /// <summary>
@@ -88,8 +97,7 @@ namespace ZALNERO.Common.UI
         private Rectangle CheckBoxBounds => new Rectangle(6, (Height - BoxSize) / 2, BoxSize, BoxSize);
 
         /// <summary>
-        /// A click on the shown check box toggles <see cref="Checked"/> and raises
-        /// <see cref="CheckedStateChanged"/> instead of a click on the button.
+        /// A click on the shown check box toggles <see cref="Checked"/> instead of a click on the button.
         /// </summary>
         protected override void OnMouseUp(MouseEventArgs e)
         {
@@ -97,7 +105,6 @@ namespace ZALNERO.Common.UI
             if (clickOnCheckBox)
             {
                 Checked = !isChecked;
-                CheckedStateChanged?.Invoke(this, EventArgs.Empty);
             }
 
             base.OnMouseUp(e);

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Tests.Impedance;
 using Tests.Suite;
@@ -53,6 +54,34 @@ namespace Tests.DPOAE
             // the impedance screen starts the instrument's probe monitor first; the DP screen then has to hear of the probe
             IMPMainUITests.OnScreen(tymp, EarSide.Right, (impedance, suite) =>
                 Assert.Equal(6, Measure(suite.Show<DPMainUI>(ModuleId.Dp), "DPOAE 1.5-6 kHz", EarSide.Right, "DP-Gram").Measured.TestLines.Count));
+        }
+
+        [Fact]
+        public void StartedAgainOnTheSameEarTheDpScreenRunsItsDpGramAgain()
+        {
+            Run(GetType(), nameof(Again));
+        }
+
+        private static void Again()
+        {
+            using (var suite = new SuiteOnScreen())
+            {
+                var module = suite.Show<DPMainUI>(ModuleId.Dp);
+                Measure(module, "DPOAE 1.5-6 kHz", EarSide.Right, "DP-Gram");
+                bool measured = false;
+                TestManager.Instance().TestDone += test => measured = true;
+                // pressed again: the screen ticks the test the run cleared and asks before it measures over the ear's data
+                var start = SuiteOnScreen.Field<Control>(module, "startButton1");
+                ModalDialog.Answer(() =>
+                {
+                    foreach (string press in new[] { "OnMouseDown", "OnMouseUp" })
+                    {
+                        typeof(Control).GetMethod(press, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(start, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+                    }
+
+                    Assert.True(SuiteOnScreen.Until(() => measured), "the second start measured nothing");
+                }, message => message.AcceptButton.PerformClick());
+            }
         }
     }
 }
