@@ -29,10 +29,14 @@ namespace ImpTestUI
             //if it doesn't exist we just show a warning 
             ComponentResourceManager resources = new ComponentResourceManager(typeof(EntertainmentControl));
             // The player is created in code only when the Windows Media Player COM class is
-            // registered, so the control can still be built on machines without it.
+            // registered, so the control can still be built on machines without it (Mono, which
+            // cannot activate COM classes, throws instead of answering: not registered either).
             // axWindowsMediaPlayer1 stays null in that case, and every member that uses it must
             // check for null first.
-            if (Type.GetTypeFromProgID("WMPlayer.OCX") != null)
+            bool registered = false;
+            try { registered = Type.GetTypeFromProgID("WMPlayer.OCX") != null; }
+            catch (NotImplementedException) { }
+            if (registered)
             {
                 this.axWindowsMediaPlayer1 = new AxWindowsMediaPlayer();
                 ((ISupportInitialize)(axWindowsMediaPlayer1)).BeginInit();

@@ -5,9 +5,17 @@ using Tests.Suite;
 using Xunit;
 using ZALNERO.Common.DisplayWizard;
 using ZALNERO.Common.DisplayWizard.HelperClasses;
+using ZALNERO.Titan.Suite.Impedance;
 using ZALNERO.Titan.Suite.Impedance.Enums;
+using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
+using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
+using ZALNERO.Titan.Suite.Impedance.Settings;
+using ZALNERO.Titan.Suite.Impedance.TestSettingsUI;
 using static Tests.Suite.SuiteOnScreen;
+using EntertainmentControl = ImpTestUI.EntertainmentControl;
+using ModuleId = SELDAVEX.Common.DatabaseInterface.ModuleId;
 using ReflexDecayControl = ImpTestUI.ReflexDecayControl;
+using ReflexMatrixControlFinal = ImpTestUI.ReflexMatrixControl.ReflexMatrixControlFinal;
 using TympControl = ImpTestUI.TympControl;
 
 namespace Tests.Impedance
@@ -71,6 +79,50 @@ namespace Tests.Impedance
 
                 PanelExport display = Assert.Single(wizard.Panels);
                 Assert.IsType<TympControl>(Assert.Single(display.panel.Controls.Cast<Control>()));
+            }
+        }
+
+        [Fact]
+        public void TheProtocolSetupOpensTheWizardWithTheViewsOfItsTestsAndTheEntertainmentView()
+        {
+            using (new SettingsFolder())
+            {
+                ProgramDomain.Run(typeof(DisplayWizardTests), nameof(OpenFromTheProtocolSetup));
+            }
+        }
+
+        private static void OpenFromTheProtocolSetup()
+        {
+            using (var suite = new SuiteOnScreen())
+            {
+                var module = suite.Show<IMPMainUI>(ModuleId.Impedance);
+                var protocol = new ProtocolSettings { Name = "Tymp and reflex" };
+                protocol.AddTest(TestType.Tympanometry);
+                protocol.AddTest(TestType.Reflex);
+                ProtocolSettingsHolder.Instance().AllProtocols.Add(protocol);
+                LogicManager.Instance().LoadSelectedProtocol(protocol.Name, true);
+                List<System.Type> views = null;
+
+                // the protocol shown in the setup: its display wizard (its views noted, cancelled), then the setup closed
+                ModalDialog.Answer(() => Field<ToolStripMenuItem>(module, "testSetupToolStripMenuItem").PerformClick(), dialog =>
+                {
+                    if (dialog is ProtocolSetupDialog setup)
+                    {
+                        Field<Button>(setup, "displayWizardButton").PerformClick();
+                        Field<Button>(setup, "buttonCancel").PerformClick();
+                    }
+                    else if (dialog is DisplayWizardForm wizard)
+                    {
+                        views = Field<List<UserControlClass>>(wizard, "controlContainer").Select(view => view.UserControl.GetType()).ToList();
+                        Field<Button>(wizard, "Cancel").PerformClick();
+                    }
+                    else
+                    {
+                        dialog.AcceptButton.PerformClick();
+                    }
+                });
+
+                Assert.Equal(new[] { typeof(TympControl), typeof(ReflexMatrixControlFinal), typeof(EntertainmentControl) }, views);
             }
         }
     }
