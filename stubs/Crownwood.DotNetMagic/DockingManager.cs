@@ -1,8 +1,9 @@
 // Stand-in for Crownwood.DotNetMagic.Docking.DockingManager (the DotNetMagic docking library, no
 // package registry serves it): docks controls along the edges of a container, keeps the layout as
 // a configuration (titles, dock edges and sizes) that can be saved and applied again, and offers a
-// context menu with which a content is hidden.
+// context menu with which a content is hidden. A docked content has a resize bar on its inner side.
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
@@ -21,6 +22,8 @@ namespace Crownwood.DotNetMagic.Docking
     {
         private const string HideText = "Hide";
         private const string CloseText = "Close";
+        private const int ResizeBarSize = 5;
+        private readonly Dictionary<Content, Splitter> resizeBars = new Dictionary<Content, Splitter>();
 
         public DockingManager(Control container, VisualStyle visualStyle)
         {
@@ -101,6 +104,25 @@ namespace Crownwood.DotNetMagic.Docking
             {
                 control.Dock = DockStyle.Fill;
             }
+            RemoveResizeBar(content);
+            if (control.Dock != DockStyle.None && control.Dock != DockStyle.Fill)
+            {
+                // in front of the content, so it is docked on the content's inner side
+                var bar = new Splitter { Dock = control.Dock, Size = new Size(ResizeBarSize, ResizeBarSize) };
+                Container.Controls.Add(bar);
+                Container.Controls.SetChildIndex(bar, Container.Controls.GetChildIndex(control));
+                resizeBars[content] = bar;
+            }
+        }
+
+        private void RemoveResizeBar(Content content)
+        {
+            if (resizeBars.TryGetValue(content, out Splitter bar))
+            {
+                Container.Controls.Remove(bar);
+                bar.Dispose();
+                resizeBars.Remove(content);
+            }
         }
 
         internal void ApplySize(Content content)
@@ -122,6 +144,7 @@ namespace Crownwood.DotNetMagic.Docking
         internal void Undock(Content content)
         {
             content.Control.MouseUp -= OnContainerMouseUp;
+            RemoveResizeBar(content);
             Container.Controls.Remove(content.Control);
             content.State = State.Floating;
         }

@@ -27,15 +27,15 @@ namespace Tests.Impedance
     public class DisplayWizardTests
     {
         [Fact]
-        public void ASectionPlacedOnADisplayAndATestTickedForItBecomeTheDisplayOfThatTest()
+        public void TwoSectionsPlacedOnADisplayAndATestTickedForItBecomeTheDisplayOfThatTestSideBySide()
         {
             // the test views take the impedance module's managers, which live as long as the program
-            ProgramDomain.Run(typeof(DisplayWizardTests), nameof(PlaceASection));
+            ProgramDomain.Run(typeof(DisplayWizardTests), nameof(PlaceTwoSections));
         }
 
-        private static void PlaceASection()
+        private static void PlaceTwoSections()
         {
-            var views = new List<UserControlClass> { new UserControlClass(new ReflexDecayControl(), "Decay") };
+            var views = new List<UserControlClass> { new UserControlClass(new ReflexDecayControl(), "Decay"), new UserControlClass(new TympControl(TestType.Tympanometry), "Tympanometry") };
             var tests = new List<TestEntry>
             {
                 new TestEntry { testName = "Pause", testType = (DWTestType)(-1) },
@@ -47,13 +47,18 @@ namespace Tests.Impedance
                 wizard.Show();
                 // the display's menu: add display, add combined, a separator, then a section per view
                 Field<ContextMenuStrip>(wizard, "contextMenuStrip1").Items[3].PerformClick();
+                Field<ContextMenuStrip>(wizard, "contextMenuStrip1").Items[4].PerformClick();
                 ProtocolEntry decay = Field<Control>(wizard, "TestLayoutPanel").Controls.Cast<ProtocolEntry>().Single(entry => entry.TestName == "Decay 1 kHz");
                 Click(decay.checkBox);
                 Field<Button>(wizard, "OK").PerformClick();
 
                 Assert.Equal(DialogResult.OK, wizard.DialogResult);
                 PanelExport display = Assert.Single(wizard.Panels);
-                Assert.IsType<ReflexDecayControl>(Assert.Single(display.panel.Controls.Cast<Control>()));
+                Assert.Equal(new[] { typeof(ReflexDecayControl), typeof(TympControl) }, display.panel.Controls.Cast<Control>().Select(view => view.GetType()).OrderBy(type => type.Name));
+                // each in cells of its own
+                var cells = display.panel.Controls.Cast<Control>().SelectMany(view => Enumerable.Range(display.panel.GetColumn(view), display.panel.GetColumnSpan(view))
+                    .SelectMany(column => Enumerable.Range(display.panel.GetRow(view), display.panel.GetRowSpan(view)).Select(row => (column, row)))).ToList();
+                Assert.Equal(cells.Count, cells.Distinct().Count());
                 Assert.Equal(new[] { 1 }, display.associatedDisplays);
             }
         }
