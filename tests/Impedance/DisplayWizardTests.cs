@@ -125,5 +125,59 @@ namespace Tests.Impedance
                 Assert.Equal(new[] { typeof(TympControl), typeof(ReflexMatrixControlFinal), typeof(EntertainmentControl) }, views);
             }
         }
+
+        [Fact]
+        public void ADisplayOnTheSecondTabTickedForTheThirdTestIsThatTestsDisplayOnTheImpedanceScreen()
+        {
+            using (new SettingsFolder())
+            {
+                ProgramDomain.Run(typeof(DisplayWizardTests), nameof(SecondDisplayForTheThirdTest));
+            }
+        }
+
+        private static void SecondDisplayForTheThirdTest()
+        {
+            using (var suite = new SuiteOnScreen())
+            {
+                var module = suite.Show<IMPMainUI>(ModuleId.Impedance);
+                var protocol = new ProtocolSettings { Name = "Holm Display Check" };
+                protocol.AddTest(TestType.Tympanometry);
+                protocol.AddTest(TestType.Reflex);
+                protocol.AddTest(TestType.Latency);
+                ProtocolSettingsHolder.Instance().AllProtocols.Add(protocol);
+                LogicManager.Instance().LoadSelectedProtocol(protocol.Name, true);
+
+                // display 0: the tympanometry view for the first test; display 1: the entertainment view for the third; OK, Apply, OK
+                ModalDialog.Answer(() => Field<ToolStripMenuItem>(module, "testSetupToolStripMenuItem").PerformClick(), dialog =>
+                {
+                    if (dialog is ProtocolSetupDialog setup)
+                    {
+                        Field<Button>(setup, "displayWizardButton").PerformClick();
+                        Field<Button>(setup, "buttonApply").PerformClick();
+                        Field<Button>(setup, "buttonOk").PerformClick();
+                    }
+                    else if (dialog is DisplayWizardForm wizard)
+                    {
+                        ToolStripItemCollection menu = Field<ContextMenuStrip>(wizard, "contextMenuStrip1").Items;
+                        var tests = Field<Control>(wizard, "TestLayoutPanel").Controls.Cast<ProtocolEntry>().ToList();
+                        menu[3].PerformClick();
+                        Click(tests[0].checkBox);
+                        menu[0].PerformClick();
+                        menu[menu.Count - 1].PerformClick();
+                        Click(tests[2].checkBox);
+                        Field<Button>(wizard, "OK").PerformClick();
+                    }
+                    else
+                    {
+                        dialog.AcceptButton.PerformClick();
+                    }
+                });
+
+                module.ShowTest(default(ZALNERO.Common.GeneralHardware.DeviceSync.Side), System.Guid.Empty, 2);
+                Application.DoEvents();
+                Control shown = Assert.Single(Field<Control>(module, "mainPanel").Controls.Cast<Control>());
+                Assert.IsType<EntertainmentControl>(Assert.Single(shown.Controls.Cast<Control>()));
+            }
+        }
     }
 }

@@ -109,10 +109,9 @@ namespace ZALNERO.Titan.Suite.Impedance.TestsSettings
             //Add the block to parent
             if(parent.ParentNode != null)
             {
-                // Counts the siblings of the parent, less one if a TestView already sits there.
-                // For example, with four siblings and an existing TestView the count is 3, which
-                // passes only when AssociatedTests[0] is 2.
-                int siblingNumberBeforeAdding = parent.ParentNode.ChildNodes.Count;
+                // The test's number counted from 1: the view sits in Test/Settings/TypeSettings/<type>,
+                // so it is the Test elements up to and including its own, e.g. 3 for the third test.
+                int siblingNumberBeforeAdding = parent.SelectNodes("ancestor::*[local-name()='Test'][1]/preceding-sibling::*[local-name()='Test']").Count + 1;
                 XmlElement testView = XmlHelper.SelectSingleNode((XmlElement)parent.ParentNode, "TestView");
 
                 if(testView != null)
