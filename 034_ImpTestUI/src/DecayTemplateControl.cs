@@ -397,9 +397,8 @@ namespace ImpTestUI
                 components.Dispose();
             }
             base.Dispose(disposing);
-            // The graph is disposed even when disposing is false. It is nulled afterwards so that
-            // a second Dispose call skips it.
-            if(GRG!=null)
+            // The graph is nulled after it is disposed so that a second Dispose call skips it.
+            if(disposing && GRG!=null)
             {
                 GRG.Dispose();
                 GRG = null;

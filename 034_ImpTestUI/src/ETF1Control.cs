@@ -797,7 +797,10 @@ namespace ImpTestUI
             // The graph is disposed after the base dispose and the field is then set to null, so a
             // second Dispose skips it.
             base.Dispose(disposing);
-            DisposeAll();
+            if (disposing)
+            {
+                DisposeAll();
+            }
             generelTympControl = null;
         }
 

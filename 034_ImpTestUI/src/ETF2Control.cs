@@ -1108,7 +1108,10 @@ namespace ImpTestUI
             base.Dispose(disposing);
             
             // The curves are released after the base dispose, then the fields are cleared.
-            DisposeAll();
+            if (disposing)
+            {
+                DisposeAll();
+            }
 
             textCurve = null;
             lineCurve = null;

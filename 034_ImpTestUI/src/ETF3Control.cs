@@ -745,7 +745,10 @@ namespace ImpTestUI
 			// second Dispose call does not dispose the curves again.
 			base.Dispose(disposing);
 
-			DisposeAll();
+			if (disposing)
+			{
+				DisposeAll();
+			}
 
 			lineCurve = null;
 			frameCurve = null;

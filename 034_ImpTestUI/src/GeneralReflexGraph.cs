@@ -618,8 +618,10 @@ namespace ImpTestUI
                 components.Dispose();
             }
             base.Dispose(disposing);
-            // Runs after base.Dispose, so the curves are released even when disposing is false.
-            DisposeAllUIElements();
+            if (disposing)
+            {
+                DisposeAllUIElements();
+            }
         }
 
         private void DisposeAllUIElements()

@@ -1263,7 +1263,10 @@ namespace ImpTestUI
             base.Dispose(disposing);
             // This runs after base.Dispose. DisposeAllUIElements checks every field for null, so
             // calling it twice does no harm.
-            DisposeAllUIElements();
+            if (disposing)
+            {
+                DisposeAllUIElements();
+            }
         }
 
         private void DisposeAllUIElements()

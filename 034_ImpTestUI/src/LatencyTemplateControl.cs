@@ -430,7 +430,7 @@ namespace ImpTestUI
             }
             base.Dispose(disposing);
 
-            if (GRG != null)
+            if (disposing && GRG != null)
             {
                 GRG.Dispose();
                 GRG = null;

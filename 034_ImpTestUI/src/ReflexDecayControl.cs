@@ -1025,7 +1025,10 @@ namespace ImpTestUI
                 components.Dispose();
             }
             base.Dispose(disposing);
-            DisposeAllDecays();
+            if (disposing)
+            {
+                DisposeAllDecays();
+            }
         }
 
 

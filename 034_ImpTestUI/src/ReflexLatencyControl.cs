@@ -1016,7 +1016,10 @@ namespace ImpTestUI
                 components.Dispose();
             }
             base.Dispose(disposing);
-            DisposeAllLatencys();
+            if (disposing)
+            {
+                DisposeAllLatencys();
+            }
         }
 
         private void InitializeComponent()

@@ -1324,7 +1324,10 @@ public class TympControl : TitanUserControl, IDockingControl, ISessionObserver, 
 			components.Dispose();
 		}
 		base.Dispose(disposing);
-		DisposeGeneralTympControl();
+		if (disposing)
+		{
+			DisposeGeneralTympControl();
+		}
 		generelTympControl = null;
 	}
 

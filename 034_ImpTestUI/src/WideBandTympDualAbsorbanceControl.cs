@@ -917,7 +917,10 @@ namespace ImpTestUI
             }
             base.Dispose(disposing);
             // The collections are cleared after the base dispose.
-            DisposeAll();
+            if (disposing)
+            {
+                DisposeAll();
+            }
         }
         #region IDisposable Support
         private void DisposeAll()

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -90,6 +91,38 @@ namespace Tests.Impedance
 
             Assert.True(idleOffered, "the menus and the protocol list are locked while the protocol is idle");
             Assert.True(runningLocked, "the menus and the protocol list are offered while the test runs");
+        }
+
+        [Fact]
+        public void AtTheProgramsEndTheFinalizersOfTheViewsLeftUndisposedDisposeNoOtherControl()
+        {
+            Run(nameof(ViewsFinalized));
+        }
+
+        private static void ViewsFinalized()
+        {
+            var protocol = new ProtocolSettings { Name = "Views finalized" };
+            protocol.AddTest(TestType.Tympanometry).AutoRun = true;
+            var reflex = (StandardReflexSettings)protocol.AddTest(TestType.ReflexFixedIntensity);
+            reflex.AutoRun = true;
+            reflex.SubReflexSettingsList.Clear();
+            reflex.SubReflexSettingsList.Add(new SubReflexSettings(true) { AutoRun = true, Stimulus = Stimulus._1_kHz, Output = Output.Ipsi, StartLevel = 80, StopLevel = 95 });
+            protocol.AddTest(TestType.ReflexDecay).AutoRun = true;
+            protocol.AddTest(TestType.ReflexLatency).AutoRun = true;
+            OnScreen(protocol, EarSide.Right, (module, suite) => { });
+
+            // the suite is closed: the views not shown were not disposed with it, so at the program's
+            // end the runtime runs their finalizers (on its finalizer thread), each on its own
+            Control[] left = protocol.TestsList.SelectMany(test => All(test.testView.Panel)).Where(control => !control.IsDisposed).ToArray();
+            Assert.Contains(left, control => control is ImpTestUI.ReflexMatrixControl.ReflexMatrixControlFinal);
+            MethodInfo finalize = typeof(object).GetMethod("Finalize", BindingFlags.Instance | BindingFlags.NonPublic);
+            foreach (Control control in left)
+            {
+                Assert.False(control.IsDisposed, control.GetType().Name + " was disposed by another control's finalizer");
+                finalize.Invoke(control, null);
+            }
+
+            IEnumerable<Control> All(Control parent) => parent.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(All(child)));
         }
 
         private static void Run(string body)

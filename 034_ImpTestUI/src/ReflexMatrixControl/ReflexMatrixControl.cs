@@ -3397,32 +3397,32 @@ namespace ImpTestUI.ReflexMatrixControl
             // method checks for null itself.
             base.Dispose(disposing);
 
-            if (textCurveMatrix != null)
+            if (disposing && textCurveMatrix != null)
             {
                 DisposeAllTextCurves();
             }
 
-            if (listOfFilledCurve != null)
+            if (disposing && listOfFilledCurve != null)
             {
                 DisposeAllListOfFilledCurve();
             }
 
-            if (listOfZeroCurve != null)
+            if (disposing && listOfZeroCurve != null)
             {
                 DisposeAllListOfZeroCurve();
             }
 
-            if (stimulusMatrix != null)
+            if (disposing && stimulusMatrix != null)
             {
                 DisposeAllStimulusCurves();
             }
 
-            if (reflexMatrix != null)
+            if (disposing && reflexMatrix != null)
             {
                 DisposeAllReflexCurves();
             }
 
-            if (graphMatrix != null)
+            if (disposing && graphMatrix != null)
             {
                 DisposeAllGraphs();
             }

@@ -1218,7 +1218,7 @@ namespace ImpTestUI.ReflexMatrixControl
 			base.Dispose(disposing);
 			// The inner control is released after base disposal. Its handlers are removed first
 			// and its zoom form is closed.
-			if (reflexMatrixControl1 != null)
+			if (disposing && reflexMatrixControl1 != null)
 			{
 				reflexMatrixControl1.StartManualTestEvent -= StartManualTest;
 				reflexMatrixControl1.UpdateMainGraphTitleEvent -= UpdateMainGraphTitle;
