@@ -15,6 +15,7 @@ using static Tests.Suite.SuiteOnScreen;
 using EntertainmentControl = ImpTestUI.EntertainmentControl;
 using ModuleId = SELDAVEX.Common.DatabaseInterface.ModuleId;
 using ReflexDecayControl = ImpTestUI.ReflexDecayControl;
+using ReflexLatencyControl = ImpTestUI.ReflexLatencyControl;
 using ReflexMatrixControlFinal = ImpTestUI.ReflexMatrixControl.ReflexMatrixControlFinal;
 using TympControl = ImpTestUI.TympControl;
 
@@ -88,51 +89,7 @@ namespace Tests.Impedance
         }
 
         [Fact]
-        public void TheProtocolSetupOpensTheWizardWithTheViewsOfItsTestsAndTheEntertainmentView()
-        {
-            using (new SettingsFolder())
-            {
-                ProgramDomain.Run(typeof(DisplayWizardTests), nameof(OpenFromTheProtocolSetup));
-            }
-        }
-
-        private static void OpenFromTheProtocolSetup()
-        {
-            using (var suite = new SuiteOnScreen())
-            {
-                var module = suite.Show<IMPMainUI>(ModuleId.Impedance);
-                var protocol = new ProtocolSettings { Name = "Tymp and reflex" };
-                protocol.AddTest(TestType.Tympanometry);
-                protocol.AddTest(TestType.Reflex);
-                ProtocolSettingsHolder.Instance().AllProtocols.Add(protocol);
-                LogicManager.Instance().LoadSelectedProtocol(protocol.Name, true);
-                List<System.Type> views = null;
-
-                // the protocol shown in the setup: its display wizard (its views noted, cancelled), then the setup closed
-                ModalDialog.Answer(() => Field<ToolStripMenuItem>(module, "testSetupToolStripMenuItem").PerformClick(), dialog =>
-                {
-                    if (dialog is ProtocolSetupDialog setup)
-                    {
-                        Field<Button>(setup, "displayWizardButton").PerformClick();
-                        Field<Button>(setup, "buttonCancel").PerformClick();
-                    }
-                    else if (dialog is DisplayWizardForm wizard)
-                    {
-                        views = Field<List<UserControlClass>>(wizard, "controlContainer").Select(view => view.UserControl.GetType()).ToList();
-                        Field<Button>(wizard, "Cancel").PerformClick();
-                    }
-                    else
-                    {
-                        dialog.AcceptButton.PerformClick();
-                    }
-                });
-
-                Assert.Equal(new[] { typeof(TympControl), typeof(ReflexMatrixControlFinal), typeof(EntertainmentControl) }, views);
-            }
-        }
-
-        [Fact]
-        public void ADisplayOnTheSecondTabTickedForTheThirdTestIsThatTestsDisplayOnTheImpedanceScreen()
+        public void TheProtocolSetupsWizardListsItsTestsViewsAndTheEntertainmentViewAndADisplayOnItsSecondTabIsTheThirdTestsDisplay()
         {
             using (new SettingsFolder())
             {
@@ -151,8 +108,9 @@ namespace Tests.Impedance
                 protocol.AddTest(TestType.Latency);
                 ProtocolSettingsHolder.Instance().AllProtocols.Add(protocol);
                 LogicManager.Instance().LoadSelectedProtocol(protocol.Name, true);
+                List<System.Type> views = null;
 
-                // display 0: the tympanometry view for the first test; display 1: the entertainment view for the third; OK, Apply, OK
+                // the wizard's views noted; display 0: the tympanometry view for the first test; display 1: the entertainment view for the third; OK, Apply, OK
                 ModalDialog.Answer(() => Field<ToolStripMenuItem>(module, "testSetupToolStripMenuItem").PerformClick(), dialog =>
                 {
                     if (dialog is ProtocolSetupDialog setup)
@@ -163,6 +121,7 @@ namespace Tests.Impedance
                     }
                     else if (dialog is DisplayWizardForm wizard)
                     {
+                        views = Field<List<UserControlClass>>(wizard, "controlContainer").Select(view => view.UserControl.GetType()).ToList();
                         ToolStripItemCollection menu = Field<ContextMenuStrip>(wizard, "contextMenuStrip1").Items;
                         var tests = Field<Control>(wizard, "TestLayoutPanel").Controls.Cast<ProtocolEntry>().ToList();
                         menu[3].PerformClick();
@@ -178,6 +137,7 @@ namespace Tests.Impedance
                     }
                 });
 
+                Assert.Equal(new[] { typeof(TympControl), typeof(ReflexMatrixControlFinal), typeof(ReflexLatencyControl), typeof(EntertainmentControl) }, views);
                 module.ShowTest(default(ZALNERO.Common.GeneralHardware.DeviceSync.Side), System.Guid.Empty, 2);
                 Application.DoEvents();
                 Control shown = Assert.Single(Field<Control>(module, "mainPanel").Controls.Cast<Control>());
