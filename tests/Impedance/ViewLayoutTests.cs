@@ -1,0 +1,88 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Tests.Suite;
+using Xunit;
+using ZALNERO.Titan.Suite.Impedance;
+using ZALNERO.Titan.Suite.Impedance.Enums;
+using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
+using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
+using ZALNERO.Titan.Suite.Impedance.Settings;
+using static Tests.Suite.SuiteOnScreen;
+using ModuleId = SELDAVEX.Common.DatabaseInterface.ModuleId;
+using ReflexDecayControl = ImpTestUI.ReflexDecayControl;
+using WideBandTympanometryControl = ImpTestUI.WBT.WideBandTympanometryControl;
+
+namespace Tests.Impedance
+{
+    /// <summary>
+    /// The impedance screen's views of a protocol's tests, as the screen shows them: each view's
+    /// controls in its area, apart and whole.
+    /// </summary>
+    public class ViewLayoutTests
+    {
+        [Fact]
+        public void TheWidebandTympanogramsFillTheirPlacesAndTheDecayHeadingIsWholeBesideItsEar()
+        {
+            using (new SettingsFolder())
+            {
+                ProgramDomain.Run(typeof(ViewLayoutTests), nameof(ShowTheViews));
+            }
+        }
+
+        private static void ShowTheViews()
+        {
+            using (var suite = new SuiteOnScreen())
+            {
+                var module = suite.Show<IMPMainUI>(ModuleId.Impedance);
+                var protocol = new ProtocolSettings { Name = "Holm View Layout" };
+                protocol.AddTest(TestType.WideBandTympanometry);
+                protocol.AddTest(TestType.Decay);
+                ProtocolSettingsHolder.Instance().AllProtocols.Add(protocol);
+                LogicManager.Instance().LoadSelectedProtocol(protocol.Name, true);
+
+                // the wideband test's view on its tympanograms tab: three tympanograms side by side
+                var wideband = Shown<WideBandTympanometryControl>(module, 0);
+                Field<TabControl>(wideband, "tabControl1").SelectedTab = Field<TabPage>(wideband, "tabPageTympanograms");
+                Application.DoEvents();
+                Control triple = Field<Control>(wideband, "tripleTympControl");
+                foreach (Control tymp in new[] { "tympControl1", "tympControl2", "tympControl3" }.Select(name => Field<Control>(triple, name)))
+                {
+                    Control panel = Field<Control>(tymp, "tympControlPanel");
+                    Assert.Equal(tymp.ClientSize, Field<Control>(tymp, "tableLayoutPanel1").Size);
+                    Assert.True(panel.Height > tymp.Height * 9 / 10, $"{tymp.Name}: the tympanogram is {panel.Height} of its view's {tymp.Height}");
+                    InsideAndApart(tymp, panel, "iconButtonUp", "iconButtonDown");
+                    InsideAndApart(tymp, panel, "panelEarSymbol", "labelTympText");
+                }
+
+                // the decay test's view: its heading in full beside the ear
+                Control headline = Field<Control>(Shown<ReflexDecayControl>(module, 1), "hlControl");
+                Label heading = Field<Label>(headline, "headingLabel");
+                Assert.True(heading.Width >= heading.PreferredWidth, $"the heading is {heading.Width} wide for a text of {heading.PreferredWidth}");
+                InsideAndApart(headline, headline, "earSidePictureBox", "headingLabel");
+            }
+        }
+
+        /// <summary>The view the impedance screen shows for the protocol's test.</summary>
+        private static T Shown<T>(IMPMainUI module, int test) where T : Control
+        {
+            module.ShowTest(default(ZALNERO.Common.GeneralHardware.DeviceSync.Side), Guid.Empty, test);
+            Application.DoEvents();
+            return Descendants(Field<Control>(module, "mainPanel")).OfType<T>().First();
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> Descendants(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(Descendants(child)));
+        }
+
+        /// <summary>Two controls of a view (its fields) inside their parent and not over each other.</summary>
+        private static void InsideAndApart(Control view, Control parent, string first, string second)
+        {
+            Control one = Field<Control>(view, first);
+            Control other = Field<Control>(view, second);
+            Assert.True(parent.ClientRectangle.Contains(one.Bounds) && parent.ClientRectangle.Contains(other.Bounds), $"{first} {one.Bounds}, {second} {other.Bounds} in {parent.ClientRectangle}");
+            Assert.False(one.Bounds.IntersectsWith(other.Bounds), $"{first} {one.Bounds} over {second} {other.Bounds}");
+        }
+    }
+}
