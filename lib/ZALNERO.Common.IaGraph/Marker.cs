@@ -6,7 +6,8 @@ namespace ZALNERO.Common.IaGraph
 {
     /// <summary>
     /// Something a chart draws at one position of a coordinate system. A marker made movable can be
-    /// dragged with the mouse along the allowed directions; every change of its position raises MarkerMoved.
+    /// dragged with the mouse along the allowed directions; every change of its position raises MarkerMoved
+    /// and redraws its chart.
     /// </summary>
     public abstract class Marker : IDisposable
     {
@@ -36,6 +37,10 @@ namespace ZALNERO.Common.IaGraph
                 if (changed && MarkerMoved != null)
                 {
                     MarkerMoved(value);
+                }
+                if (changed)
+                {
+                    Parent?.UpdateUi();
                 }
             }
         }

@@ -53,13 +53,16 @@ namespace ZALNERO.Titan.Suite.Impedance
             }
 
             int index = Convert.ToInt32(button.Tag.ToString());
+            // The test under manual control announces its start (OnStartDelegate selects it): it
+            // is selected, not started again.
+            bool startedManually = index == currentSettingsIndex && logicManager.TestState == TitanTestState.ManualControl;
             foreach (TestButton other in GetTestButtons())
             {
                 other.Active = other == button;
             }
 
             ShowTest(default(ZALNERO.Common.GeneralHardware.DeviceSync.Side), Guid.Empty, index);
-            if (isManualSelected)
+            if (isManualSelected && !startedManually)
             {
                 SetManualTestButton();
                 logicManager.StopManualTest();
@@ -247,9 +250,11 @@ namespace ZALNERO.Titan.Suite.Impedance
                 return;
             }
 
-            // A tester's switch back is refused while a manual measurement runs; switches the
-            // screen makes itself (autoRadioValideState cleared) always go through.
-            if (autoRadioValideState && (logicManager.IsRunnig() || logicManager.IsManualVolumeMeasurementTestRunning()))
+            // A tester's switch back is refused while a protocol runs or the ear-canal volume is
+            // measured; the test under manual control (whose measurement runs as long as manual
+            // control lasts) is stopped on leaving. Switches the screen makes itself
+            // (autoRadioValideState cleared) always go through.
+            if (autoRadioValideState && (logicManager.TestState == TitanTestState.Running || logicManager.IsManualVolumeMeasurementTestRunning()))
             {
                 radioManual.Checked = true;
                 return;
