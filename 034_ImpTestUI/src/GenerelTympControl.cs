@@ -697,6 +697,7 @@ namespace ImpTestUI
         public void UpdateGraph(List<TympanometryTestDataLine> testDataLines)
         {
             DisposeAllCurves();
+            TestManager.Instance().NewManualPressure += GenerelTympControl_newManualPressure;
             // Whether the pressure marker was shown is read before ClearAll removes it, so the
             // marker can be put back.
             bool showMarker = this.chart1.MarkerExist(truePressureMarker);
@@ -1304,8 +1305,8 @@ namespace ImpTestUI
                 manualModeTracer.Dispose();
                 manualModeTracer = null;
             }
-            // DisposeAllCurves also unsubscribes from TestManager. Because UpdateGraph calls it
-            // too, any graph refresh stops manual pressure updates to this control.
+            // DisposeAllCurves also unsubscribes from TestManager. UpdateGraph calls it too and
+            // subscribes again, so a graph refresh keeps manual pressure updates to this control.
             DisposeAllCurves();
             yCurves = null;
             bCurves = null;
