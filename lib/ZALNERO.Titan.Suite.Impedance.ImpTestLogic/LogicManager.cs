@@ -597,7 +597,15 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
         /// </summary>
         public void NotContinueTest(int index, int subIndex)
         {
-            testManager.GetTest(index)?.NotContinueTest(subIndex);
+            Test test = testManager.GetTest(index);
+            test?.NotContinueTest(subIndex);
+            // The tube tests leave the stop to the logic: the tests stop at the declined step, and
+            // the screen hears that the test is done.
+            if (test != null && (test.TestType == TestType.Etf1 || test.TestType == TestType.Etf2 || test.TestType == TestType.Etf3))
+            {
+                StopAllTests();
+                test.TestObserver?.TestDone(index, test.SubIndex);
+            }
         }
 
         /// <summary>

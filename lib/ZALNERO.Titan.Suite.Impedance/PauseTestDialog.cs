@@ -42,6 +42,8 @@ namespace ZALNERO.Titan.Suite.Impedance
             Controls.Add(commentLabel);
             Controls.Add(mediaLabel);
             Controls.Add(buttons);
+            // The dialog opens on Continue, so that Enter goes on as its accept button (a focused Pause takes Enter).
+            ActiveControl = continueButton;
         }
 
         /// <summary>Closes the dialog as if Continue was pressed.</summary>

@@ -237,9 +237,9 @@ namespace Tests.Impedance
         /// standalone one) with the protocol loaded, lets the idle check look at it, starts the
         /// protocol for the ear on the screen, lets the running check look while the run goes and
         /// waits for its end (the tester goes ahead at each pause and takes the level a reflex decay
-        /// or latency test proposes), then lets the check look at the screen.
+        /// or latency test proposes; or gives the answer given), then lets the check look at the screen.
         /// </summary>
-        internal static void OnScreen(ProtocolSettings protocol, EarSide ear, Action<IMPMainUI, SuiteOnScreen> check, Action<IMPMainUI> idle = null, Action<IMPMainUI> running = null, IDatabase database = null)
+        internal static void OnScreen(ProtocolSettings protocol, EarSide ear, Action<IMPMainUI, SuiteOnScreen> check, Action<IMPMainUI> idle = null, Action<IMPMainUI> running = null, IDatabase database = null, Action<Form> answer = null)
         {
             using (var suite = new SuiteOnScreen(database))
             {
@@ -257,7 +257,7 @@ namespace Tests.Impedance
                     Assert.True(Until(() => ended || LogicManager.Instance().TestState == TitanTestState.Running, 10), "the protocol did not start");
                     running?.Invoke(module);
                     Assert.True(Until(() => ended, 120), "the protocol did not end");
-                }, dialog => dialog.AcceptButton.PerformClick());
+                }, answer ?? (dialog => dialog.AcceptButton.PerformClick()));
                 // the views take the end of the last test in the messages posted them
                 Application.DoEvents();
                 check(module, suite);
