@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using ImpCommon;
+using ImpCommon.NormData;
 using ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces;
 using ZALNERO.SuiteCommon.SuiteCommonLibrary.License;
 using ZALNERO.Titan.Suite.Impedance.Enums;
@@ -29,6 +30,8 @@ namespace ZALNERO.Titan.Suite.Impedance
         public IMPMainUI(ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces.IConfiguration config, ITestActionLogger logger)
         {
             configuration = config;
+            // The absorbance norm data sheets: the module's NormData folder in the suite's settings folder.
+            WBANormDataHolder.Instance().SetSettingsPath(config.SettingsPath);
             licenseHolder = LicenseHolder.Instance();
             echoLicenseChecker = new EchoLicenseChecker(() => HasLicenseToExternalSync);
             logicManager = LogicManager.Instance();

@@ -93,8 +93,9 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI.WBT
                 if (f.EndsWith(".xml"))
                 {
                     // Keeps the last path segment and cuts the four characters of ".xml". For
-                    // example, "...\Norms\MyData.xml" gives "MyData.xml" and then "MyData".
-                    string[] segments = f.Split('\\');
+                    // example, "...\Norms\MyData.xml" gives "MyData.xml" and then "MyData"
+                    // (under Mono the folder's files follow a '/': "...\Norms\/MyData.xml").
+                    string[] segments = f.Split('\\', '/');
                     string filename = segments[segments.Length - 1];
                     string namewithoutextention = filename.Substring(0, filename.Length - 4);
                     comboBoxDataSheet.Items.Add(namewithoutextention);
