@@ -1,4 +1,5 @@
 using System;
+using System.Numerics;
 using ZALNERO.Common.GeneralHardware.Impedance;
 using ZALNERO.Common.GeneralHardware.Impedance.WBT;
 using ZALNERO.Titan.Common.Simulated;
@@ -9,12 +10,23 @@ namespace ZALNERO.Titan.Common.Simulation.WBT
     /// The simulated wideband tympanometry's data, computed once from the <see cref="SimulatedEar"/>
     /// model: one row per pressure from +200 to -400 daPa in steps of 5 (highest first, as the
     /// sweep expects), with the admittance and phase at the four probe tones and at the ear's
-    /// resonance, the absorbance in the 107 bands of 1/24 octave, and the reflectance per band.
+    /// resonance, the absorbance in the 107 bands of 1/24 octave, and the complex reflectance (real,
+    /// imaginary) at the 363 spectrum points the instrument sends per pressure, with the probe's
+    /// calibration at the same points.
     /// </summary>
     internal partial class WideBandTympMeasurement
     {
         /// <summary>The number of absorbance bands of a simulated row (1/24 octave).</summary>
         private const int Bands = 107;
+
+        /// <summary>
+        /// The reflectance points the instrument sends per pressure and in its calibration: the bins
+        /// of 22050/1024 Hz from the 10th on, up to about 8 kHz.
+        /// </summary>
+        private const int ReflectancePoints = 363;
+
+        /// <summary>The probe's calibrated characteristic impedance of the ear canal (1000 over about 12 mmho).</summary>
+        private const double CanalImpedance = 1000.0 / 12.0;
 
         /// <summary>The simulated ear's resonance frequency (Hz), where the phase crosses zero.</summary>
         private const double ResonanceFrequency = 1100.0;
@@ -41,6 +53,8 @@ namespace ZALNERO.Titan.Common.Simulation.WBT
                 throw new InvalidOperationException("The absorbance bands are fewer than the simulation's " + Bands + ".");
             }
 
+            // The ear canal volume the run's summary reports, in ml as the instrument reports it.
+            earVolume = SimulatedEar.EarCanalVolume;
             const int count = (200 - (-400)) / 5 + 1;
             pressures = new double[count];
             simulatedCompliance226 = new double[count];
@@ -55,8 +69,8 @@ namespace ZALNERO.Titan.Common.Simulation.WBT
             simulatedPhase1000 = new double[count];
             simulatedPhaseResonance = new double[count];
             simData = new double[count, Bands];
-            simulatedReflectance = new double[count, 2 * Bands];
-            simulatedZcCalibration = new double[2 * Bands];
+            simulatedReflectance = new double[count, 2 * ReflectancePoints];
+            simulatedZcCalibration = new double[2 * ReflectancePoints];
 
             for (int p = 0; p < count; p++)
             {
@@ -80,8 +94,6 @@ namespace ZALNERO.Titan.Common.Simulation.WBT
                 {
                     double absorbance = SimulatedEar.Absorbance(frequencies[b], pressure);
                     simData[p, b] = absorbance;
-                    simulatedReflectance[p, 2 * b] = frequencies[b];
-                    simulatedReflectance[p, 2 * b + 1] = Math.Sqrt(Math.Max(0.0, 1.0 - absorbance));
                     if (frequencies[b] <= 2000)
                     {
                         sum += absorbance;
@@ -90,14 +102,23 @@ namespace ZALNERO.Titan.Common.Simulation.WBT
                 }
 
                 simulatedComplianceAverageTymp[p] = inRange == 0 ? 0 : sum / inRange;
+
+                // The reflectance of the ear's admittance Y at each point, (1 - Y·Zc) / (1 + Y·Zc) with
+                // Y·Zc in thousandths, so that the admittance reckoned back from it is the ear's.
+                for (int r = 0; r < ReflectancePoints; r++)
+                {
+                    double frequency = (10 + r) * 22050.0 / 1024;
+                    Complex y = Complex.FromPolarCoordinates(SimulatedEar.Compliance(frequency, pressure), Phase(frequency, pressure)) * CanalImpedance / 1000;
+                    Complex reflectance = (1 - y) / (1 + y);
+                    simulatedReflectance[p, 2 * r] = reflectance.Real;
+                    simulatedReflectance[p, 2 * r + 1] = reflectance.Imaginary;
+                }
             }
 
-            // The probe's calibration in the ideal tube: the characteristic impedance relative to
-            // its nominal value, 1 at every band.
-            for (int b = 0; b < Bands; b++)
+            // The probe's calibration: the canal's characteristic impedance, real, at every point.
+            for (int r = 0; r < ReflectancePoints; r++)
             {
-                simulatedZcCalibration[2 * b] = frequencies[b];
-                simulatedZcCalibration[2 * b + 1] = 1.0;
+                simulatedZcCalibration[2 * r] = CanalImpedance;
             }
         }
 

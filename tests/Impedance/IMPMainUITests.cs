@@ -303,7 +303,7 @@ namespace Tests.Impedance
         }
 
         /// <summary>The number of pixels in the (right) ear's red.</summary>
-        private static int RedPixels(Bitmap picture)
+        internal static int RedPixels(Bitmap picture)
         {
             int count = 0;
             for (int x = 0; x < picture.Width; x++)
