@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Tests.Suite;
@@ -22,7 +23,7 @@ namespace Tests.Impedance
     public class ViewLayoutTests
     {
         [Fact]
-        public void TheWidebandTympanogramsFillTheirPlacesAndTheDecayHeadingIsWholeBesideItsEar()
+        public void TheWidebandTympanogramsFillTheirPlacesAndTheDecayHeadingIsWholeBesideItsEarAboveTheGraphs()
         {
             using (new SettingsFolder())
             {
@@ -55,11 +56,14 @@ namespace Tests.Impedance
                     InsideAndApart(tymp, panel, "panelEarSymbol", "labelTympText");
                 }
 
-                // the decay test's view: its heading in full beside the ear
-                Control headline = Field<Control>(Shown<ReflexDecayControl>(module, 1), "hlControl");
+                // the decay test's view: its heading in full beside the ear, above the graphs' panel
+                var decay = Shown<ReflexDecayControl>(module, 1);
+                Control headline = Field<Control>(decay, "hlControl");
                 Label heading = Field<Label>(headline, "headingLabel");
                 Assert.True(heading.Width >= heading.PreferredWidth, $"the heading is {heading.Width} wide for a text of {heading.PreferredWidth}");
                 InsideAndApart(headline, headline, "earSidePictureBox", "headingLabel");
+                Rectangle graphs = Field<Control>(decay, "panel1").Bounds, title = new Rectangle(headline.Left + heading.Left, headline.Top + heading.Top, heading.Width, heading.Height);
+                Assert.False(graphs.IntersectsWith(title), $"the graphs' panel {graphs} over the heading {title}");
             }
         }
 
