@@ -30,6 +30,21 @@ namespace ZALNERO.Common.UI
             }
         }
 
+        /// <summary>
+        /// On a <see cref="GradientForm"/> the form's result is given once the click's handlers have returned.
+        /// </summary>
+        protected override void OnClick(EventArgs e)
+        {
+            if (FindForm() is GradientForm form)
+            {
+                form.HandleClick(() => base.OnClick(e));
+            }
+            else
+            {
+                base.OnClick(e);
+            }
+        }
+
         protected override void OnHandleCreated(EventArgs e)
         {
             base.OnHandleCreated(e);
