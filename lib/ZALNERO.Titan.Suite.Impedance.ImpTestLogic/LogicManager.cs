@@ -513,12 +513,13 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 
         /// <summary>
         /// A sub-test (a reflex row, a sweep) of the test at the index has ended: the test goes on
-        /// with its next one, unless the tests were stopped.
+        /// with its next one, unless the tests were stopped. The end of a manual stimulus (-2) is
+        /// no sub-test of a run: nothing follows it.
         /// </summary>
         public void EndOfSubTest(int testIndex, int subIndex)
         {
             Test test = testManager.GetTest(testManager.CurrentTestIndex) ?? testManager.GetTest(testIndex);
-            if (test == null || (TestState != TitanTestState.Running && TestState != TitanTestState.ManualControl))
+            if (test == null || subIndex == -2 || (TestState != TitanTestState.Running && TestState != TitanTestState.ManualControl))
             {
                 return;
             }

@@ -262,10 +262,9 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             {
                 return;
             }
-            if (isManualMode && !isRecording)
-            {
-                return;
-            }
+            // Between manual recordings the point is only shown (the views take the line's last
+            // point as the live one); the line keeps the recorded points alone.
+            bool live = isManualMode && !isRecording;
             lock (lockObject)
             {
                 line.ResultData.AddXYPoint(new XYPoint(pressure, impedance));
@@ -273,6 +272,14 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 line.ResultData.NewPressureMeasurement((int)pressure, (int)pressure);
             }
             testObserver?.DataReady(testIndex);
+            if (live)
+            {
+                lock (lockObject)
+                {
+                    line.ResultData.DataList.RemoveAt(line.ResultData.DataList.Count - 1);
+                    line.ResultData.GetPhase().RemoveAt(line.ResultData.GetPhase().Count - 1);
+                }
+            }
         }
 
         private void HwMeas_EarVolumeMeasurement(double volume, bool valid)
@@ -349,7 +356,8 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 
         /// <summary>
         /// Starts manual control: the pressure follows the operator, and points are kept while
-        /// recording.
+        /// recording. An ear without a line yet gets an empty one to show the live points on; the
+        /// first recording fills it, and it goes again when manual control ends with it empty.
         /// </summary>
         public override void RunManualTest()
         {
@@ -376,6 +384,10 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             manualMeas.ForcedStart = ForcedStart;
             desiredManualPressure = 0;
             manualMeas.DesiredPressure = 0;
+            if (testData != null && testData.GetTestDataLine(earSide) == null)
+            {
+                StartNewLine();
+            }
             StartSweep();
         }
 
@@ -390,6 +402,11 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             {
                 manualMeas.Stop();
             }
+            if (testDataLine != null && testDataLine.ResultData.GetCount() == 0)
+            {
+                testData?.Remove(testDataLine);
+                testDataLine = null;
+            }
         }
 
         private void ManualMeas_EndMeasurement(int errorCode)
@@ -403,7 +420,8 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 
         /// <summary>
         /// A manual step: the pressure to go to (kept within the manual range of the settings), and
-        /// the start (a new line) or the end of a recording.
+        /// the start (a new line) or the end of a recording. A step that starts or ends a
+        /// recording (the record and stop buttons) leaves the pressure where it is.
         /// </summary>
         public override void SetManualTestInfo(object obj)
         {
@@ -412,14 +430,17 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 return;
             }
             double pressure = Math.Max(testSettings.ManualModeMinPressure, Math.Min(testSettings.ManualModeMaxPressure, info.desiredPressure));
-            desiredManualPressure = pressure;
+            if (info.isRecording == isRecording)
+            {
+                desiredManualPressure = pressure;
+            }
             if (manualMeas != null)
             {
-                manualMeas.DesiredPressure = pressure;
+                manualMeas.DesiredPressure = desiredManualPressure;
             }
             if (info.isRecording && !isRecording)
             {
-                if (info.clearData || testDataLine == null)
+                if (testDataLine == null || testDataLine.earSide != earSide || (info.clearData && testDataLine.ResultData.GetCount() > 0))
                 {
                     StartNewLine();
                 }

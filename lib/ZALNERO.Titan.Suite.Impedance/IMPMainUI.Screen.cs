@@ -319,6 +319,13 @@ namespace ZALNERO.Titan.Suite.Impedance
             }
 
             LoadTestButtons(true);
+            // The new buttons come ticked; the logic runs what they tick again (manual control
+            // left only its own test ticked).
+            foreach (TestButton button in GetTestButtons())
+            {
+                OnCheckBoxAutoRun(button, EventArgs.Empty);
+            }
+
             UpdateStartbutton();
             UpdateControlsByState();
         }

@@ -2,23 +2,32 @@ using System;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using ImpTestUI.ReflexMatrixControl;
 using SELDAVEX.Common.DatabaseInterface;
 using Tests.Suite;
 using Xunit;
+using ZALNERO.Common.GeneralSuiteAndModuleInterface;
+using ZALNERO.Common.UI;
 using ZALNERO.Titan.Suite.Impedance;
 using ZALNERO.Titan.Suite.Impedance.Enums;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
+using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
 using ZALNERO.Titan.Suite.Impedance.ManualSettings;
+using ZALNERO.Titan.Suite.Impedance.ManualTestInfo;
 using ZALNERO.Titan.Suite.Impedance.Settings;
 using static Tests.Suite.SuiteOnScreen;
+using Button = System.Windows.Forms.Button;
+using RadioButton = System.Windows.Forms.RadioButton;
+using TableLayoutPanel = System.Windows.Forms.TableLayoutPanel;
 
 namespace Tests.Impedance
 {
     /// <summary>
     /// Manual control on the impedance screen of the suite in simulation mode: the tester chooses
     /// manual on the selected tympanometry, its manual measurement starts once and the screen shows
-    /// the test's manual panel; back on auto the measurement stops.
+    /// the test's manual panel; back on auto the measurement stops. Between recordings the live
+    /// pressure shows, a reflex stimulus is presented once, and the protocol runs again on auto.
     /// </summary>
     public class ManualModeTests
     {
@@ -70,6 +79,83 @@ namespace Tests.Impedance
                 Assert.NotEqual(TitanTestState.ManualControl, LogicManager.Instance().TestState);
                 Assert.False(LogicManager.Instance().IsRunnig(0), "the manual measurement still runs on auto");
             }
+        }
+
+        [Fact]
+        public void BetweenRecordingsTheManualTympanometryShowsTheLivePressureAndARecordingStartsWhereTheTesterMovedIt()
+        {
+            using (new SettingsFolder())
+            {
+                ProgramDomain.Run(typeof(ManualModeTests), nameof(RecordingFromAPressure));
+            }
+        }
+
+        private static void RecordingFromAPressure()
+        {
+            var protocol = new ProtocolSettings { Name = "Manual recording" };
+            protocol.AddTest(TestType.Tympanometry).AutoRun = true;
+            using (var suite = new SuiteOnScreen())
+            {
+                var module = suite.Show<IMPMainUI>(ModuleId.Impedance);
+                ProtocolSettingsHolder.Instance().AllProtocols.Add(protocol);
+                LogicManager.Instance().LoadSelectedProtocol(protocol.Name, true);
+                Application.DoEvents();
+                Field<RadioButton>(module, "radioManual").PerformClick();
+                Application.DoEvents();
+
+                // the tester moves the pressure (as the chart's marker does) and the line shows where it is
+                TestManager.Instance().SetManualTestInfo(0, new ManualTympTestInfo { desiredPressure = 100 });
+                TestData data = TestDataManager.Instance().GetTestData(0);
+                Assert.True(Until(() => data.GetLastDataLine()?.ResultData.GetMeasuredPressure() == 100, 20), "no live pressure between recordings");
+                Assert.Equal(0, data.GetLastDataLine().ResultData.GetCount());
+
+                var panel = (ManualTympSettings)Field<TableLayoutPanel>(module, "manualTableLayoutPanel").GetControlFromPosition(0, 2);
+                Field<Button>(panel, "recordButton").PerformClick();
+                Assert.Equal(100, ((TympanometryTest)TestManager.Instance().GetTest(0)).DesiredManualPressure);
+                Field<Button>(panel, "stopButton").PerformClick();
+            }
+        }
+
+        [Fact]
+        public void AManualReflexStimulusIsMeasuredOnceAndBackOnAutoStartRunsTheProtocolsTympanometry()
+        {
+            using (new SettingsFolder())
+            {
+                ProgramDomain.Run(typeof(ManualModeTests), nameof(ManualReflexThenAuto));
+            }
+        }
+
+        private static void ManualReflexThenAuto()
+        {
+            var protocol = new ProtocolSettings { Name = "Manual reflex" };
+            protocol.AddTest(TestType.Tympanometry).AutoRun = true;
+            protocol.AddTest(TestType.ReflexFixedIntensity).AutoRun = true;
+            IMPMainUITests.OnScreen(protocol, EarSide.Right, (module, suite) =>
+            {
+                var tymp = TestDataManager.Instance().GetTestData(0).GetTestDataLine(EarSide.Right);
+                Assert.True(tymp != null && tymp.ResultData.GetCount() > 20, "the protocol's tympanometry did not run");
+            }, idle: module =>
+            {
+                Field<RadioButton>(module, "radioManual").PerformClick();
+                Field<Control>(module, "scrollPanelTests").Controls.OfType<TestButton>().Single(button => (string)button.Tag == "1").PerformClick();
+                Application.DoEvents();
+                var view = Field<Control>(module, "mainPanel").Controls.Cast<Control>().SelectMany(panel => panel.Controls.Cast<Control>()).OfType<ReflexMatrixControlFinal>().Single();
+                Field<Button>(view, "SpeakersButton").PerformClick();
+
+                // a click on the 90 dB cell presents the stimulus once; its curve stays in the cell
+                var matrix = Field<ReflexMatrixControl>(view, "reflexMatrixControl1");
+                object graphs = Field<object>(matrix, "graphMatrix");
+                var cell = (Control)graphs.GetType().GetMethod("GetGraphControl").Invoke(graphs, new object[] { 0, 2 });
+                typeof(ReflexMatrixControl).GetMethod("ReflexMatrixControl_MouseClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(matrix, new object[] { cell, null });
+                Test reflex = TestManager.Instance().GetTest(1);
+                Assert.True(Until(() => reflex.IsRunning()) && Until(() => !reflex.IsRunning(), 20), "the stimulus is presented without end");
+                Assert.False(Until(() => reflex.IsRunning(), 3), "the stimulus is presented again");
+                TestData result = ((ReflexTestData)TestDataManager.Instance().GetTestData(1)).ReflexMatrixDataRight.GetTestData(0, 2);
+                Assert.True(result.GetLastDataLine().ResultData.GetCount() > 100, "the cell keeps no curve");
+
+                Field<RadioButton>(module, "radioAuto").PerformClick();
+                Application.DoEvents();
+            });
         }
     }
 }
