@@ -23,6 +23,7 @@ namespace ZALNERO.Common.IaGraph
 
         private readonly List<CurveEntry> curves = new List<CurveEntry>();
         private readonly List<Marker> markers = new List<Marker>();
+        private readonly List<CoordinateSystem> systems = new List<CoordinateSystem>();
         private int addCount;
         private Marker draggedMarker;
         private Font titleTextFont;
@@ -101,11 +102,18 @@ namespace ZALNERO.Common.IaGraph
         }
 
         /// <summary>
-        /// Makes a new coordinate system for curves and markers of this chart.
+        /// Makes a new coordinate system for curves and markers of this chart, laid out in the chart's
+        /// plot at once and whenever the chart is resized.
         /// </summary>
         public CoordinateSystem NewCoordinateSystem()
         {
-            return new CoordinateSystem();
+            var system = new CoordinateSystem();
+            lock (systems)
+            {
+                systems.Add(system);
+            }
+            LayOutPlot();
+            return system;
         }
 
         /// <summary>
@@ -281,6 +289,12 @@ namespace ZALNERO.Common.IaGraph
             Render(e.Graphics, ClientRectangle);
         }
 
+        protected override void OnResize(EventArgs e)
+        {
+            base.OnResize(e);
+            LayOutPlot();
+        }
+
         protected override void OnMouseDown(MouseEventArgs e)
         {
             base.OnMouseDown(e);
@@ -348,6 +362,33 @@ namespace ZALNERO.Common.IaGraph
             Invalidate();
         }
 
+        /// <summary>
+        /// Lays the plot out in the chart's client area, so its coordinate systems know their plot area
+        /// before the chart is drawn (a printout sets its axes from it, then prints without drawing on screen).
+        /// </summary>
+        private void LayOutPlot()
+        {
+            if (ClientRectangle.Width <= 0 || ClientRectangle.Height <= 0)
+            {
+                return;
+            }
+            Curve[] laidOutCurves;
+            lock (curves)
+            {
+                laidOutCurves = curves.Select(entry => entry.Curve).ToArray();
+            }
+            CoordinateSystem[] laidOutSystems;
+            lock (systems)
+            {
+                laidOutSystems = systems.ToArray();
+            }
+            using (var bitmap = new Bitmap(1, 1))
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+            {
+                LayOut(graphics, ClientRectangle, laidOutCurves, SnapshotMarkers(), laidOutSystems, out _, out _);
+            }
+        }
+
         private Marker[] SnapshotMarkers()
         {
             lock (markers)
@@ -371,24 +412,7 @@ namespace ZALNERO.Common.IaGraph
                 drawnCurves = curves.OrderBy(entry => entry.Order).ThenBy(entry => entry.Sequence).Select(entry => entry.Curve).ToArray();
             }
             Marker[] drawnMarkers = SnapshotMarkers();
-            List<CoordinateSystem> systems = drawnCurves.Select(curve => curve.CoordinateSystem)
-                .Concat(drawnMarkers.Select(marker => marker.CoordinateSystem))
-                .Where(system => system != null).Distinct().ToList();
-            var seen = new HashSet<Axis>();
-            List<AxisView> axes = systems.SelectMany(system => new[] { new AxisView(system, true), new AxisView(system, false) })
-                .Where(view => view.Axis != null && seen.Add(view.Axis))
-                .OrderBy(view => view.Axis.OrderIndex).ToList();
-
-            float titleHeight = 0;
-            if (!string.IsNullOrEmpty(TitleText))
-            {
-                titleHeight = graphics.MeasureString(TitleText, TitleTextFont).Height;
-            }
-            Rectangle plot = PlotArea(graphics, bounds, titleHeight, axes);
-            foreach (CoordinateSystem system in systems)
-            {
-                system.LastCoordRect = plot;
-            }
+            Rectangle plot = LayOut(graphics, bounds, drawnCurves, drawnMarkers, new CoordinateSystem[0], out List<AxisView> axes, out float titleHeight);
 
             if (titleHeight > 0)
             {
@@ -423,6 +447,34 @@ namespace ZALNERO.Common.IaGraph
                 DrawCurves(graphics, plot, drawnCurves);
             }
             DrawMarkers(graphics, plot, drawnMarkers);
+        }
+
+        /// <summary>
+        /// Places the plot in <paramref name="bounds"/> and records it as the last plot area of the
+        /// coordinate systems of the curves and markers (and of <paramref name="laidOutSystems"/>).
+        /// </summary>
+        private Rectangle LayOut(Graphics graphics, Rectangle bounds, Curve[] drawnCurves, Marker[] drawnMarkers, CoordinateSystem[] laidOutSystems, out List<AxisView> axes, out float titleHeight)
+        {
+            List<CoordinateSystem> plotSystems = drawnCurves.Select(curve => curve.CoordinateSystem)
+                .Concat(drawnMarkers.Select(marker => marker.CoordinateSystem))
+                .Concat(laidOutSystems)
+                .Where(system => system != null).Distinct().ToList();
+            var seen = new HashSet<Axis>();
+            axes = plotSystems.SelectMany(system => new[] { new AxisView(system, true), new AxisView(system, false) })
+                .Where(view => view.Axis != null && seen.Add(view.Axis))
+                .OrderBy(view => view.Axis.OrderIndex).ToList();
+
+            titleHeight = 0;
+            if (!string.IsNullOrEmpty(TitleText))
+            {
+                titleHeight = graphics.MeasureString(TitleText, TitleTextFont).Height;
+            }
+            Rectangle plot = PlotArea(graphics, bounds, titleHeight, axes);
+            foreach (CoordinateSystem system in plotSystems)
+            {
+                system.LastCoordRect = plot;
+            }
+            return plot;
         }
 
         private Rectangle PlotArea(Graphics graphics, Rectangle bounds, float titleHeight, List<AxisView> axes)

@@ -27,7 +27,7 @@ namespace ZALNERO.Common.IaGraph
         public Axis YAxis { get; set; }
 
         /// <summary>
-        /// The plot area the coordinate system was last drawn in (empty before the first drawing).
+        /// The plot area the coordinate system was last laid out or drawn in (empty before either).
         /// </summary>
         public Rectangle LastCoordRect { get; internal set; }
 

@@ -23,7 +23,7 @@ namespace Tests.Impedance
     public class ViewLayoutTests
     {
         [Fact]
-        public void TheWidebandTympanogramsFillTheirPlacesAndTheDecayHeadingIsWholeBesideItsEarAboveTheGraphs()
+        public void TheWidebandViewOpensOnItsDefaultViewItsGraphsFillTheirPlacesAndTheDecayHeadingIsWholeBesideItsEarAboveTheGraphs()
         {
             using (new SettingsFolder())
             {
@@ -42,10 +42,9 @@ namespace Tests.Impedance
                 ProtocolSettingsHolder.Instance().AllProtocols.Add(protocol);
                 LogicManager.Instance().LoadSelectedProtocol(protocol.Name, true);
 
-                // the wideband test's view on its tympanograms tab: three tympanograms side by side
+                // the wideband test's view opens on its settings' default view, the tympanograms: three side by side
                 var wideband = Shown<WideBandTympanometryControl>(module, 0);
-                Field<TabControl>(wideband, "tabControl1").SelectedTab = Field<TabPage>(wideband, "tabPageTympanograms");
-                Application.DoEvents();
+                Assert.Equal("tabPageTympanograms", Field<TabControl>(wideband, "tabControl1").SelectedTab.Name);
                 Control triple = Field<Control>(wideband, "tripleTympControl");
                 foreach (Control tymp in new[] { "tympControl1", "tympControl2", "tympControl3" }.Select(name => Field<Control>(triple, name)))
                 {
@@ -55,6 +54,13 @@ namespace Tests.Impedance
                     InsideAndApart(tymp, panel, "iconButtonUp", "iconButtonDown");
                     InsideAndApart(tymp, panel, "panelEarSymbol", "labelTympText");
                 }
+
+                // its absorbance tab: the one graph its settings show (the absorbance at peak pressure) across the view
+                Field<TabControl>(wideband, "tabControl1").SelectedTab = Field<TabPage>(wideband, "tabPageAbsorbances");
+                Application.DoEvents();
+                Control absorbance = Field<Control>(wideband, "absorbanceControl");
+                Control[] shown = absorbance.Controls.Cast<Control>().Where(graph => graph.Visible).ToArray();
+                Assert.True(shown.Length == 1 && shown[0].Width == absorbance.Width, string.Join(", ", shown.Select(graph => graph.Name + " " + graph.Bounds)) + " in " + absorbance.ClientRectangle);
 
                 // the decay test's view: its heading in full beside the ear, above the graphs' panel
                 var decay = Shown<ReflexDecayControl>(module, 1);

@@ -51,6 +51,10 @@ namespace Tests.Impedance
                     float scale = PrintPages.FileResolution / 100f;
                     int red = IMPMainUITests.RedPixels(page.Clone(new Rectangle((int)(place.X * scale), (int)(place.Y * scale), (int)(place.Width * scale), (int)(place.Height * scale)), page.PixelFormat));
                     Assert.True(red > 200, "the printed tympanograms show " + red + " red pixels");
+
+                    // the third tympanogram (678 Hz, its curve about 2 mmho high) inside the axis its print sets
+                    int red678 = IMPMainUITests.RedPixels(page.Clone(new Rectangle((int)((place.X + place.Width * 2 / 3) * scale), (int)(place.Y * scale), (int)(place.Width / 3 * scale), (int)(place.Height * scale)), page.PixelFormat));
+                    Assert.True(red678 > 50, "the printed 678 Hz tympanogram shows " + red678 + " red pixels");
                 }
 
                 module.SaveToDatabase();
