@@ -11,8 +11,10 @@ using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
 using ZALNERO.Titan.Suite.Impedance.Settings;
 using ZALNERO.Titan.Suite.Impedance.TestSettingsUI;
+using ZALNERO.Titan.Suite.Impedance.TestSettingsUI.WBT;
 using static Tests.Suite.SuiteOnScreen;
 using Button = System.Windows.Forms.Button;
+using CheckBox = System.Windows.Forms.CheckBox;
 using ComboBox = System.Windows.Forms.ComboBox;
 using ListView = System.Windows.Forms.ListView;
 using ModuleId = SELDAVEX.Common.DatabaseInterface.ModuleId;
@@ -46,6 +48,8 @@ namespace Tests.Impedance
             [typeof(ETF3SetupControl)] = ("testDurationScrollBar", bar => ((SetupScrollBar)bar).Value = 20, bar => ((SetupScrollBar)bar).Value),
             [typeof(ESRTSetupControl)] = ("scrollbarSmoothingIndex", bar => ((SetupScrollBar)bar).Value = 5, bar => ((SetupScrollBar)bar).Value),
             [typeof(PauseSetupControl)] = ("EditTextBox", text => text.Text = "Swallow now", text => text.Text),
+            [typeof(WideBandTympanometrySetupControl2)] = ("checkBoxMultiColor", Click, box => ((CheckBox)box).Checked),
+            [typeof(WideBandAbsorbanceSetupControl)] = ("checkBoxRunTestAtPeakPressure", Click, box => ((CheckBox)box).Checked),
         };
 
         private static void PagesChangedAndReopened()
@@ -54,7 +58,7 @@ namespace Tests.Impedance
             {
                 var module = suite.Show<IMPMainUI>(ModuleId.Impedance);
                 var protocol = new ProtocolSettings { Name = "Holm Every Page" };
-                foreach (TestType type in new[] { TestType.Tympanometry, TestType.Reflex, TestType.ReflexDecay, TestType.ReflexLatency, TestType.Etf1, TestType.Etf2, TestType.Etf3, TestType.ESRT, TestType.Pause })
+                foreach (TestType type in new[] { TestType.Tympanometry, TestType.Reflex, TestType.ReflexDecay, TestType.ReflexLatency, TestType.Etf1, TestType.Etf2, TestType.Etf3, TestType.ESRT, TestType.Pause, TestType.WideBandTympanometry, TestType.WideBandAbsorbance })
                 {
                     protocol.AddTest(type).TestName = type.ToString();
                 }
@@ -79,9 +83,12 @@ namespace Tests.Impedance
                             ListView tests = Field<ListView>(settings, "testListView");
                             for (int index = tests.Items.Count - 1; index >= 0; index--)
                             {
+                                // as a click on its row: the row alone selected
+                                tests.SelectedItems.Clear();
                                 tests.Items[index].Selected = true;
                                 Application.DoEvents();
                                 Control page = settings.ControlList[index];
+                                Assert.True(Until(() => page.Parent != null, 5), page.Name + " was not shown");
                                 Apart(page);
                                 if (page is ETF1SetupControl)
                                 {
@@ -135,8 +142,8 @@ namespace Tests.Impedance
 
         /// <summary>
         /// Each shown control lies inside its parent's client area and over no other shown one; so
-        /// do the children of each (but the lines a scrolled list places, and the insides of the
-        /// list, combo and scroll controls).
+        /// do the children of each, on each tab (but the lines a scrolled list places, the insides of
+        /// the list, combo and scroll controls, and the tymp selections, which place theirs in code).
         /// </summary>
         private static void Apart(Control parent)
         {
@@ -146,9 +153,18 @@ namespace Tests.Impedance
                 Assert.True(parent.ClientRectangle.Contains(control.Bounds), parent.Name + ": " + control.Name + " " + control.Bounds + " is not inside " + parent.ClientRectangle);
                 Control over = shown.FirstOrDefault(other => other != control && other.Bounds.IntersectsWith(control.Bounds));
                 Assert.True(over == null, parent.Name + ": " + control.Name + " " + control.Bounds + " lies over " + over?.Name + " " + over?.Bounds);
-                if (control is System.Windows.Forms.GroupBox || control is System.Windows.Forms.Panel && !((System.Windows.Forms.Panel)control).AutoScroll || control is UserControl || control is System.Windows.Forms.TableLayoutPanel)
+                if (control is System.Windows.Forms.GroupBox || control is System.Windows.Forms.Panel && !((System.Windows.Forms.Panel)control).AutoScroll || control is UserControl && control is not TympSelectionControl || control is System.Windows.Forms.TableLayoutPanel)
                 {
                     Apart(control);
+                }
+                else if (control is System.Windows.Forms.TabControl tabs)
+                {
+                    foreach (System.Windows.Forms.TabPage tab in tabs.TabPages)
+                    {
+                        tabs.SelectedTab = tab;
+                        Application.DoEvents();
+                        Apart(tab);
+                    }
                 }
             }
         }
