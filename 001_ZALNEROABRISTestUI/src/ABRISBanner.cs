@@ -61,13 +61,13 @@ namespace ZALNERO.ABRIS.TestUI
             testManager.OnLoadSession += testManager_onLoadSession;
             testManager.OnRawData += testManager_onRawData;
 
-            eegCurve1 = chartEEGRight.NewCurve<LineCurve>();
+            eegCurve1 = chartEEGLeft.NewCurve<LineCurve>();
             eegCurve2 = chartEEGRight.NewCurve<LineCurve>();
 
             // This must follow the NewCurve calls, because it clears both curves' DataList.
             ResetNoiseGraph();
 
-            eegCurve1.CoordinateSystem = chartEEGRight.NewCoordinateSystem();
+            eegCurve1.CoordinateSystem = chartEEGLeft.NewCoordinateSystem();
             eegCurve1.CoordinateSystem.XAxis.AxisPlacement = Placement.Inside;
             eegCurve1.CoordinateSystem.XAxis.Min = 0;
             // The ±33000 Y range matches the LevelMax of both VU meters.
@@ -167,6 +167,8 @@ namespace ZALNERO.ABRIS.TestUI
 
             // A negative value in any of the first three slots means that ear has no electrode
             // data. The right ear is tried first, and the left ear only as a fallback.
+            stateR1 = stateR2 = stateR3 = ElectrodeStatus.Off;
+            stateL1 = stateL2 = stateL3 = ElectrodeStatus.Off;
             var el = session.GetElectrodes(EarSide.RightEar, false);
             if (el[0] >= 0 && el[1] >= 0 && el[2] >= 0)
             {
