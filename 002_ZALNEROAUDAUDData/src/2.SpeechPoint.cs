@@ -20,7 +20,7 @@ namespace ZALNERO.AUD.AUDData {
 		protected double intensityMask = int.MinValue;
 		protected ThresholdStatus status = ThresholdStatus.Undefined;
 		protected string comment = "";
-		private readonly List<ISpeechWord> speechWords = new List<ISpeechWord>();
+		private List<ISpeechWord> speechWords = new List<ISpeechWord>();
 		private int wordCount = 0;
 		private int score = 0;
 		private string isf440ListName = "";
@@ -61,13 +61,13 @@ namespace ZALNERO.AUD.AUDData {
 
 		protected SpeechPoint(XmlElement root) {
 			if (XmlHelper.SelectSingleNode(root, "Intensity1") != null)
-				this.intensity = XmlConvert.ToInt32(XmlHelper.SelectSingleNode(root, "Intensity1").InnerText);
+				this.intensity = XmlConvert.ToDouble(XmlHelper.SelectSingleNode(root, "Intensity1").InnerText);
 			if (XmlHelper.SelectSingleNode(root, "IntensityCh1") != null)
-				this.intensityCh1 = Convert.ToInt32(XmlHelper.SelectSingleNode(root, "IntensityCh1").InnerText);
+				this.intensityCh1 = XmlConvert.ToDouble(XmlHelper.SelectSingleNode(root, "IntensityCh1").InnerText);
 			if (XmlHelper.SelectSingleNode(root, "IntensityCh2") != null)
-				this.intensityCh2 = Convert.ToInt32(XmlHelper.SelectSingleNode(root, "IntensityCh2").InnerText);
+				this.intensityCh2 = XmlConvert.ToDouble(XmlHelper.SelectSingleNode(root, "IntensityCh2").InnerText);
 			if (XmlHelper.SelectSingleNode(root, "Intensity1Masked") != null)
-				this.intensityMask = XmlConvert.ToInt32(XmlHelper.SelectSingleNode(root, "Intensity1Masked").InnerText);
+				this.intensityMask = XmlConvert.ToDouble(XmlHelper.SelectSingleNode(root, "Intensity1Masked").InnerText);
 			// Enum.Parse throws on a status name that is not a ThresholdStatus member.
 			if (XmlHelper.SelectSingleNode(root, "Status1") != null) { this.status = (ThresholdStatus)Enum.Parse(typeof(ThresholdStatus), XmlHelper.SelectSingleNode(root, "Status1").InnerText); }
 			if (XmlHelper.SelectSingleNode(root, "Comment") != null) { this.comment = XmlHelper.SelectSingleNode(root, "Comment").InnerText; }
@@ -169,10 +169,10 @@ namespace ZALNERO.AUD.AUDData {
 			// words, not the number repeated correctly.
 			XmlHelper.AddElement(speechpoint, "Score", score.ToString());
 			XmlHelper.AddElement(speechpoint, "WordsRepeatedCorrect", this.wordCount.ToString());
-			XmlHelper.AddElement(speechpoint, "Intensity1", intensity.ToString());
-			XmlHelper.AddElement(speechpoint, "IntensityCh1", intensityCh1.ToString());
-			XmlHelper.AddElement(speechpoint, "IntensityCh2", intensityCh2.ToString());
-			XmlHelper.AddElement(speechpoint, "Intensity1Masked", intensityMask.ToString());
+			XmlHelper.AddElement(speechpoint, "Intensity1", XmlConvert.ToString(intensity));
+			XmlHelper.AddElement(speechpoint, "IntensityCh1", XmlConvert.ToString(intensityCh1));
+			XmlHelper.AddElement(speechpoint, "IntensityCh2", XmlConvert.ToString(intensityCh2));
+			XmlHelper.AddElement(speechpoint, "Intensity1Masked", XmlConvert.ToString(intensityMask));
 			XmlHelper.AddElement(speechpoint, "Status1", status.ToString());
 			XmlHelper.AddElement(speechpoint, "Comment", comment);
 			XmlHelper.AddElement(speechpoint, "ISF440ListName", isf440ListName);
@@ -275,12 +275,12 @@ namespace ZALNERO.AUD.AUDData {
 		#region ICloneable Members
 
 		public object Clone() {
-			// MemberwiseClone shares the speechWords list, so AddWord below writes into the
-			// original's list too, and each clone matches an existing FragmentIndex, only copying
-			// its score.
+			// MemberwiseClone shares the speechWords list, so the copy gets its own list, filled
+			// with clones of every word.
 			SpeechPoint copy = this.MemberwiseClone() as SpeechPoint;
+			copy.speechWords = new List<ISpeechWord>();
 			foreach (SpeechWord sw in this.SpeechWords)
-				copy.AddWord((SpeechWord)sw.Clone());
+				copy.speechWords.Add((SpeechWord)sw.Clone());
 
 			return copy;
 		}
