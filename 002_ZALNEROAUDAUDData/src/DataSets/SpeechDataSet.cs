@@ -95,10 +95,6 @@ namespace ZALNERO.AUD.AUDData.DataSets
             if (result != null)
             {
                 this.Remove(result);
-                if (SpeechDataRemoved != null)
-                    SpeechDataRemoved(this, result);
-                if (DataSetChanged != null)
-                    DataSetChanged();
                 return true;
             }
             else
