@@ -139,9 +139,8 @@ namespace ZALNERO.AUD.AUDData.DataSets
             }
 
             var td = toneData.FirstOrDefault();
-            // If nothing matches, null is passed to List.Remove, which returns false. The handler
-            // is not detached and no events are raised on this path.
-            return Remove(td);
+            // If nothing matches, false is returned and no events are raised on this path.
+            return td != null && RemoveCurve(td);
         }
 
         public double GetIntensity(EarSide earSide, ConductionTypes conductionType, ThresholdStatus thresholdStatus, SubMeasurementTypes subMeasurementTypes, THCondidtion tHCondidtion, bool masked, double frequency)
