@@ -158,7 +158,7 @@ namespace ZALNERO.AUD.AUDData
         public void Validate()
         {
             // Remove tracks without SNR data (happens e.g. if track is started but never valdated)
-            tracks.RemoveAll(n => n.SNR == int.MinValue);
+            tracks.RemoveAll(n => !n.HasData);
         }
         /// <summary>
         /// Shallow copy. The list is new, but it holds the same QuickSinTrack objects, and the copy
