@@ -173,7 +173,7 @@ namespace ZALNERO.AUD.AUDData {
                 bool retVal = false;
                 // Reading Report triggers loading, so checking this on a saved session reads it
                 // from the database.
-                if(testDataSet.ContainData) retVal = true;
+                if(TestDataSet.ContainData) retVal = true;
                 if(Report != "") retVal = true;
                 return retVal;
             }
@@ -831,9 +831,9 @@ namespace ZALNERO.AUD.AUDData {
                 case TestType.ToneDecay:
                     foreach(ToneDecayPoint data in testDataSingle.ToneDecayData.GetList()) {
                         if(data.Right != Int32.MinValue)
-                            hasLeft = true;
-                        if(data.Left != Int32.MinValue)
                             hasRight = true;
+                        if(data.Left != Int32.MinValue)
+                            hasLeft = true;
                     }
                     break;
                 case TestType.MatchTinnitusFrequency:
