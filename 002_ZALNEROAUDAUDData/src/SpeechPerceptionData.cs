@@ -257,6 +257,8 @@ namespace ZALNERO.AUD.AUDData
             newClone.Conduction = Conduction;
             newClone.SignalTypeMasking = SignalTypeMasking;
             newClone.IntensityMasked = IntensityMasked;
+            newClone.AdaptiveChannel = AdaptiveChannel;
+            newClone.IntensityCh1 = IntensityCh1;
 
             return newClone;
         }
