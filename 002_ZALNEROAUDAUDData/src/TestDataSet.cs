@@ -984,63 +984,63 @@ namespace ZALNERO.AUD.AUDData
         #region ICloneable Members
 
         /// <summary>
-        /// Assigns freshly built sets to the copy's fields and fills them with cloned results. The
+        /// Restores empty sets into the copy's existing instances and fills them with cloned results. The
         /// tone decay points are added through AddToneDacayPoint.
         /// </summary>
         public object Clone()
         {
             TestDataSet tds = new TestDataSet();
-            tds.toneDataSet = new ToneDataSet();
+            tds.ToneDataSet = new ToneDataSet();
             foreach(ToneData td in ToneDataSet)
             {
                 tds.toneDataSet.Add((ToneData)td.Clone());
             }
-            tds.anlDataSet = new ANLDataSet();
+            tds.ANLDataSet = new ANLDataSet();
             foreach (ANLData td in ANLDataSet)
             {
                 tds.anlDataSet.Add((ANLData)td.Clone());
             }
-            tds.amtasDataSet = new AMTASDataSet();
+            tds.AMTASDataSet = new AMTASDataSet();
             foreach (AMTASData td in AMTASDataSet)
             {
                 tds.amtasDataSet.Add((AMTASData)td.Clone());
             }
-            tds.speechPerceptionDataSet = new SpeechPerceptionDataSet();
+            tds.SpeechPerceptionDataSet = new SpeechPerceptionDataSet();
             foreach (SpeechPerceptionData td in SpeechPerceptionDataSet)
             {
                 tds.speechPerceptionDataSet.Add((SpeechPerceptionData)td.Clone());
             }
-            tds.speechPerceptionInNoiseDataSet = new SpeechPerceptionInNoiseDataSet();
+            tds.SpeechPerceptionInNoiseDataSet = new SpeechPerceptionInNoiseDataSet();
             foreach (SpeechPerceptionData td in SpeechPerceptionInNoiseDataSet)
             {
                 tds.speechPerceptionInNoiseDataSet.Add((SpeechPerceptionData)td.Clone());
             }
-            tds.speechDataSet = new SpeechDataSet();
+            tds.SpeechDataSet = new SpeechDataSet();
             foreach (SpeechData td in SpeechDataSet)
             {
                 tds.speechDataSet.Add((SpeechData)td.Clone());
             }
-            tds.mldDataSet = new MldDataSet();
+            tds.MLDDataSet = new MldDataSet();
             foreach (MLDData td in MLDDataSet)
             {
                 tds.mldDataSet.Add((MLDData)td.Clone());
             }
-            tds.sisiDataSet = new SisiDataSet();
+            tds.SisiDataSet = new SisiDataSet();
             foreach (SisiData td in SisiDataSet)
             {
                 tds.sisiDataSet.Add((SisiData)td.Clone());
             }
-            tds.weberDataSet = new WeberDataSet();
+            tds.WeberDataSet = new WeberDataSet();
             foreach (WeberData td in WeberDataSet)
             {
                 tds.weberDataSet.Add((WeberData)td.Clone());
             }
-            tds.quicksinDataList = new QuickSinDataSet();
+            tds.QuickSinDataList = new QuickSinDataSet();
             foreach (QuickSinData td in QuickSinDataList)
             {
                 tds.quicksinDataList.Add((QuickSinData)td.Clone());
             }
-            tds.toneDecayData = new ToneDecayData(true);
+            tds.ToneDecayData = new ToneDecayData(true);
             foreach(ToneDecayPoint td in toneDecayData.GetList())
             {
                 tds.ToneDecayData.AddToneDacayPoint(td, td.Frequency);
