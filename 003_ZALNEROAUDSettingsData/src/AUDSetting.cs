@@ -208,9 +208,8 @@ namespace ZALNERO.AUD.SettingsData
             }
             else
             {
-                // When InputChannel1 is missing, this branch resets OutputChannel1 rather than
-                // setting InputChannel1, which then keeps its current value.
-                OutputChannel1 = AUDCommon.Enums.OutputChannel.LeftInsert;
+                // When InputChannel1 is missing, it is reset to the enum's default value.
+                InputChannel1 = default(AUDCommon.Enums.InputChannel);
             }
 
             if (XmlHelper.SelectSingleNode(parent, "InputChannel2") != null)
@@ -219,9 +218,8 @@ namespace ZALNERO.AUD.SettingsData
             }
             else
             {
-                // When InputChannel2 is missing, this branch resets OutputChannel2 rather than
-                // setting InputChannel2.
-                OutputChannel2 = AUDCommon.Enums.OutputChannel.RightInsert;
+                // When InputChannel2 is missing, it is reset to the enum's default value.
+                InputChannel2 = default(AUDCommon.Enums.InputChannel);
             }
 
             if (XmlHelper.SelectSingleNode(parent, "CdName") != null)
