@@ -58,6 +58,14 @@ namespace ZALNERO.AUD.SettingsData.KeyboardHandling
             if (keyboardSettingsNode == null)
             {
                 this.SetupDefault();
+                foreach (IList<Command> defaultCommands in this.keyMap.Values)
+                {
+                    foreach (Command defaultCommand in defaultCommands)
+                    {
+                        defaultCommand.IteratorAdded += this.CommandIteratorChanged;
+                        defaultCommand.IteratorRemoved += this.CommandIteratorChanged;
+                    }
+                }
                 return;
             }
             XmlNodeList nodeKeyList = XmlHelper.SelectNodes(keyboardSettingsNode, "Key");
