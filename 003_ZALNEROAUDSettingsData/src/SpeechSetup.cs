@@ -62,11 +62,11 @@ namespace ZALNERO.AUD.SettingsData
         bool ignoreMouseOverTouchSwitch;
         /// <summary>
         /// Three-state override for IgnoreMouseOverTouchSwitch: -1 means no override, 0 forces
-        /// false, and any other value forces true. The constructor does not set it, so it starts at
-        /// 0 and the getter returns false until it is set to -1. It is never written to or read
+        /// false, and any other value forces true. It starts at -1, so the getter returns the
+        /// stored flag until an override is set. It is never written to or read
         /// from XML.
         /// </summary>
-        int ignoreMouseOverTouchSwitchOverride;
+        int ignoreMouseOverTouchSwitchOverride = -1;
         bool incorrectButtonDeactivated;
         bool resetSpeechScoreOnIntensityChange;
         bool resetScoreOnHLtoUCLChange;
