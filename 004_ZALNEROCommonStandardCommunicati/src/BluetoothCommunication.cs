@@ -344,6 +344,8 @@ namespace ZALNERO.Common.StandardCommunication.Bluetooth
 					connectionReady.Set();
 
 					int bytesRead = service!.Stream.EndRead(result);
+					if (bytesRead == 0)
+						return false;
 					size -= bytesRead;
 					pos += bytesRead;
 				}
@@ -381,6 +383,7 @@ namespace ZALNERO.Common.StandardCommunication.Bluetooth
 			}
 			catch (Exception)
 			{
+				return false;
 			}
 
 			return true;
