@@ -71,7 +71,7 @@ namespace ZALNERO.Common.StandardCommunication.Bluetooth
 
 			// Every public SendCommand overload goes through the circuit breaker before it reaches
 			// the device.
-			sendCommandTargetAction += this.bluetoothCircuitBreaker.SendCommand;
+			sendCommandTargetAction = this.bluetoothCircuitBreaker.SendCommand;
 		}
 
 		/////////////////////////////////////////////////////////////////////////
@@ -336,13 +336,13 @@ namespace ZALNERO.Common.StandardCommunication.Bluetooth
 			{
 				lock (this)
 				{
-					// The client is cleared before Connected is tested, so Connected is then false
-					// and PerformSurpriceRemoved is never reached here.
-					this.bluetoothClient = null;
+					// Connected is tested before the client is cleared, so a removal while
+					// connected is reported here.
 					if (this.Connected)
 					{
 						this.PerformSurpriceRemoved();
 					}
+					this.bluetoothClient = null;
 					return false;
 				}
 
