@@ -27,9 +27,9 @@ namespace ZALNERO.Common.StandardCommunication.Bluetooth
 		{
 			get
 			{
-				// If DelaySum is nonzero while DelaySumCount is zero, the division throws
-				// DivideByZeroException.
-				if (DelaySum != 0 || DelaySumCount != 0)
+				// The average is computed only when DelaySumCount is nonzero, so the division
+				// cannot divide by zero.
+				if (DelaySumCount != 0)
 				{
 					// Integer division truncates. For example, a sum of 2500 over 3 commands gives
 					// 833, which divided by a TimeOut of 5000 gives about 0.167.
