@@ -121,7 +121,7 @@ namespace ZALNERO.Common.StandardCommunication.Bluetooth
         {
 			// Handlers are only unsubscribed while a scan is pending. DiscoverDone is not raised
 			// on abort.
-			if (!this.network.DiscoveryPending) return;
+			if (this.network == null || !this.network.DiscoveryPending) return;
 			this.network.DeviceDiscovered -= this.network_DeviceDiscovered;
 			this.network.DeviceDiscoveryCompleted -= this.network_DeviceDiscoveryCompleted;
 			this.network.CancelDeviceDiscovery();
