@@ -146,11 +146,10 @@ namespace ZALNERO.Common.StandardCommunication.Bluetooth
             }
             BluetoothClient client = new BluetoothClient();
             this.asyncListener = new BluetoothComponent(client);
-            // Discovery starts before the handlers are attached, so events raised before the
-            // subscription lines are not seen.
-            this.asyncListener.DiscoverDevicesAsync(8, true, true, false, true, this.asyncListener);
+            // The handlers are attached before discovery starts, so no early events are missed.
             this.asyncListener.DiscoverDevicesProgress += this.OnDiscoverProgress;
             this.asyncListener.DiscoverDevicesComplete += this.OnDiscoverComplete;
+            this.asyncListener.DiscoverDevicesAsync(8, true, true, false, true, this.asyncListener);
         }
 
         private static long GetSerial(BluetoothDeviceInfo deviceInfo)
@@ -164,12 +163,12 @@ namespace ZALNERO.Common.StandardCommunication.Bluetooth
 
 
         /// <summary>
-        /// Unlike the Franson version, NAP is shifted by 16 bits. Example: NAP 0x0007, SAP
+        /// NAP is shifted by 32 bits, above the SAP. Example: NAP 0x0007, SAP
         /// 0x12345678 gives 0x0000000712345678 only when SAP fits in 32 bits.
         /// </summary>
         internal static long GetSerialFromAddress(BluetoothAddress address)
         {
-            ulong nap = (ulong)address.Nap << 16;
+            ulong nap = (ulong)address.Nap << 32;
             ulong sap = address.Sap;
             return (long)(nap | sap);
         }
