@@ -40,6 +40,8 @@ namespace ZALNERO.Common.StandardCommunication.Bluetooth
         public void SendCommand(ushort command, ref Parameters parameters, Stream receiveData, Stream sendData, int dataLength)
         {
             Parameters initParameters = parameters;
+            // Every command starts with the full number of attempts, also after one whose send threw.
+            currentRetry = 0;
             // Only SendFailed raises currentRetry. If neither SendSuccess nor SendFailed is
             // called, the loop keeps resending every waitDelay milliseconds.
             while (currentRetry < maxRetries)
