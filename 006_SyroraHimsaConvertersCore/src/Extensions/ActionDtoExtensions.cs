@@ -13,6 +13,9 @@ namespace Syrora.HimsaConverters.Core.Extensions
             // Throws NullReferenceException when Convert was never set, as with actions from
             // CreateShallow.
             var converted = action.Convert(dtr, format);
+            if (converted == null) {
+                return null;
+            }
 
             return new ActionDto(action.NoahModuleId, action.ActionId, action.ActionGuid, new DataTypeDto(converted.Code, converted.Format, converted.FormatExt), converted.PublicData, action.PrivateData, action.ActionGroup, action.CreateDate, action.LastModifyDate, action.Description) { Convert = action.Convert };
         }
