@@ -281,20 +281,22 @@ namespace ZALNERO.Common.DisplayWizard
 					// get controls
 					List<Size> panelWidth = new List<Size>();
 					int panelControlSize = panelexport.panel.Controls.Count;
+					int skipped = 0; // unknown controls left in the panel ahead of the next one
 					for (int i = 0; i < panelControlSize; i++)
 					{
 						// ...get control type index
-						Type controlType = panelexport.panel.Controls[0].GetType();
+						Type controlType = panelexport.panel.Controls[skipped].GetType();
 						int controlTypeIndex = GetControlIndex(controlType);
 
 						// error handling diplay user control type not found
 						if (controlTypeIndex == -1)
 						{
+							skipped++;
 							continue;
 						}
 
 						// get basic info
-						Control control = panelexport.panel.Controls[0];
+						Control control = panelexport.panel.Controls[skipped];
 						TableLayoutPanelCellPosition position = panelexport.panel.GetCellPosition(control);
 						Size percentage = new Size(0, 0);
 						// Sums the percentage heights of the rows the control spans. A position of
@@ -426,6 +428,7 @@ namespace ZALNERO.Common.DisplayWizard
 				return;
 			}
 			// else for add control
+			if (currentTabIndex < 0 || currentTabIndex >= dockingList.Count) return;
 
 			// recieve test types to add to displays at init
 			List<DWTestType> testList = new List<DWTestType>();
@@ -559,7 +562,7 @@ namespace ZALNERO.Common.DisplayWizard
 			List<PanelExport> newPanels = new List<PanelExport>();
 
 			// handle user control
-			Point destPoint = dockingList[0].TabControl.PointToScreen(new Point(0, 0));
+			Point destPoint = dockingList.Count > 0 ? dockingList[0].TabControl.PointToScreen(new Point(0, 0)) : Point.Empty;
 			int index2 = 0; // displayindex
 			for (int i = 0; i < dockingList.Count; i++)
 			{
