@@ -11,6 +11,7 @@ namespace ZALNERO.Common.DisplayWizard
 
         public ProtocolEntry()
         {
+            InitializeComponent();
         }
 
         public ProtocolEntry(int type)
