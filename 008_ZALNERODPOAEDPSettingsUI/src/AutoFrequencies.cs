@@ -125,6 +125,22 @@ namespace ZALNERO.DPOAE.DPSettingsUI
                 valid = _lowerEndPoint < _upperEndPoint;
                 if(valid)
                 {
+                    // The other endpoint may have been rejected only for ordering, which this
+                    // change can resolve.
+                    int otherValue;
+                    if (textBox == textBoxStopValue)
+                    {
+                        if (int.TryParse(textBoxStartValue.Text, out otherValue) && otherValue == _lowerEndPoint)
+                        {
+                            _startValid = true;
+                            errorProvider1.SetError(textBoxStartValue, string.Empty);
+                        }
+                    }
+                    else if (int.TryParse(textBoxStopValue.Text, out otherValue) && otherValue == _upperEndPoint)
+                    {
+                        _stopValid = true;
+                        errorProvider1.SetError(textBoxStopValue, string.Empty);
+                    }
                     // The count check depends on both endpoints, so it is rerun whenever an
                     // endpoint changes.
                     _frequencyStepValid = ValidateFrequencySteps();
