@@ -85,9 +85,8 @@ namespace ZALNERO.DPOAE.DPSettingsUI
             {
                 control.Enabled = enabled;
             }
-            // Children are visited only while this control's Enabled still differs from the
-            // target.
-            if (control.HasChildren && control.Enabled != enabled)
+            // Children are visited only when this control was not switched directly.
+            else if (control.HasChildren)
             {
                 foreach (object controlinner in control.Controls)
                 {
@@ -338,15 +337,14 @@ namespace ZALNERO.DPOAE.DPSettingsUI
         /// <param name="e">The PropertyChangedEventArgs instance containing the event data.</param>
         protected virtual void OnHasChanged(object sender, PropertyChangedEventArgs e)
         {
-            // PropertyChanged is raised before the settings below are written, so handlers still
-            // read the values from before this change. While initializing, nothing is raised or
-            // written.
-            if (PropertyChanged != null && !initializing) { PropertyChanged(this, e); }
+            // PropertyChanged is raised after the settings below are written. While initializing,
+            // nothing is raised or written.
             if (initializing) { return; }
             // Selection changes only refresh the select-all box; they do not mark the settings
             // dirty or write them back.
             if (e.PropertyName == "Selected")
             {
+                if (PropertyChanged != null) { PropertyChanged(this, e); }
                 SetCheckBoxState();
                 return;
             }
@@ -413,6 +411,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
             // gives 0. If the new Minimum is above Value, NumericUpDown raises Value, which fires
             // ValueChanged and re-enters this method.
             numericUpDownNumberOfPasses.Minimum = count;
+            if (PropertyChanged != null) { PropertyChanged(this, e); }
         }
 
         /// <summary>
@@ -508,8 +507,9 @@ namespace ZALNERO.DPOAE.DPSettingsUI
             }
             if (settings.CommonSettings.RunInLoops)
             {
-                // A stored MaxTestTime of 0 maps to slider 149, shown as unlimited.
-                sliderMaxTestTime.Value = settings.CommonSettings.MaxTestTime == 0 ? 149 : settings.CommonSettings.MaxTestTime;
+                // A stored MaxTestTime of 0 maps to slider 149, shown as unlimited. Below 120 s the
+                // seconds are the slider position; otherwise whole minutes plus 118, as in CalcTimeout.
+                sliderMaxTestTime.Value = settings.CommonSettings.MaxTestTime == 0 ? 149 : settings.CommonSettings.MaxTestTime < 120 ? settings.CommonSettings.MaxTestTime : Math.Min(settings.CommonSettings.MaxTestTime / 60 + 118, 148);
                 sliderMaxPointTestTime.Value = 61;
             }
             else
@@ -548,7 +548,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
                     item.ResidualNoiseEnabled = (settings.CommonSettings.StopCondition & StopCondition.ResidualNoiseCondition) != 0;
                 }
                 numericUpDownNumberOfPasses.Maximum = settings.CommonSettings.Frequencies.Count;
-                numericUpDownNumberOfPasses.Value = settings.CommonSettings.MinPasses;
+                numericUpDownNumberOfPasses.Value = Math.Max(numericUpDownNumberOfPasses.Minimum, Math.Min(numericUpDownNumberOfPasses.Maximum, settings.CommonSettings.MinPasses));
             }
             else
             {
