@@ -88,9 +88,11 @@ namespace ZALNERO.DPOAE.DPSettingsUI
             this.SuspendLayout();
 
             // A level of -15 or above raises the lower bound from the designer's -25 to -15. A
-            // lower level leaves the bound as it is, so the value is not clamped.
+            // lower level restores the designer's bound, so the value is not clamped.
             if (frequency.MinimumLevel >= -15) {
                 numericUpDownMinimumLevel.Minimum = -15;
+            } else {
+                numericUpDownMinimumLevel.Minimum = -25;
             }
 
             SetNumericValue(numericUpDownMinimumLevel, frequency.MinimumLevel);
