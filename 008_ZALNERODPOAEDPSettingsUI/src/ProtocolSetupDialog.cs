@@ -216,6 +216,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
 
             selectedProtocolChanging = false;
             UpdateLayout();
+            previousProtocolIndex = selectedProtocolComboBox.SelectedIndex;
 
             initializing = false;
         }
@@ -263,9 +264,11 @@ namespace ZALNERO.DPOAE.DPSettingsUI
                             break;
                         }
                     }
-                    if (newSelectedIndex < -1)
+                    if (newSelectedIndex > -1)
                     {
                         this.selectedProtocolComboBox.SelectedIndex = newSelectedIndex;
+                        SelectedProtocol = (ProtocolSettings)this.selectedProtocolComboBox.SelectedItem;
+                        previousProtocolIndex = newSelectedIndex;
                     }
                     isDirty = false;
                     this.deletedProtocol = false;
@@ -842,6 +845,10 @@ namespace ZALNERO.DPOAE.DPSettingsUI
             {
                 return; // Disable for middle and right click
             }
+            if (PrintWizard == null)
+            {
+                return;
+            }
             string template = SelectedProtocol.GeneralProtocolSettings.PrintTemplateID;
             PrintWizard.TemplateId = template;
             // Simulate mode lets the user pick a template; only a changed ID marks the settings
@@ -880,7 +887,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
                     // Dont discard changes
                     case DialogResult.No:
                         DialogResult = DialogResult.None; // Continue in dialog
-                        break;
+                        return;
                 }
             }
             closebuttonpressed = true;
