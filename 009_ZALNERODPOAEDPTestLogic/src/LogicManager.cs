@@ -305,6 +305,7 @@ namespace ZALNERO.DPOAE.DPTestLogic
                 // The old monitor reference is dropped so that the next Activate or
                 // InitProbeStatusMonitor fetches the monitor from the new hardware.
                 probeStatusMonitor = null;
+                setTestEarOnHardware = null;
 
                 if (value == null)
                 {
@@ -1249,6 +1250,9 @@ namespace ZALNERO.DPOAE.DPTestLogic
                 return;
             }
 
+            probeStatusMonitor.ShoulderBoxStatusEvent -= ShoulderBoxStatusEventHandler;
+            probeStatusMonitor.ProbeStatusEvent -= ProbeStatusChangedHandler;
+            probeStatusMonitor.ProbeDataReady -= InvokeProbeDataReady;
             probeStatusMonitor.ShoulderBoxStatusEvent += ShoulderBoxStatusEventHandler;
             probeStatusMonitor.ProbeStatusEvent += ProbeStatusChangedHandler;
             probeStatusMonitor.ProbeDataReady += InvokeProbeDataReady;
