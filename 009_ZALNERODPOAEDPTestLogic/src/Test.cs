@@ -331,7 +331,7 @@ namespace ZALNERO.DPOAE.DPTestLogic
 
 		public void Shutdown(IDpGeneralMeasurement? measurement)
 		{
-			if (measurement.Running)
+			if (measurement != null && measurement.Running)
 			{
 				measurement.ShutDownMeasurement();
 			}
