@@ -220,7 +220,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint {
             TympanometrySettings settings;
             // ElementSettings.Index is 1-based. An index past the loaded tests draws an empty line
             // for the chosen ear, with default 226 Hz settings and zoom 1.
-            if (chartTestDataIndex <= testDataList.Count) {
+            if (chartTestDataIndex > 0 && chartTestDataIndex <= testDataList.Count) {
                 testData = testDataList[chartTestDataIndex - 1];
                 testDataLineCurve = (TympanometryTestDataLine)testData.GetTestDataLineEarSide(ElementSettings.EarSide);
                 if (testDataLineCurve == null) {
@@ -379,7 +379,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint {
             }
 
             // The index is 1-based.
-            if (ElementSettings.Index <= testDataList.Count) {
+            if (ElementSettings.Index > 0 && ElementSettings.Index <= testDataList.Count) {
                 testData = testDataList[ElementSettings.Index - 1];
             }
         }
