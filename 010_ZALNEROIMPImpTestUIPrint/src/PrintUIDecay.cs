@@ -276,7 +276,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
             Size subGraphSize = this.Size;
             // Integer division, e.g. height 301 with 2 graphs gives 150 each and leaves 1 pixel
             // unused.
-            subGraphSize.Height = this.Height / this.subGraphList.Count;
+            subGraphSize.Height = this.Height / Math.Max(1, this.subGraphList.Count);
 
             int index = 0;
             foreach (PrintUIDecaySubGraph graph in this.subGraphList)
