@@ -222,7 +222,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
 
             // the tymp   
            chart.AddCurve(100, CreateCurveY(tympTestDataLineTes1, LineStyle.Solid));   
-           chart.AddCurve(101, CreateCurveY(tympTestDataLineTes2, LineStyle.NoLine));   
+           chart.AddCurve(101, CreateCurveY(tympTestDataLineTes2, LineStyle.Dash));   
            chart.AddCurve(102, CreateCurveY(tympTestDataLineTes3, LineStyle.Coarse));
            // A missing peak, stored as NaN, is shown as "-". Invariant culture keeps a decimal
            // point in the printout on every system locale.
