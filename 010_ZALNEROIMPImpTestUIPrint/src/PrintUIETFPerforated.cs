@@ -180,7 +180,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
 				yAxis.AxisPlacement = Placement.BottomLeft;
 				yAxis.FloatingAxisLocation = 0.0;
 
-				for (int i = 0; i < testDataLine.TubeClosedList.PointList.Count; i++)
+				for (int i = 0; i < testDataLine.TubeOpenList.PointList.Count; i++)
 				{
 					xyPoint = testDataLine.TubeOpenList.PointList[i];
 					// X is divided by 1000 before it is compared with the seconds axis, so the
