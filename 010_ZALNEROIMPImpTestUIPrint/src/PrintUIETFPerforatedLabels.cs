@@ -55,8 +55,9 @@ namespace ZALNERO.IMP.ImpTestUIPrint
 
 			this.Controls.Add(label);
 
+			int nextCount = this.labelCount + 1;
 			this.Height += label.Height;
-			this.labelCount += 1;
+			this.labelCount = nextCount;
 		}
 
 		/// <summary>
@@ -92,8 +93,8 @@ namespace ZALNERO.IMP.ImpTestUIPrint
 		private void centerLabels(Object sender, EventArgs e)
 		{
 			// A width of 300 gives labelLeft 90 and columns at 90, 130 and 170. The loop assumes
-			// Controls holds whole rows of three in add order. Every resize restarts numbering at
-			// #1.
+			// Controls holds whole rows of three in add order. Every resize outside AddLabel restarts
+			// numbering at #1.
 			this.labelLeft = (this.Width - 120) /2;
 			for (int i = 0; i < this.Controls.Count; i += 3)
 			{
