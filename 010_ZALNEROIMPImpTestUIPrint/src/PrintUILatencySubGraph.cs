@@ -50,7 +50,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
             if (displayAsPositive)
                 XAxis.FloatingAxisLocation = -0.05;
             else
-                XAxis.FloatingAxisLocation = 0.25;
+                XAxis.FloatingAxisLocation = displayAs0_15 ? 0.15 : 0.25;
             XAxis.Max = 300;
             XAxis.AddLabels(0, 300, 3);
             XAxis.SetAutoGrid(50, 300, 5);
