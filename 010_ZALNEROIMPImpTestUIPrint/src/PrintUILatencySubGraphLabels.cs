@@ -263,11 +263,11 @@ namespace ZALNERO.IMP.ImpTestUIPrint
                 decayValue = value;
                 if (this.Width < 200)
                 {
-                    decayLabel.Text = ImpCommon.Properties.Resources.DecayTextShort + ColonSpace + this.DecayValue + Space + this.DecayUnit;
+                    decayLabel.Text = ImpCommon.Properties.Resources.LatencyValueTestShort + ColonSpace + this.DecayValue + Space + this.DecayUnit;
                 }
                 else
                 {
-                    decayLabel.Text = ImpCommon.Properties.Resources.StringDecay + ColonSpace + DecayValue + Space + DecayUnit;
+                    decayLabel.Text = ImpCommon.Properties.Resources.LatencyValueText + ColonSpace + DecayValue + Space + DecayUnit;
                 }
             }
         }
@@ -283,11 +283,11 @@ namespace ZALNERO.IMP.ImpTestUIPrint
                 decayUnit = value;
                 if (this.Width < 200)
                 {
-                    decayLabel.Text = ImpCommon.Properties.Resources.DecayTextShort + ColonSpace + this.DecayValue + Space + this.DecayUnit;
+                    decayLabel.Text = ImpCommon.Properties.Resources.LatencyValueTestShort + ColonSpace + this.DecayValue + Space + this.DecayUnit;
                 }
                 else
                 {
-                    decayLabel.Text = ImpCommon.Properties.Resources.StringDecay + ColonSpace + DecayValue + Space + DecayUnit;
+                    decayLabel.Text = ImpCommon.Properties.Resources.LatencyValueText + ColonSpace + DecayValue + Space + DecayUnit;
                 }
             }
         }
