@@ -190,8 +190,8 @@ namespace ZALNERO.IMP.ImpTestUIPrint
 
         protected override void Dispose(bool disposing)
         {
-            // Nothing is released unless a window handle was created.
-            if (!IsHandleCreated)
+            // Nothing is released again once the element has been disposed.
+            if (IsDisposed)
                 return;
 
             if (disposing)
@@ -294,11 +294,8 @@ namespace ZALNERO.IMP.ImpTestUIPrint
 
                     OldHeigth = rect.Height;
                     OldWidth = rect.Width;
-                    // Once set, this flag stops the layout branch from running again, so later
-                    // calls draw nothing for it.
-                    CanLoad = false;
-                    content.DrawImage(buffer, new Rectangle(print.X, print.Y, OldWidth, OldHeigth));
                 }
+                content.DrawImage(buffer, new Rectangle(print.X, print.Y, OldWidth, OldHeigth));
             }
         }
 
