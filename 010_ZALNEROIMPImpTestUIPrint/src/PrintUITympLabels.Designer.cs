@@ -21,6 +21,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
       {
         components.Dispose();
       }
+      base.Dispose(disposing);
     }
 
     #region Component Designer generated code
