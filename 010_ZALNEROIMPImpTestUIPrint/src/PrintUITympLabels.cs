@@ -74,14 +74,14 @@ namespace ZALNERO.IMP.ImpTestUIPrint
       {
         this.volumeLabel.Text = ImpCommon.Properties.Resources.StringVolumeShort + ": " + this.VolumeValue + " " + this.VolumeUnit;
         this.pressureLabel.Text = ImpCommon.Properties.Resources.StringPressureShort + ": " + this.PressureValue + " " + this.PressureUnit;
-        this.complianceLabel.Text = ImpCommon.Properties.Resources.StringComplianceShort + ": " + this.ComplianceValue + " " + this.ComplianceUnit;
+        this.complianceLabel.Text = this.complianceTermShort + ": " + this.ComplianceValue + " " + this.ComplianceUnit;
         this.gradientLabel.Text = ImpCommon.Properties.Resources.StringGradientShort + ": " + this.GradientValue + " " + this.GradientUnit;
       }
       else
       {
         this.volumeLabel.Text = ImpCommon.Properties.Resources.StringVolume + ": " + this.VolumeValue + " " + this.VolumeUnit;
         this.pressureLabel.Text = ImpCommon.Properties.Resources.StringPressure + ": " + this.PressureValue + " " + this.PressureUnit;
-        this.complianceLabel.Text = ImpCommon.Properties.Resources.StringCompliance + ": " + this.ComplianceValue + " " + this.ComplianceUnit;
+        this.complianceLabel.Text = this.complianceTerm + ": " + this.ComplianceValue + " " + this.ComplianceUnit;
         this.gradientLabel.Text = ImpCommon.Properties.Resources.StringGradient + ": " + this.GradientValue + " " + this.GradientUnit;
       }
 
