@@ -123,6 +123,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
             Graphics g = Graphics.FromHwnd(Handle);
             float leftLengthLeft = g.MeasureString(labelUpLeft.Text, this.labelUpLeft.Font).Width;
             float leftLengthRight = g.MeasureString(labelLowLeft.Text, this.labelLowLeft.Font).Width;
+            g.Dispose();
             // Left labels end at the centre line and right labels start there, both shifted by 10
             // px. With Width 300 and measured text 95.6: x = 150 - 95 + 10 = 65, and the right
             // labels start at 160.
