@@ -57,7 +57,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
             this.PopulateSessions(sessions);
             InitializeComponent();
             this.Resize += new EventHandler(this.ResizeElements);
-            this.InitializeCharts();
+            this.ResizeElements(null, null);
         }
 
         private void InitializeCharts()
@@ -285,11 +285,14 @@ namespace ZALNERO.IMP.ImpTestUIPrint
             }
 
             // Draw the header strings
-            Point labelLocation = labelTestName.Location;
-            labelLocation.Offset(rect.Location);
+            if (labelTestName != null)
+            {
+                Point labelLocation = labelTestName.Location;
+                labelLocation.Offset(rect.Location);
 
-            labelTestName.ForeColor = Color.Black;
-            Shapes.DrawText(content, new Rectangle(labelLocation, labelTestName.Size), labelTestName.Text, labelTestName.Font, labelTestName.TextAlign, labelTestName.ForeColor, System.Drawing.Text.HotkeyPrefix.Show, true);
+                labelTestName.ForeColor = Color.Black;
+                Shapes.DrawText(content, new Rectangle(labelLocation, labelTestName.Size), labelTestName.Text, labelTestName.Font, labelTestName.TextAlign, labelTestName.ForeColor, System.Drawing.Text.HotkeyPrefix.Show, true);
+            }
 
             // Without the licence the heading is still printed, but all seven curves are left out.
             if (!showExamples)
