@@ -526,6 +526,14 @@ namespace ZALNERO.IMP.ImpTestUIPrint
                 double zr = wbTestSettings.ZoomValue;
 
                 chart3dControl.SetViewingMode(mode, rx, lz, zr);
+                // Screen keeps the view stored with the test; Isometric turns at once to the
+                // default perspective, keeping the stored zoom.
+                if (ElementSettings.ViewAngle == Data.ViewAngle.Isometric)
+                {
+                    mode = Common.GeneralSuiteAndModuleInterface.ViewingMode.Caricature;
+                    chart3dControl.SetAnimationSteps(0);
+                    chart3dControl.SetViewingMode(mode);
+                }
 
                 if (surfaceLineX != null)
                 {
