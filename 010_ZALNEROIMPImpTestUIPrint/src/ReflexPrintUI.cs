@@ -96,9 +96,9 @@ namespace ZALNERO.IMP.ImpTestUIPrint
             {
                 testData = testDataList[chartTestDataIndex - 1];
                 ReflexMatrixData reflexMatrixData = testData.GetReflexMatrixData(ElementSettings.EarSide);
-                List<List<XYPointList>> graphDataList = reflexMatrixData.GetMatrixDataList(ElementSettings.EarSide, true);
-                ReflexLatencySettings testSettings = (ReflexLatencySettings)reflexMatrixData.GetTestSettings();
-                if (graphDataList != null)
+                List<List<XYPointList>> graphDataList = reflexMatrixData != null ? reflexMatrixData.GetMatrixDataList(ElementSettings.EarSide, true) : null;
+                ReflexLatencySettings testSettings = reflexMatrixData != null ? (ReflexLatencySettings)reflexMatrixData.GetTestSettings() : null;
+                if (graphDataList != null && testSettings != null)
                 {
                     for (int i = 0; i < graphDataList.Count; i++)
                     {
@@ -213,7 +213,9 @@ namespace ZALNERO.IMP.ImpTestUIPrint
             Size subGraphSize = this.Size;
             // Each sub-graph gets the full width and an equal share of the height, stacked from
             // the top. Example: a height of 300 with 2 sub-graphs gives 150 each, at tops 0 and
-            // 150. An empty list would divide by zero.
+            // 150. An empty list leaves nothing to size.
+            if (subGraphList.Count == 0)
+                return;
             subGraphSize.Height = this.Height / subGraphList.Count;
 
             int counter = 0;
@@ -349,13 +351,13 @@ namespace ZALNERO.IMP.ImpTestUIPrint
 
             ElementSettings.ReflexPrintType = ReflexPrintType.Matrix;
 
+            testDataList = new List<ReflexTestData>();
         }
 
         public PrintUIReflex(IEnumerable<ISession> sessions)
             : this()
         {
-            // The list is created here rather than in the parameterless constructor, so an
-            // instance built without sessions has no list.
+            // The list is created again here, so the sessions are loaded into an empty list.
             testDataList = new List<ReflexTestData>();
             InitializeComponent();
             // Unlike the latency element, data is loaded after InitializeComponent. The print
