@@ -462,6 +462,7 @@ namespace ZALNERO.AUD.AUDUIControls.Components
             {
                 // A new coordinate system is built with only this bound changed. The other axis is
                 // reused as it is, with the default step settings.
+                var unitWidthRatio = this.coordinateSystem.UnitWidthRatio;
                 this.coordinateSystem = new CoordinateSystem(
                     new Axis(
                         IntensityAxisStartEndUnitsDefault,
@@ -469,6 +470,8 @@ namespace ZALNERO.AUD.AUDUIControls.Components
                         this.MaxXAxis,
                         DefaultUnitsPerIntervalIntensity, typeof(IntensityValue)),
                     this.coordinateSystem.GetAxis<SpeechScoreValue>());
+                this.coordinateSystem.GetAxis<IntensityValue>().UnitLabel = labelConstructorFactory.CreateIntensityLabelConstructor().Invoke(levelMode);
+                this.coordinateSystem.UnitWidthRatio = unitWidthRatio;
                 Invalidate();
             }
         }
@@ -481,6 +484,7 @@ namespace ZALNERO.AUD.AUDUIControls.Components
             {
                 // The new minimum is read back through MinXAxis from the current axis before the
                 // system is replaced.
+                var unitWidthRatio = this.coordinateSystem.UnitWidthRatio;
                 this.coordinateSystem = new CoordinateSystem(
                     new Axis(
                         IntensityAxisStartEndUnitsDefault,
@@ -488,6 +492,8 @@ namespace ZALNERO.AUD.AUDUIControls.Components
                         value,
                         DefaultUnitsPerIntervalIntensity, typeof(IntensityValue)),
                     this.coordinateSystem.GetAxis<SpeechScoreValue>());
+                this.coordinateSystem.GetAxis<IntensityValue>().UnitLabel = labelConstructorFactory.CreateIntensityLabelConstructor().Invoke(levelMode);
+                this.coordinateSystem.UnitWidthRatio = unitWidthRatio;
 
                 this.Invalidate();
             }
@@ -766,13 +772,23 @@ namespace ZALNERO.AUD.AUDUIControls.Components
         {
             // The font is rebuilt from the current one at 70 percent of its size, so a 14 pt font
             // is drawn at 9.8 pt on the given canvas.
-            renderContext.Font = new Font(renderContext.Font.FontFamily.ToString(), renderContext.Font.Size * 0.7f);
+            var screenFont = renderContext.Font;
+            var printFont = new Font(screenFont.FontFamily.ToString(), screenFont.Size * 0.7f);
+            renderContext.Font = printFont;
 
             // Each graph is painted with the same strategy, coordinate system and render context,
             // in list order.
-            foreach (var speechGraph in speechGraphs)
+            try
             {
-                paintStrategy.Execute(g, speechGraph, rect, this.coordinateSystem, renderContext);
+                foreach (var speechGraph in speechGraphs)
+                {
+                    paintStrategy.Execute(g, speechGraph, rect, this.coordinateSystem, renderContext);
+                }
+            }
+            finally
+            {
+                renderContext.Font = screenFont;
+                printFont.Dispose();
             }
         }
 
@@ -852,7 +868,7 @@ namespace ZALNERO.AUD.AUDUIControls.Components
 
             foreach (var toneData in speechDataSet)
             {
-                toneData.SpeechDataChanged -= OnSpeechDataChanged;
+                toneData.SpeechDataChanged += OnSpeechDataChanged;
             }
 
             Invalidate();
