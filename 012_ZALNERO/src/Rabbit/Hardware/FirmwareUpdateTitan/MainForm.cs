@@ -89,10 +89,12 @@ namespace ZALNERO.Rabbit.Hardware.FirmwareUpdateTitan
             {
                 // A disconnected unit gets its own message. Every other failure falls through to
                 // the general catch.
+                Splash.CloseSplash();
                 MessageBox.Show(Resources.DeviceNoConnected, Resources.String_MessageCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             catch (Exception)
             {
+                Splash.CloseSplash();
                 MessageBox.Show(Resources.FirmwareUpgradeFailedLong, Resources.String_MessageCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             
