@@ -715,8 +715,8 @@ namespace ZALNERO.REM.SettingsData
                         {
                             XYPoint p = new XYPoint()
                             {
-                                X = Double.Parse(XmlHelper.SelectSingleNode(node, "X").InnerText),
-                                Y = Double.Parse(XmlHelper.SelectSingleNode(node, "Y").InnerText)
+                                X = XmlConvert.ToDouble(XmlHelper.SelectSingleNode(node, "X").InnerText),
+                                Y = XmlConvert.ToDouble(XmlHelper.SelectSingleNode(node, "Y").InnerText)
                             };
                             Correction_nHLeHL.Add(p);
                         }
