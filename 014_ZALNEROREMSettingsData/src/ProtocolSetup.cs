@@ -933,6 +933,12 @@ namespace ZALNERO.REM.SettingsData
 			// The memberwise copy shares the source's PropertyChanged subscribers. Clearing them
 			// means later changes on the clone are not reported to whoever listens to the source.
 			result.PropertyChanged = null;
+			// The quality assurance settings get their own copy through a save and load round trip.
+			var qaDoc = new XmlDocument();
+			var qaElement = qaDoc.CreateElement("Settings");
+			qualityAssuranceSetup.SaveSettings(qaElement);
+			result.qualityAssuranceSetup = new QualityAssuranceSetup();
+			result.qualityAssuranceSetup.LoadSettings(qaElement);
 			var newList = new List<IRemTestSetup>();
 			for (int i = 0; i < Tests.Count; i++)
 				newList.Add((TestSetup)Tests[i].Clone());
