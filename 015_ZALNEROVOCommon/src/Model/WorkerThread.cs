@@ -49,28 +49,34 @@ namespace ZALNERO.VO.Common.Model
             try
             {
                 WaitHandle[] waitHandles = new WaitHandle[2];
-                waitHandles[0] = sendData;
-                waitHandles[1] = killThread;
+                waitHandles[0] = killThread;
+                waitHandles[1] = sendData;
 
                 while (true)
                 {
                     // A one-second timeout makes the loop wake up and wait again when neither
                     // event is set.
                     int index = WaitHandle.WaitAny(waitHandles, 1000);
-                    if (index == 0)
+                    if (index == 1)
                     {
                         // sendData stays set while items remain, so each pass of the loop
                         // dispatches one item until the queue is empty.
-                        SendData();
+                        try
+                        {
+                            SendData();
+                        }
+                        catch (Exception ex)
+                        {
+                            Trace.WriteLine(ex);
+                        }
                     }
-                    else if (index == 1)
+                    else if (index == 0)
                     {
                         break;
                     }
                 }
 
-                // Runs only on a normal kill; an exception thrown by the delegate ends the loop
-                // without calling KillThread.
+                // Runs when the loop ends on a kill.
                 KillThread();
             }
             catch (Exception ex)
