@@ -40,6 +40,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
             // with the right unit.
             ReloadThresholdCombo();
             InitializeFromSettings();
+            settingsChanged = false;
             UpdateResources();
         }
 
