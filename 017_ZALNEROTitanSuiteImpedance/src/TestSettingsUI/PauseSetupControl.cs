@@ -23,6 +23,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
         private ZALNERO.Common.UI.GroupBox groupBox1;
         private System.ComponentModel.IContainer components;
         private string imagePath = "";
+        private bool imageRemoved = false;
         private bool settingsChanged = false;
         System.Drawing.Image backgroundImage = null;       
         private ZALNERO.Common.UI.Label label1;
@@ -117,7 +118,8 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
             if (null != e && typeof(System.Windows.Forms.MouseEventArgs) == e.GetType() && ((System.Windows.Forms.MouseEventArgs)e).Button != MouseButtons.Left)
                 return;
 
-            // Cleared before the dialog opens, so a cancelled dialog leaves imagePath empty.
+            // Cleared before the dialog opens; a cancelled dialog restores the previous imagePath.
+            string previousImagePath = this.imagePath;
             this.imagePath = "";
             this.openFileDialog1.Filter = Resources.FileSelectImageTypes;
             if (this.openFileDialog1.ShowDialog(this) == DialogResult.OK)
@@ -126,6 +128,10 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                 this.LoadAndDisplayImage(this.imagePath);
                 // Marks the control as changed without raising TestPropertyChangedEvent.
                 this.settingsChanged = true;		
+            }
+            else
+            {
+                this.imagePath = previousImagePath;
             }
         }
 
@@ -158,6 +164,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
             this.pictureBox.BackgroundImage = this.backgroundImage;
             this.pictureBox.Image = null;
             this.imagePath = "";
+            this.imageRemoved = true;
             this.PropertyChanged();
         }
 
@@ -213,10 +220,14 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
 
          this.PauseSettingsObj.TestName = this.nameOfSelectedTestTextBox.Text;
          this.PauseSettingsObj.Comment = this.EditTextBox.Text;
-         // With an empty imagePath, the stored MediaPath is left as it was.
+         // With an empty imagePath, the stored MediaPath is left as it was unless the picture was removed.
          if (this.imagePath != "")
          {
             this.PauseSettingsObj.MediaPath = this.imagePath;
+         }
+         else if (this.imageRemoved)
+         {
+            this.PauseSettingsObj.MediaPath = "";
          }
 
          return true;
