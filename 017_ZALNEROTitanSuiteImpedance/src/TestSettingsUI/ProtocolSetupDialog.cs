@@ -716,7 +716,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                 if (global::ImpCommon.ImpConstants.IMPMessageBox(this, global::ImpCommon.Properties.Resources.ClearDisplayWizard, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.Cancel)
                     return;
             }
-            if (currentProtocol.TestsList.Count == 0)
+            if (currentProtocol == null || currentProtocol.TestsList.Count == 0)
                 return;
             if (currentProtocol != null)
             {
@@ -1437,7 +1437,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                 // element.
                 string printTemplateString = "";
 
-				printTemplateString = PrintWizard.GetTemplate(settingsHolder.CurrentProtocolSettings.PrintTemplateID);
+				printTemplateString = PrintWizard.GetTemplate(currentProtocol.PrintTemplateID);
 
                 ExportProtocol(exportFileDialog.FileName, protocolName, printTemplateString);
             }
@@ -1579,7 +1579,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
 					
 					// The import goes into the local list only. UpdateProtocols selects it by
 					// name, and it reaches the holder on OK or Apply.
-					protocols.Insert(0, importSettings);
+					protocols.Add(importSettings);
                     currentProtocol = importSettings;
                     currentProtocolName = currentProtocol.Name;
                     // Repopulate the combo box....
