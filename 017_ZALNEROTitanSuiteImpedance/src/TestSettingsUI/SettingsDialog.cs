@@ -341,7 +341,10 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                 testListView.Items[index].Text = testSetting.TestName;
                 index++;
             }
-            testListView.RedrawItems(0, index - 1, false);
+            if (index > 0)
+            {
+                testListView.RedrawItems(0, index - 1, false);
+            }
         }
 
         private void buttonCancel_Click(object sender, EventArgs e)
