@@ -173,6 +173,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI.WBT
 
         public void SetValues(int sliderFreq, bool showY, bool showG, bool showB, bool showP, bool showHide, WBTSingleTympFrequency tympFrequency)
         {
+            initializing = false;
             this.sliderFrequencySelect.Value = sliderFreq;
             this.checkBoxShowY.Checked = showY;
             this.checkBoxShowG.Checked = showG;
@@ -190,8 +191,8 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI.WBT
             // from GetWBTSingleTympFrequencyText.
             this.comboBoxFrequency.SelectedItem = WBTSingleTympFrequencyDictionary.GetWBTSingleTympFrequencyText(tympFrequency);
 
-            // The constructor has already set the flag, so any change event raised by the
-            // assignments above is passed on to the host.
+            // The flag is set again here, so change events raised by the assignments above are
+            // not passed on to the host, while later changes are.
             initializing = true;
         }
 
