@@ -48,16 +48,16 @@ namespace Tests.Impedance
             List<XYPoint> low = holder.GetNormDataLowList(AgeCategory.Adults, WBANormDataRange._90_10, PressureCategory.TPP);
             List<XYPoint> high = holder.GetNormDataHighList(AgeCategory.Adults, WBANormDataRange._90_10, PressureCategory.TPP);
 
-            // The first point averages points 0..2 with weights 5, 12, 15; later points read the
-            // already smoothed ones.
-            double low0 = (0.1 * 5 + 0.2 * 12 + 0.4 * 15) / 32.0;
-            double low1 = (low0 * 5 + 0.2 * 12 + 0.4 * 15) / 32.0;
-            double low2 = (low0 * 5 + low1 * 12 + 0.4 * 15) / 32.0;
+            // The weights are centred on each point (the first point averages points 0..2 with
+            // weights 15, 12, 5), and every point is smoothed from the raw values.
+            double low0 = (0.1 * 15 + 0.2 * 12 + 0.4 * 5) / 32.0;
+            double low1 = (0.1 * 12 + 0.2 * 15 + 0.4 * 12) / 39.0;
+            double low2 = (0.1 * 5 + 0.2 * 12 + 0.4 * 15) / 32.0;
             Assert.Equal(new[] { 226.0, 500, 1000 }, new[] { low[0].X, low[1].X, low[2].X });
             Assert.Equal(low0, low[0].Y, 10);
             Assert.Equal(low1, low[1].Y, 10);
             Assert.Equal(low2, low[2].Y, 10);
-            Assert.Equal((0.5 * 5 + 0.6 * 12 + 0.9 * 15) / 32.0, high[0].Y, 10);
+            Assert.Equal((0.5 * 15 + 0.6 * 12 + 0.9 * 5) / 32.0, high[0].Y, 10);
         }
 
         [Fact]

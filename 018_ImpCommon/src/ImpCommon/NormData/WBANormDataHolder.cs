@@ -43,7 +43,7 @@ namespace ImpCommon.NormData
                 // ResearchData child.
                 WbaReport.LoadFromXml(doc.DocumentElement);
             }
-            catch (XmlException e)
+            catch (Exception e)
             {
                 ImpConstants.IMPMessageBox(window, Resources.String_LoadNormDataError + e.Message, MessageBoxButtons.OK, MessageBoxIcon.Error);
 
@@ -181,8 +181,8 @@ namespace ImpCommon.NormData
             foreach (XmlElement ageNode in XmlHelper.SelectNodes(doc.DocumentElement, "AgeCategory"))
             {
                 string ageString = ageNode.GetAttribute("Category");
-                // Enum.Parse throws on an unknown or empty category. Only XmlException is caught
-                // by LoadFromXMlFile, so this error escapes it.
+                // Enum.Parse throws on an unknown or empty category. LoadFromXMlFile reports this
+                // error; other callers let it escape.
                 AgeCategory ageCategory = ((AgeCategory)Enum.Parse(typeof(AgeCategory), ageString));                               
 
                 foreach (XmlElement pressureNode in XmlHelper.SelectNodes(ageNode, "PressureCategory"))
@@ -232,11 +232,14 @@ namespace ImpCommon.NormData
                     }
 
 
-                    // Weights 5,12,15,12,5 are applied from the window's first element, so near
-                    // the ends the weights shift rather than stay centred. At i = 0 the window is
-                    // elements 0..2 weighted 5,12,15, which gives element 2 the most weight and
-                    // not element 0.
+                    // Weights 5,12,15,12,5 are centred on the current point, so near the ends the
+                    // window is truncated. At i = 0 the window is elements 0..2 weighted 15,12,5,
+                    // which gives element 0 the most weight.
                     double[] smoothWeight = { 5, 12, 15, 12, 5 };
+                    var raw10 = new List<XYPoint>(normDataSet.Level10);
+                    var raw90 = new List<XYPoint>(normDataSet.Level90);
+                    var raw05 = new List<XYPoint>(normDataSet.Level05);
+                    var raw95 = new List<XYPoint>(normDataSet.Level95);
                     for (int i = 0; i < normDataSet.Level10.Count; i++)
                     {
                         int startElement = Math.Max(0, i - 2);
@@ -246,14 +249,13 @@ namespace ImpCommon.NormData
                         double numberOfElements = 0;
                         for (int curEl = startElement; curEl <= endElement; curEl++)
                         {
-                            // Values are read back from the list while it is being overwritten, so
-                            // each point after the first is smoothed from already-smoothed
-                            // predecessors, not from the raw data.
-                            avgLow += normDataSet.Level10[curEl].Y * smoothWeight[(curEl - startElement)];
+                            // Values are read from a copy taken before smoothing, so each point
+                            // is smoothed from the raw data.
+                            avgLow += raw10[curEl].Y * smoothWeight[(curEl - i + 2)];
                             // This assumes Level90 has at least as many points as Level10. The
                             // parser always adds them in pairs, so the counts match.
-                            avgHigh += normDataSet.Level90[curEl].Y * smoothWeight[(curEl - startElement)];
-                            numberOfElements += smoothWeight[(curEl - startElement)];
+                            avgHigh += raw90[curEl].Y * smoothWeight[(curEl - i + 2)];
+                            numberOfElements += smoothWeight[(curEl - i + 2)];
                         }
                         // Dividing by the summed weights keeps the average normalised when the
                         // window is truncated. Example: a full window sums to 49, the first point
@@ -271,9 +273,9 @@ namespace ImpCommon.NormData
                         double numberOfElements = 0;
                         for (int curEl = startElement; curEl <= endElement; curEl++)
                         {
-                            avgLow += normDataSet.Level05[curEl].Y * smoothWeight[(curEl - startElement)];
-                            avgHigh += normDataSet.Level95[curEl].Y * smoothWeight[(curEl - startElement)];
-                            numberOfElements += smoothWeight[(curEl - startElement)];
+                            avgLow += raw05[curEl].Y * smoothWeight[(curEl - i + 2)];
+                            avgHigh += raw95[curEl].Y * smoothWeight[(curEl - i + 2)];
+                            numberOfElements += smoothWeight[(curEl - i + 2)];
                         }
                         normDataSet.Level05[i] = new XYPoint(normDataSet.Level05[i].X, avgLow / numberOfElements);
                         normDataSet.Level95[i] = new XYPoint(normDataSet.Level95[i].X, avgHigh / numberOfElements);
