@@ -219,9 +219,9 @@ namespace ImpCommon.NormData
         }
 
         /// <summary>
-        /// Returns null when there are no records at all, or none for this age. The per-frequency
-        /// length comes from the first record, so every record must have at least that many values
-        /// and freq must have at least that many entries.
+        /// Returns null when there are no records at all, or none for this age and pressure. The
+        /// per-frequency length comes from the first record, so every record must have at least
+        /// that many values and freq must have at least that many entries.
         /// </summary>
         public WBANormDataSet CreateNormdataFromResearch(AgeCategory age, bool ambient, List<double> freq)
         {
@@ -229,9 +229,9 @@ namespace ImpCommon.NormData
                 return null;
             int freqCount = wbaDataList[0].Absorbances.Count;
 
-            // An age that has records only at the other pressure passes this check. Each frequency
-            // list then stays empty and the percentiles are taken over no values.
-            if (wbaDataList.All((x) => x.Age != age))
+            // An age that has records only at the other pressure also returns null here, so no
+            // percentiles are taken over empty frequency lists.
+            if (wbaDataList.All((x) => x.Age != age || x.IsAmbient != ambient))
                 return null;
 
             var abs = new List<List<double>>();
