@@ -139,7 +139,7 @@ namespace ImpCommon.NormData
                 if (pressures[i] < peakPressure)
                 {
                     double up = pressures[i - 1] - peakPressure;
-                    double down = up - pressures[i];
+                    double down = peakPressure - pressures[i];
                     return (up < down) ? i - 1 : i;
                 }
             }
