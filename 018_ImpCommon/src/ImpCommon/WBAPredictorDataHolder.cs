@@ -118,12 +118,14 @@ namespace ImpCommon
                         for (int k = j; k < prediData.Frequencies.Count; k++)
                         {
                             if (Math.Abs(amplData[i].X - prediData.Frequencies[k]) < diff)
+                            {
                                 diff = Math.Abs(amplData[i].X - prediData.Frequencies[k]);
+                                j = k;
+                            }
                             else
                             {
-                                // If the loop ends without finding a growing distance, j is not
-                                // updated, so for this point it keeps the value from the previous
-                                // point.
+                                // If the loop ends without finding a growing distance, j keeps
+                                // the last visited index, which is then the closest one.
                                 j = k - 1;
                                 break;
                             }
@@ -133,12 +135,12 @@ namespace ImpCommon
                         // frequency; over many frequencies this product can underflow to 0 or
                         // overflow.
                         p1_amplErrorDistr_Norm *= Math.Exp(-1 * Math.Pow((amplData[i].Y - prediData.Norm_ErMean[j]), 2) / (2 * Math.Pow(prediData.Norm_ErStdDeviation[j], 2))) / (Math.Sqrt(2 * Math.PI * Math.Pow(prediData.Norm_ErStdDeviation[j], 2)));
-                        p1_amplErrorDistr_Condition *= Math.Exp(-1 * Math.Pow((amplData[i].Y - prediData.Condition_ErMean[j]), 2) / (2 * Math.Pow(prediData.Norm_ErStdDeviation[j], 2))) / (Math.Sqrt(2 * Math.PI * Math.Pow(prediData.Condition_ErStdDeviation[j], 2)));
+                        p1_amplErrorDistr_Condition *= Math.Exp(-1 * Math.Pow((amplData[i].Y - prediData.Condition_ErMean[j]), 2) / (2 * Math.Pow(prediData.Condition_ErStdDeviation[j], 2))) / (Math.Sqrt(2 * Math.PI * Math.Pow(prediData.Condition_ErStdDeviation[j], 2)));
 
                         // Admittance is divided by 1000 before being compared with the stored
                         // statistics.
                         p3_yMagDistr_Norm *= Math.Exp(-1 * Math.Pow((yAdmittanceData[i] / 1000.0 - prediData.Norm_yMagMean[j]), 2) / (2 * Math.Pow(prediData.Norm_yMagStdDeviation[j], 2))) / (Math.Sqrt(2 * Math.PI * Math.Pow(prediData.Norm_yMagStdDeviation[j], 2)));
-                        p3_yMagDistr_Condition *= Math.Exp(-1 * Math.Pow((yAdmittanceData[i] / 1000.0 - prediData.Condition_yMagMean[j]), 2) / (2 * Math.Pow(prediData.Norm_yMagStdDeviation[j], 2))) / (Math.Sqrt(2 * Math.PI * Math.Pow(prediData.Condition_yMagStdDeviation[j], 2)));
+                        p3_yMagDistr_Condition *= Math.Exp(-1 * Math.Pow((yAdmittanceData[i] / 1000.0 - prediData.Condition_yMagMean[j]), 2) / (2 * Math.Pow(prediData.Condition_yMagStdDeviation[j], 2))) / (Math.Sqrt(2 * Math.PI * Math.Pow(prediData.Condition_yMagStdDeviation[j], 2)));
 
                         // Degrees to radians: 90 degrees gives pi/2.
                         double phase = phaseData[i] / 360.0 * 2 * Math.PI;
@@ -147,8 +149,8 @@ namespace ImpCommon
                         double ph1 = Math.Min(Math.Abs(phase - prediData.Norm_yPhaseMean[j]), Math.Abs(Math.Abs(phase - prediData.Norm_yPhaseMean[j]) - 2 * Math.PI));
                         double ph2 = Math.Min(Math.Abs(phase - prediData.Condition_yPhaseMean[j]), Math.Abs(Math.Abs(phase - prediData.Condition_yPhaseMean[j]) - 2 * Math.PI));
 
-                        p2_phaseErrorDistr_Norm *= Math.Exp(-1 * Math.Pow(ph1, 2) / (2 * Math.Pow(prediData.Norm_yPhaseMean[j], 2))) / (Math.Sqrt(2 * Math.PI * Math.Pow(prediData.Norm_yPhaseMean[j], 2)));
-                        p2_phaseErrorDistr_Condition *= Math.Exp(-1 * Math.Pow(ph2, 2) / (2 * Math.Pow(prediData.Norm_yPhaseMean[j], 2))) / (Math.Sqrt(2 * Math.PI * Math.Pow(prediData.Condition_yPhaseStdDeviation[j], 2)));
+                        p2_phaseErrorDistr_Norm *= Math.Exp(-1 * Math.Pow(ph1, 2) / (2 * Math.Pow(prediData.Norm_yPhaseStdDeviation[j], 2))) / (Math.Sqrt(2 * Math.PI * Math.Pow(prediData.Norm_yPhaseStdDeviation[j], 2)));
+                        p2_phaseErrorDistr_Condition *= Math.Exp(-1 * Math.Pow(ph2, 2) / (2 * Math.Pow(prediData.Condition_yPhaseStdDeviation[j], 2))) / (Math.Sqrt(2 * Math.PI * Math.Pow(prediData.Condition_yPhaseStdDeviation[j], 2)));
                     }
                 }
                 catch
