@@ -13,7 +13,7 @@ namespace ZALNERO.AUD.AUDCommon
 	public static class EnumHelper
 	{
 		/// <summary>
-		/// Any line type not listed, including the left type line, yields Invalid, so callers must
+		/// Any line type not listed yields Invalid, so callers must
 		/// treat Invalid as "draw nothing".
 		/// </summary>
 		public static DIG.LineStyle LineType2LineStyle(DDS.LineTypes lineTypes)
@@ -21,7 +21,7 @@ namespace ZALNERO.AUD.AUDCommon
 			switch (lineTypes)
 			{
 				case DDS.LineTypes.LeftTypeLine:
-					return DIG.LineStyle.Invalid;
+					return DIG.LineStyle.EarLeft;
 				case DDS.LineTypes.LeftMaskingLine:
 					return DIG.LineStyle.MaskEarLeft;
 				case DDS.LineTypes.RightTypeLine:

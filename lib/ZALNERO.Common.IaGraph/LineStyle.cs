@@ -14,6 +14,7 @@ namespace ZALNERO.Common.IaGraph
         solid = Solid,
         Auto = Solid,
         EarRight = Solid,
+        EarLeft = Solid,
         Dot = 1,
         Dotted = Dot,
         dotted = Dot,
