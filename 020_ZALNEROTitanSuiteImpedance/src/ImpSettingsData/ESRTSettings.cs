@@ -148,8 +148,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
 		}
 
 		/// <summary>
-		/// Only name, type and autoRun are compared; the eSRT-specific fields do not affect
-		/// equality.
+		/// Name, type, autoRun and the eSRT-specific fields are compared.
 		/// </summary>
 		public override bool Equals(TestSettings obj)
 		{
@@ -159,6 +158,11 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
 			if (testName != settings.testName) return false;
 			if (Testtype != settings.Testtype) return false;
 			if (autoRun != settings.autoRun) return false;
+			if (probetoneFrequency != settings.probetoneFrequency) return false;
+			if (thresholdIndication != settings.thresholdIndication) return false;
+			if (measureAtAmbientpressure != settings.measureAtAmbientpressure) return false;
+			if (displayReflexAsPositive != settings.displayReflexAsPositive) return false;
+			if (smoothingIndex != settings.smoothingIndex) return false;
 
 			return true;
 		}
