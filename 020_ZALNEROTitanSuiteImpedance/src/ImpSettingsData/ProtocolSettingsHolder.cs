@@ -113,9 +113,11 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
                 );
             }
 
-            string oldTemplates = Path.Combine(ImpDefaultValues.SuiteDataPath, "ImpUserSettings.xml");
+            string oldTemplates = Path.Combine(ImpDefaultValues.SuiteDataPath, "Templates.xml");
 
-            if(File.Exists(oldTemplates))
+            // A templates file already in the module folder holds the templates saved since, so
+            // the old one is moved only when there is none.
+            if(File.Exists(oldTemplates) && !File.Exists(Path.Combine(ImpDefaultValues.ModuleDataPath, "Templates.xml")))
             {
                 Directory.CreateDirectory(ImpDefaultValues.ModuleDataPath);
                 File.Move(
