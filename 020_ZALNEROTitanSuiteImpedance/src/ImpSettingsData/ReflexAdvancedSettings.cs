@@ -89,6 +89,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
             this.AGC = XmlHelper.ReadValue<bool>(element, "aGC", false);
             this.IndividualReflexSelection = XmlHelper.ReadValue<bool>(element, "IndividualReflexSelection", false);
             this.PumpActiveBetweenReflexes = XmlHelper.ReadValue<bool>(element, "PumpActiveBetweenReflexes", true);
+            this.UseIntegrationInReflexDetection = XmlHelper.ReadValue<bool>(element, "UseIntegrationInReflexDetection", true);
             this.ShowMeanNumberOnGraph = XmlHelper.ReadValue<bool>(element, "ShowMeanNumberOnGraph", true);
             this.SmoothingIndex = XmlHelper.ReadValue<int>(element, "SmoothingIndex", 2);
             this.ReflexStimulusType = XmlHelper.ReadValue<ReflexStimulusType>(element, "ReflexPulseType", ReflexStimulusType.ClickBandPass);
@@ -111,6 +112,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
             XmlHelper.WriteValue(advRefElement, "aGC", this.AGC);
             XmlHelper.WriteValue(advRefElement, "IndividualReflexSelection", this.IndividualReflexSelection);
             XmlHelper.WriteValue(advRefElement, "PumpActiveBetweenReflexes", this.PumpActiveBetweenReflexes);
+            XmlHelper.WriteValue(advRefElement, "UseIntegrationInReflexDetection", this.UseIntegrationInReflexDetection);
             XmlHelper.WriteValue(advRefElement, "ShowMeanNumberOnGraph", this.ShowMeanNumberOnGraph);
             XmlHelper.WriteValue(advRefElement, "SmoothingIndex", this.SmoothingIndex);
             XmlHelper.WriteValue(advRefElement, "ReflexPulseType", this.ReflexStimulusType);
@@ -165,6 +167,9 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
 
 
             if (this.PumpActiveBetweenReflexes != settings.PumpActiveBetweenReflexes)
+                return false;
+
+            if (this.UseIntegrationInReflexDetection != settings.UseIntegrationInReflexDetection)
                 return false;
 
             if (this.ShowMeanNumberOnGraph != settings.ShowMeanNumberOnGraph)
