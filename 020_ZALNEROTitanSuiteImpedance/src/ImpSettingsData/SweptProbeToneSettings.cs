@@ -162,8 +162,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
 
         /// <summary>
         /// Field-by-field value comparison. obj must not be null, because GetType is called on it.
-        /// pumpSpeed, the probe-tone frequencies and testView are not compared, so settings
-        /// differing only there count as equal.
+        /// testView is not compared, so settings differing only there count as equal.
         /// </summary>
         public override bool Equals(TestSettings obj)
         {
@@ -200,6 +199,12 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
             if (this.sweepedProbeToneGGraph != ts.sweepedProbeToneGGraph)
                 return false;
             if (this.sweptProbeToneFreqInterval != ts.sweptProbeToneFreqInterval)
+                return false;
+            if (this.pumpSpeed != ts.pumpSpeed)
+                return false;
+            if (this.preProbeToneFrequency != ts.preProbeToneFrequency)
+                return false;
+            if (this.postProbeToneFrequency != ts.postProbeToneFrequency)
                 return false;
 
 
