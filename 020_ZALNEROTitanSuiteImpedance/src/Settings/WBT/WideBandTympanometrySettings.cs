@@ -461,8 +461,8 @@ namespace ZALNERO.Titan.Suite.Impedance.Settings.WBT
             this.Tymp3ShowG = XmlHelper.ReadValue<bool>(testTypeElement, "Tymp3ShowG", false);
             this.Tymp3ShowB = XmlHelper.ReadValue<bool>(testTypeElement, "Tymp3ShowB", false);
             this.Tymp3ShowP = XmlHelper.ReadValue<bool>(testTypeElement, "Tymp3ShowP", false);
-            // This reads InnerText directly with no default, unlike the ReadValue calls around it.
-            NormativeDatasetForFirstTymp = XmlHelper.SelectSingleNode(testTypeElement, "NormativeDatasetForFirstTymp").InnerText;
+            // This reads InnerText directly; when the element is missing the current value is kept.
+            NormativeDatasetForFirstTymp = XmlHelper.SelectSingleNode(testTypeElement, "NormativeDatasetForFirstTymp")?.InnerText ?? NormativeDatasetForFirstTymp;
             ShowNormativeWBTympArea = XmlHelper.ReadValue<bool>(testTypeElement, "ShowNormativeWBTympArea", true);
             PressurelineFrequency = XmlHelper.ReadValue<int>(testTypeElement, "PressurelineFrequency", 226);
             AbsorbancelineFrequency = XmlHelper.ReadValue<int>(testTypeElement, "AbsorbancelineFrequency", 0);
@@ -660,6 +660,10 @@ namespace ZALNERO.Titan.Suite.Impedance.Settings.WBT
             ts.WbtSubAbsorbanceSettings1 = (WbtSubAbsorbanceSettings)WbtSubAbsorbanceSettings1.Clone();
             ts.WbtSubAbsorbanceSettings2 = (WbtSubAbsorbanceSettings)WbtSubAbsorbanceSettings2.Clone();
             ts.ShowScdAbsDifferenceGraph = ShowScdAbsDifferenceGraph;
+            ts.ViewingMode = ViewingMode;
+            ts.SpinAngle = SpinAngle;
+            ts.FlipAngle = FlipAngle;
+            ts.ZoomValue = ZoomValue;
             return (TestSettings)ts;
         }
 
@@ -778,6 +782,10 @@ namespace ZALNERO.Titan.Suite.Impedance.Settings.WBT
                     return false;
                 if (ShowScdAbsDifferenceGraph != otherItem.ShowScdAbsDifferenceGraph)
                     return false;
+                if (Gradient != otherItem.Gradient)
+                    return false;
+                // The view, angles, zoom and line frequencies are not compared: the 3D graph
+                // writes them into the current settings as the user turns the view.
                 return true;
             }
         }
