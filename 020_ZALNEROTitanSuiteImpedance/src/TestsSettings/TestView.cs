@@ -217,7 +217,9 @@ namespace ZALNERO.Titan.Suite.Impedance.TestsSettings
             //Clean up the controls
             if (Panel != null)
             {
-                foreach (UserControl display in Panel.Controls)
+                Control[] displays = new Control[Panel.Controls.Count];
+                Panel.Controls.CopyTo(displays, 0);
+                foreach (UserControl display in displays)
                 {
                     display.Dispose();
                 }
