@@ -51,6 +51,8 @@ public class SaveFileDialogWithReadOnly
     const uint BS_CHECKBOX = 0x00000002;
     const uint BS_AUTOCHECKBOX = 0x00000003;
     const int CDN_FILEOK = -606;
+    const int BM_GETCHECK = 0x00F0;
+    const int BST_CHECKED = 0x0001;
 
     private delegate int OFNHookProcDelegate(int hdlg,int msg,int wParam,int lParam);
     [DllImport("Comdlg32.dll", SetLastError=true, CharSet = CharSet.Auto)]
@@ -98,6 +100,10 @@ public class SaveFileDialogWithReadOnly
                 if (m_LabelHandle != 0) DestroyWindow(m_LabelHandle);
                 break;
             case WM_NOTIFY:
+                // The notification code follows the hwndFrom and idFrom fields of NMHDR.
+                if (lParam != 0 && m_CheckHandle != 0 &&
+                    Marshal.ReadInt32(new IntPtr(lParam), IntPtr.Size * 2) == CDN_FILEOK)
+                    m_ReadOnly = SendMessage(m_CheckHandle, BM_GETCHECK, 0, 0) == BST_CHECKED;
                 break;
             case WM_INITDIALOG:
                 Rectangle r = m_ActiveScreen.Bounds;
