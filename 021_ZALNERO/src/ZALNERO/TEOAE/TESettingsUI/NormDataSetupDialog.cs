@@ -195,6 +195,11 @@ namespace ZALNERO.TEOAE.TESettingsUI
         {
             // The check box writes straight into the sheet; it is saved with the sheet on the next
             // Save.
+            if (selectedCollection == null)
+            {
+                return;
+            }
+
             selectedCollection.Readonly = checkBoxReadonly.Checked;
             DisplayLogic();
         }
@@ -264,7 +269,7 @@ namespace ZALNERO.TEOAE.TESettingsUI
                         collection.FilePath = DataPath + collection.Guid + ".xml";
                         IsDirty = true;
                         selectedCollection = collection;
-                        comboBoxDataSheet.SelectedIndex = comboBoxDataSheet.Items.IndexOf(selectedCollection);
+                        LoadNormDataList();
                         LoadCommonData();
                         AddItemsToListView(selectedCollection);
                     }
@@ -449,7 +454,7 @@ namespace ZALNERO.TEOAE.TESettingsUI
             var dlg = new EnterFileName();
             if (dlg.ShowDialog(this) == DialogResult.OK)
             {
-                if (!File.Exists(DataPath + dlg.Filename))
+                if (!File.Exists(DataPath + dlg.Filename) && (new FileInfo(dlg.Filename).Extension == ".xml" || !File.Exists(DataPath + dlg.Filename + ".xml")))
                 {
                     var collection = new TENormDataCollection
                     {
@@ -815,16 +820,16 @@ namespace ZALNERO.TEOAE.TESettingsUI
         private void ReadData(TENormDataLine line)
         {
             txtCF.Text = line.CF.ToString();
-            // Values are shown in invariant format, e.g. 2.5 appears as "2.5".
-            textBoxStdv.Text = line.Stdv.ToString(CultureInfo.InvariantCulture);
-            textBoxMean.Text = line.Mean.ToString(CultureInfo.InvariantCulture);
-            textBoxP1.Text = line.P1.ToString(CultureInfo.InvariantCulture);
-            textBoxP5.Text = line.P5.ToString(CultureInfo.InvariantCulture);
-            textBoxP10.Text = line.P10.ToString(CultureInfo.InvariantCulture);
-            textBoxP50.Text = line.P50.ToString(CultureInfo.InvariantCulture);
-            textBoxP90.Text = line.P90.ToString(CultureInfo.InvariantCulture);
-            textBoxP95.Text = line.P95.ToString(CultureInfo.InvariantCulture);
-            textBoxP99.Text = line.P99.ToString(CultureInfo.InvariantCulture);
+            // Values are shown in the current culture's format, the same one used to parse them.
+            textBoxStdv.Text = line.Stdv.ToString(CultureInfo.CurrentCulture);
+            textBoxMean.Text = line.Mean.ToString(CultureInfo.CurrentCulture);
+            textBoxP1.Text = line.P1.ToString(CultureInfo.CurrentCulture);
+            textBoxP5.Text = line.P5.ToString(CultureInfo.CurrentCulture);
+            textBoxP10.Text = line.P10.ToString(CultureInfo.CurrentCulture);
+            textBoxP50.Text = line.P50.ToString(CultureInfo.CurrentCulture);
+            textBoxP90.Text = line.P90.ToString(CultureInfo.CurrentCulture);
+            textBoxP95.Text = line.P95.ToString(CultureInfo.CurrentCulture);
+            textBoxP99.Text = line.P99.ToString(CultureInfo.CurrentCulture);
             comboBoxGroups.SelectedIndex = comboBoxGroups.Items.IndexOf(line.Category);
         }
 
