@@ -204,7 +204,10 @@ namespace ZALNERO.TEOAE.TESettingsUI
 
             if (dialogResult == DialogResult.OK)
             {
-                this.IsDirty = settingsDialog.IsDirty;
+                if (settingsDialog.IsDirty)
+                {
+                    this.IsDirty = true;
+                }
             }
             else if (dialogResult == DialogResult.Cancel)
             {
@@ -507,6 +510,11 @@ namespace ZALNERO.TEOAE.TESettingsUI
                 return;
             }
 
+            if (this.currentProtocol == null)
+            {
+                this.LoadProtocol(this.currentGuid);
+            }
+
             this.selectedProtocolComboBox.DropDownStyle = ComboBoxStyle.DropDown;
             if (this.currentGuid != "" && TEMessageBox.Show(this, ZALNERO.TEOAE.TECommon.Properties.Resources.String_CreateProtocolCopy, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
@@ -763,6 +771,10 @@ namespace ZALNERO.TEOAE.TESettingsUI
             this.selectedListView.Items.RemoveAt(index);
 
             this.selectedListView.Items.Insert(index - 1, item);
+            var test = this.currentProtocol.Tests[index];
+            this.currentProtocol.Tests.RemoveAt(index);
+            this.currentProtocol.Tests.Insert(index - 1, test);
+            this.IsDirty = true;
             this.selectedListView.Focus();
         }
 
@@ -789,6 +801,10 @@ namespace ZALNERO.TEOAE.TESettingsUI
             this.selectedListView.Items.RemoveAt(index);
 
             this.selectedListView.Items.Insert(index + 1, item);
+            var test = this.currentProtocol.Tests[index];
+            this.currentProtocol.Tests.RemoveAt(index);
+            this.currentProtocol.Tests.Insert(index + 1, test);
+            this.IsDirty = true;
             this.selectedListView.Focus();
         }
 
@@ -878,6 +894,11 @@ namespace ZALNERO.TEOAE.TESettingsUI
             if (!this.CheckforChangesPromptAndReload())
             {
                 return;
+            }
+
+            if (this.currentProtocol == null)
+            {
+                this.LoadProtocol(this.currentGuid);
             }
 
             this.ImportFileDialog.FileName = "*." + TEConstants.sessionExtension;
@@ -1156,6 +1177,12 @@ namespace ZALNERO.TEOAE.TESettingsUI
         /// </summary>
         private bool ValidateCurrentProtocol()
         {
+            // With no protocol left there is nothing to validate.
+            if (this.currentGuid == "")
+            {
+                return true;
+            }
+
             if (this.selectedProtocolComboBox.Text.Trim().Length == 0)
             {
                 TEMessageBox.Show(this, ZALNERO.TEOAE.TECommon.Properties.Resources.EmptyText, MessageBoxButtons.OK, MessageBoxIcon.Information);
