@@ -705,9 +705,9 @@ namespace ZALNERO.TEOAE.TESettingsUI
 			}
 
 			//Validate that the minsweeps is smaller than max
-			if (MaxSweepsSliderSteps < sliderMinSweeps.Value)
+			if (value < sliderMinSweeps.Value)
 			{
-				sliderMinSweeps.Value = MaxSweepsSliderSteps;
+				sliderMinSweeps.Value = Math.Max(value, sliderMinSweeps.Minimum);
 			}
 
 			OnHasChanged(new PropertyChangedEventArgs("Duration"));
