@@ -164,10 +164,9 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestData
             XmlElement dataElement = XmlHelper.AddElement(parent, "Data");
 
             XmlElement recordedDataNode = null;
-            // RecordedData is made only when the first sub-test of either ear has points. Data
-            // held only in sub-tests 2 or 3 is therefore not written.
-            if (leftTympTestDataLineList[0].ResultData.DataList.Count > 0 ||
-                rightTympTestDataLineList[0].ResultData.DataList.Count > 0)
+            // RecordedData is made only when any sub-test of either ear has points.
+            if (HasData(EarSide.Left) ||
+                HasData(EarSide.Right))
                 recordedDataNode = XmlHelper.AddElement(dataElement, "RecordedData");
 
             // Without settings or a view, an empty TestName is written and no Settings element at
