@@ -211,7 +211,9 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestData
 
             // The test type comes from the name of the first child under Settings/TypeSettings, so
             // that element name must match a TestType member exactly.
-            Testtype = (TestType)Enum.Parse(typeof(TestType), XmlHelper.SelectSingleNode(element, "Settings/TypeSettings/*[1]").Name);
+            var typeNode = XmlHelper.SelectSingleNode(element, "Settings/TypeSettings/*[1]");
+            if (typeNode != null)
+                Testtype = (TestType)Enum.Parse(typeof(TestType), typeNode.Name);
 
             // Pause tests carry settings only and no measured data, so loading stops after the
             // settings.
