@@ -265,9 +265,9 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestData
                     using (MemoryStream ms = new MemoryStream())
                     {
                         testDoc.Save(ms);
-                        // GetBuffer returns the whole internal buffer, which can be longer than
-                        // the written XML and carry trailing zero bytes.
-                        dbTest.Data = ms.GetBuffer();
+                        // ToArray copies only the written XML, not the unused rest of the
+                        // internal buffer.
+                        dbTest.Data = ms.ToArray();
                     }
                     dbTest.EarSideId = GetEarsideId(td);
 
