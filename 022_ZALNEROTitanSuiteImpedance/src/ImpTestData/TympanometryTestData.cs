@@ -58,26 +58,26 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestData
                 file.WriteLine(measurement_type + ".EAR_SIDE = '" + GetTestDataLine(i).earSide.ToString() + "'");
                 file.Write(measurement_type + ".PRESSURE = [");
                 // All points but the last are followed by ", "; the last closes the list. With
-                // zero points, DataList[nPoints - 1] is index -1 and throws.
+                // zero points, the list is written empty.
                 for (int j = 0; j < nPoints - 1; j++)
                 {
                     file.Write(GetTestDataLine(i).ResultData.DataList[j].X.ToString(culture) + ", ");
                 }
-                file.Write(GetTestDataLine(i).ResultData.DataList[nPoints - 1].X.ToString(culture) + "];\n");
+                file.Write((nPoints > 0 ? GetTestDataLine(i).ResultData.DataList[nPoints - 1].X.ToString(culture) : "") + "];\n");
 
                 file.Write(measurement_type + ".COMPLIANCE = [");
                 for (int j = 0; j < nPoints - 1; j++)
                 {
                     file.Write(GetTestDataLine(i).ResultData.DataList[j].Y.ToString(culture) + ", ");
                 }
-                file.Write(GetTestDataLine(i).ResultData.DataList[nPoints - 1].Y.ToString(culture) + "];\n");
+                file.Write((nPoints > 0 ? GetTestDataLine(i).ResultData.DataList[nPoints - 1].Y.ToString(culture) : "") + "];\n");
 
                 file.Write(measurement_type + ".PHASE = [");
                 for (int j = 0; j < nPoints - 1; j++)
                 {
                     file.Write(GetTestDataLine(i).ResultData.GetPhase(j).ToString(culture) + ", ");
                 }
-                file.Write(GetTestDataLine(i).ResultData.GetPhase(nPoints - 1).ToString(culture) + "];\n");
+                file.Write((nPoints > 0 ? GetTestDataLine(i).ResultData.GetPhase(nPoints - 1).ToString(culture) : "") + "];\n");
                 file.Close();
             }
         }
