@@ -240,13 +240,13 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestData
         }
 
         /// <summary>
-        /// origin is read before element is checked for null, and a missing XYDataOrigin throws on
-        /// InnerText.
+        /// origin is read before element is checked for null, and a missing XYDataOrigin is
+        /// treated like NONE.
         /// </summary>
         public override void LoadFromXML(XmlElement element)
         {
             XmlElement origin = XmlHelper.SelectSingleNode(element, "XYDataOrigin");
-            if (origin.InnerText == "NONE")
+            if (origin == null || origin.InnerText == "NONE")
                 return;
 
             if (element == null || element.Name != "Measured" || origin.InnerText != "TympTestData")
@@ -273,6 +273,12 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestData
             peakCompliance = XmlHelper.ReadValue(element, "Compliance", 0.0);
             ForcedStart = XmlHelper.ReadValue(element, "ForcedStart", false);
             IsValidVolume = XmlHelper.ReadValue(element, "IsValidVolume", true);
+
+            XmlElement typeNode = XmlHelper.SelectSingleNode(element, "TympType");
+            if (typeNode != null)
+            {
+                type = typeNode.InnerText;
+            }
 
             XmlElement zoomNode = XmlHelper.SelectSingleNode(element, "ZoomFactor");
             if (zoomNode != null)
