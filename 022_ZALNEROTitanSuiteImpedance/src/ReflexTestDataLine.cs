@@ -182,9 +182,8 @@ namespace ZALNERO.Titan.Suite.Impedance
             this.Level = XmlHelper.ReadValue<int>(element, "Level", 0);
             this.Output = XmlHelper.ReadValue<Output>(element, "Output", Enums.Output.Out_Eyetalk);
             this.Stimulus = XmlHelper.ReadValue<Stimulus>(element, "Stimulus", Stimulus.None);
-            // Pressure is read as an int even though it is saved with four decimals, so any
-            // fraction is lost on reload.
-            this.Pressure = XmlHelper.ReadValue<int>(element, "Pressure", 0);
+            // Pressure is saved with four decimals and read back as a double.
+            this.Pressure = XmlHelper.ReadValue<double>(element, "Pressure", 0);
             ProbeToneFrequency = XmlHelper.ReadValue<ProbeToneFrequency>(element, "ProbeToneFrequency", ProbeToneFrequency.Hz_226Hz);
             MeanOfArea = XmlHelper.ReadValue<double>(element, "MeanOfArea", 0);
             DeviationReflexCurve = XmlHelper.ReadValue<double>(element, "DeviationReflexCurve", 0);
