@@ -277,9 +277,9 @@ namespace ZALNERO.DPOAE.DPMainUI
 
             // The key is compared by its enum text, so this matches Ctrl+X only. It raises an
             // exception on purpose when a debugger is attached, or in any development state other
-            // than NumatoTest.
+            // than Release and NumatoTest.
             if (keyData.ToString() == "X, Control")
-                if (Debugger.IsAttached || configuration.DevelopmentState != DevelopmentState.NumatoTest)
+                if (Debugger.IsAttached || (configuration.DevelopmentState != DevelopmentState.Release && configuration.DevelopmentState != DevelopmentState.NumatoTest))
                     throw new Exception("Forced exception");
 
             switch (keyData)
