@@ -249,14 +249,14 @@ namespace ZALNERO.DPOAE.DPMainUI
                 this.logicManager.CurrentProtocol.Tests[index].CommonSettings.Frequencies.Add(frequency);
                 // After sorting, the new point's neighbours decide interpolation: at the start
                 // only the next point is used, at the end only the previous one, otherwise both. A
-                // list holding only the new frequency would index out of range here.
+                // list holding only the new frequency has no neighbours to pass.
                 this.logicManager.CurrentProtocol.Tests[index].CommonSettings.Frequencies.Sort();
 
                 var pos = this.logicManager.CurrentProtocol.Tests[index].CommonSettings.Frequencies.IndexOf(frequency);
 
                 if (pos == 0)
                 {
-                    this.logicManager.CurrentProtocol.Tests[index].CommonSettings.Frequencies[pos].InterpolateValues(null, logicManager.CurrentProtocol.Tests[index].CommonSettings.Frequencies[pos + 1]);
+                    this.logicManager.CurrentProtocol.Tests[index].CommonSettings.Frequencies[pos].InterpolateValues(null, (pos + 1) < logicManager.CurrentProtocol.Tests[index].CommonSettings.Frequencies.Count ? logicManager.CurrentProtocol.Tests[index].CommonSettings.Frequencies[pos + 1] : null);
                 }
                 else if ((pos + 1) == this.logicManager.CurrentProtocol.Tests[index].CommonSettings.Frequencies.Count)
                 {
