@@ -499,7 +499,7 @@ namespace ZALNERO.DPOAE.DPMainUI
                     Color color = session2.Color;
                     // Every remaining overlay is re-added after the clear above, so unchecking one
                     // session redraws all the others.
-                    dpGraphs1.AddOverlay(dpSessionManager.SessionList[session2.Index], index,
+                    dpGraphs1.AddOverlay(dpSessionManager.SessionList[session2.Index], session2.Index,
                         color,
                         TestManager.Instance().CurrentTest.TestSettings.CommonSettings);
                 }
