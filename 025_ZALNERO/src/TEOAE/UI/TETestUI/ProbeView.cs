@@ -729,7 +729,7 @@ namespace ZALNERO.TEOAE.UI.TETestUI
                 if(list[n].X > val)
                     return n-1;
             }
-            if (val > list[list.Count - 1].X) return list.Count - 1;
+            if (val >= list[list.Count - 1].X) return list.Count - 1;
                 return 0;
         }
 
