@@ -32,8 +32,8 @@ namespace ZALNERO.Titan.CalibrationTitan.General
             resources.ApplyResources(adjustControlDamping, "adjustControlDamping");
             adjustControlDamping.BackColor = System.Drawing.Color.Transparent;
             adjustControlDamping.LargeStep = 1D;
-            adjustControlDamping.Maximum = 0D;
-            adjustControlDamping.Minimum = 30D;
+            adjustControlDamping.Maximum = 30D;
+            adjustControlDamping.Minimum = 0D;
             adjustControlDamping.Name = "adjustControlDamping";
             adjustControlDamping.StepSize = 0.1D;
             adjustControlDamping.Value = 0D;
