@@ -161,6 +161,11 @@ namespace ZALNERO.Titan.CalibrationTitan.General
                     // limits are rethrown with their original stack.
                     throw;
                 }
+                updating = true;
+                adjustControlDamping.Value = value;
+                updating = false;
+                labelCalibrationLevel.Text = string.Format(calibrationLevelText, measurement.CalibrationLevel);
+                labelCalibrationLevel.Visible = signal == SignalType.ReferenceTone;
             }
             // Gain can be calculated only for the click signal.
             buttonCalculateGain.Enabled = signal != SignalType.ReferenceTone;
