@@ -36,6 +36,7 @@ namespace ZALNERO.Titan.CalibrationTitan
         private ILocalSettings localSettings;
         private int passwordCode;
         private bool first = true;
+        private bool saveSucceeded;
 
         public MainControl()
         {
@@ -109,6 +110,7 @@ namespace ZALNERO.Titan.CalibrationTitan
 
         public void Save()
         {
+            saveSucceeded = false;
             Splash.ShowSplash(Resources.SavingCalibration, null, SplashSize.Small);
             try
             {
@@ -138,6 +140,7 @@ namespace ZALNERO.Titan.CalibrationTitan
                 }
                 return;
             }
+            saveSucceeded = true;
             Splash.CloseSplash();
             MessageBox.Show(ZALNERO.Common.UI.CalibrationUi.Properties.Resources.ValuesWrittenSuccessfully, ZALNERO.Common.UI.CalibrationUi.Properties.Resources.OperationSucceeded);
         }
@@ -210,11 +213,14 @@ namespace ZALNERO.Titan.CalibrationTitan
                     connected = false;
                 }
 
-                var setup = hardware.GetInterface<IHardwareSetup>();
-                setup.Load();
+                if (connected)
+                {
+                    var setup = hardware.GetInterface<IHardwareSetup>();
+                    setup.Load();
 
-                labelHardwareVersion.Text = string.Format(hardwareVersionString, setup["HardwareVersion"]);
-                labelFirmwareVersion.Text = string.Format(firmwareVersionString, setup["FirmwareVersion"]);
+                    labelHardwareVersion.Text = string.Format(hardwareVersionString, setup["HardwareVersion"]);
+                    labelFirmwareVersion.Text = string.Format(firmwareVersionString, setup["FirmwareVersion"]);
+                }
             }
             else
             {
@@ -277,7 +283,8 @@ namespace ZALNERO.Titan.CalibrationTitan
         private void buttonWriteHw_Click(object sender, EventArgs e)
         {
             Save();
-            mainForm.ValuesSaved();
+            if (saveSucceeded)
+                mainForm.ValuesSaved();
         }
 
         private void buttonReadHw_Click(object sender, EventArgs e)
