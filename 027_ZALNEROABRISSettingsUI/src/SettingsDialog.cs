@@ -423,7 +423,8 @@ namespace ZALNERO.ABRIS.SettingsUI
                     tmpProtocolSettings.Guid = Guid.NewGuid();
                     if (xmlDocument.DocumentElement != null)
                     {
-                        string template = ((XmlElement)xmlDocument.DocumentElement.GetElementsByTagName("PrintTemplate")[0]).InnerText;
+                        XmlElement templateElement = (XmlElement)xmlDocument.DocumentElement.GetElementsByTagName("PrintTemplate")[0];
+                        string template = templateElement != null ? templateElement.InnerText : "";
                         // Template text of 10 characters or fewer is treated as absent and not
                         // registered.
                         if (template.Length > 10)
