@@ -257,12 +257,12 @@ namespace ZALNERO.AUD.TestUI
         }
 
         /// <summary>
-        /// The dpi field is set to half the incoming value, while the bitmaps and the scale below
-        /// use the parameter itself.
+        /// The dpi field is set to the incoming value, and the bitmaps and the scale below use
+        /// the parameter itself.
         /// </summary>
         protected virtual void LoadMarkers(int dpi)
         {
-            this.dpi = dpi / 2;
+            this.dpi = dpi;
             foreach (TonePoint tp in data.Curve)
             {
                 if (tp.Frequency > coordinateSystem.XAxis.Max)
