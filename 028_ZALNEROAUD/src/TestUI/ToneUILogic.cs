@@ -374,9 +374,9 @@ namespace ZALNERO.AUD.TestUI
 
 		protected virtual void LoadMarkers(int dpi)
 		{
-		    // The field receives half the dpi, but the bitmaps and scales below use the parameter
+		    // The field receives the dpi, and the bitmaps and scales below use the parameter
 		    // at full value.
-		    this.dpi = dpi/2;
+		    this.dpi = dpi;
 			// Läd die Symbolicons
 			foreach(TonePoint p in data.Curve)
 			{

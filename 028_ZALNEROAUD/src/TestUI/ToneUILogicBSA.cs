@@ -25,8 +25,8 @@ namespace ZALNERO.AUD.TestUI
         }
 
         /// <summary>
-        /// Unlike the base version, dpi is stored unchanged and the unmasked symbol is always
-        /// drawn, whatever the "show only masked" setting says.
+        /// Unlike the base version, the unmasked symbol is always drawn, whatever the "show only
+        /// masked" setting says.
         /// </summary>
         protected override void LoadMarkers(int dpi)
         {
