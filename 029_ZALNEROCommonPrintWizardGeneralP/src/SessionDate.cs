@@ -168,8 +168,8 @@ namespace ZALNERO.Common.PrintWizard.GeneralPrintElements
             Shapes.Rotate(content, ref bounds, ElementSettings.Rotation);
 
             // Uses the font picked in setup; until the setup dialog is confirmed this field stays
-            // null and the normal font is used, even if ElementSettings.Font holds one.
-            Font font = this.textFont ?? Fonts.Normal;
+            // null and the saved font from ElementSettings.Font is used, else the normal font.
+            Font font = this.textFont ?? (ElementSettings.Font != null ? ZALNERO.Common.UI.Logic.Serializer.ToFont(ElementSettings.Font) : Fonts.Normal);
 
             string text = GetText();
             if (ElementSettings.FitToSize)
