@@ -217,6 +217,10 @@ namespace SoltaRia.Data.Himsa.Imp.Format100
 		private TCompliance GetVolume(XmlElement tympElement)
 		{
 			double volumen = Convert.ToDouble(XmlGetElement(tympElement, "Volume", "-32767"), CultureInfo.InvariantCulture);
+			if (volumen == -32767)
+			{
+				return new TCompliance();
+			}
 			// Volume is scaled by probe frequency over 226, so probeFreq must already be set by
 			// base.LoadFromXML. For example, at 1000 the value is multiplied by about 4.42.
 			volumen *= probeFreq / 226d;
