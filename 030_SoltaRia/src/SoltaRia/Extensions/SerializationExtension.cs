@@ -188,7 +188,7 @@ namespace SoltaRia.Extensions
             {
                 XmlSerializer xmlSerializer = new XmlSerializer(typeof(T));
 
-                XmlWriter xw = new XmlTextWriter(memoryStream, System.Text.Encoding.UTF8);
+                XmlWriter xw = new XmlTextWriter(memoryStream, new System.Text.UTF8Encoding(false));
                 xmlSerializer.Serialize(xw, instance);
                 return System.Text.Encoding.UTF8.GetString(memoryStream.ToArray());
             }
