@@ -19,9 +19,8 @@ namespace SoltaRia.Helpers {
 
 			compressor.Compress(sourceStream, resultStream);
 			resultStream.Position = 0;
-			// GetBuffer returns the whole internal buffer, which can be longer than the compressed
-			// data.
-			return resultStream.GetBuffer();
+			// ToArray returns exactly the compressed data, unlike the whole internal buffer.
+			return resultStream.ToArray();
 		}
 
 		internal static bool CompressXmlToBytes(XmlDocument xml, ref BinaryWriter bw, int maxAllowedLength) {
