@@ -70,9 +70,8 @@ namespace Syrora.Compress
                 if (compressedLength == -1)
                     throw new InvalidDataException("Compressed length is invalid.");
 
-                // Truncates the caller's stream to the stored record size, so bytes after the
-                // record are removed before decoding. The stream must be writable and seekable.
-                compressedData.SetLength(compressedLength);
+                // Only the stored record size is decoded, so bytes after the record are left
+                // untouched in the caller's stream. The stream must be seekable.
 
                 var compressionMethod = compressedStream.ReadInt32();
                 if (compressionMethod != (int) compressor.CompressionMethod)
@@ -81,7 +80,8 @@ namespace Syrora.Compress
                 // Read to move the stream past the 12-byte header, so decoding starts at offset
                 // 12.
                 var uncompressedLength = compressedStream.ReadInt32();
-                compressor.Decompress(compressedData, outputStream);
+                using (var payload = new MemoryStream(compressedStream.ReadBytes(compressedLength - 12)))
+                    compressor.Decompress(payload, outputStream);
             }
         }
 
