@@ -372,6 +372,8 @@ namespace Zalnero.DataConverter.Abris
                 }
                 else
                     tempStr += c;
+            if (tempStr.Trim() != "")
+                list.Add(new XYPoint(time, XmlConvert.ToDouble(tempStr)));
         }
 
 
