@@ -47,7 +47,7 @@ namespace Zalnero.DataConverter.Imp.ImpLegacy
                     myTymp.Compliance = data.leftData.MaximumCompliance;
 
                     //Tymp points
-                    double pressureFactor = 0.01 * (myTymp.StartPressure - myTymp.StopPressure);
+                    double pressureFactor = 0.01 * Math.Abs(myTymp.StartPressure - myTymp.StopPressure);
                     if (myTymp.StartPressure > myTymp.StopPressure)
                     {
                         pressureFactor = pressureFactor * -1;
@@ -80,7 +80,7 @@ namespace Zalnero.DataConverter.Imp.ImpLegacy
                     myTymp.Compliance = data.leftData.MaximumCompliance;
 
                     //Tymp points
-                    double pressureFactor = 0.01 * (myTymp.StartPressure - myTymp.StopPressure);
+                    double pressureFactor = 0.01 * Math.Abs(myTymp.StartPressure - myTymp.StopPressure);
                     if (myTymp.StartPressure > myTymp.StopPressure)
                     {
                         pressureFactor = pressureFactor * -1;
@@ -115,7 +115,7 @@ namespace Zalnero.DataConverter.Imp.ImpLegacy
                 myTymp.Compliance = data.rightData.MaximumCompliance;
 
                 //Tymp points
-                double pressureFactor = 0.01 * (myTymp.StartPressure - myTymp.StopPressure);
+                double pressureFactor = 0.01 * Math.Abs(myTymp.StartPressure - myTymp.StopPressure);
                 if (myTymp.StartPressure > myTymp.StopPressure)
                 {
                     pressureFactor = pressureFactor * -1;
