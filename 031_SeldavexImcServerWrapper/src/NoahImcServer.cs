@@ -65,22 +65,22 @@ namespace Seldavex.Imc.ServerWrapper
             Log("ToGenie", (int)IMCCommandEnum.ic_Reserved, (int)-1, ref data, ref result);
             CheckIfImcClientOk();
             _dataReadyItems.Add(data);
-            if (_task == null) _task = Task.Factory.StartNew(SendDataTask);
+            if (_task == null || _task.IsCompleted) _task = Task.Factory.StartNew(SendDataTask);
         }
 
         private void SendDataTask()
         {
-            try
+            while (!_dataReadyItems.IsCompleted)
             {
-                while (!_dataReadyItems.IsCompleted)
+                object data = _dataReadyItems.Take();
+                try
                 {
-                    object data = _dataReadyItems.Take();
                     _imcClient.DataReady(data);
                 }
-            }
-            catch (Exception)
-            {
-                _imcControl.HandleDataSendError();
+                catch (Exception)
+                {
+                    _imcControl.HandleDataSendError();
+                }
             }
         }
 
