@@ -531,8 +531,14 @@ namespace ZALNERO.Titan.Suite.Impedance
                         if (lastLevelCorrect == -1)
                             lastLevelCorrect = level;
                     }
+                    else
+                    {
+                        logicManager.NotContinueTest(currentSettingsIndex, 0);
+                        canBeDeactivated = true;
+                        return;
+                    }
                     // The maximum level comes from the stimulus table for this output and
-                    // stimulus. An index of -1 would fail here.
+                    // stimulus; an index of -1 has already ended the step above.
                     ReflexWarninigDialog warning = new ReflexWarninigDialog(lastLevelCorrect, ZALNERO.Titan.Suite.Impedance.ImpSettingsData.StimulusDictionary.GetMaxLevel(rls.SubReflexSettingsList[testindex].Output, rls.SubReflexSettingsList[testindex].Stimulus), Enums.TestType.ReflexLatency);
                     warning.SetReflexLevel(level);
                     // icloseDialog holds the open dialog only while it shows, so it can be closed
@@ -562,6 +568,12 @@ namespace ZALNERO.Titan.Suite.Impedance
                         lastLevelCorrect = LogicManager.Instance().GetDetectedReflex(logicManager.Earside, rds.SubReflexSettingsList[testindex].Output, rds.SubReflexSettingsList[testindex].Stimulus, Enums.TestStopCriteria.MarkerAndStabLight, 5, 80);
                         if (lastLevelCorrect == -1)
                             lastLevelCorrect = level;
+                    }
+                    else
+                    {
+                        logicManager.NotContinueTest(currentSettingsIndex, 0);
+                        canBeDeactivated = true;
+                        return;
                     }
                     ReflexWarninigDialog warning = new ReflexWarninigDialog(lastLevelCorrect, ZALNERO.Titan.Suite.Impedance.ImpSettingsData.StimulusDictionary.GetMaxLevel(rds.SubReflexSettingsList[testindex].Output, rds.SubReflexSettingsList[testindex].Stimulus), TestType.ReflexDecay);
                     warning.SetReflexLevel(level);
