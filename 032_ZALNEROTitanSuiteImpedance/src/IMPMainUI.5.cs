@@ -50,7 +50,7 @@ namespace ZALNERO.Titan.Suite.Impedance
                 return;
             }
 
-            var color = logicManager.Earside == EarSide.Left ? Color.Red : Color.Blue;
+            var color = logicManager.Earside == EarSide.Left ? Color.Blue : Color.Red;
             var mainUiCultureInfo =
                 CultureInfo.GetCultureInfoByIetfLanguageTag(suiteControl.SuiteSetting.Language);
             var defaultCulture = CultureInfo.GetCultureInfoByIetfLanguageTag("zh-Hans");
@@ -522,9 +522,12 @@ namespace ZALNERO.Titan.Suite.Impedance
                 return;
             }
 
-            // The positions were recorded before Clear, so the four lists and controls share one
-            // index per replaced child.
-            tlp.Controls.Clear();
+            // The positions were recorded before the placeholders are removed, so the four lists
+            // and controls share one index per replaced child.
+            foreach (var placeholder in tlp.Controls.Cast<Control>().Where(c => !(c is ISessionObserver)).ToList())
+            {
+                tlp.Controls.Remove(placeholder);
+            }
             for (var index = 0; index < controls.Count; index++)
             {
                 tlp.Controls.Add(controls[index], colIndex[index], rowIndex[index]);
@@ -720,11 +723,10 @@ namespace ZALNERO.Titan.Suite.Impedance
             tlp.Size = mainPanel.DisplayRectangle.Size;
             mainPanel.Controls.Add(tlp);
             // After Add, the new panel is index 1, so the old panel at index 0 is what gets
-            // removed. If tlp was already in mainPanel, it is the one deactivated here, and it is
-            // activated again below.
+            // removed. The old panel is deactivated before it is removed.
             if (mainPanel.Controls.Count > 1)
             {
-                foreach (var control in ((TableLayoutPanel)mainPanel.Controls[1]).Controls)
+                foreach (var control in ((TableLayoutPanel)mainPanel.Controls[0]).Controls)
                 {
                     ((ISessionObserver)control).Deactivate();
                 }
