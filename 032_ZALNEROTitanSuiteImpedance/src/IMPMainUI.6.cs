@@ -354,6 +354,8 @@ namespace ZALNERO.Titan.Suite.Impedance
                 // detected reflex is used.
                 if (subindex != -1)
                    reflex = (int)ImpTestLogic.LogicManager.Instance().GetDetectedReflex(logicManager.Earside, rds.SubReflexSettingsList[subindex].Output, rds.SubReflexSettingsList[subindex].Stimulus, TestStopCriteria.Manual, 5, 80);
+                if (subindex == -1)
+                    return DialogResult.None;
                 string stimText = StimulusDictionary.GetStimulusText(rds.SubReflexSettingsList[subindex].Stimulus);
                 ReflexIntensitySelectionDialog dlg = new ReflexIntensitySelectionDialog(reflex,
                     (int) StimulusDictionary.GetMaxLevel(rds.SubReflexSettingsList[subindex].Output, rds.SubReflexSettingsList[subindex].Stimulus),
@@ -392,6 +394,8 @@ namespace ZALNERO.Titan.Suite.Impedance
                 int reflex = -1;
                 if (subindex != -1)
                     reflex = (int)ImpTestLogic.LogicManager.Instance().GetDetectedReflex(logicManager.Earside, rls.SubReflexSettingsList[subindex].Output, rls.SubReflexSettingsList[subindex].Stimulus, TestStopCriteria.Manual, 5, 80);
+                if (subindex == -1)
+                    return DialogResult.None;
                 string stimText = StimulusDictionary.GetStimulusText(rls.SubReflexSettingsList[subindex].Stimulus);
                 ReflexIntensitySelectionDialog dlg = new ReflexIntensitySelectionDialog(reflex,
                     (int)StimulusDictionary.GetMaxLevel(rls.SubReflexSettingsList[subindex].Output, rls.SubReflexSettingsList[subindex].Stimulus),
@@ -435,6 +439,15 @@ namespace ZALNERO.Titan.Suite.Impedance
         /// </summary>
         private void AddDefaultView(System.Collections.Generic.IList<TestSettings> tsl, int associatedTest)
         {
+            foreach (Control c in tsl[associatedTest].testView.Panel.Controls)
+            {
+                var uc = c as UserControl;
+                if (uc is ISessionObserver)
+                {
+                    Unsubscribe(uc);
+                    oberverList.Remove(uc);
+                }
+            }
             tsl[associatedTest].testView.Panel.Controls.Clear();
             tsl[associatedTest].testView.Panel.ColumnStyles.Clear();
             tsl[associatedTest].testView.Panel.RowStyles.Clear();
