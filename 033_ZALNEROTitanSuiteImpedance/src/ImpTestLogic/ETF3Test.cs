@@ -101,6 +101,12 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             // This measurement feeds sync data and is kept apart from hwMeas. Its handlers fill
             // the same lines, but they never notify the observer.
             IEtfPatulousMeasurement hwMeasManual = hardware.CreateMeasurement<IEtfPatulousMeasurement>();
+
+            if (hwMeasManual == null)
+            {
+                return hwMeasurementList;
+            }
+
             hwMeasManual.NewMeasurement += new NewEtfPatulousMeasurementDelegate(hwMeas_NewMeasurementFromSyncData);
             hwMeasManual.EndMeasurement += new EndMeasurementDelegate(EndMeasurementFromSyncData);
             // testSettings is read here without a null check, so SetTestSettings has to be called
