@@ -78,9 +78,9 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic {
         }
 
         public void SetProbeToneFrequency(int frequency) {
-            // Without a measurement, only the frequency is stored and the stimulus level stays
-            // unchanged.
+            // Without a measurement, the frequency and its stimulus level are only stored.
             probeFrequency = frequency;
+            stimulusLevel = GetStimulusLevel(frequency);
             if (hwMeas != null) {
                 probeFrequency = frequency;
                 stimulusLevel = GetStimulusLevel(frequency);
@@ -118,10 +118,8 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic {
         }
 
         private void tympMeas_NewMeasurement(double pressure, double impedance, double phase) {
-            // Integer division: 678/226 gives 3 and 800/226 gives 3, so nearby frequencies share
-            // one divisor, and 1000 gives 4. A frequency below 226 gives 0, and the double
-            // division then yields infinity or NaN.
-            double cm3vol = impedance / (probeFrequency / 226);
+            // The impedance is divided by the ratio of the probe frequency to 226 Hz.
+            double cm3vol = impedance / (probeFrequency / 226.0);
             // The scale depends on the link type: times 1000 over PC USB, times 100 otherwise.
             if (hardware.ConnectionType == GeneralHardware.ConnectionType.PCUSB)
                 cm3vol *= 1000.0;
