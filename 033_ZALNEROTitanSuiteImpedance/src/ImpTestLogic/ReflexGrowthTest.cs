@@ -1346,7 +1346,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 return;
 
             // Samples are stored in manualRtdl. Pressure is written to the cell's last line on
-            // EarSide rather than manualEarSide.
+            // manualEarSide.
             manualRtdl.ResultData.AddXYPoint(new XYPoint(time, impedance));
 
             var rtdInfo = new ReflexTestDataInfo();
@@ -1359,7 +1359,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             rtdInfo.RtTestId = testIndex;
             rtdInfo.IsFirstTime = isFirstTime;
 
-            var lastDataLine = GetDataLine(manualRow, manualCol, EarSide);
+            var lastDataLine = GetDataLine(manualRow, manualCol, manualEarSide);
             if (isFirstTime)
             {
                 lastDataLine.Pressure = pressureLevel;
@@ -1530,6 +1530,11 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             {
                 measurementCounter = 0;
             }
+            // No column was matched for this curve, so there is no cell to store the result in.
+            if (colIndex == -1)
+            {
+                return;
+            }
             ReflexLabalMode hasReflex = reflexDetected ? ReflexLabalMode.Reflex : ReflexLabalMode.NoReflex;
             if (testSettings.ReflexAdvancedSettings.UseIntegrationInReflexDetection)
             {
@@ -1563,9 +1568,13 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 
             if (Math.Abs(stimulusLevel) > 0.0001)
             {
-                // Unlike the live handler there is no -1 guard, so a level not in levelList would
-                // be passed as column -1.
+                // A level not in levelList gives column -1, and such a sample is dropped.
                 colIndex = levelList.IndexOf((int)stimulusLevel);
+            }
+
+            if (colIndex == -1)
+            {
+                return;
             }
 
             var leftTestDataLine = (reflexMatrixDataLeft.GetTestData(measurementCounter,colIndex).GetLastDataLine() as ReflexTestDataLine);
