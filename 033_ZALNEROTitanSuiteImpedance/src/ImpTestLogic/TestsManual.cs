@@ -137,14 +137,15 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
         {
             // Cleared here so a stop from an earlier run cannot end this run after its first step.
             IsStopped = false;
-            if (earSide == EarSide.Left)
-                testDataLine = ((ETF1TestData)testData).LeftTympTestDataLineList[subIndex];
-            else
-                testDataLine = ((ETF1TestData)testData).RightTympTestDataLineList[subIndex];
 
             // InitMeasurement resets SubIndex to 0 and sets the after-measurement pressure back to
             // the start pressure, so a fresh run always begins with the first step.
             InitMeasurement();
+
+            if (earSide == EarSide.Left)
+                testDataLine = ((ETF1TestData)testData).LeftTympTestDataLineList[subIndex];
+            else
+                testDataLine = ((ETF1TestData)testData).RightTympTestDataLineList[subIndex];
 
                 ((ETF1TestData)testData).ClearTestDataLines(earSide);
 
@@ -262,6 +263,24 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 catch (HardwareErrorException ex)
                 {
                     MessageHandler.Instance().Report(Resources.str_HardwareError, MessagePriority.High, ex);
+                }
+                catch (CommandFailedException ex)
+                {
+                    if ((ex.ErrorCode & 0x0000FFFF) == 0x00000008)
+                    {
+                        Error err = new Error();
+                        err.exception = ex;
+                        err.messagePriority = MessagePriority.High;
+                        if (ex.ErrorCode == 0x02020008)
+                            err.errorCode = 3;
+
+                        else if (ex.ErrorCode == 0x02010008)
+                            err.errorCode = 4;
+
+                        MessageHandler.Instance().Report(err);
+                    }
+                    else
+                        MessageHandler.Instance().Report(Resources.str_Unknow_Error, MessagePriority.High, ex, (int)ex.ErrorCode);
                 }
             } 
             
