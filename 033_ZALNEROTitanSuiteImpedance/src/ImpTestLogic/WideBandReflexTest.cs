@@ -264,32 +264,32 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic {
                 measurement.NewReflexStart += new ReflexStartDelegate(ReflexStartFromSyncData);
                 measurement.EndOfSubReflex += new EndOfSubReflexDelegate(EndOfSubReflexFromSyncData);
 
-                measurement.StimulusFrequency = StimulusDictionary.GetStimulusAsInt(actualTestSettings.SubReflexSettingsList[measurementCounter].Stimulus);
+                measurement.StimulusFrequency = StimulusDictionary.GetStimulusAsInt(actualTestSettings.SubReflexSettingsList[i].Stimulus);
 
                 // because we only use one sub test.
                 measurement.AutoStart = actualTestSettings.AutoRun;
 
                 if (earSide == EarSide.Left) {
                     if (testSettings.IsReflexGrowthMode == false) {
-                        measurement.StartLevel = leftTestSettings.SubReflexSettingsList[measurementCounter].StartLevel;
-                        measurement.MaxLevel = leftTestSettings.SubReflexSettingsList[measurementCounter].StartLevel;
+                        measurement.StartLevel = leftTestSettings.SubReflexSettingsList[i].StartLevel;
+                        measurement.MaxLevel = leftTestSettings.SubReflexSettingsList[i].StartLevel;
                         measurement.LevelStep = 0;
                     }
                     else {
-                        measurement.StartLevel = leftTestSettings.SubReflexSettingsList[measurementCounter].StartLevel;
-                        measurement.MaxLevel = leftTestSettings.SubReflexSettingsList[measurementCounter].StopLevel;
+                        measurement.StartLevel = leftTestSettings.SubReflexSettingsList[i].StartLevel;
+                        measurement.MaxLevel = leftTestSettings.SubReflexSettingsList[i].StopLevel;
                         measurement.LevelStep = testSettings.LevelIncrease;
                     }
                 }
                 else {
                     {
-                        measurement.StartLevel = rightTestSettings.SubReflexSettingsList[measurementCounter].StartLevel;
+                        measurement.StartLevel = rightTestSettings.SubReflexSettingsList[i].StartLevel;
                         if (testSettings.IsReflexGrowthMode == false) {
-                            measurement.MaxLevel = rightTestSettings.SubReflexSettingsList[measurementCounter].StartLevel;
+                            measurement.MaxLevel = rightTestSettings.SubReflexSettingsList[i].StartLevel;
                             measurement.LevelStep = 0;
                         }
                         else {
-                            measurement.MaxLevel = rightTestSettings.SubReflexSettingsList[measurementCounter].StopLevel; ;
+                            measurement.MaxLevel = rightTestSettings.SubReflexSettingsList[i].StopLevel; ;
                             measurement.LevelStep = testSettings.LevelIncrease;
                         }
                     }
@@ -302,10 +302,10 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic {
                 else {
                     measurement.ReflexType = ZALNERO.Common.GeneralHardware.Impedance.WBT.ReflexType.Expansion;
                 }
-                measurement.Output = ConvertOutputToHWEnum(actualTestSettings.SubReflexSettingsList[measurementCounter].Output);
+                measurement.Output = ConvertOutputToHWEnum(actualTestSettings.SubReflexSettingsList[i].Output);
                 measurement.StartMode = ConvertStopModeHWEnum(actualTestSettings.Stopcriteria);
                 measurement.StopMode = ConvertStopModeHWEnum(actualTestSettings.Stopcriteria);
-                measurement.SignalType = ConvertStimulusTypeToWBRhwEnum(actualTestSettings.SubReflexSettingsList[measurementCounter].Stimulus);
+                measurement.SignalType = ConvertStimulusTypeToWBRhwEnum(actualTestSettings.SubReflexSettingsList[i].Stimulus);
 
                 if (testSettings.AgeCategory == AgeCategory.oneToTwo || testSettings.AgeCategory == AgeCategory.twoToThree || testSettings.AgeCategory == AgeCategory.threeToFour)
                     measurement.ClientAge = ZALNERO.Common.GeneralHardware.Impedance.WBT.Age.Code0;
@@ -850,6 +850,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic {
         //Make sure that the test's testIndex property is set before this method is called.
         public override void SetTestDataFromActual(TestData td) {
             numberOfCol = 0; // to recalculate in case test data was recalled from file.
+            levelList.Clear();
             testData = td;
             List<Output> outputList = new List<Output>();
             List<Stimulus> stimulusList = new List<Stimulus>();
@@ -1161,7 +1162,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic {
             wdi.Col = ColIndex;
             wdi.TestType = this.testType;
             wdi.RtTestId = testIndex;
-            wdi.Earside = earSide;
+            wdi.Earside = manualEarSide;
             wdi.IsFirstTime = isFirstTime;
             isFirstTime = false;
             wdi.IsWaveDataOnly = true;
@@ -1208,7 +1209,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic {
             wdi.Col = manualCol;
             wdi.TestType = this.testType;
             wdi.RtTestId = testIndex;
-            wdi.Earside = earSide;
+            wdi.Earside = manualEarSide;
             wdi.IsFirstTime = true;
             wdi.IsWaveDataOnly = false;
             wdi.SetReflexDataList(manualRTDL.ResultData.GetCopyOfDataList(true));
