@@ -15,9 +15,9 @@ namespace ZALNERO.Titan.Suite.Impedance.WBT
 		/// </summary>
 		public static bool IsValidMenieresPoint(this XYPoint point)
 		{
-			// A point counts as valid when at least one of X or Y is a number; only a point with
-			// both NaN is rejected.
-			return !double.IsNaN(point.X) || !double.IsNaN(point.Y);
+			// A point counts as valid only when both X and Y are numbers; a point with
+			// either NaN is rejected.
+			return !double.IsNaN(point.X) && !double.IsNaN(point.Y);
 		}
 
 		/// <summary>
