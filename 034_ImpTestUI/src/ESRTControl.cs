@@ -293,7 +293,7 @@ namespace ImpTestUI
             // Markers can be edited in every view except the pressure test.
             bool isEdit = LogicManager.Instance().ViewState != TitanViewState.Pressure_Test;
             esrtGraphControl.IsEditable = isEdit;
-            esrtGraphControl.Activate(testIndex);
+            esrtGraphControl.Activate(CurrentTestIndex);
 
             esrtTableControl.IsEditable = isEdit;
             esrtTableControl.Activate();
