@@ -412,7 +412,8 @@ namespace ImpTestUI
             List<TestDataLine> settingsList = testDataManager.GetTestData(currentTestIndex).GetTestDataLineList();
 
             // If several lines match the side, the last one wins. If none match, currentDataLine
-            // keeps its old value.
+            // stays null and an empty graph is shown.
+            currentDataLine = null;
             for (int i = 0; i < settingsList.Count; i++)
             {
                 if (type == settingsList[i].earSide)
