@@ -627,6 +627,7 @@ namespace ImpTestUI
 			selectedEar = logicManager.Earside;
 			var currentSide = earSide == EarSide.Selected ? selectedEar : earSide;
 
+			currentDataLine = null;
 			var testDataLines = testDataManager.GetTestData(currentTestIndex).GetTestDataLineList();
 			foreach (var dataLine in testDataLines)
 			{
