@@ -306,6 +306,7 @@ namespace ImpTestUI
                     tableLayoutPanel1.RowStyles[1].Height = 28;////Level
                     tableLayoutPanel1.RowStyles[2].Height = 28;////Stimulus
                     tableLayoutPanel1.RowStyles[3].Height = 0;////Hide legend
+                    GRG.ShowLabels(true);
 
                     tableLayoutPanel3.Visible = false;
 
@@ -321,6 +322,7 @@ namespace ImpTestUI
                     tableLayoutPanel1.RowStyles[2].Height = 0;
                     // Medium collapses the full rows and shows the compact legend panel instead.
                     tableLayoutPanel1.RowStyles[3].Height = 25;// Show legend
+                    GRG.ShowLabels(true);
 
                     tableLayoutPanel3.Visible = true;
                     GRG.SetGraphTitle(" ");
