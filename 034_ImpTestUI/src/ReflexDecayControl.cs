@@ -451,9 +451,8 @@ namespace ImpTestUI
                             stimulusTextListSmallFormat.Add(srs.GetStimululsAsSmallFormat());
                         }
 
-                        // SuspendLayout here has no matching ResumeLayout in this method;
-                        // ReSizeControl resumes layout through DrawPercent or DrawAbsolut only
-                        // when there is at least one graph.
+                        // SuspendLayout here is paired with the ResumeLayout after ReSizeControl
+                        // below.
                         SuspendLayout();
 
                         // Old graphs are disposed before new ones are made so that the list always
@@ -484,6 +483,7 @@ namespace ImpTestUI
                         // ReSizeControl places the new graphs in panel1; until then they are not
                         // children of any control.
                         ReSizeControl(numberOfGraph);
+                        ResumeLayout();
                     }
                 }
                 else
@@ -541,6 +541,7 @@ namespace ImpTestUI
                                 }
 
                                 ReSizeControl(numberOfGraph);
+                                ResumeLayout();
                                 UpdateCurves();
                                 isCreatedFirstTime = true;
                                 // Returns at once so only the first associated decay test is used.
@@ -883,8 +884,7 @@ namespace ImpTestUI
         }
 
         /// <summary>
-        /// The menu handlers change the ear but do not redraw curves; the new ear is shown on the
-        /// next data, activation or ear change.
+        /// The left and right menu handlers change the ear and redraw the graphs for it.
         /// </summary>
         private void leftToolStripMenuItem_Click(object sender, EventArgs e)
         {
@@ -892,6 +892,12 @@ namespace ImpTestUI
             showRight = false;
             showSelectedEar = false;
             EarSide = EarSide.Left;
+            foreach (DecayTemplateControl decayTemplateControl in decayTemplateControlList)
+            {
+                decayTemplateControl.OnChangeSelectedEar(EarSide);
+            }
+            ClearAllCurve();
+            UpdateCurves();
             UpdateContextMenu();
         }
 
@@ -902,6 +908,12 @@ namespace ImpTestUI
             showRight = true;
             showSelectedEar = false;
             EarSide = EarSide.Right;
+            foreach (DecayTemplateControl decayTemplateControl in decayTemplateControlList)
+            {
+                decayTemplateControl.OnChangeSelectedEar(EarSide);
+            }
+            ClearAllCurve();
+            UpdateCurves();
             UpdateContextMenu();
         }
 
