@@ -562,8 +562,11 @@ namespace ImpTestUI
                                 intTestId = i;
                                 rs = (ReflexSettings)LogicManager.Instance().GetTestSettings(i);
                                 this.numberOfGraph = rs.SubReflexSettingsList.Count;
-                                // These lists are not cleared first, but they are empty on this
-                                // first build.
+                                // These lists are cleared first so their indices match the new
+                                // sub-settings.
+                                this.StimulusTextList.Clear();
+                                this.StimulusValueList.Clear();
+                                this.StimulusTextListSmallFormat.Clear();
                                 for (int k = 0; k < rs.SubReflexSettingsList.Count; k++)
                                 {
                                     this.StimulusTextList.Add(rs.SubReflexSettingsList[k].GetStimululs());
@@ -873,6 +876,7 @@ namespace ImpTestUI
             }
             
             ReflexMatrixData r = ((ReflexTestData)td).GetReflexMatrixData(this.earSide);
+            if (r == null) return;
             List<List<XYPointList>> resultMatrixData = r.GetMatrixDataList(this.earSide, this.displayPositive);
             List<List<XYPointList>> stimulusMatrixData = r.GetMatrixStimulusDataList(this.earSide);
             if (resultMatrixData != null && stimulusMatrixData != null)
