@@ -66,9 +66,8 @@ namespace ImpTestUI.ReflexMatrixControl
         /// </summary>
         public void AddRow()
         {
-            // Row 0 is read before anything is added, so calling this on an empty grid throws
-            // instead of adding a row.
-            int numberOfColumn = matrix[0].Count;
+            // Row 0 gives the width of the new row; on an empty grid the new row has no columns.
+            int numberOfColumn = 0 < matrix.Count ? matrix[0].Count : 0;
             matrix.Add(new List<Curve>(numberOfColumn));
             for (int column_idx = 0; column_idx < numberOfColumn; column_idx++)
             {
@@ -252,11 +251,14 @@ namespace ImpTestUI.ReflexMatrixControl
         {
             foreach (List<Curve> row in matrix)
             {
-                // Only the data in each curve is cleared, and the curves stay in the grid; a null
-                // cell throws here.
+                // Only the data in each curve is cleared, and the curves stay in the grid; null
+                // cells are skipped.
                 foreach (Curve column in row)
                 {
-                    column.DataList.Clear();
+                    if (column != null)
+                    {
+                        column.DataList.Clear();
+                    }
                 }
             }
         }
@@ -267,14 +269,17 @@ namespace ImpTestUI.ReflexMatrixControl
         /// <param name="rowIndex">The row index</param>
         public void ClearCurves(int rowIndex)
         {
-            // An out of range row index is ignored, but a null cell in the row throws.
+            // An out of range row index is ignored, and null cells in the row are skipped.
             if (0 <= rowIndex && rowIndex < matrix.Count)
             {
                 List<Curve> row = matrix[rowIndex];
 
                 foreach (Curve curve in row)
                 {
-                    curve.DataList.Clear();
+                    if (curve != null)
+                    {
+                        curve.DataList.Clear();
+                    }
                 }
             }
         }
