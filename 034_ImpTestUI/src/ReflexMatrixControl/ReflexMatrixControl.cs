@@ -1880,11 +1880,11 @@ namespace ImpTestUI.ReflexMatrixControl
                 return;
             }
 
-            // Rows that have no stimulus, output or level entry yet are left as they are instead
-            // of being validated.
-            int count = Math.Min(Math.Min(OutputList.Count, stimulusEnumList.Count), levelList.Count);
+            // Rows that have no stimulus or output entry yet, and columns that have no level entry
+            // yet, are left as they are instead of being validated.
+            int count = Math.Min(OutputList.Count, stimulusEnumList.Count);
 
-            if (count <= ro)
+            if (count <= ro || levelList.Count <= co)
             {
                 return;
             }
