@@ -1135,7 +1135,7 @@ namespace ImpTestUI.ReflexMatrixControl
 					ReflexMatrixData reflexMatrixData = ((ReflexTestData)TestDataManager.Instance().GetTestData(testId)).GetReflexMatrixData(earSide);
 					int selectedGraphRow = reflexMatrixControl1.GetSelectedGraphRow();
 					int selectedGraphColumn = reflexMatrixControl1.GetSelectedGraphColumn();
-					TestDataLine lastDataLine = reflexMatrixData.GetTestData(selectedGraphRow, selectedGraphColumn)?.GetLastDataLine();
+					TestDataLine lastDataLine = reflexMatrixData?.GetTestData(selectedGraphRow, selectedGraphColumn)?.GetLastDataLine();
 					if (lastDataLine != null)
 					{
 						num = (int)((ReflexTestDataLine)lastDataLine).Pressure;
