@@ -112,6 +112,11 @@ namespace ImpTestUI.ReflexMatrixControl
             {
                 // The rest of this method works on the clone, not on the object passed in.
                 var rtd = ((ReflexTestDataInfo)obj).Clone();
+                if (InvokeRequired)
+                {
+                    BeginInvoke((MethodInvoker)(() => SendMessageToControls(rtd)));
+                    return;
+                }
                 // The first sample of a run sets the caption text and the ear colour, and empties
                 // both curves. Later samples only append.
                 if (rtd.IsFirstTime)
@@ -138,7 +143,7 @@ namespace ImpTestUI.ReflexMatrixControl
                 // without the sign, so a value of 0.10 is drawn at -0.1 but labelled "0.10".
                 reflexCurve.DataList.Add(!DisplayPositive ? new XYPoint(rtd.ReflexXData, -1d * rtd.ReflexYData) : new XYPoint(rtd.ReflexXData, rtd.ReflexYData));
 
-                // The reflex point above is added on the calling thread. The stimulus point and
+                // The reflex point above is added on the UI thread. The stimulus point and
                 // the redraw happen in NewReflexData, on the UI thread.
                 NewReflexData(rtd);
             }
@@ -412,6 +417,7 @@ namespace ImpTestUI.ReflexMatrixControl
                             reflexCurve.CoordinateSystem.YAxis.Max = 0.3;
                             // Six divisions over -0.3 to 0.3 gives steps of 0.1.
                             reflexCurve.CoordinateSystem.YAxis.AddLabels(0.3, -0.3, 6);
+                            reflexCurve.CoordinateSystem.YAxis.SetUnits(Resources.StringMmho, 1);
                             reflexCurve.CoordinateSystem.YAxis.SetAutoGrid(-0.3, 0.3, 6, LineStyle.DotMid);
                         }
                         else
@@ -439,6 +445,7 @@ namespace ImpTestUI.ReflexMatrixControl
                             reflexCurve.CoordinateSystem.YAxis.Min = -0.25;
                             // Ten divisions over -0.25 to 0.25 gives steps of 0.05.
                             reflexCurve.CoordinateSystem.YAxis.AddLabels(10);
+                            reflexCurve.CoordinateSystem.YAxis.SetUnits(Resources.StringMl, 1);
                             reflexCurve.CoordinateSystem.YAxis.SetAutoGrid(-0.25, 0.25, 10, LineStyle.DotMid);
                         }
                         else
@@ -635,6 +642,10 @@ namespace ImpTestUI.ReflexMatrixControl
                 {
                     textCurve.TextLabels[0] = meanStr;
                 }
+            }
+            else if (textCurve != null && textCurve.TextLabels.Count > 0)
+            {
+                textCurve.TextLabels[0] = " ";
             }
 
             //rectangle
