@@ -1194,8 +1194,8 @@ public class TympControl : TitanUserControl, IDockingControl, ISessionObserver, 
 		TympanometryTestDataLine testDataLine = (TympanometryTestDataLine)obj.Tag;
 		// Frequency and gradient are applied before the Checked test, so clicking an already
 		// selected set still refreshes units.
-		SetFrequency(testDataLine.ProbeFrequcncy);
 		gradientSetting = testDataLine.GradientType;
+		SetFrequency(testDataLine.ProbeFrequcncy);
 		if (obj.Checked)
 		{
 			return;
@@ -1309,6 +1309,10 @@ public class TympControl : TitanUserControl, IDockingControl, ISessionObserver, 
 		if (testType == TestType.Tympanometry)
 		{
 			TympanometryTestDataLine tympanometryTestDataLine = (TympanometryTestDataLine)testData.GetLastDataLine();
+			if (tympanometryTestDataLine == null)
+			{
+				return;
+			}
 			generelTympControl.SetPressure(tympanometryTestDataLine.ResultData.GetMeasuredPressure(), tympanometryTestDataLine.ResultData.GetTargetPressure());
 		}
 	}
