@@ -425,6 +425,8 @@ namespace ImpTestUI.WBT
         private void StorePeakPoints()
         {
             MenieresData localData = null;
+            if (activeDataMatrix == null)
+                return;
             foreach (var menieresData in activeDataMatrix.MenieresDatalist)
             {
                 if (menieresData.EarSide == EarSide && menieresData.Index == TympControlNumber)
@@ -600,6 +602,8 @@ namespace ImpTestUI.WBT
         {
             TestData testData = TestDataManager.Instance().GetTestData(CurrentTestIndex);
             var test = (WideBandTympanometryTestData)testData;
+            activeDataMatrix = null;
+            PublicDataMatrix = null;
             foreach (var matrix in test.Results)
             {
                 if (matrix.IsSelected() && matrix.EarSide == EarSide)
@@ -615,8 +619,8 @@ namespace ImpTestUI.WBT
         public List<GSI.XYPoint> GetWBTCurve(WbtViewingOption curve, int frequency = 0)
         {
             // The selected matrix for the current ear is searched on every call. If no test data
-            // exists at CurrentTestIndex, the cast makes this fail. If nothing matches, the
-            // previous matrix stays in use.
+            // exists at CurrentTestIndex, the cast makes this fail. If nothing matches, no
+            // curve is returned.
             FindWBTData();
             if (activeDataMatrix == null)
                 return null;
