@@ -234,8 +234,7 @@ namespace ImpTestUI
         }
 
         /// <summary>
-        /// The clone shares its graph controls and associated-test list with this instance. It does
-        /// not copy them.
+        /// The clone has its own graph controls and its own copy of the associated-test list.
         /// </summary>
         public IDockingControl Clone()
         {
@@ -244,10 +243,7 @@ namespace ImpTestUI
                 showLeft = showLeft,
                 showRight = showRight,
                 showSelectedEar = showSelectedEar,
-                AbsorbanceControl1 = AbsorbanceControl1,
-                AbsorbanceControl2 = AbsorbanceControl2,
-                ScdControl = ScdControl,
-                AssociatedTests = AssociatedTests
+                AssociatedTests = new List<int>(AssociatedTests)
             };
         }
 
@@ -689,7 +685,9 @@ namespace ImpTestUI
             AbsorbanceControl1.AssociatedTests = associatedTests;
             AbsorbanceControl2.AssociatedTests = associatedTests;
             ScdControl.AssociatedTests = associatedTests;
-            OnStartTest(testIndex, subIndex);
+            AbsorbanceControl1.OnStartTest(testIndex, subIndex);
+            AbsorbanceControl2.OnStartTest(testIndex, subIndex);
+            ScdControl.OnStartTest(testIndex, subIndex);
         }
 
         /// <summary>
