@@ -139,15 +139,15 @@ namespace ImpTestUI
             if (showTymp2)
             {
                 //Second Graph
-                tympControl2.Location = new Point(width, p);
+                tympControl2.Location = showTymp1 ? new Point(width, p) : new Point(p, p);
                 tympControl2.Size = new Size(width - (2 * p), height - (2 * p));
             }
             if (showTymp3)
             {
                 tympControl3.Size = new Size(width - (2 * p), height - (2 * p));
 
-                //If we have two tymps show then tymp3 should be on the second, othervise it should be on the third.
-                tympControl3.Location = number == 2 ? new Point(width, p) : new Point(2 * width, p);
+                //Tymp3 always takes the last slot: the first, second or third, depending on how many tymps are shown.
+                tympControl3.Location = number == 1 ? new Point(p, p) : new Point((number - 1) * width, p);
             }
 
         }
@@ -348,7 +348,7 @@ namespace ImpTestUI
 
         public IDockingControl Clone()
         {
-            return new WideBandTympTripleTympControl() { earSide = earSide, tympControl1 = this.tympControl1, tympControl2 = this.tympControl2, tympControl3 = this.tympControl3 };
+            return new WideBandTympTripleTympControl() { earSide = earSide };
         }
 
         #endregion
