@@ -114,9 +114,8 @@ namespace ZALNERO.Common.MiaDatabaseNext
 		}
 
 		/// <summary>
-		/// Reads stored data and inflates it when a Deflate header is detected. Data is written at
-		/// the stream's current position without clearing it first, so reloading a loaded test
-		/// appends.
+		/// Reads stored data and inflates it when a Deflate header is detected. Existing stream
+		/// contents are cleared before the stored data is written.
 		/// </summary>
 		public void Reload()
 		{
@@ -130,6 +129,7 @@ namespace ZALNERO.Common.MiaDatabaseNext
 
 				MemoryStream tempStream = new MemoryStream();
 				tempStream.Write( miaTest.TestData, 0, miaTest.TestData.Length );
+				dataStream.SetLength( 0 );
 
 				if ( IsCompressed( tempStream ) )
 				{
