@@ -64,7 +64,7 @@ namespace ZALNERO.Common.MiaDatabaseNext
 			// Sets the process working directory to this module's folder, which affects every
 			// thread.
 			Environment.CurrentDirectory = Path.GetDirectoryName(this.GetType().Assembly.Location);
-			if(!initilized)
+			if(!initilized || mainForm == null)
 			{
 				uiCreated.Reset();
 				formThread = new Thread(this.ModuleThread);
