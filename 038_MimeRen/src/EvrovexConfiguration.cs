@@ -622,9 +622,12 @@ namespace MimeRen
             var dataStream = new MemoryStream();
             var dataBwriter = new BinaryWriter(dataStream);
 
-            // The split result is ignored. On failure the documents may stay null, and that ear is
-            // skipped.
-            SplitXMLinRightAndLeft(xmlDoc, ref leftXmlDoc, ref rightXmlDoc);
+            // On a failed split both documents are set to null, and both ears are skipped.
+            if (!SplitXMLinRightAndLeft(xmlDoc, ref leftXmlDoc, ref rightXmlDoc))
+            {
+                leftXmlDoc = null;
+                rightXmlDoc = null;
+            }
 
             //Session contains left data
             if (leftXmlDoc != null)
@@ -644,13 +647,12 @@ namespace MimeRen
                     leftAction.PublicData = StreamTools.GetBuffer(dataStream);
                     leftAction.ActionGroup = groupId;
                     
-                    // A failed add is silently dropped, so the right ear may still be saved
-                    // without the left.
+                    // A failed add is passed on to the caller.
                     try
                     {
                         ModuleServer.CurrentSession.Actions.Add(leftAction);
                     }
-                    catch (Exception){}
+                    catch (Exception){ throw; }
                 }
                 else
                 {
@@ -682,7 +684,7 @@ namespace MimeRen
                     {
                         ModuleServer.CurrentSession.Actions.Add(rightAction);
                     }
-                    catch (Exception){}
+                    catch (Exception){ throw; }
                 }
                 else
                 {
@@ -858,6 +860,7 @@ namespace MimeRen
                 }
                 catch (Exception ee){
                     System.Diagnostics.Trace.WriteLine("AUD, Error adding Action:_" + ee.Message);
+                    throw;
                 }
             }
             else
