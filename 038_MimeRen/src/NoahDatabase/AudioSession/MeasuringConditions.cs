@@ -233,9 +233,9 @@ namespace MimeRen.NoahDatabase.AudioSession {
 		protected THCondidtion GetIACondition() {
 			// Condition2 is never consulted. Only Condition1 selects the branch.
 			switch ((THICondition) Condition1) {
+				case THICondition.TUseNoise: return THCondidtion.ClickMutesBehindEar;
+				case THICondition.TNoise: return THCondidtion.ClickMutesInCanal;
 				case THICondition.Normal:
-				case THICondition.TUseNoise:
-				case THICondition.TNoise:
 				case THICondition.TouchPulseMasking:
 					return THCondidtion.Normal;
 				default: return THCondidtion.Normal;
