@@ -142,9 +142,9 @@ namespace MimeRen
             var actionB = objects.ElementAt(1);
             try
             {
-                // The factory receives actionA for both ear sides, so only actionA's module and
-                // format decide the loader.
-                var rem = RemDataLoadFactory.Create(actionA, actionA, ModuleServer);
+                // The factory receives both ear actions, so both actions' modules and formats
+                // decide the loader.
+                var rem = RemDataLoadFactory.Create(actionA, actionB, ModuleServer);
                 // If the factory returns null, this call throws and the catch logs it, so Load
                 // returns false.
                 var XmlDoc = rem.Load(actionA, actionB);
