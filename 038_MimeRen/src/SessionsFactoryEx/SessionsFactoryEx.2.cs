@@ -260,8 +260,7 @@ namespace MimeRen.SessionsFactoryEx
 		}
 
 		/// <summary>
-		/// Errors are logged, not thrown. The document returned may be partly built, or empty if
-		/// creation itself failed.
+		/// Errors are logged and rethrown, so a partly built document is never returned.
 		/// </summary>
 		protected XmlDocument CreateRalviNor2FromISession(SELDAVEX.Common.DatabaseInterface.ModuleId moduleId, ISession session)
 		{
@@ -332,6 +331,7 @@ namespace MimeRen.SessionsFactoryEx
 			catch (Exception ex)
 			{
 				log.Error($"{GetModuleId()}: CreateRalviNor2FromISession() failed.", ex);
+				throw;
 			}
 			return xmlDocument;
 		}
@@ -341,13 +341,13 @@ namespace MimeRen.SessionsFactoryEx
 		}
 
 		/// <summary>
-		/// Callback the converter uses to change an action's format. When the requested code
+		/// Callback the converter uses to change an action's format. When the requested format
 		/// already matches, the action is returned unchanged.
 		/// </summary>
 		protected Syrora.HimsaConverters.Core.Data.ActionConversionDto NoahActionConverter(Syrora.HimsaConverters.Core.Data.ActionConversionDto action, short toFormatCode)
 		{
 			log.Info($"{GetModuleId()}: NoahActionConverter requested format {action.Format} to {toFormatCode}");
-			if (action.Code == toFormatCode)
+			if (action.Format == toFormatCode)
 			{
 				return action;
 			}
