@@ -55,6 +55,11 @@ namespace ZALNERO.Common.OtoAccessModuleProxyNext.Mint2Adapter
 
         public void Activate()
         {
+            if (this.mia2Module == null)
+            {
+                return;
+            }
+
             if (database.CurrentClientId == 0)
             {
                 database.SessionFinalized();
