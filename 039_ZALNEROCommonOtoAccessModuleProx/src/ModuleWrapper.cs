@@ -26,6 +26,7 @@ namespace ZALNERO.Common.OtoAccessModuleProxyNext
         private BaseServerConnection connection;
         private readonly DatabaseLock databaseLock;
         private ExecutableHelper executableModule;
+        private bool executableRunning;
 
         public ModuleWrapper(string hardwareName, string moduleName, string instrumentName, string exectablePath, Bitmap icon, string uniqueSuiteId)
         {
@@ -106,7 +107,7 @@ namespace ZALNERO.Common.OtoAccessModuleProxyNext
 
             // Only one external program is launched at a time; a repeated Activate while it runs
             // just restarts the service and raises Activated.
-            if (executableModule == null)
+            if (!executableRunning)
             {
                 executableModule = new ExecutableHelper(exectablePath);
                 // When the program exits the module deactivates itself, and clearing the field
@@ -115,7 +116,9 @@ namespace ZALNERO.Common.OtoAccessModuleProxyNext
                 {
                     Deactivate();
                     executableModule = null;
+                    executableRunning = false;
                 };
+                executableRunning = true;
                 executableModule.Launch();
             }
 
