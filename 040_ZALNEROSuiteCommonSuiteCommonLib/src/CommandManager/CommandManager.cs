@@ -37,12 +37,12 @@ namespace ZALNERO.SuiteCommon.SuiteCommonLibrary.CommandManager
 
         private CommandManager Bind(IComponent component, ICommand command)
         {
-            // On a repeat Bind the stored command stays the first one, while the binder is still
-            // given the new command.
-            if (!CommandBindings.ContainsKey(component))
+            // On a repeat Bind the previous command is unhooked and replaced by the new one.
+            if (CommandBindings.ContainsKey(component))
             {
-                CommandBindings.Add(component, command);
+                Unbind(component);
             }
+            CommandBindings.Add(component, command);
 
             FindBinder(component).Bind(command, component);
             return this;
