@@ -20,7 +20,7 @@ namespace ZALNERO.SuiteCommon.SuiteCommonLibrary.ModuleSelection
             foreach (var moduleSelector in moduleSelectors)
             {
                 var action = moduleSelector.Execute(suiteLogic);
-                if (action.ModuleId != SELDAVEX.Common.DatabaseInterface.ModuleId.None)
+                if (action != null && action.ModuleId != SELDAVEX.Common.DatabaseInterface.ModuleId.None)
                 {
                     return action;
                 }
