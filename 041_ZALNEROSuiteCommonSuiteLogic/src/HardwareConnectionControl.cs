@@ -126,10 +126,14 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
             if (!firstTimeAfterReconnect)
             {
                 blackList.Add(id);
-                // Clearing connectedHardware here drops every connected unit from the dictionary
-                // without disconnecting or unsubscribing them, so a later seek treats them as not
-                // yet connected.
-                connectedHardware.Clear();
+                // Only the refused unit is dropped from connectedHardware and detached from
+                // ConnectionLost; other connected units stay tracked.
+                IGeneralHardware refused;
+                if (connectedHardware.TryGetValue(id, out refused))
+                {
+                    refused.ConnectionLost -= OnConnectionLost;
+                    connectedHardware.Remove(id);
+                }
                 HardwareHasOpenDialog(id);
             }
 
