@@ -101,7 +101,7 @@ namespace ZALNERO.SuiteCommon.SuiteLogic.Helpers
         {
           case Match.UniqueId:
             var uniqueId = dbPatient.UniqueId;
-            if (uniqueId == Guid.Empty) return new IPatient[0];
+            if (uniqueId == Guid.Empty) break;
             // The comparison is exact against the lowercase hyphenated GUID text, so a GUID typed
             // without hyphens never matches.
             if (value == uniqueId.ToString()) results.Add(dbPatient);
