@@ -127,8 +127,8 @@ namespace ZALNERO.SuiteCommon.SuiteLogic.Tester
         /// </summary>
         public ITester CreateTester(string initials, string key)
         {
-            // Throws if no database is set; the tester gets the current database type.
-            return new Tester(initials, key, suiteLogic.Database.DatabaseType);
+            // Without a database the tester gets the Neither type; otherwise the current database type.
+            return new Tester(initials, key, suiteLogic.Database != null ? suiteLogic.Database.DatabaseType : DatabaseType.Neither);
         }
 
         /// <summary>
