@@ -413,11 +413,11 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
             // the end.
             Stream tmpStream = exportHelper.ExportCurrentSession(isession);
             tmpStream.Position = 0;
-            // The export is HTML-decoded and then re-encoded as ASCII. Any character outside ASCII
-            // is written as '?'.
+            // The export is HTML-decoded and then re-encoded as UTF-8, so characters outside ASCII
+            // are kept.
             string myStr = new StreamReader(tmpStream).ReadToEnd();
             myStr = HttpUtility.HtmlDecode(myStr);
-            tmpStream = new MemoryStream(Encoding.ASCII.GetBytes(myStr));
+            tmpStream = new MemoryStream(Encoding.UTF8.GetBytes(myStr));
 
             /// Write the export file in a path selected by the user
             using (FileStream exportStream = new FileStream(filename, FileMode.Create))
