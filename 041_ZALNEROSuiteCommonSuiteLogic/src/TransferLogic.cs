@@ -19,6 +19,7 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
         private IDeviceSync deviceSync;
         private readonly Dictionary<ModuleId, IModuleSync> moduleDictionary;
         private IPatientList hwPatientList;
+        private readonly List<ICombinedSession> failedSessions = new List<ICombinedSession>();
         #endregion
 
         #region constructer
@@ -109,6 +110,7 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
         private void DoTransfer(IEnumerable<ClientHolder> syncClients, SessionSkippedDelegate sessionSkipped, bool delete)
         {
             var clients = syncClients as ClientHolder[] ?? syncClients.ToArray();
+            failedSessions.Clear();
             foreach (var client in clients)
             {
                 if (client == null)
@@ -141,6 +143,7 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
                     {
                         // A hardware error skips only this session; the rest go on and it is never
                         // saved to the database.
+                        failedSessions.Add(hwSession);
                         continue;
                     }
                     foreach (var sync in moduleDictionary.Values)
@@ -156,7 +159,7 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
                 }
             }
             // Deletion runs after every client has been handled, including sessions that were
-            // skipped or failed.
+            // skipped; failed sessions stay on the device.
             if (delete)
             {
                 Delete(clients);
@@ -193,7 +196,7 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
                     {
                         // Sessions are matched by CreateDate alone, so every device session with a
                         // transferred date is deleted.
-                        if (combSessions.Any(comb => comb.CreateDate == cses.CreateDate))
+                        if (combSessions.Any(comb => comb.CreateDate == cses.CreateDate && !failedSessions.Contains(comb)))
                         {
                             curSession.Item2.Add(cses);
                         }
