@@ -29,7 +29,7 @@ namespace ZALNERO.SuiteCommon.SuiteUi
             // If not visible, declare that the event has been handled.
             if (!Visible)
             {
-                ((System.Windows.Forms.HandledMouseEventArgs)e).Handled = true;
+                if (e is System.Windows.Forms.HandledMouseEventArgs handled) handled.Handled = true;
                 return;
             }
 
@@ -78,14 +78,29 @@ namespace ZALNERO.SuiteCommon.SuiteUi
 
         protected override void OnSelectedIndexChanged(EventArgs e)
         {
-            if (!Visible) return;
+            if (!Visible)
+            {
+                selectedindex = SelectedIndex;
+                base.OnSelectedIndexChanged(e);
+                return;
+            }
 
             // A small optimisation.
             // If we don't have a check box on the first place... sure - we don't have to check for the position.
-            if (checkboxRightLimit == -1) return;
+            if (checkboxRightLimit == -1)
+            {
+                selectedindex = SelectedIndex;
+                base.OnSelectedIndexChanged(e);
+                return;
+            }
 
             // if we don't have at least... whatever. Get out.
-            if (SelectedItem == null) return;
+            if (SelectedItem == null)
+            {
+                selectedindex = SelectedIndex;
+                base.OnSelectedIndexChanged(e);
+                return;
+            }
 
             // Aha, let's assume that no one will click super fast on every item in the list for us to lose the
             // last clicked index and therefore having troubles with implementing the check box and normal selection.
@@ -98,7 +113,7 @@ namespace ZALNERO.SuiteCommon.SuiteUi
 
             // Looks like we decide what can and what cannot be checked.
             // Then we are certain what action is planed in this thing.
-            if ((mouseposition.X < checkboxRightLimit) && selectedindex >= 0)
+            if ((mouseposition.X < checkboxRightLimit) && (mouseposition.X >= PointToScreen(Point.Empty).X) && selectedindex >= 0)
             {
                 // This we want to check. Let's assume true and make out minds.
                 bool _checkitem = true;
@@ -122,25 +137,19 @@ namespace ZALNERO.SuiteCommon.SuiteUi
                 if (_checkitem)
                 {
                     item.Checked = !item.Checked;
-                    if (CheckChanged != null)
+                    // With single check, every other checked entry is cleared.
+                    if (item.Checked == true && EnableMultiCheck == false)
                     {
-                        // With single check, at most one other checked entry is cleared, which is
-                        // enough as long as only one was checked before. This clearing only runs
-                        // when a CheckChanged handler is attached.
-                        if (item.Checked == true && EnableMultiCheck == false)
+                        foreach (SessionListItem i in Items)
                         {
-                            foreach (SessionListItem i in Items)
+                            if (!ReferenceEquals(i, item) && i.Checked == true)
                             {
-                                if (!ReferenceEquals(i, item) && i.Checked == true)
-                                {
-                                    i.Checked = false;
-                                    break;
-                                }
+                                i.Checked = false;
                             }
                         }
-
-                        CheckChanged(item, e);
                     }
+
+                    CheckChanged?.Invoke(item, e);
                 }
 
                 // Undo the selection in the box that would have happened from this mouse click because we are saving this
