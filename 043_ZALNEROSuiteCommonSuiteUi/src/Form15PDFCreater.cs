@@ -1170,7 +1170,7 @@ namespace ZALNERO.SuiteCommon.SuiteUi
             }
 
             //Falls ja, warum entspricht das bisher getragene Gerät nicht mehr den Anforderungen?
-            if (BlaBlaAnforderungen != "")
+            if (BlaBlaAnforderungen != null && BlaBlaAnforderungen != "")
             {
                 // Both widths are passed already scaled, because they are compared with
                 // MeasureString results taken on the scaled graphics.
@@ -1309,20 +1309,20 @@ namespace ZALNERO.SuiteCommon.SuiteUi
 
             // The left-ear values go to the boxes at 358 and 513 and the right-ear values to 115
             // and 271, matching the labels printed on page one.
-            if (TinnitusLinksDB != "")
+            if (TinnitusLinksDB != null && TinnitusLinksDB != "")
                 DrawStringCenterRect(fontsize1, false, Color.Black, TinnitusLinksDB, 513, 1071, 32, 24);
 
-            if (TinnitusLinksKhz != "")
+            if (TinnitusLinksKhz != null && TinnitusLinksKhz != "")
                 DrawStringCenterRect(fontsize1, false, Color.Black, TinnitusLinksKhz, 358, 1071, 32, 24);
 
-            if (TinnitusRechtsDB != "")
+            if (TinnitusRechtsDB != null && TinnitusRechtsDB != "")
                 DrawStringCenterRect(fontsize1, false, Color.Black, TinnitusRechtsDB, 115 + 156, 1071, 32, 24);
 
-            if (TinnitusRechtsKhz != "")
+            if (TinnitusRechtsKhz != null && TinnitusRechtsKhz != "")
                 DrawStringCenterRect(fontsize1, false, Color.Black, TinnitusRechtsKhz, 115, 1071, 32, 24);
 
             //Diagnose
-            if (this.Diagnose != "")
+            if (this.Diagnose != null && this.Diagnose != "")
             {
                 // The first diagnosis line starts after the "Diagnose" label and is 456 wide; the
                 // second line spans the full 528 width from the left margin.
