@@ -46,11 +46,16 @@ namespace ZALNERO.SuiteCommon.SuiteUi
 
             IsDialogVisible = true;
 
-            DialogResult result = ZALNERO.Common.UI.MessageBox.Show(owner, text, caption, mbb, mgi);
-
-            // Not in a finally block, so if the call above throws, the flag stays set and every
-            // later Show returns None.
-            IsDialogVisible = false;
+            DialogResult result;
+            try
+            {
+                result = ZALNERO.Common.UI.MessageBox.Show(owner, text, caption, mbb, mgi);
+            }
+            finally
+            {
+                // In a finally block, so the flag is cleared even if the call above throws.
+                IsDialogVisible = false;
+            }
 
             return result;
         }
