@@ -251,6 +251,7 @@ namespace ZALNERO.SuiteCommon.SuiteUi
         {
             SelectTester testerDialog = new SelectTester(suiteLogic);
             // The splash is closed before the modal dialog, so the dialog is not covered by it.
+            Enabled = true;
             Splash.CloseSplash();
             testerDialog.ShowDialog();
             // After the dialog closes, the main window is pulled back to the front the same way as
@@ -538,7 +539,7 @@ namespace ZALNERO.SuiteCommon.SuiteUi
                 Enabled = false;
                 Splash.ShowSplash(text, null, (SplashSize)0);
             }
-            else if (Splash.Active)
+            else if (!show && Splash.Active)
             {
                 Enabled = true;
                 Splash.CloseSplash();
@@ -574,7 +575,7 @@ namespace ZALNERO.SuiteCommon.SuiteUi
                 Enabled = false;
                 Splash.ShowSplash(text, null, (SplashSize)0);
             }
-            else if (Splash.Active)
+            else if (!show && Splash.Active)
             {
                 Enabled = true;
                 Splash.CloseSplash();
