@@ -299,7 +299,7 @@ namespace ZALNERO.TEOAE.TEMainUI
 
 		public TestListTEOAE GetTestListTEOAE()
 		{
-			if (_bInitialized && scrollPanelTests.Panel != null)
+			if (_bInitialized && scrollPanelTests.Panel != null && scrollPanelTests.Panel.Controls.Count > 0)
 			{
 				// This assumes the first child of the scroll panel is the test list, and it
 				// returns null if that child has another type.
