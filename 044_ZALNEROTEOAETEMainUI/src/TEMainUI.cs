@@ -561,9 +561,8 @@ namespace ZALNERO.TEOAE.TEMainUI
                 }
             }
 
-            // The shared ear setting is brought in line with the test manager's side before the
-            // start is triggered.
-            earSettings.CurrentEarSide = testManager.EarSide;
+            // The shared ear setting is set to the requested side before the start is triggered.
+            earSettings.CurrentEarSide = testManager.ConvertSuiteEarSideToTEEarSide(side);
             StartButtonClick();
         }
 
