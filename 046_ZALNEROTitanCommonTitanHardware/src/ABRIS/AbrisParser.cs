@@ -122,7 +122,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.ABRIS
 			// back after the points are read.
 			var tempoffset = offset;
 			// NoOfPoints counts the first point, which is read to advance the offset but then
-			// dropped. With NoOfPoints 0 the array is empty and the Max calls below throw.
+			// dropped. With NoOfPoints 0 or 1 the array is empty and the curve is reported as refer.
 			var points = EnumerableTools.CreateEnumerable((int) fileStruct.NoOfPoints, () => MarshalHelper.ReadStructure<AbrisPoint>(data, ref tempoffset)).Skip(1).ToArray();
 			offset = tempoffset;
 
@@ -216,7 +216,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.ABRIS
 		/// </summary>
 		private TestResult AddPoints(AbrisPoint[] abrisPoints, XmlElement hiOrBoth, XmlElement low, bool isCh2)
 		{
-			var hiOrBothResult = abrisPoints.Max(point => isCh2 ? point.Ch2Stim1 : point.Ch1Stim1) >= 100;
+			var hiOrBothResult = abrisPoints.Select(point => (int) (isCh2 ? point.Ch2Stim1 : point.Ch1Stim1)).DefaultIfEmpty().Max() >= 100;
 			XmlHelper.WriteAttribute(hiOrBoth, "Result", hiOrBothResult ? TestResult.PASS : TestResult.REFER);
 			XmlHelper.WriteAttribute(low, "Result", TestResult.NOT_USED.ToString());
 			foreach (var point in abrisPoints)
@@ -271,11 +271,11 @@ namespace ZALNERO.Titan.Common.TitanHardware.ABRIS
 		/// </summary>
 		private TestCase FindTestCase(AbrisPoint[] abrisPoints)
 		{
-			if (abrisPoints.Max(point => point.Ch1Stim2) != NotAvailable)
+			if (abrisPoints.Select(point => (int) point.Ch1Stim2).DefaultIfEmpty(NotAvailable).Max() != NotAvailable)
 				return TestCase.BinauralHiLow;
-			if (abrisPoints.Max(point => point.Ch1Stim1) != NotAvailable)
+			if (abrisPoints.Select(point => (int) point.Ch1Stim1).DefaultIfEmpty(NotAvailable).Max() != NotAvailable)
 				return TestCase.Binural;
-			if (abrisPoints.Max(point => point.Ch2Stim2) != NotAvailable)
+			if (abrisPoints.Select(point => (int) point.Ch2Stim2).DefaultIfEmpty(NotAvailable).Max() != NotAvailable)
 				return TestCase.MonauralHiLow;
 			return TestCase.Monaural;
 		}
