@@ -178,6 +178,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.ABRIS.Calibration
             // that is at 95.
             if (Double.IsNaN(calibrationLevel) || calibrationLevel == Double.MinValue)
                 currentCalibrationLevel = referenceLevel - 20;
+            else
+                currentCalibrationLevel = calibrationLevel;
             // no need to set calibration level here for we should
             // set it after we know what maximum is
 
