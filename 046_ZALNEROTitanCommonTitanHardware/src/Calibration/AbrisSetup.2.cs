@@ -118,7 +118,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                 throw new FormatException("Invalid transducer type");
 
             Parameters param = new Parameters();
-            param.Write<short>(ToHardwareType(type));
+            param.Write<short>((short)(ToHardwareType(type)));
             param.Write<short>((short)(ToHardwareOutput(transducer)));
             // The third word is the set flag.
             param.Write<short>((short)1);
