@@ -35,7 +35,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                 try
                 {
                     DateTime date2 = TitanHardware.ReadRawDate(param.Read<UInt32>());
-                    if(date2 < date && date2.Year > 2000)
+                    if((date2 < date || date.Year <= 2000) && date2.Year > 2000)
                         date = date2;
                 }
                 catch (Exception)	
@@ -43,7 +43,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                 try 
                 {
                     DateTime date3 = TitanHardware.ReadRawDate(param.Read<UInt32>());
-                    if(date3 < date && date3.Year > 2000)
+                    if((date3 < date || date.Year <= 2000) && date3.Year > 2000)
                         date = date3;
                 }
                 catch (Exception)	
