@@ -13,12 +13,18 @@ namespace SoltaRia.Data.Converters.Extensions
     {
         /// <summary>
         /// A copy of the action whose data type and public data Noah converted to the format; the
-        /// other fields and the conversion hook are kept. Throws when the action has no hook.
+        /// other fields and the conversion hook are kept; null when Noah cannot convert it. Throws when
+        /// the action has no hook.
         /// </summary>
         internal static ActionDTO ConvertTo(this ActionDTO action, short format)
         {
             var request = new ActionConversionDto(action.ActionId, action.DataType.Code, action.DataType.Format, action.DataType.FormatExt, action.PublicData);
             ActionConversionDto converted = action.Convert(request, format);
+            if (converted == null)
+            {
+                return null;
+            }
+
             return new ActionDTO(
                 action.NoahModuleId,
                 action.ActionId,
