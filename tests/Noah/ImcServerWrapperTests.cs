@@ -58,6 +58,13 @@ namespace Tests.Noah
                 var error = noah.Received.OfType<ErrorInfo>().Single();
                 Assert.Equal(IMCErrorType.GenericServerError, error.ErrorType);
                 Assert.Equal("disk full", error.StatusText);
+
+                // A curve handed over as a query can't be sent, and the module is told so; the end of the
+                // next measurement still reaches Noah.
+                control.NewCurve(Enumerable.Range(0, 3).Select(i => new MeasurementPoint()));
+                Assert.True(SpinWait.SpinUntil(() => control.Calls.Contains("HandleDataSendError"), 10000));
+                control.EndMeasurement("again");
+                Assert.True(SpinWait.SpinUntil(() => noah.Received.OfType<DataReady>().Any(d => d.StatusText == "again"), 10000));
             }
             finally
             {

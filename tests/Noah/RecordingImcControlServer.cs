@@ -54,6 +54,11 @@ namespace Tests.Noah
             MeasurementEnded(statusText);
         }
 
+        public void NewCurve(IEnumerable<MeasurementPoint> curve)
+        {
+            NewCurveReady(curve, new MeasurementConditions(), "");
+        }
+
         public void UnhandledByWrapperCommand(int commandId, int info, ref object data, ref int result)
         {
             Calls.Add("Unhandled " + commandId);
