@@ -76,6 +76,9 @@ namespace Tests.OtoAccess
             Assert.Equal("Tymp 226 Hz", readTest.Name);
             Assert.Equal("226 Hz", readTest.TestSettings);
             Assert.Equal(measured, ((MemoryStream)readTest.Data).ToArray());
+            // Loading the test again gives its stored data once, not twice.
+            readTest.Reload();
+            Assert.Equal(measured, ((MemoryStream)readTest.Data).ToArray());
 
             // Stored: total size, method and uncompressed length, then the compressed data.
             var testRecord = database.GetTestObject;
