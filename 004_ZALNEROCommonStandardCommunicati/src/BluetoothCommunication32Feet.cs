@@ -316,6 +316,10 @@ namespace ZALNERO.Common.StandardCommunication.Bluetooth
 
 					// EndRead runs outside the lock so a blocking read does not hold up writers.
 					this.bytesread = this.bluetoothClient.GetStream().EndRead(result);
+					if (this.bytesread == 0)
+					{
+						return false;
+					}
 
 					size -= this.bytesread;
 					positionForReading += this.bytesread;
