@@ -103,6 +103,11 @@ namespace ZALNERO.Titan.CalibrationTitan
             hardware = null;
         }
 
+        internal bool SaveSucceeded
+        {
+            get { return saveSucceeded; }
+        }
+
         public Control Ui
         {
             get { return this; }

@@ -376,7 +376,8 @@ namespace ZALNERO.Titan.CalibrationTitan
 		{
 			if (valuesChanged)
 				SaveCalibration();
-			valuesChanged = false;
+			if (mainControl.SaveSucceeded)
+				valuesChanged = false;
 			Close();
 		}
 
@@ -384,7 +385,8 @@ namespace ZALNERO.Titan.CalibrationTitan
 		{
 			if (valuesChanged)
 				SaveCalibration();
-			valuesChanged = false;
+			if (mainControl.SaveSucceeded)
+				valuesChanged = false;
 
 			UpdateTitle();
 		}
