@@ -31,6 +31,7 @@ namespace Tests.Hardware
         [Theory]
         [InlineData("2020-05-01 10:20:30", "2019-03-02 08:00:00", "2021-01-01 00:00:00", "2019-03-02 08:00:00")]
         [InlineData("2020-05-01 10:20:30", "1995-07-07 12:00:00", null, "2020-05-01 10:20:30")]
+        [InlineData(null, "2019-03-02 08:00:00", "2021-01-01 00:00:00", "2019-03-02 08:00:00")]
         public void TheLastCalibrationIsTheEarliestStoredDateAfter2000AndTheNextFollowsAYearLater(string first, string second, string third, string expected)
         {
             instrument.Reply(ReadCalibrationDates, Words(first, second, third));
