@@ -1,10 +1,13 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Xml;
 using Xunit;
 using ZALNERO.Common.GeneralHardware;
 using ZALNERO.Common.GeneralHardware.DeviceSync;
 using ZALNERO.Titan.Common.TitanHardware;
+using ZALNERO.Titan.Common.TitanHardware.ABRIS;
+using ZALNERO.Titan.Common.TitanHardware.Sync;
 
 namespace Tests.Hardware
 {
@@ -102,6 +105,19 @@ namespace Tests.Hardware
 
             Assert.True(found);
             Assert.False(other);
+        }
+
+        [Fact]
+        public void AnAbrisTestStoredWithoutPointsIsReadAsAReferredEar()
+        {
+            var record = new byte[200];
+            var recorded = new XmlDocument().CreateElement("Recorded");
+            int offset = 0;
+
+            new DataParsers().GetList[new AbrisParser().Id].Parse(Side.Right, record, ref offset, recorded, record.Length, null, 1);
+
+            Assert.Equal(record.Length, offset);
+            Assert.Equal("REFER", recorded.SelectSingleNode("Measured/ABRIS/HiOrBoth/@Result").Value);
         }
 
         private static void WithInstrument(Action<IDeviceSync> work)
