@@ -78,7 +78,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
             // Labels stop one 0.05 step below the top. For example, a top of 0.25 gives labels up
             // to about 0.2, and a top of 0.15 gives labels up to about 0.1.
             YAxis.AddLabels(0, max_value - 0.05, 1);
-            YAxis.SetAutoGrid(0.05, max_value, (int)(max_value / 0.05));
+            YAxis.SetAutoGrid(0.05, max_value, (int)Math.Round(max_value / 0.05));
             YAxis.FloatingAxisLocation = 0.0;
             // This adds a grey dotted grid line at 0 ml.
             YAxis.AddGridLines(LineStyle.Grey | LineStyle.Dotted, new double[] { 0 });
