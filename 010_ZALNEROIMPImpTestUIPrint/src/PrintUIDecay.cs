@@ -127,7 +127,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
             earSide = this.ElementSettings.EarSide;
             chartTestDataIndex = ElementSettings.Index;
 
-            if (ElementSettings.Index > testDataList.Count)
+            if (ElementSettings.Index < 1 || ElementSettings.Index > testDataList.Count)
             {
                 // create dummies (test not available)
                 ReflexDecayTestDataLine groundRight = new ReflexDecayTestDataLine();
