@@ -168,7 +168,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
 
             // The index is one-based. When it points past the loaded records, three empty lines
             // for the chosen ear are drawn, the normal-range box is hidden and screen zoom is 1.
-            if (chartTestDataIndex > testDataList.Count)
+            if (chartTestDataIndex < 1 || chartTestDataIndex > testDataList.Count)
             {
                 tympTestDataLineTes1 = new TympanometryTestDataLine();
                 tympTestDataLineTes1.earSide = ElementSettings.EarSide;
