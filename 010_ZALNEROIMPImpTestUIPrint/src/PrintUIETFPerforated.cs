@@ -102,8 +102,8 @@ namespace ZALNERO.IMP.ImpTestUIPrint
 				Axis xAxis;
 				XYPoint xyPoint;
 				// Index is 1-based. An index past the loaded tests gives an empty line with a 300
-				// daPa start and a 45 s duration. Index 0 throws on testDataList[-1].
-				if (chartTestDataIndex > testDataList.Count)
+				// daPa start and a 45 s duration, and so does index 0.
+				if (chartTestDataIndex < 1 || chartTestDataIndex > testDataList.Count)
 				{
 					testDataLine = new ETF2TestDataLine();
 					startPressure = 300;
