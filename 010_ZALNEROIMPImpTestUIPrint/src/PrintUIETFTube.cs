@@ -97,8 +97,8 @@ namespace ZALNERO.IMP.ImpTestUIPrint
 			int labelCount;
 
 			// Index is 1-based. An index past the end gives an empty line with a 15 s duration,
-			// and index 0 throws on testDataList[-1].
-			if (chartTestDataIndex > testDataList.Count)
+			// and so does index 0.
+			if (chartTestDataIndex < 1 || chartTestDataIndex > testDataList.Count)
 			{
 				testDataLine = new TestDataLine();
 				timeDuration = 15;
