@@ -237,7 +237,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
             }
             // ElementSettings.Index is 1-based, so 1 selects testDataMatrixList[0]. An index past
             // the end leaves wbTestData null, and the chart is drawn with axes only.
-            if (chartTestDataIndex - 1 < testDataMatrixList.Count)
+            if (chartTestDataIndex > 0 && chartTestDataIndex - 1 < testDataMatrixList.Count)
             {
                 wbTestData = testDataMatrixList[chartTestDataIndex - 1];
             }
