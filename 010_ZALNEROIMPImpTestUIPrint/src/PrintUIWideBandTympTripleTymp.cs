@@ -1522,7 +1522,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
                 // Without data for the chosen ear, the views come from the same index on the other
                 // ear so that titles and frequencies can still be set.
                 List<WideBandTympTestDataMatrix> dataList = GetDataList(OtherEar(chartEarSide));
-                tymp = chartTestDataIndex - 1 < dataList.Count ? dataList[chartTestDataIndex - 1] : null;
+                tymp = chartTestDataIndex > 0 && chartTestDataIndex - 1 < dataList.Count ? dataList[chartTestDataIndex - 1] : null;
             }
 
             if (tymp == null)
@@ -1576,8 +1576,8 @@ namespace ZALNERO.IMP.ImpTestUIPrint
 
             List<WideBandTympTestDataMatrix> dataList = GetDataList(chartEarSide);
 
-            testData = chartTestDataIndex - 1 < dataList.Count ? testDataList[chartTestDataIndex - 1] : null;
-            wbTestData = chartTestDataIndex - 1 < dataList.Count ? dataList[chartTestDataIndex - 1] : null;
+            testData = chartTestDataIndex > 0 && chartTestDataIndex - 1 < dataList.Count ? testDataList[chartTestDataIndex - 1] : null;
+            wbTestData = chartTestDataIndex > 0 && chartTestDataIndex - 1 < dataList.Count ? dataList[chartTestDataIndex - 1] : null;
 
             if (testData != null)
             {
@@ -1589,7 +1589,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
             {
                 dataList = GetDataList(OtherEar(chartEarSide));
 
-                testData = chartTestDataIndex - 1 < dataList.Count ? testDataList[chartTestDataIndex - 1] : null;
+                testData = chartTestDataIndex > 0 && chartTestDataIndex - 1 < dataList.Count ? testDataList[chartTestDataIndex - 1] : null;
 
                 wbtSettings = (WideBandTympanometrySettings)testData?.GetTestSettings();
             }
