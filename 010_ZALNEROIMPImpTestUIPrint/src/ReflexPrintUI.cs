@@ -79,7 +79,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
             earSide = ElementSettings.EarSide;
             chartTestDataIndex = ElementSettings.Index;
 
-            if (chartTestDataIndex > testDataList.Count)
+            if (chartTestDataIndex < 1 || chartTestDataIndex > testDataList.Count)
             {
                 ReflexLatencyTestDataLine newTestDataLine_1 = new ReflexLatencyTestDataLine();
                 newTestDataLine_1.earSide = EarSide.Ipsilateral;
@@ -387,7 +387,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
         {
             // ElementSettings.Index is 1-based, so it is checked against the count before Index -
             // 1 is used as a list position.
-            if (testDataList.Count == 0 || ElementSettings.Index > testDataList.Count) return;
+            if (testDataList.Count == 0 || ElementSettings.Index < 1 || ElementSettings.Index > testDataList.Count) return;
 
             printMatrixControl = new PrintReflexMatrixControl();
             this.Controls.Add(printMatrixControl);
@@ -444,7 +444,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
 
 
 
-            if (testDataList.Count == 0 || ElementSettings.Index > testDataList.Count) return;
+            if (testDataList.Count == 0 || ElementSettings.Index < 1 || ElementSettings.Index > testDataList.Count) return;
 
             printTableControl = new PrintReflexTableControl();
             printTableControl.Dock = DockStyle.Fill;
@@ -577,7 +577,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
                 case ReflexPrintType.Matrix:
                     // Printing is skipped when no control was built, for example when there were
                     // no tests or the index was out of range.
-                    if (ElementSettings.Index > testDataList.Count || printMatrixControl == null) return;
+                    if (ElementSettings.Index < 1 || ElementSettings.Index > testDataList.Count || printMatrixControl == null) return;
                     this.Size = new Size(rect.Width, rect.Height);
                     Rectangle displayRect = new Rectangle(rect.Location, this.Size);
                     Point pos = rect.Location;
@@ -590,7 +590,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
                     printMatrixControl.DrawMatrix(content, rect, pos);
                     break;
                 case ReflexPrintType.Table:
-                    if (ElementSettings.Index <= testDataList.Count && printTableControl != null)
+                    if (ElementSettings.Index > 0 && ElementSettings.Index <= testDataList.Count && printTableControl != null)
                     {
                         this.Size = new Size(rect.Width, rect.Height);
 
