@@ -89,6 +89,39 @@ namespace Tests.Impedance
         }
 
         [Fact]
+        public void ASavedDisplayWhoseFirstSectionIsAViewNoLongerOfferedStillLoadsTheSectionAfterIt()
+        {
+            ProgramDomain.Run(typeof(DisplayWizardTests), nameof(LoadPastAnUnofferedSection));
+        }
+
+        private static void LoadPastAnUnofferedSection()
+        {
+            var tests = new List<TestEntry> { new TestEntry { testName = "Decay 1 kHz", testType = (DWTestType)TestType.Decay } };
+            List<PanelExport> saved;
+            using (var wizard = new DisplayWizardForm(new List<PanelExport>(), new List<UserControlClass> { new UserControlClass(new ReflexDecayControl(), "Decay"), new UserControlClass(new TympControl(TestType.Tympanometry), "Tympanometry") }, tests, false, false))
+            {
+                wizard.Show();
+                Field<ContextMenuStrip>(wizard, "contextMenuStrip1").Items[3].PerformClick();
+                Field<ContextMenuStrip>(wizard, "contextMenuStrip1").Items[4].PerformClick();
+                Click(Field<Control>(wizard, "TestLayoutPanel").Controls.Cast<ProtocolEntry>().Single().checkBox);
+                Field<Button>(wizard, "OK").PerformClick();
+                saved = wizard.Panels;
+            }
+
+            // opened again where only the view of the display's second section is offered
+            System.Type kept = Assert.Single(saved).panel.Controls[1].GetType();
+            var views = new List<UserControlClass> { kept == typeof(TympControl) ? new UserControlClass(new TympControl(TestType.Tympanometry), "Tympanometry") : new UserControlClass(new ReflexDecayControl(), "Decay") };
+            using (var wizard = new DisplayWizardForm(saved, views, tests, false, false))
+            {
+                wizard.Show();
+                Field<Button>(wizard, "OK").PerformClick();
+
+                PanelExport display = Assert.Single(wizard.Panels);
+                Assert.Equal(kept, Assert.Single(display.panel.Controls.Cast<Control>()).GetType());
+            }
+        }
+
+        [Fact]
         public void TheProtocolSetupsWizardListsItsTestsViewsAndTheEntertainmentViewAndADisplayOnItsSecondTabIsTheThirdTestsDisplay()
         {
             using (new SettingsFolder())
