@@ -8,6 +8,8 @@ using SELDAVEX.Database.StandaloneDatabaseNext;
 using Xunit;
 using ZALNERO.Common.PrintWizard;
 using ZALNERO.Common.PrintWizard.GeneralPrintElements;
+using ZALNERO.IMP.ImpTestUIPrint;
+using ZALNERO.Titan.Suite.Impedance.Enums;
 
 namespace Tests.Print
 {
@@ -72,6 +74,19 @@ namespace Tests.Print
             Assert.Equal(3 + 4, template.Elements.Count(element => element.Page == 1));
             Assert.All(template.Elements, element => Assert.True(element.Bounds.Bottom <= PrintTemplate.PageSize.Height - PrintTemplate.Margin));
             Assert.Equal(PrintTemplate.Margin, template.Elements.First(element => element.Page == 2).Bounds.Top);
+        }
+
+        [Fact]
+        public void AnImpedanceTympanogramsLabelsKeepTheAdmittanceTermWhenTheyAreSizedToThePage()
+        {
+            using (var labels = new PrintUITympLabels())
+            {
+                labels.SetTympTerminoligy(TympViewTerm.Admittance);
+                labels.ComplianceValue = "0.8";
+                labels.Width = 400;
+
+                Assert.Contains(labels.Controls.Cast<System.Windows.Forms.Control>(), label => label.Text.StartsWith(ImpCommon.Properties.Resources.StringAdmittance + ": 0.8"));
+            }
         }
 
         private static int DarkPixels(Bitmap picture, Rectangle area, float scale, int top)
