@@ -628,8 +628,8 @@ namespace ZALNERO.REM.SettingsData
                         XmlElement xmlElemPoint = XmlHelper.SelectSingleNode(xmlSettings, "OnTopModeWindowPosition/Location");
                         OnTopModeScreenLocation = new XYPoint()
                             {
-                                X = Double.Parse(XmlHelper.SelectSingleNode(xmlElemPoint, "X").InnerText),
-                                Y = Double.Parse(XmlHelper.SelectSingleNode(xmlElemPoint, "Y").InnerText)
+                                X = XmlConvert.ToDouble(XmlHelper.SelectSingleNode(xmlElemPoint, "X").InnerText),
+                                Y = XmlConvert.ToDouble(XmlHelper.SelectSingleNode(xmlElemPoint, "Y").InnerText)
                             };
                     }
 
@@ -639,8 +639,8 @@ namespace ZALNERO.REM.SettingsData
                         XmlElement xmlElemPoint = XmlHelper.SelectSingleNode(xmlSettings, "OnTopModeWindowPosition/Size");
                         OnTopModeScreenSize = new XYPoint()
                             {
-                                X = Double.Parse(XmlHelper.SelectSingleNode(xmlElemPoint, "X").InnerText),
-                                Y = Double.Parse(XmlHelper.SelectSingleNode(xmlElemPoint, "Y").InnerText)
+                                X = XmlConvert.ToDouble(XmlHelper.SelectSingleNode(xmlElemPoint, "X").InnerText),
+                                Y = XmlConvert.ToDouble(XmlHelper.SelectSingleNode(xmlElemPoint, "Y").InnerText)
                             };
                         runAsDualScreenSizeSetSomewhere = true;
                     }
