@@ -6,6 +6,8 @@ using PdfSharp.Pdf.IO;
 using SELDAVEX.Common.DatabaseInterface;
 using SELDAVEX.Database.StandaloneDatabaseNext;
 using Xunit;
+using ZALNERO.Common.UI;
+using ZALNERO.Common.UI.Logic;
 using ZALNERO.Common.PrintWizard;
 using ZALNERO.Common.PrintWizard.GeneralPrintElements;
 using ZALNERO.IMP.ImpTestUIPrint;
@@ -87,6 +89,63 @@ namespace Tests.Print
 
                 Assert.Contains(labels.Controls.Cast<System.Windows.Forms.Control>(), label => label.Text.StartsWith(ImpCommon.Properties.Resources.StringAdmittance + ": 0.8"));
             }
+        }
+
+        public void TheSessionDateIsPrintedInTheFontItsSavedSettingsHold()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "PrintWizardTests-" + Guid.NewGuid());
+            try
+            {
+                ISession session = new SAInterface(folder).GetInstance<IPatient>().GetInstance<ISession>();
+                session.ModuleId = ModuleId.IMP.ToGuid();
+                session.CreateDate = new DateTime(2024, 3, 1, 10, 30, 0);
+                session.GetInstance<ITest>();
+                var wizard = new PrintWizard(Path.Combine(folder, "Templates"), null) { CurrentSessionsList = new[] { session } };
+                var template = new PrintTemplate("a1b2c3", "Report");
+                // the same session date twice, as saved: once with no font, once with a large one
+                foreach (string font in new[] { null, Serializer.ToString(new Font(Fonts.Normal.FontFamily, 24f)) })
+                {
+                    string settings = Serializer.XmlSerialize(new PrintElementSettings { Font = font, Modules = 2047, UseCurrentCulture = true });
+                    template.Elements.Add(new PrintTemplateElement { TypeName = typeof(SessionDate).FullName, Settings = settings, Bounds = new Rectangle(50, font == null ? 50 : 200, 700, 100) });
+                }
+                wizard.AddTemplate(template.ToXml());
+                wizard.TemplateId = "a1b2c3";
+
+                string jpeg = wizard.PrintToFile(folder, "report", FileType.JPEG, PrintMode.Print, false);
+
+                using (var picture = new Bitmap(jpeg))
+                {
+                    float scale = PrintPages.FileResolution / 100f;
+                    int normalRows = DarkRows(picture, new Rectangle(50, 50, 700, 100), scale);
+                    Assert.True(normalRows > 0, "the session date is printed");
+                    Assert.True(DarkRows(picture, new Rectangle(50, 200, 700, 100), scale) > 2 * normalRows, "the saved font is used");
+                }
+            }
+            finally
+            {
+                if (Directory.Exists(folder))
+                {
+                    Directory.Delete(folder, true);
+                }
+            }
+        }
+
+        private static int DarkRows(Bitmap picture, Rectangle area, float scale)
+        {
+            int rows = 0;
+            for (int y = (int)(area.Top * scale); y < (int)(area.Bottom * scale); y++)
+            {
+                for (int x = (int)(area.Left * scale); x < (int)(area.Right * scale); x++)
+                {
+                    if (picture.GetPixel(x, y).GetBrightness() < 0.5f)
+                    {
+                        rows++;
+                        break;
+                    }
+                }
+            }
+
+            return rows;
         }
 
         private static int DarkPixels(Bitmap picture, Rectangle area, float scale, int top)
