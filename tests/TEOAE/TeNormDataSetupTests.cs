@@ -26,6 +26,50 @@ namespace Tests.TEOAE
             }
         }
 
+        [Fact]
+        public void ANewSheetNamedLikeAnExistingOneLeavesTheExistingSheetsRows()
+        {
+            using (new SettingsFolder())
+            {
+                ProgramDomain.Run(typeof(TeNormDataSetupTests), nameof(SameName));
+            }
+        }
+
+        private static void SameName()
+        {
+            using (var suite = new SuiteOnScreen())
+            {
+                Control module = suite.Show<Control>(ModuleId.Te);
+                string name = "Adults " + Guid.NewGuid().ToString("N").Substring(0, 6);
+                string file = null;
+                foreach (bool again in new[] { false, true })
+                {
+                    ModalDialog.Answer(() => Field<ToolStripMenuItem>(module, "templateSetupToolStripMenuItem").PerformClick(), dialog =>
+                    {
+                        if (dialog is EnterFileName sheetName)
+                        {
+                            Field<TextBox>(sheetName, "textBoxName").Text = name;
+                            sheetName.AcceptButton.PerformClick();
+                            return;
+                        }
+
+                        var setup = Assert.IsType<NormDataSetupDialog>(dialog);
+                        Field<Button>(setup, "buttonNewSheet").PerformClick();
+                        file = setup.DataPath + name + ".xml";
+                        if (!again)
+                        {
+                            Field<TextBox>(setup, "txtCF").Text = "1000";
+                            Field<Button>(setup, "buttonAddSave").PerformClick();
+                        }
+
+                        Field<Button>(setup, again ? "buttonCancel" : "buttonOK").PerformClick();
+                    });
+                }
+
+                Assert.Single(TENormDataCollection.Load(file).Items);
+            }
+        }
+
         private static void NewSheet()
         {
             using (var suite = new SuiteOnScreen())
