@@ -93,5 +93,20 @@ namespace Tests.Suite
             IPatient found = new SAInterface(folder).Find<IPatient>("", 0, 10, out _).Single();
             Assert.Equal(kept.CreateDate, found.Sessions.Single().CreateDate);
         }
+
+        [Fact]
+        public void AnExportedSessionKeepsTheAccentedLettersOfTheClientsName()
+        {
+            var database = new SAInterface(folder);
+            IPatient client = AddClient(database, "Zoë", "Müller", "A-17");
+            ISession session = client.GetInstance<ISession>();
+            session.ModuleId = ModuleId.IMP.ToGuid();
+            session.Save(true);
+            string file = Path.Combine(folder, "export.xml");
+
+            ZALNERO.SuiteCommon.SuiteLogic.Tools.ExportSession(database, session, file);
+
+            Assert.Contains("Müller", File.ReadAllText(file));
+        }
     }
 }
