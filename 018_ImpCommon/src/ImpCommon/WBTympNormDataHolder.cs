@@ -125,12 +125,15 @@ namespace ImpCommon
                             }
                         }
                         // Five-point weighted moving average centred on each point. At the list
-                        // edges the window is clipped and the weights are taken from the start of
-                        // the array, so the first point uses 5, 12 and 15 over itself and the next
-                        // two.
+                        // edges the window is clipped, so the first point uses 15, 12 and 5 over
+                        // itself and the next two.
                         var weights = new double[] { 5, 12, 15, 12, 5 };
-                        // The smoothed values are written back in place while the loop runs, so
-                        // later points average in neighbours that were already smoothed.
+                        // The values are read from copies taken before smoothing, so each point
+                        // is smoothed from the raw data.
+                        var raw10 = new List<XYPoint>(normData.Level10);
+                        var raw90 = new List<XYPoint>(normData.Level90);
+                        var raw05 = new List<XYPoint>(normData.Level05);
+                        var raw95 = new List<XYPoint>(normData.Level95);
                         for (int i = 0; i < normData.Level10.Count; i++)
                         {
                             var startIdx = System.Math.Max(0, i - 2);
@@ -140,12 +143,12 @@ namespace ImpCommon
                             var totalWeight = 0.0;
                             for (int j = startIdx; j <= endIdx; j++)
                             {
-                                val10 += normData.Level10[j].Y * weights[j - startIdx];
+                                val10 += raw10[j].Y * weights[j - i + 2];
                                 // Level90 is indexed with Level10's count, so both lists must have
                                 // the same length; they always do here, because each pressure row
                                 // adds one point to each list.
-                                val90 += normData.Level90[j].Y * weights[j - startIdx];
-                                totalWeight += weights[j - startIdx];
+                                val90 += raw90[j].Y * weights[j - i + 2];
+                                totalWeight += weights[j - i + 2];
                             }
                             normData.Level10[i] = new XYPoint(normData.Level10[i].X, val10 / totalWeight);
                             normData.Level90[i] = new XYPoint(normData.Level90[i].X, val90 / totalWeight);
@@ -159,9 +162,9 @@ namespace ImpCommon
                             var totalWeight = 0.0;
                             for (int j = startIdx; j <= endIdx; j++)
                             {
-                                val05 += normData.Level05[j].Y * weights[j - startIdx];
-                                val95 += normData.Level95[j].Y * weights[j - startIdx];
-                                totalWeight += weights[j - startIdx];
+                                val05 += raw05[j].Y * weights[j - i + 2];
+                                val95 += raw95[j].Y * weights[j - i + 2];
+                                totalWeight += weights[j - i + 2];
                             }
                             normData.Level05[i] = new XYPoint(normData.Level05[i].X, val05 / totalWeight);
                             normData.Level95[i] = new XYPoint(normData.Level95[i].X, val95 / totalWeight);
