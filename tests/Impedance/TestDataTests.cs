@@ -186,6 +186,21 @@ namespace Tests.Impedance
         }
 
         [Fact]
+        public void AnEustachianTubeTestKeepsItsSecondTympanogramWhenTheFirstIsEmpty()
+        {
+            var data = (ETF1TestData)TestDataManager.CreateTestData(TestType.Etf1);
+            data.SetTestSettings(new ETF1Settings { TestName = "ETF1" });
+            data.GetTestDataLine(EarSide.Left, 1).ResultData.AddXYPoint(new XYPoint(-50, 0.8));
+            XmlElement test = NewTestElement();
+            data.SaveToXML(test);
+
+            var loaded = new ETF1TestData();
+            loaded.LoadFromXML(test);
+
+            Assert.Equal(new[] { new XYPoint(-50, 0.8) }, loaded.GetTestDataLine(EarSide.Left, 1).ResultData.DataList);
+        }
+
+        [Fact]
         public void AnAbsorbanceTestKeepsItsSelectedLinesWithCategoriesAndAdmittance()
         {
             var data = (WideBandAbsorbanceTestData)TestDataManager.CreateTestData(TestType.WideBandAbsorbance);
