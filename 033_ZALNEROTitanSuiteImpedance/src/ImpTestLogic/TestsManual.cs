@@ -95,6 +95,8 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             for (int i = 0; i < subTests; i++)
             {
                 ITympMeasurement hwMeas = hardware.CreateMeasurement<ITympMeasurement>();
+                if (hwMeas == null)
+                    return hardwareMeasurements;
                 hwMeas.NewMeasurement += new NewTympMeasurementDelegate(tympMeas_NewMeasurementFromSyncData);
                 hwMeas.TympResult += new TympResultDelegate(hwMeas_TympResultFromSyncData);
                 hwMeas.EarVolumeMeasurement += new TympEarVolumeDelegate(hwMeas_EarVolumeMeasurementFromSyncData);
@@ -521,6 +523,8 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 
             #region Increase/decrease of pressure in left side
             IEtfPerforatedMeasurement hwMeasLeft = hardware.CreateMeasurement<IEtfPerforatedMeasurement>();
+            if (hwMeasLeft == null)
+                return hardwareMeasurements;
             hwMeasLeft.NewMeasurement += new NewEtfPerforatedMeasurementDelegate(hwMeas_NewMeasurementFromSyncData);
             hwMeasLeft.EustaticTubeOpen += new EustaticTubeOpenDelegate(hwMeas_EustaticTubeOpenFromSyncData);
             hwMeasLeft.EustaticTubeClosed += new EustaticTubeClosedDelegate(hwMeas_EustaticTubeClosedFromSyncData);
