@@ -1,8 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using Xunit;
+using ZALNERO.Common.GeneralHardware.Impedance;
 using ZALNERO.Common.GeneralSuiteAndModuleInterface;
+using ZALNERO.Titan.Common.TitanHardware;
 using ZALNERO.Titan.Suite.Impedance.Enums;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
@@ -123,6 +127,34 @@ namespace Tests.Impedance
                 Assert.Equal(new[] { Stimulus._1_kHz, Stimulus._2_kHz }, matrix.GetRowsStimulusList().ToArray());
                 Assert.Equal(new[] { Output.Ipsi, Output.Contra }, matrix.GetRowsOutputList().ToArray());
                 Assert.All(matrix.GetReflexDetectedMatrix(ear).SelectMany(row => row), mark => Assert.NotEqual(ReflexLabalMode.Reflex, mark));
+            }
+        }
+
+        [Theory]
+        [InlineData(800)]
+        [InlineData(1000)]
+        public void AManualVolumeAtAHigherProbeToneIsTheAdmittanceScaledBy226OverTheTone(int tone)
+        {
+            var test = new ManualTympanometryTest { Hardware = TitanHwCreator.CreateSimulatedHardware() };
+            Assert.True(test.Hardware.Connect());
+            double volume = double.NaN;
+            var readings = new List<Tuple<double, double>>();
+            test.newVolumeDataEvent += value => volume = value;
+            test.SetProbeToneFrequency(tone);
+            test.RunTest(false);
+            // the simulated instrument's reading reaches the test first, then this handler
+            var measurement = (IManualTympMeasurement)typeof(ManualTympanometryTest).GetField("hwMeas", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(test);
+            measurement.NewMeasurement += (pressure, admittance, phase) => { lock (readings) readings.Add(Tuple.Create(admittance, volume)); };
+            test.SetPressureLevel(100);
+            Thread.Sleep(2000);
+            test.Stop();
+            test.Hardware.Disconnect();
+
+            lock (readings)
+            {
+                Assert.NotEmpty(readings);
+                // the instrument is on USB: the volume is given times 1000
+                Assert.All(readings, reading => Assert.Equal(reading.Item1 * 226 / tone * 1000, reading.Item2, 6));
             }
         }
     }
