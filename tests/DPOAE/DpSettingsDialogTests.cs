@@ -71,5 +71,25 @@ namespace Tests.DPOAE
                 }
             }
         }
+
+        [Fact]
+        public void ALoopedTestKeepsItsMaximumTimeOfMinutesWhenAnotherSettingIsChanged()
+        {
+            var test = new TestSettings(TestType.DPGram) { TestName = "DP-gram" };
+            test.CommonSettings.Frequencies.Add(new Frequency { Value = 2000 });
+            test.CommonSettings.RunInLoops = true;
+            test.CommonSettings.MaxTestTime = 300;
+            var protocol = new ProtocolSettings { Name = "Looped", Tests = { test } };
+
+            using (var dialog = new SettingsDialog(protocol, 0, false, true))
+            {
+                dialog.Show();
+                Application.DoEvents();
+                var probeCheck = (CheckBox)dialog.Controls.Find("checkBoxProbeCheck", true)[0];
+                probeCheck.Checked = !probeCheck.Checked;
+
+                Assert.Equal(300, test.CommonSettings.MaxTestTime);
+            }
+        }
     }
 }
