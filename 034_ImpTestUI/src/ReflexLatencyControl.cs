@@ -509,8 +509,8 @@ namespace ImpTestUI
                             this.StimulusTextListSmallFormat.Add(rs.SubReflexSettingsList[i].GetStimululsAsSmallFormat());
                         }
 
-                        // No ResumeLayout pairs with this call here; DrawPercent and DrawAbsolut
-                        // call ResumeLayout(false) on the same control.
+                        // SuspendLayout here is paired with the ResumeLayout after ReSizeControl
+                        // below.
                         SuspendLayout();
 
                         // Old graphs are disposed before new ones are created, so the list only
@@ -546,6 +546,7 @@ namespace ImpTestUI
                             latencyTemplateControlList.Add(ltc);
                         }
                         ReSizeControl(this.numberOfGraph);
+                        ResumeLayout();
                     }
                     this.UpdateCurves();
                 }
@@ -603,6 +604,7 @@ namespace ImpTestUI
                                     latencyTemplateControlList.Add(ltc);
                                 }
                                 ReSizeControl(this.numberOfGraph);
+                                ResumeLayout();
                                 UpdateCurves();
                                 this.isCreatedFirstTime = true;
                                 return;
@@ -815,6 +817,12 @@ namespace ImpTestUI
             this.showRight = false;
             this.showSelectedEar = false;
             this.earSide = EarSide.Left;
+            foreach (LatencyTemplateControl ltc in latencyTemplateControlList)
+            {
+                ltc.OnChangeSelectedEar(this.earSide);
+            }
+            ClearAllCurve();
+            this.UpdateCurves();
             this.UpdateContextMenu();
         }
 
@@ -824,6 +832,12 @@ namespace ImpTestUI
             this.showRight = true;
             this.showSelectedEar = false;
             this.earSide = EarSide.Right;
+            foreach (LatencyTemplateControl ltc in latencyTemplateControlList)
+            {
+                ltc.OnChangeSelectedEar(this.earSide);
+            }
+            ClearAllCurve();
+            this.UpdateCurves();
             this.UpdateContextMenu();
         }
 
