@@ -73,6 +73,64 @@ namespace Tests.Impedance
             }
         }
 
+        [Fact]
+        public void WithItsFirstTympanogramHiddenTheWidebandViewShowsTheOtherTwoSideBySide()
+        {
+            using (new SettingsFolder())
+            {
+                ProgramDomain.Run(typeof(ViewLayoutTests), nameof(TwoTympanograms));
+            }
+        }
+
+        private static void TwoTympanograms()
+        {
+            using (var suite = new SuiteOnScreen())
+            {
+                var module = suite.Show<IMPMainUI>(ModuleId.Impedance);
+                var protocol = new ProtocolSettings { Name = "Holm Two Tymps" };
+                ((ZALNERO.Titan.Suite.Impedance.Settings.WBT.WideBandTympanometrySettings)protocol.AddTest(TestType.WideBandTympanometry)).ShowFirstTymp1 = false;
+                ProtocolSettingsHolder.Instance().AllProtocols.Add(protocol);
+                LogicManager.Instance().LoadSelectedProtocol(protocol.Name, true);
+
+                Control triple = Field<Control>(Shown<WideBandTympanometryControl>(module, 0), "tripleTympControl");
+                InsideAndApart(triple, triple, "tympControl2", "tympControl3");
+            }
+        }
+
+        [Fact]
+        public void TheReflexMatrixDimsTheIpsiCellsAboveTheIpsiMaximumAlsoInRowsBeyondTheNumberOfLevels()
+        {
+            using (new SettingsFolder())
+            {
+                ProgramDomain.Run(typeof(ViewLayoutTests), nameof(DimmedIpsiCells));
+            }
+        }
+
+        private static void DimmedIpsiCells()
+        {
+            using (var suite = new SuiteOnScreen())
+            {
+                var module = suite.Show<IMPMainUI>(ModuleId.Impedance);
+                var protocol = new ProtocolSettings { Name = "Holm Reflex Rows" };
+                var reflex = (StandardReflexSettings)protocol.AddTest(TestType.ReflexFixedIntensity);
+                reflex.SubReflexSettingsList.Clear();
+                // four stimulus rows, the ipsi one last, at three levels of which 115 and 120 dB pass the ipsi maximum of 110
+                foreach (Stimulus stimulus in new[] { Stimulus._500_Hz, Stimulus._1_kHz, Stimulus._2_kHz })
+                {
+                    reflex.SubReflexSettingsList.Add(new SubReflexSettings(true) { Stimulus = stimulus, Output = Output.Contralateral, StartLevel = 110, StopLevel = 120 });
+                }
+                reflex.SubReflexSettingsList.Add(new SubReflexSettings(true) { Stimulus = Stimulus._1_kHz, Output = Output.Ipsi, StartLevel = 110, StopLevel = 120 });
+                ProtocolSettingsHolder.Instance().AllProtocols.Add(protocol);
+                LogicManager.Instance().LoadSelectedProtocol(protocol.Name, true);
+
+                Control matrix = Field<Control>(Shown<ImpTestUI.ReflexMatrixControl.ReflexMatrixControlFinal>(module, 0), "reflexMatrixControl1");
+                object graphs = Field<object>(matrix, "graphMatrix");
+                Func<int, int, Control> cell = (row, column) => (Control)graphs.GetType().GetMethod("GetGraphControl").Invoke(graphs, new object[] { row, column });
+                Assert.True(cell(3, 0).Enabled, "the ipsi row's 110 dB cell is dimmed");
+                Assert.False(cell(3, 1).Enabled || cell(3, 2).Enabled, "the ipsi row's cells above 110 dB can be tested");
+            }
+        }
+
         /// <summary>The view the impedance screen shows for the protocol's test.</summary>
         private static T Shown<T>(IMPMainUI module, int test) where T : Control
         {
