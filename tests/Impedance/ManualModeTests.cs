@@ -117,6 +117,32 @@ namespace Tests.Impedance
         }
 
         [Fact]
+        public void TheLevelWarningOfAManualReflexDecayEndsItsStepAndLeavesTheScreenFreeToLeave()
+        {
+            using (new SettingsFolder())
+            {
+                ProgramDomain.Run(typeof(ManualModeTests), nameof(ManualDecayWarning));
+            }
+        }
+
+        private static void ManualDecayWarning()
+        {
+            var protocol = new ProtocolSettings { Name = "Manual decay" };
+            protocol.AddTest(TestType.ReflexDecay).AutoRun = true;
+            using (var suite = new SuiteOnScreen())
+            {
+                var module = suite.Show<IMPMainUI>(ModuleId.Impedance);
+                ProtocolSettingsHolder.Instance().AllProtocols.Add(protocol);
+                LogicManager.Instance().LoadSelectedProtocol(protocol.Name, true);
+                Application.DoEvents();
+
+                // a manual decay run (its sub index -1) warns of a level at or above the warning level
+                module.ShowWarning(-1, "", 105);
+                Assert.True(Field<bool>(module, "canBeDeactivated"), "the screen can no longer be left");
+            }
+        }
+
+        [Fact]
         public void AManualReflexStimulusIsMeasuredOnceAndBackOnAutoStartRunsTheProtocolsTympanometry()
         {
             using (new SettingsFolder())
