@@ -26,12 +26,7 @@ namespace Tests.Print
             string folder = Path.Combine(Path.GetTempPath(), "PrintWizardTests-" + Guid.NewGuid());
             try
             {
-                // an impedance session with a test, of a client of the standalone database
-                ISession session = new SAInterface(folder).GetInstance<IPatient>().GetInstance<ISession>();
-                session.ModuleId = ModuleId.IMP.ToGuid();
-                session.CreateDate = new DateTime(2024, 3, 1, 10, 30, 0);
-                session.GetInstance<ITest>();
-                var wizard = new PrintWizard(Path.Combine(folder, "Templates"), null) { CurrentSessionsList = new[] { session } };
+                PrintWizard wizard = WizardOfAnImpedanceSession(folder);
                 var template = new PrintTemplate("a1b2c3", "Report");
                 template.Elements.Add(new PrintTemplateElement { TypeName = typeof(Text).FullName, Bounds = new Rectangle(50, 50, 700, 100) });
                 template.Elements.Add(new PrintTemplateElement { TypeName = typeof(SessionDate).FullName, Bounds = new Rectangle(50, 200, 700, 100) });
@@ -91,16 +86,13 @@ namespace Tests.Print
             }
         }
 
+        [Fact]
         public void TheSessionDateIsPrintedInTheFontItsSavedSettingsHold()
         {
             string folder = Path.Combine(Path.GetTempPath(), "PrintWizardTests-" + Guid.NewGuid());
             try
             {
-                ISession session = new SAInterface(folder).GetInstance<IPatient>().GetInstance<ISession>();
-                session.ModuleId = ModuleId.IMP.ToGuid();
-                session.CreateDate = new DateTime(2024, 3, 1, 10, 30, 0);
-                session.GetInstance<ITest>();
-                var wizard = new PrintWizard(Path.Combine(folder, "Templates"), null) { CurrentSessionsList = new[] { session } };
+                PrintWizard wizard = WizardOfAnImpedanceSession(folder);
                 var template = new PrintTemplate("a1b2c3", "Report");
                 // the same session date twice, as saved: once with no font, once with a large one
                 foreach (string font in new[] { null, Serializer.ToString(new Font(Fonts.Normal.FontFamily, 24f)) })
@@ -128,6 +120,18 @@ namespace Tests.Print
                     Directory.Delete(folder, true);
                 }
             }
+        }
+
+        /// <summary>
+        /// The print wizard of an impedance session with a test, of a client of the standalone database in the folder.
+        /// </summary>
+        private static PrintWizard WizardOfAnImpedanceSession(string folder)
+        {
+            ISession session = new SAInterface(folder).GetInstance<IPatient>().GetInstance<ISession>();
+            session.ModuleId = ModuleId.IMP.ToGuid();
+            session.CreateDate = new DateTime(2024, 3, 1, 10, 30, 0);
+            session.GetInstance<ITest>();
+            return new PrintWizard(Path.Combine(folder, "Templates"), null) { CurrentSessionsList = new[] { session } };
         }
 
         private static int DarkRows(Bitmap picture, Rectangle area, float scale)

@@ -26,50 +26,6 @@ namespace Tests.TEOAE
             }
         }
 
-        [Fact]
-        public void ANewSheetNamedLikeAnExistingOneLeavesTheExistingSheetsRows()
-        {
-            using (new SettingsFolder())
-            {
-                ProgramDomain.Run(typeof(TeNormDataSetupTests), nameof(SameName));
-            }
-        }
-
-        private static void SameName()
-        {
-            using (var suite = new SuiteOnScreen())
-            {
-                Control module = suite.Show<Control>(ModuleId.Te);
-                string name = "Adults " + Guid.NewGuid().ToString("N").Substring(0, 6);
-                string file = null;
-                foreach (bool again in new[] { false, true })
-                {
-                    ModalDialog.Answer(() => Field<ToolStripMenuItem>(module, "templateSetupToolStripMenuItem").PerformClick(), dialog =>
-                    {
-                        if (dialog is EnterFileName sheetName)
-                        {
-                            Field<TextBox>(sheetName, "textBoxName").Text = name;
-                            sheetName.AcceptButton.PerformClick();
-                            return;
-                        }
-
-                        var setup = Assert.IsType<NormDataSetupDialog>(dialog);
-                        Field<Button>(setup, "buttonNewSheet").PerformClick();
-                        file = setup.DataPath + name + ".xml";
-                        if (!again)
-                        {
-                            Field<TextBox>(setup, "txtCF").Text = "1000";
-                            Field<Button>(setup, "buttonAddSave").PerformClick();
-                        }
-
-                        Field<Button>(setup, again ? "buttonCancel" : "buttonOK").PerformClick();
-                    });
-                }
-
-                Assert.Single(TENormDataCollection.Load(file).Items);
-            }
-        }
-
         private static void NewSheet()
         {
             using (var suite = new SuiteOnScreen())
@@ -77,7 +33,7 @@ namespace Tests.TEOAE
                 Control module = suite.Show<Control>(ModuleId.Te);
                 string name = "Adults " + Guid.NewGuid().ToString("N").Substring(0, 6);
                 string file = null;
-                ModalDialog.Answer(() => Field<ToolStripMenuItem>(module, "templateSetupToolStripMenuItem").PerformClick(), dialog =>
+                void NewSheetNamed(Action<NormDataSetupDialog> then) => ModalDialog.Answer(() => Field<ToolStripMenuItem>(module, "templateSetupToolStripMenuItem").PerformClick(), dialog =>
                 {
                     if (dialog is EnterFileName sheetName)
                     {
@@ -88,8 +44,13 @@ namespace Tests.TEOAE
 
                     var setup = Assert.IsType<NormDataSetupDialog>(dialog);
                     Field<Button>(setup, "buttonNewSheet").PerformClick();
-                    Assert.Equal(name, Field<ComboBox>(setup, "comboBoxDataSheet").Text);
                     file = setup.DataPath + name + ".xml";
+                    then(setup);
+                });
+
+                NewSheetNamed(setup =>
+                {
+                    Assert.Equal(name, Field<ComboBox>(setup, "comboBoxDataSheet").Text);
                     Field<TextBox>(setup, "txtCF").Text = "1000";
                     Field<TextBox>(setup, "textBoxMean").Text = "5.5";
                     Field<Button>(setup, "buttonAddSave").PerformClick();
@@ -105,6 +66,10 @@ namespace Tests.TEOAE
                 Assert.Equal(5.5, row.Mean);
                 Assert.Equal(saved.Guid, TestManager.Instance(suite.Configuration).GetNormData("").Guid);
                 Assert.Equal(saved.Guid, Settings.Default.SelectedNormDataSetGuid);
+
+                // a new sheet named like the saved one, cancelled, leaves the saved sheet's row
+                NewSheetNamed(setup => Field<Button>(setup, "buttonCancel").PerformClick());
+                Assert.Single(TENormDataCollection.Load(file).Items);
             }
         }
     }
