@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Reflection;
 
 namespace Tests.Suite
@@ -15,8 +16,19 @@ namespace Tests.Suite
         public static void Run(Type testClass, string body)
         {
             // the user settings (user.config) the program saves are kept per domain under the local application data folder
-            var userSettings = new SettingsFolder(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "user.config");
-            AppDomain domain = AppDomain.CreateDomain(testClass.Name + "." + body, null, AppDomain.CurrentDomain.SetupInformation);
+            string localData = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+            var userSettings = new SettingsFolder(localData, "user.config");
+            string name = testClass.Name + "." + body;
+            // in a folder named after the domain: the program starts without those an earlier (broken off) run left there
+            foreach (string left in Directory.Exists(localData) ? Directory.GetFiles(localData, "user.config", SearchOption.AllDirectories) : new string[0])
+            {
+                if (Path.GetFileName(Path.GetDirectoryName(left)).StartsWith(name + "_", StringComparison.Ordinal))
+                {
+                    File.Delete(left);
+                }
+            }
+
+            AppDomain domain = AppDomain.CreateDomain(name, null, AppDomain.CurrentDomain.SetupInformation);
             try
             {
                 domain.SetData("body", testClass.GetMethod(body, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public));

@@ -10,8 +10,9 @@ namespace Tests.Suite
     /// TitanConfiguration's SettingsPath under the common application data folder) as a test found
     /// it: Dispose writes back the files the test changed or deleted and removes the files and
     /// folders it added, so a test that runs the program's classes on their own settings leaves the
-    /// machine as it was. With a file pattern only the files it matches are kept (and only folders
-    /// left empty are removed).
+    /// machine as it was. The suite's settings folder is emptied meanwhile, so the program starts as
+    /// on a fresh installation whatever an earlier (broken off) run left there. With a file pattern
+    /// only the files it matches are kept (and only folders left empty are removed).
     /// </summary>
     internal sealed class SettingsFolder : IDisposable
     {
@@ -25,6 +26,10 @@ namespace Tests.Suite
         public SettingsFolder()
             : this(new TitanConfiguration.TitanConfiguration().SettingsPath)
         {
+            foreach (string file in files.Keys)
+            {
+                File.Delete(file);
+            }
         }
 
         public SettingsFolder(string folder, string pattern = "*")
