@@ -108,9 +108,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             //***************************
             localElement = XmlHelper.SelectSingleNode(localSettingsXml.DocumentElement, "ConfigurationLargeDiameter");
             // The large-diameter and small-diameter sections write to the same config fields.
-            // Because the small-diameter section is read afterwards, its values are the ones left
-            // in BufferSize, BufferSizeEval, BufferNumber, the analysis frequencies and
-            // FilterFile.
+            // The small-diameter section is read afterwards and replaces the values in
+            // BufferSize, BufferSizeEval, BufferNumber, the analysis frequencies and
+            // FilterFile only when useLargeDiameter is false.
             config.BufferSize = localElement.ReadValue("LargeBufferSize", 2048);    //v18    buffer size in samples
             config.BufferSizeEval = localElement.ReadValue("LargeEvalBufferSize", 1024); //v18 1024 using L0001 filter, 2048 using L0002 filter
             config.BufferNumber = localElement.ReadValue("LargeBufferNumber", 16);    //v18 total buffers in acquisition
@@ -121,14 +121,18 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             config.FilterFile = localElement.ReadValue("LargeDigitalFilter", ""); //v18   filter name    
             //***************************
             localElement = XmlHelper.SelectSingleNode(localSettingsXml.DocumentElement, "ConfigurationSmallDiameter");
-            config.BufferSize = localElement.ReadValue("SmallBufferSize", 2048);   
-            config.BufferSizeEval = localElement.ReadValue("SmallEvalBufferSize", 1024);
-            config.BufferNumber = localElement.ReadValue("SmallBufferNumber", 16);
-            config.AnalysisFreqLow = localElement.ReadValue("SmallAnalysisFrequencyLow", 226);
-            config.AnalysisFreqHi = localElement.ReadValue("SmallAnalysisFrequencyHigh", 226);
+            if (!useLargeDiameter)
+            {
+                config.BufferSize = localElement.ReadValue("SmallBufferSize", 2048);   
+                config.BufferSizeEval = localElement.ReadValue("SmallEvalBufferSize", 1024);
+                config.BufferNumber = localElement.ReadValue("SmallBufferNumber", 16);
+                config.AnalysisFreqLow = localElement.ReadValue("SmallAnalysisFrequencyLow", 226);
+                config.AnalysisFreqHi = localElement.ReadValue("SmallAnalysisFrequencyHigh", 226);
+            }
             config.SmallStimFile1Name = localElement.ReadValue("SmallChannel1StimulusFile",""); //v18                              
             config.SmallStimFile2Name = localElement.ReadValue("SmallChannel2StimulusFile", "");    //v18
-            config.FilterFile = localElement.ReadValue("SmallDigitalFilter", "");     //v18   filter name       
+            if (!useLargeDiameter)
+                config.FilterFile = localElement.ReadValue("SmallDigitalFilter", "");     //v18   filter name       
             config.ixloLow = localElement.ReadValue("SmallAnalysisIndexLow", 21);       //v18    lowest index used in calibration function                 
             config.ixloHi = localElement.ReadValue("SmallAnalysisIndexHigh", 743);        //v18    highest index used in calibration function            
             //***************************
