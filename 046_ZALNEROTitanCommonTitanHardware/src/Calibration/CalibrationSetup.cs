@@ -451,7 +451,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                 }
                 else
                 {
-                    this.cableType = cablePresent ? CableType.NoCableConnected : CableType.HelpCable;
+                    this.cableType = cablePresent ? CableType.HelpCable : CableType.NoCableConnected;
                 }
             }
             else
