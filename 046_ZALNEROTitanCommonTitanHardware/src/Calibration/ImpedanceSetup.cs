@@ -178,7 +178,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
 			// The leading 2 is written ahead of transducer type and signal group; the payload
 			// order is fixed and must not change.
 			parameters.Write<short>((short)2);
-			parameters.Write<short>(transducerType);
+			parameters.Write<short>(ToHardwareType(transducerType));
 			parameters.Write<short>(signalGroup);
 			bool isSendingNeeded = false;
 
