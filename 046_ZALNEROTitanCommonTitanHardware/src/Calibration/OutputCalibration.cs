@@ -270,7 +270,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
         {
             // Silently drops the update when disconnected; the new value is kept locally and goes
             // out with the next command.
-            if (comm.Connected)
+            if (comm != null && comm.Connected)
             {
                 Parameters parameters = new Parameters();
 
