@@ -43,7 +43,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
 			u[i] = (y[i + 1] - y[i]) / (x[i + 1] - x[i]) - (y[i] - y[i - 1]) / (x[i] - x[i - 1]);
 			u[i] = (6.0 * u[i] / (x[i + 1] - x[i - 1]) - sig * u[i - 1]) / p;
 
-			i = 1;
+			i = 2;
 			while (i < n - 1)
 			{
 				sig = (x[i] - x[i - 1]) / (x[i + 1] - x[i - 1]);
@@ -70,13 +70,13 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
 			sig = (x[i - 1] - x[i - 2]) / (x[i] - x[i - 1]) + p * y2[i - 1];
 			qn -= p * u[i - 1];
 			y2[i] = qn / sig;
-			for (k = n - 2; k >= 0; k--)
+			for (k = n - 2; k >= 1; k--)
 			{
 				y2[k] = y2[k] * y2[k + 1] + u[k];
 			}
 
 
-			y2[0] = u[0] - y2[2] + y2[0] * y2[1];
+			y2[0] = u[0] - un * y2[2] + y2[0] * y2[1];
 
 			return 1;
 
