@@ -16,7 +16,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
         /// <summary>
         /// The version written in the calibration bulk header.
         /// </summary>
-        public const ushort Current = 0x0000;
+        public const ushort Current = 0x000B;
     };
     /// <summary>
     /// All sizes are counts of shorts, not bytes.
