@@ -47,7 +47,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
 
         public override bool GetFeatureSupported(string name)
         {
-            // Returns the same feature names and interface type as the pressure calibration.
+            // Returns the same feature names as the pressure calibration.
             if (name == "SensorType" || name == "CalibrationPressure" || name == "0" || name == "-200")
                 return true;
 
@@ -58,7 +58,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
         {
             get
             {
-                return typeof(IPressureCalibration);
+                return typeof(IVolumeCalibration);
             }
         }
 
