@@ -238,6 +238,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                     // Tube returns to 0 whether or not the calibration passed, so the next Start
                     // clears the data.
                     Tube = 0;
+                    continueCalled = false;
                     MeasurementEnded(ErrorCode.None);
                 }
                 else
