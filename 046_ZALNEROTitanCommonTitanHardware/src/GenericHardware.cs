@@ -102,8 +102,10 @@ namespace ZALNERO.Titan.Common.TitanHardware
             if (fullName.StartsWith("ZALNERO.Common.GeneralHardware.Impedance"))
                 return impedanceFactory.GetInterface<T>();
 
-            // The OAE prefix also matches TEOAE names, and there is no TEOAE branch here, so TEOAE
-            // interfaces are served by the OAE factory. CreateMeasurement behaves differently.
+            // TEOAE interfaces are served by the TEOAE factory, as in CreateMeasurement.
+            if (fullName.StartsWith("ZALNERO.Common.GeneralHardware.TEOAE"))
+                return teoaeFactory.GetInterface<T>();
+
             if (fullName.StartsWith("ZALNERO.Common.GeneralHardware.OAE"))
                 return oaeFactory.GetInterface<T>();
 
