@@ -26,6 +26,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.Calibration
         {
             Frequency = 125;
             Signal = ZALNERO.Common.GeneralHardware.Impedance.SignalType.Tone;
+            CalibrationLevel = double.NaN;
 
             setup = hardware.GetInterface<IImpedanceSetup>();
             standard = hardware.GetInterface<IImpedanceStandard>();
