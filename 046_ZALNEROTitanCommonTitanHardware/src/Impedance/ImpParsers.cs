@@ -66,9 +66,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
             string mmho = XmlConvert.ToString(Math.Round(trimp.Gradientmmho / 1000.0, 4));
             measuredDst.WriteValue("VolumeGradient", mmho);
             measuredDst.WriteValue("Compliance", Math.Round(trimp.StaticComp / 1000.0, 4));
-            // The choice compares the formatted string, so it picks "Pressure" only when the raw
-            // compliance gradient is exactly 32700000, which a short field cannot hold.
-            measuredDst.WriteValue("Gradient", mmho != "32700" ? "Compliance" : "Pressure");
+            // The choice compares the raw compliance gradient, so it picks "Pressure" when it
+            // holds the no-value marker 32700.
+            measuredDst.WriteValue("Gradient", trimp.Gradientmmho != 32700 ? "Compliance" : "Pressure");
 
             measuredDst.WriteValue("ProbeFrequency", trimp.ProbeToneFreq);
             measuredDst.WriteValue("TympType", trimp.Type);
