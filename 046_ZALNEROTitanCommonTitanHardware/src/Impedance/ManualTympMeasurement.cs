@@ -281,16 +281,19 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
 
         private void Event_TympPressureCompliance(ushort command, Parameters parameters, Stream data, int dataLength)
         {
-            pressurePointList.Add(parameters.ReadInt16());
-            // Compliance arrives in thousandths and is scaled here, so 1250 becomes 1.25.
-            impedancePointList.Add(parameters.ReadInt16() / 1000.0);
-            phasePointList.Add(parameters.ReadInt16());
+            lock (pressurePointList)
+            {
+                pressurePointList.Add(parameters.ReadInt16());
+                // Compliance arrives in thousandths and is scaled here, so 1250 becomes 1.25.
+                impedancePointList.Add(parameters.ReadInt16() / 1000.0);
+                phasePointList.Add(parameters.ReadInt16());
+            }
 
             // Only one worker drains the queue at a time. The handler is removed before it is
             // added so it never gets attached twice.
             if (!newMeasurementProvider.IsBusy)
             {
-                // The point lists are shared with the worker thread without any locking.
+                // The point lists are shared with the worker thread under a lock on pressurePointList.
                 newMeasurementProvider.DoWork -= newMeasurementProviderDoWork;
                 newMeasurementProvider.DoWork += newMeasurementProviderDoWork;
                 newMeasurementProvider.RunWorkerAsync();
@@ -301,18 +304,29 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
         {
             // Points are delivered in arrival order; the loop keeps going while points are still
             // being appended.
-            while (phasePointList.Count > 0)
+            while (true)
             {
+                double pressure, impedance, phase;
+                lock (pressurePointList)
+                {
+                    if (phasePointList.Count == 0) break;
+                    pressure = pressurePointList[0];
+                    impedance = impedancePointList[0];
+                    phase = phasePointList[0];
+                }
                 var newTympDelegate = NewMeasurement;
                 if (newTympDelegate != null)
                 {
-                    newTympDelegate(pressurePointList[0], impedancePointList[0], phasePointList[0]);
+                    newTympDelegate(pressure, impedance, phase);
                 }
                 // Removal happens only after the handler returns, so a handler that throws ends
                 // the worker and leaves the point at the head of the queue.
-                pressurePointList.RemoveAt(0);
-                impedancePointList.RemoveAt(0);
-                phasePointList.RemoveAt(0);
+                lock (pressurePointList)
+                {
+                    pressurePointList.RemoveAt(0);
+                    impedancePointList.RemoveAt(0);
+                    phasePointList.RemoveAt(0);
+                }
             }
         }
         #endregion Hardware event subscriber
