@@ -150,7 +150,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
 
         public override Type GetInterfaceType
         {
-            get { return typeof(IWideBandAbsorbanceMeasurement); }
+            get { return typeof(IWideBandReflexMeasurement); }
         }
 
         protected override void Start(IStandardCommunication comm, bool commandLogMode)
