@@ -203,10 +203,13 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
                 // Waits up to 2000 ms for the reply to the start command.
                 comm.TimeoutHandler = (handle) => { return handle.WaitOne(2000); };
                 TitanHardware.SendCommand(comm, Command.StartWideBandTympTest, ref parameters);
-                comm.TimeoutHandler = null;
             }
             catch (TimeoutException)
             {
+            }
+            finally
+            {
+                comm.TimeoutHandler = null;
             }
         }
 
@@ -560,8 +563,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
                 this.firstRightTympData = false;
             }
 
-            // This object is created once, before the loop. Every point is raised on the same
-            // object, and the next point overwrites its fields.
+            // A new object is created for each point in the loop, so a raised point is not
+            // overwritten by the next one.
             WideBandTympSinglePressure widebandData = new WideBandTympSinglePressure(dataLength);
             widebandData.BulkData = true;
             if (this.averageAbsorbance.Length != dataLength)
@@ -589,6 +592,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
 
             for (int i = 0; i < dataPoints; i++)
             {
+                widebandData = new WideBandTympSinglePressure(dataLength);
+                widebandData.BulkData = true;
                 data.Read(twoBuffer, 0, 2);
                 widebandData.Pressure = BitConverter.ToInt16(twoBuffer, 0);
 
