@@ -46,9 +46,8 @@ namespace ZALNERO.Titan.Common.TitanHardware
 
         public void SetSingleDiode(int index, LedState value)
         {
-            // Colour code 0 is not Black's ARGB value, so unless the state is Off,
-            // GetHardwareColor throws.
-            this.SetSingleColoredDiode(index, value, 0);
+            // A plain diode is lit in white.
+            this.SetSingleColoredDiode(index, value, Color.White.ToArgb());
         }
 
         public void SetSingleColoredDiode(int index, LedState value, int colorCode)
