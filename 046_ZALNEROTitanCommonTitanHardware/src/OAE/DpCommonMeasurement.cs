@@ -305,7 +305,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
 				{
 					break;
 				}
-			if (SaveRawDataToFile == true)
+			if (sWriter != null)
 				SaveData(samplesRaw);
 			InvokeUpdateTime(timeElapsed);
 			// The argument order must match DataReady. The accept count is passed as ptTime -
@@ -543,7 +543,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
 
 
         /// <summary>
-        /// Unsubscribes all known events
+        /// Unsubscribes all known events when the run is done, and closes the raw-data writer
         /// </summary>
         /// <param name="comm"></param>
         protected virtual void UnsubscribeEvents(IStandardCommunication comm)
@@ -552,19 +552,29 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
             TitanHardware.RemoveEventReceiver(comm, Events.DPAGCDone);  
             TitanHardware.RemoveEventReceiver(comm, Events.NoiseLevel);
             TitanHardware.RemoveEventReceiver(comm, Events.DspStatusMode);
+            CloseRawDataWriter();
+        }
+
+        private void CloseRawDataWriter()
+        {
+            if (sWriter != null)
+            {
+                sWriter.Flush();  // Write to file to get raw data
+                sWriter.Close();
+                sWriter = null;
+            }
         }
 
         /// <summary>
-        /// HasRun and Calibrating are reset after the base stop. The raw-data writer is flushed but
-        /// stays open.
+        /// HasRun and Calibrating are reset after the base stop. The raw-data writer is flushed and
+        /// closed.
         /// </summary>
         protected override void Stop(IStandardCommunication comm)
         {
             base.Stop(comm);
             HasRun = true;
             Calibrating = false;
-            if (SaveRawDataToFile == true)
-                sWriter.Flush();  // Write to file to get raw data
+            CloseRawDataWriter();
         }
 
         protected override void Start(IStandardCommunication comm, bool commandLogMode)
