@@ -159,7 +159,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
                 {
                     hardware.Communication.SendCommand(CmdProbeCheckMaxima, ref inParameters);
                 }
-                catch { }
+                catch { return; }
 
                 // The reply holds four shorts. The first two are skipped, the third is the
                 // probe-connected flag (1 means connected), and the fourth is the shoulder-box
