@@ -185,7 +185,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
     protected override void SendNewMeasurement(int time, double impedance, double stimulusLevel, double pressureLevel)
     {
       if (NewMeasurement != null)
-        NewMeasurement(time, impedance, currentLevel, pressureLevel);
+        NewMeasurement(time, impedance, stimulusLevel, pressureLevel);
     }
 
     protected override void SendAuxLevel(double level, double deflectionValue)
