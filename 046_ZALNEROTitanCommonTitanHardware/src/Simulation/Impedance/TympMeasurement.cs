@@ -486,6 +486,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance
             }
             else
             {
+                // The upward sweep has no random amplitude or shift.
+                amplmminCompliance = 1.0;
+                vOffset = 0.0;
                 for (var pressure = startPressure; pressure <= stopPressure; pressure += resolution)
                 {
                     if (!WaitForNextMeasurement((int)delayTime))
@@ -518,11 +521,11 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance
             // Only average 100 daPascals worth of Volume, either using subtraction or multiplication
             if (TympResult != null)
             {
-                // The peak height is measured against the mean of the reference curve 50 daPa to
+                // The peak height is measured against the mean of the swept curve 50 daPa to
                 // each side of the peak. For example, a peak of 3.0 with neighbours 2.0 and 1.6
                 // gives deltaV = 1.2.
-                var deltaV = maxCompliance - (interpolation[maxPressure + 50] +
-                                              interpolation[maxPressure - 50]) / 2.0;
+                var deltaV = maxCompliance - amplmminCompliance * hfScale * (interpolation[maxPressure + vOffset + 50] +
+                                              interpolation[maxPressure + vOffset - 50]) / 2.0;
                 // This is the relative drop, deltaV divided by the peak. For example, 1.2 / 3.0 =
                 // 0.4.
                 var deltaC = deltaV / maxCompliance;
@@ -530,16 +533,16 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance
                 var comHalf = (maxCompliance / hfScale - earVolumeGateValue) / 2.0 + earVolumeGateValue;
 
                 var newMaxPressure = maxPressure;
-                // Walks the pressure upward one daPa at a time until the reference curve falls to
-                // comHalf or meets the sweep limit. The step of 1 is fixed and does not follow
-                // resolution.
-                while (interpolation[newMaxPressure] > comHalf)
+                // Walks the pressure upward one daPa at a time until the swept curve (on the 226 Hz
+                // scale) falls to comHalf or meets the sweep limit. The step of 1 is fixed and does
+                // not follow resolution.
+                while (amplmminCompliance * interpolation[newMaxPressure + vOffset] > comHalf)
                 {
                     newMaxPressure++;
-                    // The break fires on whichever limit is lower, so in a downward sweep the walk
-                    // stops at stopPressure, never at startPressure. A walk that starts at a limit
+                    // The break fires on whichever limit is higher, so in a downward sweep the walk
+                    // stops at startPressure, never at stopPressure. A walk that starts at a limit
                     // takes one step and then stops.
-                    if (newMaxPressure >= startPressure || newMaxPressure >= stopPressure)
+                    if (newMaxPressure >= startPressure && newMaxPressure >= stopPressure)
                         break;
                 }
 
@@ -547,10 +550,10 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance
                 // below, giving the width in daPa.
                 var width = newMaxPressure;
                 newMaxPressure = maxPressure;
-                while (interpolation[newMaxPressure] > comHalf)
+                while (amplmminCompliance * interpolation[newMaxPressure + vOffset] > comHalf)
                 {
                     newMaxPressure--;
-                    if (newMaxPressure <= startPressure || newMaxPressure <= stopPressure)
+                    if (newMaxPressure <= startPressure && newMaxPressure <= stopPressure)
                         break;
                 }
 
