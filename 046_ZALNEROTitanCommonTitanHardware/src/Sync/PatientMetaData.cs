@@ -103,7 +103,10 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                return (patientFileNumber * 397) ^ sessionFileNumber;
+            }
         }
 
         /// <summary>
