@@ -89,8 +89,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
                     throw new ArgumentException("Side not correct.");
             }
 
-            // Sessions are assigned only by ReadSessions, so it must have been enumerated before
-            // this call or this loop hits a null reference.
+            // Sessions are loaded here if ReadSessions has not been enumerated yet, and cached the same way.
+            if (sessions is null)
+                sessions = new List<SyncSession>(patientLoadSaveStrategy.LoadCombinedSession(this));
             foreach (var sesssion in sessions)
                 if ((sideToProcess & sesssion.Side) == sideToProcess)
                     sesssion.ProcessHardwareData(ourHardware, reader);
