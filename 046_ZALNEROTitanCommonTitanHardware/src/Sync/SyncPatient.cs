@@ -259,9 +259,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync {
 
 
         public override int GetHashCode() {
-            // The hash changes whenever the guid is replaced by LoadDataFromHardware or MetaData
-            // is reassigned.
-            return guid.GetHashCode() ^ metaData.GetHashCode();
+            // The hash changes whenever the guid is replaced by LoadDataFromHardware.
+            return guid.GetHashCode();
         } //GetHashCode
 
 
