@@ -255,6 +255,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
                     // bytes than a header remain.
                     if (header.Length == 0)
                     {
+                        offsetLeft = rawDataLeft.Length;
                         continue;
                     }
 
@@ -268,24 +269,27 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
                     parserLeft = dataParsers[header.TestId];
                     if (!parserLeft.CheckFormat(header.Length - headerLength, header.Version) || parserLeft.GetType() == typeof(UnsupportedParser))
                     {
-                        continue;
+                        offsetLeft += header.Length - headerLength;
+                        parserLeft = null;
                     }
-
-                    dataEL = tempSession.AddElement("dataElementL");
-
-                    try
+                    else
                     {
-                        testSettingsElement = RetrieveTestSettings(header.TestId, testCount, testSettingsDictionary);
-                        ReadData(dataEL, parserLeft, Side.Left, rawDataLeft, ref offsetLeft, offsetLeft + header.Length - headerLength, testSettingsElement, fileHeader.Version);
-                    }
-                    catch (Exception)
-                    {
-                        dataEL = null;
-                    }
+                        dataEL = tempSession.AddElement("dataElementL");
 
-                    // The id is recorded even when parsing failed, so test boundaries still follow
-                    // the raw data.
-                    prevTestId = header.TestId;
+                        try
+                        {
+                            testSettingsElement = RetrieveTestSettings(header.TestId, testCount, testSettingsDictionary);
+                            ReadData(dataEL, parserLeft, Side.Left, rawDataLeft, ref offsetLeft, offsetLeft + header.Length - headerLength, testSettingsElement, fileHeader.Version);
+                        }
+                        catch (Exception)
+                        {
+                            dataEL = null;
+                        }
+
+                        // The id is recorded even when parsing failed, so test boundaries still follow
+                        // the raw data.
+                        prevTestId = header.TestId;
+                    }
                 }
 
                 #endregion
@@ -301,47 +305,57 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
 
                     if (header.Length == 0)
                     {
-                        continue;
+                        offsetRight = rawDataRight.Length;
                     }
-
-                    int headerLength = offsetRight - offsetRightStart;
-
-                    parserRight = dataParsers[header.TestId];
-                    if (!parserRight.CheckFormat(header.Length - headerLength, header.Version) || parserRight.GetType() == typeof(UnsupportedParser))
+                    else
                     {
-                        continue;
-                    }
+                        int headerLength = offsetRight - offsetRightStart;
 
-                    dataER = tempSession.AddElement("dataElementR");
-                    try
-                    {
-                        // If both ears have a record, the right ear's settings replace the left
-                        // ear's settings. The right ear's settings are then the ones written into
-                        // the Test element.
-                        testSettingsElement = RetrieveTestSettings(header.TestId, testCount, testSettingsDictionary);
-                        ReadData(dataER, parserRight, Side.Right, rawDataRight, ref offsetRight, offsetRight + header.Length - headerLength, testSettingsElement, fileHeader.Version);
-                    }
-                    catch
-                    {
-                        dataER = null;
-                    }
+                        parserRight = dataParsers[header.TestId];
+                        if (!parserRight.CheckFormat(header.Length - headerLength, header.Version) || parserRight.GetType() == typeof(UnsupportedParser))
+                        {
+                            offsetRight += header.Length - headerLength;
+                            parserRight = null;
+                        }
+                        else
+                        {
+                            dataER = tempSession.AddElement("dataElementR");
+                            try
+                            {
+                                // If both ears have a record, the right ear's settings replace the left
+                                // ear's settings. The right ear's settings are then the ones written into
+                                // the Test element.
+                                testSettingsElement = RetrieveTestSettings(header.TestId, testCount, testSettingsDictionary);
+                                ReadData(dataER, parserRight, Side.Right, rawDataRight, ref offsetRight, offsetRight + header.Length - headerLength, testSettingsElement, fileHeader.Version);
+                            }
+                            catch
+                            {
+                                dataER = null;
+                            }
 
-                    prevTestId = header.TestId;
+                            prevTestId = header.TestId;
+                        }
+                    }
                 }
 
                 #endregion
                 #region SetDummySettings 
 
+                if (parserLeft == null && parserRight == null)
+                {
+                    continue;
+                }
+
                 // The missing ear is parsed from an empty buffer with zero length. The parser then
                 // emits its settings-only structure for that side.
-                if (dataER == null && needDummySettingsParsers.Contains(parserLeft.TestName))
+                if (dataER == null && needDummySettingsParsers.Contains(parserLeft?.TestName))
                 {
                     var roffset = 0;
                     dataER = tempSession.AddElement("dataElementR");
                     parserLeft.Parse(Side.Right, new byte[] { }, ref roffset, dataER, 0, testSettingsElement, fileHeader.Version);
                 }
 
-                if (dataEL == null && needDummySettingsParsers.Contains(parserRight.TestName))
+                if (dataEL == null && needDummySettingsParsers.Contains(parserRight?.TestName))
                 {
                     var loffset = 0;
                     dataEL = tempSession.AddElement("dataElementL");
