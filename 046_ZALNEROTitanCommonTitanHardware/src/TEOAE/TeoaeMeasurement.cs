@@ -1356,6 +1356,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
             // Fields are read in device order: band, start, end, signal, noise, confidence, pass.
             // Signal and noise are in tenths, so 85 becomes 8.5. Any nonzero pass value counts as
             // passed.
+            lock (LockObject)
+            {
             eventBandData.band = parameters.ReadInt16();
             eventBandData.start = parameters.ReadInt16();
             eventBandData.end = parameters.ReadInt16();
@@ -1366,6 +1368,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
             eventBandData.pass = (pass != 0);
 
             AddEvent(ThreadEventType.TeBandData);
+            }
         }
 		
         public void Disconnect()
