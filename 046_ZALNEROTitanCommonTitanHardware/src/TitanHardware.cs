@@ -750,9 +750,9 @@ namespace ZALNERO.Titan.Common.TitanHardware
                     var slope = origSlope / destSlope;
 
                     if (slope < 1.0)
-                        destRect.Height = (int)(destRect.Height * slope);
+                        destRect.Width = (int)(destRect.Width * slope);
                     else
-                        destRect.Width = (int)(destRect.Width / slope);
+                        destRect.Height = (int)(destRect.Height / slope);
 
                     g.DrawImage(originalImage, destRect);
                 }
