@@ -307,7 +307,7 @@ namespace ZALNERO.Titan.Suite
 			foreach (System.Windows.Forms.ListViewItem selectedItem in this.listHwPatients.SelectedItems)
 			{
 				var patient = (ZALNERO.Common.GeneralHardware.DeviceSync.IPatient)selectedItem.Tag;
-				// Answering No returns at once. Patients already removed earlier in this loop stay
+				// Answering No stops the loop. Patients already removed earlier in this loop stay
 				// removed.
 				if (patient.HasData)
 				{
@@ -318,7 +318,7 @@ namespace ZALNERO.Titan.Suite
 							  MessageBoxButtons.YesNo,
 							  MessageBoxIcon.Question) == DialogResult.No)
 					{
-						return;
+						break;
 					}
 				}
 
@@ -356,7 +356,10 @@ namespace ZALNERO.Titan.Suite
 
 		private void listDbPatients_DoubleClick(object sender, EventArgs e)
 		{
-			this.buttonAdd_Click(sender, e);
+			if (this.buttonAdd.Enabled)
+			{
+				this.buttonAdd_Click(sender, e);
+			}
 		}
 
 		private void listHwPatients_SelectedIndexChanged(object sender, EventArgs e)
