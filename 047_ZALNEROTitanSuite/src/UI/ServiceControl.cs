@@ -616,8 +616,10 @@ namespace ZALNERO.Titan.Suite.UI
                 synchronizeControl.SetDataBaseClient(quickTransferClient.HardwareClient, quickTransferClient.DatabaseClient);
                 UpdateQuickTransferClient();
             }
-            catch (TimeoutException)
+            catch (TimeoutException ex)
             {
+                SuiteMessage.Show(this, mainLogic.Configuration,
+                    ex.Message, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
             mainLogic.TransferLogic.OnDownload -= TransferLogicOnOnDownload;
