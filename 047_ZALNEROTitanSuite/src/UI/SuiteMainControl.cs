@@ -69,6 +69,10 @@ namespace ZALNERO.Titan.Suite.UI
         /// Pauses the connection loop while the Bluetooth dialog is connecting.
         /// </summary>
         private bool bluetoothConnecting;
+        /// <summary>
+        /// The search that ConnectHardware restarts after it dropped a device.
+        /// </summary>
+        private Thread searchThread;
         private DeActivateForm deactivateForm;
         
         public SELDAVEX.Common.DatabaseInterface.IDatabase Database
@@ -495,9 +499,9 @@ namespace ZALNERO.Titan.Suite.UI
             // Re-arms the Bluetooth dialog that was suppressed when it last closed.
             this.bluetoothSearchEnabled = this.suiteSettings.EnableBluetooth;
             this.bluetoothHardware = null;
-            // RunWorkerAsync is only called when the worker is idle, because a lost connection can
-            // arrive while the search is still running.
-            if (!this.connectionBackgroundWorker.IsBusy)
+            // RunWorkerAsync is only called when the worker and the search thread are idle, because
+            // a lost connection can arrive while the search is still running.
+            if (!this.connectionBackgroundWorker.IsBusy && this.searchThread?.IsAlive != true)
             {
                 this.connectionBackgroundWorker.RunWorkerAsync();
             }
@@ -773,6 +777,17 @@ namespace ZALNERO.Titan.Suite.UI
         }
 
 
+        /// <summary>
+        /// Runs the search again from ConnectHardware, on an STA thread as the worker runs it. The
+        /// worker may still count as busy there, so it cannot be restarted.
+        /// </summary>
+        private void RestartConnectionSearch()
+        {
+            this.searchThread = new Thread(() => this.connectionBackgroundWorker_DoWork(null, null)) { IsBackground = true };
+            this.searchThread.SetApartmentState(ApartmentState.STA);
+            this.searchThread.Start();
+        }
+
         private void ConnectHardware(IGeneralHardware hardware)
         {
             if (hardware == null)
@@ -797,14 +812,14 @@ namespace ZALNERO.Titan.Suite.UI
                 // again instead of booting it.
                 if (FirmwareUpdate.CheckFirmwareVersion(this, this.suiteConfiguration, hardware))
                 {
-                    this.mainLogic.Hardware?.Disconnect();
+                    hardware.Disconnect();
                     this.mainLogic.SetHardware(null);
-                    this.connectionBackgroundWorker_DoWork(null, null);
+                    RestartConnectionSearch();
                     return;
                 }
 
                 // Boots into the measurement group of the module selected at that moment. Any
-                // exception in this block is swallowed, and the battery hook and title still run.
+                // exception in this block drops this hardware and the search runs again.
                 hardware.GetInterface<IBoot>().Boot(this.mainLogic.SelectedModule.ModuleId.ToMeasurementGroup());
 
                 // Subscribed before SetHardware. Hardware_ConnectionLost and Deactivate detach it
@@ -822,6 +837,11 @@ namespace ZALNERO.Titan.Suite.UI
             }
             catch (Exception)
             {
+                hardware.ConnectionLost -= Hardware_ConnectionLost;
+                hardware.Disconnect();
+                this.mainLogic.SetHardware(null);
+                RestartConnectionSearch();
+                return;
             }
 
             IBatteryIndicator batteryIndicator = this.mainLogic.Hardware?.GetInterface<IBatteryIndicator>();
@@ -842,7 +862,7 @@ namespace ZALNERO.Titan.Suite.UI
                 // and the search runs again.
                 this.mainLogic.Hardware?.Disconnect();
                 this.mainLogic.SetHardware(null);
-                this.connectionBackgroundWorker_DoWork(null, null);
+                RestartConnectionSearch();
             }
         }
         #endregion
