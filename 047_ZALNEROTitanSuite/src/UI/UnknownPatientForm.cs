@@ -234,10 +234,12 @@ namespace ZALNERO.Titan.Suite.UI
         }
         private void listDbPatients_DoubleClick(object sender, EventArgs e)
         {
+            if (e != null && (e.GetType() == typeof(MouseEventArgs)
+                              && ((MouseEventArgs)e).Button != MouseButtons.Left)) return;
             buttonSave_Click(sender, e);
             // Takes buttonSave's DialogResult so a double-click closes the dialog like pressing
-            // Save.
-            DialogResult = buttonSave.DialogResult;
+            // Save, when Save took the one selected client.
+            if (listDbPatients.SelectedIndices.Count == 1) DialogResult = buttonSave.DialogResult;
         }
         private void listDbPatients_SelectedIndexChanged(object sender, EventArgs e)
         {
