@@ -186,7 +186,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                 parameters.Clear();
                 // Only the ipsi probe type is programmed here; the other changed outputs are
                 // passed on to the impedance and ABRIS setups.
-                parameters.Write((short)global::ZALNERO.Titan.Common.TitanHardware.Calibration.ImpedanceSetup.ConvertTransducerType(this[OutputTransducer.ProbeIpsi]));
+                parameters.Write((short)ConvertTransducerType(this[OutputTransducer.ProbeIpsi]));
                 parameters.Write((short)3);
                 hardware.Communication.SendCommand(1835, ref parameters);
             }
