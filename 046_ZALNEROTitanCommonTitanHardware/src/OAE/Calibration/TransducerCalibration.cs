@@ -32,7 +32,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae.Calibration
         private int frequency = 125;
         private TransducerType transducerType;
         private SignalType signal;
-        private double calibrationLevel;
+        private double calibrationLevel = double.NaN;
         private double calibrationValue;
 
         private double max;
