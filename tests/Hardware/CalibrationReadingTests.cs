@@ -76,6 +76,23 @@ namespace Tests.Hardware
             Assert.Equal(TransducerType.Unknown, setup[OutputTransducer.ProbeIpsi]);
         }
 
+        [Fact]
+        public void AProbeTypeSetUpIsProgrammedWithTheInstrumentsTransducerCode()
+        {
+            const ushort ProgramTransducerType = 1835;
+            instrument.Reply(ReadProbeAndShoulderBoxStatus, 0, 0, 1, 0);
+            instrument.Reply(ReadOutputTypes, 0, 0, 0x0001, 2, 0, 8);
+            short programmed = 0;
+            instrument.Reply(ProgramTransducerType, parameters => new[] { programmed = parameters.ReadInt16() });
+            var setup = hardware.GetInterface<ICalibrationSetup>();
+            setup.Load();
+
+            setup[OutputTransducer.ProbeIpsi] = TransducerType.IowaProbe;
+            setup.Apply();
+
+            Assert.Equal(0x0803, programmed);
+        }
+
         /// <summary>The instrument's packed dates: the date in the low word, the time in the high word.</summary>
         private static short[] Words(params string[] dates)
         {
