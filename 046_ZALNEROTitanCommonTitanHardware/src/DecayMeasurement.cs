@@ -248,14 +248,10 @@ namespace ZALNERO.Titan.Common.TitanHardware
 
         public event ReflexPressureLevelDelegate ReflexPressureLevel;
 
-        /// <summary>
-        /// Reports currentLevel from the last ReflexStart event and ignores the stimulusLevel
-        /// argument.
-        /// </summary>
         protected override void SendNewMeasurement(int time, double impedance, double stimulusLevel, double pressureLevel)
         {
             if (NewReflexMeasurement != null)
-                NewReflexMeasurement(time, impedance, currentLevel, pressureLevel);
+                NewReflexMeasurement(time, impedance, stimulusLevel, pressureLevel);
         }
 
         protected override void SendAuxLevel(double level, double deflectionValue)

@@ -203,9 +203,8 @@ namespace ZALNERO.Titan.Common.TitanHardware
 
     protected override void SendNewMeasurement(int time, double impedance, double stimulusLevel, double pressureLevel)
     {
-      // The stimulusLevel argument is ignored and currentLevel is sent instead.
       if (NewReflexMeasurement != null)
-        NewReflexMeasurement(time, impedance, currentLevel, pressureLevel);
+        NewReflexMeasurement(time, impedance, stimulusLevel, pressureLevel);
     }
 
     protected override void SendAuxLevel(double level, double deflectionValue)
