@@ -7,6 +7,7 @@ using ZALNERO.Common.GeneralHardware;
 using ZALNERO.Common.GeneralHardware.DeviceSync;
 using ZALNERO.Titan.Common.TitanHardware;
 using ZALNERO.Titan.Common.TitanHardware.ABRIS;
+using ZALNERO.Titan.Common.TitanHardware.Impedance;
 using ZALNERO.Titan.Common.TitanHardware.Sync;
 
 namespace Tests.Hardware
@@ -118,6 +119,19 @@ namespace Tests.Hardware
 
             Assert.Equal(record.Length, offset);
             Assert.Equal("REFER", recorded.SelectSingleNode("Measured/ABRIS/HiOrBoth/@Result").Value);
+        }
+
+        [Fact]
+        public void ATympStoredWithoutAComplianceGradientIsShownWithItsPressureGradient()
+        {
+            var record = new byte[30];
+            BitConverter.GetBytes((short)32700).CopyTo(record, 16);
+            var recorded = new XmlDocument().CreateElement("Recorded");
+            int offset = 0;
+
+            new DataParsers().GetList[new TympParser().Id].Parse(Side.Right, record, ref offset, recorded, record.Length, null, 1);
+
+            Assert.Equal("Pressure", recorded.SelectSingleNode("Measured/Gradient").InnerText);
         }
 
         private static void WithInstrument(Action<IDeviceSync> work)

@@ -40,10 +40,15 @@ namespace Tests.Hardware
         {
             var measurement = hardware.CreateMeasurement<ITympMeasurement>();
             var points = new List<Tuple<double, double>>();
-            double peakPressure = double.NaN;
+            double peakPressure = double.NaN, peakHeight = double.NaN, width = double.NaN;
             var ended = new ManualResetEvent(false);
             measurement.NewMeasurement += (pressure, compliance, phase) => points.Add(Tuple.Create(pressure, compliance));
-            measurement.TympResult += (peak, peakCompliance, volumeGradient, pressureGradient, percentageGradient, exceeded) => peakPressure = peak;
+            measurement.TympResult += (peak, peakCompliance, volumeGradient, pressureGradient, percentageGradient, exceeded) =>
+            {
+                peakPressure = peak;
+                peakHeight = volumeGradient;
+                width = pressureGradient;
+            };
             measurement.EndMeasurement += code => ended.Set();
             measurement.StartPressure = 200;
             measurement.StopPressure = -400;
@@ -60,6 +65,12 @@ namespace Tests.Hardware
             Assert.InRange(points.Last().Item1, -400, -390);
             double maximum = points.Max(p => p.Item2);
             Assert.Equal(points.First(p => p.Item2 == maximum).Item1, peakPressure, 0);
+            // The peak height is taken against the swept curve 50 daPa to each side of the peak, and
+            // the width at half height between the first point and the peak spans the points above it.
+            double Compliance(double pressure) => points.Single(p => Math.Abs(p.Item1 - pressure) < 0.001).Item2;
+            Assert.Equal(maximum - (Compliance(peakPressure + 50) + Compliance(peakPressure - 50)) / 2, peakHeight, 6);
+            int above = points.Count(p => p.Item2 > (maximum + points.First().Item2) / 2);
+            Assert.InRange(width, 10 * (above - 1), 10 * (above + 1));
             Assert.False(measurement.Running);
         }
 
