@@ -7,12 +7,13 @@ namespace Tests.Hardware
 {
     /// <summary>
     /// An instrument on the other end of the driver's communication that answers the commands a
-    /// test scripts with fixed reply words or with words made from the command's parameters (all
-    /// others with an empty reply), and records the commands it got.
+    /// test scripts with fixed reply words or with words made from the command's parameters, or
+    /// fails them (all others with an empty reply), and records the commands it got.
     /// </summary>
     internal class ScriptedInstrument : IStandardCommunication
     {
         private readonly Dictionary<ushort, Func<Parameters, short[]>> replies = new Dictionary<ushort, Func<Parameters, short[]>>();
+        private readonly HashSet<ushort> failing = new HashSet<ushort>();
 
         public List<ushort> Commands { get; } = new List<ushort>();
 
@@ -24,6 +25,11 @@ namespace Tests.Hardware
         public void Reply(ushort command, Func<Parameters, short[]> answer)
         {
             replies[command] = answer;
+        }
+
+        public void Fail(ushort command)
+        {
+            failing.Add(command);
         }
 
         public string HardwareTypeId => "Scripted";
@@ -57,6 +63,11 @@ namespace Tests.Hardware
         public void SendCommand(ushort command, ref Parameters parameters)
         {
             Commands.Add(command);
+            if (failing.Contains(command))
+            {
+                throw new CommandFailedException(command, 1);
+            }
+
             var reply = new Parameters();
             if (replies.TryGetValue(command, out var answer))
             {
