@@ -134,6 +134,68 @@ namespace Tests.Hardware
             Assert.Equal("Pressure", recorded.SelectSingleNode("Measured/Gradient").InnerText);
         }
 
+        [Fact]
+        public void ARecordOfATestUnknownToTheSuiteIsSkippedAndTheRecordsAroundItAreRead()
+        {
+            var id = Guid.NewGuid();
+            WithInstrument(sync =>
+            {
+                sync.PatientList.Load();
+                sync.PatientList.NewPatient(id, "Ada", "Lovelace", "", "", new DateTime(1961, 4, 12), "", "1");
+                sync.PatientList.Save();
+                sync.CombinedProtocolList.Load();
+                sync.CombinedProtocolList.NewCombinedProtocol("Screening", ModuleId.NullModule).AddProtocol(ModuleId.ABRIS);
+                sync.CombinedProtocolList.Save();
+            });
+
+            // What the instrument stores for a screening of the right ear: the client's session
+            // list (its file 1) naming the ear's file of records and the protocol, and the client's
+            // index entry pointing to that list. Between two screenings the ear's file holds a
+            // record of a test this suite has no parser for, 0x90001 with 12 bytes.
+            string client = Path.Combine(dataPath, "SimulatedHardwareData", "CLI00000");
+            File.WriteAllBytes(Path.Combine(client, "SESSION.BIN"), Words(0, 0x20002, 0, 1));
+            File.WriteAllBytes(Path.Combine(client, "FIL00002.BIN"), Records(0x50000, 0x90001, 0x50000));
+            string index = Path.Combine(dataPath, "SimulatedHardwareData", "INDEX.BIN");
+            byte[] entry = File.ReadAllBytes(index);
+            BitConverter.GetBytes(0x20001).CopyTo(entry, 68);
+            File.WriteAllBytes(index, entry);
+
+            string[] ears = null;
+            WithInstrument(sync =>
+            {
+                sync.PatientList.Load();
+                var session = sync.PatientList.Clients.Single(p => p.UniqueId == id).XmlSessions.Single();
+                var read = System.Threading.Tasks.Task.Run(() => session.Data);
+                Assert.True(read.Wait(TimeSpan.FromSeconds(10)));
+                var document = new XmlDocument();
+                document.Load(new MemoryStream(read.Result));
+                ears = document.SelectNodes("//Measured/ABRIS/EarSide").Cast<XmlNode>().Select(n => n.InnerText).ToArray();
+            });
+
+            Assert.Equal(new[] { "Right", "Right" }, ears);
+        }
+
+        private static byte[] Words(params int[] words)
+        {
+            return words.SelectMany(BitConverter.GetBytes).ToArray();
+        }
+
+        private static byte[] Records(params int[] testIds)
+        {
+            var records = new MemoryStream();
+            foreach (int testId in testIds)
+            {
+                int payload = testId == 0x50000 ? 200 : 12;
+                records.Write(BitConverter.GetBytes((ushort)(8 + payload)), 0, 2);
+                records.WriteByte(1);
+                records.WriteByte(0);
+                records.Write(BitConverter.GetBytes(testId), 0, 4);
+                records.Write(new byte[payload], 0, payload);
+            }
+
+            return records.ToArray();
+        }
+
         private static void WithInstrument(Action<IDeviceSync> work)
         {
             IGeneralHardware hardware = TitanHwCreator.CreateSimulatedHardware();
