@@ -1,8 +1,13 @@
+using System;
+using System.Collections;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using ZALNERO.Common.GeneralHardware.DeviceSync;
 using ZALNERO.DPOAE.DPMainUI;
 using ZALNERO.DPOAE.DPSettingsUI;
+using ZALNERO.Titan.Suite.UI;
 using static Tests.Suite.SuiteOnScreen;
 using ModuleId = SELDAVEX.Common.DatabaseInterface.ModuleId;
 
@@ -49,6 +54,54 @@ namespace Tests.Suite
                 Assert.False(closedOnNo);
                 Assert.True(closed);
                 Assert.Equal(3, questions);
+            }
+        }
+
+        [Fact]
+        public void TheClientNotFoundDialogStaysOpenWhenTwoClientsAreDoubleClicked()
+        {
+            using (new SettingsFolder())
+            {
+                ProgramDomain.Run(typeof(DialogResultTests), nameof(DoubleClickOnTwoClients));
+            }
+        }
+
+        private static void DoubleClickOnTwoClients()
+        {
+            using (var suite = new SuiteOnScreen())
+            {
+                var other = suite.Logic.Database.GetInstance<SELDAVEX.Common.DatabaseInterface.IPatient>();
+                other.FirstName = "Nils";
+                other.LastName = "Berg";
+                other.Save(true);
+                suite.Logic.ClientSearch.LoadList();
+                // the instrument's client that the transfer finds in no database client
+                IPatientList onInstrument = suite.Logic.SimulatedHardware.GetInterface<IDeviceSync>().PatientList;
+                onInstrument.Load();
+                onInstrument.NewPatient(Guid.NewGuid(), "Ida", "Unknown", "", "", new DateTime(1990, 1, 1), "", "");
+                Assembly suiteAssembly = typeof(SuiteMainControl).Assembly;
+                object wrapper = Activator.CreateInstance(suiteAssembly.GetType("ZALNERO.Titan.Suite.UI.Session_Download.PatientWrapper"), new object[] { new ArrayList(), onInstrument.Clients.Last() });
+                var form = (Form)Activator.CreateInstance(suiteAssembly.GetType("ZALNERO.Titan.Suite.UI.UnknownPatientForm"), new object[] { wrapper, suite.Logic.Database, suite.Logic.ClientSearch, "" });
+
+                int selected = 0;
+                DialogResult afterDoubleClick = DialogResult.OK;
+                ModalDialog.Answer(() => form.ShowDialog(), dialog =>
+                {
+                    var clients = Field<ListView>(dialog, "listDbPatients");
+                    foreach (ListViewItem client in clients.Items)
+                    {
+                        client.Selected = true;
+                    }
+
+                    selected = clients.SelectedIndices.Count;
+                    typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(clients, new object[] { new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0) });
+                    afterDoubleClick = dialog.DialogResult;
+                    Field<Button>(dialog, "buttonCancel").PerformClick();
+                });
+                form.Dispose();
+
+                Assert.Equal(2, selected);
+                Assert.Equal(DialogResult.None, afterDoubleClick);
             }
         }
     }
