@@ -1,7 +1,7 @@
 namespace ZALNERO.Common.GeneralHardware.DeviceSync
 {
     /// <summary>
-    /// The sides a session holds data for.
+    /// The sides a session holds data for, as flags: Left | Right is Both.
     /// </summary>
     public enum Side
     {
@@ -12,18 +12,18 @@ namespace ZALNERO.Common.GeneralHardware.DeviceSync
         /// <summary>The right ear (the same as Right).</summary>
         right = Right,
         /// <summary>Left.</summary>
-        Left = 0,
+        Left = 1,
 
         /// <summary>Right.</summary>
-        Right = 1,
+        Right = 2,
 
         /// <summary>Both ears (the same as Both).</summary>
         both = Both,
 
         /// <summary>Both ears.</summary>
-        Both = 2,
+        Both = 3,
 
         /// <summary>No valid side.</summary>
-        error = 3
+        error = 4
     }
 }

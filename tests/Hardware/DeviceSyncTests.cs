@@ -148,13 +148,14 @@ namespace Tests.Hardware
                 sync.CombinedProtocolList.Save();
             });
 
-            // What the instrument stores for a screening of the right ear: the client's session
-            // list (its file 1) naming the ear's file of records and the protocol, and the client's
-            // index entry pointing to that list. Between two screenings the ear's file holds a
-            // record of a test this suite has no parser for, 0x90001 with 12 bytes.
+            // What the instrument stores for a screening of both ears: the client's session list
+            // (its file 1) naming each ear's file of records and the protocol, and the client's
+            // index entry pointing to that list. Between two screenings the right ear's file holds
+            // a record of a test this suite has no parser for, 0x90001 with 12 bytes.
             string client = Path.Combine(dataPath, "SimulatedHardwareData", "CLI00000");
-            File.WriteAllBytes(Path.Combine(client, "SESSION.BIN"), Words(0, 0x20002, 0, 1));
+            File.WriteAllBytes(Path.Combine(client, "SESSION.BIN"), Words(0, 0x20002, 0x20003, 1));
             File.WriteAllBytes(Path.Combine(client, "FIL00002.BIN"), Records(0x50000, 0x90001, 0x50000));
+            File.WriteAllBytes(Path.Combine(client, "FIL00003.BIN"), Records(0x50000));
             string index = Path.Combine(dataPath, "SimulatedHardwareData", "INDEX.BIN");
             byte[] entry = File.ReadAllBytes(index);
             BitConverter.GetBytes(0x20001).CopyTo(entry, 68);
@@ -172,7 +173,7 @@ namespace Tests.Hardware
                 ears = document.SelectNodes("//Measured/ABRIS/EarSide").Cast<XmlNode>().Select(n => n.InnerText).ToArray();
             });
 
-            Assert.Equal(new[] { "Right", "Right" }, ears);
+            Assert.Equal(new[] { "Left", "Right", "Right" }, ears);
         }
 
         private static byte[] Words(params int[] words)
