@@ -1,5 +1,5 @@
 // Stand-in for HIMSA's Noah IMC library (Himsa.Noah.IMC), which no registry serves: the client side
-// of the IMC link as a module server sees it, written from the IMC server wrapper's (031) calls.
+// of the IMC link as a module server sees it, written from the IMC server wrapper's calls.
 namespace Himsa.Noah.IMC
 {
     /// <summary>

@@ -1,5 +1,5 @@
 // Stand-in for HIMSA's Noah IMC library (Himsa.Noah.IMC), which no registry serves: the module
-// server's side of the IMC link, written from the IMC server wrapper's (031) implementation.
+// server's side of the IMC link, written from the IMC server wrapper's implementation.
 namespace Himsa.Noah.IMC
 {
     /// <summary>

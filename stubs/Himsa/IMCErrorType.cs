@@ -1,5 +1,5 @@
 // Stand-in for HIMSA's Noah IMC module-server library (IMC2 data definitions), which no registry serves:
-// only the members the IMC server wrapper (031) uses, written from its calls.
+// only the members the IMC server wrapper uses, written from its calls.
 namespace Himsa.IMC2.DataDefinitions
 {
     /// <summary>

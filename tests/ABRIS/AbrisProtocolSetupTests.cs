@@ -12,7 +12,7 @@ using ModuleId = SELDAVEX.Common.DatabaseInterface.ModuleId;
 namespace Tests.ABRIS
 {
     /// <summary>
-    /// The ABRIS settings dialog (027) as the ABRIS module's protocol setup button opens it on the
+    /// The ABRIS settings dialog as the ABRIS module's protocol setup button opens it on the
     /// suite; in a domain of its own on the suite's settings folder, which is left as found.
     /// </summary>
     public class AbrisProtocolSetupTests

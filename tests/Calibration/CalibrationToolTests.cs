@@ -9,7 +9,7 @@ using static Tests.Suite.SuiteOnScreen;
 namespace Tests.Calibration
 {
     /// <summary>
-    /// The calibration tool (026 MainForm) as its start makes it, on the simulated instrument chosen
+    /// The calibration tool (its MainForm) as its start makes it, on the simulated instrument chosen
     /// on its Main page; in a domain of its own (the tool sets the instrument's data path for the
     /// process) on the suite's settings folder, which is left as found.
     /// </summary>

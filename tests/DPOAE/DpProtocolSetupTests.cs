@@ -12,7 +12,7 @@ using ModuleId = SELDAVEX.Common.DatabaseInterface.ModuleId;
 namespace Tests.DPOAE
 {
     /// <summary>
-    /// The DPOAE settings dialogs (008) as the DPOAE module's Setup menu opens them on the suite;
+    /// The DPOAE settings dialogs as the DPOAE module's Setup menu opens them on the suite;
     /// in a domain of their own on the suite's settings folder, which is left as found.
     /// </summary>
     public class DpProtocolSetupTests

@@ -8,7 +8,7 @@ using static Tests.Suite.SuiteOnScreen;
 namespace Tests.Firmware
 {
     /// <summary>
-    /// The firmware updater's window (012 MainForm) on a computer with no instrument on USB.
+    /// The firmware updater's window (its MainForm) on a computer with no instrument on USB.
     /// </summary>
     public class FirmwareWindowTests
     {

@@ -22,7 +22,7 @@ using TympControl = ImpTestUI.TympControl;
 namespace Tests.Impedance
 {
     /// <summary>
-    /// The display wizard (007) as the impedance protocol setup opens it: a new layout for the
+    /// The display wizard as the impedance protocol setup opens it: a new layout for the
     /// protocol's tests, with the test view of each test type to place.
     /// </summary>
     public class DisplayWizardTests

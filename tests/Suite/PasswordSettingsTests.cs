@@ -9,7 +9,7 @@ using ModuleId = SELDAVEX.Common.DatabaseInterface.ModuleId;
 namespace Tests.Suite
 {
     /// <summary>
-    /// The password settings as a module's menu opens them (043 PasswordProtection, the suite's,
+    /// The password settings as a module's menu opens them (PasswordProtection, the suite's,
     /// showing PasswordSettingsDialog), in a domain of its own on the suite's settings folder, which
     /// is left as found.
     /// </summary>

@@ -12,7 +12,7 @@ using Settings = ZALNERO.TEOAE.TEMainUI.Properties.Settings;
 namespace Tests.TEOAE
 {
     /// <summary>
-    /// The TE norm data setup (021 NormDataSetupDialog) as the TE module's Setup menu opens it on
+    /// The TE norm data setup (NormDataSetupDialog) as the TE module's Setup menu opens it on
     /// the suite; in a domain of its own on the suite's settings folder, which is left as found.
     /// </summary>
     public class TeNormDataSetupTests
