@@ -22,7 +22,7 @@ namespace ZALNERO.Common.StandardCommunication.Bluetooth
 		#region variables
 		private Manager manager;
 		private Network network;
-        private int pedingDiscoveries;
+        private int pendingDiscoveries;
 		private readonly int productId;
 		private readonly Dictionary<long, RemoteDevice> foundDevices = new Dictionary<long, RemoteDevice>();
 
@@ -109,8 +109,8 @@ namespace ZALNERO.Common.StandardCommunication.Bluetooth
 
 			// The counter is reset and then set to one. OnDiscoveryDone raises DiscoverDone only
 			// when it falls back to zero.
-			Interlocked.Exchange(ref this.pedingDiscoveries, 0);
-			Interlocked.Increment(ref this.pedingDiscoveries);
+			Interlocked.Exchange(ref this.pendingDiscoveries, 0);
+			Interlocked.Increment(ref this.pendingDiscoveries);
 			this.network.DeviceDiscovered += this.network_DeviceDiscovered;
 			this.network.DeviceDiscoveryCompleted += this.network_DeviceDiscoveryCompleted;
 			
@@ -282,13 +282,13 @@ namespace ZALNERO.Common.StandardCommunication.Bluetooth
 		private void device_ServiceDiscoveryCompleted(object sender, BlueToolsEventArgs eventArgs)
 		{
 			long serial;
-			var RD = sender as RemoteDevice;
-			if(this.ValidDeviceAndService(RD, out serial))
+			var remoteDevice = sender as RemoteDevice;
+			if(this.ValidDeviceAndService(remoteDevice, out serial))
 			{
-				this.AddDevice(RD, serial);
-				if (this.DeviceFound != null && RD != null)
+				this.AddDevice(remoteDevice, serial);
+				if (this.DeviceFound != null && remoteDevice != null)
 				{
-					this.DeviceFound(RD.Name, serial);
+					this.DeviceFound(remoteDevice.Name, serial);
 				}
 			}
 			this.OnDiscoveryDone();
@@ -307,8 +307,8 @@ namespace ZALNERO.Common.StandardCommunication.Bluetooth
 		/// </summary>
 		private void OnDiscoveryDone()
 		{
-			Interlocked.Decrement(ref this.pedingDiscoveries);
-			if(this.pedingDiscoveries != 0)	
+			Interlocked.Decrement(ref this.pendingDiscoveries);
+			if(this.pendingDiscoveries != 0)	
 				return;
 
 			this.stopWatch.Stop();

@@ -99,28 +99,28 @@ namespace ZALNERO.Common.StandardCommunication.Bluetooth
         /// A serial is handled once per search. Only devices with a name are validated and
         /// reported, but every device goes into the inverse map.
         /// </summary>
-        private void TryAddDevice(long serial, BluetoothDeviceInfo BTDeviceInfo)
+        private void TryAddDevice(long serial, BluetoothDeviceInfo deviceInfo)
         {
             if (!DiscoveredDevices.ContainsValue(serial))
             {
-                if (BTDeviceInfo.DeviceName != null)
+                if (deviceInfo.DeviceName != null)
                 {
                     if (deviceList != null)
                     {
                         long serialmain;
                         // An invalid device returns here, before it reaches either map.
-                        if (!ValidDeviceAndService(BTDeviceInfo, out serialmain)) return;
+                        if (!ValidDeviceAndService(deviceInfo, out serialmain)) return;
                         deviceList.Add(serialmain);
                     }
                     if(DeviceFound!=null)
-                        DeviceFound(BTDeviceInfo.DeviceName, serial);
+                        DeviceFound(deviceInfo.DeviceName, serial);
                     if (!DiscoveredDevices.ContainsValue(serial))
-                        DiscoveredDevices.Add(BTDeviceInfo, serial);
+                        DiscoveredDevices.Add(deviceInfo, serial);
                 }
                 
 
-                if (!DiscoveredDevicesInverse.ContainsValue(BTDeviceInfo))
-                    DiscoveredDevicesInverse.Add(serial, BTDeviceInfo);
+                if (!DiscoveredDevicesInverse.ContainsValue(deviceInfo))
+                    DiscoveredDevicesInverse.Add(serial, deviceInfo);
             }
         }
 

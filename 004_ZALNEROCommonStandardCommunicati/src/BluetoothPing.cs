@@ -96,9 +96,9 @@ namespace ZALNERO.Common.StandardCommunication.Bluetooth
         {
             if (!pingActive || !comm.Connected)
                 return;
-            var PingValue = 1.0f - connectionState.StateValue;
+            var pingValue = 1.0f - connectionState.StateValue;
             if (this.PingValueReciever != null)
-                this.PingValueReciever(PingValue);
+                this.PingValueReciever(pingValue);
         }
         /// <summary>
         /// A state value of 1 reports a quality of 0.

@@ -13,12 +13,12 @@ namespace ZALNERO.Common.StandardCommunication.Bluetooth.Patterns
         public T GetPattern<T>(ref System.Action sendSuccessTargetMethod, ref System.Action sendFailedTargetMethod,
                                SendCommandAction sendCommandActionMethod) where T : IBluetoothPattern, new()
         {
-            var returnObject = new T();
-            IBluetoothPattern iObject = returnObject;
-            iObject.SendCommandTargetAction += new SendCommandAction(sendCommandActionMethod);
-            sendSuccessTargetMethod += iObject.SendSuccess;
-            sendFailedTargetMethod += iObject.SendFailed;
-            return returnObject;
+            var pattern = new T();
+            IBluetoothPattern patternInterface = pattern;
+            patternInterface.SendCommandTargetAction += new SendCommandAction(sendCommandActionMethod);
+            sendSuccessTargetMethod += patternInterface.SendSuccess;
+            sendFailedTargetMethod += patternInterface.SendFailed;
+            return pattern;
         }
     }
 }
