@@ -118,12 +118,12 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                 e,
                 f
             }).Where(x => x.f > 226 && x.f < 8000)).Max(x => x.e.Magnitude);
-            double temp = GetSpeedOfSound(temperature);
+            double speedOfSound = GetSpeedOfSound(temperature);
             double rho = GetRho(temperature, pressure);
             double r_bore = isAdult ? 0.0075 : 0.0047;
             // r_bore is halved here, so it is used as a diameter; the result is rho*c over the
             // bore area.
-            double Z0_char = rho * temp / (Math.Pow(r_bore / 2, 2) * Math.PI);
+            double Z0_char = rho * speedOfSound / (Math.Pow(r_bore / 2, 2) * Math.PI);
             // Source pressure delivered into a load equal to the bore's characteristic impedance:
             // R0*Zc/(Zc+Z0).
             var p0 = R0.Zip(Z0, (r, z) => r * Z0_char / (Z0_char + z));

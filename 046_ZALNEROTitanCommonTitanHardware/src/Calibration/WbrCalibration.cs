@@ -1686,7 +1686,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             nfiPeriod.NumberDecimalSeparator = ".";
 
             double sensitivity = config.MicrophoneSensitivity;
-            double num = config.MicrophoneCalibration1.Length;
+            int calibrationPointCount = config.MicrophoneCalibration1.Length;
             Spline s = new Spline();
 
             double[] reData = new double[myFreqsC.Length];
@@ -1704,8 +1704,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
 
             for (int i = 0; i < nd2L; i++)
             {
-                double gainp = s.splint_STARTZERO(config.MicrophoneCalibration1, config.MicrophoneCalibration2, ts1, (int)num, myFreqsC[i]);
-                double gainphase = s.splint_STARTZERO(config.MicrophoneCalibration1, config.MicrophoneCalibration3, ts2, (int)num, myFreqsC[i]);
+                double gainp = s.splint_STARTZERO(config.MicrophoneCalibration1, config.MicrophoneCalibration2, ts1, calibrationPointCount, myFreqsC[i]);
+                double gainphase = s.splint_STARTZERO(config.MicrophoneCalibration1, config.MicrophoneCalibration3, ts2, calibrationPointCount, myFreqsC[i]);
               
                 reData[i] = gainp;
                 imData[i] = gainphase;

@@ -328,8 +328,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
             {
                 throw new Exception("Protocol file not found.");
             }
-            Stream tmp = fileStorage.ReadFile(fileId);
-            BinaryReader reader = new BinaryReader(tmp, Encoding.Unicode);
+            Stream protocolFile = fileStorage.ReadFile(fileId);
+            BinaryReader reader = new BinaryReader(protocolFile, Encoding.Unicode);
             ushort protocolDataVersion = reader.ReadUInt16();
             if (protocolDataVersion > ClientStructureVersionNumber)
             {
@@ -337,7 +337,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
             }
             protocolName = reader.ReadString();
             int protocolDataLength = reader.ReadInt32();
-            xmlData = new PartialStream(tmp, tmp.Position, protocolDataLength);
+            xmlData = new PartialStream(protocolFile, protocolFile.Position, protocolDataLength);
         }
 
         public void RemoveCombinedSessions(SyncPatient patient, IEnumerable<ICombinedSession> combinedSessions)
@@ -349,11 +349,11 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
                 fileStorage.DeleteFile(csession.LeftFileId);
                 fileStorage.DeleteFile(csession.RightFileId);
                 // Session entries are found by their right-side file number, held in slot 1.
-                foreach (var array in metaData.SessionInfo)
+                foreach (var sessionEntry in metaData.SessionInfo)
                 {
-                    if (array[1] == csession.RightFileId)
+                    if (sessionEntry[1] == csession.RightFileId)
                     {
-                        metaData.SessionInfo.Remove(array);
+                        metaData.SessionInfo.Remove(sessionEntry);
                         break;
                     }
                 }
@@ -375,12 +375,12 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
                     BinaryWriter writer = new BinaryWriter(stream);
                     // Each entry is written back as four 4-byte fields in the order
                     // LoadSessionEntries reads them.
-                    foreach (int[] array2 in metaData.SessionInfo)
+                    foreach (int[] sessionEntry in metaData.SessionInfo)
                     {
-                        writer.Write((uint)array2[0]);
-                        writer.Write(array2[1]);
-                        writer.Write(array2[2]);
-                        writer.Write(array2[3]);
+                        writer.Write((uint)sessionEntry[0]);
+                        writer.Write(sessionEntry[1]);
+                        writer.Write(sessionEntry[2]);
+                        writer.Write(sessionEntry[3]);
                     }
                     stream.Position = 0;
                     fileStorage.WriteFile(stream, metaData.SessionFileNumber, FileType.Data);
