@@ -1122,8 +1122,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
                 {
                     // Integer division truncates toward zero, so 57 becomes 5 and -57 becomes -5.
                     eventReadyData.noiselevel = (short)(parameters.ReadInt16() / 10);
-                    var tmp = parameters.ReadInt16();
-                    eventReadyData.overload = (tmp != 0);
+                    eventReadyData.overload = (parameters.ReadInt16() != 0);
                     eventReadyData.waverepro = parameters.ReadInt16();
                     eventReadyData.fmp = parameters.ReadInt16();
                     eventReadyData.time = (parameters.ReadInt16() * 1.0);

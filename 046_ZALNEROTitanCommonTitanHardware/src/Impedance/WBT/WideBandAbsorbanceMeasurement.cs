@@ -250,8 +250,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
                 // 1024 values of 4 bytes each, 4096 bytes in all; BitConverter uses host byte
                 // order.
                 data.Read(buffer, 0, 4);
-                var tmp = BitConverter.ToInt32(buffer, 0);
-                nbrs[i] = tmp;    
+                nbrs[i] = BitConverter.ToInt32(buffer, 0);
             }
 
             NewTimeData?.Invoke(nbrs);
@@ -289,8 +288,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
                 for (var i = 0; i < 1024; ++i)
                 {
                     data.Read(buffer, 0, 4);
-                    var tmp = BitConverter.ToInt32(buffer, 0);
-                    nbrs[i] = tmp;    
+                    nbrs[i] = BitConverter.ToInt32(buffer, 0);
                 }            
                 NewCalibrationClickData?.Invoke(nbrs, reliableBool, stimulusChanged, level, hw_buffer, hw_check, pressureDiff);          
         }
@@ -414,8 +412,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
                 while (i >= 4)
                 {
                     data.Read(convert_buffer, 0, 4);
-                    var temp = BitConverter.ToSingle(convert_buffer, 0);                // Muutetaan tavut floatiksi.
-                    absorbance[k] = temp;
+                    absorbance[k] = BitConverter.ToSingle(convert_buffer, 0);                // Muutetaan tavut floatiksi.
                     i = i - 4;
                     k += 1;
                 }
@@ -432,9 +429,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
                 while (i >= 1)
                 {
                     data.Read(buffer, 0, 1);
-                    var temp = (double)((uint)buffer[0]);
+                    var byteValue = (double)buffer[0];
                     // Scales a byte to 0..1: 255 gives 1.0, 128 gives about 0.502, 0 gives 0.
-                    absorbance[k] = temp / 255.0f;
+                    absorbance[k] = byteValue / 255.0f;
                     i = i - 1;
                     k += 1;
                 }
