@@ -327,10 +327,10 @@ namespace ZALNERO.Titan.Common.TitanHardware
 
         private void Event_ReflexDecayDone(UInt16 command, Parameters parameters, System.IO.Stream data, int dataLength)
         {
-            double p = parameters.ReadInt16();
+            double decay = parameters.ReadInt16();
 
             if (NewMeasurement != null)
-                NewMeasurement(p);
+                NewMeasurement(decay);
 
             MeasurementEnded(ErrorCode.None);
         }

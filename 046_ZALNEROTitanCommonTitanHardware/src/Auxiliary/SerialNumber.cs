@@ -34,29 +34,29 @@ namespace ZALNERO.Titan.Common.TitanHardware.Auxiliary
         /// <returns>серийный номер</returns>
         public string GetSerialNumber(UnitType unitType)
         {
-            Parameters p = new Parameters();
+            Parameters parameters = new Parameters();
             // One read returns every unit's serial number in a single reply; the position below
             // selects which 32-bit field to read.
-            hardware.Communication.SendCommand(GetDeviceIdCommand, ref p);
+            hardware.Communication.SendCommand(GetDeviceIdCommand, ref parameters);
             // Unit types not listed here, including Titan, leave the position where it is, so the
             // read starts from the current position of the reply.
             switch (unitType)
             {
                 case UnitType.SC:
-                    p.Position = 4;
+                    parameters.Position = 4;
                     break;
 
                 case UnitType.Messager:
-                    p.Position = 8;
+                    parameters.Position = 8;
                     break;
 
                 case UnitType.Interchanger:
-                    p.Position = 12;
+                    parameters.Position = 12;
                     break;
             }
 
             // The value is read as a signed 32-bit integer, so the text can be negative.
-            return p.ReadInt32().ToString();
+            return parameters.ReadInt32().ToString();
         }
 
         /// <summary>

@@ -48,12 +48,12 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                 // by the next Start.
                 if (running)
                 {
-                    Parameters p = new Parameters();
-                    p.Write((short)0x1);
-                    p.Write((short)desiredPressure);
-                    p.Write((short)PumpSpeed);
+                    Parameters parameters = new Parameters();
+                    parameters.Write((short)0x1);
+                    parameters.Write((short)desiredPressure);
+                    parameters.Write((short)PumpSpeed);
 
-                    comm.SendCommand((ushort)OtoAction.SetPressure, ref p);
+                    comm.SendCommand((ushort)OtoAction.SetPressure, ref parameters);
                 }
             }
             get
@@ -73,15 +73,15 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                     throw new Exception("Can not be read while the measurement is running.");
                 }
                 
-                Parameters p = new Parameters();
-                p.Write((ushort)currentSensor);
-                p.Write((ushort)1);
+                Parameters parameters = new Parameters();
+                parameters.Write((ushort)currentSensor);
+                parameters.Write((ushort)1);
 
-                comm.SendCommand((ushort)OtoAction.ReadSensorStatus, ref p);
+                comm.SendCommand((ushort)OtoAction.ReadSensorStatus, ref parameters);
                 // The pressure is read from byte offset 4 of the reply, which skips the first two
                 // 16-bit fields.
-                p.Position = 4;
-                return p.ReadInt16();
+                parameters.Position = 4;
+                return parameters.ReadInt16();
             }
         }
 
@@ -131,20 +131,20 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
         {
             this.comm = comm;
 
-            Parameters p = new Parameters();
-            p.Write((short)0x1);
-            p.Write((short)desiredPressure);
-            p.Write((short)PumpSpeed);
+            Parameters parameters = new Parameters();
+            parameters.Write((short)0x1);
+            parameters.Write((short)desiredPressure);
+            parameters.Write((short)PumpSpeed);
 
-            comm.SendCommand((ushort)OtoAction.SetPressure, ref p);
+            comm.SendCommand((ushort)OtoAction.SetPressure, ref parameters);
             // The pressure event receiver is registered right after the start command, before the
             // result is checked, so it stays registered when the start throws.
             comm.SetEventReceiver((ushort)OtoAction.NewPressurePump, this.GetPressure);
 
-            if (p.ReadInt16() != 0)
+            if (parameters.ReadInt16() != 0)
             {
                 // The second read takes the field after the status, giving the error detail.
-                throw new Exception("Failer in start of presssureTest: "+p.ReadInt16().ToString());
+                throw new Exception("Failer in start of presssureTest: "+parameters.ReadInt16().ToString());
             }
 
             running = true;
@@ -152,14 +152,14 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
 
         protected override void Stop(IStandardCommunication comm)
         {
-            Parameters p = new Parameters();
+            Parameters parameters = new Parameters();
             // Zero mode and zero pressure stop the pump; the event receiver is then removed so no
             // values arrive after stopping.
-            p.Write((short)0x00);
-            p.Write((short)0x00);
-            p.Write((short)PumpSpeed);
+            parameters.Write((short)0x00);
+            parameters.Write((short)0x00);
+            parameters.Write((short)PumpSpeed);
 
-            comm.SendCommand((ushort)OtoAction.SetPressure, ref p);
+            comm.SendCommand((ushort)OtoAction.SetPressure, ref parameters);
             comm.SetEventReceiver((ushort)OtoAction.NewPressurePump, null);
 
             running = false;

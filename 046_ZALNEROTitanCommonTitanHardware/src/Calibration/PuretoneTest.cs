@@ -103,15 +103,15 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
 
         public void Start()
         {
-            Parameters p = new Parameters();
+            Parameters parameters = new Parameters();
 
-            p.Write((short)1);
-            p.Write((short)channel);
-            p.Write((short)frequency);
-            p.Write((short)dampning);
-            p.Write((short)(extendedRange ? 1 : 0));
+            parameters.Write((short)1);
+            parameters.Write((short)channel);
+            parameters.Write((short)frequency);
+            parameters.Write((short)dampning);
+            parameters.Write((short)(extendedRange ? 1 : 0));
 
-            hardware.Communication.SendCommand((ushort)OtoAction.OutputPure, ref p);
+            hardware.Communication.SendCommand((ushort)OtoAction.OutputPure, ref parameters);
             // The last chosen shoulder box switch is sent again after each start, so restarting
             // with new settings keeps the chosen output.
             if (shoulderBoxOutputSwitch != null)
@@ -123,17 +123,17 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
 
         public void Stop()
         {
-            Parameters p = new Parameters();
+            Parameters parameters = new Parameters();
 
             // The stop command carries the current settings with the first field 0, matching the
             // start layout where it is 1.
-            p.Write((short)0);
-            p.Write((short)channel);
-            p.Write((short)frequency);
-            p.Write((short)dampning);
-            p.Write((short)(extendedRange ? 1 : 0));
+            parameters.Write((short)0);
+            parameters.Write((short)channel);
+            parameters.Write((short)frequency);
+            parameters.Write((short)dampning);
+            parameters.Write((short)(extendedRange ? 1 : 0));
 
-            hardware.Communication.SendCommand((ushort)OtoAction.OutputPure, ref p);
+            hardware.Communication.SendCommand((ushort)OtoAction.OutputPure, ref parameters);
             isRunning = false;
         }
 
@@ -146,11 +146,11 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
         {
             set
             {
-                Parameters p = new Parameters();
+                Parameters parameters = new Parameters();
 
-                p.Write((short)value);
+                parameters.Write((short)value);
 
-                hardware.Communication.SendCommand((ushort)OtoAction.UserSetSBExtSwitch, ref p);
+                hardware.Communication.SendCommand((ushort)OtoAction.UserSetSBExtSwitch, ref parameters);
 
                 // Stored after sending so Start can reapply it; if the send throws, the previous
                 // choice is kept.

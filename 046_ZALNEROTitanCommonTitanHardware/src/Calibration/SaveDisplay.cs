@@ -37,14 +37,14 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
 
         public void SetPcControledMode(bool pcControled)
         {
-            Parameters p = new Parameters();
+            Parameters parameters = new Parameters();
             if (pcControled)
             {
-                p.Write((short)EarCanalSignalControlMode.PCControlled);
+                parameters.Write((short)EarCanalSignalControlMode.PCControlled);
             }
             else
             {
-                p.Write((short)EarCanalSignalControlMode.Automatic);
+                parameters.Write((short)EarCanalSignalControlMode.Automatic);
             }
 
             IStandardCommunication comm = hardware.Communication;
@@ -55,7 +55,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                 comm.TimeoutHandler = delegate(System.Threading.WaitHandle handle) { return handle.WaitOne(2000); };
             }
 
-            comm.SendCommand((ushort)OtoAction.EarCanalSignalControlMode, ref p);
+            comm.SendCommand((ushort)OtoAction.EarCanalSignalControlMode, ref parameters);
 
             comm.TimeoutHandler = null;
         }
