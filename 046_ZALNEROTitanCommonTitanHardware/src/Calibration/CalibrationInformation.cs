@@ -21,7 +21,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             get
             {
                 Parameters param = new Parameters();
-                hardware.Communication.SendCommand(0x07d3, ref param); // Read Date
+                hardware.Communication.SendCommand((ushort)Command.GetTimeOfCalibration, ref param); // Read Date
                 // If no date can be read, 1980-01-01 is returned.
                 DateTime date = new DateTime(1980, 1, 1);
                 try 

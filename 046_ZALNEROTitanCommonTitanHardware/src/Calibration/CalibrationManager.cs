@@ -94,7 +94,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
         public void Reload()
         {
             Parameters param = new Parameters();
-            hardware.Communication.SendCommand(0x073D, ref param); // Read calibration values
+            hardware.Communication.SendCommand((ushort)Command.ReloadCalibrationData, ref param); // Read calibration values
             calibrationSetup.Load();
         }
 
@@ -108,13 +108,13 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             // Send current date
             Parameters param = new Parameters();
             param.Write(TitanHardware.WriteRawDate(DateTime.Now));
-            hardware.Communication.SendCommand(0x07D1, ref param); // Write Date
+            hardware.Communication.SendCommand((ushort)Command.SetTimeOfCalibration, ref param); // Write Date
 
             param.Clear();
             param.Write((short)0);
             param.Write((short)1);
             
-            hardware.Communication.SendCommand(0x0730, ref param); // (Global) Write calibration values
+            hardware.Communication.SendCommand((ushort)Command.SetCalibrationMode, ref param); // (Global) Write calibration values
 
             // The result is not checked; after 10 s the restore runs anyway and only errors
             // reported by the event are thrown.
@@ -124,7 +124,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             param.Write((short)1);
             param.Write((short)0);
             // Restore Parameters is sent even if the write failed, before the error is thrown.
-            hardware.Communication.SendCommand(0x0730, ref param); // Restore Parameters
+            hardware.Communication.SendCommand((ushort)Command.SetCalibrationMode, ref param); // Restore Parameters
 
             if(ErrorCodeSave != ErrorCodeSave.NoErrors)
             {
@@ -185,7 +185,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             param.Write((short)0);
 
             // This restore can repeat the one BootDone already sends in calibration mode.
-            hardware.Communication.SendCommand(0x0730, ref param); // Restore Parameters
+            hardware.Communication.SendCommand((ushort)Command.SetCalibrationMode, ref param); // Restore Parameters
         }
 
         private void BootDspForImp()
@@ -220,7 +220,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                 Parameters param = new Parameters();
                 param.Write((short)1);
                 param.Write((short)0);
-                hardware.Communication.SendCommand(0x0730, ref param); // Restore Parameters
+                hardware.Communication.SendCommand((ushort)Command.SetCalibrationMode, ref param); // Restore Parameters
             }
         }
 

@@ -84,7 +84,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             {
                 // A failed status command is swallowed, so the reads below run on whatever
                 // parameters holds afterwards.
-                communication.SendCommand(1871, ref parameters);
+                communication.SendCommand((ushort)Command.GetHardwareConfig, ref parameters);
             }
             catch (Exception)
             {
@@ -188,7 +188,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                 // passed on to the impedance and ABRIS setups.
                 parameters.Write((short)ConvertTransducerType(this[OutputTransducer.ProbeIpsi]));
                 parameters.Write((short)3);
-                hardware.Communication.SendCommand(1835, ref parameters);
+                hardware.Communication.SendCommand((ushort)Command.SetTransducerType, ref parameters);
             }
             impedanceSetup.Apply(outputsChanged);
             abrisSetup.Apply(outputsChanged);
@@ -234,7 +234,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                 throw new ArgumentException("Shoulderbox Status can not be set to disconnected.");
             var pars = new Parameters();
             pars.Write((short)status);
-            hardware.Communication.SendCommand(2010, ref pars);
+            hardware.Communication.SendCommand((ushort)Command.SetShoulderBoxModelId, ref pars);
             shoulderBoxStatus = status;
         }
 
@@ -258,13 +258,13 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             var pars = new Parameters();
             pars.Write((short)ConvertTransducerType(transducerType));
             pars.Write((short)cableType);
-            hardware.Communication.SendCommand(1835, ref pars);
+            hardware.Communication.SendCommand((ushort)Command.SetTransducerType, ref pars);
 
             pars = new Parameters();
-            hardware.Communication.SendCommand(2011, ref pars);
+            hardware.Communication.SendCommand((ushort)Command.GetHardwareAndTransducerConfig, ref pars);
             // Passing a fresh reply through the handler also raises ProbeShoulderBoxStatusChanged
             // to subscribers.
-            Event_ProbeShoulderBoxStatus(2011, pars, null, 0);
+            Event_ProbeShoulderBoxStatus((ushort)Command.GetHardwareAndTransducerConfig, pars, null, 0);
         }
  
         public ShortExtensionCableStatus ShortExtensionCableStatus
@@ -378,11 +378,11 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
         /// </summary>
         internal static Parameters GetParameters(HwOutputTransducer output, short calType, short calSignal)
         {
-            Parameters p = new Parameters();
-            p.Write(calType);
-            p.Write((short)output);
-            p.Write(calSignal);
-            return p;
+            Parameters parameters = new Parameters();
+            parameters.Write(calType);
+            parameters.Write((short)output);
+            parameters.Write(calSignal);
+            return parameters;
         }
 
         /// <summary>
@@ -464,7 +464,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
         {
             // Get output transducer types from load calibration
             Parameters pars = new Parameters();
-            hardware.Communication.SendCommand(1870, ref pars);
+            hardware.Communication.SendCommand((ushort)Command.GetTransducerTypes, ref pars);
 
             // Reserved for length and command
             pars.ReadInt16();

@@ -127,47 +127,47 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             foreach (var calibrationInfo in calibrationInfos)
             {
                 var parameters = GetStartParameters(output, type, calibrationInfo);
-                hardware.Communication.SendCommand(1836, ref parameters);
+                hardware.Communication.SendCommand((ushort)Command.SetDpPuretoneLevelCalibration, ref parameters);
             }
             var stopParameters = GetStopParameters(output);
-            hardware.Communication.SendCommand(1836, ref stopParameters);
+            hardware.Communication.SendCommand((ushort)Command.SetDpPuretoneLevelCalibration, ref stopParameters);
         }
 
         private static Parameters GetStartParameters(HwOutputTransducer output, HwTransducerType transducerType, CalibrationInfo calibrationInfo)
         {
             if ((short)transducerType == 0 || transducerType == HwTransducerType.Unknown)
                 throw new NotSupportedException();
-            Parameters p = new Parameters();
-            p.Write((short)output);
+            Parameters parameters = new Parameters();
+            parameters.Write((short)output);
             // A frequency missing from the table yields a negative BinarySearch result, which is
             // written unchanged.
-            p.Write((short)Array.BinarySearch(StandardFrequencies, calibrationInfo.Frequency)); // ActEarFrequency
+            parameters.Write((short)Array.BinarySearch(StandardFrequencies, calibrationInfo.Frequency)); // ActEarFrequency
             // Levels are sent in tenths of a dB: 85.5 dB SPL is written as 855.
-            p.Write<short>(calibrationInfo.MaxLevelSPL * 10d); // ActEarLevel
-            p.Write((short)1);
+            parameters.Write<short>(calibrationInfo.MaxLevelSPL * 10d); // ActEarLevel
+            parameters.Write((short)1);
 
-            p.Write<short>(calibrationInfo.DefaultCalibrationValue * 10d); // SplFreqResponse
+            parameters.Write<short>(calibrationInfo.DefaultCalibrationValue * 10d); // SplFreqResponse
 
-            p.Write((short)0);
-            p.Write<short>(calibrationInfo.MaxLevelSPL * 10d); // SplPeq
-            p.Write((short)1);
+            parameters.Write((short)0);
+            parameters.Write<short>(calibrationInfo.MaxLevelSPL * 10d); // SplPeq
+            parameters.Write((short)1);
             
             
-            return p;
+            return parameters;
         }
 
         private static Parameters GetStopParameters(HwOutputTransducer output)
         {
-            var p = new Parameters();
-            p.Write((short)output);
-            p.Write((short)0);
-            p.Write((short)0);
-            p.Write((short)0);
-            p.Write((short)0);
-            p.Write((short)0);
-            p.Write((short)0);
-            p.Write((short)0);
-            return p;
+            var parameters = new Parameters();
+            parameters.Write((short)output);
+            parameters.Write((short)0);
+            parameters.Write((short)0);
+            parameters.Write((short)0);
+            parameters.Write((short)0);
+            parameters.Write((short)0);
+            parameters.Write((short)0);
+            parameters.Write((short)0);
+            return parameters;
         }
     }
 }

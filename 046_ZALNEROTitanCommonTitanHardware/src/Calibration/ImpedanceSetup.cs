@@ -204,7 +204,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
 
 			if (isSendingNeeded)
 			{
-				hardware.Communication.SendCommand(1846, ref parameters);
+				hardware.Communication.SendCommand((ushort)Command.SetMaxAndHltosplLevelCalibrationValues, ref parameters);
 			}
 		}
 
@@ -272,8 +272,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
 				// A 2000 ms wait is set only for these two sends and cleared afterwards so later
 				// commands use the default handling.
 				communication.TimeoutHandler = (System.Threading.WaitHandle handle) => handle.WaitOne(2000);
-				communication.SendCommand(1846, ref maxLevels);
-				communication.SendCommand(1846, ref conversionFactor);
+				communication.SendCommand((ushort)Command.SetMaxAndHltosplLevelCalibrationValues, ref maxLevels);
+				communication.SendCommand((ushort)Command.SetMaxAndHltosplLevelCalibrationValues, ref conversionFactor);
 				communication.TimeoutHandler = null;
 			}
 		}

@@ -96,7 +96,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
 			parameters.Write<short>(inputGain);
 			parameters.Write<short>(extendedRange);
 			parameters.Write<short>(minus20dbInputGain);
-			hardware.Communication.SendCommand(1859, ref parameters);
+			hardware.Communication.SendCommand((ushort)Command.SetInputToOutput, ref parameters);
 			isRunning = true;
 		}
 
@@ -108,7 +108,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
 			parameters.Write<short>(channel);
 			parameters.Write<short>(dampning);
 			parameters.Write<short>(inputGain);
-			hardware.Communication.SendCommand(1859, ref parameters);
+			hardware.Communication.SendCommand((ushort)Command.SetInputToOutput, ref parameters);
 			isRunning = false;
 		}
 
@@ -126,7 +126,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
 				// The value is sent at once on every assignment, with no change check and no
 				// stored copy.
 				parameters.Write<short>(value);
-				hardware.Communication.SendCommand(1869, ref parameters);
+				hardware.Communication.SendCommand((ushort)Command.SetCMSwitch, ref parameters);
 			}
 		}
 

@@ -1337,7 +1337,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
         public bool ShallRunCavityCheck()
         {
             Parameters cavityParameter = new Parameters();
-            hardware.Communication.SendCommand(2002, ref cavityParameter);
+            hardware.Communication.SendCommand((ushort)Command.GetSerialNumber, ref cavityParameter);
             this.probeserial = cavityParameter.ReadUInt32();
             this.shoulderboxserial = cavityParameter.ReadUInt32();
 

@@ -34,7 +34,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.ABRIS.Calibration
 			var param = new Parameters();
 			// Parameter 1 turns the impedance stream on; Stop sends 0 on the same command.
 			param.Write((short) 1);
-			comm.SendCommand(0x072A, ref param);
+			comm.SendCommand((ushort)Command.TestElectrodeImp, ref param);
 		}
 
 		protected override void Stop(IStandardCommunication comm)
@@ -44,7 +44,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.ABRIS.Calibration
 			{
 				var param = new Parameters();
 				param.Write((short)0);
-				comm.SendCommand(0x072A, ref param);
+				comm.SendCommand((ushort)Command.TestElectrodeImp, ref param);
 			}
 		}
 
