@@ -310,8 +310,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             if (!changes)
                 return;
             IStandardCommunication comm = hardware.Communication;
-            comm.SendCommand((ushort)0x0736, ref parametersMaxLevel);
-            comm.SendCommand((ushort)0x0736, ref parametersHlSplConversion);
+            comm.SendCommand((ushort)Command.SetMaxAndHltosplLevelCalibrationValues, ref parametersMaxLevel);
+            comm.SendCommand((ushort)Command.SetMaxAndHltosplLevelCalibrationValues, ref parametersHlSplConversion);
         }
 
         /// <summary>

@@ -25,7 +25,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             param.Write((byte)'C');
             param.Write((byte)6);
             param.Write((byte)19);
-            hardware.Communication.SendCommand((ushort)0x0407, ref param);
+            hardware.Communication.SendCommand((ushort)Command.SetInitialsToDs2786, ref param);
         }
 
         #endregion

@@ -165,8 +165,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             bootDone = false;
 
             Parameters param = new Parameters();
-            param.Write((byte)1);
-            hardware.Communication.SendCommand((ushort)0x040C, ref param); // Enter Calibration Mode
+            param.Write((byte)BootProgram.Calibration);
+            hardware.Communication.SendCommand((ushort)Command.BootDsp, ref param); // Enter Calibration Mode
 
             DateTime timeout = DateTime.Now.AddSeconds(10);
             // bootDone is set by the ProbeShoulderBoxStatusChanged event; boot must finish within
@@ -195,8 +195,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             bootDone = false;
 
             Parameters param = new Parameters();
-            param.Write((byte)0);
-            hardware.Communication.SendCommand((ushort)0x040C, ref param); // Leave Calibration Mode
+            param.Write((byte)BootProgram.Impedance);
+            hardware.Communication.SendCommand((ushort)Command.BootDsp, ref param); // Leave Calibration Mode
 
             DateTime timeout = DateTime.Now.AddSeconds(10);
             while (bootDone == false && timeout > DateTime.Now)

@@ -547,7 +547,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
 
             // After any decoding, a packet with this command number ends the measurement through
             // Stop.
-            if (command == 37185)
+            if (command == (ushort)Events.WideBandAbsorbanceStop)
             {
                 this.Stop(this.hardware.Communication);
             }
