@@ -15,7 +15,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
         public ErrorStatusMonitor(TitanHardware hardware)
         {
             // Command 5375 carries general DSP errors from the hardware.
-            hardware.Communication.SetEventReceiver((ushort)5375, Event_GeneralDspError);
+            hardware.Communication.SetEventReceiver((ushort)Events.GeneralDspError, Event_GeneralDspError);
         }
 
         /// <summary>

@@ -44,12 +44,12 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             calibrationSetup.Load();
             // The save-acknowledge handler is registered here, so Save without Connect only waits
             // out its timeout.
-            hardware.Communication.SetEventReceiver((ushort)0x14C0, CalibrationDataSaved);
+            hardware.Communication.SetEventReceiver((ushort)Events.CalibrationDataSaved, CalibrationDataSaved);
         }
 
         public void Disconnect()
         {
-            hardware.Communication.RemoveEventReceiver((ushort)0x14C0);
+            hardware.Communication.RemoveEventReceiver((ushort)Events.CalibrationDataSaved);
         }
 
         public void SetCalibrationMode(bool calibrationModeOn)

@@ -58,18 +58,18 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             parameters.Write((short)1);
             // The frequency is sent as a short, so values above 32767 would not fit.
             parameters.Write((short)this.Frequency);
-            comm.SendCommand((ushort)1855, ref parameters);
+            comm.SendCommand((ushort)Command.TestVolume, ref parameters);
 
             // The receiver is registered after the start command. Data arriving from the
             // instrument in between is not delivered here.
-            comm.SetEventReceiver((ushort)5314, new NewEventDelegate(newVolumeData));
+            comm.SetEventReceiver((ushort)Events.VolumeData, new NewEventDelegate(newVolumeData));
         }
 
         protected override void Stop(IStandardCommunication comm)
         {
             Parameters parameters = new Parameters();
             parameters.Write((short)0);
-            comm.SendCommand((ushort)1855, ref parameters);
+            comm.SendCommand((ushort)Command.TestVolume, ref parameters);
         }
 
         protected override void ProcessHardwareMeasurement(BinaryReader reader, byte version)

@@ -30,7 +30,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.ABRIS.Calibration
 		{
 			// The receiver is registered before the start command so the first reading is not
 			// lost.
-			comm.SetEventReceiver(0x14C6, OnElectrodeImpCalib);
+			comm.SetEventReceiver((ushort)Events.ElectrodeImpCalib, OnElectrodeImpCalib);
 			var param = new Parameters();
 			// Parameter 1 turns the impedance stream on; Stop sends 0 on the same command.
 			param.Write((short) 1);
