@@ -79,31 +79,31 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
                             // recognised, so a combination of bits or an unknown value is reported
                             // as ProbeOk.
                             int status = eventProbeStatus & 0xFFFF;
-                            ProbeStatus s;
+                            ProbeStatus probeStatus;
 
                             switch (status)
                             {
-                                case 0x00: s = ProbeStatus.ProbeOk; break;
-                                case 0x01: s = ProbeStatus.ProbeNotFound; break;
-                                case 0x02: s = ProbeStatus.ShouldBoxNotFound; break;
-                                case 0x04: s = ProbeStatus.CavityCheckNotStarted; break;
-                                case 0x08: s = ProbeStatus.CavityCheckClosedCavity; break;
-                                case 0x10: s = ProbeStatus.CavityCheckLowAmplitude; break;
-                                case 0x20: s = ProbeStatus.CavityCheckCalibrationMode; break;
-                                case 0x40: s = ProbeStatus.ToneCheck; break;
-                                case 0x80: s = ProbeStatus.ToneCheckWaveRepTestDone; break;
-                                case 0x100: s = ProbeStatus.ToneCheckStabilityTestOngoing; break;
-                                case 0x200: s = ProbeStatus.ToneCheckStabilityTestDone; break;
-                                case 0x400: s = ProbeStatus.ToneCheckStimulusTestFailed; break;
-                                case 0x800: s = ProbeStatus.ToneCheckTooMuchNoise; break;
-                                case 0x1000: s = ProbeStatus.ToneCheckHighAmplitude; break;
-                                case 0x2000: s = ProbeStatus.SignalSpikeTooLow; break;
-                                case 0x4000: s = ProbeStatus.ToneCheckStimPressureTooHigh; break;
-                                case 0x8000: s = ProbeStatus.ToneCheckCancelByUser; break;
-                                default: s = ProbeStatus.ProbeOk; break;
+                                case 0x00: probeStatus = ProbeStatus.ProbeOk; break;
+                                case 0x01: probeStatus = ProbeStatus.ProbeNotFound; break;
+                                case 0x02: probeStatus = ProbeStatus.ShouldBoxNotFound; break;
+                                case 0x04: probeStatus = ProbeStatus.CavityCheckNotStarted; break;
+                                case 0x08: probeStatus = ProbeStatus.CavityCheckClosedCavity; break;
+                                case 0x10: probeStatus = ProbeStatus.CavityCheckLowAmplitude; break;
+                                case 0x20: probeStatus = ProbeStatus.CavityCheckCalibrationMode; break;
+                                case 0x40: probeStatus = ProbeStatus.ToneCheck; break;
+                                case 0x80: probeStatus = ProbeStatus.ToneCheckWaveRepTestDone; break;
+                                case 0x100: probeStatus = ProbeStatus.ToneCheckStabilityTestOngoing; break;
+                                case 0x200: probeStatus = ProbeStatus.ToneCheckStabilityTestDone; break;
+                                case 0x400: probeStatus = ProbeStatus.ToneCheckStimulusTestFailed; break;
+                                case 0x800: probeStatus = ProbeStatus.ToneCheckTooMuchNoise; break;
+                                case 0x1000: probeStatus = ProbeStatus.ToneCheckHighAmplitude; break;
+                                case 0x2000: probeStatus = ProbeStatus.SignalSpikeTooLow; break;
+                                case 0x4000: probeStatus = ProbeStatus.ToneCheckStimPressureTooHigh; break;
+                                case 0x8000: probeStatus = ProbeStatus.ToneCheckCancelByUser; break;
+                                default: probeStatus = ProbeStatus.ProbeOk; break;
                             }
 
-                            onTEProbeStatus(s);
+                            onTEProbeStatus(probeStatus);
                         }
 
                         if ((type == ThreadEventType.TeDataReady) && (onTEDataReady != null))
@@ -553,7 +553,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
             int movsamp = abBsamp + FftDataSize;
             int oaesamp = movsamp + FftDataSize;
 
-            int aBufferOffset = 0, oaelog = 0, noiseLog = 0, movSpikeLog = 0, BBufferOffset = 0;
+            int bBufferOffset = 0, oaelog = 0, noiseLog = 0, movSpikeLog = 0, aBufferOffset = 0;
             try
             {
                 // Every slot is read even when the array has no room for it, so the stream stays
@@ -575,12 +575,11 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
                     }
                     else if (i < bufsamp)
                     {
-                        // This range fills aBuffer and the next range fills bBuffer, whatever the
-                        // offset variable names suggest. Each signed byte is scaled by 0.016, so
-                        // 100 becomes 1.6.
-                        if (BBufferOffset < eventBulkData.abBufSampCount)
+                        // This range fills aBuffer and the next range fills bBuffer. Each signed
+                        // byte is scaled by 0.016, so 100 becomes 1.6.
+                        if (aBufferOffset < eventBulkData.abBufSampCount)
                         {
-                            eventBulkData.aBuffer[BBufferOffset++] = (0.016 * reader.ReadSByte());
+                            eventBulkData.aBuffer[aBufferOffset++] = (0.016 * reader.ReadSByte());
                         }
                         else
                         {
@@ -589,9 +588,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
                     }
                     else if (i < abAsamp)
                     {
-                        if (aBufferOffset < eventBulkData.abBufSampCount)
+                        if (bBufferOffset < eventBulkData.abBufSampCount)
                         {
-                            eventBulkData.bBuffer[aBufferOffset++] = (0.016 * reader.ReadSByte());
+                            eventBulkData.bBuffer[bBufferOffset++] = (0.016 * reader.ReadSByte());
                         }
                         else
                         {
@@ -1263,7 +1262,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
                     int movsamp = abBsamp + FftDataSize;
                     int oaesamp = movsamp + FftDataSize;
 
-                    int aBufferOffset = 0, oaelog = 0, noiseLog = 0, movSpikeLog = 0, BBufferOffset = 0;
+                    int bBufferOffset = 0, oaelog = 0, noiseLog = 0, movSpikeLog = 0, aBufferOffset = 0;
                     // The reader is not disposed. Disposing a BinaryReader also closes the stream
                     // it wraps, which here is data.
                     BinaryReader reader = new BinaryReader(data);
@@ -1284,10 +1283,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
                             }
                             else if (i < bufsamp)
                             {
-                                if (BBufferOffset < eventBulkData.abBufSampCount)
+                                if (aBufferOffset < eventBulkData.abBufSampCount)
                                 {
-                                    var a = 0.016 * reader.ReadSByte();
-                                    eventBulkData.aBuffer[BBufferOffset++] = a;
+                                    eventBulkData.aBuffer[aBufferOffset++] = 0.016 * reader.ReadSByte();
                                 }
                                 else
                                 {
@@ -1296,10 +1294,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
                             }
                             else if (i < abAsamp)
                             {
-                                if (aBufferOffset < eventBulkData.abBufSampCount)
+                                if (bBufferOffset < eventBulkData.abBufSampCount)
                                 {
-                                    var b = 0.016 * reader.ReadSByte();
-                                    eventBulkData.bBuffer[aBufferOffset++] = b;
+                                    eventBulkData.bBuffer[bBufferOffset++] = 0.016 * reader.ReadSByte();
                                 }
                                 else
                                 {
