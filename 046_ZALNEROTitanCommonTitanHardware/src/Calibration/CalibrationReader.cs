@@ -6,7 +6,6 @@ using System.Numerics;    //v18
 using System.Resources;
 using ZALNERO.Common.XmlTools;
 
-using in32 = System.Int32;
 using float64 = System.Double;
 
 namespace ZALNERO.Titan.Common.TitanHardware.Calibration
@@ -227,7 +226,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             // The ear-tip and output arrays are reallocated on every call, so any contents left
             // from an earlier load are discarded before writing.
             earTip.names = new string[20];
-            earTip.number = new in32[20];
+            earTip.number = new int[20];
             earTip.ManuDiam = new float64[20];
             earTip.TableDiam = new float64[20];
 
@@ -430,8 +429,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             // The thresholds are stored as integer thousandths, and the cast truncates toward
             // zero. Example: 0.0127 is written as 12 and reads back as 0.012. Values beyond about
             // ±2,147,483 produce an unspecified int result.
-            wFile.Write((in32)(config.TCARThreshold * 1000));
-            wFile.Write((in32)(config.EARThreshold * 1000));
+            wFile.Write((int)(config.TCARThreshold * 1000));
+            wFile.Write((int)(config.EARThreshold * 1000));
 
             DummyWrite(21); //21 dummy bytes for byte alignment
 
@@ -636,7 +635,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             // PhaseVelocity, both waveforms and the four SPL arrays must each hold at least that
             // many entries, and the _dec arrays at least half as many, or an index exception is
             // thrown after part of the file is written.
-            in32 variableSize = output.r0.Length;//v18
+            int variableSize = output.r0.Length;//v18
             wFile.Write(variableSize);          //v18    database size
             n = 0;
             // Complex values are stored as two doubles: real part first, then imaginary part.
@@ -761,7 +760,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
 
 
             // The leading 4 bytes are read and discarded.
-            in32 dummy = rFile.ReadInt32();
+            rFile.ReadInt32();
             DummyRead(4);	/*DummyByte4, AdResolutionBits read in but not necessary			*/
             config.AdMaxVolts = rFile.ReadDouble();
             config.DaMaxVolts = rFile.ReadDouble();
@@ -989,7 +988,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
 
             earTip.MaxSmallDiamSize = rFile.ReadInt32();
             earTip.names = new string[20];
-            earTip.number = new in32[20];
+            earTip.number = new int[20];
             earTip.ManuDiam = new float64[20];
             earTip.TableDiam = new float64[20];
 
@@ -1094,7 +1093,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             config.nd2 = rFile.ReadInt32();
 
             //***************************
-            in32 variableSize = rFile.ReadInt32();
+            int variableSize = rFile.ReadInt32();
             //***************************
             //each entry holds 3 complex and 7 real values, each half-size entry 3 complex and 1 real value
             long requiredBytes = (long)variableSize * (3 * 16 + 7 * 8) + (long)(variableSize / 2) * (3 * 16 + 8);
