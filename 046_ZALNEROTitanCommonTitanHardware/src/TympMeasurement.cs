@@ -126,8 +126,8 @@ namespace ZALNERO.Titan.Common.TitanHardware
 
             var term = Convert.ToByte(DisplayOptions.TympViewTerm);
             // For example ShowY and ShowG with term 2 give 0x05 + 0x20 = 0x25.
-            var val = (byte)(displaySettings + (term << 4));
-            parameters.Write<byte>(val);
+            var displayByte = (byte)(displaySettings + (term << 4));
+            parameters.Write<byte>(displayByte);
             parameters.Write<short>(DisplayOptions.NormativBoxXMax);
             parameters.Write<short>(DisplayOptions.NormativBoxXMin);
             parameters.Write<byte>(DisplayOptions.NormativBoxYMax);

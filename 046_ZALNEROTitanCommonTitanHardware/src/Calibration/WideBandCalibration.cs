@@ -259,21 +259,21 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             setKOneParameter.Write((float)output.FinalErrorRMS);
             comm.SendCommand(HardwareCommand.CalibWBLayer2, ref setKOneParameter);
 
-            MemoryStream stream2 = new MemoryStream();
-            BinaryWriter writer2 = new BinaryWriter(stream2);
+            MemoryStream bufferStream = new MemoryStream();
+            BinaryWriter bufferWriter = new BinaryWriter(bufferStream);
             // Only the first half of the bins is sent, as real/imag short pairs. The declared
             // length of 2048 bytes matches a full array of 1024 entries (512 pairs × 4 bytes).
             for (i = 0; i < output.q0_f_dec.Length / 2; i++)
             {
-                writer2.Write((short)(output.q0_f_dec[i].Real / scale));
-                writer2.Write((short)(output.q0_f_dec[i].Imaginary / scale));
+                bufferWriter.Write((short)(output.q0_f_dec[i].Real / scale));
+                bufferWriter.Write((short)(output.q0_f_dec[i].Imaginary / scale));
             }
-            writer2.Flush();
-            stream2.Position = 0;
+            bufferWriter.Flush();
+            bufferStream.Position = 0;
 
             // The buffer goes out with the same header parameters as the CalibWBLayer2 command
             // that came before it, so the device knows which table and diameter it belongs to.
-            comm.SendCommand(HardwareCommand.SetBuffer, ref setKOneParameter, stream2, 2048);
+            comm.SendCommand(HardwareCommand.SetBuffer, ref setKOneParameter, bufferStream, 2048);
             bigValue = 0;
             for (i = 0; i < output.r0_dec.Length; i++)
             {
@@ -304,16 +304,16 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             setKOneParameter.Write((float)output.FinalErrorRMS);
             comm.SendCommand(HardwareCommand.CalibWBLayer2, ref setKOneParameter);
             
-            stream2 = new MemoryStream();
-            writer2 = new BinaryWriter(stream2);
+            bufferStream = new MemoryStream();
+            bufferWriter = new BinaryWriter(bufferStream);
             for (i = 0; i < output.r0_dec.Length / 2; i++)
             {
-                writer2.Write((short)(output.r0_dec[i].Real / scale));
-                writer2.Write((short)(output.r0_dec[i].Imaginary / scale));
+                bufferWriter.Write((short)(output.r0_dec[i].Real / scale));
+                bufferWriter.Write((short)(output.r0_dec[i].Imaginary / scale));
             }
-            writer2.Flush();
-            stream2.Position = 0;
-            comm.SendCommand(HardwareCommand.SetBuffer, ref setKOneParameter, stream2, 2048);
+            bufferWriter.Flush();
+            bufferStream.Position = 0;
+            comm.SendCommand(HardwareCommand.SetBuffer, ref setKOneParameter, bufferStream, 2048);
 
             var tempManager = new CalibrationManager(hardware);
         }

@@ -297,9 +297,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
 			for (int i = 0; i < (dataLength / 2); i++)
 				try
 				{
-					var testInt16 = reader.ReadInt16();
+					var rawSample = reader.ReadInt16();
 					// Samples are in tenths of dB, so a raw 123 becomes 12.3.
-					samples[i] = testInt16 / 10f;
+					samples[i] = rawSample / 10f;
 				}
 				catch (System.IO.EndOfStreamException)
 				{

@@ -128,9 +128,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
             // does not start forced.
             if (!commandLogMode)
             {
-                Parameters parameters2 = new Parameters();
-                parameters2.Write((ushort)(this.ForcedStart ? 1 : 0));
-                TitanHardware.SendCommand(comm, Command.SetForcedStart, ref parameters2);
+                Parameters forcedStartParameters = new Parameters();
+                forcedStartParameters.Write((ushort)(this.ForcedStart ? 1 : 0));
+                TitanHardware.SendCommand(comm, Command.SetForcedStart, ref forcedStartParameters);
                 this.Calibrating = !this.ForcedStart;
             }
 

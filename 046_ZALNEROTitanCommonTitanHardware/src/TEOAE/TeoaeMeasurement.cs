@@ -1333,18 +1333,18 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
         /// </summary>
         public bool ShallRunCavityCheck()
         {
-            Parameters cavityParameter = new Parameters();
-            hardware.Communication.SendCommand((ushort)Command.GetSerialNumber, ref cavityParameter);
-            this.probeserial = cavityParameter.ReadUInt32();
-            this.shoulderboxserial = cavityParameter.ReadUInt32();
+            Parameters serialNumberParameters = new Parameters();
+            hardware.Communication.SendCommand((ushort)Command.GetSerialNumber, ref serialNumberParameters);
+            this.probeserial = serialNumberParameters.ReadUInt32();
+            this.shoulderboxserial = serialNumberParameters.ReadUInt32();
 
-            Parameters cavityParameter2 = new Parameters();
-            cavityParameter2.Write<ushort>((ushort)0);
-            cavityParameter2.Write<ushort>(this.probeserial);
-            cavityParameter2.Write<ushort>(this.shoulderboxserial);
+            Parameters probeCheckParameters = new Parameters();
+            probeCheckParameters.Write<ushort>((ushort)0);
+            probeCheckParameters.Write<ushort>(this.probeserial);
+            probeCheckParameters.Write<ushort>(this.shoulderboxserial);
 
-            TitanHardware.SendCommand(hardware.Communication, Command.TeoaeProbeCheck, ref cavityParameter2);
-            return (cavityParameter2.Read<ushort>() == 1);
+            TitanHardware.SendCommand(hardware.Communication, Command.TeoaeProbeCheck, ref probeCheckParameters);
+            return (probeCheckParameters.Read<ushort>() == 1);
         }
 
         private void Event_TEOAEBandStatus(ushort command, Parameters parameters, Stream data, int dataLength)
