@@ -327,7 +327,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             }
             else
             {
-                global::ImpCommon.MessageHandler.Instance().Report(errorCode, (Exception)null);
+                global::ImpCommon.MessageHandler.Instance().Report(errorCode, null);
             }
         }
 
@@ -956,7 +956,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
         {
             if (errorCode != (int)Errors.NO_ERROR)
             {
-                global::ImpCommon.MessageHandler.Instance().Report(errorCode, (Exception)null);
+                global::ImpCommon.MessageHandler.Instance().Report(errorCode, null);
                 return;
             }
             measurementCounter++; // measureCounter used in hwMeas_NewMeasurementFromSyncData

@@ -71,7 +71,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 			
 			// Guards the indexing below; with the counter at -1 the hardware keeps whatever it was
 			// set to before.
-			if (0 <= measurementCounter && measurementCounter < ((ReflexSettings)testSettings).SubReflexSettingsList.Count)
+			if (0 <= measurementCounter && measurementCounter < testSettings.SubReflexSettingsList.Count)
 			{
 				hwMeas.TympFrequency = 226;
 				if (earSide == EarSide.ES_LEFT)
@@ -92,11 +92,11 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 					// warning level it is 100; with warning level 95 it is 80; a warning level
 					// above StopLevel is ignored and gives 100.
 					if (testSettings.ShowWarningLevel == 0)
-						hwMeas.MaxSearchLevel = ((ReflexSettings)testSettings).SubReflexSettingsList[measurementCounter].StopLevel - 10;
-					else if (testSettings.ShowWarningLevel <= ((ReflexSettings)testSettings).SubReflexSettingsList[measurementCounter].StopLevel)
+						hwMeas.MaxSearchLevel = testSettings.SubReflexSettingsList[measurementCounter].StopLevel - 10;
+					else if (testSettings.ShowWarningLevel <= testSettings.SubReflexSettingsList[measurementCounter].StopLevel)
 						hwMeas.MaxSearchLevel = testSettings.ShowWarningLevel - 15;
 					else
-						hwMeas.MaxSearchLevel = ((ReflexSettings)testSettings).SubReflexSettingsList[measurementCounter].StopLevel - 10;
+						hwMeas.MaxSearchLevel = testSettings.SubReflexSettingsList[measurementCounter].StopLevel - 10;
 				}
 
 				//Manual Reflex Mode
@@ -105,18 +105,18 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 					// Both branches ask for pressure to be set first; they differ only in where
 					// the pressure comes from.
 					hwMeas.SetPressureBeforeMeasuring = true;
-					hwMeas.TestPressure = ((ReflexSettings)testSettings).TestPressure;
+					hwMeas.TestPressure = testSettings.TestPressure;
 				}
 				else
 				{
 					hwMeas.SetPressureBeforeMeasuring = true;
 					hwMeas.TestPressure = GetTestPressure();
-					((ReflexSettings)testSettings).TestPressure = GetTestPressure();
+					testSettings.TestPressure = GetTestPressure();
 				}
 
-				hwMeas.OutputType = ConvertOutputToHWEnum(((ReflexSettings)testSettings).SubReflexSettingsList[measurementCounter].Output);
-				hwMeas.StimulusFrequency = StimulusDictionary.GetStimulusAsInt(((ReflexSettings)testSettings).SubReflexSettingsList[measurementCounter].Stimulus);
-				hwMeas.StimulusType = ConvertStimulusTypeToHWEnum(false, ((ReflexSettings)testSettings).SubReflexSettingsList[measurementCounter].Stimulus);
+				hwMeas.OutputType = ConvertOutputToHWEnum(testSettings.SubReflexSettingsList[measurementCounter].Output);
+				hwMeas.StimulusFrequency = StimulusDictionary.GetStimulusAsInt(testSettings.SubReflexSettingsList[measurementCounter].Stimulus);
+				hwMeas.StimulusType = ConvertStimulusTypeToHWEnum(false, testSettings.SubReflexSettingsList[measurementCounter].Stimulus);
 
 				//NOTE: Decay Has to be max 300 Because of functional
 				hwMeas.Duration = 300;
@@ -185,7 +185,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 
 			List<IMeasurement> measurements = new List<IMeasurement>();
 
-			for (int i = 0; i < ((ReflexSettings)testSettings).SubReflexSettingsList.Count; i++)
+			for (int i = 0; i < testSettings.SubReflexSettingsList.Count; i++)
 			{
 				ILatencyMeasurement tempHwMeas = hardware.CreateMeasurement<ILatencyMeasurement>();
 				hwMeas = tempHwMeas;
@@ -199,19 +199,19 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 				tempHwMeas.TympFrequency = 226;
 
 				tempHwMeas.AutomaticLevelSearch = !testSettings.ManualIntensitySelection;
-				tempHwMeas.OutputType = ConvertOutputToHWEnum(((ReflexSettings)testSettings).SubReflexSettingsList[i].Output);
-				tempHwMeas.StimulusFrequency = StimulusDictionary.GetStimulusAsInt(((ReflexSettings)testSettings).SubReflexSettingsList[i].Stimulus);
-				tempHwMeas.StimulusType = ConvertStimulusTypeToHWEnum(false, ((ReflexSettings)testSettings).SubReflexSettingsList[i].Stimulus);
+				tempHwMeas.OutputType = ConvertOutputToHWEnum(testSettings.SubReflexSettingsList[i].Output);
+				tempHwMeas.StimulusFrequency = StimulusDictionary.GetStimulusAsInt(testSettings.SubReflexSettingsList[i].Stimulus);
+				tempHwMeas.StimulusType = ConvertStimulusTypeToHWEnum(false, testSettings.SubReflexSettingsList[i].Stimulus);
 				tempHwMeas.PressureCompensation = testSettings.NoPressureCompensation;
 				tempHwMeas.AutoStart = testSettings.AutoRun;
 				tempHwMeas.StartSearchLevel = 80;
 				
 				if (testSettings.ShowWarningLevel == 0)
-					tempHwMeas.MaxSearchLevel = ((ReflexSettings)testSettings).SubReflexSettingsList[i].StopLevel - 10;
-				else if (testSettings.ShowWarningLevel <= ((ReflexSettings)testSettings).SubReflexSettingsList[i].StopLevel)
+					tempHwMeas.MaxSearchLevel = testSettings.SubReflexSettingsList[i].StopLevel - 10;
+				else if (testSettings.ShowWarningLevel <= testSettings.SubReflexSettingsList[i].StopLevel)
 					tempHwMeas.MaxSearchLevel = testSettings.ShowWarningLevel - 15;
 				else
-					tempHwMeas.MaxSearchLevel = ((ReflexSettings)testSettings).SubReflexSettingsList[i].StopLevel - 10;
+					tempHwMeas.MaxSearchLevel = testSettings.SubReflexSettingsList[i].StopLevel - 10;
 				// A warning level of 0 means no warning, so the hardware keeps its own default.
 				if (testSettings.ShowWarningLevel != 0)
 					tempHwMeas.SearchWarningLevel = testSettings.ShowWarningLevel;
@@ -250,7 +250,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 				case 0: // no error
 					// The last row has finished, so the counter is reset and the whole test is
 					// reported done.
-					if (measurementCounter + 1 == ((ReflexSettings)testSettings).SubReflexSettingsList.Count)
+					if (measurementCounter + 1 == testSettings.SubReflexSettingsList.Count)
 					{
 						measurementCounter = -1;
 						testObserver.TestDone(this.testIndex, measurementCounter);
@@ -379,9 +379,9 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 			// Must run before the row search, while the counter is still 0, so that every row is
 			// cleared on the first call only.
 			ClearOnFirstRun();
-			for (int i = measurementCounter; i < ((ReflexSettings)testSettings).SubReflexSettingsList.Count; i++)
+			for (int i = measurementCounter; i < testSettings.SubReflexSettingsList.Count; i++)
 			{
-				if (((ReflexSettings)testSettings).SubReflexSettingsList[i].AutoRun)
+				if (testSettings.SubReflexSettingsList[i].AutoRun)
 				{
 					measurementCounter = i;
 					foundNextMeasurement = true;
@@ -402,7 +402,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 
 			Error newError;
 			//Is function enabled states if level is not found due to lack of licence
-			if (0 <= measurementCounter && measurementCounter < ((ReflexSettings)testSettings).SubReflexSettingsList.Count && ((ReflexSettings)testSettings).SubReflexSettingsList[measurementCounter].Output != Output.IPSI)
+			if (0 <= measurementCounter && measurementCounter < testSettings.SubReflexSettingsList.Count && testSettings.SubReflexSettingsList[measurementCounter].Output != Output.IPSI)
 			{
 				if (LicenseHolder.Instance().HasLicenseToReflexContra == false)
 				{
@@ -416,12 +416,12 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 						testObserver.TestDone(testIndex, measurementCounter);
 						return;
 					}
-					else if (measurementCounter + 1 < ((ReflexSettings)testSettings).SubReflexSettingsList.Count)
+					else if (measurementCounter + 1 < testSettings.SubReflexSettingsList.Count)
 					{
 						testObserver.SubTestDone(measurementCounter);
 						return;
 					}
-					else if (measurementCounter + 1 == ((ReflexSettings)testSettings).SubReflexSettingsList.Count)
+					else if (measurementCounter + 1 == testSettings.SubReflexSettingsList.Count)
 					{
 						testObserver.TestDone(testIndex, measurementCounter);		
 					}
@@ -481,9 +481,9 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 					
 						reflexValue = LogicManager.Instance().
 							GetDetectedReflex(earSide,
-							((ReflexSettings)testSettings).SubReflexSettingsList[
+							testSettings.SubReflexSettingsList[
 							measurementCounter].Output,
-							((ReflexSettings)testSettings).SubReflexSettingsList[
+							testSettings.SubReflexSettingsList[
 							measurementCounter].Stimulus,
 							TestStopCriteria.RunAvgAndSigLevel,
 							5,
@@ -527,7 +527,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 		private void SetNewReflexLevel(int reflexValue)
 		{
 			// Example: a reflex at 85 gives 95; a reflex at 95 gives 100, not 105.
-			if (0 <= measurementCounter && measurementCounter < ((ReflexSettings)testSettings).SubReflexSettingsList.Count)
+			if (0 <= measurementCounter && measurementCounter < testSettings.SubReflexSettingsList.Count)
 			{
 				int stop = 100;
 
@@ -562,17 +562,17 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 			//Manual Reflex Mode
 			if (isManualMode)
 			{
-				tempRL.TestPressure = ((ReflexSettings)testSettings).TestPressure;
+				tempRL.TestPressure = testSettings.TestPressure;
 			}
 			else
 			{
 				tempRL.TestPressure = GetTestPressure();
 			}
 
-			if (0 <= row && row < ((ReflexSettings)testSettings).SubReflexSettingsList.Count)
+			if (0 <= row && row < testSettings.SubReflexSettingsList.Count)
 			{
-				tempRL.Stimulus = ((ReflexSettings)testSettings).SubReflexSettingsList[row].Stimulus;
-				tempRL.Output = ((ReflexSettings)testSettings).SubReflexSettingsList[row].Output;
+				tempRL.Stimulus = testSettings.SubReflexSettingsList[row].Stimulus;
+				tempRL.Output = testSettings.SubReflexSettingsList[row].Output;
 				// The starting level shown until the first reflex sample overwrites it.
 				tempRL.Level = 80;
 			}
@@ -660,7 +660,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 
 			//Needed for Metallic transducers
 			hwMeas.SetPressureBeforeMeasuring = true;
-			hwMeas.TestPressure = ((ReflexSettings)testSettings).TestPressure;
+			hwMeas.TestPressure = testSettings.TestPressure;
 			hwMeas.ForcedStart = ForcedStart;
 
 			RunTest();
@@ -695,7 +695,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 		{
 			this.testData = td;
 
-			this.numberOfRow = ((ReflexSettings)this.testSettings).SubReflexSettingsList.Count;
+			this.numberOfRow = this.testSettings.SubReflexSettingsList.Count;
 
 			((ReflexTestData)this.testData).ReflexMatrixDataLeft.InitNewMatrix(numberOfRow, 1, TestType.ReflexSettings, EarSide.ES_LEFT);
 			((ReflexTestData)this.testData).ReflexMatrixDataRight.InitNewMatrix(numberOfRow, 1, TestType.ReflexSettings, EarSide.ES_RIGHT);
@@ -710,7 +710,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 		{
 			this.testData = td;
 
-			this.numberOfRow = ((ReflexSettings)this.testSettings).SubReflexSettingsList.Count;
+			this.numberOfRow = this.testSettings.SubReflexSettingsList.Count;
 
 			this.reflexMatrixDataLeft = ((ReflexTestData)this.testData).ReflexMatrixDataLeft;
 			this.reflexMatrixDataRight = ((ReflexTestData)this.testData).ReflexMatrixDataRight;
@@ -733,7 +733,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 			{
 				ManualReflexDecayTestInfo mrdti = (ManualReflexDecayTestInfo)obj;
 				hwMeas.SetPressureBeforeMeasuring = true;
-				hwMeas.TestPressure = ((ReflexSettings)testSettings).TestPressure;
+				hwMeas.TestPressure = testSettings.TestPressure;
 				// Only the SetNewIntensity description changes the level; any other description
 				// only reapplies the pressure.
 				if(mrdti.Description == "SetNewIntensity")

@@ -28,7 +28,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 			this.IsFirstTimeInNMFromSyncData = true;
 
 			// Reaching Count means every replayed row has ended; the counter is not reset here.
-			if (this.measurementCounter == ((ReflexSettings)testSettings).SubReflexSettingsList.Count)
+			if (this.measurementCounter == testSettings.SubReflexSettingsList.Count)
 			{
 				isStartCalled = false;
 			}
@@ -127,13 +127,13 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 			this.earSide = eSide;
 
 			measurementCounter = 0;
-			for (int i = 0; i < ((ReflexSettings)testSettings).SubReflexSettingsList.Count; i++)
+			for (int i = 0; i < testSettings.SubReflexSettingsList.Count; i++)
 			{
 				ReflexLatencyTestDataLine tempRL = new ReflexLatencyTestDataLine();
 				tempRL.earSide = this.EarSide;
-				tempRL.TestPressure = ((ReflexSettings)testSettings).TestPressure;
-				((ReflexTestDataLine)tempRL).Stimulus = ((ReflexSettings)testSettings).SubReflexSettingsList[i].Stimulus;
-				((ReflexTestDataLine)tempRL).Output = ((ReflexSettings)testSettings).SubReflexSettingsList[i].Output;
+				tempRL.TestPressure = testSettings.TestPressure;
+				tempRL.Stimulus = testSettings.SubReflexSettingsList[i].Stimulus;
+				tempRL.Output = testSettings.SubReflexSettingsList[i].Output;
 
 				if (this.earSide == EarSide.ES_LEFT)
 				{

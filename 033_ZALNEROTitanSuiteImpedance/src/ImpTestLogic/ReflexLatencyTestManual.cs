@@ -16,9 +16,9 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
       {
         int reflexValue = LogicManager.Instance().
         GetDetectedReflex(earSide,
-        ((ImpSettingsData.ReflexSettings)testSettings).SubReflexSettingsList[
+        testSettings.SubReflexSettingsList[
         measurementCounter].Output,
-        ((ImpSettingsData.ReflexSettings)testSettings).SubReflexSettingsList[
+        testSettings.SubReflexSettingsList[
         measurementCounter].Stimulus,
         TestStopCriteria.RunAvgAndSigLevel,
         5,
@@ -44,7 +44,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
         if (testSettings.ShowWarningLevel != 0)
         {
           if (manualReflexLevel >= testSettings.ShowWarningLevel)
-            testObserver.ShowWarning(measurementCounter, "", (int)manualReflexLevel);
+            testObserver.ShowWarning(measurementCounter, "", manualReflexLevel);
           else
             Run();
         }
@@ -59,7 +59,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
     {
       // Declining on the last row ends the test; otherwise the same row is reported finished and
       // EndOfSubTest moves on.
-      if ((measurementCounter + 1) == ((ImpSettingsData.ReflexSettings)testSettings).
+      if ((measurementCounter + 1) == testSettings.
         SubReflexSettingsList.Count)
       {
         measurementCounter = -1;

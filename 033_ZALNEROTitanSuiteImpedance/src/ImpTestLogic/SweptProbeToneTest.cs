@@ -119,7 +119,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             tempTympMeas.ProbeFrequency = testSettings.PreProbeToneFrequency;
             tempTympMeas.PumpSpeed = ConvertPumpSpeedToHWEnum(testSettings.PumpSpeed);
             tempTympMeas.StimulusLevel = 85;
-            tempTympMeas.AutoStart = ((TestSettings)testSettings).AutoRun;
+            tempTympMeas.AutoStart = testSettings.AutoRun;
             result.Add(tempTympMeas);
 
             ISweptProbeToneMeasurement tempSPTMeas = hardware.CreateMeasurement<ISweptProbeToneMeasurement>();

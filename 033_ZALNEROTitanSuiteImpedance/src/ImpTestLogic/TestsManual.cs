@@ -567,8 +567,8 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                     if (tdl.earSide == earSide)
                     {
                         tdl.ResultData.ClearResultData();
-                        ((ETF2TestDataLine)tdl).TubeClosedList.PointList.Clear();
-                        ((ETF2TestDataLine)tdl).TubeOpenList.PointList.Clear();
+                        tdl.TubeClosedList.PointList.Clear();
+                        tdl.TubeOpenList.PointList.Clear();
                     }
                     i++;
                 }

@@ -902,7 +902,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             // Each side switch adds a new data line and a cloned copy of the settings. Later
             // changes to the settings then do not change data that is already stored.
             measurementList = new WideBandAbsorbanceTestDataLine { earSide = EarSide };
-            testData.SetTestSettings((TestSettings)testSettings.Clone());
+            testData.SetTestSettings(testSettings.Clone());
             ((WideBandAbsorbanceTestData)testData).AddTestDataLine(measurementList);
         }
     }

@@ -783,11 +783,11 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic {
             if (StimulusDictionary.IsValidCombination(output, stimulus, startLevel) == false) {
 
                 if (output == Output.Ipsilateral) {
-                    if ((int)StimulusDictionary.GetMaxIpsiLevel(stimulus) == 0)
+                    if (StimulusDictionary.GetMaxIpsiLevel(stimulus) == 0)
                         return SendError(4);
                 }
                 else {
-                    if ((int)StimulusDictionary.GetMaxContraLevel(stimulus) == 0)
+                    if (StimulusDictionary.GetMaxContraLevel(stimulus) == 0)
                         return SendError(3);
                 }
 
@@ -796,11 +796,11 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic {
             if (StimulusDictionary.IsValidCombination(output, stimulus, endLevel) == false) {
 
                 if (output == Output.Ipsilateral) {
-                    if ((int)StimulusDictionary.GetMaxIpsiLevel(stimulus) == 0)
+                    if (StimulusDictionary.GetMaxIpsiLevel(stimulus) == 0)
                         return SendError(4);
                 }
                 else {
-                    if ((int)StimulusDictionary.GetMaxContraLevel(stimulus) == 0)
+                    if (StimulusDictionary.GetMaxContraLevel(stimulus) == 0)
                         return SendError(3);
                 }
 

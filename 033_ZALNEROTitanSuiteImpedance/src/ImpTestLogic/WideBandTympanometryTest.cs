@@ -313,11 +313,11 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                     // right-ear value.
                     if (earSide == EarSide.EarSideLeft)
                     {
-                        LogicManager.Instance().NeutralTympLeft = (double)absorbancePeakPressure;
+                        LogicManager.Instance().NeutralTympLeft = absorbancePeakPressure;
                     }
                     else
                     {
-                        LogicManager.Instance().NeutralTympRight = (double)absorbancePeakPressure;
+                        LogicManager.Instance().NeutralTympRight = absorbancePeakPressure;
                     }
                 }
             }
@@ -949,8 +949,8 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 filter.CalculateFrequenciesForOctaveAveraging(numOctaves, out double[] frequencies);
                 // The pressure range is read from the settings attached to the test data, which
                 // SetTestData made the same object as testSettings.
-                resultData.Initialize(frequencies.Length, 122, ((ZALNERO.Titan.Suite.Impedance.Settings.WBT.WideBandTympanometrySettings)((TestData)widebandTestData).GetTestSettings()).StartPressure,
-                                      ((ZALNERO.Titan.Suite.Impedance.Settings.WBT.WideBandTympanometrySettings)((TestData)widebandTestData).GetTestSettings()).StopPressure);
+                resultData.Initialize(frequencies.Length, 122, ((ZALNERO.Titan.Suite.Impedance.Settings.WBT.WideBandTympanometrySettings)widebandTestData.GetTestSettings()).StartPressure,
+                                      ((ZALNERO.Titan.Suite.Impedance.Settings.WBT.WideBandTympanometrySettings)widebandTestData.GetTestSettings()).StopPressure);
                 resultData.EarSide = earSide;
                 resultData.ForcedStart = ForcedStart;
                 resultData.Has3DTLicense = LicenseHolder.Instance().HasLicense(TestType.WideBandTympanometry);
