@@ -1239,7 +1239,7 @@ namespace ZALNERO.Titan.Suite.Impedance
             // least that many entries.
             int spectrumSize = ReflectanceMaxFrequency > 8000
                              ? (int)Math.Round(8000 / ReflectanceTools.FramSize) - 10
-                             : (int)Math.Round((double)ReflectanceMaxFrequency / ReflectanceTools.FramSize) - 10;
+                             : (int)Math.Round(ReflectanceMaxFrequency / ReflectanceTools.FramSize) - 10;
             for (int pIndex = 0; pIndex < Pressures.Count; pIndex++)
             {
                 XmlElement current = XmlHelper.AddElement(measurement, "SinglePressureData");
