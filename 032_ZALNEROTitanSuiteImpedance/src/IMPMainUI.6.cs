@@ -353,12 +353,12 @@ namespace ZALNERO.Titan.Suite.Impedance
                 // arguments 5 and 80. The resulting level is the dialog's preset, and -1 means no
                 // detected reflex is used.
                 if (subindex != -1)
-                   reflex = (int)ImpTestLogic.LogicManager.Instance().GetDetectedReflex(logicManager.Earside, rds.SubReflexSettingsList[subindex].Output, rds.SubReflexSettingsList[subindex].Stimulus, TestStopCriteria.Manual, 5, 80);
+                   reflex = ImpTestLogic.LogicManager.Instance().GetDetectedReflex(logicManager.Earside, rds.SubReflexSettingsList[subindex].Output, rds.SubReflexSettingsList[subindex].Stimulus, TestStopCriteria.Manual, 5, 80);
                 if (subindex == -1)
                     return DialogResult.None;
                 string stimText = StimulusDictionary.GetStimulusText(rds.SubReflexSettingsList[subindex].Stimulus);
                 ReflexIntensitySelectionDialog dlg = new ReflexIntensitySelectionDialog(reflex,
-                    (int) StimulusDictionary.GetMaxLevel(rds.SubReflexSettingsList[subindex].Output, rds.SubReflexSettingsList[subindex].Stimulus),
+                    StimulusDictionary.GetMaxLevel(rds.SubReflexSettingsList[subindex].Output, rds.SubReflexSettingsList[subindex].Stimulus),
                     TestType.ReflexDecay, stimText);
                 icloseDialog = dlg;
                 string description;
@@ -393,12 +393,12 @@ namespace ZALNERO.Titan.Suite.Impedance
                 ImpSettingsData.ReflexLatencySettings rls = (ReflexLatencySettings)ts;
                 int reflex = -1;
                 if (subindex != -1)
-                    reflex = (int)ImpTestLogic.LogicManager.Instance().GetDetectedReflex(logicManager.Earside, rls.SubReflexSettingsList[subindex].Output, rls.SubReflexSettingsList[subindex].Stimulus, TestStopCriteria.Manual, 5, 80);
+                    reflex = ImpTestLogic.LogicManager.Instance().GetDetectedReflex(logicManager.Earside, rls.SubReflexSettingsList[subindex].Output, rls.SubReflexSettingsList[subindex].Stimulus, TestStopCriteria.Manual, 5, 80);
                 if (subindex == -1)
                     return DialogResult.None;
                 string stimText = StimulusDictionary.GetStimulusText(rls.SubReflexSettingsList[subindex].Stimulus);
                 ReflexIntensitySelectionDialog dlg = new ReflexIntensitySelectionDialog(reflex,
-                    (int)StimulusDictionary.GetMaxLevel(rls.SubReflexSettingsList[subindex].Output, rls.SubReflexSettingsList[subindex].Stimulus),
+                    StimulusDictionary.GetMaxLevel(rls.SubReflexSettingsList[subindex].Output, rls.SubReflexSettingsList[subindex].Stimulus),
                     TestType.ReflexLatency, stimText);
                 icloseDialog = dlg;
                 string description;
