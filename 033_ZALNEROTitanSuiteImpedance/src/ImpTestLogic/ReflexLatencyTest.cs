@@ -7,6 +7,7 @@ using ImpCommon.Properties;
 using ZALNERO.Common.GeneralHardware.Impedance;
 using ZALNERO.Common.GeneralHardware;
 using ZALNERO.Titan.Suite.Impedance.Enums;
+using ZALNERO.Titan.Suite.Impedance.Defines;
 using ZALNERO.Titan.Suite.Impedance.ControlMessage;
 using ZALNERO.Common.GeneralSuiteAndModuleInterface;
 using IACommonControls;
@@ -454,14 +455,14 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 				this.isStoppedReflexLevelNotFound = false;
 				validateValueBeforeContinue = true;
 				if (testObserver != null)
-					testObserver.DoPause(testIndex, measurementCounter, 1);
+					testObserver.DoPause(testIndex, measurementCounter, (int)PauseReason.REFLEX_LEVEL_NOT_FOUND);
 			}
 			else if (this.isStoppedTooHigh)
 			{
 				this.isStoppedTooHigh = false;
 				validateValueBeforeContinue = true;
 				if (testObserver != null)
-					testObserver.DoPause(testIndex, measurementCounter, 2);
+					testObserver.DoPause(testIndex, measurementCounter, (int)PauseReason.REFLEX_LEVEL_TOO_HIGH);
 			}
 			else
 			{
@@ -470,7 +471,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 					validateValueBeforeContinue = true;
 					InitMeasurement();
 					//Do Pause
-					testObserver.DoPause(testIndex, measurementCounter, 0);
+					testObserver.DoPause(testIndex, measurementCounter, (int)PauseReason.DECIBEL_SELETION);
 					return;
 				}
 				else
