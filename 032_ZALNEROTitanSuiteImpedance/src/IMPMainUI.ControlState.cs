@@ -27,6 +27,7 @@ using ZALNERO.SuiteCommon.SuiteResources;
 using ZALNERO.SuiteCommon.SuiteUi.Extensions;
 using ZALNERO.Titan.Suite.Impedance.Date;
 using ZALNERO.Titan.Suite.Impedance.Enums;
+using ZALNERO.Titan.Suite.Impedance.Defines;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
@@ -364,12 +365,12 @@ namespace ZALNERO.Titan.Suite.Impedance
                 string description;
                 // A value of 1 adds the "reflex not found" text to the dialog, and 2 adds the
                 // "level too high" text. Any other value shows the dialog with no description.
-                if (value == 1)
+                if (value == (int)PauseReason.REFLEX_LEVEL_NOT_FOUND)
                 {
                     description = global::ImpCommon.Properties.Resources.str_ReflexNotFound;
                     dlg.SetDescription(description);
                 }
-                else if (value == 2)
+                else if (value == (int)PauseReason.REFLEX_LEVEL_TOO_HIGH)
                 {
                     description = global::ImpCommon.Properties.Resources.str_ReflexLevelTooHigh;
                     dlg.SetDescription(description);
@@ -402,12 +403,12 @@ namespace ZALNERO.Titan.Suite.Impedance
                     TestType.ReflexLatency, stimText);
                 icloseDialog = dlg;
                 string description;
-                if (value == 1)
+                if (value == (int)PauseReason.REFLEX_LEVEL_NOT_FOUND)
                 {
                     description = global::ImpCommon.Properties.Resources.str_ReflexNotFound;
                     dlg.SetDescription(description);
                 }
-                else if (value == 2)
+                else if (value == (int)PauseReason.REFLEX_LEVEL_TOO_HIGH)
                 {
                     description = global::ImpCommon.Properties.Resources.str_ReflexLevelTooHigh;
                     dlg.SetDescription(description);
