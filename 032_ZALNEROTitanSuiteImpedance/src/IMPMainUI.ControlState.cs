@@ -191,7 +191,7 @@ namespace ZALNERO.Titan.Suite.Impedance
         #region ISessionObserver Member
 
         /// <summary>
-        /// Each observer is recorded in oberverList so UnSubscribe can later detach exactly these
+        /// Each observer is recorded in observerList so UnSubscribe can later detach exactly these
         /// handlers. Any handler added here has to be removed in Unsubscribe, or the singleton
         /// keeps the control alive.
         /// </summary>
@@ -199,7 +199,7 @@ namespace ZALNERO.Titan.Suite.Impedance
         {
             // The cast requires every observer to be a UserControl, including this control when it
             // re-subscribes itself.
-            oberverList.Add((UserControl)sesObs);
+            observerList.Add((UserControl)sesObs);
 
             var obs = TestObserver.Instance;
             obs.OnStartTest += sesObs.OnStartTest;
@@ -262,7 +262,7 @@ namespace ZALNERO.Titan.Suite.Impedance
         /// </summary>
         private void UnSubscribe()
         {
-            foreach (UserControl uc in oberverList)
+            foreach (UserControl uc in observerList)
             {
                 if (uc is ISessionObserver)
                 {
@@ -270,7 +270,7 @@ namespace ZALNERO.Titan.Suite.Impedance
                 }
             }
 
-            oberverList.Clear();
+            observerList.Clear();
             Subscribe((ISessionObserver)this);
         }
         #endregion
@@ -318,13 +318,13 @@ namespace ZALNERO.Titan.Suite.Impedance
             // ETF1 tests are split into two parts
             if (ts.Testtype == TestType.ETF1)
             {
-                var local = (ETF1Settings) ts;
+                var etf1Settings = (ETF1Settings) ts;
                 // Only subindex 0 and 1 map to an instruction. Any other subindex leaves
                 // pauseSettings null, so no pause dialog appears.
                 if (subindex == 0)
-                    pauseSettings = local.PauseSettingsInstruction1;
+                    pauseSettings = etf1Settings.PauseSettingsInstruction1;
                 if (subindex == 1)
-                    pauseSettings = local.PauseSettingsInstruction2;
+                    pauseSettings = etf1Settings.PauseSettingsInstruction2;
             }
 
             if (ts.Testtype == TestType.ETF2)
@@ -376,16 +376,16 @@ namespace ZALNERO.Titan.Suite.Impedance
                     dlg.SetDescription(description);
                     
                 }
-                DialogResult dg = dlg.ShowDialog();
+                DialogResult dialogResult = dlg.ShowDialog();
                 // The chosen intensity goes back to the logic manager only when the user confirms
                 // with OK. The dialog result is returned either way, so the caller sees a cancel
                 // too.
-                if (dg == DialogResult.OK)
+                if (dialogResult == DialogResult.OK)
                 {
                     ManualReflexDecayTestInfo mrdti = new ManualReflexDecayTestInfo() { ReflexValue = dlg.GetIntensityLevel(), Description = "SetNewIntensity" };
                     logicManager.SetManualTestInfo(index, mrdti);
                 }
-                return dg;
+                return dialogResult;
             }
             else if (ts.Testtype == TestType.ReflexLatency)
             {
@@ -414,13 +414,13 @@ namespace ZALNERO.Titan.Suite.Impedance
                     dlg.SetDescription(description);
 
                 }
-                DialogResult dg = dlg.ShowDialog();
-                if (dg == DialogResult.OK)
+                DialogResult dialogResult = dlg.ShowDialog();
+                if (dialogResult == DialogResult.OK)
                 {
                     ManualReflexDecayTestInfo mrdti = new ManualReflexDecayTestInfo() { ReflexValue = dlg.GetIntensityLevel(), Description = "SetNewIntensity" };
                     logicManager.SetManualTestInfo(index, mrdti);
                 }
-                return dg;
+                return dialogResult;
             }
 
             return DialogResult.None;
@@ -438,23 +438,23 @@ namespace ZALNERO.Titan.Suite.Impedance
         /// Rebuilds the result view of the test at associatedTest from scratch. Earlier controls,
         /// columns and rows are cleared so that repeated calls do not stack views.
         /// </summary>
-        private void AddDefaultView(System.Collections.Generic.IList<TestSettings> tsl, int associatedTest)
+        private void AddDefaultView(System.Collections.Generic.IList<TestSettings> testSettingsList, int associatedTest)
         {
-            foreach (Control c in tsl[associatedTest].testView.Panel.Controls)
+            foreach (Control c in testSettingsList[associatedTest].testView.Panel.Controls)
             {
                 var uc = c as UserControl;
                 if (uc is ISessionObserver)
                 {
                     Unsubscribe(uc);
-                    oberverList.Remove(uc);
+                    observerList.Remove(uc);
                 }
             }
-            tsl[associatedTest].testView.Panel.Controls.Clear();
-            tsl[associatedTest].testView.Panel.ColumnStyles.Clear();
-            tsl[associatedTest].testView.Panel.RowStyles.Clear();
+            testSettingsList[associatedTest].testView.Panel.Controls.Clear();
+            testSettingsList[associatedTest].testView.Panel.ColumnStyles.Clear();
+            testSettingsList[associatedTest].testView.Panel.RowStyles.Clear();
             UserControl leftEar = null;
             UserControl rightEar = null;
-            switch (tsl[associatedTest].Testtype)
+            switch (testSettingsList[associatedTest].Testtype)
             {
                 case TestType.Tympanometry:
                     leftEar = new TympControl(TestType.Tympanometry, EarSide.Left);
@@ -463,49 +463,49 @@ namespace ZALNERO.Titan.Suite.Impedance
                     leftEar.Dock = DockStyle.Fill;
                     rightEar.Dock = DockStyle.Fill;
 
-                    tsl[associatedTest].testView.Panel.Controls.Add(leftEar);
+                    testSettingsList[associatedTest].testView.Panel.Controls.Add(leftEar);
                     // Tympanometry shows both ears side by side in column 0 and column 1, each at
                     // 50 percent width.
-                    tsl[associatedTest].testView.Panel.Controls.Add(rightEar, 1, 0);
-                    tsl[associatedTest].testView.Panel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50f));
-                    tsl[associatedTest].testView.Panel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50f));
-                    tsl[associatedTest].testView.Panel.RowStyles.Add(new RowStyle(SizeType.Percent, 100f));
+                    testSettingsList[associatedTest].testView.Panel.Controls.Add(rightEar, 1, 0);
+                    testSettingsList[associatedTest].testView.Panel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50f));
+                    testSettingsList[associatedTest].testView.Panel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50f));
+                    testSettingsList[associatedTest].testView.Panel.RowStyles.Add(new RowStyle(SizeType.Percent, 100f));
                     break;
                 case TestType.PureTone:
                 case TestType.Stapedius:
                     leftEar = new ImpTestUI.ReflexMatrixControl.ReflexMatrixControlFinal();
                     leftEar.Dock = DockStyle.Fill;
-                    tsl[associatedTest].testView.Panel.Controls.Add(leftEar);
+                    testSettingsList[associatedTest].testView.Panel.Controls.Add(leftEar);
                     break;
                 case TestType.ReflexDecay:
                     leftEar = new ReflexDecayControl();
                     leftEar.Dock = DockStyle.Fill;
-                    tsl[associatedTest].testView.Panel.Controls.Add(leftEar);
+                    testSettingsList[associatedTest].testView.Panel.Controls.Add(leftEar);
                     break;
                 case TestType.ReflexLatency:
                     leftEar = new ReflexLatencyControl();
                     leftEar.Dock = DockStyle.Fill;
-                    tsl[associatedTest].testView.Panel.Controls.Add(leftEar);
+                    testSettingsList[associatedTest].testView.Panel.Controls.Add(leftEar);
                     break;
                 case TestType.ETF1:
                     leftEar = new ETF1Control();
                     leftEar.Dock = DockStyle.Fill;
-                    tsl[associatedTest].testView.Panel.Controls.Add(leftEar);
+                    testSettingsList[associatedTest].testView.Panel.Controls.Add(leftEar);
                     break;
                 case TestType.ETF2:
                     leftEar = new ETF2Control();
                     leftEar.Dock = DockStyle.Fill;
-                    tsl[associatedTest].testView.Panel.Controls.Add(leftEar);
+                    testSettingsList[associatedTest].testView.Panel.Controls.Add(leftEar);
                     break;
                 case TestType.ETF3:
                     leftEar = new ETF3Control();
                     leftEar.Dock = DockStyle.Fill;
-                    tsl[associatedTest].testView.Panel.Controls.Add(leftEar);
+                    testSettingsList[associatedTest].testView.Panel.Controls.Add(leftEar);
                     break;
                 case TestType.CE:
                     leftEar = new ESRTControl();
                     leftEar.Dock = DockStyle.Fill;
-                    tsl[associatedTest].testView.Panel.Controls.Add(leftEar);
+                    testSettingsList[associatedTest].testView.Panel.Controls.Add(leftEar);
                     break;
                 // Volume and compensation has no result view of its own and must never reach this
                 // method.
@@ -514,12 +514,12 @@ namespace ZALNERO.Titan.Suite.Impedance
                 case TestType.WBA:
                     leftEar = new WideBandAbsorbanceControl();
                     leftEar.Dock = DockStyle.Fill;
-                    tsl[associatedTest].testView.Panel.Controls.Add(leftEar);
+                    testSettingsList[associatedTest].testView.Panel.Controls.Add(leftEar);
                     break;
                 case TestType.WBT:
                     leftEar = new ImpTestUI.WBT.WideBandTympanometryControl();
                     leftEar.Dock = DockStyle.Fill;
-                    tsl[associatedTest].testView.Panel.Controls.Add(leftEar);
+                    testSettingsList[associatedTest].testView.Panel.Controls.Add(leftEar);
                     break;
             }
 

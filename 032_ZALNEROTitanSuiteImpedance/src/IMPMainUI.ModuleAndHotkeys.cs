@@ -459,7 +459,7 @@ namespace ZALNERO.Titan.Suite.Impedance
             OnSubTestDoneDelegate(testindex);
         }
 
-        public void OnTestChange(int testtestindexIndex)
+        public void OnTestChange(int testindex)
         {
         }
 
@@ -548,10 +548,10 @@ namespace ZALNERO.Titan.Suite.Impedance
                     icloseDialog = null;
                     if (result == DialogResult.OK)
                     {
-                        ManualReflexDecayTestInfo tmp = new ManualReflexDecayTestInfo();
-                        tmp.ReflexValue = warning.GetIntensityLevel();
-                        tmp.Description = "SetNewIntensity";
-                        logicManager.SetManualTestInfo(currentSettingsIndex, tmp);
+                        ManualReflexDecayTestInfo intensityInfo = new ManualReflexDecayTestInfo();
+                        intensityInfo.ReflexValue = warning.GetIntensityLevel();
+                        intensityInfo.Description = "SetNewIntensity";
+                        logicManager.SetManualTestInfo(currentSettingsIndex, intensityInfo);
                         logicManager.ContinueTest(currentSettingsIndex);
                     }
                     else
@@ -582,10 +582,10 @@ namespace ZALNERO.Titan.Suite.Impedance
                     icloseDialog = null;
                     if (result == DialogResult.OK)
                     {
-                        ManualReflexDecayTestInfo tmp = new ManualReflexDecayTestInfo();
-                        tmp.ReflexValue = warning.GetIntensityLevel();
-                        tmp.Description = "SetNewIntensity";
-                        logicManager.SetManualTestInfo(currentSettingsIndex, tmp);
+                        ManualReflexDecayTestInfo intensityInfo = new ManualReflexDecayTestInfo();
+                        intensityInfo.ReflexValue = warning.GetIntensityLevel();
+                        intensityInfo.Description = "SetNewIntensity";
+                        logicManager.SetManualTestInfo(currentSettingsIndex, intensityInfo);
                         logicManager.ContinueTest(currentSettingsIndex);
                     }
                     else
@@ -834,11 +834,11 @@ namespace ZALNERO.Titan.Suite.Impedance
                         // Manual Test Tymp
                         if (0 <= currentSettingsIndex && currentSettingsIndex < typeList.Count && typeList[currentSettingsIndex] == TestType.Tymps)
                         {
-                            ManualTympTestInfo ti = new ManualTympTestInfo();
+                            ManualTympTestInfo manualTympInfo = new ManualTympTestInfo();
                             // The pressure step is passed to the test logic as a command string in
                             // ManualPressureLevel, not as a number.
-                            ti.ManualPressureLevel = "IncreaseManualPressureLevel";
-                            TestManager.Instance().SetManualTestInfo(currentSettingsIndex, ti);
+                            manualTympInfo.ManualPressureLevel = "IncreaseManualPressureLevel";
+                            TestManager.Instance().SetManualTestInfo(currentSettingsIndex, manualTympInfo);
                             return true;
                         }
 
@@ -850,9 +850,9 @@ namespace ZALNERO.Titan.Suite.Impedance
                         if (logicManager.ViewState == TitanViewState.Session_Setup && logicManager.ManualMode && 0 <= currentSettingsIndex
                          && currentSettingsIndex < typeList.Count  && typeList[currentSettingsIndex] == TestType.Tymps)
                         {
-                            ManualTympTestInfo ti = new ManualTympTestInfo();
-                            ti.ManualPressureLevel = "DecreaseManualPressureLevel";
-                            TestManager.Instance().SetManualTestInfo(currentSettingsIndex, ti);
+                            ManualTympTestInfo manualTympInfo = new ManualTympTestInfo();
+                            manualTympInfo.ManualPressureLevel = "DecreaseManualPressureLevel";
+                            TestManager.Instance().SetManualTestInfo(currentSettingsIndex, manualTympInfo);
                             return true;
                         }
 

@@ -181,10 +181,10 @@ namespace ZALNERO.Titan.Suite.Impedance
             // graph flags are only read, not changed.
             if (tests[0].Testtype == TestType.IMP && settings.Testtype == TestType.IMP)
             {
-                TympanometrySettings wb = (TympanometrySettings)settings;
-                bool G = wb.GraphG;
-                bool Y = wb.GraphY;
-                bool B = wb.GraphB;
+                TympanometrySettings tympSettings = (TympanometrySettings)settings;
+                bool G = tympSettings.GraphG;
+                bool Y = tympSettings.GraphY;
+                bool B = tympSettings.GraphB;
 
                 if (Y && !G && !B)
                     guid = "dc52a433-07d3-49da-bd27-7eb2d637f605";
@@ -585,21 +585,21 @@ namespace ZALNERO.Titan.Suite.Impedance
 
         private void absorbanceNormDataToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            using (var psForm = new AbsorbanceNormDataSetupDialog())
+            using (var normDataForm = new AbsorbanceNormDataSetupDialog())
             {
-                if (psForm.ShowDialog() == DialogResult.OK)
+                if (normDataForm.ShowDialog() == DialogResult.OK)
                 {
                     // The control is looked up by name in both places, so renaming either control
                     // breaks the norm data refresh.
-                    var control = this.mainPanel.Controls.Find("WideBandAbsorbanceControl", true).FirstOrDefault() as WideBandAbsorbanceControl;
-                    if (control != null)
+                    var absorbanceControl = this.mainPanel.Controls.Find("WideBandAbsorbanceControl", true).FirstOrDefault() as WideBandAbsorbanceControl;
+                    if (absorbanceControl != null)
                     {
-                        control.InitiateNormData();
+                        absorbanceControl.InitiateNormData();
                     }
                     else
                     {
-                        var control2 = this.mainPanel.Controls.Find("WideBandTympDualAbsorbanceControl", true).FirstOrDefault() as WideBandTympDualAbsorbanceControl;
-                        control2?.NormData(false);
+                        var dualAbsorbanceControl = this.mainPanel.Controls.Find("WideBandTympDualAbsorbanceControl", true).FirstOrDefault() as WideBandTympDualAbsorbanceControl;
+                        dualAbsorbanceControl?.NormData(false);
                     }
                 }
             }
@@ -667,11 +667,11 @@ namespace ZALNERO.Titan.Suite.Impedance
             bool readOnly = IsReadOnlyReport();
             // The report is opened read-only when IsReadOnlyReport says so. The text is read back
             // after the dialog closes either way.
-            var psForm = new ReportEditorWPF(settingsHolder.TemplateDocument.DocumentElement, oldText, readOnly);
+            var reportEditor = new ReportEditorWPF(settingsHolder.TemplateDocument.DocumentElement, oldText, readOnly);
 
-            psForm.ShowDialog();
-            string newText = psForm.GetReport();
-            psForm.Dispose();
+            reportEditor.ShowDialog();
+            string newText = reportEditor.GetReport();
+            reportEditor.Dispose();
 
             // A stored session is written back to history only when the text actually changed. For
             // the current session, the text is just kept in memory until it is saved.

@@ -43,7 +43,7 @@ namespace ZALNERO.Titan.Suite.Impedance
             });
         }
 
-        private void ShowTempSettingsDialog(Enums.TitanSetupState tss)
+        private void ShowTempSettingsDialog(Enums.TitanSetupState setupState)
         {
             // This stays false while a modal dialog is open. Every exit path below sets it back to
             // true, so any new return must do the same.
@@ -55,11 +55,11 @@ namespace ZALNERO.Titan.Suite.Impedance
             }
 
             // protocolNameWithOutAsterix is defined only if protocol was Loaded.
-            Enums.TitanSetupState localState = tss;
+            Enums.TitanSetupState localState = setupState;
             ProtocolSettings tempSettings = null;
             isTemporaryDialogBox = false;
 
-            switch (tss)
+            switch (setupState)
             {
                 case Enums.TitanSetupState.Edit:
                     if (!string.IsNullOrEmpty(currentProtocol) && logicManager.CurrentSettings != null)
@@ -117,7 +117,7 @@ namespace ZALNERO.Titan.Suite.Impedance
                 return;
             }
 
-            if (tss == Enums.TitanSetupState.Edit)
+            if (setupState == Enums.TitanSetupState.Edit)
             {
                 logicManager.LoadSelectedProtocol(tempSettings);
             }
@@ -178,13 +178,13 @@ namespace ZALNERO.Titan.Suite.Impedance
             // name.
             string protocolNameWithOutAsterix = currentSettings.Name.TrimEnd('*');
 
-            ProtocolSettings temp = null;
+            ProtocolSettings storedProtocol = null;
             if (protocolNameWithOutAsterix != "" && settingsHolder.AllProtocols.Any(x => x.Name == protocolNameWithOutAsterix))
             {
-                temp = settingsHolder.AllProtocols.First(x => x.Name == protocolNameWithOutAsterix);
+                storedProtocol = settingsHolder.AllProtocols.First(x => x.Name == protocolNameWithOutAsterix);
             }
 
-            if (temp == null || temp.Equals(currentSettings))
+            if (storedProtocol == null || storedProtocol.Equals(currentSettings))
                 return;
 
             int currentSelectedIndex = protocolComboBox.SelectedIndex;

@@ -418,8 +418,8 @@ namespace ZALNERO.Titan.Suite.Impedance
                 {
                     return;
                 }
-                var mUControl = (ManualSettings.ManualUserControl)manualControlList[currentSettingsIndex];
-                if (mUControl == null)
+                var manualControl = (ManualSettings.ManualUserControl)manualControlList[currentSettingsIndex];
+                if (manualControl == null)
                 {
                     return;
                 }
@@ -427,13 +427,13 @@ namespace ZALNERO.Titan.Suite.Impedance
                 // idle one.
                 if (logicManager.TestState == TitanTestState.Running)
                 {
-                    mUControl.TestStop();
+                    manualControl.TestStop();
                 }
                 else
                 {
-                    mUControl.TestStart();
+                    manualControl.TestStart();
                 }
-                TestManager.Instance().SetSubIndex(currentSettingsIndex, mUControl.CurrentSubIndex);
+                TestManager.Instance().SetSubIndex(currentSettingsIndex, manualControl.CurrentSubIndex);
                 TestManager.Instance().SetManual(isManualSelected);
             }
 

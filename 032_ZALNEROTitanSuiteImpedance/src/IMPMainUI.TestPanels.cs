@@ -43,9 +43,9 @@ namespace ZALNERO.Titan.Suite.Impedance
                 return;
             }
 
-            var probeStatusMonitor1 = hardware.GetInterface<ILedControl>();
+            var ledControl = hardware.GetInterface<ILedControl>();
 
-            if (probeStatusMonitor == null || probeStatusMonitor1 == null)
+            if (probeStatusMonitor == null || ledControl == null)
             {
                 return;
             }
@@ -65,7 +65,7 @@ namespace ZALNERO.Titan.Suite.Impedance
                 // a second in total.
                 for (var i = 0; i < 10; i++)
                 {
-                    probeStatusMonitor1.SetSingleColoredDiode(0, LedState.On, color.ToArgb());
+                    ledControl.SetSingleColoredDiode(0, LedState.On, color.ToArgb());
                     Thread.Sleep(50);
                 }
 
@@ -229,7 +229,7 @@ namespace ZALNERO.Titan.Suite.Impedance
 
             protocolComboBox.SelectedIndex = protocolIndex;
 
-            var testController = currentSettings.TestsList;
+            var testSettingsList = currentSettings.TestsList;
             runInCombinedView = currentSettings.RunTestInCombinedView;
             endWithCombinedView = currentSettings.EndWithCombinedView;
             // Any session other than the first forces running in the combined view when the
@@ -241,34 +241,34 @@ namespace ZALNERO.Titan.Suite.Impedance
             isCombinedView = runInCombinedView;
             TableLayoutPanel tableLayoutPanel = null;
             int i;
-            for (i = 0; i < testController.Count; i++)
+            for (i = 0; i < testSettingsList.Count; i++)
             {
                 // Consecutive tests that share one panel instance are processed only once;
                 // tableLayoutPanel holds the previous test's panel.
-                if (testController[i].testView.Panel == null
-                    || !testController[i].testView.Panel.Equals(tableLayoutPanel))
+                if (testSettingsList[i].testView.Panel == null
+                    || !testSettingsList[i].testView.Panel.Equals(tableLayoutPanel))
                 {
-                    if (testController[i].testView.Panel == null)
+                    if (testSettingsList[i].testView.Panel == null)
                     {
-                        testController[i].testView.Panel = new TableLayoutPanel();
+                        testSettingsList[i].testView.Panel = new TableLayoutPanel();
                     }
-                    CheckForEmptyControl(testController[i].testView.Panel, testController[i].Testtype);
+                    CheckForEmptyControl(testSettingsList[i].testView.Panel, testSettingsList[i].Testtype);
 
-                    if (testController[i].testView.Panel.Controls.Count == 0)
+                    if (testSettingsList[i].testView.Panel.Controls.Count == 0)
                     {
                         // An empty panel gets a default view only if no existing view already
                         // lists this test index.
                         if (!testViews.Any(tv => tv.AssociatedTests.IndexOf(i) >= 0))
                         {
-                            AddDefaultView(testController, i);
+                            AddDefaultView(testSettingsList, i);
                         }
                     }
                     else
                     {
-                        testViews.Add(testController[i].testView);
+                        testViews.Add(testSettingsList[i].testView);
                     }
 
-                    tableLayoutPanel = testController[i].testView.Panel;
+                    tableLayoutPanel = testSettingsList[i].testView.Panel;
                 }
             }
             iconButtonAbsorbanceExamples.Visible = false;
@@ -277,7 +277,7 @@ namespace ZALNERO.Titan.Suite.Impedance
             // manualControlList and typeList get exactly one entry per test, in test order, so
             // they can be read by test index. AirPulse and unlisted types add null, which Reset
             // tolerates through the null check.
-            foreach (var test in testController)
+            foreach (var test in testSettingsList)
             {
                 switch (test.Testtype)
                 {
@@ -299,9 +299,9 @@ namespace ZALNERO.Titan.Suite.Impedance
                         manualControlList.Add(ipsilateral);
                         break;
                     case TestType.TDH:
-                        var ipsilateral1 = new ManualReflexSettings();
+                        var tdhReflex = new ManualReflexSettings();
 
-                        manualControlList.Add(ipsilateral1);
+                        manualControlList.Add(tdhReflex);
                         break;
                     case TestType.Decay:
                         manualControlList.Add(new ManualDecaySettings());
@@ -422,11 +422,11 @@ namespace ZALNERO.Titan.Suite.Impedance
             // The foreach cast requires every child of the panel to be a UserControl.
             foreach (UserControl control in tlp.Controls)
             {
-                var ob = control as ISessionObserver;
-                if (ob != null)
+                var observer = control as ISessionObserver;
+                if (observer != null)
                 {
                     Subscribe(control);
-                    ob.InitializeUsercontrol();
+                    observer.InitializeUsercontrol();
                     continue;
                 }
                 needReload = true;
@@ -534,9 +534,9 @@ namespace ZALNERO.Titan.Suite.Impedance
                 tlp.SetRowSpan(controls[index], rowSpan[index]);
                 tlp.SetColumnSpan(controls[index], colSpan[index]);
                 controls[index].Dock = DockStyle.Fill;
-                var ob = (ISessionObserver)controls[index];
+                var observer = (ISessionObserver)controls[index];
                 Subscribe(controls[index]);
-                ob.InitializeUsercontrol();
+                observer.InitializeUsercontrol();
             }
         }
 
@@ -562,12 +562,12 @@ namespace ZALNERO.Titan.Suite.Impedance
         /// testIndex only counts the entries added since the last Reset, which set it to -1. The
         /// Tag holds the test index as a string and is parsed back wherever the button is handled.
         /// </summary>
-        private TestButton AddTestEntry(string s, bool autorun, int index)
+        private TestButton AddTestEntry(string testName, bool autorun, int index)
         {
             testIndex++;
             var testButton = new TestButton
             {
-                Text = s,
+                Text = testName,
                 Tag = index.ToString(),
                 TextAlign = ContentAlignment.MiddleCenter,
                 Checked = autorun,

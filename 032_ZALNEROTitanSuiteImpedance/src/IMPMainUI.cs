@@ -232,7 +232,7 @@ namespace ZALNERO.Titan.Suite.Impedance {
         /// <summary>Last received probe status</summary>
         private ProbeStatus probeStatus;
 
-        private readonly List<System.Windows.Forms.UserControl> oberverList;
+        private readonly List<System.Windows.Forms.UserControl> observerList;
 
         private IProbeStatusMonitor probeStatusMonitor;
 

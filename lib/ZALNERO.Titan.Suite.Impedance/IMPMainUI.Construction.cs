@@ -39,7 +39,7 @@ namespace ZALNERO.Titan.Suite.Impedance
             testObs = TestObserver.Instance;
             manualControlList = new List<UserControl>();
             testViews = new List<TestView>();
-            oberverList = new List<UserControl>();
+            observerList = new List<UserControl>();
             firstCombinedStart = true;
             firstUpdate = true;
             canBeDeactivated = true;
