@@ -80,8 +80,7 @@ namespace ZALNERO.Titan.Suite.Impedance
 
             startButton.Enabled = true;
 
-            bool enable;
-            radioAuto.Enabled = radioManual.Enabled = enable = EnableManualRadio;
+            radioAuto.Enabled = radioManual.Enabled = EnableManualRadio;
 
             checkBoxForcedStart.Enabled = logicManager.ViewState == TitanViewState.Start && hardware != null;
 
@@ -226,8 +225,7 @@ namespace ZALNERO.Titan.Suite.Impedance
 
         private void Subscribe(UserControl uc)
         {
-            var sesObs = (ISessionObserver)uc;
-            Subscribe(sesObs);
+            Subscribe((ISessionObserver)uc);
         }
 
         private void Unsubscribe(UserControl uc)
@@ -678,8 +676,7 @@ namespace ZALNERO.Titan.Suite.Impedance
         {
             if (InvokeRequired)
             {
-                var dlg = new UpdateProtocolCombo(ReadProtocolCombo);
-                BeginInvoke(dlg);
+                BeginInvoke(new UpdateProtocolCombo(ReadProtocolCombo));
                 return;
             }
 
@@ -704,8 +701,7 @@ namespace ZALNERO.Titan.Suite.Impedance
         private void Save()
         {
             CheckForAutoSavedSession();
-            var session = GetCurrentSessionAsISession();
-            SafeSave(session);
+            SafeSave(GetCurrentSessionAsISession());
             isAutoSaved = false;
 
             // load the last protocol while the manual mode is ignored

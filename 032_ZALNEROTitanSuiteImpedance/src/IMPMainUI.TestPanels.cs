@@ -511,8 +511,7 @@ namespace ZALNERO.Titan.Suite.Impedance
                     realControl = new ESRTControl();
                 }
 
-                var tempControlSetting = (ControlSettings)((UIControlSettings)control).xmlControl;
-                ((ControlTransferInterface)realControl).SetControlSettings(tempControlSetting);
+                ((ControlTransferInterface)realControl).SetControlSettings((ControlSettings)((UIControlSettings)control).xmlControl);
                 controls.Add(realControl);
             }
 
@@ -689,7 +688,7 @@ namespace ZALNERO.Titan.Suite.Impedance
 
             var currentTestIndex = Convert.ToInt32(testButton.Tag);
 
-            logicManager.AutoRunCheckBoxChanged(currentTestIndex, ((TestButton)sender).Checked);
+            logicManager.AutoRunCheckBoxChanged(currentTestIndex, testButton.Checked);
         }
 
         /// <summary>

@@ -928,8 +928,7 @@ namespace ZALNERO.Titan.Suite.Impedance {
             // IsAutoSaved is set before the session object is built and saved, so TestDataManager
             // already holds the flag at that point.
             IsAutoSaved = true;
-            ISession session= GetCurrentSessionAsISession();
-            this.SafeSave(session);
+            this.SafeSave(GetCurrentSessionAsISession());
         }
     }
 }
