@@ -56,7 +56,7 @@ namespace ZALNERO.Titan.Suite.Impedance
         /// Creates the dialog for choosing the stimulus intensity, based on the measured reflex threshold.
         /// </summary>
         /// <param name="reflexLevel">The reflex threshold, or -1 if none was found.</param>
-        public ReflexIntensitySelectionDialog(Int32 reflexLevel, Int32 maxLevel, TestType testTy, String stimulusAsText)
+        public ReflexIntensitySelectionDialog(Int32 reflexLevel, Int32 maxLevel, TestType testType, String stimulusAsText)
         {
             InitializeComponent();
 
@@ -64,10 +64,9 @@ namespace ZALNERO.Titan.Suite.Impedance
 
             this.maxLevelForStimulus = maxLevel;
 
-            testType = testTy;
+            this.testType = testType;
 
-            String intensity = String.Format(Resources.str_Intensityofstimulus, stimulusAsText);
-            this.groupBox1.Text = intensity;
+            this.groupBox1.Text = String.Format(Resources.str_Intensityofstimulus, stimulusAsText);
 
             UpdateResources();
         }

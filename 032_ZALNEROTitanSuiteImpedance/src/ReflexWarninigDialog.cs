@@ -54,13 +54,13 @@ namespace ZALNERO.Titan.Suite.Impedance
         /// Creates the warning dialog for the given reflex threshold.
         /// </summary>
         /// <param name="reflexLevel">The reflex threshold, or -1 if none was found.</param>
-        public ReflexWarninigDialog(Int32 reflexLevel, Int32 maxLevel, TestType testTy)
+        public ReflexWarninigDialog(Int32 reflexLevel, Int32 maxLevel, TestType testType)
         {
             InitializeComponent();
 
             this.maxLevelForStimulus = maxLevel;
 
-            this.testType = testTy;
+            this.testType = testType;
 
             // With no threshold (-1) the value label keeps its designer text.
             if (reflexLevel != -1)
