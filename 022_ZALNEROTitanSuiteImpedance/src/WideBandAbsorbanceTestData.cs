@@ -124,21 +124,21 @@ namespace ZALNERO.Titan.Suite.Impedance
 		{
 			List<WideBandAbsorbanceTestDataLine> oldTestDataLineList = new List<WideBandAbsorbanceTestDataLine>();
 
-            foreach (WideBandAbsorbanceTestDataLine temp in wideBandDataLineList)
+            foreach (WideBandAbsorbanceTestDataLine dataLine in wideBandDataLineList)
 			{
 				// Only exact matches are removed. Passing Both removes only lines tagged Both, not
 				// left and right lines.
-				if (side == temp.EarSide)
+				if (side == dataLine.EarSide)
 				{
-					oldTestDataLineList.Add(temp);
+					oldTestDataLineList.Add(dataLine);
 				}
 			}
 
             // Matches are collected first and removed afterwards, because removing while
             // enumerating the list would throw.
-            foreach (WideBandAbsorbanceTestDataLine d in oldTestDataLineList)
+            foreach (WideBandAbsorbanceTestDataLine oldDataLine in oldTestDataLineList)
 			{
-                wideBandDataLineList.Remove(d);
+                wideBandDataLineList.Remove(oldDataLine);
 			}
 
 		}
@@ -176,17 +176,17 @@ namespace ZALNERO.Titan.Suite.Impedance
         public List<WideBandAbsorbanceTestDataLine> GetWideBandTestDataLine(EarSide side)
 		{
             List<WideBandAbsorbanceTestDataLine> resultList = new List<WideBandAbsorbanceTestDataLine>();
-            foreach (WideBandAbsorbanceTestDataLine temp in wideBandDataLineList)
+            foreach (WideBandAbsorbanceTestDataLine dataLine in wideBandDataLineList)
 			{
 				// Both returns every line whatever its side. Any other value returns exact matches
 				// only.
 				if (side == EarSide.Both)
 				{
-					resultList.Add(temp);
+					resultList.Add(dataLine);
 				}
-				else if (side == temp.EarSide)
+				else if (side == dataLine.EarSide)
 				{
-					resultList.Add(temp);
+					resultList.Add(dataLine);
 				}
 			}
 			return resultList;
@@ -199,12 +199,12 @@ namespace ZALNERO.Titan.Suite.Impedance
 		/// <returns>WideBand Test Line which is needed.</returns>
         public WideBandAbsorbanceTestDataLine GetWideBandTestDataLineEarSide(EarSide side)
 		{
-            foreach (WideBandAbsorbanceTestDataLine temp in wideBandDataLineList)
+            foreach (WideBandAbsorbanceTestDataLine dataLine in wideBandDataLineList)
 			{
 				// Returns the first selected line for the side, or null when none is selected.
-				if (side == temp.earSide && temp.IsSelected())
+				if (side == dataLine.earSide && dataLine.IsSelected())
 				{
-					return temp;
+					return dataLine;
 				}
 			}
 			return null;
@@ -379,15 +379,15 @@ namespace ZALNERO.Titan.Suite.Impedance
             if (parent != null)
             {
             // Existing entries are removed first so each condition appears once after the rewrite.
-            XmlElement temp = XmlHelper.SelectSingleNode(parent, "ExampleConditionLeftTemporary");
-            if (temp != null)
+            XmlElement leftTemporaryElement = XmlHelper.SelectSingleNode(parent, "ExampleConditionLeftTemporary");
+            if (leftTemporaryElement != null)
             {
-                parent.RemoveChild(temp);
+                parent.RemoveChild(leftTemporaryElement);
             }
-            XmlElement temp2 = XmlHelper.SelectSingleNode(parent, "ExampleConditionRightTemporary");
-            if (temp2 != null)
+            XmlElement rightTemporaryElement = XmlHelper.SelectSingleNode(parent, "ExampleConditionRightTemporary");
+            if (rightTemporaryElement != null)
             {
-                parent.RemoveChild(temp2);
+                parent.RemoveChild(rightTemporaryElement);
             }
 
             XmlHelper.WriteValue(parent, "ExampleConditionLeftTemporary", this.exampleConditionLeft);

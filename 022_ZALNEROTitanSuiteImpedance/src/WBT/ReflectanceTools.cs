@@ -54,49 +54,47 @@ namespace ZALNERO.Titan.Suite.Impedance.WBT
         /// <returns></returns>
         public static WideBandTympTestResult CalculateWbtValues(List<double> compliances, List<double> pressures , double volumeAt226Hz, bool isValidVolume)
         {
-            // The names are crossed: LengthComp holds the pressure count and LengthPres the
-            // compliance count. Only their equality is tested, so the result does not change.
-            Int32 LengthComp = pressures.Count; 
-            Int32 LengthPres = compliances.Count;
+            Int32 pressureCount = pressures.Count; 
+            Int32 complianceCount = compliances.Count;
             WideBandTympTestResult result = new WideBandTympTestResult();
             // With unequal lists, or fewer than two points, every numeric field stays NaN and
             // IsValidVolume stays false.
-            if (LengthPres == LengthComp && compliances.Count > 1)
+            if (complianceCount == pressureCount && compliances.Count > 1)
             {
-                List<double> list1 = new List<double>();
-                List<double> list2 = new List<double>();
+                List<double> complianceList = new List<double>();
+                List<double> pressureList = new List<double>();
                 Int32 peakIndex;
                 Double YS , delY = 0;
                 
 
-                for (int n = 0; n < LengthPres; n++)
+                for (int n = 0; n < complianceCount; n++)
                 {
-                    list1.Add(compliances[n]);
-                    list2.Add(pressures[n]);
+                    complianceList.Add(compliances[n]);
+                    pressureList.Add(pressures[n]);
 
                 }
 
                 // The first occurrence of the maximum compliance is taken as the peak; its
                 // pressure becomes the peak pressure.
-                peakIndex = list1.IndexOf(list1.Max());
+                peakIndex = complianceList.IndexOf(complianceList.Max());
 
                 // Compliance is measured from the first sample, not from the lower of the two
                 // tails.
-                result.Compliance = list1.Max() - list1[0];
+                result.Compliance = complianceList.Max() - complianceList[0];
                 result.Gradient = Gradient.NotCalculated;
                 result.IsValidVolume = isValidVolume;
-                result.TympPeakPressure = list2[peakIndex];
+                result.TympPeakPressure = pressureList[peakIndex];
                 result.Volume = volumeAt226Hz;
 
                 // Half-height level between the first sample and the peak. PressureGradient is the
                 // pressure width of the curve at this level.
-                YS = (list1.Max() - list1[0]) / 2  + list1[0];
+                YS = (complianceList.Max() - complianceList[0]) / 2  + complianceList[0];
 
-                result.PressureGradient  = list2[FindIndex(list1,peakIndex,YS,true)] - list2[FindIndex(list1, peakIndex, YS, false)];
+                result.PressureGradient  = pressureList[FindIndex(complianceList,peakIndex,YS,true)] - pressureList[FindIndex(complianceList, peakIndex, YS, false)];
                 // VolumeGradient is the peak minus the mean compliance found about 50 units of
                 // pressure to each side of the peak pressure.
-                result.VolumeGradient = list1[peakIndex] - 
-                    (list1[FindIndex(list2,peakIndex,list2[peakIndex]+50,true)] + list1[FindIndex(list2,peakIndex,list2[peakIndex] - 50,false)])/2 ;
+                result.VolumeGradient = complianceList[peakIndex] - 
+                    (complianceList[FindIndex(pressureList,peakIndex,pressureList[peakIndex]+50,true)] + complianceList[FindIndex(pressureList,peakIndex,pressureList[peakIndex] - 50,false)])/2 ;
 
                 Int32 DelPSpecified = 100;
                 int delXIndex = 0;
@@ -104,7 +102,7 @@ namespace ZALNERO.Titan.Suite.Impedance.WBT
                 Double delP;
                 delY = 100000;
                 // Limits x so that peakIndex + x and peakIndex - x stay inside the list.
-                int C1peakIndex = Math.Min(peakIndex, list2.Count - peakIndex);
+                int C1peakIndex = Math.Min(peakIndex, pressureList.Count - peakIndex);
 
 
                 for (int x = 0; x < C1peakIndex; x++)
@@ -112,8 +110,8 @@ namespace ZALNERO.Titan.Suite.Impedance.WBT
                    // Looks for the symmetric pair around the peak whose pressure span is closest
                    // to 100 and whose compliances are closest to each other. Both errors are
                    // squared and summed in different units.
-                   delP = Math.Abs(list2[peakIndex + x] - list2[peakIndex - x]);
-                   delX = Math.Pow((list1[peakIndex + x] - list1[peakIndex - x]), 2) + Math.Pow((DelPSpecified - delP), 2);
+                   delP = Math.Abs(pressureList[peakIndex + x] - pressureList[peakIndex - x]);
+                   delX = Math.Pow((complianceList[peakIndex + x] - complianceList[peakIndex - x]), 2) + Math.Pow((DelPSpecified - delP), 2);
                     // With <=, ties go to the wider pair. If the peak is at index 0 the loop never
                     // runs, delXIndex stays 0, and C10 becomes the peak value minus the first
                     // sample.
@@ -125,8 +123,8 @@ namespace ZALNERO.Titan.Suite.Impedance.WBT
                 }
 
             
-                Double C10 = list1[peakIndex - delXIndex] + list1[peakIndex + delXIndex];
-                C10 = C10 / 2 - list1[0];
+                Double C10 = complianceList[peakIndex - delXIndex] + complianceList[peakIndex + delXIndex];
+                C10 = C10 / 2 - complianceList[0];
 
                 // RatioGradient divides by Compliance; when the peak is the first sample,
                 // Compliance is 0 and the result is NaN or infinity.
