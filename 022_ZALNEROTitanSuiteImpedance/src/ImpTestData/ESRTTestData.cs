@@ -217,15 +217,14 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestData
 
                 XmlElement markers = XmlHelper.AddElement(meas, "Markers");
                 foreach (TagPoint tagPoint in LeftTagPoints) {
-                    TagPoint tmp = tagPoint;
                     XmlElement markerData = XmlHelper.AddElement(markers, "MarkerData");
-                    XmlHelper.AddElement(markerData, "X", XmlConvert.ToString(Math.Round(tmp.Point.X, 4)));
-                    XmlHelper.AddElement(markerData, "Y", XmlConvert.ToString(Math.Round(tmp.Point.Y * 1000, 0)));
+                    XmlHelper.AddElement(markerData, "X", XmlConvert.ToString(Math.Round(tagPoint.Point.X, 4)));
+                    XmlHelper.AddElement(markerData, "Y", XmlConvert.ToString(Math.Round(tagPoint.Point.Y * 1000, 0)));
                     // Names and other marker text are passed through EncodeName so that
                     // LoadFromXML's DecodeName gives back the same string.
-                    XmlHelper.AddElement(markerData, "Name", XmlConvert.EncodeName(tmp.Name));
-                    XmlHelper.AddElement(markerData, "Amplitude", XmlConvert.EncodeName(tmp.Amplitude));
-                    XmlHelper.AddElement(markerData, "PulseLength", XmlConvert.EncodeName(tmp.PulseLength));
+                    XmlHelper.AddElement(markerData, "Name", XmlConvert.EncodeName(tagPoint.Name));
+                    XmlHelper.AddElement(markerData, "Amplitude", XmlConvert.EncodeName(tagPoint.Amplitude));
+                    XmlHelper.AddElement(markerData, "PulseLength", XmlConvert.EncodeName(tagPoint.PulseLength));
                 }
 
                 string text = meas.InnerXml;
@@ -254,13 +253,12 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestData
 
                 XmlElement markers = XmlHelper.AddElement(meas, "Markers");
                 foreach (TagPoint tagPoint in RightTagPoints) {
-                    TagPoint tmp = tagPoint;
                     XmlElement markerData = XmlHelper.AddElement(markers, "MarkerData");
-                    XmlHelper.AddElement(markerData, "X", XmlConvert.ToString(Math.Round(tmp.Point.X, 4)));
-                    XmlHelper.AddElement(markerData, "Y", XmlConvert.ToString(Math.Round(tmp.Point.Y * 1000, 0)));
-                    XmlHelper.AddElement(markerData, "Name", XmlConvert.EncodeName(tmp.Name));
-                    XmlHelper.AddElement(markerData, "Amplitude", XmlConvert.EncodeName(tmp.Amplitude));
-                    XmlHelper.AddElement(markerData, "PulseLength", XmlConvert.EncodeName(tmp.PulseLength));
+                    XmlHelper.AddElement(markerData, "X", XmlConvert.ToString(Math.Round(tagPoint.Point.X, 4)));
+                    XmlHelper.AddElement(markerData, "Y", XmlConvert.ToString(Math.Round(tagPoint.Point.Y * 1000, 0)));
+                    XmlHelper.AddElement(markerData, "Name", XmlConvert.EncodeName(tagPoint.Name));
+                    XmlHelper.AddElement(markerData, "Amplitude", XmlConvert.EncodeName(tagPoint.Amplitude));
+                    XmlHelper.AddElement(markerData, "PulseLength", XmlConvert.EncodeName(tagPoint.PulseLength));
                 }
 
                 string text = meas.InnerXml;
@@ -315,13 +313,12 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestData
 
                 XmlElement markers = XmlHelper.AddElement(recordingNode, "Markers");
                 foreach (TagPoint tagPoint in LeftTagPoints) {
-                    TagPoint tmp = tagPoint;
                     XmlElement markerData = XmlHelper.AddElement(markers, "MarkerData");
-                    XmlHelper.AddElement(markerData, "X", XmlConvert.ToString(Math.Round(tmp.Point.X, 4)));
-                    XmlHelper.AddElement(markerData, "Y", XmlConvert.ToString(Math.Round(tmp.Point.Y * 1000, 0)));
-                    XmlHelper.AddElement(markerData, "Name", XmlConvert.EncodeName(tmp.Name));
-                    XmlHelper.AddElement(markerData, "Amplitude", XmlConvert.EncodeName(tmp.Amplitude));
-                    XmlHelper.AddElement(markerData, "PulseLength", XmlConvert.EncodeName(tmp.PulseLength));
+                    XmlHelper.AddElement(markerData, "X", XmlConvert.ToString(Math.Round(tagPoint.Point.X, 4)));
+                    XmlHelper.AddElement(markerData, "Y", XmlConvert.ToString(Math.Round(tagPoint.Point.Y * 1000, 0)));
+                    XmlHelper.AddElement(markerData, "Name", XmlConvert.EncodeName(tagPoint.Name));
+                    XmlHelper.AddElement(markerData, "Amplitude", XmlConvert.EncodeName(tagPoint.Amplitude));
+                    XmlHelper.AddElement(markerData, "PulseLength", XmlConvert.EncodeName(tagPoint.PulseLength));
                 }
             }
 
@@ -344,13 +341,12 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestData
 
                 XmlElement markers = XmlHelper.AddElement(recordingNode, "Markers");
                 foreach (TagPoint tagPoint in RightTagPoints) {
-                    TagPoint tmp = tagPoint;
                     XmlElement markerData = XmlHelper.AddElement(markers, "MarkerData");
-                    XmlHelper.AddElement(markerData, "X", XmlConvert.ToString(Math.Round(tmp.Point.X, 4)));
-                    XmlHelper.AddElement(markerData, "Y", XmlConvert.ToString(Math.Round(tmp.Point.Y * 1000, 0)));
-                    XmlHelper.AddElement(markerData, "Name", XmlConvert.EncodeName(tmp.Name));
-                    XmlHelper.AddElement(markerData, "Amplitude", XmlConvert.EncodeName(tmp.Amplitude));
-                    XmlHelper.AddElement(markerData, "PulseLength", XmlConvert.EncodeName(tmp.PulseLength));
+                    XmlHelper.AddElement(markerData, "X", XmlConvert.ToString(Math.Round(tagPoint.Point.X, 4)));
+                    XmlHelper.AddElement(markerData, "Y", XmlConvert.ToString(Math.Round(tagPoint.Point.Y * 1000, 0)));
+                    XmlHelper.AddElement(markerData, "Name", XmlConvert.EncodeName(tagPoint.Name));
+                    XmlHelper.AddElement(markerData, "Amplitude", XmlConvert.EncodeName(tagPoint.Amplitude));
+                    XmlHelper.AddElement(markerData, "PulseLength", XmlConvert.EncodeName(tagPoint.PulseLength));
                 }
 
             }
