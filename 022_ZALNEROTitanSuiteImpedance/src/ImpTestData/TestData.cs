@@ -328,11 +328,10 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestData
 
                 XmlElement settingsElement = XmlHelper.AddElement(parent, "Settings");
                 XmlElement typeElement = XmlHelper.AddElement(settingsElement, "TypeSettings");
-                TestType tt1 = testSettings.Testtype;
-                XmlElement settingsTypeElement = XmlHelper.AddElement(typeElement, tt1.ToString());
+                XmlElement settingsTypeElement = XmlHelper.AddElement(typeElement, testSettings.Testtype.ToString());
                 testSettings.SaveSettingsToXML(settingsTypeElement);
 
-                XmlElement dataElement1 = XmlHelper.AddElement(parent, "Data");
+                XmlHelper.AddElement(parent, "Data");
                 return;
             }
 
@@ -347,8 +346,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestData
 
                 XmlElement settingsElement = XmlHelper.AddElement(parent, "Settings");
                 XmlElement typeElement = XmlHelper.AddElement(settingsElement, "TypeSettings");
-                TestType tt1 = testSettings.Testtype;
-                XmlElement settingsTypeElement = XmlHelper.AddElement(typeElement, tt1.ToString());
+                XmlElement settingsTypeElement = XmlHelper.AddElement(typeElement, testSettings.Testtype.ToString());
                 testSettings.SaveSettingsToXML(settingsTypeElement);
 
                 recordedData.AppendChild(settingsElement.Clone());
