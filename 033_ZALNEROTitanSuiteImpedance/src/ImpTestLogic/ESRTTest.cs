@@ -250,21 +250,20 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 				return;
 			var info = obj as PressureTestInfo;
 			if (info != null) {
-				var p = info;
-				if (p.TaskDescription == "Add") {
+				if (info.TaskDescription == "Add") {
 					// "Add" clears every existing subscriber first, so only the most recently
 					// added delegates receive pressure events.
 					NewPressureLevelEvent = null;
 					StartPressureLevelEvent = null;
-					NewPressureLevelEvent += p.NewLevelDe;
-					StartPressureLevelEvent += p.StartLevelDe;
+					NewPressureLevelEvent += info.NewLevelDe;
+					StartPressureLevelEvent += info.StartLevelDe;
 				}
 				else {
 					if (NewPressureLevelEvent != null) {
-						NewPressureLevelEvent -= p.NewLevelDe;
+						NewPressureLevelEvent -= info.NewLevelDe;
 					}
 					if (StartPressureLevelEvent != null) {
-						StartPressureLevelEvent -= p.StartLevelDe;
+						StartPressureLevelEvent -= info.StartLevelDe;
 					}
 				}
 			}
