@@ -426,9 +426,9 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
         /// <param name="pressure"></param>
         private void hwMeas_ReflexStart(double level, double pressure)
         {
-            StimulusLevelMessage m = new StimulusLevelMessage();
-            m.StimulusLevel = level;
-            testObserver.SendMessageToControl(m);
+            StimulusLevelMessage levelMessage = new StimulusLevelMessage();
+            levelMessage.StimulusLevel = level;
+            testObserver.SendMessageToControl(levelMessage);
 
             if (!isStoppedReflexLevelNotFound && !isStoppedTooHigh)
             {
