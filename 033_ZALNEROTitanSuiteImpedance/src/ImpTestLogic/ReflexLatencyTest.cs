@@ -557,36 +557,36 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 
 		private void AddNewReflexLatencyTestDataLine(int row)
 		{
-			ReflexLatencyTestDataLine tempRL = new ReflexLatencyTestDataLine();
-			tempRL.earSide = EarSide;
+			ReflexLatencyTestDataLine latencyLine = new ReflexLatencyTestDataLine();
+			latencyLine.earSide = EarSide;
 
 			//Manual Reflex Mode
 			if (isManualMode)
 			{
-				tempRL.TestPressure = testSettings.TestPressure;
+				latencyLine.TestPressure = testSettings.TestPressure;
 			}
 			else
 			{
-				tempRL.TestPressure = GetTestPressure();
+				latencyLine.TestPressure = GetTestPressure();
 			}
 
 			if (0 <= row && row < testSettings.SubReflexSettingsList.Count)
 			{
-				tempRL.Stimulus = testSettings.SubReflexSettingsList[row].Stimulus;
-				tempRL.Output = testSettings.SubReflexSettingsList[row].Output;
+				latencyLine.Stimulus = testSettings.SubReflexSettingsList[row].Stimulus;
+				latencyLine.Output = testSettings.SubReflexSettingsList[row].Output;
 				// The starting level shown until the first reflex sample overwrites it.
-				tempRL.Level = 80;
+				latencyLine.Level = 80;
 			}
 
 			if (this.EarSide == EarSide.ES_LEFT)
 			{
 				reflexMatrixDataLeft.GetTestData(row, 0).ClearSideData(EarSide);
-				reflexMatrixDataLeft.GetTestData(row, 0).AddTestDataLine(tempRL);
+				reflexMatrixDataLeft.GetTestData(row, 0).AddTestDataLine(latencyLine);
 			}
 			else
 			{
 				reflexMatrixDataRight.GetTestData(row, 0).ClearSideData(EarSide);
-				reflexMatrixDataRight.GetTestData(row, 0).AddTestDataLine(tempRL);
+				reflexMatrixDataRight.GetTestData(row, 0).AddTestDataLine(latencyLine);
 			}
 		}
 

@@ -129,21 +129,21 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 			measurementCounter = 0;
 			for (int i = 0; i < testSettings.SubReflexSettingsList.Count; i++)
 			{
-				ReflexLatencyTestDataLine tempRL = new ReflexLatencyTestDataLine();
-				tempRL.earSide = this.EarSide;
-				tempRL.TestPressure = testSettings.TestPressure;
-				tempRL.Stimulus = testSettings.SubReflexSettingsList[i].Stimulus;
-				tempRL.Output = testSettings.SubReflexSettingsList[i].Output;
+				ReflexLatencyTestDataLine latencyLine = new ReflexLatencyTestDataLine();
+				latencyLine.earSide = this.EarSide;
+				latencyLine.TestPressure = testSettings.TestPressure;
+				latencyLine.Stimulus = testSettings.SubReflexSettingsList[i].Stimulus;
+				latencyLine.Output = testSettings.SubReflexSettingsList[i].Output;
 
 				if (this.earSide == EarSide.ES_LEFT)
 				{
 					this.reflexMatrixDataLeft.GetTestData(i, 0).ClearSideData(EarSide);
-					this.reflexMatrixDataLeft.GetTestData(i, 0).AddTestDataLine(tempRL);
+					this.reflexMatrixDataLeft.GetTestData(i, 0).AddTestDataLine(latencyLine);
 				}
 				else
 				{
 					this.reflexMatrixDataRight.GetTestData(i, 0).ClearSideData(EarSide);
-					this.reflexMatrixDataRight.GetTestData(i, 0).AddTestDataLine(tempRL);
+					this.reflexMatrixDataRight.GetTestData(i, 0).AddTestDataLine(latencyLine);
 				}
 			}
 		}
