@@ -191,19 +191,19 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
                 // First throws if every entry is still connected or the dictionary is non-empty
                 // but no value reports Connected == false; this handler assumes exactly the lost
                 // unit is the one not connected.
-                var dictLogicUnit = connectedHardware.First(n => n.Value?.Connected == false);
+                var lostHardwareEntry = connectedHardware.First(n => n.Value?.Connected == false);
 
-                dictLogicUnit.Value.ConnectionLost -= OnConnectionLost;
-                suiteLogic.GetInterface<IEchoLicenseChecker>().UnregisterHardware(connectedHardware[dictLogicUnit.Key]);
+                lostHardwareEntry.Value.ConnectionLost -= OnConnectionLost;
+                suiteLogic.GetInterface<IEchoLicenseChecker>().UnregisterHardware(connectedHardware[lostHardwareEntry.Key]);
 
-                var hardwareId = dictLogicUnit.Value.GetInterface<HardwareId>();
+                var hardwareId = lostHardwareEntry.Value.GetInterface<HardwareId>();
                 if (hardwareId != 0 && dataTransferDelegates.ContainsKey(hardwareId))
                     dataTransferDelegates.Remove(hardwareId);
 
-                connectedHardware.Remove(dictLogicUnit.Key);
+                connectedHardware.Remove(lostHardwareEntry.Key);
                 foreach (var module in suiteLogic.Modules.Where(mod => mod.Hardware != null))
                 {
-                    if (module.Hardware.GetInterface<HardwareId>() == dictLogicUnit.Key)
+                    if (module.Hardware.GetInterface<HardwareId>() == lostHardwareEntry.Key)
                     {
                         if (ConnectionStatuses.ContainsKey(module.ModuleId))
                             ConnectionStatuses[module.ModuleId] = ConnectionStatus.NotConnected;
@@ -225,13 +225,13 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
         /// <returns>Returnerer 'true', hvis 'SeekHardware' har været eksklusiv, så den ikke skal metoden skal igen og vil ekskluderne metodens 'lock'</returns>
         private bool SeekHardwareOnce()
         {
-            var hardwares =
+            var modulesWithoutHardware =
                 suiteLogic.Modules.Where(n =>
                     (n.Hardware == null || !n.Hardware.Connected) &&
                     suiteLogic.SuiteSetting.GetModuleSetting(n.ModuleId).HardwareTypeToUse !=
                     HardwareType.Simulation).ToList();
 
-            foreach (var moduleLogic in hardwares)
+            foreach (var moduleLogic in modulesWithoutHardware)
             {
                 var moduleId = moduleLogic.ModuleId;
                 var currentModuleLogic = moduleLogic;
@@ -436,13 +436,13 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
 
         private void ConnectSimulatedHardware()
         {
-            var hardwares =
+            var modulesWithoutHardware =
                 suiteLogic.Modules
                     .Where(n =>
                     (n.Hardware == null || !n.Hardware.Connected) && suiteLogic.SuiteSetting.GetModuleSetting(n.ModuleId).HardwareTypeToUse != HardwareType.Simulation)
                 .ToList();
 
-            foreach (var moduleLogic in hardwares)
+            foreach (var moduleLogic in modulesWithoutHardware)
             {
                 var moduleId = moduleLogic.ModuleId;
                 var currentModuleLogic = moduleLogic;
@@ -482,7 +482,7 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
             }
         }
 
-        private void SeekHardwareThreadStart(object o)
+        private void SeekHardwareThreadStart(object state)
         {
             // The thread ends at once when every enabled, non-simulated module already has
             // connected hardware.
@@ -520,8 +520,8 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
                                HardwareType.Simulation &&
                                suiteLogic.SuiteSetting.GetModuleSetting(n.ModuleId).IsEnabled));
 
-                var q = 50;
-                while (q-- > 0 && !quickSeek && seeking)
+                var waitSteps = 50;
+                while (waitSteps-- > 0 && !quickSeek && seeking)
                     Thread.Sleep(100);
 
                 quickSeek = false;

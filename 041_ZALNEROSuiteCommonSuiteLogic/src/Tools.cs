@@ -189,15 +189,15 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
         {
             // Returns false when there is no hardware or it has no error monitor. In that case no
             // handler is attached.
-            IErrorStatusMonitor hasErrorStatusMonitor = hardware?.GetInterface<IErrorStatusMonitor>();
-            if (hasErrorStatusMonitor == null)
+            IErrorStatusMonitor errorStatusMonitor = hardware?.GetInterface<IErrorStatusMonitor>();
+            if (errorStatusMonitor == null)
             {
                 return false;
             }
 
             // Each successful call adds the handler again, so calling twice delivers every error
             // twice.
-            hasErrorStatusMonitor.ErrorInfo += handleErrorInfo;
+            errorStatusMonitor.ErrorInfo += handleErrorInfo;
             return true;
         }
 
@@ -245,17 +245,17 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
             IEnumerable<ISession> sessionsSorted = database.SelectedPatient.Sessions.Where(session => session.ModuleId == moduleId.ToGuid()).OrderByDescending(session => session.CreateDate); ;
 
             // Workaround for problem with newly created session not being immediately found in database query
-            for (int numLoop = 0; numLoop < 3; numLoop++)
+            for (int retry = 0; retry < 3; retry++)
             {
                 Thread.Sleep(100); //Let the process sleep (stop)
 
-                IEnumerable<ISession> testSessionsSorted = database.SelectedPatient.Sessions.Where(session => session.ModuleId == moduleId.ToGuid()).OrderByDescending(session => session.CreateDate);
+                IEnumerable<ISession> rereadSessionsSorted = database.SelectedPatient.Sessions.Where(session => session.ModuleId == moduleId.ToGuid()).OrderByDescending(session => session.CreateDate);
 
                 // Count() runs the query each time it is called, so each comparison re-reads both
                 // the stored sequence and the new one.
-                if (testSessionsSorted.Count() > sessionsSorted.Count())
+                if (rereadSessionsSorted.Count() > sessionsSorted.Count())
                 {
-                    sessionsSorted = testSessionsSorted;
+                    sessionsSorted = rereadSessionsSorted;
                     break;
                 }
             }
@@ -281,34 +281,34 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
 
             const int c_PeHeaderOffset = 60;
             const int c_LinkerTimestampOffset = 8;
-            var b = new byte[2048];
-            Stream s = null;
+            var headerBytes = new byte[2048];
+            Stream stream = null;
 
             try
             {
-                s = new FileStream(filePath, FileMode.Open, FileAccess.Read);
-                s.Read(b, 0, 2048);
+                stream = new FileStream(filePath, FileMode.Open, FileAccess.Read);
+                stream.Read(headerBytes, 0, 2048);
             }
             finally
             {
-                if (s != null)
+                if (stream != null)
                 {
-                    s.Close();
+                    stream.Close();
                 }
             }
 
             // Reads the 32-bit offset of the PE header stored at byte 60 of the file, then reads
             // the linker timestamp 8 bytes past that offset. The header must lie inside the first
             // 2048 bytes read, or BitConverter throws.
-            int i = BitConverter.ToInt32(b, System.BitConverter.ToInt32(b, c_PeHeaderOffset) + c_LinkerTimestampOffset);
+            int secondsSince1970 = BitConverter.ToInt32(headerBytes, System.BitConverter.ToInt32(headerBytes, c_PeHeaderOffset) + c_LinkerTimestampOffset);
 
             // The linker timestamp counts seconds since 1970-01-01 UTC. For example, a value of
             // 86400 gives 1970-01-02 00:00 UTC, which is then converted to local time.
-            var d = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-            d = d.AddSeconds(i);
-            d = d.ToLocalTime();
+            var linkTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            linkTime = linkTime.AddSeconds(secondsSince1970);
+            linkTime = linkTime.ToLocalTime();
 
-            return d;
+            return linkTime;
         }
 
         public static IHardwareInfo Aggregate(this IHardwareInfo currentInfo, IHardwareInfo newInfo)
@@ -331,9 +331,9 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
         // get the specific property from the object and return as a string
         static string GetPropValue(object src, string propName)
         {
-            var v = src.GetType().GetProperty(propName)?.GetValue(src, null);
-            if (v != null)
-                return v.ToString();
+            var value = src.GetType().GetProperty(propName)?.GetValue(src, null);
+            if (value != null)
+                return value.ToString();
             else
                 return "";
         }
@@ -404,26 +404,26 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
 
         /// Make the Export with the helper and save it to file
         /// Note the caller must supply the filepath including filename and extension
-        public static void ExportSession(IExportHelpers exportHelper, ISession isession, string filename)
+        public static void ExportSession(IExportHelpers exportHelper, ISession session, string filename)
         {
             if (exportHelper == null)
                 return;
 
             // The returned stream is rewound first, because the export may leave its position at
             // the end.
-            Stream tmpStream = exportHelper.ExportCurrentSession(isession);
-            tmpStream.Position = 0;
+            Stream exportedStream = exportHelper.ExportCurrentSession(session);
+            exportedStream.Position = 0;
             // The export is HTML-decoded and then re-encoded as UTF-8, so characters outside ASCII
             // are kept.
-            string myStr = new StreamReader(tmpStream).ReadToEnd();
-            myStr = HttpUtility.HtmlDecode(myStr);
-            tmpStream = new MemoryStream(Encoding.UTF8.GetBytes(myStr));
+            string exportText = new StreamReader(exportedStream).ReadToEnd();
+            exportText = HttpUtility.HtmlDecode(exportText);
+            exportedStream = new MemoryStream(Encoding.UTF8.GetBytes(exportText));
 
             /// Write the export file in a path selected by the user
             using (FileStream exportStream = new FileStream(filename, FileMode.Create))
             {
-                tmpStream.Position = 0;
-                StreamTools.Copy(tmpStream, exportStream);
+                exportedStream.Position = 0;
+                StreamTools.Copy(exportedStream, exportStream);
                 exportStream.Close();
 
             }
@@ -520,15 +520,15 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
                 return null;
             }
 
-            ICalibrationInformation calContact = hardware?.GetInterface<ICalibrationInformation>();
-            if (calContact == null)
+            ICalibrationInformation calibrationInformation = hardware?.GetInterface<ICalibrationInformation>();
+            if (calibrationInformation == null)
             {
                 return null;
             }
 
             // Only reached when the device provides both version and calibration interfaces.
             // Otherwise the method returns null.
-            return new HardwareInfo(hardware.ProductName, hardware.Serial, versionInfo.FirmwareVersion, versionInfo.HardwareVersion, hardware.Serial.ToString(), GetContact(), calContact.LastCalibrationDate, calContact.NextCalibrationDate);
+            return new HardwareInfo(hardware.ProductName, hardware.Serial, versionInfo.FirmwareVersion, versionInfo.HardwareVersion, hardware.Serial.ToString(), GetContact(), calibrationInformation.LastCalibrationDate, calibrationInformation.NextCalibrationDate);
 
             string GetContact()
             {
@@ -536,7 +536,7 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
                 // of the info can still be built.
                 try
                 {
-                    return calContact.CalibrationContact;
+                    return calibrationInformation.CalibrationContact;
                 }
                 catch
                 {
@@ -577,11 +577,11 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
             return DatabaseType.StandAlone;
         }
 
-        public static void SetForeground(Process process, ISuiteLogic suitecontrol)
+        public static void SetForeground(Process process, ISuiteLogic suiteControl)
         {
             // A remembered window position restores the window's previous size. Otherwise the
             // window is shown maximized.
-            if (suitecontrol.SuiteSetting.RememberWindowPosition == true)
+            if (suiteControl.SuiteSetting.RememberWindowPosition == true)
             {
                 ShowWindow(process.MainWindowHandle, SW_RESTORE);
             }

@@ -28,11 +28,11 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
             // Modules with ModuleId.None are left out, so sessions of such modules are never
             // prepared or saved; a duplicate ModuleId makes Add throw.
             moduleDictionary = new Dictionary<ModuleId, IModuleSync>();
-            foreach (var m in mainLogic.Modules)
+            foreach (var module in mainLogic.Modules)
             {
-                if (m.ModuleId != SELDAVEX.Common.DatabaseInterface.ModuleId.None)
+                if (module.ModuleId != SELDAVEX.Common.DatabaseInterface.ModuleId.None)
                 {
-                    moduleDictionary.Add(m.ModuleId.ToDeviceModuleId(), m.ModuleSync);
+                    moduleDictionary.Add(module.ModuleId.ToDeviceModuleId(), module.ModuleSync);
                 }
             }
             database = mainLogic.Database;
@@ -59,9 +59,9 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
             var dateLimit = DateTime.Now - new TimeSpan(7, 0, 0, 0, 0);
             // Only device clients without a UniqueId are considered; the one owning the newest
             // session is picked, so with no sessions at all the result is null.
-            var hwClient = (from sc in hwPatientList.Clients.Where(client => client.UniqueId == Guid.Empty).SelectMany(client => client.CombinedSessions.Select(session => new { client, session }))
-                          orderby sc.session.CreateDate descending
-                          select sc.client).FirstOrDefault();
+            var hwClient = (from clientSession in hwPatientList.Clients.Where(client => client.UniqueId == Guid.Empty).SelectMany(client => client.CombinedSessions.Select(session => new { client, session }))
+                          orderby clientSession.session.CreateDate descending
+                          select clientSession.client).FirstOrDefault();
             if (hwClient == null)
             {
                 return null;
@@ -171,7 +171,7 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
             var deleteSessions = new List<Tuple<IPatient, List<ICombinedSession>>>();
             // Only the first holder decides whether emptied patients may be removed from the
             // device list.
-            bool oldSessions = syncClients.Count() > 0 ? syncClients.First().HasOldSessions : false;
+            bool hasOldSessions = syncClients.Count() > 0 ? syncClients.First().HasOldSessions : false;
             var clients = syncClients as ClientHolder[] ?? syncClients.ToArray();
             var hardwareClients = clients.Select(client => client.HardwareClient);
             foreach (var patient in hwPatientList.Clients)
@@ -183,22 +183,22 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
                 var holderSessions = clients.Where(holder => Equals(holder.HardwareClient, patient))
                     .Select(holder => holder.Sessions);
                 bool first = true;
-                Tuple<IPatient, List<ICombinedSession>> curSession = null;
-                foreach (var cses in patient.CombinedSessions)
+                Tuple<IPatient, List<ICombinedSession>> patientDeletion = null;
+                foreach (var deviceSession in patient.CombinedSessions)
                 {
                     if (first)
                     {
-                        curSession = new Tuple<IPatient, List<ICombinedSession>>(patient, new List<ICombinedSession>());
-                        deleteSessions.Add(curSession);
+                        patientDeletion = new Tuple<IPatient, List<ICombinedSession>>(patient, new List<ICombinedSession>());
+                        deleteSessions.Add(patientDeletion);
                         first = false;
                     }
-                    foreach (var combSessions in holderSessions)
+                    foreach (var transferredSessions in holderSessions)
                     {
                         // Sessions are matched by CreateDate alone, so every device session with a
                         // transferred date is deleted.
-                        if (combSessions.Any(comb => comb.CreateDate == cses.CreateDate && !failedSessions.Contains(comb)))
+                        if (transferredSessions.Any(transferred => transferred.CreateDate == deviceSession.CreateDate && !failedSessions.Contains(transferred)))
                         {
-                            curSession.Item2.Add(cses);
+                            patientDeletion.Item2.Add(deviceSession);
                         }
                     }
                 }
@@ -208,7 +208,7 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
                 sessions.Item1.RemoveCombinedSessions(sessions.Item2);
                 // A patient is removed only when no sessions remain and the first holder had no
                 // old sessions.
-                if (sessions.Item1 != null && sessions.Item1.CombinedSessions.Count == 0 && oldSessions == false)
+                if (sessions.Item1 != null && sessions.Item1.CombinedSessions.Count == 0 && hasOldSessions == false)
                 {
                     hwPatientList.RemovePatient(sessions.Item1);
                     hwPatientList.ListChanged = true;
@@ -223,9 +223,9 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
         private bool IsSameModule(ICombinedSession session, IModuleSync sync)
         {
             // Throws if the session holds no read sessions.
-            var id = session.ReadSessions().First().ModuleId;
-            var syncModules = ((IModuleLogic)sync).ModuleId.ToDeviceModuleId();
-            return id.Equals(syncModules);
+            var sessionModuleId = session.ReadSessions().First().ModuleId;
+            var syncModuleId = ((IModuleLogic)sync).ModuleId.ToDeviceModuleId();
+            return sessionModuleId.Equals(syncModuleId);
         }
 
         internal void SetHardware(IGeneralHardware hardware)
@@ -245,35 +245,35 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
             hwPatientList = deviceSync.PatientList;
         }
 
-        private void SendCombinedSession(IDeviceSync device, ICombinedSession cSession)
+        private void SendCombinedSession(IDeviceSync device, ICombinedSession combinedSession)
         {
             // Each module goes in once even when it has several sessions, so its side is set only
             // once per pass.
-            var dic = new Dictionary<ModuleId, IModuleSync>();
-            foreach (var session in cSession.ReadSessions())
+            var sessionModules = new Dictionary<ModuleId, IModuleSync>();
+            foreach (var session in combinedSession.ReadSessions())
             {
                 ModuleId key = session.ModuleId;
                 if (moduleDictionary.TryGetValue(key, out var module))
                 {
                     module.PrepareSyncData(session);
-                    if (!dic.ContainsKey(key))
+                    if (!sessionModules.ContainsKey(key))
                     {
-                        dic.Add(key, module);
+                        sessionModules.Add(key, module);
                     }
                 }
             }
             // Every module is switched to a side before that side is processed, left first and
             // then right.
-            foreach (var module in dic.Values)
+            foreach (var module in sessionModules.Values)
             {
                 module.CurrentSide = Side.Left;
             }
-            cSession.ProcessData(device, Side.Left);
-            foreach (var module in dic.Values)
+            combinedSession.ProcessData(device, Side.Left);
+            foreach (var module in sessionModules.Values)
             {
                 module.CurrentSide = Side.Right;
             }
-            cSession.ProcessData(device, Side.Right);
+            combinedSession.ProcessData(device, Side.Right);
         }
         #endregion
     }

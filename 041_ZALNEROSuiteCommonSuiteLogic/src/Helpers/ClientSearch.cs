@@ -107,12 +107,12 @@ namespace ZALNERO.SuiteCommon.SuiteLogic.Helpers
             if (value == uniqueId.ToString()) results.Add(dbPatient);
             break;
           case Match.Any:
-            foreach (Match searchFields in Enum.GetValues(typeof(Match)))
+            foreach (Match searchField in Enum.GetValues(typeof(Match)))
             {
               // Skips None (0) and UniqueId (1), so Any searches only the substring fields.
-              if ((uint)searchFields <= 1) continue;
-              if (searchFields == Match.Any) continue;
-              if (!GetField(dbPatient, searchFields).Contains(value)) continue;
+              if (searchField <= Match.UniqueId) continue;
+              if (searchField == Match.Any) continue;
+              if (!GetField(dbPatient, searchField).Contains(value)) continue;
               // A patient can match several fields. This check keeps them in the result only once.
               if (!results.Contains(dbPatient)) results.Add(dbPatient);
             }
@@ -169,17 +169,17 @@ namespace ZALNERO.SuiteCommon.SuiteLogic.Helpers
         allClients = new IPatient[0];
         return;
       }      
-      var tempClients = new List<IPatient>();
+      var loadedClients = new List<IPatient>();
 
       int totalClients;
       do
       {
         // Fetches pages of 100 with an empty filter until the count reaches the total the database
         // reports.
-        tempClients.AddRange(database.Find<IPatient>("", tempClients.Count, 100, out totalClients));
-      } while (totalClients > tempClients.Count);
+        loadedClients.AddRange(database.Find<IPatient>("", loadedClients.Count, 100, out totalClients));
+      } while (totalClients > loadedClients.Count);
 
-      allClients = tempClients.ToArray();
+      allClients = loadedClients.ToArray();
       supportedMatch = Match.UniqueId | Match.FirstName | Match.LastName | Match.Address | Match.Zip |
                        Match.Birthdate | Match.Telephone | Match.Id;
     }

@@ -408,24 +408,24 @@ namespace ZALNERO.SuiteCommon.SuiteLogic.Settings
 
         private void AddMissingHardware()
         {
-            foreach (KeyValuePair<ModuleId, IModuleSetting> Pair in ModuleSettings)
+            foreach (KeyValuePair<ModuleId, IModuleSetting> moduleSettingPair in ModuleSettings)
             {
                 // Adds a UsbHardwareSetting for each configured USB id the module lacks, and never
                 // removes entries. For example, 3 configured ids and 2 stored ones add the missing
                 // 1.
-                IEnumerable<HardwareId> hardwareIds = configuration.GetAvailebelHardwareIds(Pair.Key).Where(n => n.IsUSB());
+                IEnumerable<HardwareId> hardwareIds = configuration.GetAvailebelHardwareIds(moduleSettingPair.Key).Where(n => n.IsUSB());
 
                 // This count check is only a shortcut. When the counts match, nothing is added,
                 // even if the ids differ.
-                if (Pair.Value.UsbHardwareSettings.Count != hardwareIds.Count())
+                if (moduleSettingPair.Value.UsbHardwareSettings.Count != hardwareIds.Count())
                 {
                     foreach (HardwareId hardwareId in hardwareIds)
                     {
-                        if (Pair.Value.UsbHardwareSettings.All(n => n.HardwareId != hardwareId))
+                        if (moduleSettingPair.Value.UsbHardwareSettings.All(n => n.HardwareId != hardwareId))
                         {
                             var usbHardwareSetting = new UsbHardwareSetting(hardwareId);
 
-                            Pair.Value.UsbHardwareSettings.Add(usbHardwareSetting);
+                            moduleSettingPair.Value.UsbHardwareSettings.Add(usbHardwareSetting);
                         }
                     }
                 }
@@ -529,9 +529,9 @@ namespace ZALNERO.SuiteCommon.SuiteLogic.Settings
             // the entry is written on the next save.
             if (!moduleSettings.ContainsKey(moduleId))
             {
-                IModuleSetting set = new ModuleSetting();
+                IModuleSetting newSetting = new ModuleSetting();
 
-                moduleSettings.Add(moduleId, set);
+                moduleSettings.Add(moduleId, newSetting);
             }
 
             return moduleSettings[moduleId];
@@ -593,21 +593,21 @@ namespace ZALNERO.SuiteCommon.SuiteLogic.Settings
 
             // Every child of ModuleSettings must be an element, because Cast throws on any other
             // node type. A missing ModuleSettings element yields no modules.
-            foreach (XmlElement e in XmlHelper.SelectSingleNode(root, "ModuleSettings")?.ChildNodes.Cast<XmlElement>() ??
+            foreach (XmlElement moduleElement in XmlHelper.SelectSingleNode(root, "ModuleSettings")?.ChildNodes.Cast<XmlElement>() ??
                                      Enumerable.Empty<XmlElement>())
             {
-                var tmp = new ModuleSetting();
+                var loadedSetting = new ModuleSetting();
                 // Parsed first to learn its ModuleId. An existing entry is reloaded in place so
                 // its event subscriptions survive.
-                tmp.LoadFromXml(e);
-                if (moduleSettings.ContainsKey(tmp.ModuleId))
+                loadedSetting.LoadFromXml(moduleElement);
+                if (moduleSettings.ContainsKey(loadedSetting.ModuleId))
                 {
-                    moduleSettings[tmp.ModuleId].LoadFromXml(e);
+                    moduleSettings[loadedSetting.ModuleId].LoadFromXml(moduleElement);
                 }
                 else
                 {
-                    moduleSettings.Add(tmp.ModuleId, tmp);
-                    tmp.PropertyChanged += ModuleSettingOnPropertyChanged;
+                    moduleSettings.Add(loadedSetting.ModuleId, loadedSetting);
+                    loadedSetting.PropertyChanged += ModuleSettingOnPropertyChanged;
                 }
             }
 
@@ -868,11 +868,11 @@ namespace ZALNERO.SuiteCommon.SuiteLogic.Settings
             // USB device is on or off everywhere.
             foreach (IModuleSetting setting in moduleSettings.Values.Where(s => s.ModuleId != moduleId))
             {
-                IUsbHardwareSetting setting2 = setting.UsbHardwareSettings.FirstOrDefault(set => set.HardwareId == (usbHardwareSetting).HardwareId);
+                IUsbHardwareSetting sameHardwareSetting = setting.UsbHardwareSettings.FirstOrDefault(set => set.HardwareId == (usbHardwareSetting).HardwareId);
 
-                if (setting2 != null)
+                if (sameHardwareSetting != null)
                 {
-                    setting2.Enabled = usbHardwareSetting.Enabled;
+                    sameHardwareSetting.Enabled = usbHardwareSetting.Enabled;
                 }
             }
         }

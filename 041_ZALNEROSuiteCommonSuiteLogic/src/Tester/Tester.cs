@@ -128,18 +128,18 @@ namespace ZALNERO.SuiteCommon.SuiteLogic.Tester
             {
                 return;
             }
-            foreach (XmlElement modElement in XmlHelper.SelectNodes(element, "Module"))
+            foreach (XmlElement moduleElement in XmlHelper.SelectNodes(element, "Module"))
             {
-                ModuleId id = (ModuleId)Enum.Parse(typeof(ModuleId), modElement.GetAttribute("Id"));
+                ModuleId id = (ModuleId)Enum.Parse(typeof(ModuleId), moduleElement.GetAttribute("Id"));
                 if (moduleId == id)
                 {
                     // Add throws if a module id occurs twice in the XML.
                     testSettings.Add(moduleId, new List<ITesterSettings>());
                     // Every child node is cast to XmlElement, so a comment or text node inside a
                     // Module element throws.
-                    foreach (XmlElement fileElement in modElement.ChildNodes)
+                    foreach (XmlElement settingElement in moduleElement.ChildNodes)
                     {
-                        testSettings[moduleId].Add(testerManager.CreateTesterSetting(moduleId, fileElement));
+                        testSettings[moduleId].Add(testerManager.CreateTesterSetting(moduleId, settingElement));
                     }
                 }
             }
@@ -151,14 +151,14 @@ namespace ZALNERO.SuiteCommon.SuiteLogic.Tester
             {
                 return;
             }
-            foreach (XmlElement modElement in XmlHelper.SelectNodes(element, "Module"))
+            foreach (XmlElement moduleElement in XmlHelper.SelectNodes(element, "Module"))
             {
-                ModuleId id = (ModuleId)Enum.Parse(typeof(ModuleId), modElement.GetAttribute("Id"));
+                ModuleId id = (ModuleId)Enum.Parse(typeof(ModuleId), moduleElement.GetAttribute("Id"));
                 // A repeated Module id makes Add throw and stops loading.
                 testSettings.Add(id, new List<ITesterSettings>());
-                foreach (XmlElement fileElement in modElement.ChildNodes)
+                foreach (XmlElement settingElement in moduleElement.ChildNodes)
                 {
-                    testSettings[id].Add(testerManager.CreateTesterSetting(id, fileElement));
+                    testSettings[id].Add(testerManager.CreateTesterSetting(id, settingElement));
                 }
             }
         }

@@ -17,7 +17,7 @@ namespace ZALNERO.SuiteCommon.SuiteLogic.Tester
         private ITester selectedTester;
         private readonly MainLogic suiteLogic;
         private readonly List<ITester> availebelTesters;
-        private string lastTesterString;
+        private string lastTesterKey;
 
         #endregion
 
@@ -138,12 +138,12 @@ namespace ZALNERO.SuiteCommon.SuiteLogic.Tester
         {
             // Returns null when no LastTester was stored or that tester belongs to another
             // database type.
-            return AvailebelTesters.FirstOrDefault(n => n.Key == lastTesterString);
+            return AvailebelTesters.FirstOrDefault(n => n.Key == lastTesterKey);
         }
 
         public void LoadLastTester()
         {
-            var tester = AvailebelTesters.FirstOrDefault(n => n.Key == lastTesterString);
+            var tester = AvailebelTesters.FirstOrDefault(n => n.Key == lastTesterKey);
             if (tester != null)
             {
                 SelectedTester = tester;
@@ -174,7 +174,7 @@ namespace ZALNERO.SuiteCommon.SuiteLogic.Tester
             if (lastTester != null)
             {
                 // Throws if the LastTester element has no Key attribute.
-                lastTesterString = lastTester.Attributes["Key"].InnerText;
+                lastTesterKey = lastTester.Attributes["Key"].InnerText;
             }
         }
 
