@@ -611,7 +611,6 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
                 return PcControlMode.NotControlled;
 
             // Visiondoc connects with the wrong PC control mode if status is connecting, so we have to wait until connected
-            // See Bug #13959
             var connected = GetConnectionStatus(moduleId, hardware) == ConnectionStatus.Connected;
 
             return hardwareSetting.PCControlled && connected ? PcControlMode.Controlled : PcControlMode.Locked;
