@@ -52,9 +52,7 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
             string productName = currentModule?.ModuleName ?? string.Empty;
 
             // get print file name
-            string printFileName = PrintToFileSettings.GetPrintFileName(fileNameConfig, fileNameDelimiter, currentPatient, currentModule?.Sessions?.FirstOrDefault(), suiteControl.Database.SelectedExaminer, productName);
-
-            return printFileName;
+            return PrintToFileSettings.GetPrintFileName(fileNameConfig, fileNameDelimiter, currentPatient, currentModule?.Sessions?.FirstOrDefault(), suiteControl.Database.SelectedExaminer, productName);
         }
 
         public static IPrintWizard GetPrintWizard(ISuiteLogic suiteControl, string printTemplateId, IEnumerable<ISession> sessions = null)
@@ -386,9 +384,7 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
                     }
                 };
 
-                IExportHelpers tmpExportHelper = tmpDatabase;
-
-                return tmpExportHelper;
+                return tmpDatabase;
             }
             else
             {
@@ -396,9 +392,7 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
                 SAInterface tmpDatabase = new SAInterface(configuration.SettingsPath + "\\Evrovex\\tmp\\");
 
                 /// Prepare clean export set
-                IExportHelpers tmpExportHelper = tmpDatabase;
-
-                return tmpExportHelper;
+                return tmpDatabase;
             }
         }
 
