@@ -3,7 +3,7 @@ using ZALNERO.Common.GeneralHardware;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Xml;
-using UsbHardwareSetting = ZALNERO.SuiteCommon.SuiteCommonLibrary.Enums.HardwareType;
+using ZALNERO.SuiteCommon.SuiteCommonLibrary.Enums;
 
 namespace ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces
 {
@@ -34,9 +34,9 @@ namespace ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces
         /// </summary>
         int Comport { get; set; }
         /// <summary>
-        /// Uses the HardwareType enum under the UsbHardwareSetting alias.
+        /// Which kind of hardware the module uses.
         /// </summary>
-        UsbHardwareSetting HardwareTypeToUse { get; set; }
+        HardwareType HardwareTypeToUse { get; set; }
         bool UseLeagcyHardware { get; set; }
         /// <summary>
         /// Index is a position in UsbHardwareSettings; moving the first entry up or the last one

@@ -4,7 +4,6 @@ using ZALNERO.Common.PrintWizard;
 using SELDAVEX.Common.DatabaseInterface;
 using System.Collections.Generic;
 using System.ComponentModel;
-using UsbHardwareSetting = ZALNERO.SuiteCommon.SuiteCommonLibrary.Enums.HardwareType;
 
 namespace ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces
 {
