@@ -13,10 +13,10 @@ namespace ZALNERO.SuiteCommon.SuiteCommonLibrary
         /// </summary>
         public static bool ZipFiles(string[] sourceFiles, string outPutFileName)
         {
-            using (ZipOutputStream ziostream = new ZipOutputStream(File.Create(outPutFileName)))
+            using (ZipOutputStream zipStream = new ZipOutputStream(File.Create(outPutFileName)))
             {
                 // 9 is the highest compression level.
-                ziostream.SetLevel(9);
+                zipStream.SetLevel(9);
                 byte[] buffer = new byte[4096];
                 foreach (string fileName in sourceFiles)
                 {
@@ -27,17 +27,17 @@ namespace ZALNERO.SuiteCommon.SuiteCommonLibrary
                         {
                             DateTime = DateTime.Now
                         };
-                        ziostream.PutNextEntry(entry);
+                        zipStream.PutNextEntry(entry);
                         // We could read the file to a array in memory 
                         // and save the content with zipStream.Write()
                         // but that's much slower
-                        using (FileStream FileReader = File.OpenRead(fileName))
+                        using (FileStream fileReader = File.OpenRead(fileName))
                         {
                             int length;
                             do
                             {
-                                length = FileReader.Read(buffer, 0, buffer.Length);
-                                ziostream.Write(buffer, 0, length);
+                                length = fileReader.Read(buffer, 0, buffer.Length);
+                                zipStream.Write(buffer, 0, length);
                             } while (length > 0);
                         }
                     }
@@ -45,8 +45,8 @@ namespace ZALNERO.SuiteCommon.SuiteCommonLibrary
 
                 // Finish writes the central directory; without it the archive cannot be read.
                 // Close also closes the file created above.
-                ziostream.Finish();
-                ziostream.Close();
+                zipStream.Finish();
+                zipStream.Close();
             }
             return true;
         }
@@ -69,23 +69,23 @@ namespace ZALNERO.SuiteCommon.SuiteCommonLibrary
 
             try
             {
-                using (ZipInputStream s = new ZipInputStream(File.OpenRead(zipFileName)))
+                using (ZipInputStream zipStream = new ZipInputStream(File.OpenRead(zipFileName)))
                 {
-                    ZipEntry theEntry;
-                    while ((theEntry = s.GetNextEntry()) != null)
+                    ZipEntry entry;
+                    while ((entry = zipStream.GetNextEntry()) != null)
                     {
-                        Console.WriteLine(theEntry.Name);
+                        Console.WriteLine(entry.Name);
 
                         // Entries whose resolved path leaves outPutDir, such as "..\\x.txt", are
                         // skipped rather than extracted.
-                        if (!IsInsideFolder(outPutDir, outPutDir + "\\" + theEntry.Name))
+                        if (!IsInsideFolder(outPutDir, outPutDir + "\\" + entry.Name))
                         {
                             continue;
                         }
 
                         // A folder entry has an empty file name, so it only creates the directory.
-                        string directoryName = Path.GetDirectoryName(theEntry.Name);
-                        string fileName = Path.GetFileName(theEntry.Name);
+                        string directoryName = Path.GetDirectoryName(entry.Name);
+                        string fileName = Path.GetFileName(entry.Name);
 
                         // Create Directory if any.
                         if(!string.IsNullOrEmpty(directoryName))
@@ -95,14 +95,14 @@ namespace ZALNERO.SuiteCommon.SuiteCommonLibrary
                         if (fileName != String.Empty)
                         {
                             // File.Create overwrites an existing file of the same name.
-                            using (FileStream streamWriter = File.Create(outPutDir + "\\" + theEntry.Name))
+                            using (FileStream streamWriter = File.Create(outPutDir + "\\" + entry.Name))
                             {
                                 byte[] data = new byte[2048];
                                 while (true)
                                 {
                                     // Read returns only the current entry's data and returns 0 at
                                     // its end.
-                                    int size = s.Read(data, 0, data.Length);
+                                    int size = zipStream.Read(data, 0, data.Length);
                                     if (size > 0)
                                     {
                                         streamWriter.Write(data, 0, size);

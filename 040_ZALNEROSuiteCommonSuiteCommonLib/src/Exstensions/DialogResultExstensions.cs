@@ -3,7 +3,7 @@ using ZALNERO.SuiteCommon.SuiteCommonLibrary.Enums;
 
 namespace ZALNERO.SuiteCommon.SuiteCommonLibrary.Exstensions
 {
-    using ForrmsDialogResult = System.Windows.Forms.DialogResult;
+    using FormsDialogResult = System.Windows.Forms.DialogResult;
 
     public static class MessageboxResultExstensions
     {
@@ -30,15 +30,15 @@ namespace ZALNERO.SuiteCommon.SuiteCommonLibrary.Exstensions
         /// <summary>
         /// Same mapping for Windows Forms. OK, Abort, Retry, Ignore and None all become Undefined.
         /// </summary>
-        public static Result ToResult(this ForrmsDialogResult dialogResult)
+        public static Result ToResult(this FormsDialogResult dialogResult)
         {
             switch (dialogResult)
             {
-                case ForrmsDialogResult.Cancel:
+                case FormsDialogResult.Cancel:
                     return Result.Cancel;
-                case ForrmsDialogResult.Yes:
+                case FormsDialogResult.Yes:
                     return Result.Yes;
-                case ForrmsDialogResult.No:
+                case FormsDialogResult.No:
                     return Result.No;
                 default:
                     return Result.Undefined;

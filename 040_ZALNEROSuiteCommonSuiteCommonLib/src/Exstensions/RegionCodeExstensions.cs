@@ -9,9 +9,9 @@ namespace ZALNERO.SuiteCommon.SuiteCommonLibrary.Exstensions
         /// Maps each region to its localized resource text, and unlisted codes give an empty
         /// string. All returns the show/hide-protocols text, while Default returns the All text.
         /// </summary>
-        public static string AsString(this RegionCode R)
+        public static string AsString(this RegionCode regionCode)
         {
-            switch (R)
+            switch (regionCode)
             {
                 case RegionCode.All:
                     return Resources.StringUserSettingsShowHideProtocols;

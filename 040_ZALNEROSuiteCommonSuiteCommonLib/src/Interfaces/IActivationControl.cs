@@ -23,6 +23,6 @@ namespace ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces
         /// <summary>
         /// Each registered step receives the suite logic when activation runs.
         /// </summary>
-        void RegisterActivationStep(Action<ISuiteLogic> eactivationStep);
+        void RegisterActivationStep(Action<ISuiteLogic> activationStep);
     }
 }

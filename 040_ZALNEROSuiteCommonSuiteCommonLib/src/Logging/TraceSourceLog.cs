@@ -78,9 +78,9 @@ namespace ZALNERO.SuiteCommon.SuiteCommonLibrary.Logging
         /// </summary>
         private static string CreateMessage(string format, params object[] args)
         {
-            var m = Regex.Matches(format, @"(?<!\{)(?>\{\{)*\{\d(.*?)");
-            var count = m.OfType<Match>().Select(k => k.Value).Distinct().Count();
-            var v = count != 0 ? m.OfType<Match>().Select(k => k.Value).Distinct().Select(value => int.Parse(value.Replace("{", string.Empty))).Max() + 1 : 0;
+            var placeholders = Regex.Matches(format, @"(?<!\{)(?>\{\{)*\{\d(.*?)");
+            var count = placeholders.OfType<Match>().Select(k => k.Value).Distinct().Count();
+            var expectedArgumentCount = count != 0 ? placeholders.OfType<Match>().Select(k => k.Value).Distinct().Select(value => int.Parse(value.Replace("{", string.Empty))).Max() + 1 : 0;
 
             var length = args.Length;
 

@@ -29,11 +29,11 @@ namespace ZALNERO.SuiteCommon.SuiteCommonLibrary.PdfForms
             }
             if (moduleLogics.Any(m => m.ModuleId == SELDAVEX.Common.DatabaseInterface.ModuleId.Module_1))
             {
-                IForm15SessionProvider audiomModule = moduleLogics.Single(m => m.ModuleId == SELDAVEX.Common.DatabaseInterface.ModuleId.Module_1).GetInterface<IForm15SessionProvider>();
+                IForm15SessionProvider audiometerModule = moduleLogics.Single(m => m.ModuleId == SELDAVEX.Common.DatabaseInterface.ModuleId.Module_1).GetInterface<IForm15SessionProvider>();
                 // GetSessions is called once per list, and ToList copies the result. Later changes
                 // in the module do not show here.
-                ToneSessions = audiomModule.GetSessions()[Form15Session.SessionType.Tone].ToList();
-                SpeechSessions = audiomModule.GetSessions()[Form15Session.SessionType.Speech].ToList();
+                ToneSessions = audiometerModule.GetSessions()[Form15Session.SessionType.Tone].ToList();
+                SpeechSessions = audiometerModule.GetSessions()[Form15Session.SessionType.Speech].ToList();
             }
             else
             {
