@@ -1,4 +1,5 @@
 using ICSharpCode.SharpZipLib.Zip;
+using ICSharpCode.SharpZipLib.Zip.Compression;
 using System;
 using System.IO;
 
@@ -16,7 +17,7 @@ namespace ZALNERO.SuiteCommon.SuiteCommonLibrary
             using (ZipOutputStream zipStream = new ZipOutputStream(File.Create(outPutFileName)))
             {
                 // 9 is the highest compression level.
-                zipStream.SetLevel(9);
+                zipStream.SetLevel(Deflater.BEST_COMPRESSION);
                 byte[] buffer = new byte[4096];
                 foreach (string fileName in sourceFiles)
                 {
