@@ -116,7 +116,7 @@ namespace ZALNERO.SuiteCommon.SuiteUi
             if ((mouseposition.X < checkboxRightLimit) && (mouseposition.X >= PointToScreen(Point.Empty).X) && selectedindex >= 0)
             {
                 // This we want to check. Let's assume true and make out minds.
-                bool _checkitem = true;
+                bool canToggle = true;
 
                 // So this is something that seemingly happens sometimes: the index never changed and therefore somebody is hitting the
                 // index changed event right in the box and there will be a rapid checking and unchecking. Do not use that functionality - exit.
@@ -130,21 +130,21 @@ namespace ZALNERO.SuiteCommon.SuiteUi
 
                 if (item.GetState() == CheckBoxState.UncheckedDisabled)
                 {
-                    _checkitem = false;
+                    canToggle = false;
                 }
 
                 // Do the inverted draw if allowed to do so.
-                if (_checkitem)
+                if (canToggle)
                 {
                     item.Checked = !item.Checked;
                     // With single check, every other checked entry is cleared.
                     if (item.Checked == true && EnableMultiCheck == false)
                     {
-                        foreach (SessionListItem i in Items)
+                        foreach (SessionListItem otherItem in Items)
                         {
-                            if (!ReferenceEquals(i, item) && i.Checked == true)
+                            if (!ReferenceEquals(otherItem, item) && otherItem.Checked == true)
                             {
-                                i.Checked = false;
+                                otherItem.Checked = false;
                             }
                         }
                     }
@@ -168,9 +168,9 @@ namespace ZALNERO.SuiteCommon.SuiteUi
             //
             // When true it will shift selection by one after each change. That doesn't make a sense.
             // Solution? Lower every check down to false unless selected - go for that.
-            foreach (SessionListItem i in Items)
+            foreach (SessionListItem listItem in Items)
             {
-                i.Checked = false;
+                listItem.Checked = false;
             }
 
             // Store the index for a possible use later.

@@ -19,10 +19,10 @@ namespace ZALNERO.SuiteCommon.SuiteUi
             IWin32Window owner,
             IConfiguration config,
             string text,
-            MessageBoxButtons mbb,
-            MessageBoxIcon mgi)
+            MessageBoxButtons buttons,
+            MessageBoxIcon icon)
         {
-            return Show(owner, text, config.SuiteName, mbb, mgi);
+            return Show(owner, text, config.SuiteName, buttons, icon);
         }
 
         public static DialogResult Show(
@@ -30,15 +30,15 @@ namespace ZALNERO.SuiteCommon.SuiteUi
             IConfiguration config,
             ModuleId moduleId,
             string text,
-            MessageBoxButtons mbb,
-            MessageBoxIcon mgi)
+            MessageBoxButtons buttons,
+            MessageBoxIcon icon)
         {
             // Caption example: suite name "Suite" with a module id printing as "Orders" gives
             // "Suite - Orders".
-            return Show(owner, text, $"{config.SuiteName} - {moduleId}", mbb, mgi);
+            return Show(owner, text, $"{config.SuiteName} - {moduleId}", buttons, icon);
         }
 
-        private static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons mbb, MessageBoxIcon mgi)
+        private static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
         {
             // Re-entrancy guard: while a box is open, a second request returns None at once
             // instead of stacking dialogs. Callers must treat None as "not shown".
@@ -49,7 +49,7 @@ namespace ZALNERO.SuiteCommon.SuiteUi
             DialogResult result;
             try
             {
-                result = ZALNERO.Common.UI.MessageBox.Show(owner, text, caption, mbb, mgi);
+                result = ZALNERO.Common.UI.MessageBox.Show(owner, text, caption, buttons, icon);
             }
             finally
             {

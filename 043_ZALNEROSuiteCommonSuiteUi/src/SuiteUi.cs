@@ -116,7 +116,7 @@ namespace ZALNERO.SuiteCommon.SuiteUi
             suiteLogic.NotifyUserEvent += suiteLogic_NotifyUserEvent;
             suiteLogic.ModuleChanged += SuiteLogicOnModuleChanged;
             suiteLogic.NewFolderNameDelegate = NewFolderName;
-            suiteLogic.GetInterface<IHardwareConnectionControl>().HardwareHasOpenDialog += SuiteLogiOnHardwareHasOpenDialog;
+            suiteLogic.GetInterface<IHardwareConnectionControl>().HardwareHasOpenDialog += SuiteLogicOnHardwareHasOpenDialog;
 
             suiteLogic.GetInterface<IActivationControl>().RequestClose += SuiteLogicOnRequestClose;
             connectionControl = suiteLogic.GetInterface<IHardwareConnectionControl>();
@@ -159,9 +159,9 @@ namespace ZALNERO.SuiteCommon.SuiteUi
         {
             // The centre is in screen coordinates. For example, a form at (100, 50) that is
             // 800x600 centres the splash at (500, 350).
-            int w = parent.Location.X + (parent.Width / 2);
-            int h = parent.Location.Y + (parent.Height / 2);
-            Splash.Position = new Point(w, h);
+            int centreX = parent.Location.X + (parent.Width / 2);
+            int centreY = parent.Location.Y + (parent.Height / 2);
+            Splash.Position = new Point(centreX, centreY);
         }
 
         private void OnResizeOrMove(object sender, EventArgs e)
@@ -200,13 +200,13 @@ namespace ZALNERO.SuiteCommon.SuiteUi
             }
         }
 
-        private void SuiteLogiOnHardwareHasOpenDialog(HardwareId hardwareId)
+        private void SuiteLogicOnHardwareHasOpenDialog(HardwareId hardwareId)
         {
             if (InvokeRequired)
             {
                 Invoke(new MethodInvoker(delegate ()
                     {
-                        SuiteLogiOnHardwareHasOpenDialog(hardwareId);
+                        SuiteLogicOnHardwareHasOpenDialog(hardwareId);
                     }));
                 return;
             }
@@ -374,19 +374,19 @@ namespace ZALNERO.SuiteCommon.SuiteUi
         {
             get
             {
-                string tempstr = suiteLogic.Configuration.SuiteName;
+                string title = suiteLogic.Configuration.SuiteName;
                 // Production adds no suffix. Any state not listed here also leaves the plain suite
                 // name.
                 switch (suiteLogic.Configuration.DevelopmentState)
                 {
                     case DevelopmentState.Alpha:
-                        tempstr += " ALPHA";
+                        title += " ALPHA";
                         break;
                     case DevelopmentState.Beta:
-                        tempstr += " BETA";
+                        title += " BETA";
                         break;
                     case DevelopmentState.Rc:
-                        tempstr += " RC";
+                        title += " RC";
                         break;
                     case DevelopmentState.Production:
                         break;
@@ -396,11 +396,11 @@ namespace ZALNERO.SuiteCommon.SuiteUi
                 // name and birth date in the short date format of the current culture.
                 if (suiteLogic.Database.DatabaseType == DatabaseType.Gdt)
                 {
-                    return tempstr + " - " + suiteLogic.Database.SelectedPatient.FirstName;
+                    return title + " - " + suiteLogic.Database.SelectedPatient.FirstName;
                 }
 
                 
-                return tempstr + " - " + suiteLogic.Database.SelectedPatient.LastName + ", " + suiteLogic.Database.SelectedPatient.FirstName + ", " + suiteLogic.Database.SelectedPatient.BirthDate.ToShortDateString();
+                return title + " - " + suiteLogic.Database.SelectedPatient.LastName + ", " + suiteLogic.Database.SelectedPatient.FirstName + ", " + suiteLogic.Database.SelectedPatient.BirthDate.ToShortDateString();
             }
         }
 

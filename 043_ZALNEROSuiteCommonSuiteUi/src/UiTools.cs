@@ -18,12 +18,12 @@ namespace ZALNERO.SuiteCommon.SuiteUi
 {
   public static class UiTools
   {
-    public static void AddLicenseIndicator(this TestButton b, ScrollPanel scrollPanelTests)
+    public static void AddLicenseIndicator(this TestButton testButton, ScrollPanel scrollPanelTests)
     {
       ZALNERO.Common.UI.Label licenseIndicator = new ZALNERO.Common.UI.Label()
       {
         Image = Resources.TestButtonWarning_16x16,
-        Location = new System.Drawing.Point(3, (b.Height - 16) / 2 + b.Location.Y),
+        Location = new System.Drawing.Point(3, (testButton.Height - 16) / 2 + testButton.Location.Y),
         Height = 16,
         Width = 16
       };

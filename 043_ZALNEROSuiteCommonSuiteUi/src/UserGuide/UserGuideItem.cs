@@ -51,9 +51,9 @@ namespace ZALNERO.SuiteCommon.SuiteUi.UserGuide
         aspectSize.Width = image.Width / ((float)image.Height / (float)maxSize.Height);
       // Truncating to int can give a zero side for very thin images, which Bitmap rejects.
       var resized = new Bitmap(((int)aspectSize.Width), ((int)aspectSize.Height));
-      var g = Graphics.FromImage(resized);
-      g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
-      g.DrawImage(image, 0, 0, ((int)aspectSize.Width), ((int)aspectSize.Height));
+      var graphics = Graphics.FromImage(resized);
+      graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+      graphics.DrawImage(image, 0, 0, ((int)aspectSize.Width), ((int)aspectSize.Height));
       return resized;
     }
 

@@ -25,12 +25,12 @@ namespace ZALNERO.SuiteCommon.SuiteUi.WindowPositionManager
       // unwritable file.
       try
       {
-        string variable = WindowPosAndStyleToString(form);
+        string windowInformation = WindowPosAndStyleToString(form);
         if (File.Exists(dataFile))
           File.Delete(dataFile);
 
         StreamWriter sw = new StreamWriter(dataFile);
-        sw.Write(variable);
+        sw.Write(windowInformation);
         sw.Close();
         sw.Dispose();
       }
@@ -44,18 +44,18 @@ namespace ZALNERO.SuiteCommon.SuiteUi.WindowPositionManager
 
       try
       {
-        string string1 = "";
+        string savedWindowInformation = "";
         if (File.Exists(dataFile))
         {
           StreamReader sr = new StreamReader(dataFile);
-          string1 = sr.ReadToEnd();
+          savedWindowInformation = sr.ReadToEnd();
           sr.Close();
         }
 
         // A missing or empty file, including one written after a failed serialize, falls back to
         // maximized.
-        if (string1 != "")
-          WindowPosAndStyleFromString(string1, form);
+        if (savedWindowInformation != "")
+          WindowPosAndStyleFromString(savedWindowInformation, form);
         else
           form.WindowState = FormWindowState.Maximized;
       }
@@ -121,17 +121,17 @@ namespace ZALNERO.SuiteCommon.SuiteUi.WindowPositionManager
     {
       try
       {
-        var wpd = new WindowPositionData();
-        wpd.Location = mainForm.Location;
-        wpd.Size = mainForm.Size;
-        wpd.WindowState = mainForm.WindowState;
+        var positionData = new WindowPositionData();
+        positionData.Location = mainForm.Location;
+        positionData.Size = mainForm.Size;
+        positionData.WindowState = mainForm.WindowState;
 
         foreach (var screen in Screen.AllScreens)
-          wpd.WorkingArea.Add(screen.WorkingArea);
+          positionData.WorkingArea.Add(screen.WorkingArea);
 
         var ms = new MemoryStream();
-        var mySerializer = new XmlSerializer(typeof(WindowPositionData));
-        mySerializer.Serialize(ms, wpd);
+        var serializer = new XmlSerializer(typeof(WindowPositionData));
+        serializer.Serialize(ms, positionData);
 
         // Encoding.Default must match the decode in WindowPosAndStyleFromString, or the XML will
         // not round-trip.
