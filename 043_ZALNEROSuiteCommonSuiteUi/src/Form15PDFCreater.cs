@@ -172,35 +172,35 @@ namespace ZALNERO.SuiteCommon.SuiteUi
         /// Right-aligns the text so it ends move units left of x. Empty or single-space text is
         /// skipped.
         /// </summary>
-        public void DrawStringRight(float fontsize, bool Bold, XBrush b, string s, float x, float y, float move)
+        public void DrawStringRight(float fontsize, bool Bold, XBrush brush, string text, float x, float y, float move)
         {
-            if (s == "" || s == " ")
+            if (text == "" || text == " ")
                 return;
             XFont font = new XFont(fontName, fontsize, Bold ? XFontStyleEx.Bold : XFontStyleEx.Regular);
-            float width = (float)Xg.MeasureString(s, font).Width;
+            float width = (float)Xg.MeasureString(text, font).Width;
             // The text's baseline is placed one font height below y, so y marks the top of the
             // text.
-            XPoint p = new XPoint((x - move) * pdfScale - width, (y + font.Height) * pdfScale);
-            Xg.DrawString(s, font, b, p);
+            XPoint position = new XPoint((x - move) * pdfScale - width, (y + font.Height) * pdfScale);
+            Xg.DrawString(text, font, brush, position);
         }
 
-        public void DrawStringLeft(float fontsize, bool Bold, XBrush b, string s, float x, float y)
+        public void DrawStringLeft(float fontsize, bool Bold, XBrush brush, string text, float x, float y)
         {
-            if (s == "" || s == " ")
+            if (text == "" || text == " ")
                 return;
             XFont font = new XFont(fontName, fontsize, Bold ? XFontStyleEx.Bold : XFontStyleEx.Regular);
             // The baseline is placed fontsize below y, so y marks roughly the top of the text.
-            XPoint p = new XPoint(x * pdfScale, (y + fontsize) * pdfScale);
-            Xg.DrawString(s, font, b, p);
+            XPoint position = new XPoint(x * pdfScale, (y + fontsize) * pdfScale);
+            Xg.DrawString(text, font, brush, position);
         }
 
         /// <summary>
         /// Centres the text vertically in a box of the given height; if the font is taller than the
         /// box, it is aligned to the top instead.
         /// </summary>
-        private void DrawStringLeft(float fontsize, bool bold, Color c, string s, int x, int y, int width, int height)
+        private void DrawStringLeft(float fontsize, bool bold, Color color, string text, int x, int y, int width, int height)
         {
-            if (s == "" || s == " ")
+            if (text == "" || text == " ")
                 return;
             XFont font = new XFont(fontName, fontsize, bold ? XFontStyleEx.Bold : XFontStyleEx.Regular);
             float move = (height - font.Height) / 2;
@@ -208,69 +208,69 @@ namespace ZALNERO.SuiteCommon.SuiteUi
                 move = 0;
             // Here fontsize is added after scaling, unlike the other overloads where it is added
             // before, so it is not scaled again.
-            XPoint p = new XPoint(x * pdfScale, (y + move) * pdfScale + fontsize);
-            Xg.DrawString(s, font, new XSolidBrush(XColor.FromArgb(c.A, c.R, c.G, c.B)), p);
+            XPoint position = new XPoint(x * pdfScale, (y + move) * pdfScale + fontsize);
+            Xg.DrawString(text, font, new XSolidBrush(XColor.FromArgb(color.A, color.R, color.G, color.B)), position);
         }
 
-        public void DrawStringInRect(float fontsize, bool Bold, Color C, string s, float x, float y, float offsetX, float offsetY)
+        public void DrawStringInRect(float fontsize, bool Bold, Color color, string text, float x, float y, float offsetX, float offsetY)
         {
-            if (s == "" || s == " ")
+            if (text == "" || text == " ")
                 return;
-            XBrush b = new XSolidBrush(XColor.FromArgb(C.A, C.R, C.G, C.B));
+            XBrush brush = new XSolidBrush(XColor.FromArgb(color.A, color.R, color.G, color.B));
             XFont font = new XFont(fontName, fontsize, Bold ? XFontStyleEx.Bold : XFontStyleEx.Regular);
-            XPoint p = new XPoint((x + offsetX) * pdfScale, (y + fontsize + offsetY) * pdfScale);
-            Xg.DrawString(s, font, b, p);
+            XPoint position = new XPoint((x + offsetX) * pdfScale, (y + fontsize + offsetY) * pdfScale);
+            Xg.DrawString(text, font, brush, position);
         }
 
-        public void DrawStringCenterRect(float fontsize, bool Bold, XBrush b, string s, float x, float y, float width, float height)
+        public void DrawStringCenterRect(float fontsize, bool Bold, XBrush brush, string text, float x, float y, float width, float height)
         {
-            if (s == "" || s == " ")
+            if (text == "" || text == " ")
                 return;
             XRect rect = new XRect(x * pdfScale, y * pdfScale, width * pdfScale, height * pdfScale);
             XFont font = new XFont(fontName, fontsize, Bold ? XFontStyleEx.Bold : XFontStyleEx.Regular);
-            XSize tmp = Xg.MeasureString(s, font);
-            Xg.DrawString(s, font, b, rect, XStringFormats.Center);
+            XSize tmp = Xg.MeasureString(text, font);
+            Xg.DrawString(text, font, brush, rect, XStringFormats.Center);
         }
 
-        public void DrawStringCenterRect(float fontsize, bool Bold, Color C, string s, float x, float y, float width, float height)
+        public void DrawStringCenterRect(float fontsize, bool Bold, Color color, string text, float x, float y, float width, float height)
         {
-            if (s == "" || s == " ")
+            if (text == "" || text == " ")
                 return;
-            XBrush b = new XSolidBrush(XColor.FromArgb(C.A, C.R, C.G, C.B));
+            XBrush brush = new XSolidBrush(XColor.FromArgb(color.A, color.R, color.G, color.B));
             XRect rect = new XRect(x * pdfScale, y * pdfScale, width * pdfScale, height * pdfScale);
             XFont font = new XFont(fontName, fontsize, Bold ? XFontStyleEx.Bold : XFontStyleEx.Regular);
-            var tmp = Xg.MeasureString(s, font);
-            Xg.DrawString(s, font, b, rect, XStringFormats.Center);
+            var tmp = Xg.MeasureString(text, font);
+            Xg.DrawString(text, font, brush, rect, XStringFormats.Center);
         }
 
-        public void DrawLine(XPen p, float x1, float y1, float x2, float y2)
+        public void DrawLine(XPen pen, float x1, float y1, float x2, float y2)
         {
-            Xg.DrawLine(p, Convert.ToDouble(x1 * pdfScale), Convert.ToDouble(y1 * pdfScale), Convert.ToDouble(x2 * pdfScale), Convert.ToDouble(y2 * pdfScale));
+            Xg.DrawLine(pen, Convert.ToDouble(x1 * pdfScale), Convert.ToDouble(y1 * pdfScale), Convert.ToDouble(x2 * pdfScale), Convert.ToDouble(y2 * pdfScale));
         }
 
-        public void DrawRect(XPen p, float x, float y, float width, float height)
+        public void DrawRect(XPen pen, float x, float y, float width, float height)
         {
-            Xg.DrawRectangle(p, new XRect(x * pdfScale, y * pdfScale, width * pdfScale, height * pdfScale));
+            Xg.DrawRectangle(pen, new XRect(x * pdfScale, y * pdfScale, width * pdfScale, height * pdfScale));
         }
 
-        public void DrawRect(XBrush b, float x, float y, float width, float height)
+        public void DrawRect(XBrush brush, float x, float y, float width, float height)
         {
-            Xg.DrawRectangle(b, new XRect(x * pdfScale, y * pdfScale, width * pdfScale, height * pdfScale));
+            Xg.DrawRectangle(brush, new XRect(x * pdfScale, y * pdfScale, width * pdfScale, height * pdfScale));
         }
 
-        public void DrawCurve(XPen p, List<PointF> list)
+        public void DrawCurve(XPen pen, List<PointF> list)
         {
-            List<XPoint> tmp = new List<XPoint>();
+            List<XPoint> points = new List<XPoint>();
             foreach (System.Drawing.PointF point in list)
             {
-                tmp.Add(new XPoint(point.X * pdfScale, point.Y * pdfScale));
+                points.Add(new XPoint(point.X * pdfScale, point.Y * pdfScale));
             }
-            Xg.DrawCurve(p, tmp.ToArray());
+            Xg.DrawCurve(pen, points.ToArray());
         }
 
-        private void DrawCirkel(Color c, float lineWIdth, int x, int y, int width, int height)
+        private void DrawCirkel(Color color, float lineWIdth, int x, int y, int width, int height)
         {
-            Xg.DrawEllipse(new XPen(XColor.FromArgb(c.A, c.R, c.G, c.B), (double)lineWIdth), new XRect(x * pdfScale, y * pdfScale, width * pdfScale, height * pdfScale));
+            Xg.DrawEllipse(new XPen(XColor.FromArgb(color.A, color.R, color.G, color.B), (double)lineWIdth), new XRect(x * pdfScale, y * pdfScale, width * pdfScale, height * pdfScale));
         }
 
         /// <summary>
@@ -282,9 +282,9 @@ namespace ZALNERO.SuiteCommon.SuiteUi
         {
             // The ratio compares image pixels with box points; e.g. a 350-wide image in a 175-wide
             // box at scale 1 gives 2, which halves the image.
-            float scale1 = ((float)logo.Width / (width * pdfScale));
-            float scale2 = ((float)logo.Height / (height * pdfScale));
-            if (scale1 <= 1 && scale2 <= 1)
+            float widthRatio = ((float)logo.Width / (width * pdfScale));
+            float heightRatio = ((float)logo.Height / (height * pdfScale));
+            if (widthRatio <= 1 && heightRatio <= 1)
             {
                 float widthMove = (width * pdfScale - logo.Width) / 2;
                 float heightMove = (height * pdfScale - logo.Height) / 2;
@@ -294,7 +294,7 @@ namespace ZALNERO.SuiteCommon.SuiteUi
             }
             else
             {
-                float scale = Math.Max(scale1, scale2);
+                float scale = Math.Max(widthRatio, heightRatio);
                 float widthMove = (width * pdfScale - logo.Width / scale) / 2;
                 float heightMove = (height * pdfScale - logo.Height / scale) / 2;
                 XRect dest = new XRect(x * pdfScale + widthMove, y * pdfScale + heightMove, (float)logo.Width / scale, (float)logo.Height / scale);
@@ -530,22 +530,22 @@ namespace ZALNERO.SuiteCommon.SuiteUi
 
             // One column step is 245 / 13, about 18.85 units; the vertical grid starts 37 units
             // in, and indices 1 and 3 are skipped to match the empty frequency labels.
-            float x = (float)(363 - 118) / 13;
+            float columnStep = (float)(363 - 118) / 13;
             // One dB row is 275 / 14, about 19.64 units; 13 labels from -10 to 110 use the rows,
             // and the 0 dB row (index 1) gets the heavier line.
-            float y = (float)(598 - 323) / 14;
+            float rowStep = (float)(598 - 323) / 14;
             Xg.DrawString("R", new XFont("Helvetica CE 55 Roman", bigFontSize, XFontStyleEx.Bold), XbrushRedLight, new XPoint((118 + 9) * pdfScale, (334 + bigFontSize) * pdfScale));
             XPen darkGray = new XPen(XbrushRed.Color, 1.1);
             for (int i = 0; i < 13; i++)
             {
-                DrawStringRight(fontsize3, false, XbrushRed, dbLabels[i], 115, 323 + 14 + i * y, 0);
-                DrawLine(i == 1 ? darkGray : REDPen, 118, 323 + 20 + i * y, 118 + 245, 323 + 20 + i * y);
+                DrawStringRight(fontsize3, false, XbrushRed, dbLabels[i], 115, 323 + 14 + i * rowStep, 0);
+                DrawLine(i == 1 ? darkGray : REDPen, 118, 323 + 20 + i * rowStep, 118 + 245, 323 + 20 + i * rowStep);
             }
             for (int i = 0; i < 11; i++)
             {
                 if (i == 1 || i == 3)
                     continue;
-                DrawLine(REDPen, 118 + 37 + i * x, 323, 118 + 37 + i * x, 598);
+                DrawLine(REDPen, 118 + 37 + i * columnStep, 323, 118 + 37 + i * columnStep, 598);
             }
 
             // The frequency labels use one more step than the grid lines, and their empty entries
@@ -554,18 +554,18 @@ namespace ZALNERO.SuiteCommon.SuiteUi
             {
                 if (i == 1 || i == 3 || i == 5)
                     continue;
-                DrawStringCenterRect(fontsize3, false, XbrushRed, freqLabels[i], 118 - 20 + i * x, 323 - 14, 40, 14);
+                DrawStringCenterRect(fontsize3, false, XbrushRed, freqLabels[i], 118 - 20 + i * columnStep, 323 - 14, 40, 14);
             }
             DrawStringLeft(fontsize3, true, XbrushRed, "Frequenz in kHz", 1 * 58 + 58, 295);
             DrawStringLeft(fontsize3, true, XbrushRed, "Unbehaglichkeitsschwelle bitte eintragen", 115, 323 + 275 + 4);
 
             // Rotating by -90 degrees about the origin makes the text run upward, so these labels
             // use negative x for the position down the page and y for the position across it.
-            XGraphicsState s = Xg.Save();
+            XGraphicsState savedState = Xg.Save();
             Xg.RotateAtTransform(-90, new XPoint(0, 0));
             DrawStringLeft(fontsize3, false, XbrushRed, "Hörverlust in dB", -420, 85);
             DrawStringLeft(fontsize3, false, XbrushRed, "Hörverlust in dB", -420, 521);
-            Xg.Restore(s);
+            Xg.Restore(savedState);
 
             DrawRect(XbrushWhite, 555, 323, 245, 275);
             DrawRect(XpenRectangleRed, 555, 323, 245, 275);
@@ -574,21 +574,21 @@ namespace ZALNERO.SuiteCommon.SuiteUi
 
             for (int i = 0; i < 13; i++)
             {
-                DrawStringRight(fontsize3, false, XbrushRed, dbLabels[i], 553, 323 + 14 + i * y, 1);
-                DrawLine(i == 1 ? darkGray : REDPen, 555, 323 + 20 + i * y, 555 + 245, 323 + 20 + i * y);
+                DrawStringRight(fontsize3, false, XbrushRed, dbLabels[i], 553, 323 + 14 + i * rowStep, 1);
+                DrawLine(i == 1 ? darkGray : REDPen, 555, 323 + 20 + i * rowStep, 555 + 245, 323 + 20 + i * rowStep);
             }
             for (int i = 0; i < 11; i++)
             {
                 if (i == 1 || i == 3)
                     continue;
-                DrawLine(REDPen, 555 + 37 + i * x, 323, 555 + 37 + i * x, 598);
+                DrawLine(REDPen, 555 + 37 + i * columnStep, 323, 555 + 37 + i * columnStep, 598);
             }
 
             for (int i = 0; i < 15; i++)
             {
                 if (i == 1 || i == 3 || i == 5)
                     continue;
-                DrawStringCenterRect(fontsize3, false, XbrushRed, freqLabels[i], 535 + i * x, 323 - 14, 40, 14);
+                DrawStringCenterRect(fontsize3, false, XbrushRed, freqLabels[i], 535 + i * columnStep, 323 - 14, 40, 14);
             }
 
             DrawStringLeft(fontsize3, true, XbrushRed, "Frequenz in kHz", 552, 295);
@@ -600,7 +600,7 @@ namespace ZALNERO.SuiteCommon.SuiteUi
             Xg.DrawString("R", new XFont("Helvetica CE 55 Roman", bigFontSize, XFontStyleEx.Bold), XbrushRedLight, new XPoint((118 + 9) * pdfScale, (657 + bigFontSize) * pdfScale));
 
             // One speech-level row is 282 / 8 = 35.25 units for the eight labels from 5 to 110 dB.
-            float yy = (float)(928 - 646) / 8;
+            float speechRowStep = (float)(928 - 646) / 8;
 
             // 23 lines at 11.75 units give half-steps of the 23.5-unit column spacing used for the
             // sub-scale.
@@ -621,7 +621,7 @@ namespace ZALNERO.SuiteCommon.SuiteUi
 
             for (int i = 0; i < 8; i++)
             {
-                DrawStringRight(fontsize3, false, XbrushRed, speechdbLabels[i], 115, 651 + i * yy, 0);
+                DrawStringRight(fontsize3, false, XbrushRed, speechdbLabels[i], 115, 651 + i * speechRowStep, 0);
             }
 
             for (int i = 0; i < 7; i++)
@@ -660,7 +660,7 @@ namespace ZALNERO.SuiteCommon.SuiteUi
 
             for (int i = 0; i < 8; i++)
             {
-                DrawStringRight(fontsize3, false, XbrushRed, speechdbLabels[i], 555 - 4, 651 + i * yy, 0);
+                DrawStringRight(fontsize3, false, XbrushRed, speechdbLabels[i], 555 - 4, 651 + i * speechRowStep, 0);
             }
 
             for (int i = 0; i < 7; i++)
@@ -675,14 +675,14 @@ namespace ZALNERO.SuiteCommon.SuiteUi
 
             DrawRect(XbrushWhite, 555 + 94, 846, 22, 81);
 
-            s = Xg.Save();
+            savedState = Xg.Save();
             Xg.RotateAtTransform(-90, new XPoint(0, 0));
             DrawStringLeft(fontsize3, false, XbrushRed, "Sprachschallpegel in dB", -770, 85);
             DrawStringLeft(fontsize3, false, XbrushRed, "Sprachschallpegel in dB", -770, 521);
 
             DrawStringLeft(fontsize3, false, XbrushRed, "Hörverlust (dB)", -920, 220);
             DrawStringLeft(fontsize3, false, XbrushRed, "Hörverlust (dB)", -920, 656);
-            Xg.Restore(s);
+            Xg.Restore(savedState);
 
             DrawRect(XbrushWhite, 719, 929, 71, 22);
             DrawRect(XbrushWhite, 282, 929, 71, 22);
@@ -910,8 +910,8 @@ namespace ZALNERO.SuiteCommon.SuiteUi
             DrawStringLeft(fontsize2, true, XbrushRed, "Vergleich verschiedener Hörgeräte über Lautsprecher", 22, 1 * 119 + 95);
             // The note in brackets is placed after the measured width of the bold heading, so it
             // follows the heading whatever font is used.
-            XSize word = MeasureString("Vergleich verschiedener Hörgeräte über Lautsprecher", true, fontsize2);
-            DrawStringLeft(fontsize2, false, XbrushRed, "(65 dB bei 1 m Abstand)", 22 + (float)word.Width + 85, 1 * 119 + 95);
+            XSize headingSize = MeasureString("Vergleich verschiedener Hörgeräte über Lautsprecher", true, fontsize2);
+            DrawStringLeft(fontsize2, false, XbrushRed, "(65 dB bei 1 m Abstand)", 22 + (float)headingSize.Width + 85, 1 * 119 + 95);
 
             DrawLine(REDPen, 16, 232, 16 + 731, 232);
             DrawLine(REDPen, 16, 265, 16 + 731, 265);
@@ -1065,13 +1065,13 @@ namespace ZALNERO.SuiteCommon.SuiteUi
         /// arguments are replaced at once, so the data colour is always black whatever colour mode
         /// was chosen.
         /// </summary>
-        private void DrawData(XBrush B, XPen P)
+        private void DrawData(XBrush brush, XPen pen)
         {
-            P = new XPen(XColors.Black);
+            pen = new XPen(XColors.Black);
             // Crosses are drawn thicker than the form lines so a marked box stands out from its
             // frame.
-            XPen X = new XPen(XColors.Black, 1.5);
-            B = new XSolidBrush(XColors.Black);
+            XPen crossPen = new XPen(XColors.Black, 1.5);
+            brush = new XSolidBrush(XColors.Black);
             int yOffset = 4;
             int xOffset = 4;
             float fontmul = (float)1.25;
@@ -1158,15 +1158,15 @@ namespace ZALNERO.SuiteCommon.SuiteUi
                 // The cross box is 20 wide inside a 24-wide printed box and offset by 2, leaving a
                 // 2-unit margin on each side.
                 RectangleF rect = new RectangleF(374 + 323, 104, 20, 20);
-                DrawLine(X, rect.Left, rect.Top, rect.Right, rect.Bottom);
-                DrawLine(X, rect.Right, rect.Top, rect.Left, rect.Bottom);
+                DrawLine(crossPen, rect.Left, rect.Top, rect.Right, rect.Bottom);
+                DrawLine(crossPen, rect.Right, rect.Top, rect.Left, rect.Bottom);
             }
 
             if (TragerEninesGeratesNein)
             {
                 RectangleF rect = new RectangleF(770 - 3, 104, 20, 20);
-                DrawLine(X, rect.Left, rect.Top, rect.Right, rect.Bottom);
-                DrawLine(X, rect.Right, rect.Top, rect.Left, rect.Bottom);
+                DrawLine(crossPen, rect.Left, rect.Top, rect.Right, rect.Bottom);
+                DrawLine(crossPen, rect.Right, rect.Top, rect.Left, rect.Bottom);
             }
 
             //Falls ja, warum entspricht das bisher getragene Gerät nicht mehr den Anforderungen?
@@ -1182,85 +1182,85 @@ namespace ZALNERO.SuiteCommon.SuiteUi
             if (RechtsGehorgangEng)
             {
                 RectangleF rect = new RectangleF(149 + 181, 232, 20, 20);
-                DrawLine(X, rect.Left, rect.Top, rect.Right, rect.Bottom);
-                DrawLine(X, rect.Right, rect.Top, rect.Left, rect.Bottom);
+                DrawLine(crossPen, rect.Left, rect.Top, rect.Right, rect.Bottom);
+                DrawLine(crossPen, rect.Right, rect.Top, rect.Left, rect.Bottom);
             }
 
             if (RechtsGehorgangNormal)
             {
                 RectangleF rect = new RectangleF(149, 232, 20, 20);
-                DrawLine(X, rect.Left, rect.Top, rect.Right, rect.Bottom);
-                DrawLine(X, rect.Right, rect.Top, rect.Left, rect.Bottom);
+                DrawLine(crossPen, rect.Left, rect.Top, rect.Right, rect.Bottom);
+                DrawLine(crossPen, rect.Right, rect.Top, rect.Left, rect.Bottom);
             }
 
             if (RechtsGehorgangOperativErweitert)
             {
                 RectangleF rect = new RectangleF(149 + 102, 232, 20, 20);
-                DrawLine(X, rect.Left, rect.Top, rect.Right, rect.Bottom);
-                DrawLine(X, rect.Right, rect.Top, rect.Left, rect.Bottom);
+                DrawLine(crossPen, rect.Left, rect.Top, rect.Right, rect.Bottom);
+                DrawLine(crossPen, rect.Right, rect.Top, rect.Left, rect.Bottom);
             }
 
             if (RechtsTrommelfellDurchlochert)
             {
                 RectangleF rect = new RectangleF(149 + 102, 256, 20, 20);
-                DrawLine(X, rect.Left, rect.Top, rect.Right, rect.Bottom);
-                DrawLine(X, rect.Right, rect.Top, rect.Left, rect.Bottom);
+                DrawLine(crossPen, rect.Left, rect.Top, rect.Right, rect.Bottom);
+                DrawLine(crossPen, rect.Right, rect.Top, rect.Left, rect.Bottom);
             }
 
             if (RechtsTrommelfellFeucht)
             {
                 RectangleF rect = new RectangleF(149 + 181, 256, 20, 20);
-                DrawLine(X, rect.Left, rect.Top, rect.Right, rect.Bottom);
-                DrawLine(X, rect.Right, rect.Top, rect.Left, rect.Bottom);
+                DrawLine(crossPen, rect.Left, rect.Top, rect.Right, rect.Bottom);
+                DrawLine(crossPen, rect.Right, rect.Top, rect.Left, rect.Bottom);
             }
 
             if (RechtsTrommelfellIntakt)
             {
                 RectangleF rect = new RectangleF(149, 256, 20, 20);
-                DrawLine(X, rect.Left, rect.Top, rect.Right, rect.Bottom);
-                DrawLine(X, rect.Right, rect.Top, rect.Left, rect.Bottom);
+                DrawLine(crossPen, rect.Left, rect.Top, rect.Right, rect.Bottom);
+                DrawLine(crossPen, rect.Right, rect.Top, rect.Left, rect.Bottom);
             }
 
             if (LinksGehorgangEng)
             {
                 RectangleF rect = new RectangleF(149 + 437 + 181, 232, 20, 20);
-                DrawLine(X, rect.Left, rect.Top, rect.Right, rect.Bottom);
-                DrawLine(X, rect.Right, rect.Top, rect.Left, rect.Bottom);
+                DrawLine(crossPen, rect.Left, rect.Top, rect.Right, rect.Bottom);
+                DrawLine(crossPen, rect.Right, rect.Top, rect.Left, rect.Bottom);
             }
 
             if (LinksGehorgangNormal)
             {
                 RectangleF rect = new RectangleF(149 + 437, 232, 20, 20);
-                DrawLine(X, rect.Left, rect.Top, rect.Right, rect.Bottom);
-                DrawLine(X, rect.Right, rect.Top, rect.Left, rect.Bottom);
+                DrawLine(crossPen, rect.Left, rect.Top, rect.Right, rect.Bottom);
+                DrawLine(crossPen, rect.Right, rect.Top, rect.Left, rect.Bottom);
             }
 
             if (LinksGehorgangOperativErweitert)
             {
                 RectangleF rect = new RectangleF(149 + 102 + 437, 232, 20, 20);
-                DrawLine(X, rect.Left, rect.Top, rect.Right, rect.Bottom);
-                DrawLine(X, rect.Right, rect.Top, rect.Left, rect.Bottom);
+                DrawLine(crossPen, rect.Left, rect.Top, rect.Right, rect.Bottom);
+                DrawLine(crossPen, rect.Right, rect.Top, rect.Left, rect.Bottom);
             }
 
             if (LinksTrommelfellDurchlochert)
             {
                 RectangleF rect = new RectangleF(149 + 102 + 437, 256, 20, 20);
-                DrawLine(X, rect.Left, rect.Top, rect.Right, rect.Bottom);
-                DrawLine(X, rect.Right, rect.Top, rect.Left, rect.Bottom);
+                DrawLine(crossPen, rect.Left, rect.Top, rect.Right, rect.Bottom);
+                DrawLine(crossPen, rect.Right, rect.Top, rect.Left, rect.Bottom);
             }
 
             if (LinksTrommelfellFeucht)
             {
                 RectangleF rect = new RectangleF(149 + 181 + 437, 256, 20, 20);
-                DrawLine(X, rect.Left, rect.Top, rect.Right, rect.Bottom);
-                DrawLine(X, rect.Right, rect.Top, rect.Left, rect.Bottom);
+                DrawLine(crossPen, rect.Left, rect.Top, rect.Right, rect.Bottom);
+                DrawLine(crossPen, rect.Right, rect.Top, rect.Left, rect.Bottom);
             }
 
             if (LinksTrommelfellIntakt)
             {
                 RectangleF rect = new RectangleF(149 + 437, 256, 20, 20);
-                DrawLine(X, rect.Left, rect.Top, rect.Right, rect.Bottom);
-                DrawLine(X, rect.Right, rect.Top, rect.Left, rect.Bottom);
+                DrawLine(crossPen, rect.Left, rect.Top, rect.Right, rect.Bottom);
+                DrawLine(crossPen, rect.Right, rect.Top, rect.Left, rect.Bottom);
             }
 
             // The Weber choice is marked by an ellipse around the label cell rather than a cross;
@@ -1275,36 +1275,36 @@ namespace ZALNERO.SuiteCommon.SuiteUi
             if (HorhilfeBeiderseits)
             {
                 RectangleF rect = new RectangleF(515, 1026 - 8, 20, 20);
-                DrawLine(X, rect.Left, rect.Top, rect.Right, rect.Bottom);
-                DrawLine(X, rect.Right, rect.Top, rect.Left, rect.Bottom);
+                DrawLine(crossPen, rect.Left, rect.Top, rect.Right, rect.Bottom);
+                DrawLine(crossPen, rect.Right, rect.Top, rect.Left, rect.Bottom);
             }
 
             if (HorhilfeLinks)
             {
                 RectangleF rect = new RectangleF(360, 1026 - 8, 20, 20);
-                DrawLine(X, rect.Left, rect.Top, rect.Right, rect.Bottom);
-                DrawLine(X, rect.Right, rect.Top, rect.Left, rect.Bottom);
+                DrawLine(crossPen, rect.Left, rect.Top, rect.Right, rect.Bottom);
+                DrawLine(crossPen, rect.Right, rect.Top, rect.Left, rect.Bottom);
             }
 
             if (HorhilfeRechts)
             {
                 RectangleF rect = new RectangleF(273, 1026 - 8, 20, 20);
-                DrawLine(X, rect.Left, rect.Top, rect.Right, rect.Bottom);
-                DrawLine(X, rect.Right, rect.Top, rect.Left, rect.Bottom);
+                DrawLine(crossPen, rect.Left, rect.Top, rect.Right, rect.Bottom);
+                DrawLine(crossPen, rect.Right, rect.Top, rect.Left, rect.Bottom);
             }
 
             if (FolgeUnfall)
             {
                 RectangleF rect = new RectangleF(360, 1100 + 2, 20, 20);
-                DrawLine(X, rect.Left, rect.Top, rect.Right, rect.Bottom);
-                DrawLine(X, rect.Right, rect.Top, rect.Left, rect.Bottom);
+                DrawLine(crossPen, rect.Left, rect.Top, rect.Right, rect.Bottom);
+                DrawLine(crossPen, rect.Right, rect.Top, rect.Left, rect.Bottom);
             }
 
             if (FolgeVersorgungsleiden)
             {
                 RectangleF rect = new RectangleF(515, 1100 + 2, 20, 20);
-                DrawLine(X, rect.Left, rect.Top, rect.Right, rect.Bottom);
-                DrawLine(X, rect.Right, rect.Top, rect.Left, rect.Bottom);
+                DrawLine(crossPen, rect.Left, rect.Top, rect.Right, rect.Bottom);
+                DrawLine(crossPen, rect.Right, rect.Top, rect.Left, rect.Bottom);
             }
 
             // The left-ear values go to the boxes at 358 and 513 and the right-ear values to 115
@@ -1370,7 +1370,7 @@ namespace ZALNERO.SuiteCommon.SuiteUi
             if (data != "")
             {
                 XFont dataFont = new XFont(fontName, fontSize, XFontStyleEx.Regular);
-                bool isLine2 = true;
+                bool fillingLine1 = true;
 
                 for (int i = 0; i < words.Count(); i++)
                 {
@@ -1379,16 +1379,16 @@ namespace ZALNERO.SuiteCommon.SuiteUi
                     if (words[i] == "")
                         continue;
 
-                    if (isLine2)
+                    if (fillingLine1)
                     {
                         // Each line starts with a leading space because the first word is also
                         // joined with " ", so the measured width includes that space.
-                        XSize insertWord = Xg.MeasureString(dataLine1 + " " + words[i], dataFont);
-                        if (insertWord.Width < length1)
+                        XSize extendedLineSize = Xg.MeasureString(dataLine1 + " " + words[i], dataFont);
+                        if (extendedLineSize.Width < length1)
                             dataLine1 = dataLine1 + " " + words[i];
                         else
                         {
-                            isLine2 = false;
+                            fillingLine1 = false;
                             // Stepping back one index makes the loop retry the same word against
                             // the second line, so no word is skipped at the switch.
                             i--;
@@ -1396,8 +1396,8 @@ namespace ZALNERO.SuiteCommon.SuiteUi
                     }
                     else
                     {
-                        XSize insertWord = Xg.MeasureString(dataLine2 + " " + words[i], dataFont);
-                        if (!(insertWord.Width < length2))
+                        XSize extendedLineSize = Xg.MeasureString(dataLine2 + " " + words[i], dataFont);
+                        if (!(extendedLineSize.Width < length2))
                             break;
                         dataLine2 = dataLine2 + " " + words[i];
                     }
