@@ -270,7 +270,7 @@ namespace ZALNERO.SuiteCommon.SuiteUi
 
         private void DrawCirkel(Color color, float lineWIdth, int x, int y, int width, int height)
         {
-            Xg.DrawEllipse(new XPen(XColor.FromArgb(color.A, color.R, color.G, color.B), (double)lineWIdth), new XRect(x * pdfScale, y * pdfScale, width * pdfScale, height * pdfScale));
+            Xg.DrawEllipse(new XPen(XColor.FromArgb(color.A, color.R, color.G, color.B), lineWIdth), new XRect(x * pdfScale, y * pdfScale, width * pdfScale, height * pdfScale));
         }
 
         /// <summary>
@@ -282,14 +282,14 @@ namespace ZALNERO.SuiteCommon.SuiteUi
         {
             // The ratio compares image pixels with box points; e.g. a 350-wide image in a 175-wide
             // box at scale 1 gives 2, which halves the image.
-            float widthRatio = ((float)logo.Width / (width * pdfScale));
-            float heightRatio = ((float)logo.Height / (height * pdfScale));
+            float widthRatio = (logo.Width / (width * pdfScale));
+            float heightRatio = (logo.Height / (height * pdfScale));
             if (widthRatio <= 1 && heightRatio <= 1)
             {
                 float widthMove = (width * pdfScale - logo.Width) / 2;
                 float heightMove = (height * pdfScale - logo.Height) / 2;
                 XRect dest = new XRect(x * pdfScale + widthMove, y * pdfScale + heightMove, logo.Width, logo.Height);
-                XRect source = new XRect(0.0, 0.0, (double)logo.Width, (double)logo.Height);
+                XRect source = new XRect(0.0, 0.0, logo.Width, logo.Height);
                 Xg.DrawImage(logo.ToXImage(), dest, source, XGraphicsUnit.Point);
             }
             else
@@ -297,8 +297,8 @@ namespace ZALNERO.SuiteCommon.SuiteUi
                 float scale = Math.Max(widthRatio, heightRatio);
                 float widthMove = (width * pdfScale - logo.Width / scale) / 2;
                 float heightMove = (height * pdfScale - logo.Height / scale) / 2;
-                XRect dest = new XRect(x * pdfScale + widthMove, y * pdfScale + heightMove, (float)logo.Width / scale, (float)logo.Height / scale);
-                XRect source = new XRect(0.0, 0.0, (double)logo.Width, (double)logo.Height);
+                XRect dest = new XRect(x * pdfScale + widthMove, y * pdfScale + heightMove, logo.Width / scale, logo.Height / scale);
+                XRect source = new XRect(0.0, 0.0, logo.Width, logo.Height);
                 Xg.DrawImage(logo.ToXImage(), dest, source, XGraphicsUnit.Point);
             }
         }
@@ -321,7 +321,7 @@ namespace ZALNERO.SuiteCommon.SuiteUi
 
             Xg = XGraphics.FromPdfPage(page);
 
-            float fontmul = (float)1.25;
+            float fontmul = 1.25F;
             float fontsize1 = pdfScale * 14.5F * fontmul;
             float fontsize2 = pdfScale * 10F * fontmul;
             float fontsize3 = pdfScale * 8.25F * fontmul;
@@ -870,8 +870,8 @@ namespace ZALNERO.SuiteCommon.SuiteUi
 
             Xg = XGraphics.FromPdfPage(page);
 
-            float fontsize1 = (float)pdfScale * 15;
-            float fontsize2 = (float)pdfScale * 11.25F;
+            float fontsize1 = pdfScale * 15;
+            float fontsize2 = pdfScale * 11.25F;
 
             Xg.SmoothingMode = XSmoothingMode.HighQuality;
 
@@ -1074,7 +1074,7 @@ namespace ZALNERO.SuiteCommon.SuiteUi
             brush = new XSolidBrush(XColors.Black);
             int yOffset = 4;
             int xOffset = 4;
-            float fontmul = (float)1.25;
+            float fontmul = 1.25F;
             float fontsize1 = pdfScale * 10F * fontmul;
 
             //Krankenkasse bzw. Kostenträger

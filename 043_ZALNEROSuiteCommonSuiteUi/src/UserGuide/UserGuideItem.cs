@@ -46,9 +46,9 @@ namespace ZALNERO.SuiteCommon.SuiteUi.UserGuide
       // Scales the longer side to the limit and keeps the aspect ratio, e.g. 800x400 into 200x200
       // gives 200x100.
       if (image.Width >= image.Height)
-        aspectSize.Height = image.Height / ((float)image.Width / (float)maxSize.Width);
+        aspectSize.Height = image.Height / ((float)image.Width / maxSize.Width);
       else
-        aspectSize.Width = image.Width / ((float)image.Height / (float)maxSize.Height);
+        aspectSize.Width = image.Width / ((float)image.Height / maxSize.Height);
       // Truncating to int can give a zero side for very thin images, which Bitmap rejects.
       var resized = new Bitmap(((int)aspectSize.Width), ((int)aspectSize.Height));
       var graphics = Graphics.FromImage(resized);
