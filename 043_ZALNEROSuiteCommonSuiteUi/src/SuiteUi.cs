@@ -537,7 +537,7 @@ namespace ZALNERO.SuiteCommon.SuiteUi
             if (show && !Splash.Active)
             {
                 Enabled = false;
-                Splash.ShowSplash(text, null, (SplashSize)0);
+                Splash.ShowSplash(text, null, SplashSize.Small);
             }
             else if (!show && Splash.Active)
             {
@@ -573,7 +573,7 @@ namespace ZALNERO.SuiteCommon.SuiteUi
             if (show && !Splash.Active)
             {
                 Enabled = false;
-                Splash.ShowSplash(text, null, (SplashSize)0);
+                Splash.ShowSplash(text, null, SplashSize.Small);
             }
             else if (!show && Splash.Active)
             {
