@@ -64,7 +64,7 @@ namespace ZALNERO.SuiteCommon.SuiteUi
             {
                 Invoke(new MethodInvoker(() =>
                 {
-                    SuiteUi test = new SuiteUi(suiteLogic, moduleUiCreator, parent);
+                    new SuiteUi(suiteLogic, moduleUiCreator, parent);
                 }));
                 return;
             }

@@ -135,8 +135,7 @@ namespace ZALNERO.SuiteCommon.SuiteUi.WindowPositionManager
 
         // Encoding.Default must match the decode in WindowPosAndStyleFromString, or the XML will
         // not round-trip.
-        var sInformation = System.Text.Encoding.Default.GetString(ms.ToArray());
-        return sInformation;
+        return System.Text.Encoding.Default.GetString(ms.ToArray());
       }
       catch
       {
