@@ -13,8 +13,8 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
         public delegate void OnLongPressActivateDelegate();
 
         private bool longpressWarning;
-        private DateTime longpressdowntime;
-        private bool warningsend;
+        private DateTime longPressDownTime;
+        private bool warningSent;
 
         private const int ForcedStartWarningTime = 800;
         private const int ForcedStartActionTime = 3000;
@@ -33,8 +33,8 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
             // A press while the previous hold is still being watched is ignored, and the earlier
             // down time is kept.
             if (backgroundWorkerLongPressKeyDown.IsBusy) return;
-            longpressdowntime = DateTime.Now;
-            warningsend = false;
+            longPressDownTime = DateTime.Now;
+            warningSent = false;
             LongpressButtonIsDown = true;
             backgroundWorkerLongPressKeyDown.RunWorkerAsync();
         }
@@ -59,15 +59,15 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
                 // Polling every 300 ms means flashing starts between 800 and about 1100 ms of
                 // holding, and the action fires up to 300 ms after the 3000 ms mark.
                 Thread.Sleep(300);
-                TimeSpan delta = DateTime.Now - longpressdowntime;
-                if (delta.TotalMilliseconds >= ForcedStartWarningTime && !warningsend)
+                TimeSpan delta = DateTime.Now - longPressDownTime;
+                if (delta.TotalMilliseconds >= ForcedStartWarningTime && !warningSent)
                 {
                     // If flashing from an earlier press is still running, this loop ends here and
                     // no action is raised for this press.
                     if (backgroundWorkerLongPressFlashButton.IsBusy) return;
                     longpressWarning = true;
                     backgroundWorkerLongPressFlashButton.RunWorkerAsync();
-                    warningsend = true;
+                    warningSent = true;
                 }
                 // Reached only while the button is held; releasing it first ends the loop without
                 // the action.
