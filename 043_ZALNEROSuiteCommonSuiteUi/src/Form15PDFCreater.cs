@@ -268,9 +268,9 @@ namespace ZALNERO.SuiteCommon.SuiteUi
             Xg.DrawCurve(pen, points.ToArray());
         }
 
-        private void DrawCirkel(Color color, float lineWIdth, int x, int y, int width, int height)
+        private void DrawCirkel(Color color, float lineWidth, int x, int y, int width, int height)
         {
-            Xg.DrawEllipse(new XPen(XColor.FromArgb(color.A, color.R, color.G, color.B), lineWIdth), new XRect(x * pdfScale, y * pdfScale, width * pdfScale, height * pdfScale));
+            Xg.DrawEllipse(new XPen(XColor.FromArgb(color.A, color.R, color.G, color.B), lineWidth), new XRect(x * pdfScale, y * pdfScale, width * pdfScale, height * pdfScale));
         }
 
         /// <summary>
@@ -535,11 +535,11 @@ namespace ZALNERO.SuiteCommon.SuiteUi
             // and the 0 dB row (index 1) gets the heavier line.
             float rowStep = (float)(598 - 323) / 14;
             Xg.DrawString("R", new XFont("Helvetica CE 55 Roman", bigFontSize, XFontStyleEx.Bold), XbrushRedLight, new XPoint((118 + 9) * pdfScale, (334 + bigFontSize) * pdfScale));
-            XPen darkGray = new XPen(XbrushRed.Color, 1.1);
+            XPen zeroDbLinePen = new XPen(XbrushRed.Color, 1.1);
             for (int i = 0; i < 13; i++)
             {
                 DrawStringRight(fontsize3, false, XbrushRed, dbLabels[i], 115, 323 + 14 + i * rowStep, 0);
-                DrawLine(i == 1 ? darkGray : REDPen, 118, 323 + 20 + i * rowStep, 118 + 245, 323 + 20 + i * rowStep);
+                DrawLine(i == 1 ? zeroDbLinePen : REDPen, 118, 323 + 20 + i * rowStep, 118 + 245, 323 + 20 + i * rowStep);
             }
             for (int i = 0; i < 11; i++)
             {
@@ -575,7 +575,7 @@ namespace ZALNERO.SuiteCommon.SuiteUi
             for (int i = 0; i < 13; i++)
             {
                 DrawStringRight(fontsize3, false, XbrushRed, dbLabels[i], 553, 323 + 14 + i * rowStep, 1);
-                DrawLine(i == 1 ? darkGray : REDPen, 555, 323 + 20 + i * rowStep, 555 + 245, 323 + 20 + i * rowStep);
+                DrawLine(i == 1 ? zeroDbLinePen : REDPen, 555, 323 + 20 + i * rowStep, 555 + 245, 323 + 20 + i * rowStep);
             }
             for (int i = 0; i < 11; i++)
             {
