@@ -362,7 +362,7 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
                 string tmpUniqueId = GetPropValue(patient, "UniqueId");
 
                 /// Create support database to handle patient data subset
-                SAInterface tmpDatabase = new SAInterface(configuration.SettingsPath + "\\Evrovex\\tmp\\")
+                SAInterface exportDatabase = new SAInterface(configuration.SettingsPath + "\\Evrovex\\tmp\\")
                 {
                     SelectedPatient =
                     {
@@ -384,15 +384,15 @@ namespace ZALNERO.SuiteCommon.SuiteLogic
                     }
                 };
 
-                return tmpDatabase;
+                return exportDatabase;
             }
             else
             {
                 /// Create support database to handle patient data subset
-                SAInterface tmpDatabase = new SAInterface(configuration.SettingsPath + "\\Evrovex\\tmp\\");
+                SAInterface exportDatabase = new SAInterface(configuration.SettingsPath + "\\Evrovex\\tmp\\");
 
                 /// Prepare clean export set
-                return tmpDatabase;
+                return exportDatabase;
             }
         }
 
