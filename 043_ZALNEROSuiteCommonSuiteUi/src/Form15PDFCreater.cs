@@ -1174,9 +1174,9 @@ namespace ZALNERO.SuiteCommon.SuiteUi
             {
                 // Both widths are passed already scaled, because they are compared with
                 // MeasureString results taken on the scaled graphics.
-                string[] words = SplitTextIntoLines(416 * pdfScale, 416 * pdfScale, BlaBlaAnforderungen, fontsize1);
-                DrawStringLeft(fontsize1, false, System.Drawing.Color.Black, words[0], 374, 155, 416, 25);
-                DrawStringLeft(fontsize1, false, System.Drawing.Color.Black, words[1], 374, 155 + 25, 416, 25);
+                string[] textLines = SplitTextIntoLines(416 * pdfScale, 416 * pdfScale, BlaBlaAnforderungen, fontsize1);
+                DrawStringLeft(fontsize1, false, System.Drawing.Color.Black, textLines[0], 374, 155, 416, 25);
+                DrawStringLeft(fontsize1, false, System.Drawing.Color.Black, textLines[1], 374, 155 + 25, 416, 25);
             }
 
             if (RechtsGehorgangEng)
@@ -1326,10 +1326,10 @@ namespace ZALNERO.SuiteCommon.SuiteUi
             {
                 // The first diagnosis line starts after the "Diagnose" label and is 456 wide; the
                 // second line spans the full 528 width from the left margin.
-                string[] words = SplitTextIntoLines(456 * pdfScale, 528 * pdfScale, Diagnose, fontsize1);
+                string[] textLines = SplitTextIntoLines(456 * pdfScale, 528 * pdfScale, Diagnose, fontsize1);
 
-                DrawStringLeft(fontsize1, false, System.Drawing.Color.Black, words[0], 149, 966, 456, 25);
-                DrawStringLeft(fontsize1, false, System.Drawing.Color.Black, words[1], 77, 991, 528, 25);
+                DrawStringLeft(fontsize1, false, System.Drawing.Color.Black, textLines[0], 149, 966, 456, 25);
+                DrawStringLeft(fontsize1, false, System.Drawing.Color.Black, textLines[1], 77, 991, 528, 25);
             }
 
             //Impedanzmessung
