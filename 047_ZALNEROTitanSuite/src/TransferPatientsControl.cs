@@ -117,7 +117,7 @@ namespace ZALNERO.Titan.Suite
 				return true;
 			}
 
-			var res = SuiteMessage.Show(
+			var answer = SuiteMessage.Show(
 				this,
 				this.mainLogic.Configuration,
 				Resources.ClientListChanged,
@@ -126,12 +126,12 @@ namespace ZALNERO.Titan.Suite
 
 			// Yes saves before leaving and No leaves without saving. Only Cancel keeps the screen
 			// open.
-			if (res == DialogResult.Yes)
+			if (answer == DialogResult.Yes)
 			{
 				this.buttonApply_Click(null, null);
 			}
 
-			return res != DialogResult.Cancel;
+			return answer != DialogResult.Cancel;
 		}
 
 		public bool KeyPressed(Keys key)
@@ -167,18 +167,18 @@ namespace ZALNERO.Titan.Suite
 			// Only a plain MouseEventArgs from a button other than the left one is ignored. Null
 			// or other event args, as passed by Active, Deactivate and the double-click handler,
 			// always proceed.
-			var me = e as MouseEventArgs;
-			if (me != null && me.GetType() == typeof(MouseEventArgs))
+			var mouseArgs = e as MouseEventArgs;
+			if (mouseArgs != null && mouseArgs.GetType() == typeof(MouseEventArgs))
 			{
-				if (me.Button != MouseButtons.Left)
+				if (mouseArgs.Button != MouseButtons.Left)
 				{
 					return;
 				}
 			}
 
-			foreach (System.Windows.Forms.ListViewItem s in this.listDbPatients.SelectedItems)
+			foreach (System.Windows.Forms.ListViewItem selectedItem in this.listDbPatients.SelectedItems)
 			{
-				var patient = (SELDAVEX.Common.DatabaseInterface.IPatient)s.Tag;
+				var patient = (SELDAVEX.Common.DatabaseInterface.IPatient)selectedItem.Tag;
 				// The social security number is sent as the device's patient id. A null value
 				// becomes an empty string.
 				var patientIdString = patient.SocialSecurityNumber;
@@ -198,10 +198,10 @@ namespace ZALNERO.Titan.Suite
 
 		private void buttonApply_Click(object sender, EventArgs e)
 		{
-			var me = e as MouseEventArgs;
-			if (me != null && me.GetType() == typeof(MouseEventArgs))
+			var mouseArgs = e as MouseEventArgs;
+			if (mouseArgs != null && mouseArgs.GetType() == typeof(MouseEventArgs))
 			{
-				if (me.Button != MouseButtons.Left)
+				if (mouseArgs.Button != MouseButtons.Left)
 				{
 					return;
 				}
@@ -218,10 +218,10 @@ namespace ZALNERO.Titan.Suite
 
 		private void buttonUp_Click(object sender, EventArgs e)
 		{
-			var me = e as MouseEventArgs;
-			if (me != null && me.GetType() == typeof(MouseEventArgs))
+			var mouseArgs = e as MouseEventArgs;
+			if (mouseArgs != null && mouseArgs.GetType() == typeof(MouseEventArgs))
 			{
-				if (me.Button != MouseButtons.Left)
+				if (mouseArgs.Button != MouseButtons.Left)
 				{
 					return;
 				}
@@ -254,10 +254,10 @@ namespace ZALNERO.Titan.Suite
 
 		private void buttonDown_Click(object sender, EventArgs e)
 		{
-			var me = e as MouseEventArgs;
-			if (me != null && me.GetType() == typeof(MouseEventArgs))
+			var mouseArgs = e as MouseEventArgs;
+			if (mouseArgs != null && mouseArgs.GetType() == typeof(MouseEventArgs))
 			{
-				if (me.Button != MouseButtons.Left)
+				if (mouseArgs.Button != MouseButtons.Left)
 				{
 					return;
 				}
@@ -290,10 +290,10 @@ namespace ZALNERO.Titan.Suite
 
 		private void buttonRemove_Click(object sender, EventArgs e)
 		{
-			var me = e as MouseEventArgs;
-			if (me != null && me.GetType() == typeof(MouseEventArgs))
+			var mouseArgs = e as MouseEventArgs;
+			if (mouseArgs != null && mouseArgs.GetType() == typeof(MouseEventArgs))
 			{
-				if (me.Button != MouseButtons.Left)
+				if (mouseArgs.Button != MouseButtons.Left)
 				{
 					return;
 				}
@@ -334,12 +334,12 @@ namespace ZALNERO.Titan.Suite
 
 			if (this.patientList != null)
 			{
-				foreach (var pat in this.patientList.Clients)
+				foreach (var hardwarePatient in this.patientList.Clients)
 				{
-					var item = this.listHwPatients.Items.Add(pat.ToString());
-					item.Tag = pat;
+					var item = this.listHwPatients.Items.Add(hardwarePatient.ToString());
+					item.Tag = hardwarePatient;
 					// Bold marks patients whose changes have not been saved to the device.
-					if (pat.ChangesSaved == false)
+					if (hardwarePatient.ChangesSaved == false)
 					{
 						item.Font = this.boldFont;
 					}
@@ -417,15 +417,15 @@ namespace ZALNERO.Titan.Suite
 			var items = new ListViewItem[patients.Length];
 			string[] subItems = new string[6];
 			int i = 0;
-			foreach (var p in patients)
+			foreach (var patient in patients)
 			{
-				subItems[0] = p.LastName;
-				subItems[1] = p.FirstName;
-				subItems[2] = p.BirthDate.ToShortDateString();
-				subItems[3] = p.Address;
-				subItems[4] = p.ZipCode;
-				subItems[5] = p.Phone;
-				items[i++] = new ListViewItem(subItems) { Tag = p };
+				subItems[0] = patient.LastName;
+				subItems[1] = patient.FirstName;
+				subItems[2] = patient.BirthDate.ToShortDateString();
+				subItems[3] = patient.Address;
+				subItems[4] = patient.ZipCode;
+				subItems[5] = patient.Phone;
+				items[i++] = new ListViewItem(subItems) { Tag = patient };
 			}
 
 			this.listDbPatients.Items.AddRange(items);

@@ -53,7 +53,7 @@ public class BluetoothHardwareDialog : GradientForm
         closing = false;
         if (btManager.IsBluetoothAvailable)
         {
-            StartSeach();
+            StartSearch();
         }
         // The designer enables the timer. It stays off until the first discovery finishes.
         timer1.Enabled = false;
@@ -119,10 +119,10 @@ public class BluetoothHardwareDialog : GradientForm
         lastButton = buttonBluetooth;
     }
 
-    private Point GetNextButtonLocation(Button b)
+    private Point GetNextButtonLocation(Button button)
     {
         // Centres the button horizontally. A 300 px panel and a 100 px button give x=100.
-        int x = PanelDetectedHardware.Width / 2 - b.Width / 2;
+        int x = PanelDetectedHardware.Width / 2 - button.Width / 2;
         int y = 0;
         if (lastButton != null)
         {
@@ -167,7 +167,7 @@ public class BluetoothHardwareDialog : GradientForm
         }
         else
         {
-            StartSeach();
+            StartSearch();
             OnConnectFail?.Invoke();
         }
     }
@@ -189,7 +189,7 @@ public class BluetoothHardwareDialog : GradientForm
         // for the timer.
         if (PanelDetectedHardware.Controls.Count == 0)
         {
-            StartSeach();
+            StartSearch();
             return;
         }
         // While results are shown, the timer reruns discovery every 10 s (Interval 10000). Each
@@ -201,7 +201,7 @@ public class BluetoothHardwareDialog : GradientForm
 
     private void timer1_Tick(object sender, EventArgs e)
     {
-        StartSeach();
+        StartSearch();
     }
 
     #endregion
@@ -223,14 +223,14 @@ public class BluetoothHardwareDialog : GradientForm
             }
         }
 
-        StartSeach();
+        StartSearch();
     }
 
-    private void StartSeach()
+    private void StartSearch()
     {
         if (InvokeRequired)
         {
-            BeginInvoke(new MethodInvoker(StartSeach));
+            BeginInvoke(new MethodInvoker(StartSearch));
             return;
         }
         // Clearing lastButton places the next found device at y=0.

@@ -348,8 +348,8 @@ namespace ZALNERO.Titan.Suite.UI
 
         private void ShowAboutDialog()
         {
-            SuiteAboutBox form = new SuiteAboutBox(new List<IGeneralHardware>() { mainLogic.Hardware }, mainLogic.Configuration, () => { mainLogic.ReportLicenseChanged(); }, false);
-            form.ShowDialog();
+            SuiteAboutBox aboutBox = new SuiteAboutBox(new List<IGeneralHardware>() { mainLogic.Hardware }, mainLogic.Configuration, () => { mainLogic.ReportLicenseChanged(); }, false);
+            aboutBox.ShowDialog();
         }
 
         private void label_Click(object sender, EventArgs e)
@@ -642,11 +642,11 @@ namespace ZALNERO.Titan.Suite.UI
         {
             if (FindQuickTransferClient())
             {
-                string[] text = quickTransferClient.Sessions.Select(Session_Download.PatientWrapper.ToString).ToArray();
+                string[] sessionNames = quickTransferClient.Sessions.Select(Session_Download.PatientWrapper.ToString).ToArray();
                 // One session uses the singular heading. For example, two sessions give the plural
                 // heading followed by both names on separate lines.
-                string prefix = (text.Length == 1) ? Resources.TransferSession : Resources.TransferSessions;
-                labelQuick.Text = prefix + string.Join("\n", text);
+                string prefix = (sessionNames.Length == 1) ? Resources.TransferSession : Resources.TransferSessions;
+                labelQuick.Text = prefix + string.Join("\n", sessionNames);
 
                 menuGroupBoxQuickTransfer.Visible = true;
             }
@@ -703,30 +703,30 @@ namespace ZALNERO.Titan.Suite.UI
 
         private void forcedSavingToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            IForcedSaving hw = mainLogic.Hardware.GetInterface<IForcedSaving>();
-            if (hw == null)
+            IForcedSaving forcedSaving = mainLogic.Hardware.GetInterface<IForcedSaving>();
+            if (forcedSaving == null)
             {
                 return;
             }
             canBeDeactivated = false;
-            bool curr = hw.ForceSavings;
+            bool forcedSavingOn = forcedSaving.ForceSavings;
             // Turning forced saving on needs an accepted disclaimer. Turning it off needs none.
-            if (!curr)
+            if (!forcedSavingOn)
             {
                 Disclaimer disclaimer = new Disclaimer(Resources.String_ForcedSavingDisclaimer);
                 bool result = disclaimer.ShowDialog() == DialogResult.OK;
                 if (result)
                 {
-                    hw.ForceSavings = true;
+                    forcedSaving.ForceSavings = true;
                 }
                 else
                 {
-                    hw.ForceSavings = false;
+                    forcedSaving.ForceSavings = false;
                 }
             }
             else
             {
-                hw.ForceSavings = false;
+                forcedSaving.ForceSavings = false;
             }
             canBeDeactivated = true;
         }
@@ -744,14 +744,14 @@ namespace ZALNERO.Titan.Suite.UI
             if (showPrefMenu && mainLogic.Hardware.ProductName.Contains(@"Titan")
                 && (string.IsNullOrEmpty(mainLogic.SuiteSetting.Password) || !passwordLocked))
             {
-                IForcedSaving ifs = mainLogic.Hardware.GetInterface<IForcedSaving>();
-                if (ifs == null)
+                IForcedSaving forcedSaving = mainLogic.Hardware.GetInterface<IForcedSaving>();
+                if (forcedSaving == null)
                 {
                     // A null interface returns before the Bluetooth, quick-transfer and database
                     // items below are refreshed.
                     return;
                 }
-                forcedSavingToolStripMenuItem.Text = ifs.ForceSavings ? Resources.String_DisableForcedSaving : Resources.String_EnableForcedSaving;
+                forcedSavingToolStripMenuItem.Text = forcedSaving.ForceSavings ? Resources.String_DisableForcedSaving : Resources.String_EnableForcedSaving;
                 forcedSavingToolStripMenuItem.Enabled = true;
             }
             else

@@ -116,8 +116,8 @@ namespace ZALNERO.Titan.Suite.UI
             this.suiteSettings = new SuiteSetting(this.suiteConfiguration);
             this.suiteSettings.PropertyChanged += SuiteSettings_PropertyChanged;
             this.bluetoothSearchEnabled = this.suiteSettings.EnableBluetooth;
-            PasswordProtection pp = new PasswordProtection(this.suiteSettings.Password);
-            this.mainLogic = new MainLogic(hardwarecreator, this.suiteConfiguration.GetAvailebelHardwareIds(ModuleId.NONE), this.suiteConfiguration, this.suiteSettings, pp);
+            PasswordProtection passwordProtection = new PasswordProtection(this.suiteSettings.Password);
+            this.mainLogic = new MainLogic(hardwarecreator, this.suiteConfiguration.GetAvailebelHardwareIds(ModuleId.NONE), this.suiteConfiguration, this.suiteSettings, passwordProtection);
             this.mainLogic.OnDisconnectFromDB += MainLogicOnOnDisconnectFromDb;
             this.mainLogic.OnReconnectToDB += MainLogicOnOnReconnectToDb;
 
@@ -218,15 +218,15 @@ namespace ZALNERO.Titan.Suite.UI
 
             // Includes the service control's module as well, so SetModules receives every wrapped
             // module.
-            IModuleLogic[] modulewrappers = new IModuleLogic[this.wrapperDictionary.Count];
+            IModuleLogic[] wrappedModules = new IModuleLogic[this.wrapperDictionary.Count];
             int i = 0;
-            foreach (ModuleWrapper w in this.wrapperDictionary.Values)
+            foreach (ModuleWrapper wrapper in this.wrapperDictionary.Values)
             {
-                modulewrappers[i] = w.Module;
+                wrappedModules[i] = wrapper.Module;
                 ++i;
             }
 
-            this.mainLogic.SetModules(modulewrappers);
+            this.mainLogic.SetModules(wrappedModules);
             LoadModulesFinished();
         }
 
@@ -270,9 +270,9 @@ namespace ZALNERO.Titan.Suite.UI
             {
                 Hardware_ConnectionLost();
 
-                foreach (IModuleLogic ml in this.mainLogic.Modules)
+                foreach (IModuleLogic module in this.mainLogic.Modules)
                 {
-                    ml.ClearActualSession();
+                    module.ClearActualSession();
                 }
             }
             else if (this.mainLogic.Hardware != null)
@@ -284,8 +284,8 @@ namespace ZALNERO.Titan.Suite.UI
 
         private void ShowAboutDialog()
         {
-            SuiteAboutBox sab = new SuiteAboutBox(new List<IGeneralHardware>() { this.mainLogic.Hardware }, this.mainLogic.Configuration, () => mainLogic.ReportLicenseChanged(), false);
-            sab.ShowDialog();
+            SuiteAboutBox aboutBox = new SuiteAboutBox(new List<IGeneralHardware>() { this.mainLogic.Hardware }, this.mainLogic.Configuration, () => mainLogic.ReportLicenseChanged(), false);
+            aboutBox.ShowDialog();
         }
 
         void IDisposable.Dispose()
@@ -378,9 +378,9 @@ namespace ZALNERO.Titan.Suite.UI
             else if (this.mainLogic.Hardware != null && this.mainLogic.Hardware.ConnectionType == ConnectionType.Serial)
             {
                 this.tabPanelModules.Items.Clear();
-                foreach (KeyValuePair<IModuleLogic,ModuleWrapper> w in wrapperDictionary)
+                foreach (KeyValuePair<IModuleLogic,ModuleWrapper> entry in wrapperDictionary)
                 {
-                    this.tabPanelModules.Items.Add(w.Value);
+                    this.tabPanelModules.Items.Add(entry.Value);
                 }
 
                 this.tabPanelModules.Invalidate(true);
@@ -531,11 +531,11 @@ namespace ZALNERO.Titan.Suite.UI
 
             Control ui = wrapper.Ui;
             IModuleLogic wrapperModule = wrapper.Module;
-            IModuleLogic m = this.mainLogic.SelectedModule;
+            IModuleLogic selectedModule = this.mainLogic.SelectedModule;
 
             // The sender is the wrapper being selected. The change is refused if that module is
             // already selected in the logic or its UI is already showing.
-            if (ReferenceEquals(wrapperModule, m) || ui.Visible)
+            if (ReferenceEquals(wrapperModule, selectedModule) || ui.Visible)
             {
                 e.Cancel = true;
                 return;
@@ -544,7 +544,7 @@ namespace ZALNERO.Titan.Suite.UI
             this.mainLogic.SelectedModule = wrapperModule;
             // If the logic kept the old module, it refused the switch. The tab change is cancelled
             // so the tab panel and the logic stay in agreement.
-            if (ReferenceEquals(m, this.mainLogic.SelectedModule))
+            if (ReferenceEquals(selectedModule, this.mainLogic.SelectedModule))
             {
                 e.Cancel = true;
             }
@@ -637,8 +637,8 @@ namespace ZALNERO.Titan.Suite.UI
         {
             // The selected module can veto closing. It has then already been asked to deactivate,
             // so a cancelled close re-activates it below.
-            IModuleLogic m = this.mainLogic.SelectedModule;
-            if (m != null && !m.RequestDeactivate())
+            IModuleLogic selectedModule = this.mainLogic.SelectedModule;
+            if (selectedModule != null && !selectedModule.RequestDeactivate())
             {
                 e.Cancel = true;
                 return;
@@ -681,9 +681,9 @@ namespace ZALNERO.Titan.Suite.UI
 
             if (e.Cancel)
             {
-                if (m != null)
+                if (selectedModule != null)
                 {
-                    m.Activate();
+                    selectedModule.Activate();
                 }
             }
             else
@@ -881,11 +881,11 @@ namespace ZALNERO.Titan.Suite.UI
             if (this.mainLogic.Database?.SelectedPatient != null)
             {
                 IPatient patient = this.mainLogic.Database.SelectedPatient;
-                string simulation = simulating ? Resources.String_SimulationMode : " - " + patient.FirstName + " " + patient.LastName;
+                string nameOrSimulation = simulating ? Resources.String_SimulationMode : " - " + patient.FirstName + " " + patient.LastName;
                 DateTime buildtimestamp = Tools.RetrieveLinkerTimestamp();
-                string devstate = this.mainLogic.Configuration.DevelopmentState == DevelopmentState.Beta ? "(BETA) " + buildtimestamp.ToShortDateString() : string.Empty;
-                string devstate2 = this.mainLogic.Configuration.DevelopmentState == DevelopmentState.ReleaseCandidate ? "(RC) " + buildtimestamp.ToShortDateString() : string.Empty;
-                if (this.ParentForm != null) this.ParentForm.Text = this.mainLogic.Configuration.SuiteName + simulation + devstate + devstate2;
+                string betaState = this.mainLogic.Configuration.DevelopmentState == DevelopmentState.Beta ? "(BETA) " + buildtimestamp.ToShortDateString() : string.Empty;
+                string releaseCandidateState = this.mainLogic.Configuration.DevelopmentState == DevelopmentState.ReleaseCandidate ? "(RC) " + buildtimestamp.ToShortDateString() : string.Empty;
+                if (this.ParentForm != null) this.ParentForm.Text = this.mainLogic.Configuration.SuiteName + nameOrSimulation + betaState + releaseCandidateState;
                 
             }
 
@@ -898,7 +898,7 @@ namespace ZALNERO.Titan.Suite.UI
             this.mainLogic.Database.SelectedPatient.PropertyChanged -= this.SelectedPatientOnPropertyChanged;
         }
 
-        private void DatabaseOnPatientChanged(int arg1, int arg2)
+        private void DatabaseOnPatientChanged(int oldIndex, int newIndex)
         {
             SetFormTitle();
             this.mainLogic.Database.SelectedPatient.PropertyChanged += this.SelectedPatientOnPropertyChanged;

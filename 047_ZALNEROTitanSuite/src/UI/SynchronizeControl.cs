@@ -311,20 +311,20 @@ namespace ZALNERO.Titan.Suite.UI
                         //user chose to abort download
                         else if (result == DialogResult.Cancel)
                         {
-                            bool abort = true;
+                            bool beforeCurrentPatient = true;
                             // Cancel keeps the copy state of patients before the current one,
                             // whose transfers have already run, and unchecks the current patient
                             // and every one after it. The break still falls through to the save
                             // and reload below.
-                            foreach (PatientWrapper w in patientWrappers)
+                            foreach (PatientWrapper otherWrapper in patientWrappers)
                             {
-                                if (Equals(w, wrapper))
+                                if (Equals(otherWrapper, wrapper))
                                 {
-                                    abort = false;
+                                    beforeCurrentPatient = false;
                                 }
-                                if (!abort)
+                                if (!beforeCurrentPatient)
                                 {
-                                    w.CopyState = CheckState.Unchecked;
+                                    otherWrapper.CopyState = CheckState.Unchecked;
                                 }
                             }
                             break;

@@ -65,8 +65,8 @@ namespace ZALNERO.Titan.Suite.UI
             labelSearchField.Visible = isDbConnected;
             textBoxSearchText.Visible = isDbConnected;
             comboBoxSearchField.Visible = isDbConnected;
-            IPatient[] client = patientSearcher.Search(string.Empty, (Match)ComboResources(comboBoxSearchField.SelectedIndex));
-            AddClients(client);
+            IPatient[] clients = patientSearcher.Search(string.Empty, (Match)ComboResources(comboBoxSearchField.SelectedIndex));
+            AddClients(clients);
             if (this.listDbPatients.Items.Count > 0)
             {
                 this.listDbPatients.Items[0].Focused = true;
@@ -127,8 +127,8 @@ namespace ZALNERO.Titan.Suite.UI
 
         private void SearchWithHardwarePatient()
         {
-            IPatient[] client = patientSearcher.SearchUntilResult(hwPatient, matchOrder, false);
-            AddClients(client);
+            IPatient[] clients = patientSearcher.SearchUntilResult(hwPatient, matchOrder, false);
+            AddClients(clients);
         }
         private void buttonSave_Click(object sender, EventArgs e)
         {
@@ -199,8 +199,8 @@ namespace ZALNERO.Titan.Suite.UI
                 SearchWithHardwarePatient();
                 return;
             }
-            IPatient[] client = patientSearcher.Search(textBoxSearchText.Text, (Match)ComboResources(comboBoxSearchField.SelectedIndex));
-            AddClients(client);
+            IPatient[] clients = patientSearcher.Search(textBoxSearchText.Text, (Match)ComboResources(comboBoxSearchField.SelectedIndex));
+            AddClients(clients);
         }
         private void AddClients(IPatient[] searchResult)
         {

@@ -115,11 +115,11 @@ namespace ZALNERO.Titan.Suite.UI.Session_Download {
         /// Equality and hashing depend only on Patient, so two wrappers for one patient are equal.
         /// </summary>
         public override bool Equals(object obj) {
-            PatientWrapper p = obj as PatientWrapper;
-            if (p == null) {
+            PatientWrapper other = obj as PatientWrapper;
+            if (other == null) {
                 return false;
             }
-            return Patient.Equals(p.Patient);
+            return Patient.Equals(other.Patient);
         }
 
         public override int GetHashCode() {
@@ -151,17 +151,17 @@ namespace ZALNERO.Titan.Suite.UI.Session_Download {
             }
         }
 
-        internal static string ToString(ICombinedSession combSession) {
-            string sessionFormat = GetSessionFormat(combSession.Side);
+        internal static string ToString(ICombinedSession combinedSession) {
+            string sessionFormat = GetSessionFormat(combinedSession.Side);
             // Year 1 is the default DateTime, treated as an unknown date: time placeholders are
             // removed and date placeholders become the unknown-date text.
-            if (combSession.CreateDate.Year == 1) {
+            if (combinedSession.CreateDate.Year == 1) {
                 sessionFormat = sessionFormat.Replace("{1:t}", "");
                 sessionFormat = sessionFormat.Replace("{1:d}", Resources.SessionDateTimeUnknown);
                 sessionFormat = sessionFormat.Replace("{1:T}", "");
                 sessionFormat = sessionFormat.Replace("{1:D}", Resources.SessionDateTimeUnknown);
             }
-            return String.Format(sessionFormat, combSession.ProtocolName, combSession.CreateDate);
+            return String.Format(sessionFormat, combinedSession.ProtocolName, combinedSession.CreateDate);
         }
 
         internal static string GetSessionFormat(Side side) {
@@ -239,8 +239,8 @@ namespace ZALNERO.Titan.Suite.UI.Session_Download {
             public readonly ICombinedSession Session;
             public readonly ZALNERO.Common.UI.CheckBox Checkbox;
 
-            public CheckBoxWrapper(ZALNERO.Common.GeneralHardware.DeviceSync.IPatient pat, ICombinedSession session, ZALNERO.Common.UI.CheckBox checkbox) {
-                this.patient = pat;
+            public CheckBoxWrapper(ZALNERO.Common.GeneralHardware.DeviceSync.IPatient patient, ICombinedSession session, ZALNERO.Common.UI.CheckBox checkbox) {
+                this.patient = patient;
                 this.Session = session;
                 this.Checkbox = checkbox;
             }
@@ -249,15 +249,15 @@ namespace ZALNERO.Titan.Suite.UI.Session_Download {
                 if (obj.GetType() != typeof(CheckBoxWrapper)) {
                     return false;
                 }
-                CheckBoxWrapper w = (CheckBoxWrapper) obj;
+                CheckBoxWrapper other = (CheckBoxWrapper) obj;
                 // A wrapper without a session is matched on patient alone.
                 if (Session == null) {
-                    return patient.Equals(w.patient);
+                    return patient.Equals(other.patient);
                 }
                 if (patient == null) {
-                    return Session.CreateDate == w.Session.CreateDate;
+                    return Session.CreateDate == other.Session.CreateDate;
                 }
-                return patient.Equals(w.patient) && Session.CreateDate == w.Session.CreateDate;
+                return patient.Equals(other.patient) && Session.CreateDate == other.Session.CreateDate;
             }
 
             public override int GetHashCode() {
