@@ -17,6 +17,7 @@ using ZALNERO.Common.License;
 using ZALNERO.Common.License.Enumerators;
 using ZALNERO.Common.ModuleControlInterface;
 using ZALNERO.Common.UI;
+using ZALNERO.Common.Utilities;
 using ZALNERO.SuiteCommon.SuiteCommonLibrary;
 using ZALNERO.SuiteCommon.SuiteLogic;
 using ZALNERO.SuiteCommon.SuiteResources.Properties;
@@ -359,9 +360,8 @@ namespace ZALNERO.Titan.Suite.UI
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            // 0x100 and 0x104 are WM_KEYDOWN and WM_SYSKEYDOWN, so only key-down messages are
-            // handled here.
-            if (msg.Msg == 0x100 || msg.Msg == 0x104)
+            // Only key-down messages are handled here.
+            if (msg.Msg == WindowsMessages.WM_KEYDOWN || msg.Msg == WindowsMessages.WM_SYSKEYDOWN)
             {
                 if (keyData == Keys.Tab)
                 {
