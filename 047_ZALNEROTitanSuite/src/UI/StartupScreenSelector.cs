@@ -37,12 +37,12 @@ namespace ZALNERO.Titan.Suite.UI
 
         private void radioButtonImp_CheckedChanged(object sender, EventArgs e)
         {
-            newModuleId = ModuleId.IMPCodebookTraining;
+            newModuleId = ModuleId.IMP;
         }
 
         private void radioButtonAbris_CheckedChanged(object sender, EventArgs e)
         {
-            newModuleId = ModuleId.AbrisCTO;
+            newModuleId = ModuleId.ABRIS;
         }
 
         private void radioButtonDp_CheckedChanged(object sender, EventArgs e)
@@ -52,7 +52,7 @@ namespace ZALNERO.Titan.Suite.UI
 
         private void radioButtonTe_CheckedChanged(object sender, EventArgs e)
         {
-            newModuleId = ModuleId.PureToneAudiometry;
+            newModuleId = ModuleId.TEOAE;
         }
 
         /// <summary>
@@ -82,16 +82,16 @@ namespace ZALNERO.Titan.Suite.UI
                     case ModuleId.TitanSuite:
                         radioButtonMain.Checked = true;
                         break;
-                    case ModuleId.IMPCodebookTraining:
+                    case ModuleId.IMP:
                         radioButtonImp.Checked = true;
                         break;
-                    case ModuleId.PureToneAudiometry:
+                    case ModuleId.TEOAE:
                         radioButtonTe.Checked = true;
                         break;
                     case ModuleId.DP:
                         radioButtonDp.Checked = true;
                         break;
-                    case ModuleId.AbrisCTO:
+                    case ModuleId.ABRIS:
                         radioButtonAbris.Checked = true;
                         break;
                     default:
