@@ -15,7 +15,7 @@ namespace ZALNERO.Common.UI
         /// </summary>
         string oldPassword = "";
 
-        public PasswordSettingsDialog(string pass)
+        public PasswordSettingsDialog(string currentPassword)
 		{
             //
             // Required for Windows Form Designer support
@@ -29,7 +29,7 @@ namespace ZALNERO.Common.UI
             this.labelPasswordConfirm.Visible = false;
 
             // remember old password and show a mask instead
-            oldPassword = pass;
+            oldPassword = currentPassword;
             // This mask is only a placeholder. Change clears it before OK can be enabled, so it is
             // never compared with the stored password.
             textBoxOldPassword.Text = "********";

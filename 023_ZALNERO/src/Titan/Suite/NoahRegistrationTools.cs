@@ -18,7 +18,7 @@ namespace ZALNERO.Titan.Suite
         /// <returns></returns>
         public static bool IsRegistrationRequsted(string[] args)
         {
-            return NoahRegistrationTools.IsNoahRegistrationRequested(args) || NoahRegistrationTools.IsNoahDeregistratinRequested(args);
+            return NoahRegistrationTools.IsNoahRegistrationRequested(args) || NoahRegistrationTools.IsNoahDeregistrationRequested(args);
         }
 
         /// <summary>
@@ -42,7 +42,7 @@ namespace ZALNERO.Titan.Suite
                     RegisterNoah4(suiteConfiguration);
             }
 
-            if (IsNoahDeregistratinRequested(args))
+            if (IsNoahDeregistrationRequested(args))
             {
                 var noahVersionInfo = VersionInfoFactory.Create();
 
@@ -80,55 +80,55 @@ namespace ZALNERO.Titan.Suite
         /// </summary>
         private static bool RegisterNoah4(IConfiguration suiteConfiguration)
         {
-            bool ret = false;
+            bool registered = false;
 
             try
             {
-                var reg = ModuleRegistrationFactory.Create();
+                var registration = ModuleRegistrationFactory.Create();
 
-                reg.ModuleData.ModuleName = suiteConfiguration.SuiteName;
+                registration.ModuleData.ModuleName = suiteConfiguration.SuiteName;
 
                 // NoahModuleId packs two 16-bit ids: the upper half is the manufacturer id and the
                 // lower half the module id. For example, 0x00120034 gives ManufacturerId 0x12 and
                 // ManufacturerModuleId 0x34.
-                reg.ModuleData.ManufacturerId = (suiteConfiguration.NoahConfiguration.NoahModuleId >> 16) & 0xFFFF;
-                reg.ModuleData.ManufacturerModuleId = suiteConfiguration.NoahConfiguration.NoahModuleId & 0x00FFFF;
+                registration.ModuleData.ManufacturerId = (suiteConfiguration.NoahConfiguration.NoahModuleId >> 16) & 0xFFFF;
+                registration.ModuleData.ManufacturerModuleId = suiteConfiguration.NoahConfiguration.NoahModuleId & 0x00FFFF;
 
-                reg.ModuleData.ExePath = Path.Combine(Application.StartupPath, suiteConfiguration.NoahConfiguration.Executable);
-                reg.ModuleData.ButtonDLLPath = Path.Combine(Application.StartupPath, suiteConfiguration.NoahConfiguration.Logofile);
-                reg.ModuleData.Version = BuildSuiteVersion(suiteConfiguration);
+                registration.ModuleData.ExePath = Path.Combine(Application.StartupPath, suiteConfiguration.NoahConfiguration.Executable);
+                registration.ModuleData.ButtonDLLPath = Path.Combine(Application.StartupPath, suiteConfiguration.NoahConfiguration.Logofile);
+                registration.ModuleData.Version = BuildSuiteVersion(suiteConfiguration);
 
-                ret = reg.Register();
+                registered = registration.Register();
             }
-            catch (Exception exp)
+            catch (Exception exception)
             {
                 // Any exception from the factory or from Register is traced and reported as false.
-                Trace.WriteLine("Registration failed sue to; " + exp.Message);
+                Trace.WriteLine("Registration failed sue to; " + exception.Message);
             }
 
-            return ret;
+            return registered;
         }
 
         /// <summary>
         /// Creates the supported Noah protocols
         /// </summary>
-        private static List<IModuleRegistrationProtocol> CreateSupportedRemProtocols(IModuleRegistration reg)
+        private static List<IModuleRegistrationProtocol> CreateSupportedRemProtocols(IModuleRegistration registration)
         {
             var dataTypes = new List<IModuleRegistrationDataType>
             {
-                reg.CreateDateType(100, 2),
-                reg.CreateDateType(100, 3)
+                registration.CreateDateType(100, 2),
+                registration.CreateDateType(100, 3)
             };
 
-            return new List<IModuleRegistrationProtocol> {reg.CreateProtocol(1, dataTypes)};
+            return new List<IModuleRegistrationProtocol> {registration.CreateProtocol(1, dataTypes)};
         }
 
-        private static List<IModuleRegistrationDataType> CreateSupportedRemDataypes(IModuleRegistration reg)
+        private static List<IModuleRegistrationDataType> CreateSupportedRemDataTypes(IModuleRegistration registration)
         {
             return new List<IModuleRegistrationDataType> {
-                    reg.CreateDateType(200, 1),
-                    reg.CreateDateType(100, 3),
-                    reg.CreateDateType(100, 4)};
+                    registration.CreateDateType(200, 1),
+                    registration.CreateDateType(100, 3),
+                    registration.CreateDateType(100, 4)};
         }
 
         /// <summary>
@@ -144,26 +144,26 @@ namespace ZALNERO.Titan.Suite
 
         private static bool DeregisterNoah4(IConfiguration suiteConfiguration)
         {
-            bool ret = false;
+            bool unregistered = false;
 
             try
             {
-                var reg = ModuleRegistrationFactory.Create();
+                var registration = ModuleRegistrationFactory.Create();
 
                 // Split the same way as in RegisterNoah4, so this pair names the registration
                 // being removed.
-                reg.ModuleData.ManufacturerId = (suiteConfiguration.NoahConfiguration.NoahModuleId >> 16) & 0xFFFF;
-                reg.ModuleData.ManufacturerModuleId = suiteConfiguration.NoahConfiguration.NoahModuleId & 0x00FFFF;
+                registration.ModuleData.ManufacturerId = (suiteConfiguration.NoahConfiguration.NoahModuleId >> 16) & 0xFFFF;
+                registration.ModuleData.ManufacturerModuleId = suiteConfiguration.NoahConfiguration.NoahModuleId & 0x00FFFF;
 
 
-                ret = reg.Unregister();
+                unregistered = registration.Unregister();
             }
-            catch (Exception exp)
+            catch (Exception exception)
             {
-                Trace.WriteLine("Deregistration failed due to : " + exp.Message);
+                Trace.WriteLine("Deregistration failed due to : " + exception.Message);
             }
 
-            return ret;
+            return unregistered;
         }
 
         /// <summary>
@@ -204,9 +204,9 @@ namespace ZALNERO.Titan.Suite
                 noahRegisterProcess.WaitForExit();
                 Trace.WriteLine("Process ended: " + executable);
             }
-            catch (Exception exp)
+            catch (Exception exception)
             {
-                Trace.WriteLine("Process failed: " + exp.Message);
+                Trace.WriteLine("Process failed: " + exception.Message);
             }
         }
 
@@ -214,7 +214,7 @@ namespace ZALNERO.Titan.Suite
         /// De-registration of Noah module is requested if first argument is "-UNREGSERVER"
         /// </summary>
         /// <param name="arguments">Arguments that have been passed to the suite</param>
-        private static bool IsNoahDeregistratinRequested(string[] arguments)
+        private static bool IsNoahDeregistrationRequested(string[] arguments)
         {
             // Case-insensitive match on the first argument only. An empty argument array compares
             // as an empty string and gives false.
