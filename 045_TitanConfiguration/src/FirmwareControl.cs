@@ -18,9 +18,9 @@ namespace TitanConfiguration
 		public Version MinmumFirmwareVersion(IGeneralHardware hardware)
 		{
 			var upgrader = new FirmwareUpgrader(hardware.GetInterface<IVersionInfo>().FirmwareVersion);
-			Version hardwareFirmwareVersion = upgrader.GetFileFirmwareVersion();
+			Version fileFirmwareVersion = upgrader.GetFileFirmwareVersion();
 			Versions = upgrader.Versions;
-			return hardwareFirmwareVersion;
+			return fileFirmwareVersion;
 		}
 
 		public bool CanUpdateFirmware(HardwareId hardwareId)
