@@ -24,7 +24,7 @@ namespace TitanConfiguration
 					return new DPMainUI(config, logger);
 				case ModuleId.Te:
 					return new TEMainUI(config, logger);
-				case ModuleId.Abr:
+				case ModuleId.ABRIS:
 					return new ABRISMainUI(config, logger);
 				default:
 					throw new ArgumentException($"{moduleId} is unknown module");

@@ -27,7 +27,7 @@ namespace TitanConfiguration
 					return module as DPMainUI;
 				case ModuleId.Te:
 					return module as TEMainUI;
-				case ModuleId.Abr:
+				case ModuleId.ABRIS:
 					return module as ABRISMainUI;
 				default:
 					throw new ArgumentException($"{moduleId } is unknown module");

@@ -31,7 +31,7 @@ namespace TitanConfiguration
 		{
 			ModuleId.None,
 			ModuleId.Impedance,
-			ModuleId.Abr,
+			ModuleId.ABRIS,
 			ModuleId.Dp,
 			ModuleId.Te
 		};
