@@ -12,11 +12,11 @@ namespace Logging
         public static int CalculateAge(this IPatient patient)
         {
             DateTime today = DateTime.Today;
-            var dateTimeDate = patient.BirthDate.Date;
-            int age = today.Year - dateTimeDate.Year;
+            var birthDate = patient.BirthDate.Date;
+            int age = today.Year - birthDate.Year;
             // Takes one year off when this year's birthday has not come yet. A 29 February
             // birthday counts as reached on 28 February.
-            if ((dateTimeDate.AddYears(age)) > today) age--;
+            if ((birthDate.AddYears(age)) > today) age--;
 
             return age;
 

@@ -42,7 +42,7 @@ namespace Logging
             
             // Property names here are the keys seen in the analytics service; renaming one splits
             // old and new data.
-            var list = new List<Tuple<string, string>>
+            var properties = new List<Tuple<string, string>>
             {
                 new Tuple<string, string>("Suite", summary.Suite),
                 new Tuple<string, string>("SuiteVersion", summary.SuiteVersion),
@@ -61,18 +61,18 @@ namespace Logging
             {
                 // Joins the OAE entries with a space after each one, so "a","b" becomes "a b ",
                 // trailing space included.
-                list.Add(new Tuple<string, string>("OAEEntry", summary.OAEEntries.Aggregate("", (current, s) => current + (s + " "))));
+                properties.Add(new Tuple<string, string>("OAEEntry", summary.OAEEntries.Aggregate("", (current, entry) => current + (entry + " "))));
             }
 
             // Throws if WBTEntries is null; TestSummaryClass defaults it to "".
             if (summary.WBTEntries.Length > 0)
             {
-                list.Add(new Tuple<string, string>("WBTEntries", summary.WBTEntries));
+                properties.Add(new Tuple<string, string>("WBTEntries", summary.WBTEntries));
             }
 
             // The value is always 0; the event carries its data only in the properties, under
             // category Suite and variable Module.
-            analyticsLogger.TrackMetric(summary.Suite, summary.Module, 0, list);
+            analyticsLogger.TrackMetric(summary.Suite, summary.Module, 0, properties);
         }
     }
 }

@@ -11,7 +11,7 @@ namespace Logging.ContextPropertyCollections
         public MasterContextPropertyCollection(IEnumerable<IContextPropertyCollection> contextPropertyProviders)
         {
             // Copied into a list at once, so later changes in the providers are not reflected.
-            ContextProperties = new List<System.Tuple<string, string>>(contextPropertyProviders.SelectMany(p => p.ContextProperties));
+            ContextProperties = new List<System.Tuple<string, string>>(contextPropertyProviders.SelectMany(provider => provider.ContextProperties));
         }
 
         public IEnumerable<System.Tuple<string, string>> ContextProperties { get; }

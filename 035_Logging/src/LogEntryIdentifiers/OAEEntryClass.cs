@@ -16,10 +16,10 @@ namespace Logging.LogEntryIdentifiers
         /// </summary>
         public string ToString =>
             string.Join(string.Empty, "F", Frequency, 
-                        " L", T(Level),
-                        " S", T2(Signal), 
-                        " N", T2(Noise),
-                        " R", T(Reliability),
+                        " L", WholeNumber(Level),
+                        " S", OneDecimal(Signal), 
+                        " N", OneDecimal(Noise),
+                        " R", WholeNumber(Reliability),
                         " P", Pass.ToLower());
         
 
@@ -33,17 +33,17 @@ namespace Logging.LogEntryIdentifiers
         /// <summary>
         /// One decimal place, with invariant culture so the decimal point stays "." in any locale.
         /// </summary>
-        private string T2(double n)
+        private string OneDecimal(double value)
         {
-            return Math.Round(n, 1).ToString(CultureInfo.InvariantCulture);
+            return Math.Round(value, 1).ToString(CultureInfo.InvariantCulture);
         }
 
         /// <summary>
         /// Rounded to a whole number; Math.Round uses banker's rounding, so 2.5 gives "2".
         /// </summary>
-        private string T(double n)
+        private string WholeNumber(double value)
         {
-            return Math.Round(n, 0).ToString(CultureInfo.InvariantCulture);
+            return Math.Round(value, 0).ToString(CultureInfo.InvariantCulture);
         }
 
 
