@@ -18,7 +18,7 @@ namespace TitanSuiteOtoAccessProxy
 {
     public class ModuleLoaderBase : ModuleAdapter
     {
-        private static readonly List<Assembly> KnownAssemlies;
+        private static readonly List<Assembly> KnownAssemblies;
 
         /// <summary>
         /// Runs once per AppDomain, so the resolve handler is attached only once however many
@@ -26,10 +26,10 @@ namespace TitanSuiteOtoAccessProxy
         /// </summary>
         static ModuleLoaderBase()
         {
-            KnownAssemlies = new List<Assembly>();
-            KnownAssemlies.Add(typeof(ModuleLoader).Assembly);
-            KnownAssemlies.Add(typeof(IDatabaseLock).Assembly);
-            KnownAssemlies.Add(typeof(IMia).Assembly);
+            KnownAssemblies = new List<Assembly>();
+            KnownAssemblies.Add(typeof(ModuleLoader).Assembly);
+            KnownAssemblies.Add(typeof(IDatabaseLock).Assembly);
+            KnownAssemblies.Add(typeof(IMia).Assembly);
             AppDomain.CurrentDomain.AssemblyResolve += CurrentDomain_AssemblyResolve;
         }
 
@@ -37,7 +37,7 @@ namespace TitanSuiteOtoAccessProxy
         {
             // Matches only exact full names, so a request for another version of these assemblies
             // gets null.
-            return KnownAssemlies.FirstOrDefault(assembly => assembly.FullName == args.Name);
+            return KnownAssemblies.FirstOrDefault(assembly => assembly.FullName == args.Name);
         }
 
         public ModuleLoaderBase(string hardwareName, string moduleName, string instrumentName, string executableName, string registrySubKey, Bitmap icon)
