@@ -28,12 +28,12 @@ namespace Seldavex.Imc.ServerWrapper
             BinaryClientFormatterSinkProvider customProvider = new BinaryClientFormatterSinkProvider();
             BinaryServerFormatterSinkProvider remotingProvider =
                 new BinaryServerFormatterSinkProvider { TypeFilterLevel = TypeFilterLevel.Full };
-            IDictionary ht = new Hashtable();
-            ht["port"] = 0;
-            ht["rejectRemoteRequests"] = true;
-            ht["machineName"] = "localhost";
-            ht["typeFilterLevel"] = TypeFilterLevel.Full;
-            TcpChannel newChannel = new TcpChannel(ht, null, remotingProvider);
+            IDictionary channelProperties = new Hashtable();
+            channelProperties["port"] = 0;
+            channelProperties["rejectRemoteRequests"] = true;
+            channelProperties["machineName"] = "localhost";
+            channelProperties["typeFilterLevel"] = TypeFilterLevel.Full;
+            TcpChannel newChannel = new TcpChannel(channelProperties, null, remotingProvider);
             ChannelServices.RegisterChannel(newChannel, false);
             Himsa.Noah.IMC.IIMCClient imcClient =
                 (Himsa.Noah.IMC.IIMCClient)Activator.GetObject(typeof(Himsa.Noah.IMC.IIMCClient),
