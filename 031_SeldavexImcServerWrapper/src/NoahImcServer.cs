@@ -46,8 +46,8 @@ namespace Seldavex.Imc.ServerWrapper
                     _imcControl.MeasurementEnded += ImcControlOnMeasurementEnded;
                     _imcControl.PrepareSystemEnded += ImcControlPrepareSystemEnded;
                     _imcControl.ExternalEventOccured += ImcExternalEvent;
-                    Thread t = new Thread(SetServerReady);
-                    t.Start();
+                    Thread serverReadyThread = new Thread(SetServerReady);
+                    serverReadyThread.Start();
                 }
             }
         }
@@ -62,7 +62,7 @@ namespace Seldavex.Imc.ServerWrapper
         private void SendDataReady(object data)
         {
             int result = -1;
-            Log("ToGenie", (int)IMCCommandEnum.ic_Reserved, (int)-1, ref data, ref result);
+            Log("ToGenie", (int)IMCCommandEnum.ic_Reserved, -1, ref data, ref result);
             CheckIfImcClientOk();
             _dataReadyItems.Add(data);
             if (_task == null || _task.IsCompleted) _task = Task.Factory.StartNew(SendDataTask);
@@ -355,8 +355,8 @@ namespace Seldavex.Imc.ServerWrapper
                     case IMCCommandEnum.oc_ShowModule:
                         {
                             ShowModule returnValue = default(ShowModule);
-                            if (data is ShowModuleEX modEx)
-                                result = (int)_imcControl.SetShowModule(modEx, out returnValue);
+                            if (data is ShowModuleEX showModuleEx)
+                                result = (int)_imcControl.SetShowModule(showModuleEx, out returnValue);
                             data = returnValue;
                         }
                         break;
