@@ -30,9 +30,9 @@ namespace ZALNERO.Common.OtoAccessModuleProxyNext
                 // The program is always started with the single argument "-MIA".
                 startInfo.Arguments = "-MIA";
 
-                Process p = Process.Start(startInfo);
+                Process process = Process.Start(startInfo);
                 // Blocks the worker thread, not the caller, until the process exits.
-                p.WaitForExit();
+                process.WaitForExit();
             }
         }
 

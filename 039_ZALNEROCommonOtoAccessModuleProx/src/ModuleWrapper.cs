@@ -21,14 +21,14 @@ namespace ZALNERO.Common.OtoAccessModuleProxyNext
         public event ActivateDelegate Activated = () => { };
         public event CurrentClientChangingDelegate Deactivating = delegate { };
 
-        private readonly string hardwareName, exectablePath, instrumentName, uniqueSuiteId;
+        private readonly string hardwareName, executablePath, instrumentName, uniqueSuiteId;
         private readonly Bitmap icon;
         private BaseServerConnection connection;
         private readonly DatabaseLock databaseLock;
         private ExecutableHelper executableModule;
         private bool executableRunning;
 
-        public ModuleWrapper(string hardwareName, string moduleName, string instrumentName, string exectablePath, Bitmap icon, string uniqueSuiteId)
+        public ModuleWrapper(string hardwareName, string moduleName, string instrumentName, string executablePath, Bitmap icon, string uniqueSuiteId)
         {
             databaseLock = new DatabaseLock(this);
             ModuleEnabled = true;
@@ -36,7 +36,7 @@ namespace ZALNERO.Common.OtoAccessModuleProxyNext
             this.ModuleName = moduleName;
             this.hardwareName = hardwareName;
             this.instrumentName = instrumentName;
-            this.exectablePath = exectablePath;
+            this.executablePath = executablePath;
             this.icon = icon;
             this.uniqueSuiteId = uniqueSuiteId;
         }
@@ -69,17 +69,17 @@ namespace ZALNERO.Common.OtoAccessModuleProxyNext
 
         private bool UseIpc()
         {
-            var r = false;
+            var useIpc = false;
             try
             {
                 // Any failure to read or parse the value leaves the result false.
-                r = int.Parse(Registry.LocalMachine.OpenSubKey(uniqueSuiteId).GetValue("UseIpc").ToString()) == 1;
+                useIpc = int.Parse(Registry.LocalMachine.OpenSubKey(uniqueSuiteId).GetValue("UseIpc").ToString()) == 1;
             }
             catch
             {
                 // ignored
             }
-            return r;
+            return useIpc;
         }
 
         private void StopService()
@@ -109,7 +109,7 @@ namespace ZALNERO.Common.OtoAccessModuleProxyNext
             // just restarts the service and raises Activated.
             if (!executableRunning)
             {
-                executableModule = new ExecutableHelper(exectablePath);
+                executableModule = new ExecutableHelper(executablePath);
                 // When the program exits the module deactivates itself, and clearing the field
                 // lets the next Activate launch it again.
                 executableModule.RunWorkerCompleted += delegate

@@ -23,13 +23,13 @@ namespace ZALNERO.Common.OtoAccessModuleProxyNext
         /// type wins.
         /// </summary>
         private static readonly
-            Dictionary<Type, object> RegistreredObjects = new Dictionary<Type, object>();
+            Dictionary<Type, object> RegisteredObjects = new Dictionary<Type, object>();
         /// <summary>
         /// Maps a suite id to its database; keyed separately so several suites can each expose
         /// their own IMia.
         /// </summary>
         private static readonly
-            Dictionary<string, object> RegistreredInstances = new Dictionary<string, object>();
+            Dictionary<string, object> RegisteredInstances = new Dictionary<string, object>();
 
         public void Ping()
         {
@@ -39,14 +39,14 @@ namespace ZALNERO.Common.OtoAccessModuleProxyNext
         {
             Trace.WriteLine("GetInstance<T>(" + uniqueSuiteId + ") called");
             // Throws KeyNotFoundException when no database was registered under this suite id.
-            return (T)RegistreredInstances[uniqueSuiteId];
+            return (T)RegisteredInstances[uniqueSuiteId];
         }
 
         public T GetInterface<T>()
         {
-            Trace.WriteLine("RegistredObjects = " + RegistreredObjects.Count + ", RegistredInstances = " + RegistreredInstances.Count);
+            Trace.WriteLine("RegistredObjects = " + RegisteredObjects.Count + ", RegistredInstances = " + RegisteredInstances.Count);
             object service;
-            RegistreredObjects.TryGetValue(typeof(T), out service);
+            RegisteredObjects.TryGetValue(typeof(T), out service);
             return (T)service;
         }
 
@@ -56,11 +56,11 @@ namespace ZALNERO.Common.OtoAccessModuleProxyNext
             // that id is already registered.
             if (type == typeof(IMia) && uniqueSuiteId != null)
             {
-                RegistreredInstances.Add(uniqueSuiteId, value);
+                RegisteredInstances.Add(uniqueSuiteId, value);
             }
-            else if (!RegistreredObjects.ContainsKey(type))
+            else if (!RegisteredObjects.ContainsKey(type))
             {
-                RegistreredObjects.Add(type, value);
+                RegisteredObjects.Add(type, value);
             }
         }
     }

@@ -55,9 +55,9 @@ namespace ZALNERO.Common.OtoAccessModuleProxyNext.Common
         {
             try
             {
-                foreach (IChannel ch in ChannelServices.RegisteredChannels)
+                foreach (IChannel channel in ChannelServices.RegisteredChannels)
                 {
-                    ChannelServices.UnregisterChannel(ch);
+                    ChannelServices.UnregisterChannel(channel);
                 }
             }
             catch (InvalidCastException exc)

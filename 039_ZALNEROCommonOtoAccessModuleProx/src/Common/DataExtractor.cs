@@ -5,30 +5,30 @@ namespace ZALNERO.Common.OtoAccessModuleProxyNext.Common
 {
     internal class DataExtractor
     {
-        public static int[] GetRow(DataSet ds, string columnName)
+        public static int[] GetRow(DataSet dataSet, string columnName)
         {
-            if (ds.Tables.Count == 0)
+            if (dataSet.Tables.Count == 0)
                 return null;
 
-            DataRowCollection colrow;
-            colrow = ds.Tables[0].Rows;
+            DataRowCollection rows;
+            rows = dataSet.Tables[0].Rows;
 
-            if (colrow.Count == 0)
+            if (rows.Count == 0)
                 return null;
 
             var valueList = new List<int>();
-            foreach (DataRow dr in ds.Tables[0].Rows)
-                valueList.Add((int) dr[columnName]);
+            foreach (DataRow row in dataSet.Tables[0].Rows)
+                valueList.Add((int) row[columnName]);
 
-            var valueArray = new int[colrow.Count];
+            var valueArray = new int[rows.Count];
 
             valueList.CopyTo(valueArray, 0);
             return valueArray;
         }
 
-        public static int[] GetRow(DataSet ds)
+        public static int[] GetRow(DataSet dataSet)
         {
-            return GetRow(ds, "fld_id");
+            return GetRow(dataSet, "fld_id");
         }
     }
 }

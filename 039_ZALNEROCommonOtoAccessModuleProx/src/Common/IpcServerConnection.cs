@@ -35,11 +35,11 @@ namespace ZALNERO.Common.OtoAccessModuleProxyNext.Common
                 this.serviceAddress = serviceName;
 
                 var provider = new BinaryServerFormatterSinkProvider { TypeFilterLevel = TypeFilterLevel.Full };
-                IDictionary rprops = new Hashtable();
+                IDictionary channelProperties = new Hashtable();
 
-                rprops["portName"] = "OtoAccess" + portNumber;
-                rprops["typeFilterLevel"] = TypeFilterLevel.Full;
-                this.Channel = new IpcChannel(rprops, null, provider);
+                channelProperties["portName"] = "OtoAccess" + portNumber;
+                channelProperties["typeFilterLevel"] = TypeFilterLevel.Full;
+                this.Channel = new IpcChannel(channelProperties, null, provider);
 
                 ChannelServices.RegisterChannel(this.Channel, false);
                 this.IsRunning = true;

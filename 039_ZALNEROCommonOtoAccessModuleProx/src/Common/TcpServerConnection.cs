@@ -35,11 +35,11 @@ namespace ZALNERO.Common.OtoAccessModuleProxyNext.Common
                 this.serviceAddress = serviceName;    
                 var provider = new BinaryServerFormatterSinkProvider { TypeFilterLevel = TypeFilterLevel.Full };
                 
-                IDictionary rprops = new Hashtable();
+                IDictionary channelProperties = new Hashtable();
 
-                rprops["port"] = portNumber;
-                rprops["typeFilterLevel"] = TypeFilterLevel.Full;
-                this.Channel = new TcpChannel(rprops, null, provider);
+                channelProperties["port"] = portNumber;
+                channelProperties["typeFilterLevel"] = TypeFilterLevel.Full;
+                this.Channel = new TcpChannel(channelProperties, null, provider);
 
                 ChannelServices.RegisterChannel(this.Channel, false);
                 this.IsRunning = true;

@@ -29,19 +29,19 @@ namespace ZALNERO.Common.OtoAccessModuleProxyNext.Mint2Adapter
         private static SortedDictionary<int, object[]> cache = new SortedDictionary<int, object[]>();
         private readonly IMia mia;
 
-        public Client(IMia mia1Object)
-            : base(mia1Object.GetClientObject)
+        public Client(IMia mia1Database)
+            : base(mia1Database.GetClientObject)
         {
-            mia = mia1Object;
+            mia = mia1Database;
             disposableClients.Add(this);
         }
 
         [Obsolete]
         public void AddSession(int sessionId)
         {
-            var grouId = mia1Object.GetLastSessionGroupId();
+            var groupId = mia1Object.GetLastSessionGroupId();
             var group = mia.GetSessionGroupObject;
-            group.Id = grouId;
+            group.Id = groupId;
             group.Load();
 
             if (group.CreateDate != DateTime.Today.ToString(CultureInfo.InvariantCulture) || group.Id == 0)
@@ -95,9 +95,9 @@ namespace ZALNERO.Common.OtoAccessModuleProxyNext.Mint2Adapter
 
         public int[] List()
         {
-            var ds = mia1Object.List();
+            var dataSet = mia1Object.List();
 
-            DataRowCollection rows = ds.Tables[0].Rows;
+            DataRowCollection rows = dataSet.Tables[0].Rows;
             // An empty list returns null, not an empty array, and leaves the previous cache in
             // place.
             if (rows.Count == 0)
@@ -106,7 +106,7 @@ namespace ZALNERO.Common.OtoAccessModuleProxyNext.Mint2Adapter
             lock (CacheLock)
             {
                 if (columnNames == null)
-                    columnNames = BuildColumnNames(ds.Tables[0].Columns);
+                    columnNames = BuildColumnNames(dataSet.Tables[0].Columns);
 
                 // Each List call replaces the whole cache, so only rows from the latest listing
                 // can satisfy Load.

@@ -29,7 +29,7 @@ namespace ZALNERO.Common.OtoAccessModuleProxyNext.Mint2Adapter
         {
             this.miaDatabase = miaDatabase;
             this.closing = false;
-            ((Form)miaDatabase).Closing += (CancelEventHandler) ((e, o) => { closing = true; });
+            ((Form)miaDatabase).Closing += (CancelEventHandler) ((sender, e) => { closing = true; });
         }
 
         protected override void Dispose(bool disposing)
@@ -37,23 +37,23 @@ namespace ZALNERO.Common.OtoAccessModuleProxyNext.Mint2Adapter
             Trace.WriteLine("Dispose -> OtoAccessDatabaseProxyNext - Got here (MiaAdaptor)!");
 
             Trace.WriteLine($"Dispose -> StdTest newed count = {Test.disposableTests.Count}");
-            foreach (var value in Test.disposableTests)
+            foreach (var test in Test.disposableTests)
             {
-                value.Dispose();
+                test.Dispose();
             }
             Test.disposableTests.Clear();
 
             Trace.WriteLine($"Dispose -> StdSession newed count = {Session.disposableSessions.Count}");
-            foreach (var value in Session.disposableSessions)
+            foreach (var session in Session.disposableSessions)
             {
-                value.Dispose();
+                session.Dispose();
             }
             Session.disposableSessions.Clear();
 
             Trace.WriteLine($"Dispose -> StdClients newed count = {Client.disposableClients.Count}");
-            foreach (var value in Client.disposableClients)
+            foreach (var client in Client.disposableClients)
             {
-                value.Dispose();
+                client.Dispose();
             }
             Client.disposableClients.Clear();
 
@@ -159,57 +159,57 @@ namespace ZALNERO.Common.OtoAccessModuleProxyNext.Mint2Adapter
 
             Trace.WriteLine($"---> MiaDatabase.Registernmodule() - {this.MiaModuleName}");
 
-            var hwObj = this.miaDatabase.GetHardwareObject;
-            hwObj.InstrumentName = hardwareName;
-            hwObj.Load();
+            var hardware = this.miaDatabase.GetHardwareObject;
+            hardware.InstrumentName = hardwareName;
+            hardware.Load();
 
-            if (hwObj.Id == 0)
+            if (hardware.Id == 0)
             {
-                hwObj.IsVisible = true;
-                hwObj.SaveNew();
+                hardware.IsVisible = true;
+                hardware.SaveNew();
             }
 
-            this.hardwareId = hwObj.Id;
+            this.hardwareId = hardware.Id;
 
-            var hwGroupObj = this.miaDatabase.GetHardwareGroupObject;
-            hwGroupObj.GroupName = moduleName;
-            hwGroupObj.Load();
+            var hardwareGroup = this.miaDatabase.GetHardwareGroupObject;
+            hardwareGroup.GroupName = moduleName;
+            hardwareGroup.Load();
 
-            if (hwGroupObj.Id == 0)
+            if (hardwareGroup.Id == 0)
             {
-                hwGroupObj.IsVisible = true;
-                hwGroupObj.SaveNew();
+                hardwareGroup.IsVisible = true;
+                hardwareGroup.SaveNew();
             }
 
-            this.AddIconToDatabase(hwGroupObj, bitmap);
+            this.AddIconToDatabase(hardwareGroup, bitmap);
 
-            this.hardwareGroupId = hwGroupObj.Id;
+            this.hardwareGroupId = hardwareGroup.Id;
 
-            var instrumentObj = this.miaDatabase.GetInstrumentObject;
-            instrumentObj.HardwareId = this.hardwareId;
-            instrumentObj.GroupId = this.hardwareGroupId;
-            instrumentObj.Load();
+            var instrument = this.miaDatabase.GetInstrumentObject;
+            instrument.HardwareId = this.hardwareId;
+            instrument.GroupId = this.hardwareGroupId;
+            instrument.Load();
 
-            if (instrumentObj.InstrumentName == null)
+            if (instrument.InstrumentName == null)
             {
-                instrumentObj.InstrumentName = instrumentName;
-                instrumentObj.FirmId = 1;
-                instrumentObj.Comport = 0;
-                instrumentObj.BaudRate = 0;
-                instrumentObj.Usb = true;
-                instrumentObj.SaveNew();
+                instrument.InstrumentName = instrumentName;
+                instrument.FirmId = 1;
+                instrument.Comport = 0;
+                instrument.BaudRate = 0;
+                instrument.Usb = true;
+                instrument.SaveNew();
             }
             else
             {
                 try
                 {
-                    instrumentObj.Id = Convert.ToInt32(instrumentObj.List().Tables[0].Rows[0]["fld_id"]);
-                    instrumentObj.InstrumentName = instrumentName;
-                    instrumentObj.Save();
-                    instrumentObj = this.miaDatabase.GetInstrumentObject;
-                    instrumentObj.HardwareId = this.hardwareId;
-                    instrumentObj.GroupId = this.hardwareGroupId;
-                    instrumentObj.Load();
+                    instrument.Id = Convert.ToInt32(instrument.List().Tables[0].Rows[0]["fld_id"]);
+                    instrument.InstrumentName = instrumentName;
+                    instrument.Save();
+                    instrument = this.miaDatabase.GetInstrumentObject;
+                    instrument.HardwareId = this.hardwareId;
+                    instrument.GroupId = this.hardwareGroupId;
+                    instrument.Load();
                 }
                 catch
                 {
@@ -218,45 +218,45 @@ namespace ZALNERO.Common.OtoAccessModuleProxyNext.Mint2Adapter
             }
         }
 
-        private void AddIconToDatabase(MIA.IHardwareGroup hwGroup, Bitmap moduleBitmap)
+        private void AddIconToDatabase(MIA.IHardwareGroup moduleHardwareGroup, Bitmap moduleBitmap)
         {
-            var hwIcon = this.miaDatabase.GetFileObject;
-            hwIcon.Id = hwGroup.FileId;
-            hwIcon.Load();
+            var iconFile = this.miaDatabase.GetFileObject;
+            iconFile.Id = moduleHardwareGroup.FileId;
+            iconFile.Load();
 
-            Image i = Image.FromHbitmap(moduleBitmap.GetHbitmap());
+            Image iconImage = Image.FromHbitmap(moduleBitmap.GetHbitmap());
 
-            var m = new MemoryStream();
-            i.Save(m, System.Drawing.Imaging.ImageFormat.Png);
+            var iconStream = new MemoryStream();
+            iconImage.Save(iconStream, System.Drawing.Imaging.ImageFormat.Png);
 
-            byte[] bytes = new byte[m.Length];
-            m.Position = 0;
-            m.Read(bytes, 0, (int)m.Length);
+            byte[] bytes = new byte[iconStream.Length];
+            iconStream.Position = 0;
+            iconStream.Read(bytes, 0, (int)iconStream.Length);
 
-            if (hwIcon.Picture == bytes)
+            if (iconFile.Picture == bytes)
                 return;
 
-            hwIcon.Picture = bytes;
-            hwIcon.IsPicture = true;
-            hwIcon.CreateDate = DateTime.Now.ToString(CultureInfo.InvariantCulture);
-            hwIcon.UpdateDate = DateTime.Now.ToString(CultureInfo.InvariantCulture);
-            hwIcon.Size = bytes.Length;
-            hwIcon.Extension = Convert.ToString(System.Drawing.Imaging.ImageFormat.Png, CultureInfo.InvariantCulture);
-            hwIcon.FileTypeId = 1;
-            hwIcon.Height = moduleBitmap.Height;
-            hwIcon.Width = moduleBitmap.Width;
+            iconFile.Picture = bytes;
+            iconFile.IsPicture = true;
+            iconFile.CreateDate = DateTime.Now.ToString(CultureInfo.InvariantCulture);
+            iconFile.UpdateDate = DateTime.Now.ToString(CultureInfo.InvariantCulture);
+            iconFile.Size = bytes.Length;
+            iconFile.Extension = Convert.ToString(System.Drawing.Imaging.ImageFormat.Png, CultureInfo.InvariantCulture);
+            iconFile.FileTypeId = 1;
+            iconFile.Height = moduleBitmap.Height;
+            iconFile.Width = moduleBitmap.Width;
 
-            if (hwIcon.Id != 0)
+            if (iconFile.Id != 0)
             {
-                hwIcon.Save();
+                iconFile.Save();
             }
             else
             {
-                hwIcon.SaveNew();
+                iconFile.SaveNew();
             }
 
-            hwGroup.FileId = hwIcon.Id;
-            hwGroup.Save();
+            moduleHardwareGroup.FileId = iconFile.Id;
+            moduleHardwareGroup.Save();
         }
     }
 }

@@ -18,9 +18,9 @@ namespace ZALNERO.Common.OtoAccessModuleProxyNext.Mint2Adapter
         private readonly MIA.IMia mia;
         private readonly MiaModuleName miaModuleName;
 
-        public Session(MIA.IMia mia1, MiaModuleName miaModuleName) : base(mia1.GetSessionObject)
+        public Session(MIA.IMia mia1Database, MiaModuleName miaModuleName) : base(mia1Database.GetSessionObject)
         {
-            this.mia = mia1;
+            this.mia = mia1Database;
             this.miaModuleName = miaModuleName;
             disposableSessions.Add(this);
             Trace.WriteLine($"---> Session constructor - {miaModuleName}");
@@ -100,40 +100,40 @@ namespace ZALNERO.Common.OtoAccessModuleProxyNext.Mint2Adapter
 
         public void SaveNew(int clientId)
         {
-            var clientObj = this.mia.GetClientObject;
-            clientObj.Id = clientId;
-            clientObj.Load();
+            var client = this.mia.GetClientObject;
+            client.Id = clientId;
+            client.Load();
 
-            int sessionGroupId = clientObj.GetLastSessionGroupId();
+            int sessionGroupId = client.GetLastSessionGroupId();
 
-            var sessionGroupObj = this.mia.GetSessionGroupObject;
-            sessionGroupObj.Id = sessionGroupId;
-            sessionGroupObj.Load();
+            var sessionGroup = this.mia.GetSessionGroupObject;
+            sessionGroup.Id = sessionGroupId;
+            sessionGroup.Load();
 
-            if (sessionGroupObj.CreateDate != DateTime.Today.ToString(CultureInfo.InvariantCulture) || sessionGroupObj.Id == 0)
+            if (sessionGroup.CreateDate != DateTime.Today.ToString(CultureInfo.InvariantCulture) || sessionGroup.Id == 0)
             {
-                sessionGroupObj.CreateDate = DateTime.Today.ToString(CultureInfo.InvariantCulture);
-                sessionGroupObj.UpdateDate = sessionGroupObj.CreateDate;
-                sessionGroupObj.Description = DateTime.Today.ToString();
-                sessionGroupObj.SaveNew();
-                clientObj.AddSessionGroup(sessionGroupObj.Id, this.mia.CurrentExaminerId);
+                sessionGroup.CreateDate = DateTime.Today.ToString(CultureInfo.InvariantCulture);
+                sessionGroup.UpdateDate = sessionGroup.CreateDate;
+                sessionGroup.Description = DateTime.Today.ToString();
+                sessionGroup.SaveNew();
+                client.AddSessionGroup(sessionGroup.Id, this.mia.CurrentExaminerId);
             }
 
-            var hwGroupObj = this.mia.GetHardwareGroupObject;
-            hwGroupObj.GroupName = miaModuleName.ModuleName;
-            hwGroupObj.Load();
-            int hwGroupId = hwGroupObj.Id;
+            var hardwareGroup = this.mia.GetHardwareGroupObject;
+            hardwareGroup.GroupName = miaModuleName.ModuleName;
+            hardwareGroup.Load();
+            int hardwareGroupId = hardwareGroup.Id;
 
-            var hwObj = this.mia.GetHardwareObject;
-            hwObj.InstrumentName = miaModuleName.HardwareName;
-            hwObj.Load();
-            int hwId = hwObj.Id;
+            var hardware = this.mia.GetHardwareObject;
+            hardware.InstrumentName = miaModuleName.HardwareName;
+            hardware.Load();
+            int hardwareId = hardware.Id;
 
-            this.mia1Object.HardwareId = hwId;
-            this.mia1Object.HardwareGroupId = hwGroupId;
+            this.mia1Object.HardwareId = hardwareId;
+            this.mia1Object.HardwareGroupId = hardwareGroupId;
             this.mia1Object.ExaminerId = this.mia.CurrentExaminerId;
             this.mia1Object.CreateDate = CreateDate ?? DateTime.Now.ToString(CultureInfo.InvariantCulture);
-            this.mia1Object.SessionGroupId = sessionGroupObj.Id;
+            this.mia1Object.SessionGroupId = sessionGroup.Id;
 
             this.mia1Object.SaveNew();
         }
@@ -196,11 +196,11 @@ namespace ZALNERO.Common.OtoAccessModuleProxyNext.Mint2Adapter
             {
                 if (!HardwareGroupCache.ContainsKey(this.mia1Object.HardwareGroupId))
                 {
-                    var hwGroup = this.mia.GetHardwareGroupObject;
-                    hwGroup.Id = this.mia1Object.HardwareGroupId;
-                    hwGroup.Load();
-                    HardwareGroupCache.Add(this.mia1Object.HardwareGroupId, hwGroup);
-                    return hwGroup.GroupName;
+                    var sessionHardwareGroup = this.mia.GetHardwareGroupObject;
+                    sessionHardwareGroup.Id = this.mia1Object.HardwareGroupId;
+                    sessionHardwareGroup.Load();
+                    HardwareGroupCache.Add(this.mia1Object.HardwareGroupId, sessionHardwareGroup);
+                    return sessionHardwareGroup.GroupName;
                 }
                 else
                 {
