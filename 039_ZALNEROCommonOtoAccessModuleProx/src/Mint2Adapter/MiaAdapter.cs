@@ -29,7 +29,7 @@ namespace ZALNERO.Common.OtoAccessModuleProxyNext.Mint2Adapter
         {
             this.miaDatabase = miaDatabase;
             this.closing = false;
-            ((Form)miaDatabase).Closing += (CancelEventHandler) ((sender, e) => { closing = true; });
+            ((Form)miaDatabase).Closing += (sender, e) => { closing = true; };
         }
 
         protected override void Dispose(bool disposing)
