@@ -46,9 +46,9 @@ namespace SELDAVEX.Database.NoahDatabaseNext
 
         private static bool testWithErrorOrException = false;
 
-        public NOAHClient(INoahXModuleInterface moduleserver, INoahXAction currentAction)
+        public NOAHClient(INoahXModuleInterface moduleServer, INoahXAction currentAction)
         {
-            this.noahModuleServer = moduleserver;
+            this.noahModuleServer = moduleServer;
 
             // Check if the session of the currentAction
             if (currentAction.IsValid)
@@ -167,8 +167,8 @@ namespace SELDAVEX.Database.NoahDatabaseNext
                 // changing it does not touch the cache.
                 foreach (ModuleId id in DependencySingleton.Instance.SupportedModules)
                 {
-                    List<ISession> sc = this.FindSessions(id);
-                    sessions.AddRange(sc);
+                    List<ISession> moduleSessions = this.FindSessions(id);
+                    sessions.AddRange(moduleSessions);
                 }
             }
             else
@@ -243,13 +243,13 @@ namespace SELDAVEX.Database.NoahDatabaseNext
                 ModuleId moduleId = DependencySingleton.Instance.GetModuleIDFromAction(actions.FirstOrDefault());
                 IEnumerable<ISession> sessions = this.GetSessions(moduleId);
                 DateTime displayDateTime = currentAction.DisplayDateTime(moduleId);
-                foreach (ISession session1 in sessions)
+                foreach (ISession candidateSession in sessions)
                 {
                     // A session matches only when its CreateDate equals the action's display time
                     // exactly, to the tick. The first match in GetSessions order wins.
-                    if (displayDateTime == session1.CreateDate)
+                    if (displayDateTime == candidateSession.CreateDate)
                     {
-                        return session1;
+                        return candidateSession;
                     }
                 }
             }
@@ -350,11 +350,11 @@ namespace SELDAVEX.Database.NoahDatabaseNext
                 switch (propertyName)
                 {
                     case "EditAllowed":
-                        INoahVersionInformation nvi = new NoahVersionInformation();
+                        INoahVersionInformation versionInformation = new NoahVersionInformation();
                         // On Noah engine 3, editing is allowed only when CreateDate equals
                         // DateTime.Today, which is midnight of today, so a CreateDate with a time
                         // part never matches. On other engines it is always allowed.
-                        return nvi.IsNoahEngine3 ? this.CreateDate.Equals(DateTime.Today) : true;
+                        return versionInformation.IsNoahEngine3 ? this.CreateDate.Equals(DateTime.Today) : true;
 
                     case "Validated":
                         return this.Validated;
@@ -1053,8 +1053,8 @@ namespace SELDAVEX.Database.NoahDatabaseNext
 
                     foreach (ModuleId moduleID in DependencySingleton.Instance.SupportedModules)
                     {
-                        List<ISession> sc = this.FindSessions(moduleID).OrderByDescending(x => x.CreateDate).ToList();
-                        sc.ForEach(this.theCollection.Add);
+                        List<ISession> moduleSessions = this.FindSessions(moduleID).OrderByDescending(x => x.CreateDate).ToList();
+                        moduleSessions.ForEach(this.theCollection.Add);
                     }
 
                     // The handler is attached only after the initial fill, so loading existing
@@ -1156,14 +1156,14 @@ namespace SELDAVEX.Database.NoahDatabaseNext
                 if (testWithErrorOrException)
                 {
                     testWithErrorOrException = false;
-                    var gdex = new GeneralDatabaseException(Resources.errorNoAvailableSpace, null);
-                    gdex.Data[ErrorGuids.NoAvailableSpace] = true;
-                    throw gdex;                    
+                    var noSpaceException = new GeneralDatabaseException(Resources.errorNoAvailableSpace, null);
+                    noSpaceException.Data[ErrorGuids.NoAvailableSpace] = true;
+                    throw noSpaceException;                    
                 }
 
-                foreach (object eachsession in notifyCollectionChangedEventArgs.NewItems)
+                foreach (object addedSession in notifyCollectionChangedEventArgs.NewItems)
                 {
-                    (eachsession as NOAHSession).Save();
+                    (addedSession as NOAHSession).Save();
                 }
             }
         }
