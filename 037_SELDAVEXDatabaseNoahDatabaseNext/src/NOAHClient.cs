@@ -156,7 +156,7 @@ namespace SELDAVEX.Database.NoahDatabaseNext
             // This should NEVER be null as we test it above if the client is valid
             List<ISession> sessions;
 
-            // IDB2 - this could result in a empty session if the session is removed expect that this is handled in function below
+            // This could result in a empty session if the session is removed expect that this is handled in function below
             // Find the right sessions
             if (moduleId == ModuleId.MODULE_ID_DICOM_COMPRESSION_PROP)
             {
@@ -989,7 +989,7 @@ namespace SELDAVEX.Database.NoahDatabaseNext
         /// </summary>
         public  void Save(bool isLogging = true)
         {
-            // IDB2 - NOAH3 - session is always saved..
+            // NOAH3 - session is always saved..
             this.Save();
         }
 
@@ -1174,7 +1174,7 @@ namespace SELDAVEX.Database.NoahDatabaseNext
         /// </summary>
         private void noahModuleServer_ActionListChanged(int SessionIndex, int ActionIndex)
         {
-            //IDB2- initialize session list (0.6.0)
+            // initialize session list
             this.UpdateSessionList();
         }
     }
