@@ -101,8 +101,7 @@ namespace SELDAVEX.Database.NoahDatabaseNext
             this.ReinitializeSessionList(moduleId);
 
             // Create the session
-            ISession session = this.NewNoahSession(moduleId, sessionName);
-            return session;
+            return this.NewNoahSession(moduleId, sessionName);
         }
 
         /// <summary>
@@ -114,8 +113,7 @@ namespace SELDAVEX.Database.NoahDatabaseNext
             this.ReinitializeSessionList(moduleId);
 
             // Create the session
-            ISession session = this.NewNoahSessionEx(moduleId, sessionName, createDate);
-            return session;
+            return this.NewNoahSessionEx(moduleId, sessionName, createDate);
         }
 
         /// <summary>
@@ -127,8 +125,7 @@ namespace SELDAVEX.Database.NoahDatabaseNext
             this.ReinitializeSessionList(moduleId);
 
             // Create the session
-            ISession session = this.NewNoahSessionExEx(moduleId, sessionName, alienModuleID);
-            return session;
+            return this.NewNoahSessionExEx(moduleId, sessionName, alienModuleID);
         }
 
         /// <summary>
@@ -268,8 +265,7 @@ namespace SELDAVEX.Database.NoahDatabaseNext
         {
             IEnumerable<ISession> sessions = this.GetSessions(ModuleId.MODULE_ID_DICOM_COMPRESSION_PROP);
             var list = sessions?.Cast<NOAHSession>().ToList();
-            var currentSession = list?.FirstOrDefault(session => session.ContainActionId(id));
-            return currentSession;
+            return list?.FirstOrDefault(session => session.ContainActionId(id));
         }
 
         /// <summary>
