@@ -72,14 +72,14 @@ namespace SELDAVEX.Database.NoahDatabaseNext
         /// </summary>
         public void UpdateSessionList()
         {
-            this.sessionlists.Remove(ModuleId.MODULE_ID_COMPRESSION);
-            this.sessionlists.Remove(ModuleId.MODULE_ID_ECG);
-            this.sessionlists.Remove(ModuleId.MODULE_ID_HELIOS900);
-            this.sessionlists.Remove(ModuleId.MODULE_ID_ICE);
-            this.sessionlists.Remove(ModuleId.MODULE_ID_MAMMO);
-            this.sessionlists.Remove(ModuleId.MODULE_ID_R1R2);
-            this.sessionlists.Remove(ModuleId.MODULE_ID_SIGMA2D);
-            this.sessionlists.Remove(ModuleId.MODULE_ID_X_RAY_UNIVERSAL);
+            this.sessionlists.Remove(ModuleId.REM);
+            this.sessionlists.Remove(ModuleId.HIT);
+            this.sessionlists.Remove(ModuleId.AUD);
+            this.sessionlists.Remove(ModuleId.IMP);
+            this.sessionlists.Remove(ModuleId.DPOAE);
+            this.sessionlists.Remove(ModuleId.ABRIS);
+            this.sessionlists.Remove(ModuleId.VO);
+            this.sessionlists.Remove(ModuleId.TEOAE);
             // The flattened collection is dropped before SessionsChanged is raised, so handlers
             // that read Sessions get a collection rebuilt from the reloaded lists.
             this.UnsubscribeAndRemoveSessions();

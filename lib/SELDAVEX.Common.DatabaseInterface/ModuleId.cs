@@ -5,7 +5,7 @@ namespace SELDAVEX.Common.DatabaseInterface
     /// 0x20000), the numbers the Noah actions carry; MODULE_ID_DICOM_COMPRESSION_PROP (-1) stands
     /// for all modules. The parts name several modules under more than one name; those names share
     /// the module's number, so a session saved under one is found under the other (the eight
-    /// MODULE_ID_ names the Noah client drops its cached session lists under are the first eight
+    /// MODULE_ID_ names other than MODULE_ID_DICOM_COMPRESSION_PROP stand for the first eight
     /// modules of the Noah configuration's SupportedModules, in that order). The members are
     /// declared in ascending order of their numbers (as unsigned), each number's main name placed
     /// where Enum.ToString looks first, so ToString gives the main name whatever name a value was
