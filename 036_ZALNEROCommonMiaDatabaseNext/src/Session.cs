@@ -246,10 +246,10 @@ namespace ZALNERO.Common.MiaDatabaseNext
 			miaSession.CreateDate = createDate.ToString( CultureInfo.InvariantCulture );
 
 			// The session description is stored as RTF text.
-			var rtb=new RichTextBox();
-			rtb.Font = new Font( "Arial", 8 );
-			rtb.Text = createDate.ToString();
-			miaSession.SessionDescription = rtb.Rtf;
+			var descriptionBox=new RichTextBox();
+			descriptionBox.Font = new Font( "Arial", 8 );
+			descriptionBox.Text = createDate.ToString();
+			miaSession.SessionDescription = descriptionBox.Rtf;
 
 			if ( miaSession.ExaminerId == 0 )
 			{
@@ -454,35 +454,35 @@ namespace ZALNERO.Common.MiaDatabaseNext
 				{
 					return ModuleId.None;
 				}
-				MIA.ITest iaTest = mainDatabase.MiaDatabase.GetTestObject;
-				iaTest.Id = ids[0];
-				iaTest.Load();
+				MIA.ITest storedTest = mainDatabase.MiaDatabase.GetTestObject;
+				storedTest.Id = ids[0];
+				storedTest.Load();
 				MemoryStream stream = new MemoryStream();
-				stream.Write( iaTest.TestData, 0, iaTest.TestData.Length );
+				stream.Write( storedTest.TestData, 0, storedTest.TestData.Length );
 				// GetBuffer can return unused trailing capacity, and the trimmed NUL characters
 				// remove that padding.
-				string reader = Encoding.UTF8.GetString( stream.GetBuffer() ).Trim( '\0' );
+				string testText = Encoding.UTF8.GetString( stream.GetBuffer() ).Trim( '\0' );
 				if ( askingModuleId == ModuleId.Threshold )
 				{
-					if ( reader.Contains( "AS216" ) ||
-						 reader.Contains( "AD229" ) ||
-						 reader.Contains( "AD226" ) ||
-						 reader.Contains( "AC40" ) ||
-						 reader.Contains( "AC33" ) ||
-						 reader.Contains( "AA1200" ) ||
-						 reader.Contains( "AA220" ) ||
-						 reader.Contains( "AA222" ) ||
-						 reader.Contains( "AT235" ) )
+					if ( testText.Contains( "AS216" ) ||
+						 testText.Contains( "AD229" ) ||
+						 testText.Contains( "AD226" ) ||
+						 testText.Contains( "AC40" ) ||
+						 testText.Contains( "AC33" ) ||
+						 testText.Contains( "AA1200" ) ||
+						 testText.Contains( "AA220" ) ||
+						 testText.Contains( "AA222" ) ||
+						 testText.Contains( "AT235" ) )
 					{
 						return ModuleId.Threshold;
 					}
 				}
 				if ( askingModuleId == ModuleId.Impedance )
 				{
-					if ( reader.Contains( "MT10" ) ||
-						 reader.Contains( "AA220" ) ||
-						 reader.Contains( "AA222" ) ||
-						 reader.Contains( "AT235" ) )
+					if ( testText.Contains( "MT10" ) ||
+						 testText.Contains( "AA220" ) ||
+						 testText.Contains( "AA222" ) ||
+						 testText.Contains( "AT235" ) )
 					{
 						return ModuleId.Impedance;
 					}
@@ -542,17 +542,17 @@ namespace ZALNERO.Common.MiaDatabaseNext
 					return;
 				}
 
-				MIA.ITest iaTest = mainDatabase.MiaDatabase.GetTestObject;
-				iaTest.Id = testIds[0];
-				iaTest.Load();
+				MIA.ITest storedTest = mainDatabase.MiaDatabase.GetTestObject;
+				storedTest.Id = testIds[0];
+				storedTest.Load();
 
 				MemoryStream stream = new MemoryStream();
-				stream.Write( iaTest.TestData, 0, iaTest.TestData.Length );
-				string reader = Encoding.UTF8.GetString( stream.GetBuffer() ).Trim( '\0' );
+				stream.Write( storedTest.TestData, 0, storedTest.TestData.Length );
+				string testText = Encoding.UTF8.GetString( stream.GetBuffer() ).Trim( '\0' );
 
-				XmlDocument newDoc = WrapLegacyDataInXml( reader );
+				XmlDocument wrappedDocument = WrapLegacyDataInXml( testText );
 
-				XmlDocument document = converter.Convert( newDoc, null, createDate );
+				XmlDocument document = converter.Convert( wrappedDocument, null, createDate );
 
 				if ( document != null )
 				{
@@ -598,28 +598,28 @@ namespace ZALNERO.Common.MiaDatabaseNext
 				return false;
 			}
 
-			MIA.ITest iaTest = mainDatabase.MiaDatabase.GetTestObject;
-			iaTest.Id = testIds[0];
-			iaTest.Load();
+			MIA.ITest storedTest = mainDatabase.MiaDatabase.GetTestObject;
+			storedTest.Id = testIds[0];
+			storedTest.Load();
 
 			MemoryStream stream = new MemoryStream();
-			stream.Write( iaTest.TestData, 0, iaTest.TestData.Length );
+			stream.Write( storedTest.TestData, 0, storedTest.TestData.Length );
 
-			XmlDocument doc = new XmlDocument();
-			XmlDocument cals = new XmlDocument();
-			string[] reader = Encoding.UTF8.GetString( stream.GetBuffer() ).Trim( '\0' ).Split( new string[] { "@%" }, StringSplitOptions.None );
+			XmlDocument dataDocument = new XmlDocument();
+			XmlDocument calibrationDocument = new XmlDocument();
+			string[] parts = Encoding.UTF8.GetString( stream.GetBuffer() ).Trim( '\0' ).Split( new string[] { "@%" }, StringSplitOptions.None );
 			try
 			{
-				switch ( reader.Length )
+				switch ( parts.Length )
 				{
 					case 1:
-						doc.LoadXml( reader[0] );
-						cals = null;
+						dataDocument.LoadXml( parts[0] );
+						calibrationDocument = null;
 						break;
 
 					case 2:
-						doc.LoadXml( reader[0] );
-						cals.LoadXml( reader[1] );
+						dataDocument.LoadXml( parts[0] );
+						calibrationDocument.LoadXml( parts[1] );
 						break;
 
 					default:
@@ -632,7 +632,7 @@ namespace ZALNERO.Common.MiaDatabaseNext
 				return false;
 			}
 
-			XmlDocument document = converter.Convert( doc, cals, createDate );
+			XmlDocument document = converter.Convert( dataDocument, calibrationDocument, createDate );
 
 			// No null check here, unlike the legacy path, so a converter returning null throws
 			// NullReferenceException.
@@ -645,11 +645,11 @@ namespace ZALNERO.Common.MiaDatabaseNext
 
 		private int[] GetTestIds()
 		{
-			MIA.ITest iaTest = mainDatabase.MiaDatabase.GetTestObject;
-			iaTest.Id = 0;
-			iaTest.SessionId = miaSession.Id;
+			MIA.ITest storedTest = mainDatabase.MiaDatabase.GetTestObject;
+			storedTest.Id = 0;
+			storedTest.SessionId = miaSession.Id;
 			// List is called twice; a null result becomes an empty array.
-			return iaTest.List() == null ? new int[0] : iaTest.List();
+			return storedTest.List() == null ? new int[0] : storedTest.List();
 		}
 
 

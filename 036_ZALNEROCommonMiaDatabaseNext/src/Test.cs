@@ -127,13 +127,13 @@ namespace ZALNERO.Common.MiaDatabaseNext
 			{		
 				miaTest.Load();
 
-				MemoryStream tempStream = new MemoryStream();
-				tempStream.Write( miaTest.TestData, 0, miaTest.TestData.Length );
+				MemoryStream storedData = new MemoryStream();
+				storedData.Write( miaTest.TestData, 0, miaTest.TestData.Length );
 				dataStream.SetLength( 0 );
 
-				if ( IsCompressed( tempStream ) )
+				if ( IsCompressed( storedData ) )
 				{
-					DecompressWithHeader( tempStream, dataStream, Compressor );
+					DecompressWithHeader( storedData, dataStream, Compressor );
 				}
 				else
 				{
@@ -162,9 +162,9 @@ namespace ZALNERO.Common.MiaDatabaseNext
 
 			if ( useCompressedData )
 			{
-				MemoryStream testStream = new MemoryStream();
-				CompressWithHeader( dataStream, testStream, Compressor );
-				miaTest.TestData = testStream.ToArray();
+				MemoryStream compressedStream = new MemoryStream();
+				CompressWithHeader( dataStream, compressedStream, Compressor );
+				miaTest.TestData = compressedStream.ToArray();
 			}
 			else
 			{
@@ -283,7 +283,7 @@ namespace ZALNERO.Common.MiaDatabaseNext
 
 			int size = reader.ReadInt32();
 			CompressionMethod method = (CompressionMethod)reader.ReadInt32();
-			int eksize = reader.ReadInt32();
+			int uncompressedSize = reader.ReadInt32();
 
 			dataStream.Position = 0;
 

@@ -21,7 +21,7 @@ namespace ZALNERO.Common.MiaDatabaseNext
 		private IModule mainModule;
 		private IShell shell;
 		private IMia database;
-		private bool initilized;
+		private bool initialized;
 		private Thread formThread;
 
 		public abstract bool ModuleEnabled{get;}
@@ -47,7 +47,7 @@ namespace ZALNERO.Common.MiaDatabaseNext
 		/// </summary>
 		public void Finalizer()
 		{
-			if( initilized)
+			if( initialized)
 			{
 				if(mainForm != null)
 				{
@@ -55,7 +55,7 @@ namespace ZALNERO.Common.MiaDatabaseNext
 					formThread.Join( );
 				}
 				formThread = null;
-				initilized = false;
+				initialized = false;
 			}
 		}
 
@@ -64,7 +64,7 @@ namespace ZALNERO.Common.MiaDatabaseNext
 			// Sets the process working directory to this module's folder, which affects every
 			// thread.
 			Environment.CurrentDirectory = Path.GetDirectoryName(this.GetType().Assembly.Location);
-			if(!initilized || mainForm == null)
+			if(!initialized || mainForm == null)
 			{
 				uiCreated.Reset();
 				formThread = new Thread(this.ModuleThread);
@@ -74,7 +74,7 @@ namespace ZALNERO.Common.MiaDatabaseNext
 				// Blocks until the form's Load event fires, so mainForm and mainModule are set
 				// before Invoke is used.
 				uiCreated.WaitOne();
-				initilized = true;
+				initialized = true;
 			}
 
 			mainForm.Invoke( (CrossAppDomainDelegate)mainModule.Activate);
