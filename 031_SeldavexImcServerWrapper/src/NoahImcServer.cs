@@ -54,8 +54,7 @@ namespace Seldavex.Imc.ServerWrapper
 
         private void SetServerReady()
         {
-            IIMCServerEx sv = this;
-            object myClientObject = sv;
+            object myClientObject = this;
             _imcClient.ServerReady(ref myClientObject);
         }
 
