@@ -12,7 +12,7 @@ namespace ZALNERO.TEOAE.TEMainUI
 {
     /// <summary>
     /// The designer part of the TE screen: its controls, their layout resources and event handlers.
-    /// The code is that of TEMainUI.5.cs, which stays out of the build because its other members
+    /// The code is that of TEMainUI.OtherVersion.cs, which stays out of the build because its other members
     /// belong to another version of the screen (see the build file).
     /// </summary>
     public partial class TEMainUI
