@@ -164,11 +164,11 @@ namespace ZALNERO.DPOAE.DPSettingsUI
         {
             // Any earlier error is cleared first, so a corrected value removes the marker.
             errorProvider1.SetError(textBox, string.Empty);
-            int temp;
+            int enteredValue;
 
             try
             {
-                temp = Convert.ToInt32(textBox.Text);
+                enteredValue = Convert.ToInt32(textBox.Text);
             }
             catch (Exception)
             {
@@ -180,7 +180,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
             }
 
             // The value the user entered is outside the allowed limits.
-            if (temp < _minLimit || temp > _maxLimit)
+            if (enteredValue < _minLimit || enteredValue > _maxLimit)
             {
                 errorProvider1.SetError(textBox, string.Format(Resources.NotInValidRange, _minLimit, _maxLimit));
                 return false;

@@ -346,12 +346,12 @@ namespace ZALNERO.DPOAE.DPSettingsUI
 
             // True only when the check state differs from the stored AutoRun, so re-applying the
             // same state while the list is rebuilt is not an edit.
-            bool temp2 = !(((TestSettings)e.Item.Tag).CommonSettings.AutoRun == e.Item.Checked);
+            bool autoRunChanged = !(((TestSettings)e.Item.Tag).CommonSettings.AutoRun == e.Item.Checked);
             ((TestSettings)e.Item.Tag).CommonSettings.AutoRun = e.Item.Checked;
 
             // Image 1 is the checked icon and 0 the unchecked one, as keyed in imageList1.
             e.Item.ImageIndex = e.Item.Checked ? 1 : 0;
-            if (!initializing && temp2 && !selectedProtocolChanging)
+            if (!initializing && autoRunChanged && !selectedProtocolChanging)
             {
                 IsDirty = true;
             }
@@ -623,7 +623,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
             var filename = Tools.RemoveInvalidFileNameChars(selectedProtocolComboBox.Text);
             // ReadOnly is forced only for the written file and restored in finally, so the
             // protocol in the dialog keeps its state.
-            bool temp = SelectedProtocol.ReadOnly;
+            bool wasReadOnly = SelectedProtocol.ReadOnly;
             try
             {
                 // Export protocol as read only.
@@ -672,7 +672,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
             }
             finally
             {
-                SelectedProtocol.ReadOnly = temp;
+                SelectedProtocol.ReadOnly = wasReadOnly;
             }
         }
 

@@ -735,12 +735,12 @@ namespace ZALNERO.DPOAE.DPTestLogic
         /// <returns>List with the new session</returns>
         public IList<SELDAVEX.Common.DatabaseInterface.ISession> GetISessionList()
         {
-            var tmpArray = new List<SELDAVEX.Common.DatabaseInterface.ISession>();
-            var temp = SuiteControl.Database.SelectedPatient.GetInstance<SELDAVEX.Common.DatabaseInterface.ISession>();
+            var sessions = new List<SELDAVEX.Common.DatabaseInterface.ISession>();
+            var session = SuiteControl.Database.SelectedPatient.GetInstance<SELDAVEX.Common.DatabaseInterface.ISession>();
             // The new session is tagged with the VnModule id before it is returned.
-            temp.ModuleId = ModuleId.VnModule.ToGuid();
-            tmpArray.Add(temp);
-            return tmpArray;
+            session.ModuleId = ModuleId.VnModule.ToGuid();
+            sessions.Add(session);
+            return sessions;
         }
 
         /// <summary>

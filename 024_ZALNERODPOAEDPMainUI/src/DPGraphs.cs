@@ -1131,22 +1131,22 @@ namespace ZALNERO.DPOAE.DPMainUI {
 			// one checked wins, and an overlay drawn in black reads as a failure.
 			Color color = Color.Black;
 
-			Color temp;
-			temp = chartLowerLeft.RemoveOverlay(index);
-			if (temp != Color.Black) {
-				color = temp;
+			Color chartColor;
+			chartColor = chartLowerLeft.RemoveOverlay(index);
+			if (chartColor != Color.Black) {
+				color = chartColor;
 			}
-			temp = chartLowerRight.RemoveOverlay(index);
-			if (temp != Color.Black) {
-				color = temp;
+			chartColor = chartLowerRight.RemoveOverlay(index);
+			if (chartColor != Color.Black) {
+				color = chartColor;
 			}
-			temp = chartLowerRightAlternate.RemoveOverlay(index);
-			if (temp != Color.Black) {
-				color = temp;
+			chartColor = chartLowerRightAlternate.RemoveOverlay(index);
+			if (chartColor != Color.Black) {
+				color = chartColor;
 			}
-			temp = chartLowerLeftAlternate.RemoveOverlay(index);
-			if (temp != Color.Black) {
-				color = temp;
+			chartColor = chartLowerLeftAlternate.RemoveOverlay(index);
+			if (chartColor != Color.Black) {
+				color = chartColor;
 			}
 
 			return color;

@@ -20,22 +20,22 @@ namespace ZALNERO.TEOAE.TEMainUI
       this.iconButtonReport.Enabled = true;
       // Counts the 1-based position of the matching session; a match on the third session gives
       // LoadSession(2) and list index 3.
-      int num1 = 0;
-      bool flag = false;
+      int position = 0;
+      bool found = false;
       foreach (ZALNERO.TEOAE.TETestData.TeSession session in this.testManager.DataManagerObj.SessionList)
       {
-        ++num1;
+        ++position;
         if (session.Session.CreateDate == selectedSession.CreateDate)
         {
-          flag = true;
+          found = true;
           break;
         }
       }
       // With no matching create date, LoadSession receives -1 and the list selects index 0.
-      if (!flag)
-        num1 = 0;
-      this.testManager.DataManagerObj.LoadSession(num1 - 1);
-      this.sessionListControl1.SelectedIndex = num1;
+      if (!found)
+        position = 0;
+      this.testManager.DataManagerObj.LoadSession(position - 1);
+      this.sessionListControl1.SelectedIndex = position;
     }
 
     private void saveDatabaseReportToolStripMenuItem_Click(object sender, EventArgs e)

@@ -134,8 +134,8 @@ namespace ZALNERO.TEOAE.TESettingsUI
                 {
                     // Tags are built from the frequency passed in, so the 5660 band is found as
                     // "Center5660".
-                    string tmp = "Center" + frequency.ToString();
-                    if(item.Tag.Equals(tmp))
+                    string tag = "Center" + frequency.ToString();
+                    if(item.Tag.Equals(tag))
                     {
                         item.Checked = true;
                         // When the 5660 band is removed and the licence maximum is below 6730, the
@@ -203,8 +203,8 @@ namespace ZALNERO.TEOAE.TESettingsUI
                 foreach(FrequencyItemSmall item in this.flowLayoutPanelSmall.Controls)
                 {
                     // The tag uses the nominal start, so the 500 band is found as "HalfOctave500".
-                    string tmp = "HalfOctave" + start.ToString();
-                    if(item.Tag.Equals(tmp))
+                    string tag = "HalfOctave" + start.ToString();
+                    if(item.Tag.Equals(tag))
                     {
                         item.Checked = true;
                     }
