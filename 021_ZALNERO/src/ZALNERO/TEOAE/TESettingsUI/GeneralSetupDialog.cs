@@ -17,8 +17,8 @@ using ZALNERO.TEOAE.TECommon.EP5;
 
 namespace ZALNERO.TEOAE.TESettingsUI
 {
-	using A = ZALNERO.TEOAE.TECommon.Properties.Resources;
-	using B = ZALNERO.SuiteCommon.SuiteResources.Properties.Resources;
+	using TECommonResources = ZALNERO.TEOAE.TECommon.Properties.Resources;
+	using SuiteResources = ZALNERO.SuiteCommon.SuiteResources.Properties.Resources;
 
 	public class GeneralSetupDialog : Common.UI.GradientForm
 	{
@@ -115,15 +115,15 @@ namespace ZALNERO.TEOAE.TESettingsUI
 			this.groupBox3.Text = ZALNERO.TEOAE.TECommon.Properties.Resources.GroupBoxHeaderUpperLimit;
 			this.groupBox4.Text = ZALNERO.TEOAE.TECommon.Properties.Resources.GroupBoxHeaderStartupEar;
 			this.label1.Text = ZALNERO.TEOAE.TECommon.Properties.Resources.SelectNormDataCategory;
-			this.radioButtonLeft.Text = B.Left;
-			this.radioButtonLower1.Text = string.Format(B.XPercent, 1);
-			this.radioButtonLower10.Text = string.Format(B.XPercent, 10);
-			this.radioButtonLower5.Text = string.Format(B.XPercent, 5) + " " + string.Format(B.TextInParantheses, B.DefaultOptionLowercase);
+			this.radioButtonLeft.Text = SuiteResources.Left;
+			this.radioButtonLower1.Text = string.Format(SuiteResources.XPercent, 1);
+			this.radioButtonLower10.Text = string.Format(SuiteResources.XPercent, 10);
+			this.radioButtonLower5.Text = string.Format(SuiteResources.XPercent, 5) + " " + string.Format(SuiteResources.TextInParantheses, SuiteResources.DefaultOptionLowercase);
 			this.radioButtonLowerOff.Text = TECommon.Properties.Resources.NormDataSettings_Off;
-			this.radioButtonRight.Text =B.Right;
-			this.radioButtonUpper90.Text = string.Format(B.XPercent, 90);
-			this.radioButtonUpper95.Text = string.Format(B.XPercent, 95) + " " + string.Format(B.TextInParantheses, B.DefaultOptionLowercase);
-			this.radioButtonUpper99.Text = string.Format(B.XPercent, 99);
+			this.radioButtonRight.Text =SuiteResources.Right;
+			this.radioButtonUpper90.Text = string.Format(SuiteResources.XPercent, 90);
+			this.radioButtonUpper95.Text = string.Format(SuiteResources.XPercent, 95) + " " + string.Format(SuiteResources.TextInParantheses, SuiteResources.DefaultOptionLowercase);
+			this.radioButtonUpper99.Text = string.Format(SuiteResources.XPercent, 99);
 			this.radioButtonUpperOff.Text = TECommon.Properties.Resources.NormDataSettings_Off;
 
 			// The resource manager is registered before any wrapper below is created.

@@ -5,8 +5,8 @@ using TECommon = ZALNERO.TEOAE.TECommon;
 using ZALNERO.TEOAE.TECommon;
 namespace ZALNERO.TEOAE.TESettingsUI
 {
-	using A = ZALNERO.TEOAE.TECommon.Properties.Resources;
-	using B = ZALNERO.SuiteCommon.SuiteResources.Properties.Resources;
+	using TECommonResources = ZALNERO.TEOAE.TECommon.Properties.Resources;
+	using SuiteResources = ZALNERO.SuiteCommon.SuiteResources.Properties.Resources;
 
 	public sealed partial class TEOAEControl : UserControl, TestControlInterface
 	{
