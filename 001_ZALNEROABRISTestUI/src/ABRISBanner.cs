@@ -301,8 +301,8 @@ namespace ZALNERO.ABRIS.TestUI
                 dpiY = e.Graphics.DpiY;
                 // The layout constants are scaled by 86/DPI. At 96 DPI the factor is 0.896, so the
                 // 20 px meter offset becomes (int)17.92 = 17.
-                xFactor = 86.0 / (double)dpiX;
-                yFactor = 86.0 / (double)dpiY;
+                xFactor = 86.0 / dpiX;
+                yFactor = 86.0 / dpiY;
 
                 ABRISBanner_Resize(null, null);
             }
@@ -315,40 +315,40 @@ namespace ZALNERO.ABRIS.TestUI
             int n = (panelLeftVU.Width - vuMeterLeft.Width) / 2;
             int n2 = (panelRightVU.Width - vuMeterRight.Width) / 2;
 
-            n = (int)((double)xFactor * (double)n);
-            n2 = (int)((double)xFactor * (double)n2);
+            n = (int)(xFactor * n);
+            n2 = (int)(xFactor * n2);
 
             // The Y position is also scaled by xFactor. This matches yFactor only when DpiX equals
             // DpiY.
-            vuMeterLeft.Location = new Point(n, (int)((double)xFactor * 20f));
-            vuMeterRight.Location = new Point(n2, (int)((double)xFactor * 20f));
+            vuMeterLeft.Location = new Point(n, (int)(xFactor * 20f));
+            vuMeterRight.Location = new Point(n2, (int)(xFactor * 20f));
 
-            gainLeftVU.Location = new Point(n2, (int)((double)yFactor * 85f));
-            gainRightVU.Location = new Point(n2, (int)((double)yFactor * 85f));
-            gainLeftGraph.Location = new Point(n2, (int)((double)yFactor * 85f));
-            gainRightGraph.Location = new Point(n2, (int)((double)yFactor * 85f));
+            gainLeftVU.Location = new Point(n2, (int)(yFactor * 85f));
+            gainRightVU.Location = new Point(n2, (int)(yFactor * 85f));
+            gainLeftGraph.Location = new Point(n2, (int)(yFactor * 85f));
+            gainRightGraph.Location = new Point(n2, (int)(yFactor * 85f));
 
-            gainLeftVU.Size = new Size((int)((double)xFactor * 60.0), (int)((double)yFactor * 37.0));
-            gainRightVU.Size = new Size((int)((double)xFactor * 60.0), (int)((double)yFactor * 37.0));
-            gainLeftGraph.Size = new Size((int)((double)xFactor * 60.0), (int)((double)yFactor * 37.0));
-            gainRightGraph.Size = new Size((int)((double)xFactor * 60.0), (int)((double)yFactor * 37.0));
+            gainLeftVU.Size = new Size((int)(xFactor * 60.0), (int)(yFactor * 37.0));
+            gainRightVU.Size = new Size((int)(xFactor * 60.0), (int)(yFactor * 37.0));
+            gainLeftGraph.Size = new Size((int)(xFactor * 60.0), (int)(yFactor * 37.0));
+            gainRightGraph.Size = new Size((int)(xFactor * 60.0), (int)(yFactor * 37.0));
 
             // The 55 px offset is not DPI-scaled.
-            labelGainRightGraph.Location = new Point(n2 + 55, (int)((double)yFactor * 95.0));
-            labelGainLeftGraph.Location = new Point(n2 + 55, (int)((double)yFactor * 95.0));
-            labelGainRightVU.Location = new Point(n2 + 55, (int)((double)yFactor * 95.0));
-            labelGainLeftVU.Location = new Point(n2 + 55, (int)((double)yFactor * 95.0));
+            labelGainRightGraph.Location = new Point(n2 + 55, (int)(yFactor * 95.0));
+            labelGainLeftGraph.Location = new Point(n2 + 55, (int)(yFactor * 95.0));
+            labelGainRightVU.Location = new Point(n2 + 55, (int)(yFactor * 95.0));
+            labelGainLeftVU.Location = new Point(n2 + 55, (int)(yFactor * 95.0));
 
             labelRightVUTitel.Location = new Point(panelRightVU.Width / 2 - labelRightVUTitel.Width / 2, -4);
             labelLeftVUTitel.Location = new Point(panelLeftVU.Width / 2 - labelLeftVUTitel.Width / 2, -4);
 
-            labelLeftGraphTitel.Location = new Point((int)((double)xFactor * 95.0), -4);
-            labelRightGraphTitel.Location = new Point((int)((double)xFactor * 95.0), -4);
+            labelLeftGraphTitel.Location = new Point((int)(xFactor * 95.0), -4);
+            labelRightGraphTitel.Location = new Point((int)(xFactor * 95.0), -4);
 
             int n3 = panelLeftGraph.Height - 15;
             // The chart is 1.5 times the panel width and is shifted 32 px left. A 176×128 panel
             // gives a 264×113 chart.
-            int num = (int)(1.5 * (double)panelLeftGraph.Width);
+            int num = (int)(1.5 * panelLeftGraph.Width);
 
             chartEEGLeft.Size = new Size(num, n3);
             chartEEGLeft.Location = new Point(-32, 0);
