@@ -310,23 +310,23 @@ namespace ZALNERO.ABRIS.TestUI
 
         private void ABRISBanner_Resize(object sender, EventArgs e)
         {
-            // n and n2 centre each meter in its panel. All gain buttons and labels use the right
-            // panel's n2.
-            int n = (panelLeftVU.Width - vuMeterLeft.Width) / 2;
-            int n2 = (panelRightVU.Width - vuMeterRight.Width) / 2;
+            // leftMeterX and rightMeterX centre each meter in its panel. All gain buttons and labels
+            // use the right panel's rightMeterX.
+            int leftMeterX = (panelLeftVU.Width - vuMeterLeft.Width) / 2;
+            int rightMeterX = (panelRightVU.Width - vuMeterRight.Width) / 2;
 
-            n = (int)(xFactor * n);
-            n2 = (int)(xFactor * n2);
+            leftMeterX = (int)(xFactor * leftMeterX);
+            rightMeterX = (int)(xFactor * rightMeterX);
 
             // The Y position is also scaled by xFactor. This matches yFactor only when DpiX equals
             // DpiY.
-            vuMeterLeft.Location = new Point(n, (int)(xFactor * 20f));
-            vuMeterRight.Location = new Point(n2, (int)(xFactor * 20f));
+            vuMeterLeft.Location = new Point(leftMeterX, (int)(xFactor * 20f));
+            vuMeterRight.Location = new Point(rightMeterX, (int)(xFactor * 20f));
 
-            gainLeftVU.Location = new Point(n2, (int)(yFactor * 85f));
-            gainRightVU.Location = new Point(n2, (int)(yFactor * 85f));
-            gainLeftGraph.Location = new Point(n2, (int)(yFactor * 85f));
-            gainRightGraph.Location = new Point(n2, (int)(yFactor * 85f));
+            gainLeftVU.Location = new Point(rightMeterX, (int)(yFactor * 85f));
+            gainRightVU.Location = new Point(rightMeterX, (int)(yFactor * 85f));
+            gainLeftGraph.Location = new Point(rightMeterX, (int)(yFactor * 85f));
+            gainRightGraph.Location = new Point(rightMeterX, (int)(yFactor * 85f));
 
             gainLeftVU.Size = new Size((int)(xFactor * 60.0), (int)(yFactor * 37.0));
             gainRightVU.Size = new Size((int)(xFactor * 60.0), (int)(yFactor * 37.0));
@@ -334,10 +334,10 @@ namespace ZALNERO.ABRIS.TestUI
             gainRightGraph.Size = new Size((int)(xFactor * 60.0), (int)(yFactor * 37.0));
 
             // The 55 px offset is not DPI-scaled.
-            labelGainRightGraph.Location = new Point(n2 + 55, (int)(yFactor * 95.0));
-            labelGainLeftGraph.Location = new Point(n2 + 55, (int)(yFactor * 95.0));
-            labelGainRightVU.Location = new Point(n2 + 55, (int)(yFactor * 95.0));
-            labelGainLeftVU.Location = new Point(n2 + 55, (int)(yFactor * 95.0));
+            labelGainRightGraph.Location = new Point(rightMeterX + 55, (int)(yFactor * 95.0));
+            labelGainLeftGraph.Location = new Point(rightMeterX + 55, (int)(yFactor * 95.0));
+            labelGainRightVU.Location = new Point(rightMeterX + 55, (int)(yFactor * 95.0));
+            labelGainLeftVU.Location = new Point(rightMeterX + 55, (int)(yFactor * 95.0));
 
             labelRightVUTitel.Location = new Point(panelRightVU.Width / 2 - labelRightVUTitel.Width / 2, -4);
             labelLeftVUTitel.Location = new Point(panelLeftVU.Width / 2 - labelLeftVUTitel.Width / 2, -4);
@@ -345,15 +345,15 @@ namespace ZALNERO.ABRIS.TestUI
             labelLeftGraphTitel.Location = new Point((int)(xFactor * 95.0), -4);
             labelRightGraphTitel.Location = new Point((int)(xFactor * 95.0), -4);
 
-            int n3 = panelLeftGraph.Height - 15;
+            int chartHeight = panelLeftGraph.Height - 15;
             // The chart is 1.5 times the panel width and is shifted 32 px left. A 176×128 panel
             // gives a 264×113 chart.
-            int num = (int)(1.5 * panelLeftGraph.Width);
+            int chartWidth = (int)(1.5 * panelLeftGraph.Width);
 
-            chartEEGLeft.Size = new Size(num, n3);
+            chartEEGLeft.Size = new Size(chartWidth, chartHeight);
             chartEEGLeft.Location = new Point(-32, 0);
 
-            chartEEGRight.Size = new Size(num, n3);
+            chartEEGRight.Size = new Size(chartWidth, chartHeight);
             chartEEGRight.Location = new Point(-32, 0);
 
             int value = panelRightVU.Width / 2 - 20;
