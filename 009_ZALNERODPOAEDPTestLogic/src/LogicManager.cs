@@ -480,8 +480,8 @@ namespace ZALNERO.DPOAE.DPTestLogic
         /// <param name="fft2">An array containing data on fft2.</param>
         protected virtual void InvokeProbeDataReady(double[] fft1, double[] fft2)
         {
-            var pCp1 = new PCTestLine();
-            var pCp2 = new PCTestLine();
+            var fft1Line = new PCTestLine();
+            var fft2Line = new PCTestLine();
 
             // Divide SamplingFrequency by FftLengthProbeCheck to get Hz on the x-axis
             var step = (double)DpSettingsDefaultValues.SamplingFrequency / DpSettingsDefaultValues.FftLengthProbeCheck;
@@ -493,13 +493,13 @@ namespace ZALNERO.DPOAE.DPTestLogic
             for (var m = 0; m < fft1?.Length; m++)
             {
                 var x = step * m;
-                pCp1.MeasurementData.Add(new XYPoint(x, fft1[m]));
+                fft1Line.MeasurementData.Add(new XYPoint(x, fft1[m]));
             }
 
             for (var m = 0; m < fft2?.Length; m++)
             {
                 var x = step * m;
-                pCp2.MeasurementData.Add(new XYPoint(x, fft2[m]));
+                fft2Line.MeasurementData.Add(new XYPoint(x, fft2[m]));
             }
 
             // Both lines are always added, even when one is empty, so the test receives channel 1
@@ -507,8 +507,8 @@ namespace ZALNERO.DPOAE.DPTestLogic
             TestData data = new ProbeCheckData();
             data.EarSide = earSide;
 
-            data.Add(pCp1);
-            data.Add(pCp2);
+            data.Add(fft1Line);
+            data.Add(fft2Line);
 
             // check If ProbeCheck must be saved
             if (GetTestManager.SaveNextProbeCheck)
@@ -519,9 +519,9 @@ namespace ZALNERO.DPOAE.DPTestLogic
                 // reads CurrentTest.TestSettings without a null check.
                 var probeCheckDataForRaw = new DPTestLine();
                 // add only fft1 to tesline to save for raw data
-                for (var i = 0; i < pCp1.MeasurementData.Count; i++)
+                for (var i = 0; i < fft1Line.MeasurementData.Count; i++)
                 {
-                    probeCheckDataForRaw.MeasurementData.Add(new XYPoint(pCp1.MeasurementData[i].X, pCp1.MeasurementData[i].Y));
+                    probeCheckDataForRaw.MeasurementData.Add(new XYPoint(fft1Line.MeasurementData[i].X, fft1Line.MeasurementData[i].Y));
                 }
 
                 var probeCheckData = new DPTestData
@@ -975,12 +975,12 @@ namespace ZALNERO.DPOAE.DPTestLogic
                 }
                 else if (testSettings.CommonSettings.TestType != TestType.ProbeCheck)
                 {
-                    var tmpEvents = new IMeasurement[eventTrig.Count];
+                    var measurements = new IMeasurement[eventTrig.Count];
                     for (var i = 0; i < eventTrig.Count; i++)
                     {
-                        tmpEvents[i] = eventTrig[i];
+                        measurements[i] = eventTrig[i];
                     }
-                    testSetup.SetHardwareMeasurements(tmpEvents);
+                    testSetup.SetHardwareMeasurements(measurements);
                 }
                 else
                 {
@@ -1054,12 +1054,12 @@ namespace ZALNERO.DPOAE.DPTestLogic
                 }
                 else
                 {
-                    var tmpEvents = new IMeasurement[eventTrig.Count];
+                    var measurements = new IMeasurement[eventTrig.Count];
                     for (var i = 0; i < eventTrig.Count; i++)
                     {
-                        tmpEvents[i] = eventTrig[i];
+                        measurements[i] = eventTrig[i];
                     }
-                    session.TestData[index].SetHardwareMeasurements(tmpEvents);
+                    session.TestData[index].SetHardwareMeasurements(measurements);
                 }
 
                 index++;

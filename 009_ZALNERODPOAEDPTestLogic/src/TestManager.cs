@@ -454,24 +454,24 @@ namespace ZALNERO.DPOAE.DPTestLogic
                 currentDataForLog = selectedSession.Test[testIndex].Data[1];
 
             // check MaxOutputLevel
-            var s = _testList[testIndex].GetTestSettings().CommonSettings;
+            var commonSettings = _testList[testIndex].GetTestSettings().CommonSettings;
             int maxl = 0;
-            if (s.TestType == TestType.DpGram)
+            if (commonSettings.TestType == TestType.DpGram)
             {
-                int levelindb = s.Level.Value;
+                int levelindb = commonSettings.Level.Value;
                 // The second level is the first level minus the relation, e.g. 65 - 10 gives 55
                 // dB.
-                int level2indb = levelindb - s.LevelRelation;                
-                foreach (Frequency frequency in s.Frequencies)
+                int level2indb = levelindb - commonSettings.LevelRelation;                
+                foreach (Frequency frequency in commonSettings.Frequencies)
                 {
                     int displayf = frequency.Value;
                     // The lower primary is derived from the displayed frequency, e.g. 2000 / 1.22
                     // gives 1639 after truncation.
-                    int f = (int)(displayf / s.FrequencyRatio);
+                    int lowerPrimary = (int)(displayf / commonSettings.FrequencyRatio);
                     
                     // Each displayed frequency is checked twice: the lower primary at the full
                     // level, then the displayed frequency itself at the second level.
-                    if (!CheckLevel(f, levelindb, displayf))
+                    if (!CheckLevel(lowerPrimary, levelindb, displayf))
                     {
                         // Every early return after ProbeCheckSaved was cleared sets it back, so
                         // the next Start does not sit in its five second wait for a save that will
@@ -487,15 +487,15 @@ namespace ZALNERO.DPOAE.DPTestLogic
                 }
             }
 
-            if (s.TestType == TestType.DpIo)
+            if (commonSettings.TestType == TestType.DpIo)
             {
                 // Appending maxl (0) keeps Max() from throwing on an empty Levels list.
-                maxl = s.Levels.Select(l => l.Value).Concat(new int[] {maxl}).Max();
+                maxl = commonSettings.Levels.Select(l => l.Value).Concat(new int[] {maxl}).Max();
 
-                int displayf = s.Frequency.Value;
-                int f = (int)(displayf / s.FrequencyRatio);
+                int displayf = commonSettings.Frequency.Value;
+                int lowerPrimary = (int)(displayf / commonSettings.FrequencyRatio);
                 {
-                    if (!CheckLevel(f, maxl, displayf))
+                    if (!CheckLevel(lowerPrimary, maxl, displayf))
                     {
                         ProbeCheckSaved = true;
                         return false;
@@ -542,9 +542,9 @@ namespace ZALNERO.DPOAE.DPTestLogic
                 foreach (Frequency frequency in common.Frequencies)
                 {
                     int displayf = frequency.Value;
-                    int f = (int)(displayf / common.FrequencyRatio);
+                    int lowerPrimary = (int)(displayf / common.FrequencyRatio);
 
-                    if (!CheckLevel(f, levelindb, displayf))
+                    if (!CheckLevel(lowerPrimary, levelindb, displayf))
                     {
                         return false;
                     }
