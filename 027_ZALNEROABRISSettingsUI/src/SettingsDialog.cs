@@ -1229,8 +1229,8 @@ namespace ZALNERO.ABRIS.SettingsUI
             // Only the first character of the item text is read, so this relies on every item
             // starting with a single digit. For example, "4 kHz" gives '4', which becomes 4000.
             // Returns 0 when nothing is selected, which callers treat as no frequency.
-            string txt = new string(nbcombo.SelectedItem.ToString()[0], 1);
-            int freq = 1000 * Convert.ToInt16(txt);
+            string firstDigit = new string(nbcombo.SelectedItem.ToString()[0], 1);
+            int freq = 1000 * Convert.ToInt16(firstDigit);
             return freq;
         }
 
@@ -1238,7 +1238,7 @@ namespace ZALNERO.ABRIS.SettingsUI
         {
             // Whole kHz value to compare with each item's leading digit. For example, 2000 gives
             // 2. If no item matches, the current selection is left as it is.
-            int f = freq / 1000;
+            int freqKHz = freq / 1000;
             int combofreq;
             ComboBox nbcombo;
             if (index == 2)
@@ -1248,7 +1248,7 @@ namespace ZALNERO.ABRIS.SettingsUI
             for (int i = 0; i < nbcombo.Items.Count; i++)
             {
                 combofreq = Convert.ToInt16(new string(nbcombo.Items[i].ToString()[0], 1));
-                if (f == combofreq)
+                if (freqKHz == combofreq)
                 {
                     // Programmatic selection raises SelectedIndexChanged, so the discard flag
                     // keeps that event from reloading the other combo and marking the protocol
@@ -1282,10 +1282,10 @@ namespace ZALNERO.ABRIS.SettingsUI
         /// </summary>
         private void ReloadNBCombo(int index)
         {
-            int o_index = 1;
+            int otherIndex = 1;
             if (index == 1)
-                o_index = 2;
-            int f1 = this.GetNBFreq(o_index);
+                otherIndex = 2;
+            int otherFreq = this.GetNBFreq(otherIndex);
             ComboBox nbcombo;
             if (index == 2)
                 nbcombo = this.comboBoxNB2;
@@ -1294,11 +1294,11 @@ namespace ZALNERO.ABRIS.SettingsUI
             int newselect;
             newselect = this.GetNBFreq(index);
             nbcombo.Items.Clear();
-            if (f1 != 1000)
+            if (otherFreq != 1000)
                 nbcombo.Items.Add("1 " + Resources.String_kHz);
-            if (f1 != 2000)
+            if (otherFreq != 2000)
                 nbcombo.Items.Add("2 " + Resources.String_kHz);
-            if (f1 != 4000)
+            if (otherFreq != 4000)
                 nbcombo.Items.Add("4 " + Resources.String_kHz);
             if (index == 1)
                 this.discardNB1Combo = true;
