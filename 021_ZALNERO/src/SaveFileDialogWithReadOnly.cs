@@ -122,15 +122,15 @@ public class SaveFileDialogWithReadOnly
                 int cbox_Type = GetDlgItem(p, 0x441);
                 RECT rcDlgItem = new RECT();
                 GetWindowRect(cbox_Type, ref rcDlgItem);
-                POINT m_pp = new POINT();
-                m_pp.X = rcDlgItem.Left;
-                m_pp.Y = rcDlgItem.Bottom;
+                POINT itemCorner = new POINT();
+                itemCorner.X = rcDlgItem.Left;
+                itemCorner.Y = rcDlgItem.Bottom;
                 // CreateWindowEx expects the parent's client coordinates, but GetWindowRect
                 // returns screen coordinates.
-                ScreenToClient(p, ref m_pp);
+                ScreenToClient(p, ref itemCorner);
                 int handle = CreateWindowEx(0, "STATIC", "mylabel",
                                             WS_CHILD | WS_VISIBLE | WS_TABSTOP,
-                                            m_pp.X, m_pp.Y + 12, 200, 100,
+                                            itemCorner.X, itemCorner.Y + 12, 200, 100,
                                             p, 0, 0, 0);
                 SetWindowText(handle, "&Readonly:");
                 // The label copies the font of the neighbouring control so it matches the rest of
@@ -141,19 +141,19 @@ public class SaveFileDialogWithReadOnly
                 int cross_Type = GetDlgItem(p, 0x470);
                 rcDlgItem = new RECT();
                 GetWindowRect(cross_Type, ref rcDlgItem);
-                m_pp = new POINT();
-                m_pp.X = rcDlgItem.Left;
-                m_pp.Y = rcDlgItem.Bottom;
-                ScreenToClient(p, ref m_pp);
+                itemCorner = new POINT();
+                itemCorner.X = rcDlgItem.Left;
+                itemCorner.Y = rcDlgItem.Bottom;
+                ScreenToClient(p, ref itemCorner);
              
-                POINT m_pppp = new POINT();
-                m_pppp.X = rcDlgItem.Right;
-                m_pppp.Y = rcDlgItem.Top;
-                ScreenToClient(p, ref m_pppp);
+                POINT itemTopRight = new POINT();
+                itemTopRight.X = rcDlgItem.Right;
+                itemTopRight.Y = rcDlgItem.Top;
+                ScreenToClient(p, ref itemTopRight);
                 
                 int handle2 = CreateWindowEx(0, "BUTTON", "",
                                              BS_AUTOCHECKBOX | WS_CHILD | WS_VISIBLE,
-                                             m_pp.X, m_pp.Y + 3, 30, 30,
+                                             itemCorner.X, itemCorner.Y + 3, 30, 30,
                                              p, 0, 0, 0);
 
                 m_LabelHandle = handle;

@@ -322,7 +322,7 @@ namespace ZALNERO.TEOAE.TESettingsUI
 			{
 				return;
 			}
-			int z = 0;
+			int uncheckedCount = 0;
 			int index = 0;
 			foreach (FrequencyItemSmall item in this.flowLayoutPanelSmall.Controls)
 			{
@@ -343,7 +343,7 @@ namespace ZALNERO.TEOAE.TESettingsUI
 				}
 				else
 				{
-					z++;
+					uncheckedCount++;
 				}
 				index++;
 			}
@@ -359,7 +359,7 @@ namespace ZALNERO.TEOAE.TESettingsUI
 			{
 				UpdateUiFromCustomList(halfOctaveBands);
 			}
-			if (z == 0)
+			if (uncheckedCount == 0)
 			{
 				errorProviderLicense.SetError(nameOfSelectedTestTextBox, "");
 				errorProviderLicense.SetError(checkBoxMeasureAtAmbientPressure, "");
