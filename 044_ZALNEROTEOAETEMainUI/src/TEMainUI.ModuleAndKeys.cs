@@ -497,30 +497,30 @@ namespace ZALNERO.TEOAE.TEMainUI
 
 			if (durationAsSeconds)
 			{
-				int s = testManager.EarSide == EarSide.Right ? (int)t.RightRunningData.time : (int)t.LeftRunningData.time;
+				int seconds = testManager.EarSide == EarSide.Right ? (int)t.RightRunningData.time : (int)t.LeftRunningData.time;
 				// TEConstants.OFF means there is no time to show, so dashes are shown.
-				if (s == TEConstants.OFF) return "--:--";
+				if (seconds == TEConstants.OFF) return "--:--";
 
 				if (!testManager.IsHistoric && (testManager.TestStatus == TestStatus.Running || testManager.TestStatus == TestStatus.Paused) && !extended)
 				{
 					//Countdown seconds - Inverted timer
-					s = t.Settings.TestDuration - s;
+					seconds = t.Settings.TestDuration - seconds;
 				}
 				else if (!testManager.IsHistoric && !t.HasData(earSettings.CurrentEarSide))
 				{
-					s = t.Settings.TestDuration;
+					seconds = t.Settings.TestDuration;
 				}
 
 				// Remaining time is clamped at 0 when the run outlasts the set duration.
-				if (s < 0) s = 0;
+				if (seconds < 0) seconds = 0;
 					
-				return Tools.SecondsToTestTimeString(s);
+				return Tools.SecondsToTestTimeString(seconds);
 			}
 			else
 			{
 				//Countdown accepted sweeps
 
-				int n = testManager.EarSide == EarSide.Right ? t.RightRunningData.accepted : t.LeftRunningData.accepted;
+				int sweeps = testManager.EarSide == EarSide.Right ? t.RightRunningData.accepted : t.LeftRunningData.accepted;
 
 				if (!(testManager.IsHistoric || extended))
 				{
@@ -528,15 +528,15 @@ namespace ZALNERO.TEOAE.TEMainUI
 					{
 						// Example: a target of 200 sweeps with 150 accepted shows 50. An ear
 						// without data shows the full target.
-						n = t.Settings.TestDuration - n;
+						sweeps = t.Settings.TestDuration - sweeps;
 					}
 					else
 					{
-						n = t.Settings.TestDuration;
+						sweeps = t.Settings.TestDuration;
 					}
 				}
 
-				return n.ToString(CultureInfo.InvariantCulture);
+				return sweeps.ToString(CultureInfo.InvariantCulture);
 			}
 		}
 
