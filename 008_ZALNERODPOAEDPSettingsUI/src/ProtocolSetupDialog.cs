@@ -1020,8 +1020,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
         {
             var list = this.selectedProtocolComboBox.Items.Cast<ProtocolSettings>();
 
-            var found = list.Any(pci => pci.Name.Trim() == ps.Name.Trim());
-            return found;
+            return list.Any(pci => pci.Name.Trim() == ps.Name.Trim());
         }
 
         private void testSelectionListView_DoubleClick(object sender, EventArgs e)
