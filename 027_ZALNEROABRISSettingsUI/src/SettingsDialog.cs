@@ -1230,8 +1230,7 @@ namespace ZALNERO.ABRIS.SettingsUI
             // starting with a single digit. For example, "4 kHz" gives '4', which becomes 4000.
             // Returns 0 when nothing is selected, which callers treat as no frequency.
             string firstDigit = new string(nbcombo.SelectedItem.ToString()[0], 1);
-            int freq = 1000 * Convert.ToInt16(firstDigit);
-            return freq;
+            return 1000 * Convert.ToInt16(firstDigit);
         }
 
         private void SetNBFreq(int index, int freq, bool reload)
