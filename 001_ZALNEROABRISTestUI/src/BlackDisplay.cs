@@ -531,7 +531,7 @@ namespace ZALNERO.ABRIS.TestUI
 
                 x = (int)(xFactor * 10);
                 int y = (int)(yFactor * 80);
-                transdRightStrRect = new Rectangle(x, y, levelWidth, (int)transducerFont.Height);
+                transdRightStrRect = new Rectangle(x, y, levelWidth, transducerFont.Height);
 
                 x = this.Width - levelWidth - (int)(xFactor * 10);
                 transdLeftStrRect = new Rectangle(x, y, levelWidth, (int)transducerFont.Height);
