@@ -247,7 +247,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
             // Requiring start + count ≤ stop makes the linear step (stop - start) / (count - 1)
             // greater than 1, so rounded values stay distinct. For example, start 10, stop 12 and
             // count 3 gives 13 > 12, which is rejected.
-            if ((decimal)_lowerEndPoint + numericUpDownFrequencies.Value> _upperEndPoint)
+            if (_lowerEndPoint + numericUpDownFrequencies.Value> _upperEndPoint)
             {
                 errorProvider1.SetError(numericUpDownFrequencies, Resources.CannotCreateSeriesOfValues);
                 return false;
