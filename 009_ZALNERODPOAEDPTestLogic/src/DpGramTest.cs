@@ -97,7 +97,7 @@ namespace ZALNERO.DPOAE.DPTestLogic
 				DpFrequency = dpFrequency,
 				DpLevel = dpLevel,
 				Noise = noiseLevel,
-				Pressure = (double)pressure,
+				Pressure = pressure,
 				IsDone = true,
 				DPFound = dpFound,
 				ResidualNoiseReached = resNoise,
