@@ -109,7 +109,7 @@ namespace ZALNERO.TEOAE.TESettingsUI
 			sliderStimulusLevel.Value = testsettings.StimulusLevel;
 			// The tolerance is capped at 3 before it is assigned, so larger stored values do not
 			// exceed the control's range.
-			numericLevelTolerance.Value = (decimal)Math.Min(3, testsettings.StimulusTolerance);
+			numericLevelTolerance.Value = Math.Min(3, testsettings.StimulusTolerance);
 			sliderNoiseLevel.Value = testsettings.MaxNoiseLevel;
 			if (testsettings.Stimulustype == StimulusType.Click)
 			{
