@@ -31,10 +31,10 @@ namespace ZALNERO.DPOAE.DPTestLogic
             {
             }
 
-            public StartError(int f)
+            public StartError(int frequency)
             {
                 Cause = StartErrorCause.InsufficientHardware;
-                Frequency = f;
+                Frequency = frequency;
             }
 
             public StartError Copy
