@@ -45,14 +45,14 @@ namespace ZALNERO.ABRIS.ABRISCommon
 		#region Public methods
 		public void Report(int errorcode, Exception e)
 		{
-			Error er = new Error();
-			er.errorCode = errorcode;
-			er.exception = e;
+			Error error = new Error();
+			error.errorCode = errorcode;
+			error.exception = e;
 			
 			// The event is null when nobody has subscribed, so raising it without this check would
 			// throw.
 			if (ErrorhandlerEvent_e != null)
-				ErrorhandlerEvent_e(er);
+				ErrorhandlerEvent_e(error);
 		}
 
 		/// <summary>
@@ -61,13 +61,13 @@ namespace ZALNERO.ABRIS.ABRISCommon
 		/// </summary>
 		public void Report(string message, ErrorPriority priority, Exception e) 
 		{
-			Error er   = new Error();
-			er.messageString   = message;
-			er.messagePriority = priority;
-			er.exception = e;
+			Error error   = new Error();
+			error.messageString   = message;
+			error.messagePriority = priority;
+			error.exception = e;
 
 			if (ErrorhandlerEvent_e != null) 
-				ErrorhandlerEvent_e(er);
+				ErrorhandlerEvent_e(error);
 
 			if (ErrorHandlerEvent_str != null)
 				ErrorHandlerEvent_str(message, priority);
@@ -75,14 +75,14 @@ namespace ZALNERO.ABRIS.ABRISCommon
 
 		public void Report(string message, ErrorPriority priority, Exception e, int ERRORcode)
 		{
-			Error er   = new Error();
-			er.errorCode = ERRORcode;
-			er.messageString   = message;
-			er.messagePriority = priority;
-			er.exception = e;
+			Error error   = new Error();
+			error.errorCode = ERRORcode;
+			error.messageString   = message;
+			error.messagePriority = priority;
+			error.exception = e;
 
 			if (ErrorhandlerEvent_e != null) 
-				ErrorhandlerEvent_e(er);
+				ErrorhandlerEvent_e(error);
 
 			if (ErrorHandlerEvent_str != null)
 				ErrorHandlerEvent_str(message, priority);
