@@ -110,19 +110,18 @@ namespace MimeRen.SessionsFactoryEx
 			{
 				// Null entries are dropped and a null sequence becomes empty, so the converter
 				// always gets a sequence.
-				IEnumerable<INoahXAction> iEnumerable = actions?.Where((INoahXAction action) => action != null);
-				if (iEnumerable == null)
+				IEnumerable<INoahXAction> loadedActions = actions?.Where((INoahXAction action) => action != null);
+				if (loadedActions == null)
 				{
-					iEnumerable = new List<INoahXAction>();
+					loadedActions = new List<INoahXAction>();
 				}
-				IEnumerable<INoahXAction> actions2 = iEnumerable;
-				IEnumerable<ActionDTO> actions3 = actions2.SwitchDomain(NoahActionConverter);
-				SessionDTOv2 su = converter.Import(actions3);
-				string xml = System.Text.Encoding.UTF8.GetString(su.Data);
+				IEnumerable<ActionDTO> actionDtos = loadedActions.SwitchDomain(NoahActionConverter);
+				SessionDTOv2 sessionDto = converter.Import(actionDtos);
+				string xml = System.Text.Encoding.UTF8.GetString(sessionDto.Data);
 				XmlDocument document = new XmlDocument();
 				document.LoadXml(xml);
 				CreateISessionFromRalviNor2(document, destination);
-				log.Info($"{GetModuleId()}: Session loaded from {actions2.Count()} actions.");
+				log.Info($"{GetModuleId()}: Session loaded from {loadedActions.Count()} actions.");
 			}
 			catch (Exception ex)
 			{
@@ -160,8 +159,8 @@ namespace MimeRen.SessionsFactoryEx
 				// Runs after the document is built, so a subclass can add test data to the
 				// finished document before export.
 				TryToLoadTestData(ref ralviNor);
-				SessionDTOv2 dTOv = new SessionDTOv2(Guid.NewGuid(), actionGroup, GetModuleId().SwitchDomain(), ralviNor.ToBytes(), null, null);
-				return converter.Export(dTOv) ?? new List<ActionDTO>();
+				SessionDTOv2 sessionDto = new SessionDTOv2(Guid.NewGuid(), actionGroup, GetModuleId().SwitchDomain(), ralviNor.ToBytes(), null, null);
+				return converter.Export(sessionDto) ?? new List<ActionDTO>();
 			}
 			catch (Exception ex)
 			{
@@ -201,10 +200,10 @@ namespace MimeRen.SessionsFactoryEx
 				return new List<int>();
 			}
 			moduleServer.CurrentClient?.Sessions?.Filter?.Reset();
-			List<INoahXAction> list = moduleServer.CurrentClient?.Sessions?.SelectMany((INoahXSession session) => from action in session.Actions
+			List<INoahXAction> matchingActions = moduleServer.CurrentClient?.Sessions?.SelectMany((INoahXSession session) => from action in session.Actions
 				where action.ActionGroup == actionGroup
 				select action).ToList();
-			return list?.Select((INoahXAction action) => action.ID).ToList() ?? new List<int>();
+			return matchingActions?.Select((INoahXAction action) => action.ID).ToList() ?? new List<int>();
 		}
 
 		/// <summary>
@@ -218,27 +217,27 @@ namespace MimeRen.SessionsFactoryEx
 				// Resetting the filter makes the listing cover all of the client's sessions, not
 				// just the filtered view.
 				moduleServer.CurrentClient?.Sessions?.Filter?.Reset();
-				List<INoahXAction> source = moduleServer.CurrentClient?.Sessions?.SelectMany((INoahXSession session) => session.Actions).ToList();
-				IEnumerable<(SessionDTOv2, IEnumerable<Guid>)> iEnumerable = converter.Sessions(source.SwitchDomain(NoahActionConverter));
-				List<(SessionDTOv2, IEnumerable<INoahXAction>)> list = new List<(SessionDTOv2, IEnumerable<INoahXAction>)>();
-				foreach (var (input, group) in iEnumerable)
+				List<INoahXAction> clientActions = moduleServer.CurrentClient?.Sessions?.SelectMany((INoahXSession session) => session.Actions).ToList();
+				IEnumerable<(SessionDTOv2, IEnumerable<Guid>)> groupedSessions = converter.Sessions(clientActions.SwitchDomain(NoahActionConverter));
+				List<(SessionDTOv2, IEnumerable<INoahXAction>)> moduleSessions = new List<(SessionDTOv2, IEnumerable<INoahXAction>)>();
+				foreach (var (sessionDto, group) in groupedSessions)
 				{
 					// Actions are matched by guid against the converter's grouping. An action
 					// listed in two groups is returned for both.
-					IEnumerable<INoahXAction> item = source.Where((INoahXAction action) => group.Any((Guid guid) => guid.Equals(action.ActionGuid)));
-					(SessionDTOv2, IEnumerable<INoahXAction>) tuple = (input, item);
+					IEnumerable<INoahXAction> groupActions = clientActions.Where((INoahXAction action) => group.Any((Guid guid) => guid.Equals(action.ActionGuid)));
+					(SessionDTOv2, IEnumerable<INoahXAction>) tuple = (sessionDto, groupActions);
 					if (tuple.Item1.MainCategory == GetModuleId().SwitchDomain())
 					{
-						list.Add(tuple);
+						moduleSessions.Add(tuple);
 					}
 				}
-				List<ISession> list2 = new List<ISession>();
-				foreach (var (sessionDTOv, source2) in list)
+				List<ISession> sessions = new List<ISession>();
+				foreach (var (sessionDto, sessionActions) in moduleSessions)
 				{
-					list2.Add(new NOAHSession(moduleServer, source2, GetModuleId(), null));
+					sessions.Add(new NOAHSession(moduleServer, sessionActions, GetModuleId(), null));
 				}
-				log.Info($"{GetModuleId()}: ISessionGenerator - CreateSessionList called {list2?.Count} sessions found.");
-				return list2;
+				log.Info($"{GetModuleId()}: ISessionGenerator - CreateSessionList called {sessions?.Count} sessions found.");
+				return sessions;
 			}
 			catch (Exception ex)
 			{
@@ -266,29 +265,29 @@ namespace MimeRen.SessionsFactoryEx
 		{
 			string formatVersion = XmlVersion(moduleId);
 			string platform = "";
-			string text = "";
+			string firmwareVersion = "";
 			string name = session.Name;
 			XmlDocument xmlDocument = new XmlDocument();
 			try
 			{
 				xmlDocument = XmlHelper.CreateDocument("SaData", $"{moduleId}Data.xsd", formatVersion);
-				XmlElement xmlElement = XmlHelper.AddElement(xmlDocument.DocumentElement, "Session");
-				XmlElement xmlElement2 = XmlHelper.AddElement(xmlElement, "Platform");
-				xmlElement2.InnerText = platform;
-				xmlElement2.SetAttribute("FirmwareVersion", text);
-				XmlHelper.AddElement(xmlElement, "ProtocolName", name);
+				XmlElement sessionElement = XmlHelper.AddElement(xmlDocument.DocumentElement, "Session");
+				XmlElement platformElement = XmlHelper.AddElement(sessionElement, "Platform");
+				platformElement.InnerText = platform;
+				platformElement.SetAttribute("FirmwareVersion", firmwareVersion);
+				XmlHelper.AddElement(sessionElement, "ProtocolName", name);
 				// Must run before Settings is read, so that metadata reaches the embedded protocol
 				// settings.
 				session.EmbedMetaDataInProtocolSettings();
 				if (session.Protocol.Settings != null && session.Protocol.Settings.Length != 0)
 				{
-					XmlDocument xmlDocument2 = new XmlDocument();
-					StreamReader streamReader = new StreamReader(new MemoryStream(session.Protocol.Settings));
-					xmlDocument2.LoadXml(streamReader.ReadToEnd());
-					XmlElement xmlElement3 = XmlHelper.AddElement(xmlElement, "Settings");
+					XmlDocument settingsDocument = new XmlDocument();
+					StreamReader settingsReader = new StreamReader(new MemoryStream(session.Protocol.Settings));
+					settingsDocument.LoadXml(settingsReader.ReadToEnd());
+					XmlElement settingsElement = XmlHelper.AddElement(sessionElement, "Settings");
 					// Only the inner content of the settings root is copied, so the root element
 					// itself is replaced by "Settings".
-					xmlElement3.InnerXml = xmlDocument2.DocumentElement.InnerXml;
+					settingsElement.InnerXml = settingsDocument.DocumentElement.InnerXml;
 				}
 				foreach (ITest test in session.Tests)
 				{
@@ -297,35 +296,35 @@ namespace MimeRen.SessionsFactoryEx
 					{
 						continue;
 					}
-					XmlDocument xmlDocument3 = new XmlDocument();
-					StreamReader streamReader2 = new StreamReader(new MemoryStream(test.Data));
-					xmlDocument3.LoadXml(streamReader2.ReadToEnd());
-					XmlElement xmlElement4 = XmlHelper.AddElement(xmlElement, "Test");
-					xmlElement4.InnerXml = xmlDocument3.DocumentElement.InnerXml;
-					XmlElement xmlElement5 = XmlHelper.SelectSingleNode(xmlElement4, "TestName");
-					if (xmlElement5 == null)
+					XmlDocument testDocument = new XmlDocument();
+					StreamReader testReader = new StreamReader(new MemoryStream(test.Data));
+					testDocument.LoadXml(testReader.ReadToEnd());
+					XmlElement testElement = XmlHelper.AddElement(sessionElement, "Test");
+					testElement.InnerXml = testDocument.DocumentElement.InnerXml;
+					XmlElement testNameElement = XmlHelper.SelectSingleNode(testElement, "TestName");
+					if (testNameElement == null)
 					{
 						// A missing TestName is inserted first under Test, in the namespace used
 						// by this format.
-						xmlElement5 = xmlDocument.CreateElement("", "TestName", "uuid:ee2fbfd9-47a5-4dc8-a9eb-42d9995802ab");
-						xmlElement4.PrependChild(xmlElement5);
+						testNameElement = xmlDocument.CreateElement("", "TestName", "uuid:ee2fbfd9-47a5-4dc8-a9eb-42d9995802ab");
+						testElement.PrependChild(testNameElement);
 					}
-					xmlElement5.InnerText = test.Name;
-					XmlElement xmlElement6 = XmlHelper.SelectSingleNode(xmlElement4, "ITestItems");
-					if (xmlElement6 == null)
+					testNameElement.InnerText = test.Name;
+					XmlElement testItemsElement = XmlHelper.SelectSingleNode(testElement, "ITestItems");
+					if (testItemsElement == null)
 					{
-						xmlElement6 = xmlDocument.CreateElement("", "ITestItems", "uuid:ee2fbfd9-47a5-4dc8-a9eb-42d9995802ab");
+						testItemsElement = xmlDocument.CreateElement("", "ITestItems", "uuid:ee2fbfd9-47a5-4dc8-a9eb-42d9995802ab");
 						// Prepended after TestName, so ITestItems ends up before TestName when
 						// both are missing.
-						xmlElement4.PrependChild(xmlElement6);
+						testElement.PrependChild(testItemsElement);
 					}
-					XmlElement xmlElement7 = XmlHelper.SelectSingleNode(xmlElement6, "Settings");
-					if (xmlElement7 == null)
+					XmlElement testSettingsElement = XmlHelper.SelectSingleNode(testItemsElement, "Settings");
+					if (testSettingsElement == null)
 					{
-						xmlElement7 = xmlDocument.CreateElement("", "Settings", "uuid:ee2fbfd9-47a5-4dc8-a9eb-42d9995802ab");
-						xmlElement6.AppendChild(xmlElement7);
+						testSettingsElement = xmlDocument.CreateElement("", "Settings", "uuid:ee2fbfd9-47a5-4dc8-a9eb-42d9995802ab");
+						testItemsElement.AppendChild(testSettingsElement);
 					}
-					xmlElement7.InnerText = test.Settings;
+					testSettingsElement.InnerText = test.Settings;
 				}
 			}
 			catch (Exception ex)
@@ -386,10 +385,10 @@ namespace MimeRen.SessionsFactoryEx
 		public virtual void Save(ISession session, DateTime groupId)
 		{
 			log.Info($"{GetModuleId()}: ISessionGenerator - Save called.");
-			IEnumerable<ActionDTO> enumerable = ConvertSessionToActionDtos(session, groupId);
-			foreach (ActionDTO item in enumerable)
+			IEnumerable<ActionDTO> actionDtos = ConvertSessionToActionDtos(session, groupId);
+			foreach (ActionDTO actionDto in actionDtos)
 			{
-				TrySaveToNoah(item);
+				TrySaveToNoah(actionDto);
 			}
 		}
 
@@ -401,8 +400,8 @@ namespace MimeRen.SessionsFactoryEx
 		{
 			log.Info($"{GetModuleId()}: ISessionGenerator - Update called.");
 			DateTime actionGroup = objA.ActionGroup;
-			IEnumerable<ActionDTO> enumerable = ConvertSessionToActionDtos(session, actionGroup);
-			ActionDTO actionDTO = enumerable.FirstOrDefault((ActionDTO dto) => dto.IsSupportedJournal(GetFormatExtModuleId()));
+			IEnumerable<ActionDTO> actionDtos = ConvertSessionToActionDtos(session, actionGroup);
+			ActionDTO actionDTO = actionDtos.FirstOrDefault((ActionDTO dto) => dto.IsSupportedJournal(GetFormatExtModuleId()));
 			if (actionDTO == null)
 			{
 				return;
@@ -437,9 +436,9 @@ namespace MimeRen.SessionsFactoryEx
 			// Deletion runs against the first session holding any matched id. Ids held by other
 			// sessions go through the same session.
 			INoahXSession noahXSession = moduleServer.CurrentClient?.Sessions?.FirstOrDefault((INoahXSession session) => session.Actions.Any((INoahXAction action) => noahActionIds.Any((int i) => i == action.ID)));
-			foreach (int item in noahActionIds)
+			foreach (int actionId in noahActionIds)
 			{
-				TryRemove(noahXSession, item);
+				TryRemove(noahXSession, actionId);
 			}
 		}
 	}
