@@ -162,17 +162,17 @@ namespace MimeRen.HimsaDataFormats.Rem.ProprietaryTargetReaders
         public override string ToString()
         {
             var points = GetTwentyFourPrioritizedPoints();
-            var list = string.Format("{0}, {1}, InputLevel={2}: ", TestType, Ear, InputLevel);
+            var text = string.Format("{0}, {1}, InputLevel={2}: ", TestType, Ear, InputLevel);
             if (points != null)
             {
                 foreach (var point in points)
                 {
-                    list += string.Format("({0} {1}), ", point.X, RoundLevelToInt(point.Y));
+                    text += string.Format("({0} {1}), ", point.X, RoundLevelToInt(point.Y));
                 }
 
-                list += string.Format("(Points = {0} of {1})", points.Count, ListTargetData?.Count);
+                text += string.Format("(Points = {0} of {1})", points.Count, ListTargetData?.Count);
             }
-            return list;
+            return text;
         }
     }
 }

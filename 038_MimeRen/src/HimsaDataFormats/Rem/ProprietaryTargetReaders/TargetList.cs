@@ -9,12 +9,12 @@ namespace MimeRen.HimsaDataFormats.Rem.ProprietaryTargetReaders
     {
         public override string ToString()
         {
-            var list = string.Empty;
+            var text = string.Empty;
             foreach (var target in this)
             {
-                list += string.Format("{0}\n", target);
+                text += string.Format("{0}\n", target);
             }
-            return list;
+            return text;
         }
     }
 }
