@@ -91,23 +91,23 @@ namespace MimeRen
 
                 case (DataType)13:
                 case (DataType)14:
-                    return (ModuleId)262144;
+                    return ModuleId.DPOAE;
 
                 case (DataType)11:
                 case (DataType)12:
-                    return (ModuleId)196608;
+                    return ModuleId.TEOAE;
 
                 case (DataType)3:
                 case (DataType)4:
-                    return (ModuleId)393216;
+                    return ModuleId.REM;
 
                 case (DataType)5:
                 case (DataType)6:
-                    return (ModuleId)327680;
+                    return ModuleId.HIT;
 
                 case (DataType)15:
                 case (DataType)16:
-                    return (ModuleId)131072;
+                    return ModuleId.IMP;
 
                 // A single AUD data type is shared by ASSR (module 1441825), ABR (module 1441827)
                 // and plain audiometry. The owning module id decides which one applies.
@@ -119,7 +119,7 @@ namespace MimeRen
 
                 case (DataType)125:
                 case (DataType)126:
-                    return (ModuleId)720896;
+                    return ModuleId.VO;
 
                 default:
                     return 0;
