@@ -165,7 +165,7 @@ namespace ZALNERO.AUD.TestUI
         /// </summary>
         private void BuildLineArray(LineCalculationArray lineArray)
         {
-            var flag = true;
+            var isFirstPoint = true;
             LineTone new_line = new LineTone();
             TonePoint lastThreshPt = null;
             int nOffset = 0;
@@ -192,11 +192,11 @@ namespace ZALNERO.AUD.TestUI
                     // threshold over the unmasked one.
                     var from = new PointEx(coordinateSystem.ToScreen(new XYPoint(curveThreshold.Frequency, curveThreshold.HasMaskedThreshold ? curveThreshold.MaskedThersholdIntensity : curveThreshold.UnmaskedIntensity)), curveThreshold.Frequency);
                     from.x += nOffset;
-                    if (flag)
+                    if (isFirstPoint)
                     {
                         new_line.MoveTo = from;
                         new_line.MoveTo.Frequency = curveThreshold.Frequency;
-                        flag = false;
+                        isFirstPoint = false;
                     }
                     else if (IsLineAllowed(curveThreshold, lastThreshPt))
                     {

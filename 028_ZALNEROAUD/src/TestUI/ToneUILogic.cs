@@ -243,8 +243,8 @@ namespace ZALNERO.AUD.TestUI
 		/// <param name="lineArray"></param>
 		private void BuildLineArray(LineCalculationArray lineArray)
 		{
-			Boolean b = true;
-			LineTone m = new LineTone();
+			Boolean isFirstPoint = true;
+			LineTone segment = new LineTone();
             TonePoint lastTonepoint = null;
 					
 			int offset = 0;
@@ -273,11 +273,11 @@ namespace ZALNERO.AUD.TestUI
 				// vertical position.
 				PointEx point = new PointEx(coordinateSystem.ToScreen(new XYPoint(p.Frequency, p.HasMaskedThreshold ? p.MaskedThersholdIntensity : p.UnmaskedIntensity)), p.Frequency);
 				point.x += offset;
-				if(b)
+				if(isFirstPoint)
 				{						
-					m.MoveTo	= point;
-					m.MoveTo.Frequency = p.Frequency;
-					b = false;
+					segment.MoveTo	= point;
+					segment.MoveTo.Frequency = p.Frequency;
+					isFirstPoint = false;
 				}
 				else
 				{
@@ -285,21 +285,21 @@ namespace ZALNERO.AUD.TestUI
 					// a new segment instead of being joined to the previous one.
 					if (IsLineAllowed(p, lastTonepoint))
 					{
-						m.LineTo	= point;
-						m.LineTo.Frequency = p.Frequency;
+						segment.LineTo	= point;
+						segment.LineTo.Frequency = p.Frequency;
 					}
 					else
 					{
-						m.MoveTo = point;
-						m.MoveTo.Frequency = p.Frequency;
+						segment.MoveTo = point;
+						segment.MoveTo.Frequency = p.Frequency;
                     }
 				}
                 
 				lastTonepoint = p;
 								
-				// A clone is stored because m is reset and reused for the next point.
-				lineArray.Add((Line)(LineTone)m.Clone());
-				m.Reset();
+				// A clone is stored because segment is reset and reused for the next point.
+				lineArray.Add((Line)(LineTone)segment.Clone());
+				segment.Reset();
 			}
 			lineArray.CreateToFromPoints();
 			// The lines are built in screen coordinates and mapped back to chart values in
