@@ -588,9 +588,9 @@ namespace ZALNERO.REM.SettingsData
                     ShowWarning = XmlConvert.ToBoolean(XmlHelper.SelectSingleNode(xmlSettings, "ShowNoiseWarning").InnerText);
                     // A missing or unreadable folder falls back to the default folder, and then to
                     // "". GetFiles is used only as an access check.
-                    string s = XmlHelper.SelectSingleNode(xmlSettings, "SoundFileFolder").InnerText;
+                    string selectedFolder = XmlHelper.SelectSingleNode(xmlSettings, "SoundFileFolder").InnerText;
                     // Check whether selected folder exists. If not use default.
-                    if (!Directory.Exists(s))
+                    if (!Directory.Exists(selectedFolder))
                     {
                         // Selected folder does not exist
                         // Try to use default folder
@@ -605,7 +605,7 @@ namespace ZALNERO.REM.SettingsData
                     }
                     else
                     {
-                        SoundFileFolder = s;
+                        SoundFileFolder = selectedFolder;
                     }
                     if (SoundFileFolder != "")
                     {

@@ -279,11 +279,11 @@ namespace ZALNERO.REM.SettingsData
 		/// <returns></returns>
 		public IRemTestSetup GetTest(REMTestType type)
 		{
-			foreach (var temp in Tests)
+			foreach (var test in Tests)
 			{
-				if (temp.TestType == type)
+				if (test.TestType == type)
 				{
-					return temp;
+					return test;
 				}
 			}
 			return null;
