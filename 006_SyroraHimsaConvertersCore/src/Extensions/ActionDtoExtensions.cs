@@ -9,10 +9,10 @@ namespace Syrora.HimsaConverters.Core.Extensions
         /// again.
         /// </summary>
         public static ActionDto ConvertTo(this ActionDto action, short format) {
-            var dtr = new ActionConversionDto(action.ActionId, action.DataType.Code, action.DataType.Format, action.DataType.FormatExt, action.PublicData);
+            var conversionInput = new ActionConversionDto(action.ActionId, action.DataType.Code, action.DataType.Format, action.DataType.FormatExt, action.PublicData);
             // Throws NullReferenceException when Convert was never set, as with actions from
             // CreateShallow.
-            var converted = action.Convert(dtr, format);
+            var converted = action.Convert(conversionInput, format);
             if (converted == null) {
                 return null;
             }
