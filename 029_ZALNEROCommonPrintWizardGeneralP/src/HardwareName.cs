@@ -227,7 +227,7 @@ namespace ZALNERO.Common.PrintWizard.GeneralPrintElements
         {
             // Joins one entry per session with data in a selected module; sessions without a
             // hardware name are dropped, and no sessions yields an empty string.
-            string dateText = sessionList
+            return sessionList
                 .SessionsWithData()
                 .FilterBySelectedModules((Modules)ElementSettings.Modules)
                 .Select(GetHardwareInfo)
@@ -238,8 +238,6 @@ namespace ZALNERO.Common.PrintWizard.GeneralPrintElements
                         string.IsNullOrEmpty(current)
                             ? next
                             : current + Environment.NewLine + next);
-            
-            return dateText;
         }
 
         private string GetHardwareInfo(ISession session)
