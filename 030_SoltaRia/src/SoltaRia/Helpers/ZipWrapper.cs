@@ -18,12 +18,12 @@ namespace SoltaRia.Helpers {
 		/// it.
 		/// </summary>
 		static public string UnZip(byte[] Zipped) {
-			int b;
-			b = Zipped.Length;
-			int Size = b;
+			int zippedLength;
+			zippedLength = Zipped.Length;
+			int Size = zippedLength;
 			unzip(Zipped, null, ref Size);
 			byte[] bBuffer = new byte[Size];
-			unzip(Zipped, bBuffer, ref b);
+			unzip(Zipped, bBuffer, ref zippedLength);
 
 			// Decoding uses the platform default encoding, so the result depends on the machine.
 			return System.Text.Encoding.Default.GetString(bBuffer);

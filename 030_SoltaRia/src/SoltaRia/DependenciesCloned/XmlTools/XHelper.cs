@@ -30,12 +30,12 @@ namespace SoltaRia.DependenciesCloned.XmlTools
 
             // Bytes before the first '<' are dropped, and everything from the first zero byte on
             // is cut. For example, "xx<a/>" followed by zeros parses as "<a/>".
-            byte[] temp = index == 0 ? data : data.Skip(index).ToArray();
+            byte[] xmlBytes = index == 0 ? data : data.Skip(index).ToArray();
 
-            index = temp.IndexOf((byte)0);
-            temp = index < 0 ? temp : temp.Take(index).ToArray();
+            index = xmlBytes.IndexOf((byte)0);
+            xmlBytes = index < 0 ? xmlBytes : xmlBytes.Take(index).ToArray();
 
-            return XDocument.Parse(Encoding.UTF8.GetString(temp, 0, temp.Length));
+            return XDocument.Parse(Encoding.UTF8.GetString(xmlBytes, 0, xmlBytes.Length));
         }
 
         /// <summary>
