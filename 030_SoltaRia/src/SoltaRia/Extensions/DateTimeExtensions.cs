@@ -12,8 +12,7 @@ namespace SoltaRia.Extensions
         {
             var bytes = BitConverter.GetBytes(datetime.Ticks);
             Array.Resize(ref bytes, 16);
-            var guid = new Guid(bytes);
-            return guid;
+            return new Guid(bytes);
         }
     }
 }

@@ -10,8 +10,7 @@ namespace SoltaRia.Extensions
             // Only the first 8 bytes are used, so this inverts DateTime.ToGuid; ticks outside the
             // DateTime range throw.
             Array.Resize(ref bytes, 8);
-            var date = new DateTime(BitConverter.ToInt64(bytes, 0));
-            return date;
+            return new DateTime(BitConverter.ToInt64(bytes, 0));
         }
     }
 }

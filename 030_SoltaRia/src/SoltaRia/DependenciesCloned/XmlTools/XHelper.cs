@@ -43,9 +43,7 @@ namespace SoltaRia.DependenciesCloned.XmlTools
         /// </summary>
         public static XDocument Load(byte[] data)
         {
-            var xDocument = XDocument.Parse(Encoding.UTF8.GetString(data, 0, data.Length));
-
-            return xDocument;
+            return XDocument.Parse(Encoding.UTF8.GetString(data, 0, data.Length));
         }
 
         /// <summary>

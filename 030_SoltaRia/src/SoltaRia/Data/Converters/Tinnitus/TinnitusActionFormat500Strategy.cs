@@ -29,17 +29,16 @@ namespace SoltaRia.Data.Converters.Tinnitus {
 			if (ralviNor == null) {
 				return null;
 			}
-			TinnitusMeasurementData gd = GenerateTinnitus500FromRalviNor(ralviNor);
+			TinnitusMeasurementData tinnitusData = GenerateTinnitus500FromRalviNor(ralviNor);
 			// Null means conversion threw or failed schema validation; no partial action is ever
 			// returned.
-			if (gd == null) {
+			if (tinnitusData == null) {
 				return null;
 			}
 
 			// The data type is fixed at 270/500/0 and the description is constant, not built from
 			// the session.
-			ActionDTO retAction = new ActionDTO(new DataTypeDTO(270, 500, 0), gd.ToByteArray(false), null, groupId, "Tinnitus data");
-			return retAction;
+			return new ActionDTO(new DataTypeDTO(270, 500, 0), tinnitusData.ToByteArray(false), null, groupId, "Tinnitus data");
 		}
 
 		#endregion

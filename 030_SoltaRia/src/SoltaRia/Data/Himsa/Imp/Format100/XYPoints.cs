@@ -60,8 +60,7 @@ namespace SoltaRia.Data.Himsa.Imp.Format100
         {
             get
             {
-                var pt = new TReflexPoint(x, TComplVal_mlx100);
-                return pt;
+                return new TReflexPoint(x, TComplVal_mlx100);
             }
         }
 
