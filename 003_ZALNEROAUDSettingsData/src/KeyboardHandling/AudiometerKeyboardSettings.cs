@@ -500,8 +500,7 @@ namespace ZALNERO.AUD.SettingsData.KeyboardHandling
         {
             if (!this.keyMap.ContainsKey(key))
             {
-                IList<Command> list = new List<Command>();
-                return list;
+                return new List<Command>();
             }
 
             return this.keyMap[key];
