@@ -33,7 +33,7 @@ namespace SoltaRia.Data.Converters.Amtas
 
             // The action stores both the serialized metadata and the compressed source RalviNor.
             return new ActionDTO(
-                new DataTypeDTO(269, 500, 0),
+                new DataTypeDTO((short)Data.Himsa.DataType.dtc_AudiogramMetaData, 500, 0),
                 Data.Himsa.AmtasMeta.Format500.HIMSAAudiogramMetadataStandardExtension.ToByteArray(himsaMeta500),
                 CompressXmlHelper.CompressXmlToBytes(ralviNor),
                 groupId,

@@ -38,7 +38,7 @@ namespace SoltaRia.Data.Converters.Tinnitus {
 
 			// The data type is fixed at 270/500/0 and the description is constant, not built from
 			// the session.
-			return new ActionDTO(new DataTypeDTO(270, 500, 0), tinnitusData.ToByteArray(false), null, groupId, "Tinnitus data");
+			return new ActionDTO(new DataTypeDTO((short)Data.Himsa.DataType.dtc_Tinnitus, 500, 0), tinnitusData.ToByteArray(false), null, groupId, "Tinnitus data");
 		}
 
 		#endregion
