@@ -376,7 +376,7 @@ namespace MimeRen
 
         private bool IsActionAnEvrovexABR(INoahXAction action)
         {
-            return ((int)action.ModuleID == 1441827);
+            return (action.ModuleID == 1441827);
         }
 
         /// <summary>
@@ -765,17 +765,17 @@ namespace MimeRen
 
         private bool IsActionAnEvrovexOldASSR(INoahXAction action)
         {
-            return ((int)action.ModuleID == 1441810);
+            return (action.ModuleID == 1441810);
         }
 
         private bool IsActionAnEvrovexASSR(INoahXAction action)
         {
-            return ((int)action.ModuleID == 1441825);
+            return (action.ModuleID == 1441825);
         }
         
         private bool IsASSRData(INoahXAction action)
         {
-            return ((int)action.DataType.Code == 1);
+            return (action.DataType.Code == (short)DataType.AUDSession);
         }
         #region ISessionsGenerator Members
 

@@ -67,7 +67,7 @@ namespace MimeRen.SessionsFactoryEx.Helpers
         /// </summary>
         internal static bool IsSupportedJournal(this ActionDTO action, FormatExtModuleIdTypes formatExtModuleIdTypes)
         {
-            return action.DataType.Code == 256 && action.DataType.FormatExt == (int) formatExtModuleIdTypes;
+            return action.DataType.Code == (short)DataType.Report && action.DataType.FormatExt == (int) formatExtModuleIdTypes;
         }
 
         internal static string ToLogInfo(this ActionDTO action)
