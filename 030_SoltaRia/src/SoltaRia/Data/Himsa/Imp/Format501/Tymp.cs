@@ -141,7 +141,7 @@ namespace SoltaRia.Data.Himsa.Imp.Format501
                     return new TCompliance();
                 }
                 // Scaled by probe frequency over 226 Hz, e.g. 0.5 at 678 Hz becomes 1.5.
-                volume *= (double)frequency / 226.0;
+                volume *= frequency / 226.0;
                 var xyz = new XYZPoint(100, volume, 90);
                 return xyz.Complience;
             }
@@ -253,7 +253,7 @@ namespace SoltaRia.Data.Himsa.Imp.Format501
                 return (null);
             }
             // Same frequency scaling as VolumeAs100, e.g. 2.0 at 1000 Hz gives about 8.85.
-            var volume226 = volume * (double)frequency / 226;
+            var volume226 = volume * frequency / 226;
 
             var xyz = new XYZPoint(100, volume226,
                 90, HIMSA.Admittance.Format501.Unit_Type.MilliMho);
