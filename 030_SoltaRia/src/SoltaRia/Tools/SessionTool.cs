@@ -93,8 +93,7 @@ namespace SoltaRia.Tools
                         var currNode = XmlHelper.SelectSingleNode(ralviNor2TestNode, "TestName");
                         if (currNode != null)
                         {
-                            var name = currNode.InnerText;
-                            test.Name = name;
+                            test.Name = currNode.InnerText;
                         }
 
                         // "TestSettings" moved from ISession.Settings to ITestItem.Settings -
@@ -102,8 +101,7 @@ namespace SoltaRia.Tools
                         currNode = XmlHelper.SelectSingleNode(ralviNor2TestNode, "ITestItems/Settings");
                         if (currNode != null)
                         {
-                            var settings = currNode.InnerXml;
-                            test.Settings = settings;
+                            test.Settings = currNode.InnerXml;
                         }
 
 						// Clever juggling... Remove test-data from test temporarily,
