@@ -38,7 +38,7 @@ namespace SoltaRia.Helpers {
 			string version = XmlVersion(session.ModuleId);
 			const string platform = "";
 			const string firmware = "";
-			string PcbCode = session.Name;
+			string protocolName = session.Name;
 			XmlDocument ralviNor2 = new XmlDocument();
 			try {
 				ralviNor2 = XmlHelper.CreateDocument("SaData", session.ModuleId + "Data.xsd", version);
@@ -48,7 +48,7 @@ namespace SoltaRia.Helpers {
 				platformE.InnerText = platform;
 				platformE.SetAttribute("FirmwareVersion", firmware);
 
-				XmlHelper.AddElement(sessionE, "ProtocolName", PcbCode);
+				XmlHelper.AddElement(sessionE, "ProtocolName", protocolName);
 
 				// Metadata is embedded before reading Settings so it is included in the copied
 				// XML.
