@@ -47,12 +47,12 @@ namespace SoltaRia.Data.Converters.Aud.LoadStrategies
         private string ConvertIaXMLtoRalviNor2(string str, System.DateTime createDate)
         {
             XmlDocument xmlDocument = null;
-            var sessionElement = new XmlDocument();
-            sessionElement.LoadXml(str);
+            var sessionDocument = new XmlDocument();
+            sessionDocument.LoadXml(str);
 
             try
             {
-                xmlDocument = Zalnero.DataConverter.LegacyDataConverterFactory.GetConverter(65536).Convert(sessionElement, null, createDate);
+                xmlDocument = Zalnero.DataConverter.LegacyDataConverterFactory.GetConverter((int)ModuleId.AUD).Convert(sessionDocument, null, createDate);
             }
             catch (Exception e)
             {
