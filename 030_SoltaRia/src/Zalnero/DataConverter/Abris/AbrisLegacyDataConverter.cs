@@ -271,8 +271,7 @@ namespace Zalnero.DataConverter.Abris
                        "\n" +
                        "<html><head><META http-equiv=3D\"Content-Type\" content=3D\"text/html;chars=et=3Dutf-8\"></head><body>" +
                        inElem.InnerText + "</body></html>";
-            var to64 = System.Convert.ToBase64String(Encoding.UTF8.GetBytes(html));
-            inElem.InnerText = to64;
+            inElem.InnerText = System.Convert.ToBase64String(Encoding.UTF8.GetBytes(html));
         }
 
         private void SaveProtocolToXML(XmlElement parent)
