@@ -42,8 +42,7 @@ namespace MimeRen.SessionsFactoryEx
         {
             if (converter == null)
             {
-                NoahConverterFactory ncf = new NoahConverterFactory();
-                converter = ncf.Create(noahVersion,log);
+                converter = new NoahConverterFactory().Create(noahVersion,log);
             }
             return converter;
         }
