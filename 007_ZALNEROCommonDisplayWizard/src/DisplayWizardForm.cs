@@ -203,20 +203,20 @@ namespace ZALNERO.Common.DisplayWizard
 
 		private void LoadActiveProtocol()
 		{
-			ToolStripMenuItem t = new ToolStripMenuItem();
+			ToolStripMenuItem menuItem = new ToolStripMenuItem();
 			// Menu order matters: other code reaches the add-combined entry as Items[1].
-			this.contextMenuStrip1.Items.Add(t);
-			t.Text = Resources.AddDisplay; // single display
+			this.contextMenuStrip1.Items.Add(menuItem);
+			menuItem.Text = Resources.AddDisplay; // single display
 			// Tags -2 and -1 mark the add-display and add-combined entries. Section entries get
 			// tags 0 and up, matching their index in controlContainer, as toolStripMenuItem_Click
 			// reads them.
-			t.Tag = -2;
-			t.Click += new EventHandler(toolStripMenuItem_Click);
-			t = new ToolStripMenuItem();
-			this.contextMenuStrip1.Items.Add(t);
-			t.Text = Resources.AddCombined; // combined over all displays
-			t.Tag = -1;
-			t.Click += new EventHandler(toolStripMenuItem_Click);
+			menuItem.Tag = -2;
+			menuItem.Click += new EventHandler(toolStripMenuItem_Click);
+			menuItem = new ToolStripMenuItem();
+			this.contextMenuStrip1.Items.Add(menuItem);
+			menuItem.Text = Resources.AddCombined; // combined over all displays
+			menuItem.Tag = -1;
+			menuItem.Click += new EventHandler(toolStripMenuItem_Click);
 			// add seperator
 			ToolStripSeparator sep = new ToolStripSeparator();
 			this.contextMenuStrip1.Items.Add(sep);
@@ -237,14 +237,14 @@ namespace ZALNERO.Common.DisplayWizard
 			}
 
 			// context menu add entries
-			int c = 0; // counter
+			int sectionIndex = 0;
 			for (int i = 0; i < controlContainer.Count; i++)
 			{
-				t = new ToolStripMenuItem();
-				this.contextMenuStrip1.Items.Add(t);
-				t.Text = Resources.Add + " " + controlContainer[i].MenuName + " " + Resources.Section;
-				t.Tag = c++;
-				t.Click += new EventHandler(toolStripMenuItem_Click);
+				menuItem = new ToolStripMenuItem();
+				this.contextMenuStrip1.Items.Add(menuItem);
+				menuItem.Text = Resources.Add + " " + controlContainer[i].MenuName + " " + Resources.Section;
+				menuItem.Tag = sectionIndex++;
+				menuItem.Click += new EventHandler(toolStripMenuItem_Click);
 			}
 
 			// Load any previously generated displays
@@ -320,10 +320,10 @@ namespace ZALNERO.Common.DisplayWizard
 						idc.LoadedByDisplayWizard(testContainer);
 
 						// ...add controls depending on there panel type to add
-						Content c1;
+						Content content;
 						// The image index cycles through 0 to 5 as sections are added.
-						c1 = tab.DockingManager.Contents.Add(uc, uc.Name + " " + i.ToString(), tab.ImageList, tab.Count++ % 6);
-						c1.HideButton = false;
+						content = tab.DockingManager.Contents.Add(uc, uc.Name + " " + i.ToString(), tab.ImageList, tab.Count++ % 6);
+						content.HideButton = false;
 						// set the width/height of docked elements
 						Size defSize = controlContainer[controlTypeIndex].UserControl.GetDefaultSize();
 						// The default size is in percent of the tab, e.g. 40 by 50 on an 800 by
@@ -331,8 +331,8 @@ namespace ZALNERO.Common.DisplayWizard
 						int width = Convert.ToInt32(0.01 * defSize.Width * tab.TabControl.Width);
 						int height = Convert.ToInt32(0.01 * defSize.Height * tab.TabControl.Height);
 						Size defSizeConv = new Size(width, height);
-						c1.DisplaySize = defSizeConv;
-						tab.DockingManager.AddContentWithState(c1, GetDockState(controlContainer[controlTypeIndex].UserControl.GetDockStyle()));
+						content.DisplaySize = defSizeConv;
+						tab.DockingManager.AddContentWithState(content, GetDockState(controlContainer[controlTypeIndex].UserControl.GetDockStyle()));
 					}
 
 					// apply loaded config
@@ -360,15 +360,15 @@ namespace ZALNERO.Common.DisplayWizard
 		/// <summary>
 		/// Gets the index of the control.
 		/// </summary>
-		/// <param name="t">The t.</param>
+		/// <param name="controlType">The control type.</param>
 		/// <returns></returns>
-		private int GetControlIndex(Type t)
+		private int GetControlIndex(Type controlType)
 		{
 			int i = 0;
 
 			foreach (UserControlClass ucc in controlContainer)
 			{
-				if (t == ucc.GetTypeOf()) return i;
+				if (controlType == ucc.GetTypeOf()) return i;
 				i++;
 			}
 
@@ -444,17 +444,17 @@ namespace ZALNERO.Common.DisplayWizard
 			IDockingControl idc = (IDockingControl)uc;
 			idc.LoadedByDisplayWizard(testContainer);
 			// add controls depending on there panel type to add
-			Content c;
-			c = tab.DockingManager.Contents.Add(uc, controlContainer[index].MenuName + " " + Resources.Section + " " + tab.Count,
+			Content content;
+			content = tab.DockingManager.Contents.Add(uc, controlContainer[index].MenuName + " " + Resources.Section + " " + tab.Count,
 				tab.ImageList, tab.Count++ % 6);
-			c.HideButton = false;
+			content.HideButton = false;
 			// set the width/height of docked elements
 			Size defSize = controlContainer[index].UserControl.GetDefaultSize();
 			int width = Convert.ToInt32(0.01 * defSize.Width * tab.TabControl.Width);
 			int height = Convert.ToInt32(0.01 * defSize.Height * tab.TabControl.Height);
 			Size defSizeConv = new Size(width, height);
-			c.DisplaySize = defSizeConv;
-			tab.DockingManager.AddContentWithState(c, GetDockState(controlContainer[index].UserControl.GetDockStyle()));
+			content.DisplaySize = defSizeConv;
+			tab.DockingManager.AddContentWithState(content, GetDockState(controlContainer[index].UserControl.GetDockStyle()));
 		}
 
 		private void Associate(int checkIndex)
@@ -563,7 +563,7 @@ namespace ZALNERO.Common.DisplayWizard
 
 			// handle user control
 			Point destPoint = dockingList.Count > 0 ? dockingList[0].TabControl.PointToScreen(new Point(0, 0)) : Point.Empty;
-			int index2 = 0; // displayindex
+			int exportIndex = 0;
 			for (int i = 0; i < dockingList.Count; i++)
 			{
 				if (dockingList[i].GetElements().Count > 0)
@@ -580,7 +580,7 @@ namespace ZALNERO.Common.DisplayWizard
 					if (combinedTabIndex == i)
 						export.Type = DisplayType.CombinedDisplay;
 					newPanels.Add(export);
-					index2++;
+					exportIndex++;
 				}
 				else
 				{
@@ -588,10 +588,10 @@ namespace ZALNERO.Common.DisplayWizard
 					{
 						// Empty tabs are not exported, so test assignments are renumbered to
 						// export positions. Tests on the dropped tab are cleared and tests on
-						// later tabs shift down by one. index2 counts only exported panels, so it
+						// later tabs shift down by one. exportIndex counts only exported panels, so it
 						// matches values already shifted.
-						if (test2tab[j] == index2) test2tab[j] = -1;
-						else if (test2tab[j] > index2) test2tab[j]--;
+						if (test2tab[j] == exportIndex) test2tab[j] = -1;
+						else if (test2tab[j] > exportIndex) test2tab[j]--;
 					}
 				}
 			}
@@ -646,32 +646,32 @@ namespace ZALNERO.Common.DisplayWizard
 			// widht and height fixes
 			for (i = 0; i < list.Count; i++)
 			{
-				int x = list[i].XPos + list[i].Width;
+				int rightEdge = list[i].XPos + list[i].Width;
 				// Snaps the element's right edge to the first column start beyond it, e.g. columns
 				// 0 and 205 with an element at 0 of width 200 give width 205. With no column
 				// beyond, the edge extends to maxWidth.
-				foreach (int y in col)
+				foreach (int columnStart in col)
 				{
-					if (x < y)
+					if (rightEdge < columnStart)
 					{
-						list[i].Width = y - list[i].XPos;
-						x = -1;
+						list[i].Width = columnStart - list[i].XPos;
+						rightEdge = -1;
 						break;
 					}
 				}
-				if (x != -1) list[i].Width = maxWidth - list[i].XPos;
+				if (rightEdge != -1) list[i].Width = maxWidth - list[i].XPos;
 
-				int h = list[i].YPos + list[i].Height;
-				foreach (int g in row)
+				int bottomEdge = list[i].YPos + list[i].Height;
+				foreach (int rowStart in row)
 				{
-					if (h < g)
+					if (bottomEdge < rowStart)
 					{
-						list[i].Height = g - list[i].YPos;
-						h = -1;
+						list[i].Height = rowStart - list[i].YPos;
+						bottomEdge = -1;
 						break;
 					}
 				}
-				if (h != -1) list[i].Height = maxHeight - list[i].YPos;
+				if (bottomEdge != -1) list[i].Height = maxHeight - list[i].YPos;
 			}
 			// fill panel
 			PanelExport export = new PanelExport();
@@ -774,45 +774,45 @@ namespace ZALNERO.Common.DisplayWizard
 				Control dockControl = list[i].Control;
 				dockControl.Dock = DockStyle.Fill;
 
-				int c = -1;
-				int r = -1;
-				int height2 = 1;
-				int width2 = 1;
+				int startColumn = -1;
+				int startRow = -1;
+				int rowSpan = 1;
+				int columnSpan = 1;
 				int j;
-				// r is the row where the element starts, and height2 is the number of rows before
+				// startRow is the row where the element starts, and rowSpan is the number of rows before
 				// its bottom edge, e.g. rows 0, 100, 200 and an element at 0 with height 200 give
 				// row 0, span 2.
 				for (j = 0; j < row.Count; j++)
 				{
-					if (r >= 0)
+					if (startRow >= 0)
 					{
 						if (row[j] >= (list[i].YPos + list[i].Height))
 						{
 							break;
 						}
-						height2++;
+						rowSpan++;
 					}
 					if (row[j] == list[i].YPos)
-						r = j;
+						startRow = j;
 				}
 				for (j = 0; j < col.Count; j++)
 				{
-					if (c >= 0)
+					if (startColumn >= 0)
 					{
 						if (col[j] >= (list[i].XPos + list[i].Width))
 						{
 							break;
 						}
-						width2++;
+						columnSpan++;
 					}
 					if (col[j] == list[i].XPos)
-						c = j;
+						startColumn = j;
 				}
-				// If no boundary matches, c or r stays -1 and the control gets no fixed cell.
+				// If no boundary matches, startColumn or startRow stays -1 and the control gets no fixed cell.
 				// Loading treats such a control as full size.
-				export.panel.Controls.Add(dockControl, c, r);
-				export.panel.SetColumnSpan(dockControl, width2);
-				export.panel.SetRowSpan(dockControl, height2);
+				export.panel.Controls.Add(dockControl, startColumn, startRow);
+				export.panel.SetColumnSpan(dockControl, columnSpan);
+				export.panel.SetRowSpan(dockControl, rowSpan);
 			}
 			// return export structure with tableLayout-panel element
 			return export;
