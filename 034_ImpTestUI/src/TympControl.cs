@@ -445,9 +445,9 @@ public class TympControl : TitanUserControl, IDockingControl, ISessionObserver, 
 		}
 		else if (!double.IsNaN(testDataLine.RatioGradient) && (int)testDataLine.RatioGradient != 32700 && testDataLine.IsValidVolume)
 		{
-			string format2 = ((testDataLine.RatioGradient < 10.0) ? "0.00" : "0.0");
-			textFieldLarge.SetGradient(testDataLine.RatioGradient.ToString(format2, CultureInfo.InvariantCulture));
-			textFieldSmall.SetGradient(testDataLine.RatioGradient.ToString(format2, CultureInfo.InvariantCulture));
+			string format = ((testDataLine.RatioGradient < 10.0) ? "0.00" : "0.0");
+			textFieldLarge.SetGradient(testDataLine.RatioGradient.ToString(format, CultureInfo.InvariantCulture));
+			textFieldSmall.SetGradient(testDataLine.RatioGradient.ToString(format, CultureInfo.InvariantCulture));
 		}
 		else
 		{
@@ -886,76 +886,76 @@ public class TympControl : TitanUserControl, IDockingControl, ISessionObserver, 
 		isInDisplayWizard = true;
 		generelTympControl.EarSide = earSide;
 		contextMenuStrip1.Items.Add(toolStripSeparator2);
-		ToolStripMenuItem toolStripMenuItem = new ToolStripMenuItem
+		ToolStripMenuItem showLeftMenuItem = new ToolStripMenuItem
 		{
 			Name = "ShowLeftMenuItem",
 			Tag = EarSide.Left,
 			Text = ImpCommon.Properties.Resources.StringShow + " " + ImpCommon.Properties.Resources.StringLeft.ToLower()
 		};
-		toolStripMenuItem.Click += EarSideMenuItem_Click;
+		showLeftMenuItem.Click += EarSideMenuItem_Click;
 		if (earSide == EarSide.Left)
 		{
-			toolStripMenuItem.Checked = true;
+			showLeftMenuItem.Checked = true;
 		}
-		contextMenuStrip1.Items.Add(toolStripMenuItem);
-		earSideSelectMenuItems.Add(toolStripMenuItem);
-		ToolStripMenuItem toolStripMenuItem2 = new ToolStripMenuItem
+		contextMenuStrip1.Items.Add(showLeftMenuItem);
+		earSideSelectMenuItems.Add(showLeftMenuItem);
+		ToolStripMenuItem showRightMenuItem = new ToolStripMenuItem
 		{
 			Name = "ShowLeftMenuItem",
 			Tag = EarSide.Right,
 			Text = ImpCommon.Properties.Resources.StringShow + " " + ImpCommon.Properties.Resources.StringRight.ToLower()
 		};
-		toolStripMenuItem2.Click += EarSideMenuItem_Click;
+		showRightMenuItem.Click += EarSideMenuItem_Click;
 		if (earSide == EarSide.Right)
 		{
-			toolStripMenuItem2.Checked = true;
+			showRightMenuItem.Checked = true;
 		}
-		contextMenuStrip1.Items.Add(toolStripMenuItem2);
-		earSideSelectMenuItems.Add(toolStripMenuItem2);
+		contextMenuStrip1.Items.Add(showRightMenuItem);
+		earSideSelectMenuItems.Add(showRightMenuItem);
 		framePanel.EarSide = earSide;
 		framePanel.Heading = ImpCommon.Properties.Resources.StringTymp;
-		ToolStripMenuItem toolStripMenuItem3 = new ToolStripMenuItem
+		ToolStripMenuItem showSelectedEarMenuItem = new ToolStripMenuItem
 		{
 			Name = "ShowLeftMenuItem",
 			Tag = EarSide.Undefined,
 			Text = ImpCommon.Properties.Resources.StringShow + " " + ImpCommon.Properties.Resources.StringSelectedEar.ToLower()
 		};
-		toolStripMenuItem3.Click += EarSideMenuItem_Click;
+		showSelectedEarMenuItem.Click += EarSideMenuItem_Click;
 		if (earSide == EarSide.Undefined)
 		{
-			toolStripMenuItem3.Checked = true;
+			showSelectedEarMenuItem.Checked = true;
 		}
-		contextMenuStrip1.Items.Add(toolStripMenuItem3);
-		earSideSelectMenuItems.Add(toolStripMenuItem3);
+		contextMenuStrip1.Items.Add(showSelectedEarMenuItem);
+		earSideSelectMenuItems.Add(showSelectedEarMenuItem);
 		contextMenuStrip1.Items.Add(toolStripSeparator2);
 		// With no associations yet, every matching test in the list is associated.
-		bool flag = AssociatedTests.Count == 0;
-		int num = 0;
+		bool associateAll = AssociatedTests.Count == 0;
+		int testPosition = 0;
 		foreach (TestEntry test in testes)
 		{
 			if (test.testType == (DWTestType)testType)
 			{
-				if (flag)
+				if (associateAll)
 				{
-					AssociateWithTest(num);
+					AssociateWithTest(testPosition);
 				}
-				ToolStripMenuItem toolStripMenuItem4 = new ToolStripMenuItem(ImpCommon.Properties.Resources.StringShowFrom + " " + test.testName)
+				ToolStripMenuItem showFromMenuItem = new ToolStripMenuItem(ImpCommon.Properties.Resources.StringShowFrom + " " + test.testName)
 				{
 					CheckOnClick = true,
 					Checked = false
 				};
-				if (AssociatedTestsContains(num))
+				if (AssociatedTestsContains(testPosition))
 				{
-					toolStripMenuItem4.Checked = true;
+					showFromMenuItem.Checked = true;
 				}
-				// num counts every entry in testes, not only matching ones, so tags and merge
+				// testPosition counts every entry in testes, not only matching ones, so tags and merge
 				// indexes match the wizard's test positions.
-				toolStripMenuItem4.MergeIndex = 101 + num;
-				toolStripMenuItem4.Tag = num;
-				contextMenuStrip1.Items.Add(toolStripMenuItem4);
-				toolStripMenuItem4.Click += DWAssociateTest_Click;
+				showFromMenuItem.MergeIndex = 101 + testPosition;
+				showFromMenuItem.Tag = testPosition;
+				contextMenuStrip1.Items.Add(showFromMenuItem);
+				showFromMenuItem.Click += DWAssociateTest_Click;
 			}
-			num++;
+			testPosition++;
 		}
 		generelTympControl.LoadedByDisplayWizard();
 	}
@@ -971,18 +971,18 @@ public class TympControl : TitanUserControl, IDockingControl, ISessionObserver, 
 			contextMenuStrip1.Items.Remove(earSideSelectMenuItem);
 		}
 		earSideSelectMenuItems.Clear();
-		int num = 0;
+		int itemIndex = 0;
 		// The index advances only when nothing was removed, because RemoveAt shifts later items
 		// down.
-		while (num < contextMenuStrip1.Items.Count)
+		while (itemIndex < contextMenuStrip1.Items.Count)
 		{
-			if (contextMenuStrip1.Items[num].MergeIndex > 100)
+			if (contextMenuStrip1.Items[itemIndex].MergeIndex > 100)
 			{
-				contextMenuStrip1.Items.RemoveAt(num);
+				contextMenuStrip1.Items.RemoveAt(itemIndex);
 			}
 			else
 			{
-				num++;
+				itemIndex++;
 			}
 		}
 		// The same separator object may be in the menu more than once, so it is removed until none
@@ -1048,8 +1048,8 @@ public class TympControl : TitanUserControl, IDockingControl, ISessionObserver, 
 		}
 		// A frequency of 0 adds nothing after the title. For example, 226 gives " 226 " plus the
 		// Hz text.
-		string text = ((frequency != 0) ? (" " + frequency + " " + ImpCommon.Properties.Resources.StringHz) : "");
-		framePanel.Heading = ControlHeaderTitle + ImpCommon.Properties.Resources.StringTymp + text;
+		string frequencyText = ((frequency != 0) ? (" " + frequency + " " + ImpCommon.Properties.Resources.StringHz) : "");
+		framePanel.Heading = ControlHeaderTitle + ImpCommon.Properties.Resources.StringTymp + frequencyText;
 	}
 
 	private void SetFrequency(int value)
@@ -1190,13 +1190,13 @@ public class TympControl : TitanUserControl, IDockingControl, ISessionObserver, 
 
 	private void TestDataLineMenuItem_Click(object sender, EventArgs e)
 	{
-		ToolStripMenuItem obj = (ToolStripMenuItem)sender;
-		TympanometryTestDataLine testDataLine = (TympanometryTestDataLine)obj.Tag;
+		ToolStripMenuItem menuItem = (ToolStripMenuItem)sender;
+		TympanometryTestDataLine testDataLine = (TympanometryTestDataLine)menuItem.Tag;
 		// Frequency and gradient are applied before the Checked test, so clicking an already
 		// selected set still refreshes units.
 		gradientSetting = testDataLine.GradientType;
 		SetFrequency(testDataLine.ProbeFrequcncy);
-		if (obj.Checked)
+		if (menuItem.Checked)
 		{
 			return;
 		}
@@ -1207,7 +1207,7 @@ public class TympControl : TitanUserControl, IDockingControl, ISessionObserver, 
 			dataSetMenuItem.Checked = false;
 			((TympanometryTestDataLine)dataSetMenuItem.Tag).Deselect();
 		}
-		obj.Checked = true;
+		menuItem.Checked = true;
 		testDataLine.Select();
 		// The new set takes the graph's current zoom. Later zoom changes go to the checked set
 		// through generelTympControl_ZoomFactorChanged.

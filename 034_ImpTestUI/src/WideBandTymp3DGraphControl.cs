@@ -1011,20 +1011,20 @@ namespace ImpTestUI
 		/// </summary>
 		private int GetZeroPressureIndex()
 		{
-			int result = 0;
-			double value = Math.Abs(this.yData[0]);
+			int nearestIndex = 0;
+			double nearestDistance = Math.Abs(this.yData[0]);
 			for (int i = 0; i < this.yData.Length; i++)
 			{
 				if (double.IsNaN(this.yData[i]))
 					break;
-				if (Math.Abs(this.yData[i]) < value)
+				if (Math.Abs(this.yData[i]) < nearestDistance)
 				{
-					result = i;
-					value = Math.Abs(this.yData[i]);
+					nearestIndex = i;
+					nearestDistance = Math.Abs(this.yData[i]);
 				}
 			}
 
-			return result;
+			return nearestIndex;
 		}
 
 		private void SetValueText()

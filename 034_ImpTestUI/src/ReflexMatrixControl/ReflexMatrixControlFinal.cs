@@ -1070,8 +1070,8 @@ namespace ImpTestUI.ReflexMatrixControl
 				// This centres the headline when the panel is wider than 350 px, using 331 as the
 				// headline width. Example: a width of 400 gives (400-331)/2 = 34, so x = 34. A
 				// width of 351 gives 10, and that offset is pinned to 0.
-				int num = (base.ClientRectangle.Width - 331) / 2;
-				hlControl.Location = ((num <= 10) ? new Point(0, 0) : new Point(num, 0));
+				int headlineX = (base.ClientRectangle.Width - 331) / 2;
+				hlControl.Location = ((headlineX <= 10) ? new Point(0, 0) : new Point(headlineX, 0));
 			}
 			else
 			{
@@ -1122,28 +1122,28 @@ namespace ImpTestUI.ReflexMatrixControl
 			if (0 <= testId && LogicManager.Instance().GetTestSettings(testId) != null && LogicManager.Instance().GetTestSettings(testId).ToString() == "StandardReflexSettings")
 			{
 				StandardReflexSettings standardReflexSettings = (StandardReflexSettings)LogicManager.Instance().GetTestSettings(testId);
-				int num;
+				int pressure;
 				if (standardReflexSettings.ReflexAdvancedSettings.NoPressureCompensation)
 				{
-					num = 0;
+					pressure = 0;
 				}
 				else
 				{
 					// The configured test pressure is used unless the selected cell already has a
 					// measured line. A missing cell gives null and keeps the configured value.
-					num = (int)standardReflexSettings.TestPressure;
+					pressure = (int)standardReflexSettings.TestPressure;
 					ReflexMatrixData reflexMatrixData = ((ReflexTestData)TestDataManager.Instance().GetTestData(testId)).GetReflexMatrixData(earSide);
 					int selectedGraphRow = reflexMatrixControl1.GetSelectedGraphRow();
 					int selectedGraphColumn = reflexMatrixControl1.GetSelectedGraphColumn();
 					TestDataLine lastDataLine = reflexMatrixData?.GetTestData(selectedGraphRow, selectedGraphColumn)?.GetLastDataLine();
 					if (lastDataLine != null)
 					{
-						num = (int)((ReflexTestDataLine)lastDataLine).Pressure;
+						pressure = (int)((ReflexTestDataLine)lastDataLine).Pressure;
 					}
 				}
 				// The frequency comes from the settings, not from measured data.
 				int probeToneFreq = ProbeToneFrequencyDictionary.ConvertProbeToneFrequencyToInt(standardReflexSettings.ReflexAdvancedSettings.ProbeToneFrequency);
-				UpdatePressureLevel(num, probeToneFreq);
+				UpdatePressureLevel(pressure, probeToneFreq);
 			}
 		}
 

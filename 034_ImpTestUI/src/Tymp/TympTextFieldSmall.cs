@@ -82,25 +82,25 @@ namespace ImpTestUI.Tymp
 		/// </summary>
 		public void SetVolume(double value, bool isvalid, int invaliddecimals)
 		{
-			string text = "F" + invaliddecimals.ToString();
-			string text2 = "";
+			string invalidDecimalFormat = "F" + invaliddecimals.ToString();
+			string newText = "";
 			if (!double.IsNaN(value) && value > 0.0)
 			{
-				text2 = value.ToString("0.00", CultureInfo.InvariantCulture);
+				newText = value.ToString("0.00", CultureInfo.InvariantCulture);
 			}
 			if (!isvalid && !double.IsNaN(value) && value > 0.0)
 			{
-				text2 = ">" + value.ToString(text, CultureInfo.InvariantCulture);
+				newText = ">" + value.ToString(invalidDecimalFormat, CultureInfo.InvariantCulture);
 			}
 			// Runs last so it overrides both formats. For example, 0.00005 passes the > 0 tests
 			// but still shows "-".
 			if (value <= 0.0001)
 			{
-				text2 = "-";
+				newText = "-";
 			}
 			this.syncContext.Post(delegate
 			{
-				this.labelVolumeValue.Text = text2 + " ";
+				this.labelVolumeValue.Text = newText + " ";
 			}, null);
 			// These posts queue behind the volume post, so all four labels change in order on the
 			// UI thread.
