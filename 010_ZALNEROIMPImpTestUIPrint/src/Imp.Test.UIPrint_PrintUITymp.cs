@@ -390,9 +390,9 @@ namespace ZALNERO.IMP.ImpTestUIPrint {
         /// <param name="dataElement">The data element.</param>
         private void Populate(XmlElement dataElement) {
             if (dataElement != null) {
-                var temp = new TympanometryTestData();
-                temp.LoadFromXML(dataElement);
-                testDataList.Add(temp);
+                var tympData = new TympanometryTestData();
+                tympData.LoadFromXML(dataElement);
+                testDataList.Add(tympData);
             }
         }
 

@@ -66,22 +66,22 @@ namespace ZALNERO.IMP.ImpTestUIPrint
 
                 // Every matching session overwrites the report, so when several sessions carry
                 // one, the last one wins.
-                foreach (var s in currentSessions)
+                foreach (var session in currentSessions)
                 {
-                    if (s.ModuleId != ModuleId.UIReport.ToGuid())
+                    if (session.ModuleId != ModuleId.UIReport.ToGuid())
                         continue;
 
                     var doc = new XmlDocument();
-                    var ms = new MemoryStream(s.Protocol.Settings);
+                    var ms = new MemoryStream(session.Protocol.Settings);
                     doc.Load(ms);
 
                     var rep = XmlHelper.SelectSingleNode(doc.DocumentElement, "Report");
                     if (rep == null)
                         continue;
 
-                    var d = rep.InnerText;
-                    if (d != string.Empty)
-                        ReportText = d.Base64Decode();
+                    var encodedReport = rep.InnerText;
+                    if (encodedReport != string.Empty)
+                        ReportText = encodedReport.Base64Decode();
 
                     // Web content is detected by an ordinal, case-sensitive search for "<html";
                     // anything else is taken as a vector layout.
@@ -95,27 +95,27 @@ namespace ZALNERO.IMP.ImpTestUIPrint
                         // so a later navigation cannot affect this state.
                         browser.DocumentCompleted += browser_DocumentCompleted;
 
-                        var t = new Timer { Interval = 100 };
+                        var loadWatchdog = new Timer { Interval = 100 };
                         var counter = 0;
                         wait = true;
                         // Watchdog for the load: the timer adds its interval on each tick and ends
                         // the wait after about 5000 ms (50 ticks of 100 ms), so a page that never
                         // completes cannot hold the constructor forever.
-                        t.Tick += (sender, e) =>
+                        loadWatchdog.Tick += (sender, e) =>
                         {
                             // Disabled before the check and enabled again only while still
                             // waiting, so the timer stops for good once the wait ends.
-                            t.Enabled = false;
-                            counter += t.Interval;
+                            loadWatchdog.Enabled = false;
+                            counter += loadWatchdog.Interval;
                             if (wait && counter < 5000)
-                                t.Enabled = true;
+                                loadWatchdog.Enabled = true;
                             else
                             {
                                 wait = false;
                             }
                         };
                         browser.DocumentText = ReportText;
-                        t.Enabled = true;
+                        loadWatchdog.Enabled = true;
 
                         // Blocks the constructor while still pumping the message queue, so the
                         // browser can finish loading and the timer can tick; polling every 200 ms
@@ -171,13 +171,13 @@ namespace ZALNERO.IMP.ImpTestUIPrint
             {
                 return string.Empty;
             }
-            string s;
+            string html;
             using (var f = File.OpenText(Path.Combine(di.FullName, name)))
             {
-                s = f.ReadToEnd();
+                html = f.ReadToEnd();
                 f.Close();
             }
-            return s;
+            return html;
         }
 
         #region IPrintable Members
