@@ -45,7 +45,7 @@ namespace ZALNERO.Common.DisplayWizard
 		{
 			InitializeComponent();
 
-			((TableLayoutPanel)this.tableLayoutPanel2).RowStyles[0].Height = 0;
+			this.tableLayoutPanel2.RowStyles[0].Height = 0;
 			// Row 0 of tableLayoutPanel2 holds the combined-view options. It stays collapsed and
 			// grouper1 stays hidden until a combined tab is added.
 			grouper1.Visible = false;
@@ -129,7 +129,7 @@ namespace ZALNERO.Common.DisplayWizard
 			{
 				combinedTabIndex = n;
 
-				((TableLayoutPanel)this.tableLayoutPanel2).RowStyles[0].Height = 50;
+				this.tableLayoutPanel2.RowStyles[0].Height = 50;
 				grouper1.Visible = true;
 
 				tab.TabControl.Text = Resources.str_Combined; // combined over all displays
@@ -722,7 +722,7 @@ namespace ZALNERO.Common.DisplayWizard
 				}
 
 				export.panel.ColumnStyles.Add(
-					new ColumnStyle(SizeType.Percent, (float)percent)
+					new ColumnStyle(SizeType.Percent, percent)
 				);
 			}
 			// set rows (height)
@@ -765,7 +765,7 @@ namespace ZALNERO.Common.DisplayWizard
 				}
 
 				export.panel.RowStyles.Add(
-					new RowStyle(SizeType.Percent, (float)percent)
+					new RowStyle(SizeType.Percent, percent)
 				);
 			}
 			// set controls
