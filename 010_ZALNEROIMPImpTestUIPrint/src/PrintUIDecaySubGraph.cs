@@ -80,17 +80,17 @@ namespace ZALNERO.IMP.ImpTestUIPrint {
             {
                 case 10:
                     axis.AddLabels(0, testDuration, 5);
-                    axis.SetAutoGrid(2, testDuration, 5, (LineStyle)LineStyle.Auto);
+                    axis.SetAutoGrid(2, testDuration, 5, LineStyle.Auto);
                     break;
                 case 15:
                 case 30:
                     axis.AddLabels(0, testDuration, 3);
-                    axis.SetAutoGrid(5, testDuration, 5, (LineStyle)LineStyle.Auto);
+                    axis.SetAutoGrid(5, testDuration, 5, LineStyle.Auto);
                     break;
                 case 20:
                 case 25:
                     axis.AddLabels(0, testDuration, 5);
-                    axis.SetAutoGrid(5, testDuration, 5, (LineStyle)LineStyle.Auto);
+                    axis.SetAutoGrid(5, testDuration, 5, LineStyle.Auto);
                     break;
             }
             
@@ -120,10 +120,10 @@ namespace ZALNERO.IMP.ImpTestUIPrint {
             // Labels run from 0 to one step below the top, e.g. 0 to 0.2 when max is 0.25.
             axisY.AddLabels(0, max - 0.05, 1);
             // One grid step per 0.05, e.g. 5 steps for 0.25.
-            axisY.SetAutoGrid(0.05, max, (int)Math.Round(max / 0.05), (LineStyle)LineStyle.Auto); // bug 5146
+            axisY.SetAutoGrid(0.05, max, (int)Math.Round(max / 0.05), LineStyle.Auto); // bug 5146
             // A new array holds a single 0, so this adds one gridline at y = 0.
             double[] d = new double[1];
-            axisY.AddGridLines((LineStyle)LineStyle.Gridline, d);
+            axisY.AddGridLines(LineStyle.Gridline, d);
             // curve
             LineCurve curve = this.chart.NewCurve<LineCurve>();
             curve.CoordinateSystem = cs;

@@ -205,7 +205,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
 				lineCurve = chart.NewCurve<LineCurve>();
 				lineCurve.CoordinateSystem = coordinateSystem;
 				// Only ResultData is plotted; the tube open and closed lists are not drawn.
-				lineCurve.DataList = ((TestDataLine)testDataLine).ResultData.DataList;
+				lineCurve.DataList = testDataLine.ResultData.DataList;
 				// Any side other than Right is drawn blue, matching the left title above.
 				if (ElementSettings.EarSide == EarSide.Right)
 				{

@@ -87,7 +87,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
             curve.CoordinateSystem = CoordSys;
             // The cast throws InvalidCastException if the result's DataList is not an
             // IList<XYPoint>.
-            curve.DataList = (IList<XYPoint>)testDataLine.ResultData.DataList;
+            curve.DataList = testDataLine.ResultData.DataList;
 
             if (testDataLine.earSide == EarSide.Right)
             {

@@ -188,7 +188,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
             double s2 = Math.Min(height / 2, (Width / 4 / 1.34) - 28);
             double s3 = Math.Min(height / 3, (Width / 3 / 1.34) - 28);
             double s4 = Math.Min(height / 4, (Width / 2 / 1.34) - 28);
-            double s5 = Math.Min(height / 7, ((double)Width) / 1.34 - 28);
+            double s5 = Math.Min(height / 7, Width / 1.34 - 28);
 
             int s;
             int w;

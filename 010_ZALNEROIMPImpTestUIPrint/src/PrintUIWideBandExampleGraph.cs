@@ -106,7 +106,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
             this.chart.Width = this.Width;
             // The chart height comes from the width with the same ratio the parent used to derive
             // the width. Example: width 215 gives (int)(160.4 - 28) = 132.
-            this.chart.Height = (int)(((double)this.Width) / 1.34 - 28);
+            this.chart.Height = (int)(this.Width / 1.34 - 28);
             this.chart.Location = new Point(0, 0);
 
             // updated position of condition label

@@ -402,7 +402,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
                 for (int index = 0; index < numXindexes - 1; index++)
                 {
                     xIndexes[index] = Convert.ToInt32(
-                        (double)WbTestData.Frequencies.Count / (double)numXindexes * index);
+                        (double)WbTestData.Frequencies.Count / numXindexes * index);
                 }
                 xIndexes[numXindexes - 1] = (WbTestData.Frequencies.Count - 1);
 
@@ -413,7 +413,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
                 {
                     // Unlike the X indexes, these truncate. With 91 pressures the step is 3.64,
                     // index 23 gives 83.72, which becomes 83, and the last is 90.
-                    yIndexes[index] = (int)((double)WbTestData.Pressures.Count / (double)numYindexes * index);
+                    yIndexes[index] = (int)((double)WbTestData.Pressures.Count / numYindexes * index);
                 }
                 yIndexes[numYindexes - 1] = WbTestData.Pressures.Count - 1;
 

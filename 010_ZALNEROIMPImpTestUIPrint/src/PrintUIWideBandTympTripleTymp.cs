@@ -490,7 +490,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
                             // This is the same ear-volume term GetDataList uses. For example, 1000
                             // Hz and EarVolume 0.678 give 3.0, which is subtracted from both peak
                             // Y values shown in the label.
-                            deltaY = ((double)md.Frequency / 226.0) * WbTestData.EarVolume;
+                            deltaY = (md.Frequency / 226.0) * WbTestData.EarVolume;
                         }
                         else
                         {
@@ -542,7 +542,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
                         double deltaY;
                         if (!showCompensated2)
                         {
-                            deltaY = ((double)md.Frequency / 226.0) * WbTestData.EarVolume;
+                            deltaY = (md.Frequency / 226.0) * WbTestData.EarVolume;
                         }
                         else
                         {
@@ -592,7 +592,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
                         double deltaY;
                         if (!showCompensated3)
                         {
-                            deltaY = ((double)md.Frequency / 226.0) * WbTestData.EarVolume;
+                            deltaY = (md.Frequency / 226.0) * WbTestData.EarVolume;
                         }
                         else
                         {
@@ -713,7 +713,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
                         double deltaY;
                         if (!showCompensated1)
                         {
-                            deltaY = ((double)md.Frequency / 226.0) * WbTestData.EarVolume;
+                            deltaY = (md.Frequency / 226.0) * WbTestData.EarVolume;
                         }
                         else
                         {
@@ -763,7 +763,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
                         double deltaY;
                         if (!showCompensated2)
                         {
-                            deltaY = ((double)md.Frequency / 226.0) * WbTestData.EarVolume;
+                            deltaY = (md.Frequency / 226.0) * WbTestData.EarVolume;
                         }
                         else
                         {
@@ -813,7 +813,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
                         double deltaY;
                         if (!showCompensated3)
                         {
-                            deltaY = ((double)md.Frequency / 226.0) * WbTestData.EarVolume;
+                            deltaY = (md.Frequency / 226.0) * WbTestData.EarVolume;
                         }
                         else
                         {
@@ -1309,23 +1309,23 @@ namespace ZALNERO.IMP.ImpTestUIPrint
             // to the probe frequency. For example, 678 Hz with EarVolume 0.9 gives 678 / 226 * 0.9
             // = 2.7. The switch below replaces the caller's freq with the fixed tone frequency
             // where one exists.
-            double shiftY = ((double)freq / 226.0) * WbTestData.EarVolume;
+            double shiftY = (freq / 226.0) * WbTestData.EarVolume;
             switch (tympFreq)
             {
                 case WBTSingleTympFrequency.tymp226:
-                    shiftY = (double)226 / 226.0 * WbTestData.EarVolume;
+                    shiftY = 226 / 226.0 * WbTestData.EarVolume;
                     break;
                 case WBTSingleTympFrequency.tymp678:
-                    shiftY = (double)678 / 226.0 * WbTestData.EarVolume;
+                    shiftY = 678 / 226.0 * WbTestData.EarVolume;
                     break;
                 case WBTSingleTympFrequency.tymp800:
-                    shiftY = (double)800 / 226.0 * WbTestData.EarVolume;
+                    shiftY = 800 / 226.0 * WbTestData.EarVolume;
                     break;
                 case WBTSingleTympFrequency.tymp1000:
-                    shiftY = (double)1000 / 226.0 * WbTestData.EarVolume;
+                    shiftY = 1000 / 226.0 * WbTestData.EarVolume;
                     break;
                 case WBTSingleTympFrequency.tymp226To2k_REFLEC:
-                    shiftY = (double)freq / 226.0 * WbTestData.EarVolume;
+                    shiftY = freq / 226.0 * WbTestData.EarVolume;
                     break;
                 case WBTSingleTympFrequency.ResonanceFrequency:
                     shiftY = (double)WbTestData.ResonanceFrequency / 226.0 * WbTestData.EarVolume;
@@ -1353,24 +1353,24 @@ namespace ZALNERO.IMP.ImpTestUIPrint
             // each Y point drops by about 1000 / 226 * 1.13 = 5.0.
             if (showComp)
             {
-                shiftX = (double)freq / 226.0 * WbTestData.EarVolume;
+                shiftX = freq / 226.0 * WbTestData.EarVolume;
                 shiftY = 0;
                 switch (tympFreq)
                 {
                     case WBTSingleTympFrequency.tymp226:
-                        shiftX = (double)226 / 226.0 * WbTestData.EarVolume;
+                        shiftX = 226 / 226.0 * WbTestData.EarVolume;
                         break;
                     case WBTSingleTympFrequency.tymp678:
-                        shiftX = (double)678 / 226.0 * WbTestData.EarVolume;
+                        shiftX = 678 / 226.0 * WbTestData.EarVolume;
                         break;
                     case WBTSingleTympFrequency.tymp800:
-                        shiftX = (double)800 / 226.0 * WbTestData.EarVolume;
+                        shiftX = 800 / 226.0 * WbTestData.EarVolume;
                         break;
                     case WBTSingleTympFrequency.tymp1000:
-                        shiftX = (double)1000 / 226.0 * WbTestData.EarVolume;
+                        shiftX = 1000 / 226.0 * WbTestData.EarVolume;
                         break;
                     case WBTSingleTympFrequency.tymp226To2k_REFLEC:
-                        shiftX = (double)freq / 226.0 * WbTestData.EarVolume;
+                        shiftX = freq / 226.0 * WbTestData.EarVolume;
                         break;
                     case WBTSingleTympFrequency.ResonanceFrequency:
                         shiftX = (double)WbTestData.ResonanceFrequency / 226.0 * WbTestData.EarVolume;
