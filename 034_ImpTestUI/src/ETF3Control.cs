@@ -267,7 +267,7 @@ namespace ImpTestUI
 			chart1 = new Chart();
 			panel.Content.Controls.Add(chart1);
 			chart1.Dock = DockStyle.Fill;
-			lineCurve = (LineCurve)chart1.NewCurve<LineCurve>();
+			lineCurve = chart1.NewCurve<LineCurve>();
 			coordinateSystem = chart1.NewCoordinateSystem();
 			lineCurve.CoordinateSystem = coordinateSystem;
 			chart1.AddCurve(lineCurve);
@@ -343,14 +343,14 @@ namespace ImpTestUI
 			contextMenuStrip1.Items.Add(showRightMenuItem);
 			contextMenuStrip1.Items.Add(showSelectedMenuItem);
 
-			frameCurve = (LineCurve)chart1.NewCurve<LineCurve>();
+			frameCurve = chart1.NewCurve<LineCurve>();
 			frameCurve.Color = Colors.BackgroundColorDark;
 			frameCurve.CoordinateSystem = coordinateSystem;
 			// The frame curve is added with order 20 and the background curve with order -1, so
 			// the frame is drawn over the fill and the fill lies behind the data.
 			chart1.AddCurve(20, frameCurve);
 
-			backgroundCurve = (FilledCurve)chart1.NewCurve<FilledCurve>();
+			backgroundCurve = chart1.NewCurve<FilledCurve>();
 			backgroundCurve.Color = Color.Transparent;
 			backgroundCurve.Color2 = Color.Transparent;
 			backgroundCurve.CoordinateSystem = coordinateSystem;

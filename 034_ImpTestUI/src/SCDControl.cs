@@ -105,7 +105,7 @@ namespace ImpTestUI
             int availableHeight = panelSize.Height;
             int availableWidth = panelSize.Width - 10;
 
-            if ((double)availableWidth / (double)availableHeight >= aspectRatio)
+            if ((double)availableWidth / availableHeight >= aspectRatio)
             {
                 availableWidth = (int)(availableHeight * aspectRatio);
             }

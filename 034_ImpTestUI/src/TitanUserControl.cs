@@ -89,7 +89,7 @@ namespace ImpTestUI
         /// Получить визуальный элемент системы Windows Forms, который 
         /// реализует пользовательский интерфейс модуля.
         /// </summary>
-        public Control GetControl() { return (UserControl)this; }
+        public Control GetControl() { return this; }
 
         /// <summary>
         /// Текущий размер страницы

@@ -1066,7 +1066,7 @@ public class TympControl : TitanUserControl, IDockingControl, ISessionObserver, 
 			frequency = value;
 			// The ratio is relative to 226 Hz, so 226 Hz gives 1.0 and 1000 Hz gives about 4.42.
 			// StopRecording divides the rightmost Y by it to get the ear volume.
-			convertionRatioBetweenMlMmoh = (double)value / 226.0;
+			convertionRatioBetweenMlMmoh = value / 226.0;
 			generelTympControl.SetPropeFrequency(value, tympViewTerm);
 			// Ml units apply only to 226 Hz in Middle view. Every other combination uses mmho.
 			if (value == 226 && tympViewTerm == TympViewTerm.Middle)

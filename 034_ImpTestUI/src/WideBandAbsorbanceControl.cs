@@ -1466,7 +1466,7 @@ namespace ImpTestUI
                     showExamples = false;
                     // Remembers the current split before hiding, so showing the panel again
                     // restores the same proportion.
-                    splitRatio = (double)examplePanel.Height / (double)Height;
+                    splitRatio = (double)examplePanel.Height / Height;
                 }
                 else
                 {

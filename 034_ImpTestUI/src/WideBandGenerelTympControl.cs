@@ -725,7 +725,7 @@ namespace ImpTestUI
                                     break;
 
                                 case WBTSingleTympFrequency.SelectedFrequency:
-                                    compensate = (double)WBTModel.SelectedFrequency / 226.0 * volume;
+                                    compensate = WBTModel.SelectedFrequency / 226.0 * volume;
                                     break;
 
                                 case WBTSingleTympFrequency.ResonanceFrequency:
@@ -765,7 +765,7 @@ namespace ImpTestUI
                                     break;
 
                                 case WBTSingleTympFrequency.SelectedFrequency:
-                                    WBTModel.Compensate = (double)WBTModel.SelectedFrequency / 226.0 * volume;
+                                    WBTModel.Compensate = WBTModel.SelectedFrequency / 226.0 * volume;
                                     break;
 
                                 case WBTSingleTympFrequency.ResonanceFrequency:
@@ -1984,7 +1984,7 @@ namespace ImpTestUI
             // Only one of the adult and child items is offered, chosen by the client's age.
             if (TestIndex >= 0)
             {
-                contextMenuStrip1.Items.Add(WBTModel.IsOlderThan6Months() ? (ToolStripItem)adultAvrg226HzTo2000HzToolStripMenuItem : (ToolStripItem)childAvrg795HzTo2000HzToolStripMenuItem);
+                contextMenuStrip1.Items.Add(WBTModel.IsOlderThan6Months() ? adultAvrg226HzTo2000HzToolStripMenuItem : childAvrg795HzTo2000HzToolStripMenuItem);
             }
 
             contextMenuStrip1.Items.Add(toolStripSeparator3);

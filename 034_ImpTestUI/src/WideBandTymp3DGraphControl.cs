@@ -779,7 +779,7 @@ namespace ImpTestUI
 									int[] xIndexes = new int[numberOfFreqGridLines];
 									for (int i = 0; i < numberOfFreqGridLines - 1; i++)
 									{
-										xIndexes[i] = Convert.ToInt32((((double)tdl.Frequencies.Count) / (double)numberOfFreqGridLines) * i);
+										xIndexes[i] = Convert.ToInt32((((double)tdl.Frequencies.Count) / numberOfFreqGridLines) * i);
 									}
 
 									xIndexes[numberOfFreqGridLines - 1] = tdl.Frequencies.Count - 1;
@@ -2194,7 +2194,7 @@ namespace ImpTestUI
 										int[] xIndexes = new int[numberOfFreqGridLines];
 										for (int i = 0; i < numberOfFreqGridLines - 1; i++)
 										{
-											xIndexes[i] = Convert.ToInt32((((double)tdl.Frequencies.Count) / (double)numberOfFreqGridLines) * i);
+											xIndexes[i] = Convert.ToInt32((((double)tdl.Frequencies.Count) / numberOfFreqGridLines) * i);
 										}
 
 										xIndexes[numberOfFreqGridLines - 1] = tdl.Frequencies.Count - 1;

@@ -146,7 +146,7 @@ namespace ImpTestUI
 
             // The split is stored as a ratio, so later resizes keep the same proportion. Example:
             // height 150 in a 600 px control gives 0.25.
-            splitRatio = (double)height / (double)(Height);
+            splitRatio = (double)height / Height;
             WideBandTympDualAbsorbanceControl_Resize(null, null);
             InvalidateAll();
         }
@@ -525,7 +525,7 @@ namespace ImpTestUI
                 if (showExamples)
                 {
                     showExamples = false;
-                    splitRatio = ((double)examplePanel.Height) / ((double)Height);
+                    splitRatio = ((double)examplePanel.Height) / Height;
                 }
                 else
                 {
@@ -801,12 +801,12 @@ namespace ImpTestUI
                 // splitRatio is the panel's share of the height less the 12 px margin. Example:
                 // Height 500 and ratio 0.5 gives a panel of 244 px and graphs of 500 - 244 - 12 =
                 // 244 px.
-                examplePanel.Height = (int)(((double)(Height - 12)) * splitRatio);
+                examplePanel.Height = (int)((Height - 12) * splitRatio);
                 // After the panel was dragged almost shut and then shown again, it reopens at half
                 // height instead of at the tiny dragged size.
                 if (showExamples && showExampleMinimizedByDragging)
                 {
-                    examplePanel.Height = (int)(((double)(Height - 12)) * 0.5);
+                    examplePanel.Height = (int)((Height - 12) * 0.5);
                 }
                 if ((examplePanel.Height < minHeightConst) || !showExamples)
                 {
