@@ -120,7 +120,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint {
             // Labels run from 0 to one step below the top, e.g. 0 to 0.2 when max is 0.25.
             axisY.AddLabels(0, max - 0.05, 1);
             // One grid step per 0.05, e.g. 5 steps for 0.25.
-            axisY.SetAutoGrid(0.05, max, (int)Math.Round(max / 0.05), LineStyle.Auto); // bug 5146
+            axisY.SetAutoGrid(0.05, max, (int)Math.Round(max / 0.05), LineStyle.Auto);
             // A new array holds a single 0, so this adds one gridline at y = 0.
             double[] d = new double[1];
             axisY.AddGridLines(LineStyle.Gridline, d);
