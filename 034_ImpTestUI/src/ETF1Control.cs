@@ -16,6 +16,7 @@ using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.ImpUIControlSetting;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
+using ZALNERO.Titan.Suite.Impedance.LoggingDb;
 
 namespace ImpTestUI
 {
@@ -482,8 +483,8 @@ namespace ImpTestUI
             {
                 return;
             }
-            // 111111 is the sub-index that means the pressure labels should be cleared.
-            if (testIndex == currentTestIndex && subIndex == 111111)
+            // ImpOperationType.DataCleared is the sub-index that means the pressure labels should be cleared.
+            if (testIndex == currentTestIndex && subIndex == (int)ImpOperationType.DataCleared)
             {
                 ClearLabels();
             }
