@@ -530,18 +530,18 @@ namespace ImpTestUI.ReflexMatrixControl
                     displaySymmetric = symmetricScalingToolStripMenuItem.Checked;
                     for (int col = 0; col < data[0].Count; col++)
                     {
-                        ReflexTestDataLine td2 = (ReflexTestDataLine)rd.GetReflexMatrixData(earSide).GetTestData(row, col).GetLastDataLine();
+                        ReflexTestDataLine lastDataLine = (ReflexTestDataLine)rd.GetReflexMatrixData(earSide).GetTestData(row, col).GetLastDataLine();
 
-                        if (td2 != null)
+                        if (lastDataLine != null)
                         {
                             // NaN means no mean is available, and it must not trigger symmetric
                             // scaling.
-                            if (!double.IsNaN(td2.MeanOfArea) && td2.MeanOfArea < 0.0)
+                            if (!double.IsNaN(lastDataLine.MeanOfArea) && lastDataLine.MeanOfArea < 0.0)
                             {
                                 displaySymmetric = true;
                             }
 
-                            probeToneFrequency = td2.ProbeToneFrequency;
+                            probeToneFrequency = lastDataLine.ProbeToneFrequency;
 
                             ChangeGraphDisplayMode(graphMatrix.GetGraphControl(row, col), (LineCurve)reflexMatrix.GetCurve(row, col), (LineCurve)stimulusMatrix.GetCurve(row, col));
                         }
@@ -557,13 +557,13 @@ namespace ImpTestUI.ReflexMatrixControl
                         if (showMeanNumberOnGraph)
                         {
                             TextCurve tc = textCurveMatrix?.GetCurve(row, col);
-                            if (tc != null && td2 != null)
+                            if (tc != null && lastDataLine != null)
                             {
                                 // A mean of -1 or NaN is treated as no value, and the label is
                                 // blanked with a space instead.
-                                if (td2.MeanOfArea != -1d && !double.IsNaN(td2.MeanOfArea))
+                                if (lastDataLine.MeanOfArea != -1d && !double.IsNaN(lastDataLine.MeanOfArea))
                                 {
-                                    string mean = String.Format(Thread.CurrentThread.CurrentCulture, "{0:0.00}", (td2.MeanOfArea));
+                                    string mean = String.Format(Thread.CurrentThread.CurrentCulture, "{0:0.00}", (lastDataLine.MeanOfArea));
                                     if (0 < tc.TextLabels.Count)
                                     {
                                         tc.TextLabels[0] = mean;
@@ -1111,23 +1111,23 @@ namespace ImpTestUI.ReflexMatrixControl
 
         private void InitGraph(int ro, int co)
         {
-            Chart g = graphMatrix.GetGraphControl(ro, co);
-            g.BorderStyle = BorderStyle.None;
-            g.AutoSize = false;
-            g.BackColor = graphColor;
-            g.Location = new Point(3, 0);
-            g.Name = "";
-            g.Size = new Size(35, 13);
-            g.TabIndex = 0;
+            Chart chart = graphMatrix.GetGraphControl(ro, co);
+            chart.BorderStyle = BorderStyle.None;
+            chart.AutoSize = false;
+            chart.BackColor = graphColor;
+            chart.Location = new Point(3, 0);
+            chart.Name = "";
+            chart.Size = new Size(35, 13);
+            chart.TabIndex = 0;
             string tag = ro + "," + co;
-            g.Tag = tag;
-            g.Margin = new Padding(0, 0, 0, 0);
-            g.AutoScaleMode = AutoScaleMode.None;
+            chart.Tag = tag;
+            chart.Margin = new Padding(0, 0, 0, 0);
+            chart.AutoScaleMode = AutoScaleMode.None;
 
-            LineCurve reflexCurve = g.NewCurve<LineCurve>();
+            LineCurve reflexCurve = chart.NewCurve<LineCurve>();
             reflexCurve.SetCurveType(ReflexCurveType.Reflex);
-            g.AddCurve(reflexCurve);
-            reflexCurve.CoordinateSystem = g.NewCoordinateSystem();
+            chart.AddCurve(reflexCurve);
+            reflexCurve.CoordinateSystem = chart.NewCoordinateSystem();
 
             reflexCurve.CoordinateSystem.XAxis.ClearLabels();
             reflexCurve.CoordinateSystem.XAxis.Min = 0;
@@ -1141,11 +1141,10 @@ namespace ImpTestUI.ReflexMatrixControl
             reflexCurve.Color = earSide == EarSide.LeftEarSide ? Color.Blue : Color.Red;
 
             reflexMatrix.AddCurve(reflexCurve, ro, co);
-            List<XYPoint> l2 = new List<XYPoint>();
-            reflexCurve.DataList = l2;
+            reflexCurve.DataList = new List<XYPoint>();
 
-            LineCurve stimulusCurve = g.NewCurve<LineCurve>();
-            stimulusCurve.CoordinateSystem = g.NewCoordinateSystem();
+            LineCurve stimulusCurve = chart.NewCurve<LineCurve>();
+            stimulusCurve.CoordinateSystem = chart.NewCoordinateSystem();
             // The stimulus, text, zero and fill curves share the reflex curve's axis objects, so
             // rescaling the reflex axes moves all of them together.
             stimulusCurve.CoordinateSystem.XAxis = reflexCurve.CoordinateSystem.XAxis;
@@ -1154,14 +1153,14 @@ namespace ImpTestUI.ReflexMatrixControl
             // setting changes keep the old type.
             stimulusCurve.SetCurveType(IsPulsedReflexes ? ReflexCurveType.ProbePulsedStimulus : ReflexCurveType.ProbeStimulus);
             stimulusMatrix.AddCurve(stimulusCurve, ro, co);
-            g.AddCurve(stimulusCurve);
+            chart.AddCurve(stimulusCurve);
 
             if (showMeanNumberOnGraph && textCurveMatrix != null)
             {
-                TextCurve tc = g.NewCurve<TextCurve>();
+                TextCurve tc = chart.NewCurve<TextCurve>();
                 tc.TextLabels.Add(" ");
                 tc.Font = Fonts.Normal;
-                tc.CoordinateSystem = g.NewCoordinateSystem();
+                tc.CoordinateSystem = chart.NewCoordinateSystem();
                 tc.CoordinateSystem.XAxis = reflexCurve.CoordinateSystem.XAxis;
                 tc.CoordinateSystem.YAxis = reflexCurve.CoordinateSystem.YAxis;
                 // The mean text is placed 350 ms before the end of the axis (1150 of 1500, or 2650
@@ -1175,15 +1174,15 @@ namespace ImpTestUI.ReflexMatrixControl
                 tc.DataList.Add(new XYPoint(x, y));
                 tc.TextBoxStyle = TextBoxStyle.NoTextboxes;
                 textCurveMatrix.AddCurve(tc, ro, co);
-                g.AddCurve(tc);
+                chart.AddCurve(tc);
             }
 
-            LineCurve zeroCurve = g.NewCurve<LineCurve>();
-            zeroCurve.CoordinateSystem = g.NewCoordinateSystem();
+            LineCurve zeroCurve = chart.NewCurve<LineCurve>();
+            zeroCurve.CoordinateSystem = chart.NewCoordinateSystem();
             zeroCurve.CoordinateSystem.XAxis = reflexCurve.CoordinateSystem.XAxis;
             zeroCurve.CoordinateSystem.YAxis = reflexCurve.CoordinateSystem.YAxis;
             zeroCurve.SetCurveType(ReflexCurveType.Zero);
-            g.AddCurve(zeroCurve);
+            chart.AddCurve(zeroCurve);
 
             listOfZeroCurve.Add(zeroCurve);
             // A horizontal baseline at y = 0 across the whole time axis.
@@ -1194,9 +1193,9 @@ namespace ImpTestUI.ReflexMatrixControl
             };
             zeroCurve.DataList = l;
 
-            FilledCurve currentFilledCurve = g.NewCurve<FilledCurve>();
+            FilledCurve currentFilledCurve = chart.NewCurve<FilledCurve>();
             currentFilledCurve.Color = Color.Transparent;
-            currentFilledCurve.CoordinateSystem = g.NewCoordinateSystem();
+            currentFilledCurve.CoordinateSystem = chart.NewCoordinateSystem();
             currentFilledCurve.CoordinateSystem.XAxis = reflexCurve.CoordinateSystem.XAxis;
             currentFilledCurve.CoordinateSystem.YAxis = reflexCurve.CoordinateSystem.YAxis;
             currentFilledCurve.DataList.Clear();
@@ -1209,18 +1208,18 @@ namespace ImpTestUI.ReflexMatrixControl
             currentFilledCurve.DataList2.Add(new XYPoint(reflexCurve.CoordinateSystem.XAxis.Max, reflexCurve.CoordinateSystem.YAxis.Min));
             currentFilledCurve.Color2 = (earSide == EarSide.LeftEarSide) ? ImpConstants.BlueGraphColor : ImpConstants.ReadGraphColor;
             listOfFilledCurve.Add(currentFilledCurve);
-            g.AddCurve(-1, currentFilledCurve);
+            chart.AddCurve(-1, currentFilledCurve);
 
-            g.ShowCoordinateSystems = false;
+            chart.ShowCoordinateSystems = false;
 
-            g.TitleText = "";
-            g.TabIndex = ro * co + co;
-            g.ContextMenu = null;
-            g.Click += ReflexMatrixControl_Click_1;
-            g.MouseClick += ReflexMatrixControl_MouseClick;
-            g.PreviewKeyDown += ReflexMatrixControl_PreviewKeyDown;
+            chart.TitleText = "";
+            chart.TabIndex = ro * co + co;
+            chart.ContextMenu = null;
+            chart.Click += ReflexMatrixControl_Click_1;
+            chart.MouseClick += ReflexMatrixControl_MouseClick;
+            chart.PreviewKeyDown += ReflexMatrixControl_PreviewKeyDown;
 
-            g.MouseHover += ControlMouseHover;
+            chart.MouseHover += ControlMouseHover;
 
             ValidateCombination(ro, co);
         }
@@ -1795,10 +1794,10 @@ namespace ImpTestUI.ReflexMatrixControl
             int col = Convert.ToInt32(tag.Substring(sep + 1));
             int val = Convert.ToInt32(row);
 
-            string s2 = levelLabelList[col].Text + " " + Resources.dB + " ";
-            string s3 = stimulusLabelList[val].Text;
+            string levelText = levelLabelList[col].Text + " " + Resources.dB + " ";
+            string stimulusText = stimulusLabelList[val].Text;
 
-            toolTip1.SetToolTip(sender as Control, s2 + s3);
+            toolTip1.SetToolTip(sender as Control, levelText + stimulusText);
         }
 
         private void LeveltoolStripMenuItem_Click(object sender, EventArgs e)
@@ -1940,12 +1939,12 @@ namespace ImpTestUI.ReflexMatrixControl
 
                 if ((td.TestType == TestType.ReflexTest) || (td.TestType == TestType.ReflexTestPulsed))
                 {
-                    ReflexTestDataLine td2 = (ReflexTestDataLine)((ReflexTestData)td).GetReflexMatrixData(earSide).GetTestData(val, col).GetLastDataLine();
+                    ReflexTestDataLine lastDataLine = (ReflexTestDataLine)((ReflexTestData)td).GetReflexMatrixData(earSide).GetTestData(val, col).GetLastDataLine();
 
-                    if (td2 != null)
+                    if (lastDataLine != null)
                     {
-                        string pressureStr = td2.Pressure.ToString(CultureInfo.InvariantCulture);
-                        string newProbeToneFrequency = ProbeToneFrequencyDictionary.GetProbeToneFrequencyText(td2.ProbeToneFrequency);
+                        string pressureStr = lastDataLine.Pressure.ToString(CultureInfo.InvariantCulture);
+                        string newProbeToneFrequency = ProbeToneFrequencyDictionary.GetProbeToneFrequencyText(lastDataLine.ProbeToneFrequency);
                         UpdateMainGraphTitleEvent?.Invoke(pressureStr, newProbeToneFrequency);
                     }
                 }
@@ -2234,24 +2233,24 @@ namespace ImpTestUI.ReflexMatrixControl
                 ProbeToneFrequency sendPrbToneFrqncy = ProbeToneFrequency.Hz226;
                 if (selectedControl != null)
                 {
-                    Chart t = graphMatrix.GetGraphControl(selectedControlRowNumber, selectedControlColumnNumber);
-                    if (t == null)
+                    Chart selectedChart = graphMatrix.GetGraphControl(selectedControlRowNumber, selectedControlColumnNumber);
+                    if (selectedChart == null)
                     {
                         return;
                     }
 
-                    string tag = t.Tag.ToString();
+                    string tag = selectedChart.Tag.ToString();
                     int sep = tag.IndexOf(",", StringComparison.Ordinal);
                     string row = tag.Substring(0, sep);
                     int col = Convert.ToInt32(tag.Substring(sep + 1));
                     int val = Convert.ToInt32(row);
 
-                    string s2 = levelLabelList[col].Text + " " + Resources.dB + " ";
+                    string levelText = levelLabelList[col].Text + " " + Resources.dB + " ";
 
-                    string s3 = Resources.StringStimulusShort + ": " + stimulusLabelList[val].Text;
+                    string stimulusText = Resources.StringStimulusShort + ": " + stimulusLabelList[val].Text;
 
-                    string s4 = "";
-                    string s5 = "";
+                    string pressureText = "";
+                    string probeToneText = "";
 
                     TestData td = TestDataManager.Instance().GetTestData(TestID);
 
@@ -2259,29 +2258,29 @@ namespace ImpTestUI.ReflexMatrixControl
                     {
                         if ((td.TestType == TestType.ReflexTest) || (td.TestType == TestType.ReflexTestPulsed))
                         {
-                            ReflexTestDataLine td2 = (ReflexTestDataLine)((ReflexTestData)td).GetReflexMatrixData(earSide).GetTestData(val, col).GetLastDataLine();
+                            ReflexTestDataLine lastDataLine = (ReflexTestDataLine)((ReflexTestData)td).GetReflexMatrixData(earSide).GetTestData(val, col).GetLastDataLine();
 
-                            if (td2 != null)
+                            if (lastDataLine != null)
                             {
-                                actualMean = td2.MeanOfArea;
-                                sendPrbToneFrqncy = td2.ProbeToneFrequency;
-                                s4 = td2.Pressure.ToString(CultureInfo.InvariantCulture);
-                                s5 = ProbeToneFrequencyDictionary.GetProbeToneFrequencyText(td2.ProbeToneFrequency);
+                                actualMean = lastDataLine.MeanOfArea;
+                                sendPrbToneFrqncy = lastDataLine.ProbeToneFrequency;
+                                pressureText = lastDataLine.Pressure.ToString(CultureInfo.InvariantCulture);
+                                probeToneText = ProbeToneFrequencyDictionary.GetProbeToneFrequencyText(lastDataLine.ProbeToneFrequency);
                             }
                         }
                     }
 
-                    string s;
+                    string earPart;
                     if (earSide == EarSide.LeftEarSide)
-                        s = Resources.Reflex + " " + Resources.StringLeft + " ";
+                        earPart = Resources.Reflex + " " + Resources.StringLeft + " ";
                     else
-                        s = Resources.Reflex + " " + Resources.StringRight + " ";
+                        earPart = Resources.Reflex + " " + Resources.StringRight + " ";
 
-                    String s55 = Resources.StringProbeToneFreqSmall + ": " + s5 + " ";
+                    String probeTonePart = Resources.StringProbeToneFreqSmall + ": " + probeToneText + " ";
 
-                    String s66 = Resources.StringPressureShort + ": " + s4 + " " + Resources.StringDapa + " ";
+                    String pressurePart = Resources.StringPressureShort + ": " + pressureText + " " + Resources.StringDapa + " ";
 
-                    title = s + s55 + s66 + s3 + " " + s2;
+                    title = earPart + probeTonePart + pressurePart + stimulusText + " " + levelText;
                 }
 
                 // The zoom window copies the grid's scaling options, so it draws the same range as
@@ -2661,14 +2660,14 @@ namespace ImpTestUI.ReflexMatrixControl
                     return;
                 }
 
-                ReflexTestDataLine td2 = (ReflexTestDataLine)((ReflexTestData)td).GetReflexMatrixData(earSide).GetTestData(val, col).GetLastDataLine();
-                if (td2 == null)
+                ReflexTestDataLine lastDataLine = (ReflexTestDataLine)((ReflexTestData)td).GetReflexMatrixData(earSide).GetTestData(val, col).GetLastDataLine();
+                if (lastDataLine == null)
                 {
                     return;
                 }
 
-                string pressureStr = td2.Pressure.ToString(CultureInfo.InvariantCulture);
-                string newProbeToneFrequency = ProbeToneFrequencyDictionary.GetProbeToneFrequencyText(td2.ProbeToneFrequency);
+                string pressureStr = lastDataLine.Pressure.ToString(CultureInfo.InvariantCulture);
+                string newProbeToneFrequency = ProbeToneFrequencyDictionary.GetProbeToneFrequencyText(lastDataLine.ProbeToneFrequency);
                 UpdateMainGraphTitleEvent?.Invoke(pressureStr, newProbeToneFrequency);
             }
         }
