@@ -875,52 +875,52 @@ namespace ImpTestUI
 
                     // Falls back to the first result when none is selected. If several are
                     // selected, the last one wins.
-                    var temp = test.Results[0];
+                    var selectedMatrix = test.Results[0];
 
                     foreach (var tempMatrix in test.Results)
                     {
                         if (tempMatrix.IsSelected())
                         {
-                            temp = tempMatrix;
+                            selectedMatrix = tempMatrix;
                         }
                     }
-                    if (temp.Frequencies.Count == 0)
+                    if (selectedMatrix.Frequencies.Count == 0)
                     {
                         return;
                     }
-                    isValidVolume = temp.IsValidVolume;
+                    isValidVolume = selectedMatrix.IsValidVolume;
                     int i = 0;
 
-                    if (earSide == temp.EarSide)
+                    if (earSide == selectedMatrix.EarSide)
                     {
                         try
                         {
-                            lock (temp)
+                            lock (selectedMatrix)
                             {
                                 this.absorbanceCurve.DataList.Clear();
                                 rawData.Clear();
-                                temp.CurrentAgeCategory = currentAgeCategory;
-                                temp.ShowNormCurves10To90 = currentShow1090;
-                                temp.ShowNormCurves5To95 = currentShow595;
+                                selectedMatrix.CurrentAgeCategory = currentAgeCategory;
+                                selectedMatrix.ShowNormCurves10To90 = currentShow1090;
+                                selectedMatrix.ShowNormCurves5To95 = currentShow595;
                                 if (showAtPeakPressure)
                                 {
-                                    temp.ShowOverlay2 = showOverlay;
-                                    foreach (double y in temp.AbsorbancePeakPressure)
+                                    selectedMatrix.ShowOverlay2 = showOverlay;
+                                    foreach (double y in selectedMatrix.AbsorbancePeakPressure)
                                     {
                                         // Frequencies is indexed in step with the absorbance
                                         // values. A longer absorbance list than Frequencies
                                         // throws, which is caught and shown below.
-                                        rawData.Add(new XYPoint(temp.Frequencies[i], y));
+                                        rawData.Add(new XYPoint(selectedMatrix.Frequencies[i], y));
                                         i++;
                                     }
                                 }
                                 else
                                 {
-                                    temp.ShowOverlay1 = showOverlay;
+                                    selectedMatrix.ShowOverlay1 = showOverlay;
                                     this.absorbanceCurve.DataList.Clear();
-                                    foreach (double y in temp.AbsorbanceZeroPressure)
+                                    foreach (double y in selectedMatrix.AbsorbanceZeroPressure)
                                     {
-                                        rawData.Add(new XYPoint(temp.Frequencies[i], y));
+                                        rawData.Add(new XYPoint(selectedMatrix.Frequencies[i], y));
                                         i++;
                                     }
                                 }

@@ -1831,14 +1831,14 @@ namespace ImpTestUI
             // flag is read once before the loop.
             bool firstTest = (AssociatedTests.Count == 0);
             int i = 0;
-            foreach (var temp in testes)
+            foreach (var test in testes)
             {
-                if (temp.testType == DWTestType.WideBandTympanometry)
+                if (test.testType == DWTestType.WideBandTympanometry)
                 {
                     if (firstTest)
                         AssociateWithTest(i);
 
-                    ToolStripMenuItem item = new ToolStripMenuItem(Resources.StringShowFrom + " " + temp.testName) { CheckOnClick = true, Checked = false };
+                    ToolStripMenuItem item = new ToolStripMenuItem(Resources.StringShowFrom + " " + test.testName) { CheckOnClick = true, Checked = false };
                     if (AssociatedTestsContains(i))
                     {
                         item.Checked = true;

@@ -121,8 +121,7 @@ namespace ImpTestUI.ReflexMatrixControl
                 // both curves. Later samples only append.
                 if (rtd.IsFirstTime)
                 {
-                    string temp = rtd.Level + Resources.dB + " ";
-                    descrip = temp;
+                    descrip = rtd.Level + Resources.dB + " ";
                     if (rtd.Earside == EarSide.Right)
                     {
                         reflexCurve.Color = System.Drawing.Color.Blue;
