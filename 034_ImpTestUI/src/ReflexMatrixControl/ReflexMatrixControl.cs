@@ -1186,12 +1186,11 @@ namespace ImpTestUI.ReflexMatrixControl
 
             listOfZeroCurve.Add(zeroCurve);
             // A horizontal baseline at y = 0 across the whole time axis.
-            List<XYPoint> l = new List<XYPoint>()
+            zeroCurve.DataList = new List<XYPoint>()
             {
                 new XYPoint(0.0, 0.0),
                 new XYPoint(zeroCurve.CoordinateSystem.XAxis.Max,0.0)
             };
-            zeroCurve.DataList = l;
 
             FilledCurve currentFilledCurve = chart.NewCurve<FilledCurve>();
             currentFilledCurve.Color = Color.Transparent;
@@ -1792,10 +1791,10 @@ namespace ImpTestUI.ReflexMatrixControl
             int sep = tag.IndexOf(",", StringComparison.Ordinal);
             string row = tag.Substring(0, sep);
             int col = Convert.ToInt32(tag.Substring(sep + 1));
-            int val = Convert.ToInt32(row);
+            int rowIndex = Convert.ToInt32(row);
 
             string levelText = levelLabelList[col].Text + " " + Resources.dB + " ";
-            string stimulusText = stimulusLabelList[val].Text;
+            string stimulusText = stimulusLabelList[rowIndex].Text;
 
             toolTip1.SetToolTip(sender as Control, levelText + stimulusText);
         }
@@ -1929,7 +1928,7 @@ namespace ImpTestUI.ReflexMatrixControl
                 int sep = tag.IndexOf(",", StringComparison.Ordinal);
                 string row = tag.Substring(0, sep);
                 int col = Convert.ToInt32(tag.Substring(sep + 1));
-                int val = Convert.ToInt32(row);
+                int rowIndex = Convert.ToInt32(row);
 
                 TestData td = TestDataManager.Instance().GetTestData(TestID);
                 if (td == null)
@@ -1939,7 +1938,7 @@ namespace ImpTestUI.ReflexMatrixControl
 
                 if ((td.TestType == TestType.ReflexTest) || (td.TestType == TestType.ReflexTestPulsed))
                 {
-                    ReflexTestDataLine lastDataLine = (ReflexTestDataLine)((ReflexTestData)td).GetReflexMatrixData(earSide).GetTestData(val, col).GetLastDataLine();
+                    ReflexTestDataLine lastDataLine = (ReflexTestDataLine)((ReflexTestData)td).GetReflexMatrixData(earSide).GetTestData(rowIndex, col).GetLastDataLine();
 
                     if (lastDataLine != null)
                     {
@@ -2243,11 +2242,11 @@ namespace ImpTestUI.ReflexMatrixControl
                     int sep = tag.IndexOf(",", StringComparison.Ordinal);
                     string row = tag.Substring(0, sep);
                     int col = Convert.ToInt32(tag.Substring(sep + 1));
-                    int val = Convert.ToInt32(row);
+                    int rowIndex = Convert.ToInt32(row);
 
                     string levelText = levelLabelList[col].Text + " " + Resources.dB + " ";
 
-                    string stimulusText = Resources.StringStimulusShort + ": " + stimulusLabelList[val].Text;
+                    string stimulusText = Resources.StringStimulusShort + ": " + stimulusLabelList[rowIndex].Text;
 
                     string pressureText = "";
                     string probeToneText = "";
@@ -2258,7 +2257,7 @@ namespace ImpTestUI.ReflexMatrixControl
                     {
                         if ((td.TestType == TestType.ReflexTest) || (td.TestType == TestType.ReflexTestPulsed))
                         {
-                            ReflexTestDataLine lastDataLine = (ReflexTestDataLine)((ReflexTestData)td).GetReflexMatrixData(earSide).GetTestData(val, col).GetLastDataLine();
+                            ReflexTestDataLine lastDataLine = (ReflexTestDataLine)((ReflexTestData)td).GetReflexMatrixData(earSide).GetTestData(rowIndex, col).GetLastDataLine();
 
                             if (lastDataLine != null)
                             {
@@ -2340,27 +2339,27 @@ namespace ImpTestUI.ReflexMatrixControl
                 // Rows that have no output entry get a button with no text.
                 if (i < OutputList.Count)
                 {
-                    string t;
+                    string smallFormatText;
                     if (OutputList[i] == Output.Ipsilateral)
                     {
-                        t = StimulusDictionary.GetStimulusText(stimulusEnumList[i]) + OutputDictionary.GetOutputTextAsSmallFormat(Output.Ipsilateral);
+                        smallFormatText = StimulusDictionary.GetStimulusText(stimulusEnumList[i]) + OutputDictionary.GetOutputTextAsSmallFormat(Output.Ipsilateral);
                         // Ipsi and contra rows differ in tooltip and background colour. A
                         // small-format string without spaces is also kept for short rows.
                         b.Text = StimulusDictionary.GetStimulusText(stimulusEnumList[i]) + " " + strIpsi;
                         stimulusLabelListNormalFormat.Add(StimulusDictionary.GetStimulusText(stimulusEnumList[i]) + " " + strIpsi);
-                        stimulusLabelListSmallFormat.Add(RemoveAllEmptySpace(t));
+                        stimulusLabelListSmallFormat.Add(RemoveAllEmptySpace(smallFormatText));
                         toolTip1.SetToolTip(b, b.Text);
                     }
                     else
                     {
-                        t = StimulusDictionary.GetStimulusText(stimulusEnumList[i]) + OutputDictionary.GetOutputTextAsSmallFormat(Output.Contralateral);
-                        if (0 <= t.IndexOf(' '))
+                        smallFormatText = StimulusDictionary.GetStimulusText(stimulusEnumList[i]) + OutputDictionary.GetOutputTextAsSmallFormat(Output.Contralateral);
+                        if (0 <= smallFormatText.IndexOf(' '))
                         {
-                            t.Remove(t.IndexOf(' '));
+                            smallFormatText.Remove(smallFormatText.IndexOf(' '));
                         }
                         b.Text = StimulusDictionary.GetStimulusText(stimulusEnumList[i]) + " " + strContra;
                         stimulusLabelListNormalFormat.Add(StimulusDictionary.GetStimulusText(stimulusEnumList[i]) + " " + strContra);
-                        stimulusLabelListSmallFormat.Add(RemoveAllEmptySpace(t));
+                        stimulusLabelListSmallFormat.Add(RemoveAllEmptySpace(smallFormatText));
                         b.BackColor = ZALNERO.Common.UI.Colors.LightYellow;
                         ContraToolTip.SetToolTip(b, b.Text);
                     }
@@ -2598,24 +2597,24 @@ namespace ImpTestUI.ReflexMatrixControl
                 int sep = tag.IndexOf(",", StringComparison.Ordinal);
                 string row = tag.Substring(0, sep);
                 int col = Convert.ToInt32(tag.Substring(sep + 1));
-                int val = Convert.ToInt32(row);
+                int rowIndex = Convert.ToInt32(row);
 
                 // The cell is emptied and its axes are rebuilt for the current probe-tone setting
                 // before the test is handed to the logic manager.
-                ClearOneCurve(val, col);
+                ClearOneCurve(rowIndex, col);
 
                 probeToneFrequency = ((StandardReflexSettings)LogicManager.Instance().GetTestSettings(TestID)).ReflexAdvancedSettings.ProbeToneFrequency;
-                ChangeGraphDisplayMode(graphMatrix.GetGraphControl(val, col), (LineCurve)reflexMatrix.GetCurve(val, col), (LineCurve)stimulusMatrix.GetCurve(val, col));
+                ChangeGraphDisplayMode(graphMatrix.GetGraphControl(rowIndex, col), (LineCurve)reflexMatrix.GetCurve(rowIndex, col), (LineCurve)stimulusMatrix.GetCurve(rowIndex, col));
 
                 ManualReflexTestInfo mr = new ManualReflexTestInfo
                 {
                     TaskDescriptions = "RunManual",
-                    Row = val,
+                    Row = rowIndex,
                     Col = col,
-                    Stim = stimulusEnumList[val],
+                    Stim = stimulusEnumList[rowIndex],
                     StartLevel = levelList[col],
                     ManualEarSide = earSide,
-                    ManualOutput = OutputList[val]
+                    ManualOutput = OutputList[rowIndex]
                 };
                 StartManualTestEvent?.Invoke();
                 // The pass background from an earlier run is removed, because the new result
@@ -2646,7 +2645,7 @@ namespace ImpTestUI.ReflexMatrixControl
                 int sep = tag.IndexOf(",", StringComparison.Ordinal);
                 string row = tag.Substring(0, sep);
                 int col = Convert.ToInt32(tag.Substring(sep + 1));
-                int val = Convert.ToInt32(row);
+                int rowIndex = Convert.ToInt32(row);
 
                 TestData td = TestDataManager.Instance().GetTestData(TestID);
 
@@ -2660,7 +2659,7 @@ namespace ImpTestUI.ReflexMatrixControl
                     return;
                 }
 
-                ReflexTestDataLine lastDataLine = (ReflexTestDataLine)((ReflexTestData)td).GetReflexMatrixData(earSide).GetTestData(val, col).GetLastDataLine();
+                ReflexTestDataLine lastDataLine = (ReflexTestDataLine)((ReflexTestData)td).GetReflexMatrixData(earSide).GetTestData(rowIndex, col).GetLastDataLine();
                 if (lastDataLine == null)
                 {
                     return;
@@ -3127,17 +3126,17 @@ namespace ImpTestUI.ReflexMatrixControl
                 {
                     // During a vertical scroll, the level labels are pinned 25 pixels above the
                     // panel's visible bottom, so they stay in view.
-                    int t = panel1.ClientRectangle.Height - 25;
+                    int levelLabelTop = panel1.ClientRectangle.Height - 25;
                     for (int i = 0; i < levelLabelList.Count; i++)
                     {
                         if (i == 0)
                         {
-                            levelLabelList[0].Location = new Point(levelLabelList[0].Location.X, t);
+                            levelLabelList[0].Location = new Point(levelLabelList[0].Location.X, levelLabelTop);
                             levelLabelList[0].BringToFront();
                         }
                         else
                         {
-                            levelLabelList[i].Location = new Point(levelLabelList[i].Location.X, t);
+                            levelLabelList[i].Location = new Point(levelLabelList[i].Location.X, levelLabelTop);
                             levelLabelList[i].BringToFront();
                         }
                     }
