@@ -427,12 +427,12 @@ namespace ImpTestUI
 
             if (testdata == null || testdata.TestType != TestType.WideBandTymp || WideBandTympanometrySettings.Testtype != TestType.WideBandTymp) return;
 
-            WideBandTympanometryTestData tempdata = (WideBandTympanometryTestData)testdata;
+            WideBandTympanometryTestData wideBandTestData = (WideBandTympanometryTestData)testdata;
 
             WideBandTympTestDataMatrix datamatrix = null;
 
             // If several results match, the last selected matrix for this ear wins.
-            foreach (var data in tempdata.Results)
+            foreach (var data in wideBandTestData.Results)
             {
                 if (data.IsSelected() && data.EarSide == WBTModel.EarSide)
                     datamatrix = data;
@@ -1223,11 +1223,11 @@ namespace ImpTestUI
 
             if (testData.GetType() != typeof(WideBandTympanometryTestData)) return;
 
-            WideBandTympanometryTestData tempData = (WideBandTympanometryTestData)testData;
+            WideBandTympanometryTestData wideBandTestData = (WideBandTympanometryTestData)testData;
 
             // currentData is replaced only when a selected matrix exists for this ear. Otherwise
             // the previous value is kept.
-            foreach (WideBandTympTestDataMatrix data in tempData.GetWideBandTestDataLine(WBTModel.EarSide))
+            foreach (WideBandTympTestDataMatrix data in wideBandTestData.GetWideBandTestDataLine(WBTModel.EarSide))
             {
                 if (data.IsSelected())
                     currentData = data;
@@ -1252,27 +1252,27 @@ namespace ImpTestUI
             // Normative limits exist only for 226 Hz and 1000 Hz. Every other view hides the box.
             if (WBTModel.WideBandTympFrequency == WBTSingleTympFrequency.Hz226)
             {
-                tempNormativeBoxMaxPressure = ((WideBandTympanometrySettings)tempData.GetTestSettings()).NormativeBoxSettings226Hz.NormativeBoxMaxPressure;
-                tempNormativeBoxMinPressure = ((WideBandTympanometrySettings)tempData.GetTestSettings()).NormativeBoxSettings226Hz.NormativeBoxMinPRessure;
-                tempNormativeBoxMaxVolume = ((WideBandTympanometrySettings)tempData.GetTestSettings()).NormativeBoxSettings226Hz.NormativeBoxMaxVolume;
-                tempNormativeBoxMinVolume = ((WideBandTympanometrySettings)tempData.GetTestSettings()).NormativeBoxSettings226Hz.NormativeBoxMinVolume;
+                tempNormativeBoxMaxPressure = ((WideBandTympanometrySettings)wideBandTestData.GetTestSettings()).NormativeBoxSettings226Hz.NormativeBoxMaxPressure;
+                tempNormativeBoxMinPressure = ((WideBandTympanometrySettings)wideBandTestData.GetTestSettings()).NormativeBoxSettings226Hz.NormativeBoxMinPRessure;
+                tempNormativeBoxMaxVolume = ((WideBandTympanometrySettings)wideBandTestData.GetTestSettings()).NormativeBoxSettings226Hz.NormativeBoxMaxVolume;
+                tempNormativeBoxMinVolume = ((WideBandTympanometrySettings)wideBandTestData.GetTestSettings()).NormativeBoxSettings226Hz.NormativeBoxMinVolume;
                 SetNormativeBox(tempNormativeBoxMinPressure, tempNormativeBoxMaxPressure, tempNormativeBoxMinVolume, tempNormativeBoxMaxVolume);
 
                 // The fill and the frame are both driven by the same NormativeBoxVisable setting.
-                NormativeAreaVisable = ((WideBandTympanometrySettings)tempData.GetTestSettings()).NormativeBoxSettings226Hz.NormativeBoxVisable;
-                NormativeBoxVisable = ((WideBandTympanometrySettings)tempData.GetTestSettings()).NormativeBoxSettings226Hz.NormativeBoxVisable;
+                NormativeAreaVisable = ((WideBandTympanometrySettings)wideBandTestData.GetTestSettings()).NormativeBoxSettings226Hz.NormativeBoxVisable;
+                NormativeBoxVisable = ((WideBandTympanometrySettings)wideBandTestData.GetTestSettings()).NormativeBoxSettings226Hz.NormativeBoxVisable;
 
             }
             else if (WBTModel.WideBandTympFrequency == WBTSingleTympFrequency.Hz1000)
             {
-                tempNormativeBoxMaxPressure = ((WideBandTympanometrySettings)tempData.GetTestSettings()).NormativeBoxSettings1000Hz.NormativeBoxMaxPressure;
-                tempNormativeBoxMinPressure = ((WideBandTympanometrySettings)tempData.GetTestSettings()).NormativeBoxSettings1000Hz.NormativeBoxMinPRessure;
-                tempNormativeBoxMaxVolume = ((WideBandTympanometrySettings)tempData.GetTestSettings()).NormativeBoxSettings1000Hz.NormativeBoxMaxVolume;
-                tempNormativeBoxMinVolume = ((WideBandTympanometrySettings)tempData.GetTestSettings()).NormativeBoxSettings1000Hz.NormativeBoxMinVolume;
+                tempNormativeBoxMaxPressure = ((WideBandTympanometrySettings)wideBandTestData.GetTestSettings()).NormativeBoxSettings1000Hz.NormativeBoxMaxPressure;
+                tempNormativeBoxMinPressure = ((WideBandTympanometrySettings)wideBandTestData.GetTestSettings()).NormativeBoxSettings1000Hz.NormativeBoxMinPRessure;
+                tempNormativeBoxMaxVolume = ((WideBandTympanometrySettings)wideBandTestData.GetTestSettings()).NormativeBoxSettings1000Hz.NormativeBoxMaxVolume;
+                tempNormativeBoxMinVolume = ((WideBandTympanometrySettings)wideBandTestData.GetTestSettings()).NormativeBoxSettings1000Hz.NormativeBoxMinVolume;
                 SetNormativeBox(tempNormativeBoxMinPressure, tempNormativeBoxMaxPressure, tempNormativeBoxMinVolume, tempNormativeBoxMaxVolume);
 
-                NormativeAreaVisable = ((WideBandTympanometrySettings)tempData.GetTestSettings()).NormativeBoxSettings1000Hz.NormativeBoxVisable;
-                NormativeBoxVisable = ((WideBandTympanometrySettings)tempData.GetTestSettings()).NormativeBoxSettings1000Hz.NormativeBoxVisable;
+                NormativeAreaVisable = ((WideBandTympanometrySettings)wideBandTestData.GetTestSettings()).NormativeBoxSettings1000Hz.NormativeBoxVisable;
+                NormativeBoxVisable = ((WideBandTympanometrySettings)wideBandTestData.GetTestSettings()).NormativeBoxSettings1000Hz.NormativeBoxVisable;
             }
             else
             {
@@ -2837,12 +2837,12 @@ namespace ImpTestUI
             if (TestIndex == -1) return;
 
             if (WideBandTympanometrySettings.Testtype != TestType.WideBandTymp) return;
-            WideBandTympanometryTestData tempdata = (WideBandTympanometryTestData)TestDataManager.Instance().GetTestData(TestIndex);
-            if (tempdata == null || tempdata.Results.Count == 0) return;
+            WideBandTympanometryTestData wideBandTestData = (WideBandTympanometryTestData)TestDataManager.Instance().GetTestData(TestIndex);
+            if (wideBandTestData == null || wideBandTestData.Results.Count == 0) return;
             // The first result is the default, and the last selected result replaces it.
-            WideBandTympTestDataMatrix data = tempdata.Results[0];
+            WideBandTympTestDataMatrix data = wideBandTestData.Results[0];
 
-            foreach (var dataMatrix in tempdata.Results)
+            foreach (var dataMatrix in wideBandTestData.Results)
             {
                 if (dataMatrix.IsSelected())
                     data = dataMatrix;
