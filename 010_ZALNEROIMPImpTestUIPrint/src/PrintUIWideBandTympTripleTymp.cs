@@ -126,7 +126,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
 
         private void PrintTypes(bool hasWBALicense)
         {
-            List<PageElementType> pl = new List<PageElementType>
+            List<PageElementType> printTypes = new List<PageElementType>
                                        {
                                            new PageElementType(DefaultType, Properties.Resources.StringTymp, true),
                                            new PageElementType(SelectEarSide, Properties.Resources.SelectEarSide, false),
@@ -137,14 +137,14 @@ namespace ZALNERO.IMP.ImpTestUIPrint
             // rebuilds this list once test data is known.
             if (hasWBALicense)
             {
-                pl.Add(new PageElementType(SelectGraphs, Properties.Resources.SelectGraphs, false));
+                printTypes.Add(new PageElementType(SelectGraphs, Properties.Resources.SelectGraphs, false));
             }
 
-            pl.Add(new PageElementType(SetZoomfactor, Properties.Resources.SetZoomFactor, false));
-            pl.Add(new PageElementType(border, Properties.Resources.ToggleBorder, false));
-            pl.Add(new PageElementType(RotateText, Properties.Resources.Rotate, false));
+            printTypes.Add(new PageElementType(SetZoomfactor, Properties.Resources.SetZoomFactor, false));
+            printTypes.Add(new PageElementType(border, Properties.Resources.ToggleBorder, false));
+            printTypes.Add(new PageElementType(RotateText, Properties.Resources.Rotate, false));
 
-            SetPrintTypes = new PageElementTypeCollection(pl.ToArray());
+            SetPrintTypes = new PageElementTypeCollection(printTypes.ToArray());
         }
 
         /// <summary>
@@ -2489,24 +2489,24 @@ namespace ZALNERO.IMP.ImpTestUIPrint
         /// </summary>
         private string GetWbaTympName()
         {
-            string widerange;
-            string onehundred;
-            string onehundredtocompare;
+            string wideRangeName;
+            string shortName;
+            string shortestName;
 
             if (currentAge == AgeCategory.CHILD_YOUNG || currentAge == AgeCategory.CHILD || currentAge == AgeCategory.CHILD_OLD)
             {
-                widerange = Properties.Resources.WBTympChild800_2000;
-                onehundred = Properties.Resources.WBTympChildShort;
-                onehundredtocompare = Properties.Resources.WBTympShortest;
+                wideRangeName = Properties.Resources.WBTympChild800_2000;
+                shortName = Properties.Resources.WBTympChildShort;
+                shortestName = Properties.Resources.WBTympShortest;
             }
             else
             {
-                widerange = Properties.Resources.WBTympAdult375_2000;
-                onehundred = Properties.Resources.WBTympAdultShort;
-                onehundredtocompare = Properties.Resources.WBTympShortest;
+                wideRangeName = Properties.Resources.WBTympAdult375_2000;
+                shortName = Properties.Resources.WBTympAdultShort;
+                shortestName = Properties.Resources.WBTympShortest;
             }
 
-            label3.Text = widerange;
+            label3.Text = wideRangeName;
 
             const int labelMargin = 33;
 
@@ -2514,12 +2514,12 @@ namespace ZALNERO.IMP.ImpTestUIPrint
 
             if (label3.Width <= chart.Width - labelMargin)
             {
-                result = widerange;
+                result = wideRangeName;
             }
             else
             {
-                label3.Text = onehundred;
-                result = label3.Width <= chart.Width - labelMargin ? onehundred : onehundredtocompare;
+                label3.Text = shortName;
+                result = label3.Width <= chart.Width - labelMargin ? shortName : shortestName;
             }
 
             return result;
