@@ -2323,7 +2323,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
             }
 
             string chartName = null;
-            string chartName2 = null;
+            string shortChartName = null;
 
             switch (freq)
             {
@@ -2334,17 +2334,17 @@ namespace ZALNERO.IMP.ImpTestUIPrint
                         case 1:
                             chartName = Properties.Resources.StringTymp + " " + frequency + " " + Properties.Resources.StringHz + " " + idYellow + " " + Properties.Resources.String_tympSelectionCurve;
 
-                            chartName2 = frequency + " " + Properties.Resources.StringHz + " " + idYellow + " " + Properties.Resources.String_tympSelectionCurve;
+                            shortChartName = frequency + " " + Properties.Resources.StringHz + " " + idYellow + " " + Properties.Resources.String_tympSelectionCurve;
                             break;
                         case 2:
                             chartName = Properties.Resources.StringTymp + " " + frequency + " " + Properties.Resources.StringHz + " " + idBlue + " " + Properties.Resources.String_tympSelectionCurve;
 
-                            chartName2 = frequency + " " + Properties.Resources.StringHz + " " + idBlue + " " + Properties.Resources.String_tympSelectionCurve;
+                            shortChartName = frequency + " " + Properties.Resources.StringHz + " " + idBlue + " " + Properties.Resources.String_tympSelectionCurve;
                             break;
                         case 3:
                             chartName = Properties.Resources.StringTymp + " " + frequency + " " + Properties.Resources.StringHz + " " + idGreen + " " + Properties.Resources.String_tympSelectionCurve;
 
-                            chartName2 = frequency + " " + Properties.Resources.StringHz + " " + idGreen + " " + Properties.Resources.String_tympSelectionCurve;
+                            shortChartName = frequency + " " + Properties.Resources.StringHz + " " + idGreen + " " + Properties.Resources.String_tympSelectionCurve;
                             break;
                     }
 
@@ -2354,15 +2354,15 @@ namespace ZALNERO.IMP.ImpTestUIPrint
                     {
                         case 1:
                             chartName = Properties.Resources.StringTymp + " " + frequency + " " + Properties.Resources.StringHz + " " + idYellow + " " + Properties.Resources.String_tympSelectionCurve;
-                            chartName2 = frequency + " " + Properties.Resources.StringHz + " " + idYellow + " " + Properties.Resources.String_tympSelectionCurve;
+                            shortChartName = frequency + " " + Properties.Resources.StringHz + " " + idYellow + " " + Properties.Resources.String_tympSelectionCurve;
                             break;
                         case 2:
                             chartName = Properties.Resources.StringTymp + " " + frequency + " " + Properties.Resources.StringHz + " " + idBlue + " " + Properties.Resources.String_tympSelectionCurve;
-                            chartName2 = frequency + " " + Properties.Resources.StringHz + " " + idBlue + " " + Properties.Resources.String_tympSelectionCurve;
+                            shortChartName = frequency + " " + Properties.Resources.StringHz + " " + idBlue + " " + Properties.Resources.String_tympSelectionCurve;
                             break;
                         case 3:
                             chartName = Properties.Resources.StringTymp + " " + frequency + " " + Properties.Resources.StringHz + " " + idGreen + " " + Properties.Resources.String_tympSelectionCurve;
-                            chartName2 = frequency + " " + Properties.Resources.StringHz + " " + idGreen + " " + Properties.Resources.String_tympSelectionCurve;
+                            shortChartName = frequency + " " + Properties.Resources.StringHz + " " + idGreen + " " + Properties.Resources.String_tympSelectionCurve;
                             break;
                     }
 
@@ -2373,15 +2373,15 @@ namespace ZALNERO.IMP.ImpTestUIPrint
                     {
                         case 1:
                             chartName = Properties.Resources.StringTymp + " " + frequency + " " + Properties.Resources.StringHz + " " + idYellow + " " + Properties.Resources.String_tympSelectionCurve;
-                            chartName2 = frequency + " " + Properties.Resources.StringHz + " " + idYellow + " " + Properties.Resources.String_tympSelectionCurve;
+                            shortChartName = frequency + " " + Properties.Resources.StringHz + " " + idYellow + " " + Properties.Resources.String_tympSelectionCurve;
                             break;
                         case 2:
                             chartName = Properties.Resources.StringTymp + " " + frequency + " " + Properties.Resources.StringHz + " " + idBlue + " " + Properties.Resources.String_tympSelectionCurve;
-                            chartName2 = frequency + " " + Properties.Resources.StringHz + " " + idBlue + " " + Properties.Resources.String_tympSelectionCurve;
+                            shortChartName = frequency + " " + Properties.Resources.StringHz + " " + idBlue + " " + Properties.Resources.String_tympSelectionCurve;
                             break;
                         case 3:
                             chartName = Properties.Resources.StringTymp + " " + frequency + " " + Properties.Resources.StringHz + " " + idGreen + " " + Properties.Resources.String_tympSelectionCurve;
-                            chartName2 = frequency + " " + Properties.Resources.StringHz + " " + idGreen + " " + Properties.Resources.String_tympSelectionCurve;
+                            shortChartName = frequency + " " + Properties.Resources.StringHz + " " + idGreen + " " + Properties.Resources.String_tympSelectionCurve;
                             break;
                     }
 
@@ -2392,15 +2392,15 @@ namespace ZALNERO.IMP.ImpTestUIPrint
                     {
                         case 1:
                             chartName = Properties.Resources.StringTymp + " " + frequency + " " + Properties.Resources.StringHz + " " + idYellow + " " + Properties.Resources.String_tympSelectionCurve;
-                            chartName2 = frequency + " " + Properties.Resources.StringHz + " " + idYellow + " " + Properties.Resources.String_tympSelectionCurve;
+                            shortChartName = frequency + " " + Properties.Resources.StringHz + " " + idYellow + " " + Properties.Resources.String_tympSelectionCurve;
                             break;
                         case 2:
                             chartName = Properties.Resources.StringTymp + " " + frequency + " " + Properties.Resources.StringHz + " " + idBlue + " " + Properties.Resources.String_tympSelectionCurve;
-                            chartName2 = frequency + " " + Properties.Resources.StringHz + " " + idBlue + " " + Properties.Resources.String_tympSelectionCurve;
+                            shortChartName = frequency + " " + Properties.Resources.StringHz + " " + idBlue + " " + Properties.Resources.String_tympSelectionCurve;
                             break;
                         case 3:
                             chartName = Properties.Resources.StringTymp + " " + frequency + " " + Properties.Resources.StringHz + " " + idGreen + " " + Properties.Resources.String_tympSelectionCurve;
-                            chartName2 = frequency + " " + Properties.Resources.StringHz + " " + idGreen + " " + Properties.Resources.String_tympSelectionCurve;
+                            shortChartName = frequency + " " + Properties.Resources.StringHz + " " + idGreen + " " + Properties.Resources.String_tympSelectionCurve;
                             break;
                     }
 
@@ -2411,54 +2411,54 @@ namespace ZALNERO.IMP.ImpTestUIPrint
                     {
                         case 1:
                             chartName = Properties.Resources.StringTymp + " " + frequency + " " + Properties.Resources.StringHz + " " + idYellow + " " + Properties.Resources.String_tympSelectionCurve;
-                            chartName2 = frequency + " " + Properties.Resources.StringHz + " " + idYellow + " " + Properties.Resources.String_tympSelectionCurve;
+                            shortChartName = frequency + " " + Properties.Resources.StringHz + " " + idYellow + " " + Properties.Resources.String_tympSelectionCurve;
                             break;
                         case 2:
                             chartName = Properties.Resources.StringTymp + " " + frequency + " " + Properties.Resources.StringHz + " " + idBlue + " " + Properties.Resources.String_tympSelectionCurve;
-                            chartName2 = frequency + " " + Properties.Resources.StringHz + " " + idBlue + " " + Properties.Resources.String_tympSelectionCurve;
+                            shortChartName = frequency + " " + Properties.Resources.StringHz + " " + idBlue + " " + Properties.Resources.String_tympSelectionCurve;
                             break;
                         case 3:
                             chartName = Properties.Resources.StringTymp + " " + frequency + " " + Properties.Resources.StringHz + " " + idGreen + " " + Properties.Resources.String_tympSelectionCurve;
-                            chartName2 = frequency + " " + Properties.Resources.StringHz + " " + idGreen + " " + Properties.Resources.String_tympSelectionCurve;
+                            shortChartName = frequency + " " + Properties.Resources.StringHz + " " + idGreen + " " + Properties.Resources.String_tympSelectionCurve;
                             break;
                     }
 
                     break;
                 case WBTSingleTympFrequency.WBAabsorbance:
                     chartName = GetWbaTympName();
-                    chartName2 = GetWbaTympName();
+                    shortChartName = GetWbaTympName();
                     break;
                 case WBTSingleTympFrequency.tympWBAadult375_2000:
                     chartName = GetWbaTympName();
-                    chartName2 = GetWbaTympName();
+                    shortChartName = GetWbaTympName();
                     break;
                 case WBTSingleTympFrequency.tympWBAchild800_2000:
                     chartName = GetWbaTympName();
-                    chartName2 = GetWbaTympName();
+                    shortChartName = GetWbaTympName();
                     break;
                 case WBTSingleTympFrequency.ResonanceFrequency:
                     if (controlNumber == 1 && WbTestData != null && !double.IsNaN(WbTestData.ResonanceFrequency))
                     {
                         chartName = string.Format(Properties.Resources.stringResonanceFrequencyShort, (int)WbTestData.ResonanceFrequency) + " " + idYellow + " " + Properties.Resources.String_tympSelectionCurve;
-                        chartName2 = string.Format(Properties.Resources.stringResonanceFrequencyShort, (int)WbTestData.ResonanceFrequency) + " " + idYellow + " " + Properties.Resources.String_tympSelectionCurve;
+                        shortChartName = string.Format(Properties.Resources.stringResonanceFrequencyShort, (int)WbTestData.ResonanceFrequency) + " " + idYellow + " " + Properties.Resources.String_tympSelectionCurve;
                     }
 
                     if (controlNumber == 2 && WbTestData != null && !double.IsNaN(WbTestData.ResonanceFrequency))
                     {
                         chartName = string.Format(Properties.Resources.stringResonanceFrequencyShort, (int)WbTestData.ResonanceFrequency) + " " + idBlue + " " + Properties.Resources.String_tympSelectionCurve;
-                        chartName2 = string.Format(Properties.Resources.stringResonanceFrequencyShort, (int)WbTestData.ResonanceFrequency) + " " + idBlue + " " + Properties.Resources.String_tympSelectionCurve;
+                        shortChartName = string.Format(Properties.Resources.stringResonanceFrequencyShort, (int)WbTestData.ResonanceFrequency) + " " + idBlue + " " + Properties.Resources.String_tympSelectionCurve;
                     }
 
                     if (controlNumber == 3 && WbTestData != null && !double.IsNaN(WbTestData.ResonanceFrequency))
                     {
                         chartName = string.Format(Properties.Resources.stringResonanceFrequencyShort, (int)WbTestData.ResonanceFrequency) + " " + idGreen + " " + Properties.Resources.String_tympSelectionCurve;
-                        chartName2 = string.Format(Properties.Resources.stringResonanceFrequencyShort, (int)WbTestData.ResonanceFrequency) + " " + idGreen + " " + Properties.Resources.String_tympSelectionCurve;
+                        shortChartName = string.Format(Properties.Resources.stringResonanceFrequencyShort, (int)WbTestData.ResonanceFrequency) + " " + idGreen + " " + Properties.Resources.String_tympSelectionCurve;
                     }
 
                     break;
                 default:
                     chartName = Properties.Resources.StringTymp + " 226 " + Properties.Resources.StringHz + " " + idYellow + " " + Properties.Resources.String_tympSelectionCurve;
-                    chartName2 = " 226 " + Properties.Resources.StringHz + " " + idYellow + " " + Properties.Resources.String_tympSelectionCurve;
+                    shortChartName = " 226 " + Properties.Resources.StringHz + " " + idYellow + " " + Properties.Resources.String_tympSelectionCurve;
                     break;
             }
 
@@ -2469,7 +2469,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
                 return chartName;
             }
 
-            return chartName2;
+            return shortChartName;
         }
 
         private int MeasureText(string s)
