@@ -491,8 +491,8 @@ namespace ImpTestUI
             {
                 return;
             }
-            TympanometryTest tympTest1 = (TympanometryTest)tympTest;
-            bottomMarker.Position = new XYPoint(tympTest1.DesiredManualPressure, 0);
+            TympanometryTest tympanometryTest = (TympanometryTest)tympTest;
+            bottomMarker.Position = new XYPoint(tympanometryTest.DesiredManualPressure, 0);
         }
 
         public void ShowY(bool show)

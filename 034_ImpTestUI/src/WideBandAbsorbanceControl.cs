@@ -1517,12 +1517,12 @@ namespace ImpTestUI
                 }
                 else
                 {
-                    var setting1 = settings as WideBandTympanometryControlSettings;
-                    if (setting1 != null)
+                    var tympanometrySettings = settings as WideBandTympanometryControlSettings;
+                    if (tympanometrySettings != null)
                     {
-                        showLeft = setting1.showLeft;
-                        showRight = setting1.showRight;
-                        showSelectedEar = setting1.showSelectedEar;
+                        showLeft = tympanometrySettings.showLeft;
+                        showRight = tympanometrySettings.showRight;
+                        showSelectedEar = tympanometrySettings.showSelectedEar;
                     }
                 }
             }
