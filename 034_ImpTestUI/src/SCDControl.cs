@@ -210,8 +210,8 @@ namespace ImpTestUI
             peakFrequencyRangeCurve.CoordinateSystem = absorbanceDiffCurve.CoordinateSystem;
             // Drawn along the bottom of the Y axis from 500 to 2000 Hz, matching the default
             // marker positions. Index 0 holds the range start and index 1 holds the end.
-            peakFrequencyRangeCurve.DataList.Add(new XYPoint(500, -100));
-            peakFrequencyRangeCurve.DataList.Add(new XYPoint(2000, -100));
+            peakFrequencyRangeCurve.DataList.Add(new XYPoint(500, AbsorbanceMin));
+            peakFrequencyRangeCurve.DataList.Add(new XYPoint(2000, AbsorbanceMin));
 
             //Markers for FrequencyRange
             rangeStartMarker = scdChart.NewPointMarker(true, false, ContentAlignment.BottomCenter);
@@ -229,8 +229,8 @@ namespace ImpTestUI
             rangeEndMarker.MarkerMoved += RangeEndMarker_MarkerMoved;
 
             // These defaults are repeated in Clear(true) and must be kept in step with it.
-            rangeStartMarker.Position = new XYPoint(500, -100);
-            rangeEndMarker.Position = new XYPoint(2000, -100);
+            rangeStartMarker.Position = new XYPoint(500, AbsorbanceMin);
+            rangeEndMarker.Position = new XYPoint(2000, AbsorbanceMin);
 
             //Peak points
             peakPoints = scdChart.NewCurve<PointsCurve>();
@@ -283,13 +283,13 @@ namespace ImpTestUI
             // label keep their previous values.
             if (rangeEndMarker.Position.X < peakFrequencyRangeCurve.DataList[0].X + MinRange)
             {
-                rangeEndMarker.Position = new XYPoint(peakFrequencyRangeCurve.DataList[0].X + MinRange, -100);
+                rangeEndMarker.Position = new XYPoint(peakFrequencyRangeCurve.DataList[0].X + MinRange, AbsorbanceMin);
                 return;
             }
 
             // DataList[0] and DataList[1] always exist, because InitGraph adds both points and
             // Clear never empties this curve. The drag handlers index them directly.
-            peakFrequencyRangeCurve.DataList[1] = new XYPoint(rangeEndMarker.Position.X, -100);
+            peakFrequencyRangeCurve.DataList[1] = new XYPoint(rangeEndMarker.Position.X, AbsorbanceMin);
             scdChart.UpdateUi();
 
             labelRangeMaxValue.Text = rangeEndMarker.Position.X.ToString("0");
@@ -304,11 +304,11 @@ namespace ImpTestUI
             // drag to 1900 snaps back to 1700.
             if (rangeStartMarker.Position.X > peakFrequencyRangeCurve.DataList[1].X - MinRange)
             {
-                rangeStartMarker.Position = new XYPoint(peakFrequencyRangeCurve.DataList[1].X - MinRange, -100);
+                rangeStartMarker.Position = new XYPoint(peakFrequencyRangeCurve.DataList[1].X - MinRange, AbsorbanceMin);
                 return;
             }
 
-            peakFrequencyRangeCurve.DataList[0] = new XYPoint(rangeStartMarker.Position.X, -100);
+            peakFrequencyRangeCurve.DataList[0] = new XYPoint(rangeStartMarker.Position.X, AbsorbanceMin);
             scdChart.UpdateUi();
             labelRangeMinValue.Text = rangeStartMarker.Position.X.ToString("0");
             markerMoved = true;
@@ -384,8 +384,8 @@ namespace ImpTestUI
                 peakSizeCurve.DataList.Add(new XYPoint(data.AbsDiffNotchRegionEnd, data.AbsDiffNotchRegionMean));
 
                 // Update graph
-                rangeStartMarker.Position = new XYPoint(data.AbsDiffPeakRangeStart, -100);
-                rangeEndMarker.Position = new XYPoint(data.AbsDiffPeakRangeEnd, -100);
+                rangeStartMarker.Position = new XYPoint(data.AbsDiffPeakRangeStart, AbsorbanceMin);
+                rangeEndMarker.Position = new XYPoint(data.AbsDiffPeakRangeEnd, AbsorbanceMin);
                 scdChart.AddCurve(-10, peakPoints);
 
                 //Update UI labels
@@ -416,8 +416,8 @@ namespace ImpTestUI
 
             if (includeMarkers)
             {
-                rangeStartMarker.Position = new XYPoint(500, -100);
-                rangeEndMarker.Position = new XYPoint(2000, -100);
+                rangeStartMarker.Position = new XYPoint(500, AbsorbanceMin);
+                rangeEndMarker.Position = new XYPoint(2000, AbsorbanceMin);
                 labelRangeMinValue.Text = rangeStartMarker.Position.X.ToString("0");
                 labelRangeMaxValue.Text = rangeEndMarker.Position.X.ToString("0");
             }

@@ -55,7 +55,7 @@ namespace ImpTestUI.ESRT
                 tagLineItem.Dock = DockStyle.Fill;
                 tagLineItem.EarSide = earSide;
                 tableLayoutPanel1.Controls.Add(tagLineItem, 0, rowCounted++);
-                tableLayoutPanel1.SetColumnSpan(tagLineItem, 3);
+                tableLayoutPanel1.SetColumnSpan(tagLineItem, ColumnCount);
             }
             tableLayoutPanel1.RowCount = markersCount + 3;
             tableLayoutPanel1.Height = 85 + (ItemHeight * markersCount);
@@ -130,7 +130,7 @@ namespace ImpTestUI.ESRT
                 tagLineItem.OnUpdateMarkerRequest += UpdateMarker;
                 tagLineItem.OnScrollToMarkerRequest += (id) => OnScrollToMarkerRequest?.Invoke(id);
                 tableLayoutPanel1.Controls.Add(tagLineItem);
-                tableLayoutPanel1.SetColumnSpan(tagLineItem, 3);
+                tableLayoutPanel1.SetColumnSpan(tagLineItem, ColumnCount);
                 tableLayoutPanel1.Height += ItemHeight;
             }
             tableLayoutPanel1.ResumeLayout();
@@ -146,7 +146,7 @@ namespace ImpTestUI.ESRT
             tagLineItem.OnUpdateMarkerRequest += UpdateMarker;
             tagLineItem.OnScrollToMarkerRequest += (guid) => OnScrollToMarkerRequest?.Invoke(guid);
             tableLayoutPanel1.Controls.Add(tagLineItem);
-            tableLayoutPanel1.SetColumnSpan(tagLineItem, 3);
+            tableLayoutPanel1.SetColumnSpan(tagLineItem, ColumnCount);
             tableLayoutPanel1.Height += ItemHeight;
             tableLayoutPanel1.ResumeLayout();
         }
