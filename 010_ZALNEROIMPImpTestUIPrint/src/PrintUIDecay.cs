@@ -130,42 +130,42 @@ namespace ZALNERO.IMP.ImpTestUIPrint
             if (ElementSettings.Index < 1 || ElementSettings.Index > testDataList.Count)
             {
                 // create dummies (test not available)
-                ReflexDecayTestDataLine groundRight = new ReflexDecayTestDataLine();
-                groundRight.earSide = ElementSettings.EarSide;
-                PrintUIDecaySubGraph pReflex = new PrintUIDecaySubGraph(groundRight, 10, true, false);
-                subGraphList.Add(pReflex);
+                ReflexDecayTestDataLine groundLine = new ReflexDecayTestDataLine();
+                groundLine.earSide = ElementSettings.EarSide;
+                PrintUIDecaySubGraph subGraph = new PrintUIDecaySubGraph(groundLine, 10, true, false);
+                subGraphList.Add(subGraph);
 
-                ReflexDecayTestDataLine toneRight = new ReflexDecayTestDataLine();
-                toneRight.earSide = ElementSettings.EarSide;
-                toneRight.Output = Output.Tone;
-                pReflex = new PrintUIDecaySubGraph(toneRight, 30, true, false);
-                subGraphList.Add(pReflex);
+                ReflexDecayTestDataLine toneLine = new ReflexDecayTestDataLine();
+                toneLine.earSide = ElementSettings.EarSide;
+                toneLine.Output = Output.Tone;
+                subGraph = new PrintUIDecaySubGraph(toneLine, 30, true, false);
+                subGraphList.Add(subGraph);
             }
             else
             {
                 testData = testDataList[chartTestDataIndex - 1];
-                var ipsid = testData.GetReflexMatrixData(ElementSettings.EarSide);
-                List<List<XYPointList>> matrixDataList = ipsid.GetMatrixDataList(ElementSettings.EarSide, true);
-                var em = (ReflexDecaySettings) ipsid.GetTestSettings();
+                var matrixData = testData.GetReflexMatrixData(ElementSettings.EarSide);
+                List<List<XYPointList>> matrixDataList = matrixData.GetMatrixDataList(ElementSettings.EarSide, true);
+                var matrixSettings = (ReflexDecaySettings) matrixData.GetTestSettings();
                 if (matrixDataList != null)
                 {
                     for (int level = 0; level < matrixDataList.Count; level++)
                     {
-                        ReflexDecayTestDataLine groundRight = (ReflexDecayTestDataLine)ipsid.GetTestData(level, 0).GetLastDataLine();
-                        if (groundRight == null)
+                        ReflexDecayTestDataLine decayLine = (ReflexDecayTestDataLine)matrixData.GetTestData(level, 0).GetLastDataLine();
+                        if (decayLine == null)
                         {
-                            groundRight = new ReflexDecayTestDataLine();
-                            groundRight.earSide = ElementSettings.EarSide;
+                            decayLine = new ReflexDecayTestDataLine();
+                            decayLine.earSide = ElementSettings.EarSide;
                         }
-                        else if (groundRight.ResultData != null && groundRight.ResultData.DataList.Count == 0)
+                        else if (decayLine.ResultData != null && decayLine.ResultData.DataList.Count == 0)
                         {
-                            groundRight.earSide = ElementSettings.EarSide;
+                            decayLine.earSide = ElementSettings.EarSide;
                         }
 
                         var settings = (ReflexDecaySettings)testData.ReflexMatrixDataRight.GetTestSettings();
-                        PrintUIDecaySubGraph pReflex = new PrintUIDecaySubGraph(
-                            groundRight, settings.TestDuration, em.DisplayPositive, em.DisplayAs_0_15);
-                        subGraphList.Add(pReflex);
+                        PrintUIDecaySubGraph subGraph = new PrintUIDecaySubGraph(
+                            decayLine, settings.TestDuration, matrixSettings.DisplayPositive, matrixSettings.DisplayAs_0_15);
+                        subGraphList.Add(subGraph);
                     }
                 }
             }
