@@ -81,16 +81,16 @@ namespace ZALNERO.IMP.ImpTestUIPrint
 
             if (chartTestDataIndex < 1 || chartTestDataIndex > testDataList.Count)
             {
-                ReflexLatencyTestDataLine newTestDataLine_1 = new ReflexLatencyTestDataLine();
-                newTestDataLine_1.earSide = EarSide.Ipsilateral;
-                PrintUILatencySubGraph latencySubGraph_1 = new PrintUILatencySubGraph(newTestDataLine_1, true, false);
-                subGraphList.Add(latencySubGraph_1);
+                ReflexLatencyTestDataLine ipsilateralLine = new ReflexLatencyTestDataLine();
+                ipsilateralLine.earSide = EarSide.Ipsilateral;
+                PrintUILatencySubGraph latencySubGraph = new PrintUILatencySubGraph(ipsilateralLine, true, false);
+                subGraphList.Add(latencySubGraph);
 
-                ReflexLatencyTestDataLine newTestDataLine_2 = new ReflexLatencyTestDataLine();
-                newTestDataLine_2.earSide = EarSide.Contralateral_1;
-                newTestDataLine_2.Output = Output.Output_1;
-                latencySubGraph_1 = new PrintUILatencySubGraph(newTestDataLine_2, true, false);
-                subGraphList.Add(latencySubGraph_1);
+                ReflexLatencyTestDataLine contralateralLine = new ReflexLatencyTestDataLine();
+                contralateralLine.earSide = EarSide.Contralateral_1;
+                contralateralLine.Output = Output.Output_1;
+                latencySubGraph = new PrintUILatencySubGraph(contralateralLine, true, false);
+                subGraphList.Add(latencySubGraph);
             }
             else
             {
