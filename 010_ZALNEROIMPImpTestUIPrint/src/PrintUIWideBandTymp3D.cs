@@ -510,22 +510,18 @@ namespace ZALNERO.IMP.ImpTestUIPrint
             // The chart keeps a 5:4 ratio inside the width and the height less the 40 px of label
             // rows. Height 440 and Width 600 give 500, so a 500x400 chart. Height 540 and Width
             // 600 give 625, which is capped at 600, so a 600x480 chart.
-            int xyRatio = 5 * (Height - 40) / 4 < Width
+            int chartWidth = 5 * (Height - 40) / 4 < Width
                           ? 5 * (Height - 40) / 4
                           : Width;
 
-            chart3dControl.Size = new Size(xyRatio, (int)(xyRatio / 1.25));
-            chart3dControl.Location = new Point((chart3dControl.Width - xyRatio) / 2
-                                                , (chart3dControl.Height - (int)(xyRatio / 1.25)) / 2);
+            chart3dControl.Size = new Size(chartWidth, (int)(chartWidth / 1.25));
+            chart3dControl.Location = new Point((chart3dControl.Width - chartWidth) / 2
+                                                , (chart3dControl.Height - (int)(chartWidth / 1.25)) / 2);
 
             if (wbTestSettings != null)
             {
                 Common.GeneralSuiteAndModuleInterface.ViewingMode mode = wbTestSettings.ViewingMode;
-                double rx = wbTestSettings.SpinAngle;
-                double lz = wbTestSettings.FlipAngle;
-                double zr = wbTestSettings.ZoomValue;
-
-                chart3dControl.SetViewingMode(mode, rx, lz, zr);
+                chart3dControl.SetViewingMode(mode, wbTestSettings.SpinAngle, wbTestSettings.FlipAngle, wbTestSettings.ZoomValue);
                 // Screen keeps the view stored with the test; Isometric turns at once to the
                 // default perspective, keeping the stored zoom.
                 if (ElementSettings.ViewAngle == Data.ViewAngle.Isometric)
