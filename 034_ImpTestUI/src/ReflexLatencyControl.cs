@@ -889,10 +889,10 @@ namespace ImpTestUI
                 return;
             }
             
-            ReflexMatrixData r = ((ReflexTestData)td).GetReflexMatrixData(this.earSide);
-            if (r == null) return;
-            List<List<XYPointList>> resultMatrixData = r.GetMatrixDataList(this.earSide, this.displayPositive);
-            List<List<XYPointList>> stimulusMatrixData = r.GetMatrixStimulusDataList(this.earSide);
+            ReflexMatrixData matrixData = ((ReflexTestData)td).GetReflexMatrixData(this.earSide);
+            if (matrixData == null) return;
+            List<List<XYPointList>> resultMatrixData = matrixData.GetMatrixDataList(this.earSide, this.displayPositive);
+            List<List<XYPointList>> stimulusMatrixData = matrixData.GetMatrixStimulusDataList(this.earSide);
             if (resultMatrixData != null && stimulusMatrixData != null)
             {
                 for (int rowIndex = 0; rowIndex < resultMatrixData.Count; rowIndex++)
@@ -917,7 +917,7 @@ namespace ImpTestUI
                                 }
                             }
                         }
-                        ReflexLatencyTestDataLine tdl = (ReflexLatencyTestDataLine)r.GetTestData(rowIndex, i).GetLastDataLine();
+                        ReflexLatencyTestDataLine tdl = (ReflexLatencyTestDataLine)matrixData.GetTestData(rowIndex, i).GetLastDataLine();
                         if (tdl != null)
                         {
                             latencyTemplateControlList[rowIndex].SetLatencyValue(tdl.LatencyValue.ToString(CultureInfo.InvariantCulture));

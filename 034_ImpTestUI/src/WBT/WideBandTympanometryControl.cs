@@ -144,9 +144,9 @@ namespace ImpTestUI.WBT
             
             // The result is always taken for the globally selected ear, not for the ear picked in
             // this control's context menu.
-            var r = td.GetSelectedData(LogicManager.Instance().Earside);
-            pictureBoxQuality.Image = r.IsValidWBT ? Resources.check_gray : Resources.cross_gray;
-            toolTip1.SetToolTip(pictureBoxQuality, r.IsValidWBT ? Resources.String_WBTQualityIconHover_GOOD : Resources.String_WBTQualityIconHover_BAD);
+            var selectedResult = td.GetSelectedData(LogicManager.Instance().Earside);
+            pictureBoxQuality.Image = selectedResult.IsValidWBT ? Resources.check_gray : Resources.cross_gray;
+            toolTip1.SetToolTip(pictureBoxQuality, selectedResult.IsValidWBT ? Resources.String_WBTQualityIconHover_GOOD : Resources.String_WBTQualityIconHover_BAD);
             pictureBoxQuality.Visible = true;
         }
 
