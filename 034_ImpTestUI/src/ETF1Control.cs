@@ -405,28 +405,28 @@ namespace ImpTestUI
 
             // A control with no associated tests binds itself to every entry of this test type
             // that is listed.
-            bool test = AssociatedTests.Count == 0;
+            bool associateAll = AssociatedTests.Count == 0;
             int index = 0;
             foreach (TestEntry entry in testes)
             {
                 if (entry.testType == (DWTestType)testType)
                 {
-                    if (test)
+                    if (associateAll)
                     {
                         AssociateWithTest(index);
                     }
 
-                    ToolStripMenuItem m = new ToolStripMenuItem(ImpCommon.Properties.Resources.StringShowFrom + " " + entry.testName) { CheckOnClick = true, Checked = false };
+                    ToolStripMenuItem showFromMenuItem = new ToolStripMenuItem(ImpCommon.Properties.Resources.StringShowFrom + " " + entry.testName) { CheckOnClick = true, Checked = false };
                     if (AssociatedTestsContains(index))
                     {
-                        m.Checked = true;
+                        showFromMenuItem.Checked = true;
                     }
                     // Tag holds the entry's position in the full list, not its position among
                     // tests of this type, and DWAssociateTest_Click depends on that.
-                    m.MergeIndex = 101 + index;
-                    m.Tag = index;
-                    this.ContextMenuStrip.Items.Add(m);
-                    m.Click += new EventHandler(DWAssociateTest_Click);
+                    showFromMenuItem.MergeIndex = 101 + index;
+                    showFromMenuItem.Tag = index;
+                    this.ContextMenuStrip.Items.Add(showFromMenuItem);
+                    showFromMenuItem.Click += new EventHandler(DWAssociateTest_Click);
                 }
                 index++;
             }

@@ -715,13 +715,13 @@ namespace ImpTestUI
             contextMenuStrip1.Items.Add(showSelectedToolStripMenuItem);
             contextMenuStrip1.Items.Add(new ToolStripSeparator());
 
-            bool associateWithFirstTest = (AssociatedTests.Count == 0);
+            bool associateAll = (AssociatedTests.Count == 0);
 
             foreach (ZALNERO.Common.DisplayWizard.HelperClasses.TestEntry te in testes)
             {
                 if ((te.testType == ZALNERO.Common.DisplayWizard.HelperClasses.DWTestType.WideBandAbsorbance) || (te.testType == ZALNERO.Common.DisplayWizard.HelperClasses.DWTestType.WideBandTympanometry))
                 {
-                    if (associateWithFirstTest)
+                    if (associateAll)
                     {
                         AssociateWithTest(i);
                     }

@@ -1829,13 +1829,13 @@ namespace ImpTestUI
             ContextMenuStrip.Items.Add(new ToolStripSeparator());
             // With no associations yet, every wideband tymp test in the list is associated. The
             // flag is read once before the loop.
-            bool firstTest = (AssociatedTests.Count == 0);
+            bool associateAll = (AssociatedTests.Count == 0);
             int i = 0;
             foreach (var test in testes)
             {
                 if (test.testType == DWTestType.WideBandTympanometry)
                 {
-                    if (firstTest)
+                    if (associateAll)
                         AssociateWithTest(i);
 
                     ToolStripMenuItem item = new ToolStripMenuItem(Resources.StringShowFrom + " " + test.testName) { CheckOnClick = true, Checked = false };

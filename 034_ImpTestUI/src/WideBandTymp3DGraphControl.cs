@@ -449,7 +449,7 @@ namespace ImpTestUI
 			this.contextMenuStrip1.Items.Add(new ToolStripSeparator());
 
 			// Associations are created automatically only when none exist yet.
-			bool firstAdd = (this.AssociatedTests.Count == 0);
+			bool associateAll = (this.AssociatedTests.Count == 0);
 
 			int testIndex = 0;
 			foreach (ZALNERO.Common.DisplayWizard.HelperClasses.TestEntry test in testes)
@@ -457,7 +457,7 @@ namespace ImpTestUI
 				//Add submenus from the tests it is possibly associated with.
 				if (test.testType == ZALNERO.Common.DisplayWizard.HelperClasses.DWTestType.WideBandTympanometry)
 				{
-					if (firstAdd)
+					if (associateAll)
 					{
 						AssociateWithTest(testIndex);
 					}
