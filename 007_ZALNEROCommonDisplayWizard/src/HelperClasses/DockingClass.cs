@@ -41,29 +41,29 @@ namespace ZALNERO.Common.DisplayWizard.HelperClasses
         /// </summary>
         public Size GetDisplaySize()
         {
-            Content c1 = DockingManager.Contents.Add(new Panel());
-            DockingManager.AddContentWithState(c1, State.DockTop);
-            Size s = new Size();
-            s.Width = DockingManager.Contents[0].Control.Bounds.Width;
+            Content topProbe = DockingManager.Contents.Add(new Panel());
+            DockingManager.AddContentWithState(topProbe, State.DockTop);
+            Size displaySize = new Size();
+            displaySize.Width = DockingManager.Contents[0].Control.Bounds.Width;
             DockingManager.Contents.Clear();
-            Content c2 = DockingManager.Contents.Add(new Panel());
-            DockingManager.AddContentWithState(c2, State.DockRight);
-            s.Height = DockingManager.Contents[0].Control.Bounds.Height;
+            Content rightProbe = DockingManager.Contents.Add(new Panel());
+            DockingManager.AddContentWithState(rightProbe, State.DockRight);
+            displaySize.Height = DockingManager.Contents[0].Control.Bounds.Height;
             DockingManager.Contents.Clear();
-            return s;
+            return displaySize;
         }
 
 		/// <summary>
 		/// The hidden content is dropped from the collection. The break is required, because the
 		/// foreach would throw on its next step after the collection changed.
 		/// </summary>
-		private void DockingManagerContentHidden(Content c, EventArgs cea)
+		private void DockingManagerContentHidden(Content hiddenContent, EventArgs cea)
 		{
-			foreach (Content c1 in this.DockingManager.Contents)
+			foreach (Content content in this.DockingManager.Contents)
 			{
-				if (c1.Equals(c))
+				if (content.Equals(hiddenContent))
 				{
-					this.DockingManager.Contents.Remove(c1);
+					this.DockingManager.Contents.Remove(content);
 					break;
 				}
 			}
