@@ -80,44 +80,44 @@ namespace ImpCommon.NormData
         /// </summary>
         private WBANormDataReport GetResearchReport(List<WBANormDataSet> newnormdata)
         {
-            ReportValues newText = default(ReportValues), textInf1 = default(ReportValues), textAd1 = default(ReportValues), textChild = default(ReportValues), textChild2 = default(ReportValues), textAdult = default(ReportValues), textInf2 = default(ReportValues);
+            ReportValues newbornValues = default(ReportValues), halfTo2MonthValues = default(ReportValues), twoTo6MonthValues = default(ReportValues), sixMonthTo3YearValues = default(ReportValues), threeTo11YearValues = default(ReportValues), adultValues = default(ReportValues), elevenTo16YearValues = default(ReportValues);
 
             foreach (var data in wbaDataList)
             {
                 if (data.Age == AgeCategory.Newborns)
                 {
-                    newText.Ambientcount += data.IsAmbient ? 1 : 0;
-                    newText.Tppcount += data.IsAmbient ? 0 : 1;
+                    newbornValues.Ambientcount += data.IsAmbient ? 1 : 0;
+                    newbornValues.Tppcount += data.IsAmbient ? 0 : 1;
                 }
                 if (data.Age == AgeCategory._1_2_Month_To_2_months)
                 {
-                    textInf1.Ambientcount += data.IsAmbient ? 1 : 0;
-                    textInf1.Tppcount += data.IsAmbient ? 0 : 1;
+                    halfTo2MonthValues.Ambientcount += data.IsAmbient ? 1 : 0;
+                    halfTo2MonthValues.Tppcount += data.IsAmbient ? 0 : 1;
                 }
                 if (data.Age == AgeCategory._2_Months_To_6_months)
                 {
-                    textAd1.Ambientcount += data.IsAmbient ? 1 : 0;
-                    textAd1.Tppcount += data.IsAmbient ? 0 : 1;
+                    twoTo6MonthValues.Ambientcount += data.IsAmbient ? 1 : 0;
+                    twoTo6MonthValues.Tppcount += data.IsAmbient ? 0 : 1;
                 }
                 if (data.Age == AgeCategory._6_months_To_3_years)
                 {
-                    textChild.Ambientcount += data.IsAmbient ? 1 : 0;
-                    textChild.Tppcount += data.IsAmbient ? 0 : 1;
+                    sixMonthTo3YearValues.Ambientcount += data.IsAmbient ? 1 : 0;
+                    sixMonthTo3YearValues.Tppcount += data.IsAmbient ? 0 : 1;
                 }
                 if (data.Age == AgeCategory._3_To_11_years)
                 {
-                    textChild2.Ambientcount += data.IsAmbient ? 1 : 0;
-                    textChild2.Tppcount += data.IsAmbient ? 0 : 1;
+                    threeTo11YearValues.Ambientcount += data.IsAmbient ? 1 : 0;
+                    threeTo11YearValues.Tppcount += data.IsAmbient ? 0 : 1;
                 }
                 if (data.Age == AgeCategory._11_To_16years)
                 {
-                    textInf2.Ambientcount += data.IsAmbient ? 1 : 0;
-                    textInf2.Tppcount += data.IsAmbient ? 0 : 1;
+                    elevenTo16YearValues.Ambientcount += data.IsAmbient ? 1 : 0;
+                    elevenTo16YearValues.Tppcount += data.IsAmbient ? 0 : 1;
                 }
                 if (data.Age == AgeCategory.Adults)
                 {
-                    textAdult.Ambientcount += data.IsAmbient ? 1 : 0;
-                    textAdult.Tppcount += data.IsAmbient ? 0 : 1;
+                    adultValues.Ambientcount += data.IsAmbient ? 1 : 0;
+                    adultValues.Tppcount += data.IsAmbient ? 0 : 1;
                 }
             }
 
@@ -126,85 +126,85 @@ namespace ImpCommon.NormData
                 if (data.Age == AgeCategory.Newborns)
                 {
                     if (data.Pressure == PressureCategory.Ambient)
-                        newText.ambientquality = GetQuality(newText.Ambientcount);
+                        newbornValues.ambientquality = GetQuality(newbornValues.Ambientcount);
                     if (data.Pressure == PressureCategory.TPP)
-                        newText.tppquality = GetQuality(newText.Tppcount);
+                        newbornValues.tppquality = GetQuality(newbornValues.Tppcount);
                 }
                 if (data.Age == AgeCategory._1_2_Month_To_2_months)
                 {
                     if (data.Pressure == PressureCategory.Ambient)
-                        textInf1.ambientquality = GetQuality(textInf1.Ambientcount);
+                        halfTo2MonthValues.ambientquality = GetQuality(halfTo2MonthValues.Ambientcount);
                     if (data.Pressure == PressureCategory.TPP)
-                        textInf1.tppquality = GetQuality(textInf1.Tppcount);
+                        halfTo2MonthValues.tppquality = GetQuality(halfTo2MonthValues.Tppcount);
                 }
                 if (data.Age == AgeCategory._2_Months_To_6_months)
                 {
                     if (data.Pressure == PressureCategory.Ambient)
-                        textAd1.ambientquality = GetQuality(textAd1.Ambientcount);
+                        twoTo6MonthValues.ambientquality = GetQuality(twoTo6MonthValues.Ambientcount);
                     if (data.Pressure == PressureCategory.TPP)
-                        textAd1.tppquality = GetQuality(textAd1.Tppcount);
+                        twoTo6MonthValues.tppquality = GetQuality(twoTo6MonthValues.Tppcount);
                 }
                 if (data.Age == AgeCategory._6_months_To_3_years)
                 {
                     if (data.Pressure == PressureCategory.Ambient)
-                        textChild.ambientquality = GetQuality(textChild.Ambientcount);
+                        sixMonthTo3YearValues.ambientquality = GetQuality(sixMonthTo3YearValues.Ambientcount);
                     if (data.Pressure == PressureCategory.TPP)
-                        textChild.tppquality = GetQuality(textChild.Tppcount);
+                        sixMonthTo3YearValues.tppquality = GetQuality(sixMonthTo3YearValues.Tppcount);
                 }
                 if (data.Age == AgeCategory._3_To_11_years)
                 {
                     if (data.Pressure == PressureCategory.Ambient)
-                        textChild2.ambientquality = GetQuality(textChild2.Ambientcount);
+                        threeTo11YearValues.ambientquality = GetQuality(threeTo11YearValues.Ambientcount);
                     if (data.Pressure == PressureCategory.TPP)
-                        textChild2.tppquality = GetQuality(textChild2.Tppcount);
+                        threeTo11YearValues.tppquality = GetQuality(threeTo11YearValues.Tppcount);
                 }
                 if (data.Age == AgeCategory._11_To_16years)
                 {
                     if (data.Pressure == PressureCategory.Ambient)
-                        textInf2.ambientquality = GetQuality(textInf2.Ambientcount);
+                        elevenTo16YearValues.ambientquality = GetQuality(elevenTo16YearValues.Ambientcount);
                     if (data.Pressure == PressureCategory.TPP)
-                        textInf2.tppquality = GetQuality(textInf2.Tppcount);
+                        elevenTo16YearValues.tppquality = GetQuality(elevenTo16YearValues.Tppcount);
                 }
                 if (data.Age == AgeCategory.Adults)
                 {
                     if (data.Pressure == PressureCategory.Ambient)
-                        textAdult.ambientquality = GetQuality(textAdult.Ambientcount);
+                        adultValues.ambientquality = GetQuality(adultValues.Ambientcount);
                     if (data.Pressure == PressureCategory.TPP)
-                        textAdult.tppquality = GetQuality(textAdult.Tppcount);
+                        adultValues.tppquality = GetQuality(adultValues.Tppcount);
                 }
             }
 
             WBANormDataReport report = new WBANormDataReport();
             // Report entries 0 to 6 run from newborns to adults, in the same order the norm sets
             // are built.
-            report.ReportEntries[0].AmbientCount = newText.Ambientcount;
-            report.ReportEntries[0].AmbientQuality = newText.ambientquality;
-            report.ReportEntries[0].TPPCount = newText.Tppcount;
-            report.ReportEntries[0].TPPQuality = newText.tppquality;
-            report.ReportEntries[1].AmbientCount = textInf1.Ambientcount;
-            report.ReportEntries[1].AmbientQuality = textInf1.ambientquality;
-            report.ReportEntries[1].TPPCount = textInf1.Tppcount;
-            report.ReportEntries[1].TPPQuality = textInf1.tppquality;
-            report.ReportEntries[2].AmbientCount = textAd1.Ambientcount;
-            report.ReportEntries[2].AmbientQuality = textAd1.ambientquality;
-            report.ReportEntries[2].TPPCount = textAd1.Tppcount;
-            report.ReportEntries[2].TPPQuality = textAd1.tppquality;
-            report.ReportEntries[3].AmbientCount = textChild.Ambientcount;
-            report.ReportEntries[3].AmbientQuality = textChild.ambientquality;
-            report.ReportEntries[3].TPPCount = textChild.Tppcount;
-            report.ReportEntries[3].TPPQuality = textChild.tppquality;
-            report.ReportEntries[4].AmbientCount = textChild2.Ambientcount;
-            report.ReportEntries[4].AmbientQuality = textChild2.ambientquality;
-            report.ReportEntries[4].TPPCount = textChild2.Tppcount;
-            report.ReportEntries[4].TPPQuality = textChild2.tppquality;
-            report.ReportEntries[5].AmbientCount = textInf2.Ambientcount;
-            report.ReportEntries[5].AmbientQuality = textInf2.ambientquality;
-            report.ReportEntries[5].TPPCount = textInf2.Tppcount;
-            report.ReportEntries[5].TPPQuality = textInf2.tppquality;
-            report.ReportEntries[6].AmbientCount = textAdult.Ambientcount;
-            report.ReportEntries[6].AmbientQuality = textAdult.ambientquality;
-            report.ReportEntries[6].TPPCount = textAdult.Tppcount;
-            report.ReportEntries[6].TPPQuality = textAdult.tppquality;
+            report.ReportEntries[0].AmbientCount = newbornValues.Ambientcount;
+            report.ReportEntries[0].AmbientQuality = newbornValues.ambientquality;
+            report.ReportEntries[0].TPPCount = newbornValues.Tppcount;
+            report.ReportEntries[0].TPPQuality = newbornValues.tppquality;
+            report.ReportEntries[1].AmbientCount = halfTo2MonthValues.Ambientcount;
+            report.ReportEntries[1].AmbientQuality = halfTo2MonthValues.ambientquality;
+            report.ReportEntries[1].TPPCount = halfTo2MonthValues.Tppcount;
+            report.ReportEntries[1].TPPQuality = halfTo2MonthValues.tppquality;
+            report.ReportEntries[2].AmbientCount = twoTo6MonthValues.Ambientcount;
+            report.ReportEntries[2].AmbientQuality = twoTo6MonthValues.ambientquality;
+            report.ReportEntries[2].TPPCount = twoTo6MonthValues.Tppcount;
+            report.ReportEntries[2].TPPQuality = twoTo6MonthValues.tppquality;
+            report.ReportEntries[3].AmbientCount = sixMonthTo3YearValues.Ambientcount;
+            report.ReportEntries[3].AmbientQuality = sixMonthTo3YearValues.ambientquality;
+            report.ReportEntries[3].TPPCount = sixMonthTo3YearValues.Tppcount;
+            report.ReportEntries[3].TPPQuality = sixMonthTo3YearValues.tppquality;
+            report.ReportEntries[4].AmbientCount = threeTo11YearValues.Ambientcount;
+            report.ReportEntries[4].AmbientQuality = threeTo11YearValues.ambientquality;
+            report.ReportEntries[4].TPPCount = threeTo11YearValues.Tppcount;
+            report.ReportEntries[4].TPPQuality = threeTo11YearValues.tppquality;
+            report.ReportEntries[5].AmbientCount = elevenTo16YearValues.Ambientcount;
+            report.ReportEntries[5].AmbientQuality = elevenTo16YearValues.ambientquality;
+            report.ReportEntries[5].TPPCount = elevenTo16YearValues.Tppcount;
+            report.ReportEntries[5].TPPQuality = elevenTo16YearValues.tppquality;
+            report.ReportEntries[6].AmbientCount = adultValues.Ambientcount;
+            report.ReportEntries[6].AmbientQuality = adultValues.ambientquality;
+            report.ReportEntries[6].TPPCount = adultValues.Tppcount;
+            report.ReportEntries[6].TPPQuality = adultValues.tppquality;
             return report;
         }
 
