@@ -80,11 +80,11 @@ namespace ImpCommon.NormData
                 if (stage == ReadStage.Pressures)
                     ReadPressures(line);
                 if (stage == ReadStage.Frequencies)
-                    ReadFrequenciesy(line);
+                    ReadFrequencies(line);
                 if (stage == ReadStage.Absorbance || stage == ReadStage.AbsorbanceFound)
                     ReadAbsorbance(line);
                 if (stage == ReadStage.PeakPressure)
-                    ReadPressureCategory(line);
+                    ReadPeakPressure(line);
             }
             fs.Close();
             sr.Close();
@@ -178,7 +178,7 @@ namespace ImpCommon.NormData
                 stage = ReadStage.Frequencies;
         }
 
-        private void ReadPressureCategory(string line)
+        private void ReadPeakPressure(string line)
         {
             if (!line.Contains("PEAK_PRESSURE_ABSORBANCE"))
                 return;
@@ -213,7 +213,7 @@ namespace ImpCommon.NormData
             stage = ReadStage.Frequencies;
         }
 
-        private void ReadFrequenciesy(string line)
+        private void ReadFrequencies(string line)
         {
             if (!line.Contains(".FREQ ="))
                 return;
