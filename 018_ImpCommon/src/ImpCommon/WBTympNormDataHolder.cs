@@ -85,10 +85,10 @@ namespace ImpCommon
             {
                 foreach (XmlElement xmlElement in XmlHelper.SelectNodes(doc.DocumentElement, "AgeCategory"))
                 {
-                    var groupId = xmlElement.GetAttribute("Category");
+                    var categoryName = xmlElement.GetAttribute("Category");
                     // Enum.Parse throws on an unknown category name, which ends the whole load
                     // through the catch above.
-                    var ageCategory = (AgeCategory)System.Enum.Parse(typeof(AgeCategory), groupId);
+                    var ageCategory = (AgeCategory)System.Enum.Parse(typeof(AgeCategory), categoryName);
 
                     var rangeNodes = XmlHelper.SelectNodes(xmlElement, "Range");
                     // One set is created and added per Range element, so an age category with both
@@ -97,31 +97,31 @@ namespace ImpCommon
                     foreach (XmlElement range in rangeNodes)
                     {
                         var rangeType = range.GetAttribute("Percent");
-                        var wBANormDataRange = (WBANormDataRange)System.Enum.Parse(typeof(WBANormDataRange), rangeType);
+                        var normDataRange = (WBANormDataRange)System.Enum.Parse(typeof(WBANormDataRange), rangeType);
                         var pressureNodes = XmlHelper.SelectNodes(range, "PressureData");
                         normData.Age = ageCategory;
 
                         foreach (XmlElement pressure in pressureNodes)
                         {
-                            var pressureX = new XYPoint();
-                            var pressureY = new XYPoint();
-                            pressureX.X = XmlHelper.ReadValue(pressure, "Pressure", 0.0);
-                            pressureY.X = pressureX.X;
-                            pressureX.Y = XmlHelper.ReadValue(pressure, "LowLevel", 0.0);
-                            pressureY.Y = XmlHelper.ReadValue(pressure, "HighLevel", 0.0);
+                            var lowPoint = new XYPoint();
+                            var highPoint = new XYPoint();
+                            lowPoint.X = XmlHelper.ReadValue(pressure, "Pressure", 0.0);
+                            highPoint.X = lowPoint.X;
+                            lowPoint.Y = XmlHelper.ReadValue(pressure, "LowLevel", 0.0);
+                            highPoint.Y = XmlHelper.ReadValue(pressure, "HighLevel", 0.0);
                             // Values above 1 are taken as percentages and scaled to a fraction,
                             // e.g. 85 becomes 0.85; values of 1 or less are kept as they are.
-                            if (pressureX.Y > 1) pressureX.Y = pressureX.Y / 100D;
-                            if (pressureY.Y > 1) pressureY.Y = pressureY.Y / 100D;
-                            if (wBANormDataRange == WBANormDataRange._90_10)
+                            if (lowPoint.Y > 1) lowPoint.Y = lowPoint.Y / 100D;
+                            if (highPoint.Y > 1) highPoint.Y = highPoint.Y / 100D;
+                            if (normDataRange == WBANormDataRange._90_10)
                             {
-                                normData.Level10.Add(pressureX);
-                                normData.Level90.Add(pressureY);
+                                normData.Level10.Add(lowPoint);
+                                normData.Level90.Add(highPoint);
                             }
-                            else if (wBANormDataRange == WBANormDataRange._95_5)
+                            else if (normDataRange == WBANormDataRange._95_5)
                             {
-                                normData.Level05.Add(pressureX);
-                                normData.Level95.Add(pressureY);
+                                normData.Level05.Add(lowPoint);
+                                normData.Level95.Add(highPoint);
                             }
                         }
                         // Five-point weighted moving average centred on each point. At the list

@@ -101,16 +101,16 @@ namespace ImpCommon.NormData
 
             foreach (WBANormDataSet set in datalist)
             {
-                var age = XmlHelper.AddElement(doc.DocumentElement, "AgeCategory");
-                XmlHelper.AddAttribute(age, "Category", set.Age.ToString());
-                var Pressure = XmlHelper.AddElement(age, "PressureCategory");
-                XmlHelper.AddAttribute(Pressure, "Category", set.Pressure.ToString());
+                var ageElement = XmlHelper.AddElement(doc.DocumentElement, "AgeCategory");
+                XmlHelper.AddAttribute(ageElement, "Category", set.Age.ToString());
+                var pressureElement = XmlHelper.AddElement(ageElement, "PressureCategory");
+                XmlHelper.AddAttribute(pressureElement, "Category", set.Pressure.ToString());
 
                 // A range is written only when the low and high lists are the same non-empty
                 // length. Otherwise the range is silently dropped from the output.
                 if ((set.Level10.Count == set.Level90.Count) && (set.Level10.Count > 0))
                 {
-                    var  wbarange = XmlHelper.AddElement(Pressure, "Range");
+                    var  wbarange = XmlHelper.AddElement(pressureElement, "Range");
                     XmlHelper.AddAttribute(wbarange, "Percent", WBANormDataRange._90_10.ToString());
 
                     for (int i = 0; i < set.Level10.Count; i++)
@@ -126,7 +126,7 @@ namespace ImpCommon.NormData
 
                 if ((set.Level05.Count == set.Level95.Count) && set.Level95.Count > 0)
                 {
-                    var wbarange = XmlHelper.AddElement(Pressure, "Range");
+                    var wbarange = XmlHelper.AddElement(pressureElement, "Range");
                     XmlHelper.AddAttribute(wbarange, "Percent", WBANormDataRange._95_5.ToString());
 
                     for (int i = 0; i < set.Level05.Count; i++)
@@ -167,9 +167,9 @@ namespace ImpCommon.NormData
                 normData = Resources.LiuSanfordNorms;
 
             }
-            var doc2 = XmlHelper.CreateDocument("WBANormDataList");
-            doc2.Load(NormDataPath +normData + ".xml");
-            ParseXmlFile(doc2);
+            var normDataDoc = XmlHelper.CreateDocument("WBANormDataList");
+            normDataDoc.Load(NormDataPath +normData + ".xml");
+            ParseXmlFile(normDataDoc);
         }
 
         private void ParseXmlFile(XmlDocument doc)
