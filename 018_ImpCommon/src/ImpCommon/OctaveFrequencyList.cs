@@ -249,21 +249,21 @@ namespace ImpCommon
         /// <returns></returns>
         public static int GetNumberOfOctavesSteps(int startFreq,int endFreq,RecordingMethod step)
         {
-            int fstart = startFreq;
-            int IfHaltedVal = 1;
+            int currentFreq = startFreq;
+            int frequencyCount = 1;
             // Counts startFreq plus each further step that stays at or below endFreq, e.g. 250 to
             // 1000 at 1/3 octave gives 7. A startFreq not in the table gives -1 from
             // GetNextFrequency, which is always <= endFreq; the count then stays at 1.
-            while (GetNextFrequency(fstart, OctaveFrequencyList.GetOctaveStep(step)) <= endFreq)
+            while (GetNextFrequency(currentFreq, OctaveFrequencyList.GetOctaveStep(step)) <= endFreq)
             {
                 // next Frequency
-                  fstart = GetNextFrequency(fstart, OctaveFrequencyList.GetOctaveStep(step));
+                  currentFreq = GetNextFrequency(currentFreq, OctaveFrequencyList.GetOctaveStep(step));
                   // -1 from running off the table also compares as <= endFreq, so this break is
                   // what stops the loop at the top of the list.
-                  if (fstart == -1) break;
-                  IfHaltedVal++;
+                  if (currentFreq == -1) break;
+                  frequencyCount++;
             }
-            return IfHaltedVal;
+            return frequencyCount;
         }
 
         /// <summary>
@@ -278,18 +278,18 @@ namespace ImpCommon
             // The array is sized by the same walk repeated below, so both loops must stay in step
             // or the writes overrun the array.
             var freqArr = new double[GetNumberOfOctavesSteps(startFreq,endFreq,step)];
-            int fstart = startFreq;
+            int currentFreq = startFreq;
             // startFreq is always the first element, even when it is not in the table or lies
             // above endFreq.
-            freqArr[0] = fstart;
-            var ii = 1;
-            while (GetNextFrequency(fstart, OctaveFrequencyList.GetOctaveStep(step)) <= endFreq)
+            freqArr[0] = currentFreq;
+            var nextIndex = 1;
+            while (GetNextFrequency(currentFreq, OctaveFrequencyList.GetOctaveStep(step)) <= endFreq)
             {
                 // next Frequency
-                fstart = GetNextFrequency(fstart, OctaveFrequencyList.GetOctaveStep(step));
-                if (fstart == -1) break;
-                freqArr[ii] =  fstart;
-                ii++;
+                currentFreq = GetNextFrequency(currentFreq, OctaveFrequencyList.GetOctaveStep(step));
+                if (currentFreq == -1) break;
+                freqArr[nextIndex] =  currentFreq;
+                nextIndex++;
             }
             return freqArr;
         }
