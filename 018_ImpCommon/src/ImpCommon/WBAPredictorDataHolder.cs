@@ -224,8 +224,8 @@ namespace ImpCommon
             if (doc == null)
                 return;
 
-            XmlNodeList ExampleNodes = ZALNERO.Common.XmlTools.XmlHelper.SelectNodes(doc.DocumentElement, "PredictorData");
-            foreach (XmlElement node in ExampleNodes)
+            XmlNodeList predictorNodes = ZALNERO.Common.XmlTools.XmlHelper.SelectNodes(doc.DocumentElement, "PredictorData");
+            foreach (XmlElement node in predictorNodes)
             {
                 WBAPredictorData predData = new WBAPredictorData();
 
@@ -237,14 +237,14 @@ namespace ImpCommon
                 string conditionString = node.GetAttribute("Condition");
                 WBCondition condition = (WBCondition)Enum.Parse(typeof(WBCondition), conditionString);
 
-                XmlNodeList normNode = ZALNERO.Common.XmlTools.XmlHelper.SelectNodes(ZALNERO.Common.XmlTools.XmlHelper.SelectSingleNode(node, "NormData"), "FrequencyData");
+                XmlNodeList normNodes = ZALNERO.Common.XmlTools.XmlHelper.SelectNodes(ZALNERO.Common.XmlTools.XmlHelper.SelectSingleNode(node, "NormData"), "FrequencyData");
 
                 predData.Age = age;
                 predData.Condition = condition;
 
                 // Missing values read as 0; a zero standard deviation later gives a division by
                 // zero in the density formula.
-                foreach (XmlElement el in normNode)
+                foreach (XmlElement el in normNodes)
                 {
                     double freq = ZALNERO.Common.XmlTools.XmlHelper.ReadValue(el, "Frequency", 0.0);
                     double erMean = ZALNERO.Common.XmlTools.XmlHelper.ReadValue(el, "ERMean", 0.0);
@@ -268,9 +268,9 @@ namespace ImpCommon
 
                 // Only the norm rows supply Frequencies; condition rows must come in the same
                 // order and number, or the prediction reads past their end.
-                XmlNodeList conditionNode = ZALNERO.Common.XmlTools.XmlHelper.SelectNodes(ZALNERO.Common.XmlTools.XmlHelper.SelectSingleNode(node, "ConditionData"), "FrequencyData");
+                XmlNodeList conditionNodes = ZALNERO.Common.XmlTools.XmlHelper.SelectNodes(ZALNERO.Common.XmlTools.XmlHelper.SelectSingleNode(node, "ConditionData"), "FrequencyData");
                 
-                foreach (XmlElement el in conditionNode)
+                foreach (XmlElement el in conditionNodes)
                 {
                     double erMean = ZALNERO.Common.XmlTools.XmlHelper.ReadValue(el, "ERMean", 0.0);
                     double erStd = ZALNERO.Common.XmlTools.XmlHelper.ReadValue(el, "ERStd", 0.0);
