@@ -44,12 +44,12 @@ namespace ZALNERO.Titan.Suite.Impedance.TestsSettings
 
             if (!IsCombined)
             {
-                XmlNodeList teNodes = XmlHelper.SelectNodes(element, "AssociatedDisplays/TestNumber");
+                XmlNodeList testNumberNodes = XmlHelper.SelectNodes(element, "AssociatedDisplays/TestNumber");
 
                 AssociatedTests.Clear();
-                foreach(XmlElement te in teNodes)
+                foreach(XmlElement testNumberNode in testNumberNodes)
                 {
-                    AssociatedTests.Add(XmlConvert.ToInt32(te.InnerText));
+                    AssociatedTests.Add(XmlConvert.ToInt32(testNumberNode.InnerText));
                 }
             }
 
@@ -58,17 +58,17 @@ namespace ZALNERO.Titan.Suite.Impedance.TestsSettings
             XmlNode cols = XmlHelper.SelectSingleNode(table, "TableCols");
             XmlNodeList controls = XmlHelper.SelectNodes(table, "Control");
 
-            XmlNodeList rn = XmlHelper.SelectNodes((XmlElement)rows, "TableRow");
-            XmlNodeList cn = XmlHelper.SelectNodes((XmlElement)cols, "TableCol");
+            XmlNodeList rowNodes = XmlHelper.SelectNodes((XmlElement)rows, "TableRow");
+            XmlNodeList colNodes = XmlHelper.SelectNodes((XmlElement)cols, "TableCol");
 
             // Sizes are read as percentages. For example, rows of 50 and 50 split the panel height
             // in half.
-            foreach (XmlElement row in rn)
+            foreach (XmlElement row in rowNodes)
             {
                 float percentHeight = (float)XmlConvert.ToDouble(XmlHelper.SelectSingleNode(row, "Height").InnerText);
                 Panel.RowStyles.Add(new RowStyle(SizeType.Percent, percentHeight));
             }
-            foreach (XmlElement col in cn)
+            foreach (XmlElement col in colNodes)
             {
                 float percentWidth = (float)XmlConvert.ToDouble(XmlHelper.SelectSingleNode(col, "Width").InnerText);
                 Panel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, percentWidth));
@@ -84,15 +84,15 @@ namespace ZALNERO.Titan.Suite.Impedance.TestsSettings
                 int colSpan = XmlConvert.ToInt32(XmlHelper.SelectSingleNode(control, "ColSpan").InnerText);
                 string controlName = XmlHelper.SelectSingleNode(control, "ControlName").InnerText;
 
-                UIControlSettings c = new UIControlSettings(controlName);
-                c.LoadFromXML(XmlHelper.SelectSingleNode(control, "ControlAttributes"));
-                c.Name = controlName;
-                Panel.Controls.Add(c, colIndex, rowIndex);
-                Panel.SetRowSpan(c, rowSpan);
-                Panel.SetColumnSpan(c, colSpan);
+                UIControlSettings controlSettings = new UIControlSettings(controlName);
+                controlSettings.LoadFromXML(XmlHelper.SelectSingleNode(control, "ControlAttributes"));
+                controlSettings.Name = controlName;
+                Panel.Controls.Add(controlSettings, colIndex, rowIndex);
+                Panel.SetRowSpan(controlSettings, rowSpan);
+                Panel.SetColumnSpan(controlSettings, colSpan);
 
                 // Load the control settings
-                c.xmlControl.LoadFromXML(XmlHelper.SelectSingleNode(control, "AssociatedControls"));
+                controlSettings.xmlControl.LoadFromXML(XmlHelper.SelectSingleNode(control, "AssociatedControls"));
             }
         }
 
@@ -132,24 +132,24 @@ namespace ZALNERO.Titan.Suite.Impedance.TestsSettings
             XmlElement result = XmlHelper.AddElement(parent, "TestView");
 
             XmlHelper.AddElement(result, "IsCombined", IsCombined.ToString().ToLower());
-            XmlElement associtedTests = XmlHelper.AddElement(result, "AssociatedDisplays");
+            XmlElement associatedDisplays = XmlHelper.AddElement(result, "AssociatedDisplays");
             foreach(int test in AssociatedTests)
             {
-                XmlHelper.AddElement(associtedTests, "TestNumber", test.ToString());
+                XmlHelper.AddElement(associatedDisplays, "TestNumber", test.ToString());
             }
 
             XmlElement table = XmlHelper.AddElement(result, "TableLayoutPanel");
             XmlElement rows = XmlHelper.AddElement(table, "TableRows");
             foreach (RowStyle row in this.Panel.RowStyles)
             {
-                XmlElement rn = XmlHelper.AddElement(rows, "TableRow");
-                XmlHelper.AddElement(rn, "Height",row.Height.ToString(System.Globalization.CultureInfo.InvariantCulture));
+                XmlElement rowElement = XmlHelper.AddElement(rows, "TableRow");
+                XmlHelper.AddElement(rowElement, "Height",row.Height.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
             XmlElement cols = XmlHelper.AddElement(table, "TableCols");
             foreach (ColumnStyle col in this.Panel.ColumnStyles)
             {
-                XmlElement rn = XmlHelper.AddElement(cols, "TableCol");
-                XmlHelper.AddElement(rn, "Width", col.Width.ToString(System.Globalization.CultureInfo.InvariantCulture));
+                XmlElement colElement = XmlHelper.AddElement(cols, "TableCol");
+                XmlHelper.AddElement(colElement, "Width", col.Width.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
             foreach (Control control in Panel.Controls)
             {
@@ -162,11 +162,11 @@ namespace ZALNERO.Titan.Suite.Impedance.TestsSettings
 
                 // Every control in the panel must implement ControlTransferInterface, and its
                 // settings must implement XmlInterface, or these casts throw.
-                ControlTransferInterface c = (ControlTransferInterface)control;
-                ControlSettings cs = c.GetControlSettings();
+                ControlTransferInterface transfer = (ControlTransferInterface)control;
+                ControlSettings controlSettings = transfer.GetControlSettings();
                 XmlElement controlAttributes = XmlHelper.AddElement(controlNode, "AssociatedControls");
-                cs.SaveToXML(controlAttributes);
-                XmlInterface xml = (XmlInterface)cs;
+                controlSettings.SaveToXML(controlAttributes);
+                XmlInterface xml = (XmlInterface)controlSettings;
                 xml.SaveToXML(controlNode);
              }
 
