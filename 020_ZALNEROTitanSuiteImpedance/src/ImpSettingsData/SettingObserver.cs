@@ -85,10 +85,10 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
 		/// </summary>
 		public void LoadProtocol(string selectedTestName)
 		{
-			ISettingObserver[] tmpObserverList = new ISettingObserver[observerList.Count];
-			observerList.CopyTo(tmpObserverList, 0);
+			ISettingObserver[] observersSnapshot = new ISettingObserver[observerList.Count];
+			observerList.CopyTo(observersSnapshot, 0);
 
-			foreach (ISettingObserver observer in tmpObserverList)
+			foreach (ISettingObserver observer in observersSnapshot)
 			{
 				observer.LoadProtocol(selectedTestName);
 			}

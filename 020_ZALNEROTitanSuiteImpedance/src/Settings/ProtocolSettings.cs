@@ -61,9 +61,9 @@ namespace ZALNERO.Titan.Suite.Impedance.Settings
         {
             get
             {
-                foreach(TestSettings tes in TestsList)
+                foreach(TestSettings test in TestsList)
                 {
-                    if(tes.Testtype == TestType.WBT_Absorbance || tes.Testtype == TestType.WBT_Reflexes || tes.Testtype == TestType.WBT_Tymp || tes.Testtype == TestType.ESRT)
+                    if(test.Testtype == TestType.WBT_Absorbance || test.Testtype == TestType.WBT_Reflexes || test.Testtype == TestType.WBT_Tymp || test.Testtype == TestType.ESRT)
                     {
                         return false;
                     }
@@ -158,12 +158,12 @@ namespace ZALNERO.Titan.Suite.Impedance.Settings
             {
                 // The test type comes from the name of the first child of Settings/TypeSettings.
                 // It must be a TestType name, or Enum.Parse throws.
-                TestType tt = (TestType)Enum.Parse(typeof(TestType), XmlHelper.SelectSingleNode(test,
+                TestType testType = (TestType)Enum.Parse(typeof(TestType), XmlHelper.SelectSingleNode(test,
                     @"Settings/TypeSettings").FirstChild.Name);
 
                 // CreateTest returns null for types it does not handle, and the following
                 // LoadFromXML call would then throw.
-                TestSettings ts = CreateTest(tt);
+                TestSettings ts = CreateTest(testType);
                 ts.LoadFromXML(test);
                 // Tests are appended to the existing list. Loading twice without Clear() therefore
                 // doubles the tests.
@@ -381,9 +381,9 @@ namespace ZALNERO.Titan.Suite.Impedance.Settings
                     return new WideBandAbsorbanceSettings();
                 case TestType.WBT_Reflexes:
                 {
-                        WideBandReflexSettings reflexThresholdSettings = new WideBandReflexSettings();
-                        reflexThresholdSettings.InitDefaultSubReflexSettings(true);
-                        return reflexThresholdSettings;
+                        WideBandReflexSettings wideBandReflexSettings = new WideBandReflexSettings();
+                        wideBandReflexSettings.InitDefaultSubReflexSettings(true);
+                        return wideBandReflexSettings;
                     }
                 default:
                     return null;
