@@ -1010,7 +1010,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                 return false;
             }
 
-            if (settingsHolder.ProtocolSettingsExist3(testComboBox.Text.Trim(), currentProtocol.GUID))
+            if (settingsHolder.ProtocolSettingsExistExcept(testComboBox.Text.Trim(), currentProtocol.GUID))
             {
                 ImpConstants.IMPMessageBox(this, global::ImpCommon.Properties.Resources.protocolByThatNameExsist,
                     MessageBoxButtons.OK, MessageBoxIcon.Asterisk);

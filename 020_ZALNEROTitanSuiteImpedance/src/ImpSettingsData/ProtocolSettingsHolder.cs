@@ -137,11 +137,11 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
 
             try
             {
-                string monSettingsPath = Path.Combine(ImpDefaultValues.ModuleDataPath, "ImpUserSettings.xml");
+                string userSettingsPath = Path.Combine(ImpDefaultValues.ModuleDataPath, "ImpUserSettings.xml");
 
-                if(File.Exists(monSettingsPath))
+                if(File.Exists(userSettingsPath))
                 {
-                    LoadUserProtocols(ref userDocument, monSettingsPath);
+                    LoadUserProtocols(ref userDocument, userSettingsPath);
                 }
                 else
                 {
@@ -171,8 +171,8 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
                 TemplateDocument.Load("Templates.xml");
             }
 
-            var rSettings = XmlHelper.SelectSingleNode(userDocument.DocumentElement, "Settings");
-            GeneralSettings.LoadFromXML(rSettings);
+            var settingsNode = XmlHelper.SelectSingleNode(userDocument.DocumentElement, "Settings");
+            GeneralSettings.LoadFromXML(settingsNode);
 
             // Convert legacy file if exists
             ConvertLegacyProtocolOrder();
@@ -418,7 +418,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         }
 
         // Check to see if the protocolname already exists (and if its not for protocol that's currently being edited)
-        public bool ProtocolSettingsExist3(string protocol, string guid)
+        public bool ProtocolSettingsExistExcept(string protocol, string guid)
         {
             // The protocol with the given GUID is excluded, so a protocol being edited does not
             // clash with its own current name.
