@@ -83,12 +83,12 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
             if (rest < 0)
                 rest += rounding;
             int result, resultPlusRounding;
-            float difference;
+            float midpoint;
 
             result = value - rest;
             resultPlusRounding = result + rounding;
-            difference = result + (int)(rounding / 2);
-            if (value > difference)
+            midpoint = result + (rounding / 2);
+            if (value > midpoint)
             {
                 return resultPlusRounding;
             }

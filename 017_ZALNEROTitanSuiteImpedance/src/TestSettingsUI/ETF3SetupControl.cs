@@ -73,12 +73,12 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
         {
             int rest = value % rounding;
             int result, resultPlusRounding;
-            float difference;
+            float midpoint;
 
             result = value - rest;
             resultPlusRounding = result + rounding;
-            difference = result + (int)(rounding / 2);
-            if (value > difference)
+            midpoint = result + (rounding / 2);
+            if (value > midpoint)
             {
                 return resultPlusRounding;
             }
