@@ -266,9 +266,9 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
         /// The combo box's SelectedIndexChanged also calls PropertyChanged, so a real selection
         /// change reports twice.
         /// </summary>
-        public void SetDefaultAge(string p)
+        public void SetDefaultAge(string ageText)
         {
-            comboBoxDefaultAge.SelectedItem = p;
+            comboBoxDefaultAge.SelectedItem = ageText;
             PropertyChanged();
         }
 

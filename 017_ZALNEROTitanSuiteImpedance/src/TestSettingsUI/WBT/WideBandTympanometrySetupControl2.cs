@@ -421,8 +421,8 @@ public sealed class WideBandTympanometrySetupControl2 : IaUserControl, SetupForm
 		wbtSettings.TestName = nameOfSelectedTestTextBox.Text;
 		// Pressures are stored snapped to 25 daPa steps, matching what the labels show while
 		// scrolling.
-		wbtSettings.StartPressure = round(startPressureScrollBar.Value, 25);
-		wbtSettings.StopPressure = round(stopPressureScrollBar.Value, 25);
+		wbtSettings.StartPressure = round(startPressureScrollBar.Value, SCROLLROUND);
+		wbtSettings.StopPressure = round(stopPressureScrollBar.Value, SCROLLROUND);
 		wbtSettings.TympViewTerm = (complianceSelectRadioBtn.Checked ? TympViewTerm.Compliance : TympViewTerm.Admittance);
 		wbtSettings.Save3DTCurve = checkBoxSave3DTCurve.Checked;
 		wbtSettings.SaveDirectory = textBoxDirectory.Text;
@@ -645,8 +645,8 @@ public sealed class WideBandTympanometrySetupControl2 : IaUserControl, SetupForm
 
 	private void startPressureScrollBar_ValueChanged(object sender, EventArgs e)
 	{
-		int num = round(startPressureScrollBar.Value, 25);
-		startPressureLabel.Text = Resources.StringStartPressure + " = " + num + " " + Resources.StringDapa;
+		int startPressure = round(startPressureScrollBar.Value, SCROLLROUND);
+		startPressureLabel.Text = Resources.StringStartPressure + " = " + startPressure + " " + Resources.StringDapa;
 		// A null sender lets code refresh the label without marking the settings as changed.
 		if (sender != null)
 		{
@@ -656,8 +656,8 @@ public sealed class WideBandTympanometrySetupControl2 : IaUserControl, SetupForm
 
 	private void stopPressureScrollBar_ValueChanged(object sender, EventArgs e)
 	{
-		int num = round(stopPressureScrollBar.Value, 25);
-		stopPressureLabel.Text = Resources.StringStopPressure + " = " + num + " " + Resources.StringDapa;
+		int stopPressure = round(stopPressureScrollBar.Value, SCROLLROUND);
+		stopPressureLabel.Text = Resources.StringStopPressure + " = " + stopPressure + " " + Resources.StringDapa;
 		if (sender != null)
 		{
 			PropertyChanged();
@@ -666,21 +666,21 @@ public sealed class WideBandTympanometrySetupControl2 : IaUserControl, SetupForm
 
 	/// <summary>
 	/// Rounds value to the nearest multiple of rounding. rounding / 2 is integer division, so for
-	/// 25 the threshold is base + 12. Example: 237 gives num = 12 and num2 = 225; 237 is not above
+	/// 25 the threshold is base + 12. Example: 237 gives remainder = 12 and rounded = 225; 237 is not above
 	/// 237, so the result is 225. 238 gives 250.
 	/// </summary>
 	private int round(int value, int rounding)
 	{
-		int num = value % rounding;
-		int num2 = value - num;
-		// Next step above num2: the result when value lies past the halfway point.
-		int num3 = num2 + rounding;
-		float num4 = num2 + rounding / 2;
-		if ((float)value > num4)
+		int remainder = value % rounding;
+		int rounded = value - remainder;
+		// Next step above rounded: the result when value lies past the halfway point.
+		int roundedHigher = rounded + rounding;
+		float midpoint = rounded + rounding / 2;
+		if (value > midpoint)
 		{
-			return num3;
+			return roundedHigher;
 		}
-		return num2;
+		return rounded;
 	}
 
 	private void PropertyChanged()
@@ -764,10 +764,10 @@ public sealed class WideBandTympanometrySetupControl2 : IaUserControl, SetupForm
 	/// Applies an age chosen in another control and marks this control as changed. The flag is
 	/// cleared right after, so later user selections broadcast again.
 	/// </summary>
-	private void SetDefaultAge(string p)
+	private void SetDefaultAge(string ageText)
 	{
 		externalChanging = true;
-		comboBoxDefaultAgeCategory.SelectedItem = p;
+		comboBoxDefaultAgeCategory.SelectedItem = ageText;
 		externalChanging = false;
 		PropertyChanged();
 	}
