@@ -412,16 +412,16 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                     return;
             // With no selection the dialog opens on the first test.
             int index = 0;
-            TitanSetupState ss= TitanSetupState.New;
+            TitanSetupState setupState= TitanSetupState.New;
             if(currentProtocol != null && currentProtocol.ReadOnly)
-                ss = TitanSetupState.ReadOnly;
+                setupState = TitanSetupState.ReadOnly;
 
             if (selectedListView.SelectedIndices.Count > 0)
                 index = selectedListView.SelectedIndices[0];
 
             // SettingsDialog receives currentProtocol by ref. The list is rebuilt from TestsList
             // whether or not OK was pressed, so it shows the state the protocol is in afterwards.
-            var dialog = new SettingsDialog(ref currentProtocol, index, ss, false);
+            var dialog = new SettingsDialog(ref currentProtocol, index, setupState, false);
             if (dialog.ShowDialog() == DialogResult.OK)
                 IsDirty = true;
             
@@ -498,18 +498,18 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                 {
                     if (index > 0 && index < selectedListView.Items.Count)
                     {
-                        ListViewItem up1 = selectedListView.Items[index - 1];
-                        ListViewItem item0 = selectedListView.Items[index];
+                        ListViewItem itemAbove = selectedListView.Items[index - 1];
+                        ListViewItem selectedItem = selectedListView.Items[index];
 
                         // Both items are replaced by clones in swapped order, and the protocol is
                         // swapped with the same indices so the two lists stay aligned. For
                         // example, moving index 3 up puts that item at 2.
-                        ListViewItem jan = (ListViewItem)selectedListView.Items[index - 1].Clone();
-                        ListViewItem jan1 = (ListViewItem)selectedListView.Items[index].Clone();
-                        selectedListView.Items.Remove(up1);
-                        selectedListView.Items.Remove(item0);
-                        selectedListView.Items.Insert(index - 1, jan1);
-                        selectedListView.Items.Insert(index, jan);
+                        ListViewItem aboveClone = (ListViewItem)selectedListView.Items[index - 1].Clone();
+                        ListViewItem selectedClone = (ListViewItem)selectedListView.Items[index].Clone();
+                        selectedListView.Items.Remove(itemAbove);
+                        selectedListView.Items.Remove(selectedItem);
+                        selectedListView.Items.Insert(index - 1, selectedClone);
+                        selectedListView.Items.Insert(index, aboveClone);
                         selectedListView.Items[index - 1].Selected = true;
 
                         this.currentProtocol.Swap(index - 1, index);
@@ -520,14 +520,14 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                 {
                     if (index + 1 < selectedListView.Items.Count)
                     {
-                        ListViewItem item1 = selectedListView.Items[index + 1];
-                        ListViewItem item0 = selectedListView.Items[index];
-                        ListViewItem jan = (ListViewItem)selectedListView.Items[index + 1].Clone();
-                        ListViewItem jan1 = (ListViewItem)selectedListView.Items[index].Clone();
-                        selectedListView.Items.Remove(item0);
-                        selectedListView.Items.Remove(item1);
-                        selectedListView.Items.Insert(index, jan);
-                        selectedListView.Items.Insert(index + 1, jan1);
+                        ListViewItem itemBelow = selectedListView.Items[index + 1];
+                        ListViewItem selectedItem = selectedListView.Items[index];
+                        ListViewItem belowClone = (ListViewItem)selectedListView.Items[index + 1].Clone();
+                        ListViewItem selectedClone = (ListViewItem)selectedListView.Items[index].Clone();
+                        selectedListView.Items.Remove(selectedItem);
+                        selectedListView.Items.Remove(itemBelow);
+                        selectedListView.Items.Insert(index, belowClone);
+                        selectedListView.Items.Insert(index + 1, selectedClone);
                         selectedListView.Items[index + 1].Selected = true;
 
                         this.currentProtocol.Swap(index + 1, index);
@@ -571,26 +571,26 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                 if(currentProtocol.CombinedView!=null)
                 {
                     // save all visible and combined tests to panelExports for displayWizardButton_Click
-                    PanelExport PE = new PanelExport();
-                    PE.panel = currentProtocol.CombinedView.Panel;
-                    PE.Type = DisplayType.CombinedDisplay;
-                    PE.dockingInfo = currentProtocol.CombinedView.DockingInfo;
-                    panelExports.Add(PE);                    
+                    PanelExport panelExport = new PanelExport();
+                    panelExport.panel = currentProtocol.CombinedView.Panel;
+                    panelExport.Type = DisplayType.CombinedDisplay;
+                    panelExport.dockingInfo = currentProtocol.CombinedView.DockingInfo;
+                    panelExports.Add(panelExport);                    
                 }
 
                 selectedListView.Items.Clear();
                 for (int i = 0; i < currentProtocol.TestsList.Count; i ++ )
                 {
                     // get all non combined tests and save the AssociatedDisplyas first test to the panelExports list.
-                    TestSettings t = currentProtocol.TestsList[i];
-                    if(t.testView!=null && t.testView.Panel!=null && t.testView.Panel.Controls.Count>0 && t.testView.AssociatedTests.Count>0 && t.testView.AssociatedTests[0]==i)
+                    TestSettings test = currentProtocol.TestsList[i];
+                    if(test.testView!=null && test.testView.Panel!=null && test.testView.Panel.Controls.Count>0 && test.testView.AssociatedTests.Count>0 && test.testView.AssociatedTests[0]==i)
                     {
-                        PanelExport PE = new PanelExport();
-                        PE.panel = t.testView.Panel;
-                        PE.Type = DisplayType.SingleDisplay;
-                        PE.dockingInfo = t.testView.DockingInfo;
-                        PE.associatedDisplays = t.testView.AssociatedTests;
-                        panelExports.Add(PE);                        
+                        PanelExport panelExport = new PanelExport();
+                        panelExport.panel = test.testView.Panel;
+                        panelExport.Type = DisplayType.SingleDisplay;
+                        panelExport.dockingInfo = test.testView.DockingInfo;
+                        panelExport.associatedDisplays = test.testView.AssociatedTests;
+                        panelExports.Add(panelExport);                        
                     }
                     AddListViewItem(currentProtocol.TestsList[i].TestName, currentProtocol.TestsList[i].Testtype,
                         FindIconIndex(currentProtocol.TestsList[i].Testtype),currentProtocol.TestsList[i].AutoRun);
@@ -691,10 +691,10 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
             return returnValue;
         }
 
-        void AddListViewItem(string itemName, TestType testType, int ImageIndex, bool check)
+        void AddListViewItem(string itemName, TestType testType, int imageIndex, bool check)
         {
             ListViewItem item;
-            item = new ListViewItem(itemName, ImageIndex);
+            item = new ListViewItem(itemName, imageIndex);
             item.Tag = tagTestTypeDictionary[testType];
             item.Checked = check;
 
@@ -756,9 +756,9 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                         case TestType.Ipsi:
                             if (found[1] == false)
                             {
-                                ImpTestUI.ReflexMatrixControl.ReflexMatrixControlFinal tymp = new ImpTestUI.ReflexMatrixControl.ReflexMatrixControlFinal();
-                                tymp.InitControlData(((StandardReflexSettings)ts).SubReflexSettingsList, null, ((StandardReflexSettings)ts).LevelIncrease);
-                                testList.Add(new UserControlClass(tymp, global::ImpCommon.Properties.Resources.Reflex));
+                                ImpTestUI.ReflexMatrixControl.ReflexMatrixControlFinal reflex = new ImpTestUI.ReflexMatrixControl.ReflexMatrixControlFinal();
+                                reflex.InitControlData(((StandardReflexSettings)ts).SubReflexSettingsList, null, ((StandardReflexSettings)ts).LevelIncrease);
+                                testList.Add(new UserControlClass(reflex, global::ImpCommon.Properties.Resources.Reflex));
                                 found[1] = true;
                             }
                             break;
@@ -841,8 +841,8 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                             }
                             if(found[17]==false)
                             {
-                                ImpTestUI.WideBandTympDualAbsorbanceControl wbaTriple = new ImpTestUI.WideBandTympDualAbsorbanceControl();
-                                testList.Add(new UserControlClass(wbaTriple, global::ImpCommon.Properties.Resources.WBTAbsorbance));
+                                ImpTestUI.WideBandTympDualAbsorbanceControl wbtDualAbsorbance = new ImpTestUI.WideBandTympDualAbsorbanceControl();
+                                testList.Add(new UserControlClass(wbtDualAbsorbance, global::ImpCommon.Properties.Resources.WBTAbsorbance));
                                 found[17] = true;
                             }
                             break;
@@ -864,11 +864,11 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
             // Stored panels have their controls replaced by fresh ones of the same kind, in the
             // same cells and spans. Panels whose first control is an IDockingControl are left as
             // they are.
-            foreach (PanelExport PE in panelExports)
+            foreach (PanelExport panelExport in panelExports)
             {
-                TableLayoutPanel panel = (TableLayoutPanel)PE.panel;
-                TableLayoutControlCollection tlpcc = panel.Controls;
-                if (!(tlpcc[0] is IDockingControl))
+                TableLayoutPanel panel = (TableLayoutPanel)panelExport.panel;
+                TableLayoutControlCollection panelControls = panel.Controls;
+                if (!(panelControls[0] is IDockingControl))
                 {
                     List<int> column = new List<int>();
                     List<int> row = new List<int>();
@@ -876,7 +876,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                     List<int> rowSpan = new List<int>();
                     List<UserControl> controlList = new List<UserControl>();
 
-                    foreach (UserControl uc in tlpcc)
+                    foreach (UserControl uc in panelControls)
                     {
                         TableLayoutPanelCellPosition position = panel.GetCellPosition(uc);
                         column.Add(position.Column);
@@ -926,64 +926,64 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
         /// Controls are matched by Name and given the old control's settings; any other name throws
         /// UnknownControlException.
         /// </summary>
-        UserControl CreateFromTestSettings(UserControl uc)
+        UserControl CreateFromTestSettings(UserControl oldControl)
         {
-            UserControl c;
-            if (ImpConstants.TympControlName == uc.Name)
+            UserControl newControl;
+            if (ImpConstants.TympControlName == oldControl.Name)
             {
-                c = new ImpTestUI.TympControl(TestType.Tympanometry);
+                newControl = new ImpTestUI.TympControl(TestType.Tympanometry);
             }
-            else if (ImpConstants.ReflexControlName == uc.Name)
+            else if (ImpConstants.ReflexControlName == oldControl.Name)
             {
-                c = new ImpTestUI.ReflexMatrixControl.ReflexMatrixControlFinal();
+                newControl = new ImpTestUI.ReflexMatrixControl.ReflexMatrixControlFinal();
             }
-            else if (ImpConstants.ReflexDecayControlName == uc.Name)
+            else if (ImpConstants.ReflexDecayControlName == oldControl.Name)
             {
-                c = new ImpTestUI.ReflexDecayControl();
+                newControl = new ImpTestUI.ReflexDecayControl();
             }
-            else if (ImpConstants.ReflexLatencyControlName == uc.Name)
+            else if (ImpConstants.ReflexLatencyControlName == oldControl.Name)
             {
-                c = new ImpTestUI.ReflexLatencyControl();
+                newControl = new ImpTestUI.ReflexLatencyControl();
             }
-            else if (ImpConstants.ETF1ControlName == uc.Name)
+            else if (ImpConstants.ETF1ControlName == oldControl.Name)
             {
-                c = new ImpTestUI.ETF1Control();
+                newControl = new ImpTestUI.ETF1Control();
             }
-            else if (ImpConstants.ETF2ControlName == uc.Name)
+            else if (ImpConstants.ETF2ControlName == oldControl.Name)
             {
-                c = new ImpTestUI.ETF2Control();
+                newControl = new ImpTestUI.ETF2Control();
             }
-            else if (ImpConstants.ETF3ControlName == uc.Name)
+            else if (ImpConstants.ETF3ControlName == oldControl.Name)
             {
-                c = new ImpTestUI.ETF3Control();
+                newControl = new ImpTestUI.ETF3Control();
             }
-            else if (ImpConstants.SweptProbeToneControlName == uc.Name)
+            else if (ImpConstants.SweptProbeToneControlName == oldControl.Name)
             {
-                c = new ImpTestUI.SweptProbeControl();
+                newControl = new ImpTestUI.SweptProbeControl();
             }
-            else if (ImpConstants.CommentControlName == uc.Name)
+            else if (ImpConstants.CommentControlName == oldControl.Name)
             {
-                c = new ImpTestUI.CommentControl();
+                newControl = new ImpTestUI.CommentControl();
             }
-            else if (ImpConstants.EntertainmentControlName == uc.Name)
+            else if (ImpConstants.EntertainmentControlName == oldControl.Name)
             {
-                c = new ImpTestUI.EntertainmentControl();
+                newControl = new ImpTestUI.EntertainmentControl();
             }
-            else if (ImpConstants.WideBandAbsorbanceControlName == uc.Name)
+            else if (ImpConstants.WideBandAbsorbanceControlName == oldControl.Name)
             {
-                c = new ImpTestUI.WideBandAbsorbanceControl();
+                newControl = new ImpTestUI.WideBandAbsorbanceControl();
             }
-            else if (ImpConstants.WideBandTympanometryControlName == uc.Name)
+            else if (ImpConstants.WideBandTympanometryControlName == oldControl.Name)
             {
-                c = new ImpTestUI.WBT.WideBandTympanometryControl();
+                newControl = new ImpTestUI.WBT.WideBandTympanometryControl();
             }
             else
             {
-                throw new ImpTestUI.UnknownControlException(uc.Name);
+                throw new ImpTestUI.UnknownControlException(oldControl.Name);
             }
-            ((ImpUIControlSetting.ControlTransferInterface)c).SetControlSettings((ImpUIControlSetting.ControlSettings)((ImpUIControlSetting.UIControlSettings)uc).xmlControl);
+            ((ImpUIControlSetting.ControlTransferInterface)newControl).SetControlSettings((ImpUIControlSetting.ControlSettings)((ImpUIControlSetting.UIControlSettings)oldControl).xmlControl);
 
-            return c;
+            return newControl;
         }
 
         private void OK_Click(object sender, EventArgs e)
@@ -1032,7 +1032,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                 return true;
             
             // Collect the display-wizard results
-            foreach (PanelExport PE in panelExports.Where(panel => panel.Type == DisplayType.CombinedDisplay))
+            foreach (PanelExport panelExport in panelExports.Where(panel => panel.Type == DisplayType.CombinedDisplay))
                 displayIsDirty = true;
 
             if (panelExports == null || panelExports.Count == 0)
@@ -1073,20 +1073,20 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                 // that index.
                 currentProtocol.CombinedView = null;
                 List<int> associatedDisplays = new List<int>();
-                foreach (PanelExport PE in panelExports)
+                foreach (PanelExport panelExport in panelExports)
                 {
-                    if (PE.Type == DisplayType.CombinedDisplay)
+                    if (panelExport.Type == DisplayType.CombinedDisplay)
                     {
                         if (currentProtocol.CombinedView == null)
                             currentProtocol.CombinedView = new TestView();
 
-                        currentProtocol.CombinedView.Panel = PE.panel;
-                        currentProtocol.CombinedView.DockingInfo = PE.dockingInfo;
+                        currentProtocol.CombinedView.Panel = panelExport.panel;
+                        currentProtocol.CombinedView.DockingInfo = panelExport.dockingInfo;
                         currentProtocol.CombinedView.IsCombined = true;
                     }
                     else
                     {
-                        foreach (int i in PE.associatedDisplays)
+                        foreach (int i in panelExport.associatedDisplays)
                         {
                             // Collect panels already displayed...
                             associatedDisplays.Add(i);
@@ -1095,9 +1095,9 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                             if (currentProtocol.GetTest(i) != null)
                             {
                                 TestView testView = currentProtocol.GetTest(i).testView;
-                                testView.Panel = PE.panel;
-                                testView.AssociatedTests = PE.associatedDisplays;
-                                testView.DockingInfo = PE.dockingInfo;
+                                testView.Panel = panelExport.panel;
+                                testView.AssociatedTests = panelExport.associatedDisplays;
+                                testView.DockingInfo = panelExport.dockingInfo;
                             }
                         }
                     }
@@ -1306,11 +1306,11 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
 
         private void selectedListView_DoubleClick(object sender, EventArgs e)
         {
-            System.Windows.Forms.ListView.SelectedListViewItemCollection lvC = selectedListView.SelectedItems;
-            if (lvC.Count > 0)
+            System.Windows.Forms.ListView.SelectedListViewItemCollection selectedItems = selectedListView.SelectedItems;
+            if (selectedItems.Count > 0)
             {
-                bool flag = lvC[0].Checked;
-                lvC[0].Checked = !flag;
+                bool wasChecked = selectedItems[0].Checked;
+                selectedItems[0].Checked = !wasChecked;
                 // The list is rebuilt from TestsList inside settingsButton_Click, so the checks
                 // shown afterwards come from each test's AutoRun.
                 settingsButton_Click(null, null);
