@@ -1049,18 +1049,18 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                         // any panels that exist need to be 
                         // removed from the SettingsObserver
                         // need to be disposed at the same time!
-                        var cnt = ts.testView.Panel.Controls.Count;
-                        for (int i = 0; i < cnt; i++)
+                        var controlCount = ts.testView.Panel.Controls.Count;
+                        for (int i = 0; i < controlCount; i++)
                         {
-                            var uc = ts.testView.Panel.Controls[0];
+                            var control = ts.testView.Panel.Controls[0];
                             try
                             {
                                 SettingObserver.Instance().UnSubscribe(
-                                    (ISettingObserver)uc);
+                                    (ISettingObserver)control);
                             }
                             catch (InvalidCastException)
                             {}
-                            uc.Dispose();
+                            control.Dispose();
                         }
                     }
                 }
@@ -1473,10 +1473,10 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
             {
                 doc.Save(xmlFileName);
             }
-            catch (Exception x)
+            catch (Exception ex)
             {
 				// A save failure is reported as a warning and the export goes on to the zip step.
-				MessageHandler.Instance().Report(global::ImpCommon.Properties.Resources.String_ExportError + Environment.NewLine + x.Message, MessagePriority.WarningMessage, null);
+				MessageHandler.Instance().Report(global::ImpCommon.Properties.Resources.String_ExportError + Environment.NewLine + ex.Message, MessagePriority.WarningMessage, null);
 			}
 
             List<String> zipFiles = new List<string>();
@@ -1627,8 +1627,8 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
 				}
 				else //remove all files if there.  
 				{
-					String[] names = Directory.GetFiles(titanProtocolExtractDir);
-					foreach (string name in names)
+					String[] oldFiles = Directory.GetFiles(titanProtocolExtractDir);
+					foreach (string name in oldFiles)
 					{
 						File.Delete(name);
 					}
@@ -1639,8 +1639,8 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
 
 				//determine the xml file name
 				string fileName = "";
-				String[] names2 = Directory.GetFiles(titanProtocolExtractDir);
-				foreach (string name in names2)
+				String[] extractedFiles = Directory.GetFiles(titanProtocolExtractDir);
+				foreach (string name in extractedFiles)
 				{
 					// The first ".xml" file found is used; ExportProtocol always writes exactly
 					// one.
@@ -1702,8 +1702,8 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
 				}
 
                 //Move files to images directory
-				String[] names3 = Directory.GetFiles(titanProtocolExtractDir);
-				foreach (string file in names3)
+				String[] filesToMove = Directory.GetFiles(titanProtocolExtractDir);
+				foreach (string file in filesToMove)
 				{
 					// Every extracted file is moved, the protocol XML included. The substring
 					// keeps the leading backslash, so "…\Import\intro.wav" becomes protocolDir +
@@ -1724,9 +1724,9 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
 				Directory.Delete(titanProtocolExtractDir);
 
 				//reset media paths in testSettings
-				string etfMedia1 = "";
-				string etf1Media2 = "";
-				string etfMedia = "";
+				string oldMediaPath = "";
+				string oldMediaPath2 = "";
+				string newMediaPath = "";
 				// Each media path keeps only its file name and is re-rooted under protocolDir, so
 				// "C:\Media\intro.wav" becomes protocolDir + "\intro.wav". These test types must
 				// stay in step with the ones ExportProtocol collects media for.
@@ -1736,45 +1736,45 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
 					{
 						case TestType.ETF1:
 							ETF1Settings etf1 = ((ETF1Settings)ts);
-							etfMedia1 = etf1.PauseSettingsInstruction1.MediaPath;
-							etf1Media2 = etf1.PauseSettingsInstruction2.MediaPath;
-							if (etfMedia1 != "")
+							oldMediaPath = etf1.PauseSettingsInstruction1.MediaPath;
+							oldMediaPath2 = etf1.PauseSettingsInstruction2.MediaPath;
+							if (oldMediaPath != "")
 							{
-								etfMedia = protocolDir + etfMedia1.Substring(etfMedia1.LastIndexOf(@"\"));
-								etf1.PauseSettingsInstruction1.MediaPath = etfMedia;
+								newMediaPath = protocolDir + oldMediaPath.Substring(oldMediaPath.LastIndexOf(@"\"));
+								etf1.PauseSettingsInstruction1.MediaPath = newMediaPath;
 							}
-							if (etf1Media2 != "")
+							if (oldMediaPath2 != "")
 							{
-								string etfMedia2 = protocolDir + etf1Media2.Substring(etf1Media2.LastIndexOf(@"\"));
-								etf1.PauseSettingsInstruction2.MediaPath = etfMedia2;
+								string newMediaPath2 = protocolDir + oldMediaPath2.Substring(oldMediaPath2.LastIndexOf(@"\"));
+								etf1.PauseSettingsInstruction2.MediaPath = newMediaPath2;
 							}
 							break;
 						case TestType.ETF2:
 							ETF2Settings etf2 = ((ETF2Settings)ts);
-							etfMedia1 = etf2.PauseSettings.MediaPath;
-                            if (etfMedia1 != "")
+							oldMediaPath = etf2.PauseSettings.MediaPath;
+                            if (oldMediaPath != "")
                             {
-								etfMedia = protocolDir + etfMedia1.Substring(etfMedia1.LastIndexOf(@"\"));
-								etf2.PauseSettings.MediaPath = etfMedia;
+								newMediaPath = protocolDir + oldMediaPath.Substring(oldMediaPath.LastIndexOf(@"\"));
+								etf2.PauseSettings.MediaPath = newMediaPath;
                             }
 							break;
 						case TestType.ETF3:
 							ETF3Settings etf3 = ((ETF3Settings)ts);
-							etfMedia1 = etf3.PauseSettings.MediaPath;
-							if (etfMedia1 != "")
+							oldMediaPath = etf3.PauseSettings.MediaPath;
+							if (oldMediaPath != "")
 							{
-								etfMedia = protocolDir + etfMedia1.Substring(etfMedia1.LastIndexOf(@"\"));
-								etf3.PauseSettings.MediaPath = etfMedia;
+								newMediaPath = protocolDir + oldMediaPath.Substring(oldMediaPath.LastIndexOf(@"\"));
+								etf3.PauseSettings.MediaPath = newMediaPath;
 							}
 
 							break;
 
 						case TestType.PauseMessage:
-							etfMedia1 = ((PauseSettings)ts).MediaPath;
-							if (etfMedia1 != "")
+							oldMediaPath = ((PauseSettings)ts).MediaPath;
+							if (oldMediaPath != "")
 							{
-								etfMedia = protocolDir + etfMedia1.Substring(etfMedia1.LastIndexOf(@"\"));
-								((PauseSettings)ts).MediaPath = etfMedia;
+								newMediaPath = protocolDir + oldMediaPath.Substring(oldMediaPath.LastIndexOf(@"\"));
+								((PauseSettings)ts).MediaPath = newMediaPath;
 							}
 							break;
 					}
