@@ -496,18 +496,18 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
         /// </summary>
         private void UpdatetestStopCriteriaComboBoxText(ProbeToneFrequency probeToneFre)
         {
-            string sT1;
-            string sT2;
-            string sT3;
-            string sT4;
+            string verySensitiveText;
+            string sensitiveText;
+            string normalText;
+            string robustText;
             switch (probeToneFre)
             {
                 case ProbeToneFrequency.Frequency_226Hz:
                     {
-                        sT1 = strVerySensitive + " (0,02 " + strMl + ")";
-                        sT2 = strSensitive + " (0,03 " + strMl + ")";
-                        sT3 = strNormal + " (0,05 " + strMl + ")";
-                        sT4 = strRobust + " (0,08 " + strMl + ")";
+                        verySensitiveText = strVerySensitive + " (0,02 " + strMl + ")";
+                        sensitiveText = strSensitive + " (0,03 " + strMl + ")";
+                        normalText = strNormal + " (0,05 " + strMl + ")";
+                        robustText = strRobust + " (0,08 " + strMl + ")";
 
                         break;
                     }
@@ -516,26 +516,26 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                 case ProbeToneFrequency.Frequency_1000Hz:
                     {
                         // For these probe tones the criteria are listed without threshold values.
-                        sT1 = strVerySensitive;
-                        sT2 = strSensitive;
-                        sT3 = strNormal;
-                        sT4 = strRobust;
+                        verySensitiveText = strVerySensitive;
+                        sensitiveText = strSensitive;
+                        normalText = strNormal;
+                        robustText = strRobust;
                         break;
                     }
                 default:
                     {
-                        sT1 = strVerySensitive + " (0,02 " + strMl + ")";
-                        sT2 = strSensitive + " (0,03)";
-                        sT3 = strNormal + " (0,05)";
-                        sT4 = strRobust + " (0,08)";
+                        verySensitiveText = strVerySensitive + " (0,02 " + strMl + ")";
+                        sensitiveText = strSensitive + " (0,03)";
+                        normalText = strNormal + " (0,05)";
+                        robustText = strRobust + " (0,08)";
                         break;
                     }
             }
             testStopCriteriaComboBox.Items.Clear();
-            testStopCriteriaComboBox.Items.Add(sT1);
-            testStopCriteriaComboBox.Items.Add(sT2);
-            testStopCriteriaComboBox.Items.Add(sT3);
-            testStopCriteriaComboBox.Items.Add(sT4);
+            testStopCriteriaComboBox.Items.Add(verySensitiveText);
+            testStopCriteriaComboBox.Items.Add(sensitiveText);
+            testStopCriteriaComboBox.Items.Add(normalText);
+            testStopCriteriaComboBox.Items.Add(robustText);
             UpdateTestStopCriteriaComboBox();
         }
 
