@@ -157,15 +157,15 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
         const int scrollround = 25; //verdiene i scrollbaren avrundes till närmast detta värde.
 
         /// <summary>
-        /// Snaps a value to the nearest multiple of rounding. The double modulo keeps start in
+        /// Snaps a value to the nearest multiple of rounding. The double modulo keeps remainder in
         /// 0..rounding-1 even for negative input, so low is always the multiple at or below value.
-        /// Example with 25: -410 % 25 is -10, so start is 15, low is -425, high is -400 and mid is
+        /// Example with 25: -410 % 25 is -10, so remainder is 15, low is -425, high is -400 and mid is
         /// -413; since -410 &gt; -413 the result is -400.
         /// </summary>
         private int round(int value, int rounding)
         {
-            var start = ((value % rounding) + rounding) % rounding;
-            var low = value - start;
+            var remainder = ((value % rounding) + rounding) % rounding;
+            var low = value - remainder;
             var high = low + rounding;
             // rounding/2 is integer division, so for 25 mid is low + 12. A value exactly 12 above
             // low rounds down and one 13 above rounds up (12 gives 0, 13 gives 25).

@@ -242,7 +242,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
 
             // The process working directory is saved and restored around the dialog so browsing
             // leaves it unchanged.
-            string str = System.IO.Directory.GetCurrentDirectory();
+            string currentDirectory = System.IO.Directory.GetCurrentDirectory();
             {
                 FolderBrowserDialog folderBrowser = new FolderBrowserDialog();
                 DialogResult result = folderBrowser.ShowDialog();
@@ -253,7 +253,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                     // change is still recorded here. In that case no event reaches the host.
                     settingsChanged = true;
                 }
-                System.IO.Directory.SetCurrentDirectory(str);
+                System.IO.Directory.SetCurrentDirectory(currentDirectory);
             }
         }
 
