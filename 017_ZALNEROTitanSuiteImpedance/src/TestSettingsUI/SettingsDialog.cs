@@ -167,9 +167,9 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
         /// </summary>
         private void Save()
         {
-            foreach (SetupFormInterface user in controlList)
+            foreach (SetupFormInterface setupControl in controlList)
             {
-                user.Save();
+                setupControl.Save();
             }
         }
 
@@ -493,7 +493,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
             get { return controlList; }
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void buttonProtocolSettings_Click(object sender, EventArgs e)
         {
             // A mouse click other than the left button is ignored. Keyboard activation passes
             // plain EventArgs and goes through.
@@ -507,16 +507,16 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                     }
                 }
             }
-            GeneralProtocolSettings gps = new GeneralProtocolSettings(protocolSettings);
+            GeneralProtocolSettings generalSettingsDialog = new GeneralProtocolSettings(protocolSettings);
             // In the HW_SETUP_UNIQUE state the general settings are read-only, like the per-test
             // controls.
             if (setupState == TitanSetupState.HW_SETUP_UNIQUE)
             {
-                gps.SetReadOnly();
+                generalSettingsDialog.SetReadOnly();
             }
             // Only OK marks the dialog changed. Cancelling the general settings leaves the flags
             // as they were.
-            if (gps.ShowDialog() == DialogResult.OK)
+            if (generalSettingsDialog.ShowDialog() == DialogResult.OK)
             {
                 settingsChanged = true;
                 buttonApply.Enabled = true;
@@ -665,7 +665,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
             this.buttonProtocolSettings.ImageTransparentColor = System.Drawing.Color.Empty;
             resources.ApplyResources(this.buttonProtocolSettings, "buttonProtocolSettings");
             this.buttonProtocolSettings.Name = "buttonProtocolSettings";
-            this.buttonProtocolSettings.Click += new System.EventHandler(this.button1_Click);
+            this.buttonProtocolSettings.Click += new System.EventHandler(this.buttonProtocolSettings_Click);
             // 
             // SettingsDialog
             // 
