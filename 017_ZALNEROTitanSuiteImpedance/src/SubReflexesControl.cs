@@ -269,24 +269,24 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
         {
             // A row without settings takes the current IncreaseLevel. A row built from settings
             // takes its values from them.
-            ReflexLineControl tmpReflexline = settings == null ? new ReflexLineControl(IncreaseLevel) : new ReflexLineControl(settings);
+            ReflexLineControl reflexLine = settings == null ? new ReflexLineControl(IncreaseLevel) : new ReflexLineControl(settings);
 
             // Copies the panel's current state so a new row matches the rows already shown.
-            tmpReflexline.CanMeasureIpsi = CanMeasureIpsi;
-            tmpReflexline.StartStopLevelVisible = startStopLevelVisible;
-            tmpReflexline.StopLevelVisible = stopLevelVisible;
+            reflexLine.CanMeasureIpsi = CanMeasureIpsi;
+            reflexLine.StartStopLevelVisible = startStopLevelVisible;
+            reflexLine.StopLevelVisible = stopLevelVisible;
 
-            int topPos = scrollPanelReflexes.Controls.Count * tmpReflexline.Height;
-            tmpReflexline.Location = new Point(0, topPos);
-            tmpReflexline.OnCheckedChanged += Reflexline_OnCheckedChanged;
+            int topPos = scrollPanelReflexes.Controls.Count * reflexLine.Height;
+            reflexLine.Location = new Point(0, topPos);
+            reflexLine.OnCheckedChanged += Reflexline_OnCheckedChanged;
 
-            tmpReflexline.TestPropertyChangedEvent += ReflexlineOnTestPropertyChangedEvent;
-            scrollPanelReflexes.Controls.Add(tmpReflexline);
+            reflexLine.TestPropertyChangedEvent += ReflexlineOnTestPropertyChangedEvent;
+            scrollPanelReflexes.Controls.Add(reflexLine);
             this.SuspendLayout();
             RePositionLines();
             // RePositionLines scrolled back to the top, so scroll to the new row to keep it in
             // view.
-            scrollPanelReflexes.AutoScrollPosition = tmpReflexline.Location;
+            scrollPanelReflexes.AutoScrollPosition = reflexLine.Location;
             this.ResumeLayout();
         }
 
@@ -339,9 +339,9 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
         private void UpdateRemoveButton()
         {
             // Enabled when any row is checked. With no rows or none checked it is disabled.
-            foreach (ReflexLineControl rSetup in scrollPanelReflexes.Controls)
+            foreach (ReflexLineControl reflexLine in scrollPanelReflexes.Controls)
             {
-                if (rSetup.Checked)
+                if (reflexLine.Checked)
                 {
                     removeReflexButton.Enabled = true;
                     return;
@@ -392,9 +392,9 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                 // and no SettingsChanged is raised here.
                 subReflexSettingsList = value;
                 scrollPanelReflexes.Controls.Clear();
-                foreach (SubReflexSettings variable in subReflexSettingsList)
+                foreach (SubReflexSettings subReflexSettings in subReflexSettingsList)
                 {
-                    AddRow(variable);
+                    AddRow(subReflexSettings);
                 }
             }
         }
