@@ -216,7 +216,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
             // Clear the list....
             testComboBox.Items.Clear();
 
-            int i=-1;
+            int selectedIndex=-1;
 
             // repopulate the list...
             for(int j=0; j<protocols.Count; j++)
@@ -226,15 +226,15 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
 
                 // Try to find the desirable protocol name...
                 if(protocols[j].Name == currentProtocolName)
-                    i = j;
+                    selectedIndex = j;
             }
 
             // Set the combo box to the proper position....
-            if(i<0)
-                i = 0;
+            if(selectedIndex<0)
+                selectedIndex = 0;
 
-            if((testComboBox.Items.Count>0) && (i>-1))
-                testComboBox.SelectedIndex = i;
+            if((testComboBox.Items.Count>0) && (selectedIndex>-1))
+                testComboBox.SelectedIndex = selectedIndex;
 
             previousProtocolIndex = testComboBox.SelectedIndex;
         }
@@ -249,7 +249,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
             // Clear the list....
             testComboBox.Items.Clear();
 
-            int i=-1;
+            int selectedIndex=-1;
 
             // repopulate the list...
             for(int j=0; j<protocols.Count; j++)
@@ -259,15 +259,15 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
 
                 // Try to find the desirable protocol name...
                 if(protocols[j].Name == currentProtocolName)
-                    i = j;
+                    selectedIndex = j;
             }
 
             // Set the combo box to the proper position....
-            if(i<0)
-                i = 0;
+            if(selectedIndex<0)
+                selectedIndex = 0;
 
-            if((testComboBox.Items.Count>0) && (i>-1))
-                testComboBox.SelectedIndex = i;
+            if((testComboBox.Items.Count>0) && (selectedIndex>-1))
+                testComboBox.SelectedIndex = selectedIndex;
 
             previousProtocolIndex = testComboBox.SelectedIndex;
         }
