@@ -13,7 +13,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         private static void InitDictionary()
         {
             // Set before filling, so the table is built once, on the first lookup.
-            isDirectotyInit = true;
+            isDictionaryInit = true;
             peakPressureOffsetDictionary.Add(0, -50);
             peakPressureOffsetDictionary.Add(1, -45);
             peakPressureOffsetDictionary.Add(2, -40);
@@ -43,7 +43,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         /// </summary>
         public static int GetFrequency(int index)
         {
-            if (isDirectotyInit == false)
+            if (isDictionaryInit == false)
             { InitDictionary(); }
 
             if (0 <= index && index < peakPressureOffsetDictionary.Count)
@@ -58,7 +58,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         /// </summary>
         public static int GetFrequencyIndex(int Frequency)
         {
-            if (isDirectotyInit == false)
+            if (isDictionaryInit == false)
             { InitDictionary(); }
 
             foreach (KeyValuePair<int, int> kvPair in peakPressureOffsetDictionary)
@@ -72,6 +72,6 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         // DATA //
 
         private static Dictionary<int, int> peakPressureOffsetDictionary = new Dictionary<int, int>(40);
-        private static bool isDirectotyInit = false;
+        private static bool isDictionaryInit = false;
     }
 }

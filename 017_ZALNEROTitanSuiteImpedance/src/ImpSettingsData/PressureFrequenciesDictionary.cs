@@ -16,7 +16,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         {
             // Set before filling, so the table is loaded once; a second fill would throw on the
             // duplicate keys.
-            isDirectotyInit = true;
+            isDictionaryInit = true;
             pessureFrequenciesDictionary.Add(0, -600);
             pessureFrequenciesDictionary.Add(1, -575);
             pessureFrequenciesDictionary.Add(2, -550);
@@ -63,7 +63,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         /// </summary>
         public static int GetFrequency(int index)
         {
-            if (isDirectotyInit == false)
+            if (isDictionaryInit == false)
             { InitPressureFrequenciesDirectory(); }
 
             if (0 <= index && index < pessureFrequenciesDictionary.Count)
@@ -78,7 +78,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         /// </summary>
         public static int GetFrequencyIndex(int Frequency)
         {
-            if (isDirectotyInit == false)
+            if (isDictionaryInit == false)
             { InitPressureFrequenciesDirectory(); }
 
             foreach(KeyValuePair<int, int> kvPair in pessureFrequenciesDictionary)
@@ -92,6 +92,6 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         // DATA //
 
         private static Dictionary<int, int> pessureFrequenciesDictionary = new Dictionary<int, int>(40);
-        private static bool isDirectotyInit = false;
+        private static bool isDictionaryInit = false;
     }
 }

@@ -12,7 +12,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         /// lookup.
         /// </summary>
         private static readonly Dictionary<int, string> Dictionary = new Dictionary<int, string>(15);
-        private static bool isDirectotyInit = false;
+        private static bool isDictionaryInit = false;
 
         private LevelIncreaseDictionary()
         {
@@ -22,7 +22,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         {
             // The flag is set before filling because Dictionary.Add throws on a duplicate key, so
             // a second fill would fail.
-            isDirectotyInit = true;
+            isDictionaryInit = true;
             // Texts are built from the dB resource at first use and kept. GetlevelIncreaseList
             // builds fresh text on each call, so a later change of that resource text stops
             // GetLevelAsInt matching list entries.
@@ -47,7 +47,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         /// <returns>String Representaion or empty String</returns>
         public static string GetLevelAsString(int level)
         {
-            if (!isDirectotyInit)
+            if (!isDictionaryInit)
             {
                 InitDictionary();
             }
@@ -70,7 +70,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         /// <returns>Level in int..</returns>
         public static int GetLevelAsInt(string stringLevel)
         {
-            if (!isDirectotyInit)
+            if (!isDictionaryInit)
             {
                 InitDictionary();
             }
@@ -115,7 +115,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
     internal class ShowWarningDictionary
     {
         private static readonly Dictionary<int, string> Dictionary = new Dictionary<int, string>(15);
-        private static bool isDirectotyInit = false;
+        private static bool isDictionaryInit = false;
 
         private ShowWarningDictionary()
         {
@@ -123,7 +123,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
 
         private static void InitDictionary()
         {
-            isDirectotyInit = true;
+            isDictionaryInit = true;
             // Key 0 stands for the off text.
             Dictionary.Add(0, ImpCommon.Properties.Resources.OFF);
             Dictionary.Add(95, "95 " + ImpCommon.Properties.Resources.dB);
@@ -141,7 +141,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         /// <returns>String Representaion or the off text</returns>
         public static string GetLevelAsString(int level)
         {
-            if (!isDirectotyInit)
+            if (!isDictionaryInit)
             {
                 InitDictionary();
             }
@@ -164,7 +164,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         /// <returns>Level in int..</returns>
         public static int GetLevelAsInt(string stringLevel)
         {
-            if (!isDirectotyInit)
+            if (!isDictionaryInit)
             {
                 InitDictionary();
             }

@@ -12,7 +12,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
 
         private static void InitDictionary()
         {
-            isDirectotyInit = true;
+            isDictionaryInit = true;
             Dictionary.Add(0, 30);
             Dictionary.Add(1, 60);
             Dictionary.Add(2, 90);
@@ -26,7 +26,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         /// </summary>
         public static int GetFrequency(int index)
         {
-            if (isDirectotyInit == false)
+            if (isDictionaryInit == false)
             { InitDictionary(); }
 
             if (0 <= index && index < Dictionary.Count)
@@ -40,7 +40,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         /// </summary>
         public static int GetFrequencyIndex(int Frequency)
         {
-            if (isDirectotyInit == false)
+            if (isDictionaryInit == false)
             { InitDictionary(); }
 
             foreach (KeyValuePair<int, int> kvPair in Dictionary)
@@ -54,6 +54,6 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         // DATA //
 
         private static Dictionary<int, int> Dictionary = new Dictionary<int, int>(40);
-        private static bool isDirectotyInit = false;
+        private static bool isDictionaryInit = false;
     }
 }

@@ -9,7 +9,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
     public class LowCutDictionary
     {
         private static Dictionary<Enums.LowCut, string> Dictionary = new Dictionary<Enums.LowCut, string>(2);
-        private static bool isDirectotyInit = false;
+        private static bool isDictionaryInit = false;
 
         private LowCutDictionary()
         {
@@ -17,14 +17,14 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
 
         private static void InitDictionary()
         {
-            isDirectotyInit = true;
+            isDictionaryInit = true;
             Dictionary.Add(Enums.LowCut.LowCut_OFF, ImpCommon.Properties.Resources.OFF);
             Dictionary.Add(Enums.LowCut.LowCut_10Hz, ImpCommon.Properties.Resources._10_Hz);
         }
 
         public static string GetLowPassText(Enums.LowCut lc)
         {
-            if (!isDirectotyInit)
+            if (!isDictionaryInit)
             {
                 InitDictionary();
             }
@@ -35,7 +35,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
 
         public static Enums.LowCut GetLowPassEnum(string str)
         {
-            if (!isDirectotyInit)
+            if (!isDictionaryInit)
             {
                 InitDictionary();
             }
@@ -55,7 +55,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         public static List<string> GetLowPassTextList()
         {
             List<string> temp = new List<string>(2);
-            if (!isDirectotyInit)
+            if (!isDictionaryInit)
             {
                 InitDictionary();
             }

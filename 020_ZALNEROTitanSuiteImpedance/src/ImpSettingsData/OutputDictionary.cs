@@ -9,7 +9,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         /// Holds only Ipsi and Contra. NOT_DEFINED has no entry, so its text is "".
         /// </summary>
         private static Dictionary<Output, string> Dictionary = new Dictionary<Output, string>(3); //>3< in the constructor is onlly the capacity, not number of entries
-        private static bool isDirectotyInit = false;
+        private static bool isDictionaryInit = false;
 
         private OutputDictionary() { }
 
@@ -17,7 +17,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         //---------------------------------
         private static void InitDictionary()
         {
-            isDirectotyInit = true;
+            isDictionaryInit = true;
 
             Dictionary.Add(Output.IPSILATERAL, ImpCommon.Properties.Resources.Ipsi);
             Dictionary.Add(Output.CONTRALATERAL, ImpCommon.Properties.Resources.Contra);
@@ -27,7 +27,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         //-------------------------------------------
         public static string GetOutputText(Output ps)
         {
-            if (!isDirectotyInit)
+            if (!isDictionaryInit)
                 InitDictionary();
 
             if (Dictionary.ContainsKey(ps))
@@ -52,7 +52,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         //-------------------------------------------
         public static Output GetOutputEnum(string str)
         {
-            if (!isDirectotyInit)
+            if (!isDictionaryInit)
                 InitDictionary();
 
             foreach (KeyValuePair<Output, string> item in Dictionary)
@@ -72,7 +72,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
             // collection directly.
             List<object> lit = new List<object>(4);
 
-            if (!isDirectotyInit)
+            if (!isDictionaryInit)
                 InitDictionary();
 
             foreach (KeyValuePair<Output, string> txt in Dictionary)

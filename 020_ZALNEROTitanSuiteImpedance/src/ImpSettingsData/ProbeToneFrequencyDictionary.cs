@@ -7,7 +7,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
     public class ProbeToneFrequencyDictionary
     {
         private static Dictionary<ProbeToneFrequency, string> Dictionary = new Dictionary<ProbeToneFrequency, string>(5); //>5< in the constructor is onlly the capacity, not number of entries
-        private static bool isDirectotyInit = false;
+        private static bool isDictionaryInit = false;
 
         private ProbeToneFrequencyDictionary() { }
 
@@ -36,7 +36,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         //---------------------------------
         private static void InitDictionary()
         {
-            isDirectotyInit = true;
+            isDictionaryInit = true;
 
             // Insertion order is the order shown in the UI list, 226, 678, 800 then 1000 Hz.
             Dictionary.Add(ProbeToneFrequency._226_Hz, ImpCommon.Properties.Resources._226_Hz);
@@ -49,7 +49,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         //-------------------------------------------
         public static string GetProbeToneFrequencyText(ProbeToneFrequency ps)
         {
-            if (!isDirectotyInit)
+            if (!isDictionaryInit)
                 InitDictionary();
 
             if (Dictionary.ContainsKey(ps))
@@ -63,7 +63,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         public static ProbeToneFrequency GetProbeToneFrequencyEnum(string str)
         {
             // NOT_DEFINED has no entry, so "" or any unknown text maps back to NOT_DEFINED.
-            if (!isDirectotyInit)
+            if (!isDictionaryInit)
                 InitDictionary();
 
             foreach (KeyValuePair<ProbeToneFrequency, string> item in Dictionary)
@@ -81,7 +81,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         {
             List<string> lit = new List<string>(4);
 
-            if (!isDirectotyInit)
+            if (!isDictionaryInit)
                 InitDictionary();
 
             foreach (KeyValuePair<ProbeToneFrequency, string> txt in Dictionary)

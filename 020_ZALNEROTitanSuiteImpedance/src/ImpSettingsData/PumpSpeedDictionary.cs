@@ -6,7 +6,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
     public class PumpSpeedDictionary
     {
         private static Dictionary<PumpSpeed, string> Dictionary = new Dictionary<PumpSpeed, string>(5); //>5< in the constructor is onlly the capacity, not number of entries
-        private static bool isDirectotyInit = false;
+        private static bool isDictionaryInit = false;
 
         private PumpSpeedDictionary() { }
 
@@ -14,7 +14,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         //---------------------------------
         private static void InitDictionary()
         {
-            isDirectotyInit = true;
+            isDictionaryInit = true;
 
             // Insertion order sets the list order: Automatic, Fast, Medium, Slow, then Very slow.
             Dictionary.Add(PumpSpeed.Automatic, ImpCommon.Properties.Resources.Automatic);
@@ -28,7 +28,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         //-------------------------------------------
         public static string GetPumpSpeedText(PumpSpeed ps)
         {
-            if (!isDirectotyInit)
+            if (!isDictionaryInit)
                 InitDictionary();
 
             if (Dictionary.ContainsKey(ps))
@@ -41,7 +41,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         //-------------------------------------------
         public static PumpSpeed GetPumpSpeedEnum(string str)
         {
-            if (!isDirectotyInit)
+            if (!isDictionaryInit)
                 InitDictionary();
 
             foreach (KeyValuePair<PumpSpeed, string> item in Dictionary)
@@ -59,7 +59,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         {
             List<string> lit = new List<string>(4);
 
-            if (!isDirectotyInit)
+            if (!isDictionaryInit)
                 InitDictionary();
 
             foreach (KeyValuePair<PumpSpeed, string> txt in Dictionary)
@@ -79,7 +79,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         {
             List<string> lit = new List<string>(3);
 
-            if (!isDirectotyInit)
+            if (!isDictionaryInit)
                 InitDictionary();
 
             foreach (KeyValuePair<PumpSpeed, string> txt in Dictionary)

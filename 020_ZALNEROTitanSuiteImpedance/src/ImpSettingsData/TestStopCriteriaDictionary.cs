@@ -10,7 +10,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
 	public class TestStopCriteriaDictionary
 	{
 		#region static members
-		private static bool isDirectotyInit = false;
+		private static bool isDictionaryInit = false;
 		private static Dictionary<TestStopCriteria, string> Dictionary = new Dictionary<TestStopCriteria, string>(4);
 		#endregion
 
@@ -24,7 +24,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
 		{
 			// The flag is set before filling, so a second caller arriving mid-fill skips the fill
 			// and may see a partial table.
-			isDirectotyInit = true;
+			isDictionaryInit = true;
 
 			Dictionary.Add(TestStopCriteria.Sensitive, ImpCommon.Properties.Resources.Sensitive);
 			Dictionary.Add(TestStopCriteria.Normal, ImpCommon.Properties.Resources.Normal);
@@ -35,7 +35,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
 
 		public static string GetTestStopCriteriaText(TestStopCriteria ps)
 		{
-			if (!isDirectotyInit)
+			if (!isDictionaryInit)
 				InitDictionary();
 
 			if (Dictionary.ContainsKey(ps))
@@ -52,7 +52,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
 		/// </summary>
 		public static TestStopCriteria GetTestStopCriteriaEnum(string str)
 		{
-			if (!isDirectotyInit)
+			if (!isDictionaryInit)
 				InitDictionary();
 
 			foreach (KeyValuePair<TestStopCriteria, string> item in Dictionary)

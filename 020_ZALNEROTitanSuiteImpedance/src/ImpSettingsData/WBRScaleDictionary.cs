@@ -10,7 +10,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
 	public class WBRScaleDictionary
 	{
 		#region static members
-		private static bool isDirectotyInit = false;
+		private static bool isDictionaryInit = false;
 
 		private static Dictionary<WBRScale, string> Dictionary = new Dictionary<WBRScale, string>(11);
 
@@ -26,7 +26,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
 
 		private static void InitDictionary()
 		{
-			isDirectotyInit = true;
+			isDictionaryInit = true;
 
 			Dictionary.Add(WBRScale.mPa_50, Resources._50_mPa);
 			Dictionary.Add(WBRScale.mPa_100, Resources._100_mPa);
@@ -77,7 +77,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
 		}
 		public static string GetWBRScaleText(WBRScale wbrScale)
 		{
-			if (!isDirectotyInit)
+			if (!isDictionaryInit)
 				InitDictionary();
 
 			if (Dictionary.ContainsKey(wbrScale))
@@ -93,7 +93,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
 		/// </summary>
 		public static WBRScale GetWBRScaleEnum(string str)
 		{
-			if (!isDirectotyInit)
+			if (!isDictionaryInit)
 				InitDictionary();
 
 			foreach (KeyValuePair<WBRScale, string> item in Dictionary)
@@ -110,7 +110,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
 		public static List<string> GetWBRScaleTextList()
 		{
 			List<string> names = new List<string>(7);
-			if (!isDirectotyInit)
+			if (!isDictionaryInit)
 				InitDictionary();
 
 			foreach (KeyValuePair<WBRScale, string> item in Dictionary)

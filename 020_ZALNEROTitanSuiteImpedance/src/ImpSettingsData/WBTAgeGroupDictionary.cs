@@ -10,7 +10,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         /// order.
         /// </summary>
         private static Dictionary<AgeCategory, string> Dictionary = new Dictionary<AgeCategory, string>(7); //>7< in the constructor is onlly the capacity, not number of entries
-        private static bool isDirectotyInit = false;
+        private static bool isDictionaryInit = false;
 
         private WBTAgeGroupDictionary() { }
 
@@ -18,7 +18,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         //--------------------------------
         private static void InitDictionary()
         {
-            isDirectotyInit = true;
+            isDictionaryInit = true;
 
                 // The enum names, the resource names and the XML keys describe the month
                 // boundaries differently. Each mapping is kept as written, and they are not
@@ -37,7 +37,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         //-----------------------------------------
         public static string GetAgeCategoryText(AgeCategory ps)
         {
-            if (!isDirectotyInit)
+            if (!isDictionaryInit)
                 InitDictionary();
 
             if (Dictionary.ContainsKey(ps))
@@ -50,7 +50,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         //--------------------------------------------
         public static AgeCategory GetAgeCategoryEnum(string str)
         {
-            if (!isDirectotyInit)
+            if (!isDictionaryInit)
                 InitDictionary();
 
             foreach (KeyValuePair<AgeCategory, string> item in Dictionary)
@@ -69,7 +69,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
             // The capacity of 4 is only a starting size. All seven entries are added.
             List<string> lit = new List<string>(4);
 
-            if (!isDirectotyInit)
+            if (!isDictionaryInit)
                 InitDictionary();
 
             foreach (KeyValuePair<AgeCategory, string> txt in Dictionary)
@@ -86,7 +86,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         {
             List<string> lit = new List<string>(7);
 
-            if (!isDirectotyInit)
+            if (!isDictionaryInit)
                 InitDictionary();
 
             foreach (KeyValuePair<AgeCategory, string> txt in Dictionary)
@@ -158,7 +158,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         /// </summary>
         public static Dictionary<AgeCategory, string> GetDictionary()
         {
-            if(!isDirectotyInit)
+            if(!isDictionaryInit)
                 InitDictionary();
 
             return Dictionary;

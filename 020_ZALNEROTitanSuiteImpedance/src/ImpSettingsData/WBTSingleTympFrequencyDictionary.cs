@@ -9,7 +9,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         /// Holds the four fixed frequencies plus three derived choices. NOT_DEFINED has no entry.
         /// </summary>
         private static Dictionary<WBTSingleTympFrequency, string> Dictionary = new Dictionary<WBTSingleTympFrequency, string>(5); //>5< in the constructor is onlly the capacity, not number of entries
-        private static bool isDirectotyInit = false;
+        private static bool isDictionaryInit = false;
 
         private WBTSingleTympFrequencyDictionary() { }
 
@@ -17,7 +17,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         //---------------------------------
         private static void InitDictionary()
         {
-            isDirectotyInit = true;
+            isDictionaryInit = true;
 
             Dictionary.Add(WBTSingleTympFrequency._226_Hz, ImpCommon.Properties.Resources._226_Hz);
             Dictionary.Add(WBTSingleTympFrequency._678_Hz, ImpCommon.Properties.Resources._678_Hz);
@@ -32,7 +32,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         //-------------------------------------------
         public static string GetWBTSingleTympFrequencyText(WBTSingleTympFrequency ps)
         {
-            if (!isDirectotyInit)
+            if (!isDictionaryInit)
                 InitDictionary();
 
             if (Dictionary.ContainsKey(ps))
@@ -45,7 +45,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         //-------------------------------------------
         public static WBTSingleTympFrequency GetWBTSingleTympFrequencyEnum(string str)
         {
-            if (!isDirectotyInit)
+            if (!isDictionaryInit)
                 InitDictionary();
 
             foreach (KeyValuePair<WBTSingleTympFrequency, string> item in Dictionary)
@@ -63,7 +63,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         {
             List<string> lit = new List<string>(4);
 
-            if (!isDirectotyInit)
+            if (!isDictionaryInit)
                 InitDictionary();
 
             foreach (KeyValuePair<WBTSingleTympFrequency, string> txt in Dictionary)

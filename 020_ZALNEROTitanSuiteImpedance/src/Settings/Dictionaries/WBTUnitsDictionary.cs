@@ -10,7 +10,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Settings.Dictionaries
         /// on first use, so it follows the UI language active at that moment.
         /// </summary>
         private static Dictionary<WBTUnits, string> Dictionary = new Dictionary<WBTUnits, string>(3); //>3< in the constructor is onlly the capacity, not number of entries
-        private static bool isDirectotyInit = false;
+        private static bool isDictionaryInit = false;
 
         private WBTUnitsDictionary() { }
 
@@ -20,7 +20,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Settings.Dictionaries
         {
             // The flag is set before the entries are added. An exception partway through leaves a
             // partly filled table that is never rebuilt.
-            isDirectotyInit = true;
+            isDictionaryInit = true;
 
             Dictionary.Add(WBTUnits.COMPLIANCE_VALUE, ImpCommon.Properties.Resources.ml_ml);
             Dictionary.Add(WBTUnits.MMHO_SQUARE_CM, ImpCommon.Properties.Resources.mmho_ml);
@@ -31,7 +31,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Settings.Dictionaries
         //-------------------------------------------
         public static string GetWBTUnitsText(WBTUnits unit)
         {
-            if (!isDirectotyInit)
+            if (!isDictionaryInit)
                 InitDictionary();
 
             if (Dictionary.ContainsKey(unit))
@@ -45,7 +45,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Settings.Dictionaries
         {
             // The reverse lookup compares against localized text, so a string saved under another
             // UI language falls back to NOT_SELECTED.
-            if (!isDirectotyInit)
+            if (!isDictionaryInit)
                 InitDictionary();
 
             // Linear scan over the values. If two resources share the same text, the first key
@@ -64,7 +64,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Settings.Dictionaries
         {
             List<string> lit = new List<string>(3);
 
-            if (!isDirectotyInit)
+            if (!isDictionaryInit)
                 InitDictionary();
 
             foreach (KeyValuePair<WBTUnits, string> txt in Dictionary)
