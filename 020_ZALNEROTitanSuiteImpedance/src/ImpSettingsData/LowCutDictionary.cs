@@ -54,18 +54,18 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
 
         public static List<string> GetLowPassTextList()
         {
-            List<string> temp = new List<string>(2);
+            List<string> texts = new List<string>(2);
             if (!isDictionaryInit)
             {
                 InitDictionary();
             }
 
-            foreach (KeyValuePair<Enums.LowCut, string> lc in Dictionary)
+            foreach (KeyValuePair<Enums.LowCut, string> entry in Dictionary)
             {
-                temp.Add(lc.Value);
+                texts.Add(entry.Value);
             }
 
-            return temp;
+            return texts;
         }
     }
 }

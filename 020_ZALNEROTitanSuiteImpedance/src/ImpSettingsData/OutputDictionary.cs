@@ -70,17 +70,17 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         {
             // The list holds object rather than string, so it can feed a combo box's item
             // collection directly.
-            List<object> lit = new List<object>(4);
+            List<object> texts = new List<object>(4);
 
             if (!isDictionaryInit)
                 InitDictionary();
 
-            foreach (KeyValuePair<Output, string> txt in Dictionary)
+            foreach (KeyValuePair<Output, string> entry in Dictionary)
             {
-                lit.Add(txt.Value);
+                texts.Add(entry.Value);
             }
 
-            return lit;
+            return texts;
         }
 
         /// <summary>

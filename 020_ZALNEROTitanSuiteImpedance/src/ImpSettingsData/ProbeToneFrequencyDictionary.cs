@@ -15,21 +15,18 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         //---------------------------------
         public static int GetFrequencyFromText(string txt)
         {
-            int retVal;
-            string newText = "";
+            string numberText = "";
 
             for (int i = 0; i < txt.Length; i++)
             {
                 if (txt.Substring(i, 1) == " ")
                     break;
 
-                newText = newText + txt[i];
+                numberText = numberText + txt[i];
             }
 
             // Convert.ToInt32 on text longer than int range throws OverflowException.
-            retVal = Convert.ToInt32(newText);
-
-            return retVal;
+            return Convert.ToInt32(numberText);
         }
 
 
@@ -79,17 +76,17 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         //--------------------------------------------
         public static List<string> GetProbeToneFrequencyTextList()
         {
-            List<string> lit = new List<string>(4);
+            List<string> texts = new List<string>(4);
 
             if (!isDictionaryInit)
                 InitDictionary();
 
-            foreach (KeyValuePair<ProbeToneFrequency, string> txt in Dictionary)
+            foreach (KeyValuePair<ProbeToneFrequency, string> entry in Dictionary)
             {
-                lit.Add(txt.Value);
+                texts.Add(entry.Value);
             }
 
-            return lit;
+            return texts;
         }
 
         /// <summary>

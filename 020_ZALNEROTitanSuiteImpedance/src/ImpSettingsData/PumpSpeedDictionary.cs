@@ -57,17 +57,17 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         //--------------------------------------------
         public static List<string> GetPumpSpeedTextList()
         {
-            List<string> lit = new List<string>(4);
+            List<string> texts = new List<string>(4);
 
             if (!isDictionaryInit)
                 InitDictionary();
 
-            foreach (KeyValuePair<PumpSpeed, string> txt in Dictionary)
+            foreach (KeyValuePair<PumpSpeed, string> entry in Dictionary)
             {
-                lit.Add(txt.Value);
+                texts.Add(entry.Value);
             }
 
-            return lit;
+            return texts;
         }
 
 
@@ -77,18 +77,18 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         /// </summary>
         public static List<string> GetPumpSpeedTextListWBT()
         {
-            List<string> lit = new List<string>(3);
+            List<string> texts = new List<string>(3);
 
             if (!isDictionaryInit)
                 InitDictionary();
 
-            foreach (KeyValuePair<PumpSpeed, string> txt in Dictionary)
+            foreach (KeyValuePair<PumpSpeed, string> entry in Dictionary)
             {
-                if ((txt.Key != PumpSpeed.Automatic) && (txt.Key != PumpSpeed.Fast))
-                    lit.Add(txt.Value);
+                if ((entry.Key != PumpSpeed.Automatic) && (entry.Key != PumpSpeed.Fast))
+                    texts.Add(entry.Value);
             }
 
-            return lit;
+            return texts;
         }
 
         public static string GetXMLStringFromEnum(PumpSpeed enumValue)

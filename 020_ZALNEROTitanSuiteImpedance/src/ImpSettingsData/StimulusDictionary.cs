@@ -270,44 +270,44 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         {
             // The list is built directly from resources, in the same order as IpsiEnumsList. Keep
             // the two in step when adding an ipsi stimulus.
-            List<object> p = new List<object>(15);
+            List<object> texts = new List<object>(15);
             if (!isDictionaryInit)
             {
                 InitDictionary();
             }
 
-            p.Add(Resources._500_Hz);
-            p.Add(Resources._1_kHz);
-            p.Add(Resources._2_kHz);
-            p.Add(Resources._3_kHz);
-            p.Add(Resources._4_kHz);
-            p.Add(Resources._1_kNB);
-            p.Add(Resources._2_kNB);
-            p.Add(Resources._3_kNB);
-            p.Add(Resources._4_kNB);
-            p.Add(Resources.WB);
-            p.Add(Resources.LP);
-            p.Add(Resources.HP);
-            return p;
+            texts.Add(Resources._500_Hz);
+            texts.Add(Resources._1_kHz);
+            texts.Add(Resources._2_kHz);
+            texts.Add(Resources._3_kHz);
+            texts.Add(Resources._4_kHz);
+            texts.Add(Resources._1_kNB);
+            texts.Add(Resources._2_kNB);
+            texts.Add(Resources._3_kNB);
+            texts.Add(Resources._4_kNB);
+            texts.Add(Resources.WB);
+            texts.Add(Resources.LP);
+            texts.Add(Resources.HP);
+            return texts;
         }
 
         public static List<object> GetContraStimulusTextList()
         {
-            List<object> p = new List<object>(4);
+            List<object> texts = new List<object>(4);
             if (!isDictionaryInit)
             {
                 InitDictionary();
             }
             // _750_Hz, _1500_Hz and _125_Hz are left out, leaving the nineteen other display
             // texts.
-            foreach (KeyValuePair<Stimulus, string> x in Dictionary)
+            foreach (KeyValuePair<Stimulus, string> entry in Dictionary)
             {
-                if (x.Key != Stimulus._750_Hz && x.Key != Stimulus._1500_Hz && x.Key != Stimulus._125_Hz)
+                if (entry.Key != Stimulus._750_Hz && entry.Key != Stimulus._1500_Hz && entry.Key != Stimulus._125_Hz)
                 {
-                    p.Add(x.Value);
+                    texts.Add(entry.Value);
                 }
             }
-            return p;
+            return texts;
         }
 
         /// <summary>
@@ -489,11 +489,11 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         /// </summary>
         public static string GetStimulusValueAsString(Stimulus stim)
         {
-            string p = "";
+            string noText = "";
             switch (stim)
             {
                 case Stimulus.Undefined:
-                    return p;
+                    return noText;
                 case Stimulus._250_Hz:
                     return "250";
                 case Stimulus._500_Hz:
@@ -537,7 +537,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
                 case Stimulus.WAV:
                     return Resources.WAV;
                 default:
-                    return p;
+                    return noText;
             }
         }
 
@@ -548,11 +548,11 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         /// </summary>
         public static string GetStimulusLastPartAsString(Stimulus stim)
         {
-            string p = "";
+            string noText = "";
             switch (stim)
             {
                 case Stimulus.Undefined:
-                    return p;
+                    return noText;
                 case Stimulus._250_Hz:
                     return Resources.StringHz;
                 case Stimulus._500_Hz:
@@ -594,7 +594,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
                 case Stimulus.WAV:
                     return "";
             }
-            return p;
+            return noText;
         }
 
         /// <summary>

@@ -67,37 +67,37 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         public static List<string> GetAgeCategoryTextList()
         {
             // The capacity of 4 is only a starting size. All seven entries are added.
-            List<string> lit = new List<string>(4);
+            List<string> texts = new List<string>(4);
 
             if (!isDictionaryInit)
                 InitDictionary();
 
-            foreach (KeyValuePair<AgeCategory, string> txt in Dictionary)
+            foreach (KeyValuePair<AgeCategory, string> entry in Dictionary)
             {
-                lit.Add(txt.Value);
+                texts.Add(entry.Value);
             }
 
-            return lit;
+            return texts;
         }
 
 
         //-----------------------------------------
         public static List<string> GetPAgeCategoryTextListWBT()
         {
-            List<string> lit = new List<string>(7);
+            List<string> texts = new List<string>(7);
 
             if (!isDictionaryInit)
                 InitDictionary();
 
-            foreach (KeyValuePair<AgeCategory, string> txt in Dictionary)
+            foreach (KeyValuePair<AgeCategory, string> entry in Dictionary)
             {
                 // NotDefined is never added to the table, so this filter never removes anything.
                 // The result matches GetAgeCategoryTextList.
-                if (txt.Key != AgeCategory.NotDefined)
-                    lit.Add(txt.Value);
+                if (entry.Key != AgeCategory.NotDefined)
+                    texts.Add(entry.Value);
             }
 
-            return lit;
+            return texts;
         }
 
         public static string GetXMLStringFromEnum(AgeCategory enumValue)

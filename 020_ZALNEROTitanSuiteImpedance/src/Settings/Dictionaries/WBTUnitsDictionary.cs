@@ -62,17 +62,17 @@ namespace ZALNERO.Titan.Suite.Impedance.Settings.Dictionaries
         //--------------------------------------------
         public static List<string> GetWBTUnitsTextList()
         {
-            List<string> lit = new List<string>(3);
+            List<string> texts = new List<string>(3);
 
             if (!isDictionaryInit)
                 InitDictionary();
 
-            foreach (KeyValuePair<WBTUnits, string> txt in Dictionary)
+            foreach (KeyValuePair<WBTUnits, string> entry in Dictionary)
             {
-                lit.Add(txt.Value);
+                texts.Add(entry.Value);
             }
 
-            return lit;
+            return texts;
         }
 
     }
