@@ -58,9 +58,9 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
 
             // Throws InvalidCastException if the settings are of another type.
             wideBandReflexSettings = (WideBandReflexSettings)wbrSettings;
-            string EndAtABR = TestStopCriteriaDictionary.GetTestStopCriteriaText(TestStopCriteria.TestEndedAtABR);
-            string EndAtMask = TestStopCriteriaDictionary.GetTestStopCriteriaText(TestStopCriteria.EndAtMasking);
-            string EndAtFixedLevel = TestStopCriteriaDictionary.GetTestStopCriteriaText(TestStopCriteria.FixedLevel);
+            string endAtAbrText = TestStopCriteriaDictionary.GetTestStopCriteriaText(TestStopCriteria.TestEndedAtABR);
+            string endAtMaskText = TestStopCriteriaDictionary.GetTestStopCriteriaText(TestStopCriteria.EndAtMasking);
+            string fixedLevelText = TestStopCriteriaDictionary.GetTestStopCriteriaText(TestStopCriteria.FixedLevel);
 
             nameOfSelectedTestTextBox.Text = wbrSettings.TestName;
 
@@ -70,9 +70,9 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
 
             // The order sets the indices. Index 0, selected in SetDefaultValues, is the fixed
             // level text.
-            testStopCriteriaComboBox.Items.Add(EndAtFixedLevel);
-            testStopCriteriaComboBox.Items.Add(EndAtABR);
-            testStopCriteriaComboBox.Items.Add(EndAtMask);
+            testStopCriteriaComboBox.Items.Add(fixedLevelText);
+            testStopCriteriaComboBox.Items.Add(endAtAbrText);
+            testStopCriteriaComboBox.Items.Add(endAtMaskText);
 
             SetDefaultValues();
 
