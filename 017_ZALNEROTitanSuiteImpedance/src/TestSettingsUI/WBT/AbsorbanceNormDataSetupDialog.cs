@@ -80,26 +80,26 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI.WBT
             XmlDocument xDoc = XmlHelper.CreateDocument("IMPSettings");
             xDoc.Load(savedFile);
             XmlElement settingsElement = XmlHelper.SelectSingleNode(xDoc.DocumentElement, "Settings");
-            string normfile = XmlHelper.ReadValue(settingsElement, "SelectedWBANormData", "");
-            if (normfile.Length == 0)
+            string selectedNormFile = XmlHelper.ReadValue(settingsElement, "SelectedWBANormData", "");
+            if (selectedNormFile.Length == 0)
             {
-                normfile = Resources.LiuSanfordNorms;
+                selectedNormFile = Resources.LiuSanfordNorms;
             }
             string[] files = System.IO.Directory.GetFiles(WBANormDataHolder.NormDataPath);
-            foreach (string f in files)
+            foreach (string file in files)
             {
                 // EndsWith here is case-sensitive, so only names ending in lower-case ".xml" are
                 // listed.
-                if (f.EndsWith(".xml"))
+                if (file.EndsWith(".xml"))
                 {
                     // Keeps the last path segment and cuts the four characters of ".xml". For
                     // example, "...\Norms\MyData.xml" gives "MyData.xml" and then "MyData"
                     // (under Mono the folder's files follow a '/': "...\Norms\/MyData.xml").
-                    string[] segments = f.Split('\\', '/');
+                    string[] segments = file.Split('\\', '/');
                     string filename = segments[segments.Length - 1];
-                    string namewithoutextention = filename.Substring(0, filename.Length - 4);
-                    comboBoxDataSheet.Items.Add(namewithoutextention);
-                    if (namewithoutextention == normfile)
+                    string nameWithoutExtension = filename.Substring(0, filename.Length - 4);
+                    comboBoxDataSheet.Items.Add(nameWithoutExtension);
+                    if (nameWithoutExtension == selectedNormFile)
                         comboBoxDataSheet.SelectedIndex = comboBoxDataSheet.Items.Count - 1;
                 }
             }
@@ -125,8 +125,8 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI.WBT
             if (dlg.ShowDialog() == DialogResult.OK)
             {
                 Cursor.Current = Cursors.WaitCursor;
-                WBANormDataReport resultlist;
-                List<WBANormDataSet> generatedData = normdataHolder.CreateNormdataFromResearch(dlg.SelectedPath, out resultlist);
+                WBANormDataReport report;
+                List<WBANormDataSet> generatedData = normdataHolder.CreateNormdataFromResearch(dlg.SelectedPath, out report);
                 Cursor.Current = Cursors.Hand;
                 // An empty result ends here, before the name form opens.
                 if (generatedData.Count == 0)
@@ -137,24 +137,24 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI.WBT
 
                 GenerateNormDataForm form = new GenerateNormDataForm(true)
                 {
-                    ReportItems = resultlist
+                    ReportItems = report
                 };
                 if (form.ShowDialog(this) != DialogResult.OK)
                     return;
-                string dataname = form.DataName;
+                string dataName = form.DataName;
 
                 // The report goes into the same document, so the sheet file carries its quality
                 // report next to the data.
                 XmlDocument doc = normdataHolder.SaveToXml(generatedData);
-                resultlist.SaveToXml(doc.DocumentElement);
+                report.SaveToXml(doc.DocumentElement);
 
                 // NormDataPath is joined by plain concatenation, so it has to end with a separator
                 // for the file to land inside the folder.
-                doc.Save(WBANormDataHolder.NormDataPath + dataname + ".xml");
+                doc.Save(WBANormDataHolder.NormDataPath + dataName + ".xml");
 
                 // Selecting the new entry raises SelectedIndexChanged, which enables Remove and
                 // the property button now that the file exists.
-                comboBoxDataSheet.Items.Add(dataname);
+                comboBoxDataSheet.Items.Add(dataName);
                 comboBoxDataSheet.SelectedIndex = comboBoxDataSheet.Items.Count - 1;
 
                 normdataHolder.ActiveNormData = generatedData;
