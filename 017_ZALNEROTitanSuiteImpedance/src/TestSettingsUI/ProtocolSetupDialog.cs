@@ -1176,11 +1176,11 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
 
             if (currentProtocol != null)
             {
-                DialogResult res = ImpConstants.IMPMessageBox(this,
+                DialogResult copyAnswer = ImpConstants.IMPMessageBox(this,
                     global::ImpCommon.Properties.Resources.String_CreateCopy, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                 
                 // Create a copy of the existing protocol....
-                if (res == DialogResult.Yes)
+                if (copyAnswer == DialogResult.Yes)
                 {
                     //If user wants copy then clone the protocol.
                     currentProtocol = currentProtocol.Clone();
@@ -1248,9 +1248,9 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
             
             if (IsDirty == true || protocolDeleted == true || displayIsDirty == true)
             {
-                DialogResult dr = ImpConstants.IMPMessageBox(this, global::ImpCommon.Properties.Resources.str_AreYouSureCancel, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                DialogResult cancelAnswer = ImpConstants.IMPMessageBox(this, global::ImpCommon.Properties.Resources.str_AreYouSureCancel, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 
-                switch (dr)
+                switch (cancelAnswer)
                 {
                     case DialogResult.Yes:
                         DialogResult = DialogResult.Cancel;
