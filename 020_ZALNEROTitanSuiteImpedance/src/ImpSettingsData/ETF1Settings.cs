@@ -201,11 +201,11 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
 
 			// Pause settings load only when exactly two nested Test elements exist; otherwise both
 			// keep their constructor defaults.
-			XmlNodeList tmpList = XmlHelper.SelectNodes(testTypeElement, "Test");
-			if (tmpList.Count == 2)
+			XmlNodeList instructionNodes = XmlHelper.SelectNodes(testTypeElement, "Test");
+			if (instructionNodes.Count == 2)
 			{
-				pauseSettingsInstruction1.LoadFromXML((XmlElement)tmpList[0]);
-				pauseSettingsInstruction2.LoadFromXML((XmlElement)tmpList[1]);
+				pauseSettingsInstruction1.LoadFromXML((XmlElement)instructionNodes[0]);
+				pauseSettingsInstruction2.LoadFromXML((XmlElement)instructionNodes[1]);
 			}
 
 			testView.LoadFromXML(XmlHelper.SelectSingleNode(testTypeElement, "TestView"));

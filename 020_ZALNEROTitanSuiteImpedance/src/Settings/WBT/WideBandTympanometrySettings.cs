@@ -381,11 +381,11 @@ namespace ZALNERO.Titan.Suite.Impedance.Settings.WBT
             testName = XmlHelper.SelectSingleNode(rootElement, "TestName").InnerText;
             // The same path is selected again to hand the settings element itself to
             // LoadSettingsFromXML.
-            XmlElement settingSelement = XmlHelper.SelectSingleNode(rootElement, "Settings/TypeSettings/WideBandTympanometry");
+            XmlElement settingsElement = XmlHelper.SelectSingleNode(rootElement, "Settings/TypeSettings/WideBandTympanometry");
 
             // Settings are read first so that the per-curve values stored with the recorded data
             // below can override them.
-            LoadSettingsFromXML(settingSelement);
+            LoadSettingsFromXML(settingsElement);
 
             // A file carrying measured data keeps its own curve frequencies and Y/G/B/P
             // visibility, and these replace the values just loaded from the settings block; the
@@ -469,13 +469,13 @@ namespace ZALNERO.Titan.Suite.Impedance.Settings.WBT
             // Box settings are matched by position: the first NormativeBoxSettings element is the
             // 226 Hz box and the second the 1000 Hz box. Extra elements are ignored, and a missing
             // one leaves the existing object with its current values.
-            XmlNodeList WBTBoxesSettings = XmlHelper.SelectNodes(XmlHelper.SelectSingleNode(testTypeElement, "NormativeBoxes"), "NormativeBoxSettings");
+            XmlNodeList normativeBoxNodes = XmlHelper.SelectNodes(XmlHelper.SelectSingleNode(testTypeElement, "NormativeBoxes"), "NormativeBoxSettings");
             // Each sub-object is loaded in place, so it must already exist, as the constructor
             // ensures.
-            if (0 < WBTBoxesSettings.Count)
-                NormativeBoxSettings226Hz.LoadFromXML((XmlElement)WBTBoxesSettings[0]);
-            if (1 < WBTBoxesSettings.Count)
-                NormativeBoxSettings1000Hz.LoadFromXML((XmlElement)WBTBoxesSettings[1]);
+            if (0 < normativeBoxNodes.Count)
+                NormativeBoxSettings226Hz.LoadFromXML((XmlElement)normativeBoxNodes[0]);
+            if (1 < normativeBoxNodes.Count)
+                NormativeBoxSettings1000Hz.LoadFromXML((XmlElement)normativeBoxNodes[1]);
 
             XmlElement wbtSubAbsSettings = XmlHelper.SelectSingleNode(testTypeElement, "SubAbsorbanceSettings");
 
