@@ -12,48 +12,48 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         private PressureFrequenciesDictionary()
         { }
 
-        private static void InitPressureFrequenciesDirectory()
+        private static void InitPressureFrequenciesDictionary()
         {
             // Set before filling, so the table is loaded once; a second fill would throw on the
             // duplicate keys.
             isDictionaryInit = true;
-            pessureFrequenciesDictionary.Add(0, -600);
-            pessureFrequenciesDictionary.Add(1, -575);
-            pessureFrequenciesDictionary.Add(2, -550);
-            pessureFrequenciesDictionary.Add(3, -525);
-            pessureFrequenciesDictionary.Add(4, -500);
-            pessureFrequenciesDictionary.Add(5, -475);
-            pessureFrequenciesDictionary.Add(6, -450);
-            pessureFrequenciesDictionary.Add(7, -425);
-            pessureFrequenciesDictionary.Add(8, -400);
-            pessureFrequenciesDictionary.Add(9, -375);
-            pessureFrequenciesDictionary.Add(10, -350);
-            pessureFrequenciesDictionary.Add(11, -325);
-            pessureFrequenciesDictionary.Add(12, -300);
-            pessureFrequenciesDictionary.Add(13, -275);
-            pessureFrequenciesDictionary.Add(14, -250);
-            pessureFrequenciesDictionary.Add(15, -225);
-            pessureFrequenciesDictionary.Add(16, -200);
-            pessureFrequenciesDictionary.Add(17, -175);
-            pessureFrequenciesDictionary.Add(18, -150);
-            pessureFrequenciesDictionary.Add(19, -125);
-            pessureFrequenciesDictionary.Add(20, -100);
-            pessureFrequenciesDictionary.Add(21, -75);
-            pessureFrequenciesDictionary.Add(22, -50);
-            pessureFrequenciesDictionary.Add(23, -25);
-            pessureFrequenciesDictionary.Add(24, 0);
-            pessureFrequenciesDictionary.Add(25, 25);
-            pessureFrequenciesDictionary.Add(26, 50);
-            pessureFrequenciesDictionary.Add(27, 75);
-            pessureFrequenciesDictionary.Add(28, 100);
-            pessureFrequenciesDictionary.Add(29, 125);
-            pessureFrequenciesDictionary.Add(30, 150);
-            pessureFrequenciesDictionary.Add(31, 175);
-            pessureFrequenciesDictionary.Add(32, 200);
-            pessureFrequenciesDictionary.Add(33, 225);
-            pessureFrequenciesDictionary.Add(34, 250);
-            pessureFrequenciesDictionary.Add(35, 275);
-            pessureFrequenciesDictionary.Add(36, 300);
+            pressureFrequenciesDictionary.Add(0, -600);
+            pressureFrequenciesDictionary.Add(1, -575);
+            pressureFrequenciesDictionary.Add(2, -550);
+            pressureFrequenciesDictionary.Add(3, -525);
+            pressureFrequenciesDictionary.Add(4, -500);
+            pressureFrequenciesDictionary.Add(5, -475);
+            pressureFrequenciesDictionary.Add(6, -450);
+            pressureFrequenciesDictionary.Add(7, -425);
+            pressureFrequenciesDictionary.Add(8, -400);
+            pressureFrequenciesDictionary.Add(9, -375);
+            pressureFrequenciesDictionary.Add(10, -350);
+            pressureFrequenciesDictionary.Add(11, -325);
+            pressureFrequenciesDictionary.Add(12, -300);
+            pressureFrequenciesDictionary.Add(13, -275);
+            pressureFrequenciesDictionary.Add(14, -250);
+            pressureFrequenciesDictionary.Add(15, -225);
+            pressureFrequenciesDictionary.Add(16, -200);
+            pressureFrequenciesDictionary.Add(17, -175);
+            pressureFrequenciesDictionary.Add(18, -150);
+            pressureFrequenciesDictionary.Add(19, -125);
+            pressureFrequenciesDictionary.Add(20, -100);
+            pressureFrequenciesDictionary.Add(21, -75);
+            pressureFrequenciesDictionary.Add(22, -50);
+            pressureFrequenciesDictionary.Add(23, -25);
+            pressureFrequenciesDictionary.Add(24, 0);
+            pressureFrequenciesDictionary.Add(25, 25);
+            pressureFrequenciesDictionary.Add(26, 50);
+            pressureFrequenciesDictionary.Add(27, 75);
+            pressureFrequenciesDictionary.Add(28, 100);
+            pressureFrequenciesDictionary.Add(29, 125);
+            pressureFrequenciesDictionary.Add(30, 150);
+            pressureFrequenciesDictionary.Add(31, 175);
+            pressureFrequenciesDictionary.Add(32, 200);
+            pressureFrequenciesDictionary.Add(33, 225);
+            pressureFrequenciesDictionary.Add(34, 250);
+            pressureFrequenciesDictionary.Add(35, 275);
+            pressureFrequenciesDictionary.Add(36, 300);
         }
 
         /// <summary>
@@ -64,10 +64,10 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         public static int GetFrequency(int index)
         {
             if (isDictionaryInit == false)
-            { InitPressureFrequenciesDirectory(); }
+            { InitPressureFrequenciesDictionary(); }
 
-            if (0 <= index && index < pessureFrequenciesDictionary.Count)
-            { return pessureFrequenciesDictionary[index]; }
+            if (0 <= index && index < pressureFrequenciesDictionary.Count)
+            { return pressureFrequenciesDictionary[index]; }
             else
             { return 0; }
         }
@@ -79,9 +79,9 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         public static int GetFrequencyIndex(int Frequency)
         {
             if (isDictionaryInit == false)
-            { InitPressureFrequenciesDirectory(); }
+            { InitPressureFrequenciesDictionary(); }
 
-            foreach(KeyValuePair<int, int> kvPair in pessureFrequenciesDictionary)
+            foreach(KeyValuePair<int, int> kvPair in pressureFrequenciesDictionary)
             {
                 if (kvPair.Value == Frequency)
                 { return kvPair.Key; }
@@ -91,7 +91,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
 
         // DATA //
 
-        private static Dictionary<int, int> pessureFrequenciesDictionary = new Dictionary<int, int>(40);
+        private static Dictionary<int, int> pressureFrequenciesDictionary = new Dictionary<int, int>(40);
         private static bool isDictionaryInit = false;
     }
 }
