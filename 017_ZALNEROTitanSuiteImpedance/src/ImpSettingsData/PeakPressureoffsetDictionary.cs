@@ -41,7 +41,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         /// Index 0..20 maps to -50..50 in steps of 5, i.e. index*5 - 50; index 12 gives 10.
         /// Out-of-range indexes return 0, the same value index 10 holds.
         /// </summary>
-        public static int GetFrequency(int index)
+        public static int GetOffset(int index)
         {
             if (isDictionaryInit == false)
             { InitDictionary(); }
@@ -56,14 +56,14 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         /// Returns the key of the first matching value; a value not in the table returns 0, which
         /// is also the index of -50.
         /// </summary>
-        public static int GetFrequencyIndex(int Frequency)
+        public static int GetOffsetIndex(int offset)
         {
             if (isDictionaryInit == false)
             { InitDictionary(); }
 
             foreach (KeyValuePair<int, int> kvPair in peakPressureOffsetDictionary)
             {
-                if (kvPair.Value == Frequency)
+                if (kvPair.Value == offset)
                 { return kvPair.Key; }
             }
             return 0;

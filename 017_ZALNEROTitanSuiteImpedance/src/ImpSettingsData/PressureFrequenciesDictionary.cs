@@ -61,7 +61,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         /// index 30 gives 150. Out-of-range indexes return 0, which cannot be told apart from index
         /// 24.
         /// </summary>
-        public static int GetFrequency(int index)
+        public static int GetPressure(int index)
         {
             if (isDictionaryInit == false)
             { InitPressureFrequenciesDictionary(); }
@@ -76,14 +76,14 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         /// Exact match only: a value between steps, such as 10, or outside the range returns 0, the
         /// index of -600.
         /// </summary>
-        public static int GetFrequencyIndex(int Frequency)
+        public static int GetPressureIndex(int pressure)
         {
             if (isDictionaryInit == false)
             { InitPressureFrequenciesDictionary(); }
 
             foreach(KeyValuePair<int, int> kvPair in pressureFrequenciesDictionary)
             {
-                if (kvPair.Value == Frequency)
+                if (kvPair.Value == pressure)
                 { return kvPair.Key; }
             }
             return 0;

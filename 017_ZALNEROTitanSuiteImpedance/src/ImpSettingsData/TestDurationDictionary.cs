@@ -24,7 +24,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         /// Index 0..4 maps to 30..150 in steps of 30, i.e. (index+1)*30; index 2 gives 90. Out of
         /// range returns 0, which is no listed duration.
         /// </summary>
-        public static int GetFrequency(int index)
+        public static int GetDuration(int index)
         {
             if (isDictionaryInit == false)
             { InitDictionary(); }
@@ -38,14 +38,14 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         /// <summary>
         /// An unlisted value returns 0, the index of 30.
         /// </summary>
-        public static int GetFrequencyIndex(int Frequency)
+        public static int GetDurationIndex(int duration)
         {
             if (isDictionaryInit == false)
             { InitDictionary(); }
 
             foreach (KeyValuePair<int, int> kvPair in Dictionary)
             {
-                if (kvPair.Value == Frequency)
+                if (kvPair.Value == duration)
                 { return kvPair.Key; }
             }
             return 0;
