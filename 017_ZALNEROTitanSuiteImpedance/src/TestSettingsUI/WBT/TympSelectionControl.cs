@@ -14,7 +14,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI.WBT
     /// </summary>
     public partial class TympSelectionControl : IaUserControl
     {
-        bool initializing = false;
+        bool doneInitializing = false;
         readonly bool hasSelectFrequencyLicense;
 
         /// <summary>
@@ -154,7 +154,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI.WBT
 
             // Set only after the designer values, licence checks and slider maximum are applied,
             // so that setup does not notify the host.
-            initializing = true;
+            doneInitializing = true;
             this.UpdateResources();
 
         }
@@ -173,7 +173,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI.WBT
 
         public void SetValues(int sliderFreq, bool showY, bool showG, bool showB, bool showP, bool showHide, WBTSingleTympFrequency tympFrequency)
         {
-            initializing = false;
+            doneInitializing = false;
             this.sliderFrequencySelect.Value = sliderFreq;
             this.checkBoxShowY.Checked = showY;
             this.checkBoxShowG.Checked = showG;
@@ -193,14 +193,14 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI.WBT
 
             // The flag is set again here, so change events raised by the assignments above are
             // not passed on to the host, while later changes are.
-            initializing = true;
+            doneInitializing = true;
         }
 
         private void PropertyChange()
         {
-            // Notifications are dropped until initializing is true, so changes made while the
+            // Notifications are dropped until doneInitializing is true, so changes made while the
             // control is built never reach the host.
-            if (!initializing)
+            if (!doneInitializing)
                 return;
 
             TestPropertyChangedEvent?.Invoke(this, null);
