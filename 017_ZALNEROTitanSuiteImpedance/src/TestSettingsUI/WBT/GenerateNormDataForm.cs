@@ -22,7 +22,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI.WBT
     {
         private ListViewGroup[] groups;
 
-        private WBANormDataReport items;
+        private WBANormDataReport report;
         private bool generateData;
         private System.ComponentModel.IContainer components;
         private GroupBox groupBox1;
@@ -40,7 +40,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI.WBT
         /// </summary>
         public WBANormDataReport ReportItems
         {
-            set { items = value; }
+            set { report = value; }
         }
         public string DataName
         {
@@ -91,7 +91,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI.WBT
             groups[6] = new ListViewGroup(Resources.StringAdult) { Tag = Resources.StringAdult };
             listViewNormDataList.Groups.Add(groups[6]);
 
-            if (items != null)
+            if (report != null)
                 UpdateListView();
             // The name field and Cancel show only when generating. In view mode, OK moves from x
             // 181 to x 276.
@@ -106,39 +106,39 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI.WBT
         {
             if (groups.Length != 7)
                 return;
-            ListViewItem item = new ListViewItem(GetStringList(true, items.ReportEntries[0]), groups[0]);
+            ListViewItem item = new ListViewItem(GetStringList(true, report.ReportEntries[0]), groups[0]);
             listViewNormDataList.Items.Add(item);
-            item = new ListViewItem(GetStringList(false, items.ReportEntries[0]), groups[0]);
-            listViewNormDataList.Items.Add(item);
-
-            item = new ListViewItem(GetStringList(true, items.ReportEntries[1]), groups[1]);
-            listViewNormDataList.Items.Add(item);
-            item = new ListViewItem(GetStringList(false, items.ReportEntries[1]), groups[1]);
+            item = new ListViewItem(GetStringList(false, report.ReportEntries[0]), groups[0]);
             listViewNormDataList.Items.Add(item);
 
-            item = new ListViewItem(GetStringList(true, items.ReportEntries[2]), groups[2]);
+            item = new ListViewItem(GetStringList(true, report.ReportEntries[1]), groups[1]);
             listViewNormDataList.Items.Add(item);
-            item = new ListViewItem(GetStringList(false, items.ReportEntries[2]), groups[2]);
-            listViewNormDataList.Items.Add(item);
-
-            item = new ListViewItem(GetStringList(true, items.ReportEntries[3]), groups[3]);
-            listViewNormDataList.Items.Add(item);
-            item = new ListViewItem(GetStringList(false, items.ReportEntries[3]), groups[3]);
+            item = new ListViewItem(GetStringList(false, report.ReportEntries[1]), groups[1]);
             listViewNormDataList.Items.Add(item);
 
-            item = new ListViewItem(GetStringList(true, items.ReportEntries[4]), groups[4]);
+            item = new ListViewItem(GetStringList(true, report.ReportEntries[2]), groups[2]);
             listViewNormDataList.Items.Add(item);
-            item = new ListViewItem(GetStringList(false, items.ReportEntries[4]), groups[4]);
-            listViewNormDataList.Items.Add(item);
-
-            item = new ListViewItem(GetStringList(true, items.ReportEntries[5]), groups[5]);
-            listViewNormDataList.Items.Add(item);
-            item = new ListViewItem(GetStringList(false, items.ReportEntries[5]), groups[5]);
+            item = new ListViewItem(GetStringList(false, report.ReportEntries[2]), groups[2]);
             listViewNormDataList.Items.Add(item);
 
-            item = new ListViewItem(GetStringList(true, items.ReportEntries[6]), groups[6]);
+            item = new ListViewItem(GetStringList(true, report.ReportEntries[3]), groups[3]);
             listViewNormDataList.Items.Add(item);
-            item = new ListViewItem(GetStringList(false, items.ReportEntries[6]), groups[6]);
+            item = new ListViewItem(GetStringList(false, report.ReportEntries[3]), groups[3]);
+            listViewNormDataList.Items.Add(item);
+
+            item = new ListViewItem(GetStringList(true, report.ReportEntries[4]), groups[4]);
+            listViewNormDataList.Items.Add(item);
+            item = new ListViewItem(GetStringList(false, report.ReportEntries[4]), groups[4]);
+            listViewNormDataList.Items.Add(item);
+
+            item = new ListViewItem(GetStringList(true, report.ReportEntries[5]), groups[5]);
+            listViewNormDataList.Items.Add(item);
+            item = new ListViewItem(GetStringList(false, report.ReportEntries[5]), groups[5]);
+            listViewNormDataList.Items.Add(item);
+
+            item = new ListViewItem(GetStringList(true, report.ReportEntries[6]), groups[6]);
+            listViewNormDataList.Items.Add(item);
+            item = new ListViewItem(GetStringList(false, report.ReportEntries[6]), groups[6]);
             listViewNormDataList.Items.Add(item);
         }
         /// <summary>
