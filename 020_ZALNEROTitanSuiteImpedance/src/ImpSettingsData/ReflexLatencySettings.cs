@@ -69,21 +69,21 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         public override void SaveToXML(XmlElement parent)
         {
             // Test element
-            XmlElement testTypeElement = XmlHelper.AddElement(parent, "Test");
-            XmlHelper.AddElement(testTypeElement, "TestName", testName);
+            XmlElement testElement = XmlHelper.AddElement(parent, "Test");
+            XmlHelper.AddElement(testElement, "TestName", testName);
 
             // settings element
-            XmlElement settingsElement = XmlHelper.AddElement(testTypeElement, "Settings");
+            XmlElement settingsElement = XmlHelper.AddElement(testElement, "Settings");
 
             // type-specific settings element
-            XmlElement typeSpecificSettingsElement = XmlHelper.AddElement(settingsElement, "TypeSettings");
+            XmlElement typeSettingsElement = XmlHelper.AddElement(settingsElement, "TypeSettings");
 
             // test type element
-            XmlElement testTypeInSettingElement = XmlHelper.AddElement(typeSpecificSettingsElement, Testtype.ToString());
+            XmlElement testTypeElement = XmlHelper.AddElement(typeSettingsElement, Testtype.ToString());
 
             // The type element is named from Testtype, which LoadFromXML expects to be
             // "ReflexLatency" under Settings/TypeSettings.
-            SaveSettingsToXML(testTypeInSettingElement);
+            SaveSettingsToXML(testTypeElement);
         }
 
 
