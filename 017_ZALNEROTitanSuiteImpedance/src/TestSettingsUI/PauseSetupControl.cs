@@ -139,16 +139,16 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
         /// A null, empty or missing path leaves the current picture as it is, and any load
         /// exception is swallowed.
         /// </summary>
-        private void LoadAndDisplayImage(string ImagePath)
+        private void LoadAndDisplayImage(string mediaPath)
         {
-           if (String.IsNullOrEmpty(ImagePath) == false)
+           if (String.IsNullOrEmpty(mediaPath) == false)
             {
-                if (File.Exists(ImagePath) == false)
+                if (File.Exists(mediaPath) == false)
                     return;
 
                 try
                 {
-                    this.pictureBox.Image = System.Drawing.Image.FromFile(ImagePath);
+                    this.pictureBox.Image = System.Drawing.Image.FromFile(mediaPath);
                     this.pictureBox.BackgroundImage = null;
                 }
                 catch
