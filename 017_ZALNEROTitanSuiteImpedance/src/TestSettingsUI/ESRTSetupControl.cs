@@ -234,19 +234,19 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
 
             this.comboBoxThreshold.Items.Clear();
 
-            string mmho = global::ImpCommon.Properties.Resources.Mmho;
+            string unit = global::ImpCommon.Properties.Resources.Mmho;
             // Index 0 is 226 Hz, which labels thresholds with the Ml unit. The other frequencies
             // use Mmho.
             if (comboBoxProbetone.SelectedIndex == 0)
             {
-                mmho = global::ImpCommon.Properties.Resources.Ml;
+                unit = global::ImpCommon.Properties.Resources.Ml;
             }
 
             this.comboBoxThreshold.Items.Add(global::ImpCommon.Properties.Resources.String_None);
-            foreach (double it in thresholditems)
+            foreach (double threshold in thresholditems)
             {
                 // InvariantCulture keeps the decimal point as a dot whatever the user's locale is.
-                this.comboBoxThreshold.Items.Add(it.ToString(CultureInfo.InvariantCulture) + " " + mmho);
+                this.comboBoxThreshold.Items.Add(threshold.ToString(CultureInfo.InvariantCulture) + " " + unit);
             }
             
             this.comboBoxThreshold.SelectedIndex = prevSelected;
