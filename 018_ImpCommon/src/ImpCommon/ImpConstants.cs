@@ -25,7 +25,7 @@ namespace ImpCommon
         /// Alpha 30 of 255 makes these nearly transparent, so overlapping red and blue tymps stay
         /// visible through each other.
         /// </summary>
-        private static Color readGraphColor = Color.FromArgb(30, System.Drawing.Color.Red);
+        private static Color redGraphColor = Color.FromArgb(30, System.Drawing.Color.Red);
         /// <summary>
         /// Has no default; while unset, MessageCaption is just " - IMP".
         /// </summary>
@@ -77,7 +77,7 @@ namespace ImpCommon
         {
             get
             {
-                return ImpConstants.readGraphColor;
+                return ImpConstants.redGraphColor;
             }
         }
 
