@@ -24,7 +24,7 @@ namespace ZALNERO.Titan.Suite.Impedance
     /// </summary>
     public partial class IMPMainUI
     {
-        /// <summary>The width of the screen's left column: the manual panels (032 ManualSettings) are 250 wide.</summary>
+        /// <summary>The width of the screen's left column: the manual panels (ManualSettings) are 250 wide.</summary>
         private const int LeftColumnWidth = 266;
 
         public IMPMainUI(ZALNERO.SuiteCommon.SuiteCommonLibrary.Interfaces.IConfiguration config, ITestActionLogger logger)
