@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Tests.Suite;
 using Xunit;
+using ZALNERO.Common.GeneralHardware.Auxiliary;
 using ZALNERO.Common.GeneralSuiteAndModuleInterface;
 using ZALNERO.DPOAE.Data.DPSettings;
 using ZALNERO.DPOAE.Data.DPTestData;
@@ -48,6 +49,9 @@ namespace Tests.DPOAE
                 SuiteOnScreen.Click(SuiteOnScreen.Field<Control>(module, "roundButtonEar"));
             }
 
+            // as a user waits for the probe to show connected before pressing Start
+            Assert.True(SuiteOnScreen.Until(() => SuiteOnScreen.Field<ProbeStatus>(module, "probeStatus") != ProbeStatus.NotConnected
+                && SuiteOnScreen.Field<bool>(module, "probeConnectedStatus")), "the probe did not connect");
             bool ended = false;
             LogicManager.Instance().ProtocolEnded += settings => ended = true;
             ModalDialog.None(() =>
