@@ -59,7 +59,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
                 TitanHardware.SetEventReceiver(comm, Events.ReflexData,         Event_ReflexData);
                 TitanHardware.SetEventReceiver(comm, Events.SubReflexDone,      Event_SubReflexDone);
                 TitanHardware.SetEventReceiver(comm, Events.ReflexDecay,        Event_ReflexDecayDone);
-                TitanHardware.SetEventReceiver(comm, Events.ReflexPressureData, Event_ReflexPresssureData);
+                TitanHardware.SetEventReceiver(comm, Events.ReflexPressureData, Event_ReflexPressureData);
             }
             // Manual mode sets maxLevel to 0, which the base class receives in place of a search
             // ceiling.
@@ -304,7 +304,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
                     if (impedance != 32700) // Not Calibration settling artifact
                     {
                         // Impedance arrives in thousandths; 1250 becomes 1.25.
-                        double i = impedance / 1000.0; 
+                        double admittance = impedance / 1000.0; 
                         if (stimulusOffTimestamp == 0)
                         {
                             // The stimulus-off time is fixed from the first kept sample of each
@@ -313,7 +313,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
                             stimulusOffTimestamp = time + OnTime;
                         }
                         // filter Double Reflex artifact
-                        NewReflexMeasurement(time, i, time > stimulusOffTimestamp ? 0 :currentLevel, pressureLevel);
+                        NewReflexMeasurement(time, admittance, time > stimulusOffTimestamp ? 0 :currentLevel, pressureLevel);
                     }
                 }
             }
@@ -335,12 +335,12 @@ namespace ZALNERO.Titan.Common.TitanHardware
             MeasurementEnded(ErrorCode.None);
         }
 
-        private void Event_ReflexPresssureData(UInt16 command, Parameters parameters, System.IO.Stream data, int dataLength)
+        private void Event_ReflexPressureData(UInt16 command, Parameters parameters, System.IO.Stream data, int dataLength)
         {
-            double level = parameters.ReadInt16();
+            double pressure = parameters.ReadInt16();
 
             if (ReflexPressureLevel != null)
-                ReflexPressureLevel(level);
+                ReflexPressureLevel(pressure);
         }
 
         public bool AutoStart

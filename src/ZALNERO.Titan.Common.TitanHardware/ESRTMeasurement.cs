@@ -94,21 +94,21 @@ namespace ZALNERO.Titan.Common.TitanHardware
             {
                 // Each event carries three samples. Time is built from two 16-bit halves, so low
                 // 0x0010 and high 0x0002 give 0x00020010.
-                int lsvalue = parameters.ReadUInt16();
-                int msvalue = parameters.ReadUInt16();
-                int time = (msvalue << 16) + lsvalue;
+                int lowWord = parameters.ReadUInt16();
+                int highWord = parameters.ReadUInt16();
+                int time = (highWord << 16) + lowWord;
                 Int16 Fr = parameters.ReadInt16();
                 Int16 Cm = parameters.ReadInt16();
                 NewMeasurement(time, Fr, Cm);
-                lsvalue = parameters.ReadUInt16();
-                msvalue = parameters.ReadUInt16();
-                time = (msvalue << 16) + lsvalue;
+                lowWord = parameters.ReadUInt16();
+                highWord = parameters.ReadUInt16();
+                time = (highWord << 16) + lowWord;
                 Fr = parameters.ReadInt16();
                 Cm = parameters.ReadInt16();
                 NewMeasurement(time, Fr, Cm);
-                lsvalue = parameters.ReadUInt16();
-                msvalue = parameters.ReadUInt16();
-                time = (msvalue << 16) + lsvalue;
+                lowWord = parameters.ReadUInt16();
+                highWord = parameters.ReadUInt16();
+                time = (highWord << 16) + lowWord;
                 Fr = parameters.ReadInt16();
                 Cm = parameters.ReadInt16();
                 NewMeasurement(time, Fr, Cm);

@@ -70,9 +70,9 @@ namespace ZALNERO.Titan.Common.TitanHardware
       {
         for(int i = 0; i < measurementCount; i++)
         {
-          double a = reader.ReadInt16() / 1000.0;
+          double impedance = reader.ReadInt16() / 1000.0;
           int time = reader.ReadInt16() * 10;
-          NewMeasurement(time, a);        
+          NewMeasurement(time, impedance);        
         }
       }
       MeasurementEnded(ErrorCode.MEAS_NO_ERROR);

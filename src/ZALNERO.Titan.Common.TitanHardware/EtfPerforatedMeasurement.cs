@@ -90,9 +90,9 @@ namespace ZALNERO.Titan.Common.TitanHardware
       {
         for(int i = 0; i < measurementCount; i++)
         {
-          double a = reader.ReadInt16(); 
+          double impedance = reader.ReadInt16(); 
           int time = reader.ReadInt16() * 10;
-          NewMeasurement(time, a);        
+          NewMeasurement(time, impedance);        
         }
       }
 

@@ -48,7 +48,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
         TitanHardware.SetEventReceiver(comm, Events.ReflexData, Event_ReflexData);
         TitanHardware.SetEventReceiver(comm, Events.SubReflexDone, Event_SubReflexDone);
         TitanHardware.SetEventReceiver(comm, Events.ReflexLatency, Event_ReflexLatencyDone);
-        TitanHardware.SetEventReceiver(comm, Events.ReflexPressureData, Event_ReflexPresssureData);
+        TitanHardware.SetEventReceiver(comm, Events.ReflexPressureData, Event_ReflexPressureData);
       }
       // Automatic search runs from the start search level to the max search level. A fixed level
       // sends that level with a max level of 0.
@@ -272,7 +272,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
       MeasurementEnded(ErrorCode.MEAS_NO_ERROR);
     }
 
-    private void Event_ReflexPresssureData(ushort command, Parameters parameters, Stream data, int dataLength)
+    private void Event_ReflexPressureData(ushort command, Parameters parameters, Stream data, int dataLength)
     {
       double pressure = parameters.ReadInt16();
       if (ReflexPressureLevel != null)

@@ -44,7 +44,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
         TitanHardware.SetEventReceiver(comm, Events.ReflexData, Event_ReflexData);
         TitanHardware.SetEventReceiver(comm, Events.SubReflexDone, Event_SubReflexDone);
         TitanHardware.SetEventReceiver(comm, Events.ReflexDone, Event_ReflexDone);
-        TitanHardware.SetEventReceiver(comm, Events.ReflexPressureData, Event_ReflexPresssureData);
+        TitanHardware.SetEventReceiver(comm, Events.ReflexPressureData, Event_ReflexPressureData);
       }
       Start(comm, Command.StartReflexTest, commandLogMode, AutoStart);
     }
@@ -254,7 +254,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
       MeasurementEnded(ErrorCode.MEAS_NO_ERROR);
     }
 
-    private void Event_ReflexPresssureData(ushort command, Parameters parameters, Stream data, int dataLength)
+    private void Event_ReflexPressureData(ushort command, Parameters parameters, Stream data, int dataLength)
     {
       double pressure = parameters.ReadInt16();
       if (ReflexPressureLevel != null)
