@@ -300,8 +300,8 @@ namespace ZALNERO.Titan.Common.TitanHardware
                     int time = parameters.ReadUInt16();
                     short impedance = parameters.ReadInt16();
                     double pressureLevel = parameters.ReadInt16();
-                    // The value 32700 marks a sample to be dropped; it produces no event.
-                    if (impedance != 32700) // Not Calibration settling artifact
+                    // The NoData value marks a sample to be dropped; it produces no event.
+                    if (impedance != NoData) // Not Calibration settling artifact
                     {
                         // Impedance arrives in thousandths; 1250 becomes 1.25.
                         double admittance = impedance / 1000.0; 

@@ -236,14 +236,14 @@ namespace ZALNERO.Titan.Common.TitanHardware
     private void Event_ReflexData(ushort command, Parameters parameters, Stream data, int dataLength)
     {
       // Each event holds five samples of time, value and pressure, and the pressure is discarded.
-      // A value of 32700 marks a missing sample.
+      // A NoData value marks a missing sample.
       if (NewReflexMeasurement != null)
         for (int i = 0; i < 5; i++)
         {
           int time = parameters.ReadUInt16();
           short impedance = parameters.ReadInt16();
           parameters.ReadInt16(); // tymp pressure
-          if (impedance != 32700)
+          if (impedance != NoData)
           {
             double admittance = impedance / 1000.0;
             // The first valid sample fixes the off point at its time plus OnTime. With time 120

@@ -220,7 +220,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
         int time = parameters.ReadUInt16();
         short impedance = parameters.ReadInt16();
         double pressure = parameters.ReadInt16();
-        if (impedance != 32700)
+        if (impedance != NoData)
         {
           double admittance = impedance / 1000.0;
           // The off point is the first valid time plus OnTime, and the < test makes the boundary
