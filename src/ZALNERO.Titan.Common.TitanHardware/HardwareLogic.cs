@@ -19,12 +19,12 @@ namespace ZALNERO.Titan.Common.TitanHardware
         /// Any API other than Feet, including unknown values, uses BluetoothCommunication. Every
         /// variant is built with the argument 3.
         /// </summary>
-        internal static IStandardCommunication CreateBluetoothHardware(BluetoothAPI API)
+        internal static IStandardCommunication CreateBluetoothHardware(BluetoothAPI api)
         {
-            if (API == BluetoothAPI.Factory)
+            if (api == BluetoothAPI.Factory)
                 return new BluetoothCommunication(3);
 
-            if (API == BluetoothAPI.Feet)
+            if (api == BluetoothAPI.Feet)
                 return new BluetoothCommunication32Feet(3);
 
             return new BluetoothCommunication(3);

@@ -242,10 +242,10 @@ namespace ZALNERO.Titan.Common.TitanHardware
                 ushort rawDate = parameters.Read<UInt16>();
                 // The first word is the low half and the second the high half. For example, 0x1234
                 // followed by 0x0001 gives 0x00011234.
-                uint rawTime = ((uint)parameters.Read < UInt16>() << 16) + rawDate;
+                uint rawDateTime = ((uint)parameters.Read < UInt16>() << 16) + rawDate;
                 try
                 {
-                    mcuFirmwareDateTime = TitanHardware.ReadRawDate(rawTime);
+                    mcuFirmwareDateTime = TitanHardware.ReadRawDate(rawDateTime);
                 }
                 catch (ArgumentOutOfRangeException)
                 {
@@ -255,10 +255,10 @@ namespace ZALNERO.Titan.Common.TitanHardware
                 }
 
                 rawDate = parameters.Read<UInt16>();
-                rawTime = ((uint)parameters.Read<UInt16>() << 16) + rawDate;
+                rawDateTime = ((uint)parameters.Read<UInt16>() << 16) + rawDate;
                 try
                 {
-                    dspFirmwareDateTime = TitanHardware.ReadRawDate(rawTime);
+                    dspFirmwareDateTime = TitanHardware.ReadRawDate(rawDateTime);
                 }
                 catch (ArgumentOutOfRangeException)
                 {

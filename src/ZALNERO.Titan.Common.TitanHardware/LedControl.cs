@@ -55,13 +55,13 @@ namespace ZALNERO.Titan.Common.TitanHardware
             var color = GetHardwareColor(value, colorCode);
             // Every state other than Flashing, On included, is sent as steady.
             var diodeState = value == LedState.Flashing ? DiodeState.Flashing : DiodeState.NonFlasing;
-            var paras = new ZALNERO.Common.StandardCommunication.Parameters();
-            paras.Write<short>(diodeState);
-            paras.Write<short>(color);
+            var parameters = new ZALNERO.Common.StandardCommunication.Parameters();
+            parameters.Write<short>(diodeState);
+            parameters.Write<short>(color);
             // A missing device is ignored, so LED calls never fail when nothing is connected.
             try
             {
-                hardware.Communication.SendCommand((ushort)Command.SetDiods, ref paras);
+                hardware.Communication.SendCommand((ushort)Command.SetDiods, ref parameters);
             }
             catch (ZALNERO.Common.StandardCommunication.DeviceNotFoundException)
             {

@@ -97,8 +97,8 @@ namespace ZALNERO.Titan.Common.TitanHardware
                     // Each maximum arrives as a 16-bit value in tenths, so a raw value of 853
                     // becomes 85.3. A short stream ends the loop early and leaves the remaining
                     // bins at zero.
-                    int iMaxima = reader.ReadInt16();
-                    ch1Fft[i] = iMaxima / 10.0F;
+                    int maximum = reader.ReadInt16();
+                    ch1Fft[i] = maximum / 10.0F;
                 }
                 catch (EndOfStreamException) { break; }
             }

@@ -241,8 +241,8 @@ namespace ZALNERO.Titan.Common.TitanHardware
             catch (Exception)
             { }
 
-            foreach (IHardwareUser hu in hardwareUsers)
-                hu.Disconnect(this);
+            foreach (IHardwareUser hardwareUser in hardwareUsers)
+                hardwareUser.Disconnect(this);
             runningMeasurement = null;
 
             comm.SurpriseRemoved -= currentComm_SurpriseRemoved;
@@ -480,7 +480,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
         {
             var resultStream = new MemoryStream();
             var offset = 0;
-            var feedback = comm.DataInSize;   // How much the device is asked to read at a time.
+            var chunkSize = comm.DataInSize;   // How much the device is asked to read at a time.
             var done = !Connected;
 
             while (!done)
@@ -489,7 +489,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
                 parameters.Write((short)0);
                 parameters.Write(fileId);
                 parameters.Write(offset);
-                parameters.Write(feedback);
+                parameters.Write(chunkSize);
 
                 var currentStreamPosition = resultStream.Position;
                 SendCommand(Command.ReadFile, ref parameters, resultStream);
@@ -497,7 +497,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
                 // The byte count comes from how far the receive stream moved, not from the reply
                 // parameters.
                 var bytesRead = (int)(resultStream.Position - currentStreamPosition);
-                if (bytesRead != feedback)
+                if (bytesRead != chunkSize)
                     done = true;
 
                 offset += bytesRead;
@@ -531,16 +531,16 @@ namespace ZALNERO.Titan.Common.TitanHardware
             {
                 const int dataLength = 4096;
 
-                var data2Send = bytesLeftToSend > dataLength ? dataLength : bytesLeftToSend;
+                var chunkLength = bytesLeftToSend > dataLength ? dataLength : bytesLeftToSend;
 
                 sendParameters.Clear();
                 sendParameters.Write((ushort)mode);
                 sendParameters.Write((ushort)type);
-                sendParameters.Write((ushort)data2Send);
+                sendParameters.Write((ushort)chunkLength);
                 sendParameters.Write(fileId);
                 sendParameters.Write(streamPosition);
 
-                SendCommand(Command.WriteFile, ref sendParameters, data, data2Send);
+                SendCommand(Command.WriteFile, ref sendParameters, data, chunkLength);
 
                 sendParameters.ResetPosition();
                 sendParameters.ReadInt16();
@@ -549,8 +549,8 @@ namespace ZALNERO.Titan.Common.TitanHardware
                 // The device's reply replaces fileId, and later chunks address that id.
                 fileId = sendParameters.ReadInt32();
 
-                bytesLeftToSend -= data2Send;
-                streamPosition += data2Send;
+                bytesLeftToSend -= chunkLength;
+                streamPosition += chunkLength;
                 mode = FileWriteMode.OverwriteFile;
             } while (bytesLeftToSend > 0);
 
@@ -671,14 +671,14 @@ namespace ZALNERO.Titan.Common.TitanHardware
         /// </summary>
         internal static DateTime ReadRawDate(uint rawDate)
         {
-            var rawTime = rawDate & 0xffff;
-            var dateComponent = (int)(rawDate >> 16);
-            var year = ((int)rawTime >> 9) + 1980;
-            var month = ((int)rawTime >> 5) & 0x0f;
-            var day = (int)rawTime & 0x1f;
-            var hour = dateComponent >> 11;
-            var minute = (dateComponent >> 5) & 0x3f;
-            var second = (dateComponent & 0x1f) * 2;
+            var datePart = rawDate & 0xffff;
+            var timePart = (int)(rawDate >> 16);
+            var year = ((int)datePart >> 9) + 1980;
+            var month = ((int)datePart >> 5) & 0x0f;
+            var day = (int)datePart & 0x1f;
+            var hour = timePart >> 11;
+            var minute = (timePart >> 5) & 0x3f;
+            var second = (timePart & 0x1f) * 2;
 
             // A zero month or day gives DateTime(0) instead of throwing.
             return year == 0 || month == 0 || day == 0
