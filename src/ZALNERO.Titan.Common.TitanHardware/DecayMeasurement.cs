@@ -266,7 +266,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
         private void Event_ReflexStart(UInt16 command, Parameters parameters, System.IO.Stream data, int dataLength)
         {
             // The level is sent in tenths, so 905 becomes 90.5.
-            currentLevel = (double)parameters.ReadUInt16()/10.0;
+            currentLevel = parameters.ReadUInt16()/10.0;
             stimulusOffTimestamp = 0;
             int autoAttenuationResult = parameters.ReadUInt16();
             // A nonzero result ends the measurement, but the reflex start is still forwarded

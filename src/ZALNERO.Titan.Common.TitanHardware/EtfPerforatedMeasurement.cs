@@ -101,13 +101,13 @@ namespace ZALNERO.Titan.Common.TitanHardware
       for (int i = 0; i < 3; i++)
       {
         int time = tubeImpedance[1, i]*10;
-        double impedance = (double)tubeImpedance[0, i];
+        double impedance = tubeImpedance[0, i];
         if (EustaticTubeOpen != null && time != EtfNoData)
         {
           EustaticTubeOpen(time, impedance);
         }
         time = tubeImpedance[3, i]*10;
-        impedance = (double)tubeImpedance[2, i];
+        impedance = tubeImpedance[2, i];
         if (EustaticTubeClosed != null && time != EtfNoData)
         {
           EustaticTubeClosed(time, impedance);

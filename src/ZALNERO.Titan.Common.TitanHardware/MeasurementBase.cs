@@ -121,7 +121,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
                 parameters = new Parameters();
                 // The pressure goes at offset 4; the first four bytes are left as they are.
                 parameters.Position = 4;
-                parameters.Write<short>((short)0);
+                parameters.Write<short>(0);
                 TitanHardware.SendCommand(comm, Command.SetTympPressureManual, ref parameters);
             }
         }
@@ -170,7 +170,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
 
             if (dataFieldEndPosition < dataFieldStartPosition + dataFieldLength)
             {
-                reader.BaseStream.Position = (long)(dataFieldStartPosition + dataFieldLength);
+                reader.BaseStream.Position = dataFieldStartPosition + dataFieldLength;
             }
         }
 

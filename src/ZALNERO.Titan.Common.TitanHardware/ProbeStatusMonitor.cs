@@ -192,7 +192,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
                 inParameters = new Parameters();
                 // A leading 1 switches the check on, and SendStopCommand writes 0 to switch it
                 // off.
-                inParameters.Write<short>((short)1);
+                inParameters.Write<short>(1);
 
                 try
                 {
@@ -231,7 +231,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
             if (hardware.Communication != null && hardware.Connected && probeConnected)
             {
                 Parameters inParameters = new Parameters();
-                inParameters.Write<short>((short)0);
+                inParameters.Write<short>(0);
 
                 // The stop command follows the current Type, so Type should stay unchanged between
                 // Start and Stop.

@@ -296,7 +296,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
                 parameters.Write<byte>(autoRun ? StartMode.Manual : StartMode.Auto);
             else
                 parameters.Write<byte>(StartMode.Auto);
-            parameters.Write<byte>((byte)0);
+            parameters.Write<byte>(0);
             parameters.Write<byte>(outputType);
             parameters.Write<ushort>(stimulusFrequency);
             // Command log mode always sends the last-tymp marker. Otherwise testPressure is sent
@@ -313,7 +313,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
             parameters.Write<ushort>(levelIncrement * 10);
             parameters.Write<ushort>(OnTime);
             parameters.Write<ushort>(OffTime);
-            parameters.Write<ushort>((ushort)0);
+            parameters.Write<ushort>(0);
             parameters.Write<ushort>(probeLevel * 10);
             parameters.Write<byte>(warningLevel);
             // One flag byte: AGC is bit 0x01, the integration and pump enum values are OR-ed in,

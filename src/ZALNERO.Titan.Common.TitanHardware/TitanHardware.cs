@@ -104,7 +104,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
             comm = multiComm = new MultiCommunication(new IStandardCommunication[] { usbComm, bluetoothCommunication });
             // Every object in hardwareUsers gets Connect and Disconnect calls from this class, in
             // the order they were added.
-            hardwareUsers.Add((IHardwareUser)calibrationManager.CalibrationSetup);
+            hardwareUsers.Add(calibrationManager.CalibrationSetup);
             deviceSync = new DeviceSync(this,
                 new TitanPatientLoadSaveStrategy(this),
                 new TitanProtocolLoadSaveStrategy(this));
@@ -128,7 +128,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
             pureToneTest = new PuretoneTest(this);
             microphoneTest = new MicrophoneTest(this);
             versionInfo = new VersionInfo();
-            hardwareUsers.Add((IHardwareUser)versionInfo);
+            hardwareUsers.Add(versionInfo);
             localSettings = LocalSettings.Instance;
             deviceSpecs = new DeviceSpecs(this);
         }
