@@ -20,7 +20,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Auxiliary
         private TitanHardware hardware;
         private int baudrate;
 
-        private const int StandartBaudrate = 750000;
+        private const int StandardBaudrate = 750000;
 
         private BluetoothStatus bluetoothStatus;
 
@@ -55,11 +55,11 @@ namespace ZALNERO.Titan.Common.TitanHardware.Auxiliary
             SendCommand("SET BT CLASS 000900");
             SendCommand("SET BT POWER -11 -11");
             SendCommand(string.Format("SET PROFILE SPP Serial Port PID#0003 SN#{0}#", serial));
-            SendCommand(string.Format("SET CONTROL BAUD {0},8n1", StandartBaudrate.ToString(NumberFormatInfo.InvariantInfo)));
+            SendCommand(string.Format("SET CONTROL BAUD {0},8n1", StandardBaudrate.ToString(NumberFormatInfo.InvariantInfo)));
 
-            SetBaudRateAndStatus(StandartBaudrate, BluetoothStatus.Iphonemode);
+            SetBaudRateAndStatus(StandardBaudrate, BluetoothStatus.Iphonemode);
 
-            baudrate = StandartBaudrate;
+            baudrate = StandardBaudrate;
         }
 
         public void SendCommand(string command)
@@ -145,13 +145,13 @@ namespace ZALNERO.Titan.Common.TitanHardware.Auxiliary
                 return;
             }
 
-            using (MemoryStream ms = new MemoryStream())
+            using (MemoryStream setupStream = new MemoryStream())
             {
                 var parameters = new Parameters();
-                hardware.SendCommand(Command.GetSetup, ref parameters, ms);
+                hardware.SendCommand(Command.GetSetup, ref parameters, setupStream);
 
-                BinaryReader reader = new BinaryReader(ms);
-                ms.Position = 0;
+                BinaryReader reader = new BinaryReader(setupStream);
+                setupStream.Position = 0;
                 // The baud rate is an Int32 at byte offset 20 in the setup reply.
                 reader.ReadBytes(20);
                 baudrate = reader.ReadInt32();                

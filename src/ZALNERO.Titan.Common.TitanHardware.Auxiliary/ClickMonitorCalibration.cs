@@ -75,26 +75,26 @@ namespace ZALNERO.Titan.Common.TitanHardware.Auxiliary
 
         public void CalculateGain()
         {
-            Parameters param = SendCommand(false, true, true);
-            param.ReadInt16();
-            gain = param.ReadSingle();
+            Parameters reply = SendCommand(false, true, true);
+            reply.ReadInt16();
+            gain = reply.ReadSingle();
 
             if (this.ProbeMichrophoneResult != null)
                 this.ProbeMichrophoneResult(gain);
 
-            double minMircoPhoneGain;
-            minMircoPhoneGain = calibrationNorms.GetProbeMicrophoneGainNormMin();
-            if (gain < minMircoPhoneGain)
+            double minMicrophoneGain;
+            minMicrophoneGain = calibrationNorms.GetProbeMicrophoneGainNormMin();
+            if (gain < minMicrophoneGain)
             {
                 if (this.ProbeMichrophoneGainOutOfRange != null)
-                    this.ProbeMichrophoneGainOutOfRange(ErrorRange.Low, minMircoPhoneGain);
+                    this.ProbeMichrophoneGainOutOfRange(ErrorRange.Low, minMicrophoneGain);
             }
-            double maxMircoPhoneGain;
-            maxMircoPhoneGain = calibrationNorms.GetProbeMicrophoneGainNormMax();
-            if (gain > maxMircoPhoneGain)
+            double maxMicrophoneGain;
+            maxMicrophoneGain = calibrationNorms.GetProbeMicrophoneGainNormMax();
+            if (gain > maxMicrophoneGain)
             {
                 if (this.ProbeMichrophoneGainOutOfRange != null)
-                    this.ProbeMichrophoneGainOutOfRange(ErrorRange.High, maxMircoPhoneGain);
+                    this.ProbeMichrophoneGainOutOfRange(ErrorRange.High, maxMicrophoneGain);
             }
         }
 
@@ -249,9 +249,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.Auxiliary
 
         private void MicrophoneGainMeasured(ushort command, Parameters parameters, Stream stream, int length)
         {
-            double mircoPhoneGain = parameters.ReadSingle();
+            double microphoneGain = parameters.ReadSingle();
             if (ProbeMichrophoneResult != null)
-                ProbeMichrophoneResult(mircoPhoneGain);
+                ProbeMichrophoneResult(microphoneGain);
         }
 
         #endregion

@@ -95,10 +95,10 @@ namespace ZALNERO.Titan.Common.TitanHardware.Auxiliary
         {
             // The current date is packed to a raw value and then hashed; the hash of a uint is
             // that uint's bits, so the result is the packed date value itself.
-            uint n = TitanHardware.WriteRawDate(DateTime.Now);
-            n = (uint)n.GetHashCode();
+            uint serial = TitanHardware.WriteRawDate(DateTime.Now);
+            serial = (uint)serial.GetHashCode();
 
-            return n.ToString();
+            return serial.ToString();
         }
 
         #endregion

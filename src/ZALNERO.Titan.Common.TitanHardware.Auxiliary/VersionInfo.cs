@@ -91,9 +91,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.Auxiliary
             // Fields are read in reply order: two hardware bytes, the MCU and DSP major bytes,
             // then MCU minor and revision, then DSP minor and revision as ushorts. Changing the
             // order misreads every later field.
-            byte hMajor = parameters.Read<byte>();
-            byte hMinor = parameters.Read<byte>();
-            hardwareVersion = new Version(hMajor, hMinor);
+            byte hardwareMajor = parameters.Read<byte>();
+            byte hardwareMinor = parameters.Read<byte>();
+            hardwareVersion = new Version(hardwareMajor, hardwareMinor);
 
             byte mcuMajor = parameters.Read<byte>();
             byte dspMajor = parameters.Read<byte>();
@@ -104,9 +104,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.Auxiliary
 
             // The firmware version combines the hardware major, both processor majors and the
             // larger of the two minors. For example, hardware 2, MCU 1.5 and DSP 3.7 give 2.1.3.7.
-            firmwareVersion = new Version(hMajor, mcuMajor, dspMajor, Math.Max(mcuMinor, dspMinor));
-            mcuVersion = new Version(hMajor, mcuMajor, mcuMinor, mcuRevision);
-            dspVersion = new Version(hMajor, dspMajor, dspMinor, dspRevision);
+            firmwareVersion = new Version(hardwareMajor, mcuMajor, dspMajor, Math.Max(mcuMinor, dspMinor));
+            mcuVersion = new Version(hardwareMajor, mcuMajor, mcuMinor, mcuRevision);
+            dspVersion = new Version(hardwareMajor, dspMajor, dspMinor, dspRevision);
         }
 
         public void Disconnect(TitanHardware hardware)
