@@ -105,46 +105,46 @@ namespace ZALNERO.Titan.Common.TitanHardware.ABRIS
 
 			var testElement = XmlHelper.AutoGetElement(recordedElement, "Measured/ABRIS");
 			XmlHelper.WriteValue(testElement, "EarSide", side);
-			var imp1Element = XmlHelper.AutoGetElement(testElement, "ElectrodeStatusBefore");
-			XmlHelper.WriteValue(imp1Element, "Imp1", GetImpedance(fileStruct.VertexImp));
-			XmlHelper.WriteValue(imp1Element, "Imp2", GetImpedance(fileStruct.LRImp));
-			XmlHelper.WriteValue(imp1Element, "Imp3", GetImpedance(fileStruct.DrlImp));
-			XmlHelper.WriteValue(imp1Element, "Imp4", -1);
-			var imp2Element = XmlHelper.AutoGetElement(testElement, "ElectrodeStatusAfter");
-			XmlHelper.WriteValue(imp2Element, "Imp1", GetImpedance(fileStruct.EndVertexImp));
-			XmlHelper.WriteValue(imp2Element, "Imp2", GetImpedance(fileStruct.EndLRImp));
-			XmlHelper.WriteValue(imp2Element, "Imp3", GetImpedance(fileStruct.EndDrlImp));
-			XmlHelper.WriteValue(imp2Element, "Imp4", -1);
+			var statusBeforeElement = XmlHelper.AutoGetElement(testElement, "ElectrodeStatusBefore");
+			XmlHelper.WriteValue(statusBeforeElement, "Imp1", GetImpedance(fileStruct.VertexImp));
+			XmlHelper.WriteValue(statusBeforeElement, "Imp2", GetImpedance(fileStruct.LRImp));
+			XmlHelper.WriteValue(statusBeforeElement, "Imp3", GetImpedance(fileStruct.DrlImp));
+			XmlHelper.WriteValue(statusBeforeElement, "Imp4", -1);
+			var statusAfterElement = XmlHelper.AutoGetElement(testElement, "ElectrodeStatusAfter");
+			XmlHelper.WriteValue(statusAfterElement, "Imp1", GetImpedance(fileStruct.EndVertexImp));
+			XmlHelper.WriteValue(statusAfterElement, "Imp2", GetImpedance(fileStruct.EndLRImp));
+			XmlHelper.WriteValue(statusAfterElement, "Imp3", GetImpedance(fileStruct.EndDrlImp));
+			XmlHelper.WriteValue(statusAfterElement, "Imp4", -1);
 
-			var hilobothElement = XmlHelper.AutoGetElement(testElement, "HiOrBoth");
+			var hiOrBothElement = XmlHelper.AutoGetElement(testElement, "HiOrBoth");
 			var lowElement = XmlHelper.AutoGetElement(testElement, "Low");
 			// A local copy is used because a lambda cannot capture a ref parameter; it is written
 			// back after the points are read.
-			var tempoffset = offset;
+			var pointsOffset = offset;
 			// NoOfPoints counts the first point, which is read to advance the offset but then
 			// dropped. With NoOfPoints 0 or 1 the array is empty and the curve is reported as refer.
-			var points = EnumerableTools.CreateEnumerable((int) fileStruct.NoOfPoints, () => MarshalHelper.ReadStructure<AbrisPoint>(data, ref tempoffset)).Skip(1).ToArray();
-			offset = tempoffset;
+			var points = EnumerableTools.CreateEnumerable((int) fileStruct.NoOfPoints, () => MarshalHelper.ReadStructure<AbrisPoint>(data, ref pointsOffset)).Skip(1).ToArray();
+			offset = pointsOffset;
 
-			var testcase = FindTestCase(points);
+			var testCase = FindTestCase(points);
 			TestResult testResult;
-			switch (testcase)
+			switch (testCase)
 			{
 				case TestCase.BinauralHiLow:
 					// In binaural tests the left ear (any side other than Right) uses channel 2.
-					testResult = AddPointsHiLow(points, hilobothElement, lowElement, side != Side.Right);
+					testResult = AddPointsHiLow(points, hiOrBothElement, lowElement, side != Side.Right);
 					break;
 
 				case TestCase.Binural:
-					testResult = AddPoints(points, hilobothElement, lowElement, side != Side.Right);
+					testResult = AddPoints(points, hiOrBothElement, lowElement, side != Side.Right);
 					break;
 
 				case TestCase.MonauralHiLow:
-					testResult = AddPointsHiLow(points, hilobothElement, lowElement, true);
+					testResult = AddPointsHiLow(points, hiOrBothElement, lowElement, true);
 					break;
 
 				default:
-					testResult = AddPoints(points, hilobothElement, lowElement, true);
+					testResult = AddPoints(points, hiOrBothElement, lowElement, true);
 					break;
 			}
 
@@ -167,19 +167,19 @@ namespace ZALNERO.Titan.Common.TitanHardware.ABRIS
 			return NotAvailable;
 		}
 
-		private static void CoordLine(XmlElement settingsElement, string elemntName, int xvalue, int yvalue)
+		private static void CoordLine(XmlElement settingsElement, string elementName, int xvalue, int yvalue)
 		{
-			var el = XmlHelper.AutoGetElement(settingsElement, elemntName);
-			XmlHelper.WriteValue(el, "X", xvalue);
-			XmlHelper.WriteValue(el, "Y", yvalue);
+			var element = XmlHelper.AutoGetElement(settingsElement, elementName);
+			XmlHelper.WriteValue(element, "X", xvalue);
+			XmlHelper.WriteValue(element, "Y", yvalue);
 		}
 
 		/// <summary>
 		/// Hardware types with no case here map to Unknown, as does Unknown itself.
 		/// </summary>
-		private SuiteTransducerType ToSuiteType(HwTransducerType hwTypw)
+		private SuiteTransducerType ToSuiteType(HwTransducerType hwType)
 		{
-			switch (hwTypw)
+			switch (hwType)
 			{
 				case HwTransducerType.Unknown:
 					return SuiteTransducerType.Unknown;
