@@ -216,9 +216,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.ABRIS.Calibration
             param.ReadInt16();
             param.ReadInt16();
 
-            double calibration = (double)param.ReadInt16() / 10.0;
-            max = (double)param.ReadInt16() / 10.0;
-            hlToSpl = (double)param.ReadInt16() / 10.0;
+            double calibration = param.ReadInt16() / 10.0;
+            max = param.ReadInt16() / 10.0;
+            hlToSpl = param.ReadInt16() / 10.0;
             // A stored calibration outside the range (50, 150] is treated as invalid and replaced
             // by max + 30. Otherwise the offset above max + hlToSpl is kept: for example 1100,
             // 1000 and 50 give 110 - 100 - 5 = 5.
@@ -237,10 +237,10 @@ namespace ZALNERO.Titan.Common.TitanHardware.ABRIS.Calibration
             // The device stores the sum in tenths of a dB, so 5 + 100 + 5 = 110 is sent as 1100.
             double total = calibrationValue + max + hlToSpl;
             Parameters param = GetParameters(true);
-            param.Write<short>((short)CalibrationDataType.HlToSpl);
+            param.Write<short>(CalibrationDataType.HlToSpl);
             param.Write<short>(total * 10);
-            param.Write<short>((short)CalibrationDataType.MaxLevel);
-            param.Write<short>((short)Flags.Set);
+            param.Write<short>(CalibrationDataType.MaxLevel);
+            param.Write<short>(Flags.Set);
             hardware.Communication.TimeoutHandler = handle => handle.WaitOne(2000);
             hardware.Communication.SendCommand((ushort)Command.SetAbrChirpClickLevelCalibration, ref param);
             hardware.Communication.TimeoutHandler = null;
@@ -251,9 +251,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.ABRIS.Calibration
             // No exception is thrown here, so Stop can still switch the stimulus off when the type
             // is unknown.
             Parameters param = GetParameters(false);
-            param.Write<short>((short)0); // bandwidth, not used
-            param.Write<short>((short)0); // stimulus parameter, not used
-            param.Write<short>((short)0); // level, not used
+            param.Write<short>(0); // bandwidth, not used
+            param.Write<short>(0); // stimulus parameter, not used
+            param.Write<short>(0); // level, not used
             param.Write<short>(onOffFlag); // control
             return param;
         }
