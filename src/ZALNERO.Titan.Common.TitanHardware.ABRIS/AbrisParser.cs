@@ -123,7 +123,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.ABRIS
 			var pointsOffset = offset;
 			// NoOfPoints counts the first point, which is read to advance the offset but then
 			// dropped. With NoOfPoints 0 or 1 the array is empty and the curve is reported as refer.
-			var points = EnumerableTools.CreateEnumerable((int) fileStruct.NoOfPoints, () => MarshalHelper.ReadStructure<AbrisPoint>(data, ref pointsOffset)).Skip(1).ToArray();
+			var points = EnumerableTools.CreateEnumerable(fileStruct.NoOfPoints, () => MarshalHelper.ReadStructure<AbrisPoint>(data, ref pointsOffset)).Skip(1).ToArray();
 			offset = pointsOffset;
 
 			var testCase = FindTestCase(points);
