@@ -261,9 +261,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.ABRIS.Calibration
         private Parameters GetParameters(bool throwException)
         {
             HwTransducerType type = AbrisSetup.ToHardwareType(transducerType);
-            // Sending calibration data requires a real hardware type, so 0 or Unknown throws in
+            // Sending calibration data requires a real hardware type, so Undefined or Unknown throws in
             // that case only.
-            if ((short)type == 0 || type == HwTransducerType.Unknown)
+            if (type == HwTransducerType.Undefined || type == HwTransducerType.Unknown)
             {
                 if (throwException)
                     throw new NotSupportedException();
