@@ -55,7 +55,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
             }
         }
 
-        private EndMeasurementDelegate Event_EndMeasurement;
+        private EndMeasurementDelegate endMeasurement;
 
         public void Start()
         {
@@ -92,11 +92,11 @@ namespace ZALNERO.Titan.Common.TitanHardware
         {
             add
             {
-                Event_EndMeasurement += value;
+                endMeasurement += value;
             }
             remove
             {
-                Event_EndMeasurement -= value;
+                endMeasurement -= value;
             }
         }
 
@@ -183,7 +183,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
             }
 
             // The error code must be an enum backed by int, or the unboxing cast throws.
-            Event_EndMeasurement?.Invoke((int)(object)errorCode);
+            endMeasurement?.Invoke((int)(object)errorCode);
         }
     }
 }

@@ -745,9 +745,9 @@ namespace ZALNERO.Titan.Common.TitanHardware
                 g.FillRectangle(System.Drawing.Brushes.White, destRect);
                 if (originalImage != null)
                 {
-                    var origSlope = (double)originalImage.Width / emptyImage.Width;
-                    var destSlope = (double)originalImage.Height / emptyImage.Height;
-                    var slope = origSlope / destSlope;
+                    var widthRatio = (double)originalImage.Width / emptyImage.Width;
+                    var heightRatio = (double)originalImage.Height / emptyImage.Height;
+                    var slope = widthRatio / heightRatio;
 
                     if (slope < 1.0)
                         destRect.Width = (int)(destRect.Width * slope);
@@ -882,10 +882,10 @@ namespace ZALNERO.Titan.Common.TitanHardware
 
             try
             {
-                var rawData = new Parameters();
+                var parameters = new Parameters();
 
                 var stream = new MemoryStream();
-                SendCommand(Command.GetSetup, ref rawData, stream);
+                SendCommand(Command.GetSetup, ref parameters, stream);
 
                 stream.Position = 0;
                 var reader = new BinaryReader(stream);
@@ -903,11 +903,11 @@ namespace ZALNERO.Titan.Common.TitanHardware
                 var earLeftRight = reader.ReadByte(); // Ear
                 var startPhase = reader.ReadByte(); // Start phase
 
-                rawData = new Parameters();
+                parameters = new Parameters();
                 // Sent as (offset - startPhase) * 100, for example offset 5 and phase 2 give 300,
                 // and phase 5 with offset 2 gives -300.
-                rawData.Write<short>((short)((externalVOffset - startPhase) * 100));
-                Communication.SendCommand((ushort)Command.SetModParameters, ref rawData);
+                parameters.Write<short>((short)((externalVOffset - startPhase) * 100));
+                Communication.SendCommand((ushort)Command.SetModParameters, ref parameters);
             }
             catch (Exception)
             { }
