@@ -298,9 +298,9 @@ namespace ZALNERO.Titan.Common.TitanHardware
             parameters.Clear();
             // Leading value 15 is written ahead of the version fields.
             parameters.Write<UInt16>(15);
-            String[] splitString = hardwareVersion.Split('.');
-            parameters.Write<byte>(Convert.ToByte(splitString[0]));
-            parameters.Write<byte>(Convert.ToByte(splitString[1]));
+            String[] hardwareVersionParts = hardwareVersion.Split('.');
+            parameters.Write<byte>(Convert.ToByte(hardwareVersionParts[0]));
+            parameters.Write<byte>(Convert.ToByte(hardwareVersionParts[1]));
             parameters.Write<byte>(Convert.ToByte(MCUVersion));
             parameters.Write<byte>(Convert.ToByte(DSPVersion));
             parameters.Write<uint>(TitanHardware.WriteRawDate(mcuFirmwareDateTime));
