@@ -71,15 +71,15 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
 
             // A settings file in the shared application-data folder takes precedence over the copy
             // embedded in the resources.
-            string CommonPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Evrovex\\Titan Suite\\WbtCalibrationSettings.xml";
+            string settingsFilePath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Evrovex\\Titan Suite\\WbtCalibrationSettings.xml";
 
-            if (File.Exists(CommonPath))
+            if (File.Exists(settingsFilePath))
             {
                 try
                 {
                     // A file that exists but does not parse is treated as an error. It is wrapped
                     // and rethrown rather than falling back to the embedded defaults.
-                    localSettingsXml.Load(CommonPath);
+                    localSettingsXml.Load(settingsFilePath);
                 }
                 catch (Exception exp)
                 {
@@ -159,19 +159,19 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             // remaining entries stay 0.0. With more, the indexer throws IndexOutOfRangeException.
             // When NumberOfSamples is absent, the arrays are empty and any GainData element
             // throws.
-            int NumberOfElements = localElement.ReadValue("NumberOfSamples",0);
-            config.MicrophoneCalibration1 = new double[NumberOfElements];
-            config.MicrophoneCalibration2 = new double[NumberOfElements];
-            config.MicrophoneCalibration3 = new double[NumberOfElements];
+            int gainSampleCount = localElement.ReadValue("NumberOfSamples",0);
+            config.MicrophoneCalibration1 = new double[gainSampleCount];
+            config.MicrophoneCalibration2 = new double[gainSampleCount];
+            config.MicrophoneCalibration3 = new double[gainSampleCount];
 
-            int x = 0;
+            int gainIndex = 0;
             foreach(XmlElement gainElement in XmlHelper.SelectNodes(localElement, "GainData"))
             {
                 //***************************
-                config.MicrophoneCalibration1[x] = gainElement.ReadValue("Frequency", 0.0);
-                config.MicrophoneCalibration2[x] = gainElement.ReadValue("Gain", 0.0);
-                config.MicrophoneCalibration3[x] = gainElement.ReadValue("Phase", 0.0);
-                x++;
+                config.MicrophoneCalibration1[gainIndex] = gainElement.ReadValue("Frequency", 0.0);
+                config.MicrophoneCalibration2[gainIndex] = gainElement.ReadValue("Gain", 0.0);
+                config.MicrophoneCalibration3[gainIndex] = gainElement.ReadValue("Phase", 0.0);
+                gainIndex++;
             }
             //***************************
             localElement = XmlHelper.SelectSingleNode(localSettingsXml.DocumentElement, "SmallDiameterData");
@@ -779,48 +779,48 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             // byte becomes the char with the same code, and zero bytes are dropped wherever they
             // occur, so a name with an embedded zero comes back joined together. ReadBytes returns
             // fewer bytes at end of file, and indexing such a short array throws.
-            byte[] cArray = new byte[21];
-            cArray = rFile.ReadBytes(21);
+            byte[] nameBytes = new byte[21];
+            nameBytes = rFile.ReadBytes(21);
             config.SiteId = "";
             for (n = 1; n < 21; n++)
             {
-                if (cArray[n] != 0x0)
+                if (nameBytes[n] != 0x0)
                 {
-                    config.SiteId += ((char)cArray[n]).ToString();
+                    config.SiteId += ((char)nameBytes[n]).ToString();
                 }
             }
 
             //Read config.OperatorId  
-            cArray = rFile.ReadBytes(21);
+            nameBytes = rFile.ReadBytes(21);
             config.OperatorId = "";
             for (n = 1; n < 21; n++)
             {
-                if (cArray[n] != 0x0)
+                if (nameBytes[n] != 0x0)
                 {
-                    config.OperatorId += ((char)cArray[n]).ToString();
+                    config.OperatorId += ((char)nameBytes[n]).ToString();
                 }
             }
             //Read config.ProbeId    
-            cArray = rFile.ReadBytes(21);
+            nameBytes = rFile.ReadBytes(21);
             config.ProbeId = "";
             for (n = 1; n < 21; n++)
             {
-                if (cArray[n] != 0x0)
+                if (nameBytes[n] != 0x0)
                 {
-                    config.ProbeId += ((char)cArray[n]).ToString();
+                    config.ProbeId += ((char)nameBytes[n]).ToString();
                 }
             }
             DummyRead(5);
 
             config.StartTime = rFile.ReadDouble();
             //Read FilterFile     
-            cArray = rFile.ReadBytes(21);
+            nameBytes = rFile.ReadBytes(21);
             config.FilterFile = "";
             for (n = 1; n < 21; n++)
             {
-                if (cArray[n] != 0x0)
+                if (nameBytes[n] != 0x0)
                 {
-                    config.FilterFile += ((char)cArray[n]).ToString();
+                    config.FilterFile += ((char)nameBytes[n]).ToString();
                 }
             }
 
@@ -831,74 +831,74 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             // Each block of 128 doubles is read in one piece, 1024 bytes, and converted with
             // BitConverter, which uses the machine's byte order. This matches the little-endian
             // writer on x86 and x64.
-            byte[] bArray = new byte[(128 * 8)];
+            byte[] micArrayBytes = new byte[(128 * 8)];
             config.MicFreqArray = new double[128];
             config.MicSenseArray = new double[128];
             config.MicPhaseArray = new double[128];
-            bArray = rFile.ReadBytes(128 * 8);
+            micArrayBytes = rFile.ReadBytes(128 * 8);
             for (n = 0; n < 128; n++)
             {
-                config.MicFreqArray[n] = BitConverter.ToDouble(bArray, n * 8);
+                config.MicFreqArray[n] = BitConverter.ToDouble(micArrayBytes, n * 8);
             }
 
-            bArray = rFile.ReadBytes(128 * 8);
+            micArrayBytes = rFile.ReadBytes(128 * 8);
             for (n = 0; n < 128; n++)
             {
-                config.MicSenseArray[n] = BitConverter.ToDouble(bArray, n * 8);
+                config.MicSenseArray[n] = BitConverter.ToDouble(micArrayBytes, n * 8);
             }
 
-            bArray = rFile.ReadBytes(128 * 8);
+            micArrayBytes = rFile.ReadBytes(128 * 8);
             for (n = 0; n < 128; n++)
             {
-                config.MicPhaseArray[n] = BitConverter.ToDouble(bArray, n * 8);
+                config.MicPhaseArray[n] = BitConverter.ToDouble(micArrayBytes, n * 8);
             }
             //Read small ST file
-            cArray = rFile.ReadBytes(21);
+            nameBytes = rFile.ReadBytes(21);
             config.SmallStimFile1Name = "";
             for (n = 1; n < 21; n++)
             {
-                if (cArray[n] != 0x0)
+                if (nameBytes[n] != 0x0)
                 {
-                    config.SmallStimFile1Name += ((char)cArray[n]).ToString();
+                    config.SmallStimFile1Name += ((char)nameBytes[n]).ToString();
                 }
             }
-            cArray = rFile.ReadBytes(21);
+            nameBytes = rFile.ReadBytes(21);
             config.SmallStimFile2Name = "";
             for (n = 1; n < 21; n++)
             {
-                if (cArray[n] != 0x0)
+                if (nameBytes[n] != 0x0)
                 {
-                    config.SmallStimFile2Name += ((char)cArray[n]).ToString();
+                    config.SmallStimFile2Name += ((char)nameBytes[n]).ToString();
                 }
             }
             //Read large ST file
-            cArray = rFile.ReadBytes(21);
+            nameBytes = rFile.ReadBytes(21);
             config.LargeStimFile1Name = "";
             for (n = 1; n < 21; n++)
             {
-                if (cArray[n] != 0x0)
+                if (nameBytes[n] != 0x0)
                 {
-                    config.LargeStimFile1Name += ((char)cArray[n]).ToString();
+                    config.LargeStimFile1Name += ((char)nameBytes[n]).ToString();
                 }
             }
-            cArray = rFile.ReadBytes(21);
+            nameBytes = rFile.ReadBytes(21);
             config.LargeStimFile2Name = "";
             for (n = 1; n < 21; n++)
             {
-                if (cArray[n] != 0x0)
+                if (nameBytes[n] != 0x0)
                 {
-                    config.LargeStimFile2Name += ((char)cArray[n]).ToString();
+                    config.LargeStimFile2Name += ((char)nameBytes[n]).ToString();
                 }
             }
 
             //Read config.ProbeFilename    
-            cArray = rFile.ReadBytes(21);
+            nameBytes = rFile.ReadBytes(21);
             config.ProbeFilename = "";
             for (n = 1; n < 21; n++)
             {
-                if (cArray[n] != 0x0)
+                if (nameBytes[n] != 0x0)
                 {
-                    config.ProbeFilename += ((char)cArray[n]).ToString();
+                    config.ProbeFilename += ((char)nameBytes[n]).ToString();
                 }
             }
 
@@ -923,24 +923,24 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
 
             DummyRead(7);						/*DummyByteHeader_2*/
             //Read LongTubeId    
-            byte[] cArray10 = new byte[11];
-            cArray10 = rFile.ReadBytes(11);
+            byte[] tubeIdBytes = new byte[11];
+            tubeIdBytes = rFile.ReadBytes(11);
             tubeData.LongTubeId = "";
             for (n = 1; n < 11; n++)
             {
-                if (cArray10[n] != 0x0)
+                if (tubeIdBytes[n] != 0x0)
                 {
-                    tubeData.LongTubeId += ((char)cArray10[n]).ToString();
+                    tubeData.LongTubeId += ((char)tubeIdBytes[n]).ToString();
                 }
             }
             //Read tubeData.ShortTubeId    
-            cArray10 = rFile.ReadBytes(11);
+            tubeIdBytes = rFile.ReadBytes(11);
             tubeData.ShortTubeId = "";
             for (n = 1; n < 11; n++)
             {
-                if (cArray10[n] != 0x0)
+                if (tubeIdBytes[n] != 0x0)
                 {
-                    tubeData.ShortTubeId += ((char)cArray10[n]).ToString();
+                    tubeData.ShortTubeId += ((char)tubeIdBytes[n]).ToString();
                 }
             }
             DummyRead(2); //DummyByte5 2 dummy bytes for byte alignment
@@ -974,13 +974,13 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             /*DummyByte78, 7 dummy bytes for byte alignment*/
             DummyRead(7);
             //Read earTip.manufacturer    
-            cArray = rFile.ReadBytes(21);
+            nameBytes = rFile.ReadBytes(21);
             earTip.manufacturer = "";
             for (n = 1; n < 21; n++)
             {
-                if (cArray[n] != 0x0)
+                if (nameBytes[n] != 0x0)
                 {
-                    earTip.manufacturer += ((char)cArray[n]).ToString();
+                    earTip.manufacturer += ((char)nameBytes[n]).ToString();
                 }
             }
             /*DummyByte9, 3 dummy bytes for byte alignment*/
@@ -995,13 +995,13 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             for (n = 0; n < 20; n++)
             {
                 //Read Eartip traits  
-                cArray = rFile.ReadBytes(21);
+                nameBytes = rFile.ReadBytes(21);
                 earTip.names[n] = "";
                 for (int j = 1; j < 21; j++)
                 {
-                    if (cArray[j] != 0x0)
+                    if (nameBytes[j] != 0x0)
                     {
-                        earTip.names[n] += ((char)cArray[j]).ToString();
+                        earTip.names[n] += ((char)nameBytes[j]).ToString();
                     }
                 }
             }
@@ -1056,14 +1056,14 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             config.InputChannels = rFile.ReadInt32();
 
             //Read Driver   
-            byte[] cArray4 = new byte[5];
-            cArray4 = rFile.ReadBytes(5);
+            byte[] driverTypeBytes = new byte[5];
+            driverTypeBytes = rFile.ReadBytes(5);
             config.DriverType = "";
             for (n = 1; n < 5; n++)
             {
-                if (cArray4[n] != 0x0)
+                if (driverTypeBytes[n] != 0x0)
                 {
-                    config.DriverType += ((char)cArray4[n]).ToString();
+                    config.DriverType += ((char)driverTypeBytes[n]).ToString();
                 }
             }
 
@@ -1213,7 +1213,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
         {
             for (int n = 0; n < bytes; n++)
             {
-                byte dummyRead = rFile.ReadByte();
+                rFile.ReadByte();
             }
         }   //  read dummy bytes	
     }
