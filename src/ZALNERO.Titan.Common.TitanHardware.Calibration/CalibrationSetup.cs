@@ -35,10 +35,10 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
         readonly List<OutputTransducer> outputsChanged = new List<OutputTransducer>();
 
         readonly XmlDocument transducerSupportDocument = new XmlDocument();
-        readonly Dictionary<OutputTransducer, List<TransducerType>> tranducerTypesList = new Dictionary<OutputTransducer, List<TransducerType>>();
-        HwTransducerType probeTranducerType = HwTransducerType.Unknown;
-        HwTransducerType contraTranducerType = HwTransducerType.Unknown;
-        HwTransducerType headsetTranducerType = HwTransducerType.Unknown;
+        readonly Dictionary<OutputTransducer, List<TransducerType>> transducerTypesList = new Dictionary<OutputTransducer, List<TransducerType>>();
+        HwTransducerType probeTransducerType = HwTransducerType.Unknown;
+        HwTransducerType contraTransducerType = HwTransducerType.Unknown;
+        HwTransducerType headsetTransducerType = HwTransducerType.Unknown;
         /// <summary>
         /// -2 marks "no cable programming": it is reset to this whenever the shoulder box is not
         /// the cable-extension kind, and ProgramCableType refuses it.
@@ -66,7 +66,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                 if (transducer != OutputTransducer.Undefined)
                 {
                     var list = from XmlElement transducerType in XmlHelper.SelectNodes(node, "TransducerType") select transducerType.ReadValue<TransducerType>();
-                    tranducerTypesList.Add(transducer, list.ToList());
+                    transducerTypesList.Add(transducer, list.ToList());
                 }
             }
 
@@ -107,17 +107,17 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
 
         public HwTransducerType ProbeTransducerType
         {
-            get { return probeTranducerType; }
+            get { return probeTransducerType; }
         }
 
         public HwTransducerType ContraTransducerType
         {
-            get { return contraTranducerType; }
+            get { return contraTransducerType; }
         }
 
         public HwTransducerType HeadsetTranducerType
         {
-            get { return headsetTranducerType; }
+            get { return headsetTransducerType; }
         }
 
         public IImpedanceSetup ImpedanceSetup
@@ -171,7 +171,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
         /// </summary>
         public IEnumerable<TransducerType> GetSupportedTransducerTypes(OutputTransducer outputTransducer)
         {
-            return tranducerTypesList[outputTransducer];
+            return transducerTypesList[outputTransducer];
         }
 
         /// <summary>
@@ -395,15 +395,15 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             var probeStatus = parameters.ReadInt16();
             var shoulderBoxStatus = parameters.ReadInt16();
             var shortExtensionCableStatus = parameters.ReadInt16();
-            this.probeTranducerType = (HwTransducerType)parameters.ReadInt16();
-            this.contraTranducerType = (HwTransducerType)parameters.ReadInt16();
-            this.headsetTranducerType = (HwTransducerType)parameters.ReadInt16();
+            this.probeTransducerType = (HwTransducerType)parameters.ReadInt16();
+            this.contraTransducerType = (HwTransducerType)parameters.ReadInt16();
+            this.headsetTransducerType = (HwTransducerType)parameters.ReadInt16();
             bool cablePresent = parameters.ReadInt16() != 0;
 
             if ((int)this.shoulderBoxStatus != shoulderBoxStatus)
             {
                 // Shoulder box status changed -> default output types loaded and modifications lost
-                SetOutputTypes(this.probeTranducerType, this.contraTranducerType, this.headsetTranducerType);
+                SetOutputTypes(this.probeTransducerType, this.contraTransducerType, this.headsetTransducerType);
                 outputsChanged.Clear();
             }
             else if (this.probeStatus != probeStatus)
@@ -413,7 +413,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                 if (probeStatus != 0)
                 {
                     // Transducer type changed from unknown
-                    this.outputTypes[OutputTransducer.ProbeIpsi] = ConvertTransducerType(this.probeTranducerType, false);
+                    this.outputTypes[OutputTransducer.ProbeIpsi] = ConvertTransducerType(this.probeTransducerType, false);
                 }
                 else
                 {
@@ -431,7 +431,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             {
                 // When neither status changed, the types are still refreshed from the event, but
                 // pending edits are kept.
-                SetOutputTypes(this.probeTranducerType, this.contraTranducerType, this.headsetTranducerType);
+                SetOutputTypes(this.probeTransducerType, this.contraTransducerType, this.headsetTransducerType);
             }
             this.probeStatus = probeStatus;
             this.shoulderBoxStatus = (ShoulderBoxStatus)shoulderBoxStatus;
@@ -441,11 +441,11 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                 // The cable type is inferred by priority: a contra transducer wins over a headset
                 // one. With neither present, the cable-present flag decides between
                 // NoCableConnected and HelpCable.
-                if ((short)this.contraTranducerType != 0)
+                if ((short)this.contraTransducerType != 0)
                 {
                     this.cableType = CableType.ContraCableTypeUsed;
                 }
-                else if ((short)this.headsetTranducerType != 0)
+                else if ((short)this.headsetTransducerType != 0)
                 {
                     this.cableType = CableType.HeadsetCableTypeUsed;
                 }
@@ -500,22 +500,22 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             outputTypes[OutputTransducer.Insert1] = headsetType;
         }
 
-        private void SetOutputTypes(HwTransducerType probeTranducerType, HwTransducerType contraTranducerType, HwTransducerType headsetTranducerType)
+        private void SetOutputTypes(HwTransducerType probeTransducerType, HwTransducerType contraTransducerType, HwTransducerType headsetTransducerType)
         {
             // Probe IPSI
-            outputTypes[OutputTransducer.ProbeIpsi] = CalibrationSetup.ConvertTransducerType(probeTranducerType, false);
+            outputTypes[OutputTransducer.ProbeIpsi] = CalibrationSetup.ConvertTransducerType(probeTransducerType, false);
 
             // Probe Magnitude
-            outputTypes[OutputTransducer.ProbeIpsiMagnitude] = CalibrationSetup.ConvertTransducerType(probeTranducerType, false);
+            outputTypes[OutputTransducer.ProbeIpsiMagnitude] = CalibrationSetup.ConvertTransducerType(probeTransducerType, false);
             
             // Probe Contra
-            outputTypes[OutputTransducer.ProbeContra] = CalibrationSetup.ConvertTransducerType(contraTranducerType, false);
+            outputTypes[OutputTransducer.ProbeContra] = CalibrationSetup.ConvertTransducerType(contraTransducerType, false);
 
             // Insert 0
-            outputTypes[OutputTransducer.Insert0] = CalibrationSetup.ConvertTransducerType(headsetTranducerType, true);
+            outputTypes[OutputTransducer.Insert0] = CalibrationSetup.ConvertTransducerType(headsetTransducerType, true);
 
             // Insert 1
-            outputTypes[OutputTransducer.Insert1] = CalibrationSetup.ConvertTransducerType(headsetTranducerType, true);
+            outputTypes[OutputTransducer.Insert1] = CalibrationSetup.ConvertTransducerType(headsetTransducerType, true);
         }
         #endregion
     }
