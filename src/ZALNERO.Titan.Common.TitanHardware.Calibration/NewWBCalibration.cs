@@ -36,12 +36,12 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             // Band edges come from the quarter-wave resonances of the longest and shortest tube at
             // 343 m/s, widened by 1000 Hz: 343/(4*0.020)-1000 = 3287.5 Hz and 343/(4*0.012)+1000 ≈
             // 8145.8 Hz.
-            double[] fregRange = new double[]
+            double[] freqRange = new double[]
             {
                (343 / (4 * waveGuideLengths.Max()) - 1000), (343 / (4 * waveGuideLengths.Min()) + 1000)
             };
-            double freq_reg_lowerbound = fregRange[0];
-            double freq_reg_upperbound = fregRange[1];
+            double freq_reg_lowerbound = freqRange[0];
+            double freq_reg_upperbound = freqRange[1];
             var fourierTransFormResult = new Complex[numberOfTubes][];
             var fourierTransFormInverseResult = new Complex[numberOfTubes][];
             for (int i = 0; i < numberOfTubes; i++)
@@ -58,12 +58,12 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             // upper edge; the magnitude minimum of each tube is searched only here.
             int[] I_mag_reg = GetIntArray(frequencyList.FindLastIndex(x => x <= freq_reg_lowerbound),
                 frequencyList.FindIndex(x => x >= freq_reg_upperbound));
-            double Z_re_step = 5;
-            double Z_im_step = 50;
-            double[] Z_im_corr_vec_1 = GetArray(-1000, Z_re_step, 200);
-            double[] Z_re_corr_vec_1 = GetArray(-3000, Z_im_step, 500);
-            double[] Z_re_corr = new double[] { -425, -425, -425, -425 };
-            double[] Z_im_corr = new double[] { -2000, -2000, -1000, -500 };
+            double Z_im_step = 5;
+            double Z_re_step = 50;
+            double[] Z_im_corr_vec_1 = GetArray(-1000, Z_im_step, 200);
+            double[] Z_re_corr_vec_1 = GetArray(-3000, Z_re_step, 500);
+            double[] Z_im_corr = new double[] { -425, -425, -425, -425 };
+            double[] Z_re_corr = new double[] { -2000, -2000, -1000, -500 };
             double init_error = 0.3;
             double[] error_comp = new double[numberOfTubes].Populate(init_error);
             int bufferLength = 20;
@@ -92,15 +92,15 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
 
             // The imaginary corrections are fitted first and the real ones are then fitted with
             // them held fixed, so swapping these two calls changes the result.
-            Z_re_corr = adjustImaginaryImpedence(Z_im_corr_vec_1, Z_re_corr, Z_re_step, fourierTransFormInverseResult, Z_im_corr,
+            Z_im_corr = adjustImaginaryImpedence(Z_im_corr_vec_1, Z_im_corr, Z_im_step, fourierTransFormInverseResult, Z_re_corr,
                 fourierTransFormResult, I_error_min, error_comp, init_error, frequencies);
 
-            Z_im_corr = adjustRealImpedence(Z_re_corr_vec_1, Z_im_corr, Z_im_step, fourierTransFormInverseResult, Z_re_corr, fourierTransFormResult,
+            Z_re_corr = adjustRealImpedence(Z_re_corr_vec_1, Z_re_corr, Z_re_step, fourierTransFormInverseResult, Z_im_corr, fourierTransFormResult,
                 I_error_min, error_comp, init_error, frequencies);
 
             // Final tube impedances with both fitted corrections applied, then the source fit is
             // redone on them.
-            var Zi = GetZi(fourierTransFormInverseResult, Z_im_corr, Z_re_corr, frequencies);
+            var Zi = GetZi(fourierTransFormInverseResult, Z_re_corr, Z_im_corr, frequencies);
             var tuple = GetZxR0Z0(Zi, fourierTransFormResult);
             var Zx = tuple.Item1;
             var R0 = tuple.Item2;
@@ -138,7 +138,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             double micGain = GetInt16Scale(gain);
             var micValues = GetScaledValues(gain, micGain);
             return new WBCalibrationResult(speakerValues, (float)speakerGain, micValues, (float)micGain, (float)maxerr, 
-                Z_im_corr.Zip(Z_re_corr, (real, imag) => new Complex(real, imag)), errors, Zx, Zi, fourierTransFormResult, errorArrays);
+                Z_re_corr.Zip(Z_im_corr, (real, imag) => new Complex(real, imag)), errors, Zx, Zi, fourierTransFormResult, errorArrays);
         }
 
         public static double[] GetFrequencies(int frequency, int numOfBlocks)
@@ -286,8 +286,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             }
 
             // Only tube n_tube contributes, so each tube's correction can be tuned independently.
-            var hla = err_comp[n_tube].Where((x, i) => I_error_min[n_tube].Contains(i)).Select(x => x.Magnitude);
-            return hla.Average(x => x);
+            var windowErrors = err_comp[n_tube].Where((x, i) => I_error_min[n_tube].Contains(i)).Select(x => x.Magnitude);
+            return windowErrors.Average(x => x);
         }
 
         public static Complex[][] GetZi(Complex[][] Zi_plane, double[] Z_re_corr, double[] Z_im_corr, double[] frequencies)
@@ -424,14 +424,13 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
         /// </summary>
         public static Tuple<Complex[], double, double>  caltubeimp(double a, double L, double[] freq, double temp, double pressure)
         {
-            double pi = 3.141592653589793;
-            var f = freq.Select(x => x * 2 * pi).ToArray();
+            var f = freq.Select(x => x * 2 * Math.PI).ToArray();
             double c = GetSpeedOfSound(temp); // Speed of sound (m/s)
             double rho = GetRho(temp, pressure); // Density of air (kg/m3)
             double gamma = (1.4017) * (1 - 0.00002 * (temp - 26.85)); // Specific heat capacity ratio
             double eta = 1.846e-5 * (1 + 0.0025 * (temp - 26.85)); // Dynamic viscosity (Pa s)
             double nu = (0.841) * (1 - 0.0002 * (temp - 26.85)); // Prandl number
-            double R0 = rho * c / (pi * Math.Pow(a, 2)); // Characteristic impedance(kg/m4 / s)
+            double R0 = rho * c / (Math.PI * Math.Pow(a, 2)); // Characteristic impedance(kg/m4 / s)
             // rv is the shear wave number a*sqrt(rho*ω/eta); the thermal number is taken as rv
             // times nu.
             var rv = f.Select(x => a * Math.Sqrt(rho * x / eta)).ToArray();
