@@ -16,8 +16,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
         {
             var data = input.Select(x => new Complex(x, 0)).ToArray();
             Fourier.Forward(data);
-            var ra = Math.Sqrt(input.Length);
-            return data.Select(x => x * ra).ToArray();
+            var sqrtLength = Math.Sqrt(input.Length);
+            return data.Select(x => x * sqrtLength).ToArray();
         }
 
         public static double[] GetFFTInverse(this Complex[] input)
@@ -28,9 +28,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             // this round-trips with GetFFT. The input is copied first because Fourier.Inverse
             // works in place.
             Fourier.Inverse(data);
-            var data2 = data.Select(x => x.Real).ToArray();
-            var rs = Math.Sqrt(input.Length);
-            return data2.Select(x => x / rs).ToArray();
+            var realParts = data.Select(x => x.Real).ToArray();
+            var sqrtLength = Math.Sqrt(input.Length);
+            return realParts.Select(x => x / sqrtLength).ToArray();
         }
     }
 }
