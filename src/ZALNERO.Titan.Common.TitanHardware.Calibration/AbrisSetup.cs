@@ -236,11 +236,11 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                 // One run command is sent per table entry; a single stop command follows all of
                 // them.
                 Parameters param = GetStartParameters(output, tType, calibrationInfo);
-                hardware.Communication.SendCommand((ushort)0x0735, ref param); // Run calibration
+                hardware.Communication.SendCommand((ushort)Command.SetProbeToneAndMicLevelCalibration, ref param); // Run calibration
             }
 
             Parameters paramStop = GetStopParameters(output);
-            hardware.Communication.SendCommand((ushort)0x0735, ref paramStop); // Stop calibration
+            hardware.Communication.SendCommand((ushort)Command.SetProbeToneAndMicLevelCalibration, ref paramStop); // Stop calibration
 
             hardware.Communication.TimeoutHandler = null;
         }
