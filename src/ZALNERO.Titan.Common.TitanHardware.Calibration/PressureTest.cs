@@ -23,14 +23,14 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
         public PressureTest(IHardware hardware) : base(hardware)
         {
             IProbeShoulderBoxStatus probeShoulderBoxStatus = hardware.GetInterface<IProbeShoulderBoxStatus>();
-            probeShoulderBoxStatus.ProbeShoulderBoxStatusChanged += new ProbeShoulderBoxStatusChangedDelegate(calibrationSetup_ProbeShoulderBoxStatusChanged);
+            probeShoulderBoxStatus.ProbeShoulderBoxStatusChanged += new ProbeShoulderBoxStatusChangedDelegate(probeShoulderBoxStatus_ProbeShoulderBoxStatusChanged);
             // Sensor 1 is used when the shoulder box status is its default value, sensor 2
             // otherwise; the status event below keeps this current.
             currentSensor = (probeShoulderBoxStatus.ShoulderBoxStatus == default(ShoulderBoxStatus)) ? 1 : 2;
             comm = hardware.Communication;
         }
 
-        private void calibrationSetup_ProbeShoulderBoxStatusChanged(bool probeStatusOn, bool shoulderBoxStatusOn)
+        private void probeShoulderBoxStatus_ProbeShoulderBoxStatusChanged(bool probeStatusOn, bool shoulderBoxStatusOn)
         {
             currentSensor = (shoulderBoxStatusOn) ? 2 : 1;
         }

@@ -13,7 +13,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
     {
         public int Frequency {get; set;}
         #region Public members
-        public event VolumeDataDelegate EarVolumeMeasurement = (frequency, ear, status) => { };
+        public event VolumeDataDelegate EarVolumeMeasurement = (earVolume, frequency, probeStatus) => { };
         public event Action<double> PhaseMeasurement = (x) => { };
 
         public VolumeTest(IHardware hardware) : base(hardware)
@@ -81,7 +81,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
         {
             // The first float is divided by 1000 before it is reported, so a reading of 1500
             // becomes 1.5.
-            double ear = parameters.Read<float>() / 1000.0;
+            double earVolume = parameters.Read<float>() / 1000.0;
             double frequency = parameters.Read<float>();
             // The status is read last. The fields must be read in this order: float, float,
             // ushort.
@@ -122,7 +122,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                     break;
             }
 
-            EarVolumeMeasurement?.Invoke(ear, frequency, probeStatus);
+            EarVolumeMeasurement?.Invoke(earVolume, frequency, probeStatus);
         }
 
         #endregion
