@@ -920,8 +920,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             double sp;
             double sm;
             double sml10;
-            double[] rey = new double[nt];
-            double[] imy = new double[nt];
+            double[] smoothedPhase = new double[nt];
+            double[] smoothedLogAbs = new double[nt];
 
             // Edge outputs use only the in-range part of the window and divide by that part's sum.
             // Example: nh 2 and i 0 apply w[2..4] to x[0..2].
@@ -938,8 +938,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                     sml10 = sml10 + w[nh - i + j] * logabsx[j];
                 }
 
-                rey[i] = sm / sp;
-                imy[i] = sml10 / sp;
+                smoothedPhase[i] = sm / sp;
+                smoothedLogAbs[i] = sml10 / sp;
             }
 
             sp = 0;
@@ -958,8 +958,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                     sml10 = sml10 + w[j] * logabsx[i - nh + j];
                 }
 
-                rey[i] = sm / sp;
-                imy[i] = sml10 / sp;
+                smoothedPhase[i] = sm / sp;
+                smoothedLogAbs[i] = sml10 / sp;
             }
 
             for (int i = (nt - nh); i < nt; i++)
@@ -975,16 +975,16 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                     sml10 = sml10 + w[j] * logabsx[i - nh + j];
                 }
 
-                rey[i] = sm / sp;
-                imy[i] = sml10 / sp;
+                smoothedPhase[i] = sm / sp;
+                smoothedLogAbs[i] = sml10 / sp;
             }
 
             Complex[] polarHam = new Complex[nt];
 
             for (int i = 0; i < nt; i++)
             {
-                double re = Math.Pow(10, imy[i]) * Math.Cos(rey[i]);
-                double im = Math.Pow(10, imy[i]) * Math.Sin(rey[i]);
+                double re = Math.Pow(10, smoothedLogAbs[i]) * Math.Cos(smoothedPhase[i]);
+                double im = Math.Pow(10, smoothedLogAbs[i]) * Math.Sin(smoothedPhase[i]);
 
                 polarHam[i] = new Complex( re, im);
 
@@ -1687,7 +1687,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
 
             double sensitivity = config.MicrophoneSensitivity;
             int calibrationPointCount = config.MicrophoneCalibration1.Length;
-            Spline s = new Spline();
+            Spline spline = new Spline();
 
             double[] reData = new double[myFreqsC.Length];
             double[] imData = new double[myFreqsC.Length];
@@ -1699,13 +1699,13 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
 
             gain = new Complex[nn];
 
-            s.spline_NAK(config.MicrophoneCalibration1, config.MicrophoneCalibration2, out ts1);
-            s.spline_NAK(config.MicrophoneCalibration1, config.MicrophoneCalibration3, out ts2);
+            spline.spline_NAK(config.MicrophoneCalibration1, config.MicrophoneCalibration2, out ts1);
+            spline.spline_NAK(config.MicrophoneCalibration1, config.MicrophoneCalibration3, out ts2);
 
             for (int i = 0; i < nd2L; i++)
             {
-                double gainp = s.splint_STARTZERO(config.MicrophoneCalibration1, config.MicrophoneCalibration2, ts1, calibrationPointCount, myFreqsC[i]);
-                double gainphase = s.splint_STARTZERO(config.MicrophoneCalibration1, config.MicrophoneCalibration3, ts2, calibrationPointCount, myFreqsC[i]);
+                double gainp = spline.splint_STARTZERO(config.MicrophoneCalibration1, config.MicrophoneCalibration2, ts1, calibrationPointCount, myFreqsC[i]);
+                double gainphase = spline.splint_STARTZERO(config.MicrophoneCalibration1, config.MicrophoneCalibration3, ts2, calibrationPointCount, myFreqsC[i]);
               
                 reData[i] = gainp;
                 imData[i] = gainphase;
