@@ -357,7 +357,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             double startAmp = tubeData.StartAmp;
             double endAmp = tubeData.EndAmp;
             double endIncident = tubeData.EndIncident;
-            double ThresholdEndSample = tubeData.ThresholdEndSample;
+            double thresholdEndSample = tubeData.ThresholdEndSample;
             double mult1 = tubeData.Mult1;
             double mult2 = tubeData.Mult2;
             double mult3 = tubeData.Mult3;
@@ -397,7 +397,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             endAmp = endAmp * irScale;
             endIncident = endIncident * irScale;
 
-            TubeLength(gammaTubeC, nnC, nd2C, cc, sRate, tubeLengths[0], tubeLengths[1], waveformTube1, waveformTube2, startAmp, endAmp, endIncident, ThresholdEndSample, swThreshold, out nend12, out nend22, out n0i2, out double[] q0_t2, out q0_f, out double[] time_ptot12, out ptot1_f, out double[] time_ptot22, out ptot2_f, out Complex[] r0_12, out Complex[] r0_22);
+            TubeLength(gammaTubeC, nnC, nd2C, cc, sRate, tubeLengths[0], tubeLengths[1], waveformTube1, waveformTube2, startAmp, endAmp, endIncident, thresholdEndSample, swThreshold, out nend12, out nend22, out n0i2, out double[] q0_t2, out q0_f, out double[] time_ptot12, out ptot1_f, out double[] time_ptot22, out ptot2_f, out Complex[] r0_12, out Complex[] r0_22);
 
             iPeakIncident = 0;
 
@@ -1832,7 +1832,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
         /// n0i, nfi1, nfi2, in that order.
         /// </summary>
         private void TubeLength(Complex[] gammaTube, int nn, int nd2, double c, double sRate, double len1, double len2,
-                                double[] waveformTube1, double[] waveformTube2, double eps, double epstot, double epsEndIncident, double ThresholdEndSample, int swThreshold,
+                                double[] waveformTube1, double[] waveformTube2, double eps, double epstot, double epsEndIncident, double thresholdEndSample, int swThreshold,
                                 out int n0i, out int nfi1, out int nfi2, 
                                 out double[] q0_t, out Complex[] q0_f, out double[] ptot1_t, out Complex[] ptot1_f, out double[] ptot2_t, out Complex[] ptot2_f, out Complex[] r0_1, out Complex[] r0_2)
         {
@@ -1848,9 +1848,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
 
             if (swThreshold == 1)
             {
-                // With swThreshold 1, tube 1's response must end at or after ThresholdEndSample
+                // With swThreshold 1, tube 1's response must end at or after thresholdEndSample
                 // and tube 2's at or before it. Otherwise the exception ends the calibration.
-                if ((nfi2 > ThresholdEndSample) || (nfi1 < ThresholdEndSample))
+                if ((nfi2 > thresholdEndSample) || (nfi1 < thresholdEndSample))
                 {
                     throw new System.Exception("Error in calibration order (TubeLength()");
                 }
@@ -2101,7 +2101,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
         /// </summary>
         private bool CalcCalTubeLengths(int swTest, int swTPlot, out double[] len)
         {
-            double TubeDiam = tubeData.TubeDiam;
+            double tubeDiam = tubeData.TubeDiam;
             int nn = config.BufferSize;
             int nd2 = config.nd2;
             double sRate = config.SampleRate;
@@ -2127,7 +2127,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                 AirParams(config.Temperature, config.Altitude);
 
                 // Passes 2 * nd2 as the FFT length so the mirrored upper half lines up with nd2.
-                IdealTubeInit(myFreqs, TubeDiam, 2 * nd2, nd2, chi, 1, out Complex[] gammaTube, out Complex[] zcTube);
+                IdealTubeInit(myFreqs, tubeDiam, 2 * nd2, nd2, chi, 1, out Complex[] gammaTube, out Complex[] zcTube);
 
                 if (swTPlot < 10)
                 {
@@ -2442,9 +2442,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             double M = 0.0289644;//kg/mol
             // Isothermal barometric factor with altitude in metres. Example: 1000 m at 20 °C gives
             // exp(-0.1165) ≈ 0.890.
-            double d = Math.Exp(-g0 * M * altitude / (R * (temperature + 273.15)));
-
-            return d;
+            return Math.Exp(-g0 * M * altitude / (R * (temperature + 273.15)));
         }
 
         /// <summary>
