@@ -74,22 +74,22 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             Parameters para = new Parameters();
 
             if (largeDiameter)
-                para.Write((short)LargeDiameterValue);
+                para.Write(LargeDiameterValue);
             else
-                para.Write((short)SmallDiameterValue);
+                para.Write(SmallDiameterValue);
 
             if (longTube)
             {
                 // The long/short tube flag reuses the diameter constants, so long is sent as 1 and
                 // short as 0.
-                para.Write((short)LargeDiameterValue);
+                para.Write(LargeDiameterValue);
                 // Convert.ToInt16 throws OverflowException if the pressure lies outside the short
                 // range.
                 para.Write(Convert.ToInt16(longPressure));
             }
             else
             {
-                para.Write((short)SmallDiameterValue);
+                para.Write(SmallDiameterValue);
                 para.Write(Convert.ToInt16(shortPressure));
             }
             newCommunication.SendCommand(HardwareCommand.WriteTptBoxSetting, ref para);
@@ -116,10 +116,10 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
 
             byte[] value = new byte[4];
 
-            int skipLenght = 0;
+            int skipLength = 0;
 
             if (!firstDataSet)
-                skipLenght = numberOfSamples;
+                skipLength = numberOfSamples;
 
             for (int i = 0; i < numberOfSamples; i++)
             {
@@ -127,7 +127,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                 // bytes in the sample.
                 data.Read(value, 0, 4);
                 Int32 intValue = BitConverter.ToInt32(value, 0);
-                waveFormData[i + skipLenght] = intValue;
+                waveFormData[i + skipLength] = intValue;
             }
 
             if (firstDataSet)
