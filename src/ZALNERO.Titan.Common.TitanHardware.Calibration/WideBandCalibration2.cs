@@ -189,13 +189,13 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
         {
             string infant = infantResult.ToString("Infant");
             string adult = adultResult.ToString("Adult");
-            string txt = "%INFANT:" + Environment.NewLine + infant +
+            string logText = "%INFANT:" + Environment.NewLine + infant +
                 Environment.NewLine + "%ADULT:" + Environment.NewLine + adult;
-            txt += string.Join(Environment.NewLine, logs);
+            logText += string.Join(Environment.NewLine, logs);
             // On failure, the results and the raw-data log go to a new temporary file. The file
             // name is not reported anywhere.
             var fileName = Path.GetTempFileName();
-            File.WriteAllText(fileName, txt);
+            File.WriteAllText(fileName, logText);
         }
 
         /// <summary>
@@ -261,14 +261,14 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             HandleNewMeasurement(dataStream, dataLength, Tube, IsAdult);
         }
 
-        private void AddDataLog(string str, bool isAdult, IEnumerable<double> data)
+        private void AddDataLog(string label, bool isAdult, IEnumerable<double> data)
         {
-            AddLogEntry($"{str} {(isAdult ? "Adult" : "Infant")}, Tube {Tube + 1}:{Environment.NewLine} {string.Join(",", data)}{Environment.NewLine}");
+            AddLogEntry($"{label} {(isAdult ? "Adult" : "Infant")}, Tube {Tube + 1}:{Environment.NewLine} {string.Join(",", data)}{Environment.NewLine}");
         }
 
-        private void AddLogEntry(string str)
+        private void AddLogEntry(string entry)
         {
-            logs.Add(DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToLongTimeString() + ": " + str);
+            logs.Add(DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToLongTimeString() + ": " + entry);
         }
     }
 }
