@@ -20,7 +20,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.Calibration
         /// <summary>
         /// The probe calibration command
         /// </summary>
-        private const ushort ProbeCalibrationCommand = 1845;
+        private const ushort ProbeCalibrationCommand = (ushort)Command.SetProbeToneAndMicLevelCalibration;
 
         /// <summary>
         /// The calibration value

@@ -236,13 +236,13 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.Calibration
             switch (Signal)
             {
                 case SignalType.Tone:
-                    return 0x0732;
+                    return (ushort)Command.SetPureToneLevelCalibration;
                 case SignalType.Sweep:
-                    return 0x0733;
+                    return (ushort)Command.SetNarrowBandNoiseLevelCalibration;
                 case SignalType.Warble:
                 case SignalType.Click:
                 case SignalType.Wideband:
-                    return 0x0734;
+                    return (ushort)Command.SetNoiseAndOtherStimulusLevelCalibration;
                 default:
                     throw new ArgumentException();
             }
