@@ -110,7 +110,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae.Calibration
             Parameters parameters = GetParameters(true);
             parameters.Write((short)0);
             // Levels travel as tenths of a dB in a short; 105 - 12.5 = 92.5 becomes 925.
-            parameters.Write((short)Convert.ToInt16((ReferenceLevel - calibrationValue) * 10));
+            parameters.Write(Convert.ToInt16((ReferenceLevel - calibrationValue) * 10));
             parameters.Write((short)1);
             parameters.Write((short)(max * 10));
             parameters.Write((short)1);
@@ -180,15 +180,15 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae.Calibration
             // output, signal and frequency is used instead.
             if (double.IsNaN(calibrationLevel) || calibrationLevel == double.MinValue)
                 calibrationLevel = standard.GetDefaultCalibrationLevel(transducerType, output, signal, frequency);
-            Parameters p = GetParametersOnOff(1);
-            comm.SendCommand((ushort)Command.OaEMeasureHardwareTransducerCalibration, ref p);
+            Parameters parameters = GetParametersOnOff(1);
+            comm.SendCommand((ushort)Command.OaEMeasureHardwareTransducerCalibration, ref parameters);
 
-            p.ReadInt16();
-            p.ReadInt16();
+            parameters.ReadInt16();
+            parameters.ReadInt16();
             // Device values come as tenths of a dB; 853 reads as 85.3.
-            var received = p.ReadInt16() / 10.0;
-            max = p.ReadInt16() / 10.0;
-            gain = p.ReadInt16() / 10.0;
+            var received = parameters.ReadInt16() / 10.0;
+            max = parameters.ReadInt16() / 10.0;
+            gain = parameters.ReadInt16() / 10.0;
             if (ProbeMichrophoneResult != null)
                 ProbeMichrophoneResult(gain);
             // A readback at or below 50 dB or above 150 dB is treated as not calibrated: the value
@@ -217,8 +217,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae.Calibration
             // Start registers it afresh.
             comm.RemoveEventReceiver((ushort)Command.OaEHardwareTransducerCalibration);
             if (!running || !comm.Connected) return;
-            Parameters p = GetParametersOnOff(0);
-            comm.SendCommand((ushort)Command.OaEMeasureHardwareTransducerCalibration, ref p);
+            Parameters parameters = GetParametersOnOff(0);
+            comm.SendCommand((ushort)Command.OaEMeasureHardwareTransducerCalibration, ref parameters);
         }
 
         protected override void ProcessHardwareMeasurement(BinaryReader reader, byte version)
