@@ -155,11 +155,11 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE.Calibration
 
 		private Parameters SendCommand(bool setValue, bool calculateGain, bool turnOn)
 		{
-			HwTransducerType transducerType = ToHardwareType(this.transducerType);
+			HwTransducerType hardwareTransducerType = ToHardwareType(transducerType);
 
 			// An undefined or unknown transducer can still switch the sound on or off. Writing a
 			// value or calculating gain with it throws.
-			if ((transducerType == HwTransducerType.Undefined || transducerType == HwTransducerType.Unknown) &&
+			if ((hardwareTransducerType == HwTransducerType.Undefined || hardwareTransducerType == HwTransducerType.Unknown) &&
 				(setValue || calculateGain))
 				throw new System.NotSupportedException();
 
@@ -201,8 +201,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE.Calibration
 		private void MicrophoneGainMeasured(ushort command, Parameters parameters, Stream stream, int length)
 		{
 			// The event value arrives in tenths and is divided by 10 before it is passed on.
-			double gain = parameters.ReadInt16();
-			if (ProbeMichrophoneResult != null) ProbeMichrophoneResult(gain / 10);
+			double gainTenths = parameters.ReadInt16();
+			if (ProbeMichrophoneResult != null) ProbeMichrophoneResult(gainTenths / 10);
 		}
 
 	}
