@@ -33,24 +33,24 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync {
 		/// an id or lists 1, 3 or 6 aborts the load.
 		/// </summary>
 		void GetFileList() {
-			byte[] fileName = new byte[64];
-			byte[] fileId = new byte[4];
+			byte[] fileNameBytes = new byte[64];
+			byte[] fileIdBytes = new byte[4];
 
 			Stream dir = this.ReadFile(2);
 			fileList.Add(2, "IndexFile");
 
 			// read directory
 			for (int i = 0; i < dir.Length; ) {
-				dir.Read(fileName,0,64);
-				dir.Read(fileId,0,4);
+				dir.Read(fileNameBytes,0,64);
+				dir.Read(fileIdBytes,0,4);
 				// Little-endian id; bytes 01 00 01 00 give 0x10001.
-				int iFileId = fileId[0]+(fileId[1]<<8)+(fileId[2]<<16)+(fileId[3]<<24);
-				string sFileName = new UnicodeEncoding().GetString(fileName);
+				int fileId = fileIdBytes[0]+(fileIdBytes[1]<<8)+(fileIdBytes[2]<<16)+(fileIdBytes[3]<<24);
+				string fileName = new UnicodeEncoding().GetString(fileNameBytes);
 				// The name field is padded with nulls, so it is cut at the first one.
-				int nullIndex = sFileName.IndexOf('\0');
+				int nullIndex = fileName.IndexOf('\0');
 				if (nullIndex != -1)
-					sFileName = sFileName.Substring(0, nullIndex);
-				fileList.Add(iFileId, sFileName);
+					fileName = fileName.Substring(0, nullIndex);
+				fileList.Add(fileId, fileName);
 				i += 96;
 				dir.Position = i;
 			}

@@ -65,11 +65,11 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync {
 			Guid guid = metaFile.FileGuid;
 			Stream imageFile = metaFile.Data;
 			String fingerprint = string.Empty;
-			byte[] value = new byte[(int)metaFile.Data.Length];
+			byte[] imageBytes = new byte[(int)metaFile.Data.Length];
 			// Reads from the current position; a stream that is not at 0 gives a short read.
 			// Position is reset before the upload.
-			metaFile.Data.Read(value, 0, (int)metaFile.Data.Length);
-			fingerprint = new MD5Unsecure { ValueAsByte = value }.FingerPrint;
+			metaFile.Data.Read(imageBytes, 0, (int)metaFile.Data.Length);
+			fingerprint = new MD5Unsecure { ValueAsByte = imageBytes }.FingerPrint;
 			bool fileChanged = true;
 			int fileId;
 			string[] imageMeta;

@@ -26,7 +26,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
 
         IEnumerable<SyncCombinedSession> LoadSessionList(SyncPatient patient);
 
-        IEnumerable<SyncSession> LoadCombinedSession(SyncCombinedSession cSession);
+        IEnumerable<SyncSession> LoadCombinedSession(SyncCombinedSession combinedSession);
 
         /// <summary>
         /// Both results come back as out parameters.

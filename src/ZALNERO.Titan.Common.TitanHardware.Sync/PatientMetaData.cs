@@ -87,17 +87,17 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
 
         public override bool Equals(object obj)
         {
-            PatientMetaData m_value = obj as PatientMetaData;
-            if (m_value == null)
+            PatientMetaData other = obj as PatientMetaData;
+            if (other == null)
             {
                 return false;
             }
             else
             {
-                // m_value is typed as PatientMetaData, so this calls the overloaded operator and
+                // other is typed as PatientMetaData, so this calls the overloaded operator and
                 // compares only the patient and session numbers, not the reserved values or the
                 // session list.
-                return (this == m_value);
+                return (this == other);
             }
         }
 

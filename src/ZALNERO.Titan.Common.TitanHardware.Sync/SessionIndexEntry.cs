@@ -14,7 +14,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync {
 		/// <param name="leftFileNumber">The file number of the left ear.</param>
 		/// <param name="protocolFileNumber">The file number of the test protocol.</param>
 		public SessionIndexEntry(uint rawCreateDateTime, int rightFileNumber, int leftFileNumber, int protocolFileNumber) {
-			RawRawCreateDate = rawCreateDateTime;
+			RawCreateDate = rawCreateDateTime;
 			RightFileNumber = rightFileNumber;
 			LeftFileNumber = leftFileNumber;
 			ProtocolFileNumber = protocolFileNumber;
@@ -24,7 +24,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync {
 		/// Gets the session's raw create date/time.
 		/// </summary>
 		/// <value>The raw create date.</value>
-		public uint RawRawCreateDate { get; }
+		public uint RawCreateDate { get; }
 
 		/// <summary>
 		/// Gets the file number of the right ear.

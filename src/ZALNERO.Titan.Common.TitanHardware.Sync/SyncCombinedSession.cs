@@ -92,9 +92,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
             // Sessions are loaded here if ReadSessions has not been enumerated yet, and cached the same way.
             if (sessions is null)
                 sessions = new List<SyncSession>(patientLoadSaveStrategy.LoadCombinedSession(this));
-            foreach (var sesssion in sessions)
-                if ((sideToProcess & sesssion.Side) == sideToProcess)
-                    sesssion.ProcessHardwareData(ourHardware, reader);
+            foreach (var session in sessions)
+                if ((sideToProcess & session.Side) == sideToProcess)
+                    session.ProcessHardwareData(ourHardware, reader);
         }
 
         public byte[] LoadData(Side sideToLoad)

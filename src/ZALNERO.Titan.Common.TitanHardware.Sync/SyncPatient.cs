@@ -209,8 +209,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync {
         /// Only touches the cached list and needs sessions already loaded, because a null cache
         /// throws. Stored sessions are left alone.
         /// </summary>
-        public void RemoveCombinedSession(SyncCombinedSession cSession) {
-            this.combinedSessions.Remove(cSession);
+        public void RemoveCombinedSession(SyncCombinedSession combinedSession) {
+            this.combinedSessions.Remove(combinedSession);
         } //RemoveCombinedSession
 
 

@@ -268,7 +268,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
             }
             foreach (var entry in LoadSessionEntries(sessionFileNumber))
             {
-                uint rawCreateDate = entry.RawRawCreateDate;
+                uint rawCreateDate = entry.RawCreateDate;
                 int rightFileNumber = entry.RightFileNumber;
                 int leftFileNumber = entry.LeftFileNumber;
                 int protocolFileNumber = entry.ProtocolFileNumber;
@@ -294,9 +294,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
             }
         }
 
-        public IEnumerable<SyncSession> LoadCombinedSession(SyncCombinedSession cSession)
+        public IEnumerable<SyncSession> LoadCombinedSession(SyncCombinedSession combinedSession)
         {
-            var doc = DecompressXmlDocument(cSession.XmlStream);
+            var doc = DecompressXmlDocument(combinedSession.XmlStream);
             XmlNodeList protocolNodes = XmlHelper.SelectNodes(doc.DocumentElement, "Setup/Protocol");
             foreach (XmlElement protocolNode in protocolNodes)
             {
@@ -306,11 +306,11 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
                 var protocol = new Protocol(moduleId, setupElement);
                 // The side comes from which side files exist: both nonzero give Left and Right.
                 Side side = 0;
-                if (cSession.LeftFileId != 0)
+                if (combinedSession.LeftFileId != 0)
                 {
                     side |= Side.Left;
                 }
-                if (cSession.RightFileId != 0)
+                if (combinedSession.RightFileId != 0)
                 {
                     side |= Side.Right;
                 }
@@ -344,20 +344,20 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
         {
             bool changed = false;
             PatientMetaData metaData = (PatientMetaData)patient.MetaData;
-            foreach (SyncCombinedSession csession in combinedSessions.OfType<SyncCombinedSession>().ToArray())
+            foreach (SyncCombinedSession combinedSession in combinedSessions.OfType<SyncCombinedSession>().ToArray())
             {
-                fileStorage.DeleteFile(csession.LeftFileId);
-                fileStorage.DeleteFile(csession.RightFileId);
+                fileStorage.DeleteFile(combinedSession.LeftFileId);
+                fileStorage.DeleteFile(combinedSession.RightFileId);
                 // Session entries are found by their right-side file number, held in slot 1.
                 foreach (var sessionEntry in metaData.SessionInfo)
                 {
-                    if (sessionEntry[1] == csession.RightFileId)
+                    if (sessionEntry[1] == combinedSession.RightFileId)
                     {
                         metaData.SessionInfo.Remove(sessionEntry);
                         break;
                     }
                 }
-                patient.RemoveCombinedSession(csession);
+                patient.RemoveCombinedSession(combinedSession);
                 changed = true;
             }
             if ((metaData != null) && changed)
@@ -407,11 +407,11 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
         {
             SyncSession session = new SyncSession((IProtocol)protocol.Clone(), side);
 
-            foreach (XmlElement e in XmlHelper.SelectNodes(element, "Test"))
+            foreach (XmlElement testElement in XmlHelper.SelectNodes(element, "Test"))
             {
-                int testId = XmlConvert.ToInt32(e.GetAttribute("TestId"));
-                int fileId = XmlConvert.ToInt32(XmlHelper.SelectSingleNode(e, "Measurements").InnerText);
-                session.TestData.Add(new SyncTest(testId, fileId));
+                int testId = XmlConvert.ToInt32(testElement.GetAttribute("TestId"));
+                int measurementCount = XmlConvert.ToInt32(XmlHelper.SelectSingleNode(testElement, "Measurements").InnerText);
+                session.TestData.Add(new SyncTest(testId, measurementCount));
             }
             return session;
         }
@@ -420,11 +420,11 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
             data.Position = 0;
 
             XmlDocument xmlDoc = new XmlDocument();
-            MemoryStream m = new MemoryStream();
+            MemoryStream decompressedStream = new MemoryStream();
             var compressor = CompressorFactory.GetCompressor(CompressionMethod.Bzip2);
-            compressor.Decompress(data, m);
-            m.Position = 0;
-            xmlDoc.Load(m);
+            compressor.Decompress(data, decompressedStream);
+            decompressedStream.Position = 0;
+            xmlDoc.Load(decompressedStream);
             return xmlDoc;
         }
         /// <summary>
@@ -459,10 +459,10 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
                     }
                     string name = Encoding.Unicode.GetString(reader.ReadBytes(64));
                     // The name field is zero-padded, so the text ends at the first null char.
-                    int i = name?.IndexOf("\0") ?? -1;
-                    if (i != -1)
+                    int nullIndex = name?.IndexOf("\0") ?? -1;
+                    if (nullIndex != -1)
                     {
-                        name = name.Substring(0, i);
+                        name = name.Substring(0, nullIndex);
                     }
                     int patientFileNumber = reader.ReadInt32();
                     int sessionFileNumber = reader.ReadInt32();

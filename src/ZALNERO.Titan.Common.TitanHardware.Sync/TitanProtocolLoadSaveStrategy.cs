@@ -44,13 +44,13 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
         {
             MemoryStream indexStream = new MemoryStream();
             BinaryWriter indexWriter = new BinaryWriter(indexStream);
-            foreach (CombinedProtocol cProtocol in combinedProtocols)
+            foreach (CombinedProtocol combinedProtocol in combinedProtocols)
             {
-                if (cProtocol.FileId == 0)
+                if (combinedProtocol.FileId == 0)
                 {
                     throw new Exception("Protocol file must be written before index file.");
                 }
-                WriteCombinedProtocolEntry(indexWriter, cProtocol);
+                WriteCombinedProtocolEntry(indexWriter, combinedProtocol);
             }
 
             indexWriter.Flush();
@@ -58,17 +58,17 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
             fileStorage.WriteFile(indexStream, 2, FileType.Data);
         }
 
-        public void SaveCombinedProtocol(CombinedProtocol cProtocol, ref bool listChanged)
+        public void SaveCombinedProtocol(CombinedProtocol combinedProtocol, ref bool listChanged)
         {
-            XmlDocument combinableDataDocument = cProtocol.XmlDocument;
+            XmlDocument combinableDataDocument = combinedProtocol.XmlDocument;
 
             XmlElement docElem = combinableDataDocument.DocumentElement;
 
             // The setup header is added to the document before compression so it is part of the
             // stored XML.
-            cProtocol.GenerateXmlHeader(XmlHelper.AddElement(docElem, "Setup"));
+            combinedProtocol.GenerateXmlHeader(XmlHelper.AddElement(docElem, "Setup"));
 
-            MemoryStream document = CompressXmlDocument(combinableDataDocument);
+            MemoryStream compressedDocument = CompressXmlDocument(combinableDataDocument);
 
             DeviceSync device = fileStorage.Device;
             MemoryStream result = new MemoryStream();
@@ -77,48 +77,48 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
             writer.Write(ProtocolVersionNumber);
 
             // The name is capped at 32 chars, which in UTF-16 fills the 64-byte index name field.
-            string shortProtocolName = cProtocol.ToString();
+            string shortProtocolName = combinedProtocol.ToString();
             if (shortProtocolName.Length > 32)
             {
                 shortProtocolName = shortProtocolName.Substring(0, 32);
             }
             writer.Write(shortProtocolName);
-            writer.Write((int)document.Length);
+            writer.Write((int)compressedDocument.Length);
 
-            // GetBuffer can be longer than the data, so only document.Length bytes are copied.
-            writer.Write(document.GetBuffer(), 0, (int)document.Length);
+            // GetBuffer can be longer than the data, so only compressedDocument.Length bytes are copied.
+            writer.Write(compressedDocument.GetBuffer(), 0, (int)compressedDocument.Length);
 
-            cProtocol.WriteSetup(device, result);
+            combinedProtocol.WriteSetup(device, result);
 
             // Both -1 and 0 mean a new file; WriteFile then assigns the id, so the index list must
             // be saved again.
-            if (cProtocol.FileId == -1)
+            if (combinedProtocol.FileId == -1)
             {
-                cProtocol.FileId = 0;
+                combinedProtocol.FileId = 0;
             }
-            if (cProtocol.FileId == 0)
+            if (combinedProtocol.FileId == 0)
             {
                 listChanged = true;
             }
 
             writer.Flush();
             result.Position = 0;
-            cProtocol.FileId = fileStorage.WriteFile(result, cProtocol.FileId, FileType.Protocol);
+            combinedProtocol.FileId = fileStorage.WriteFile(result, combinedProtocol.FileId, FileType.Protocol);
         }
-        public void RemoveCombinedProtocols(IEnumerable<ICombinedProtocol> cProtocols)
+        public void RemoveCombinedProtocols(IEnumerable<ICombinedProtocol> combinedProtocols)
         {
             // Entries are appended to the existing file 3 content, never replacing it.
             Stream indexStream = fileStorage.ReadFile(3);
             indexStream.Seek(0, SeekOrigin.End);
             BinaryWriter indexWriter = new BinaryWriter(indexStream);
-            foreach (CombinedProtocol cProtocol in cProtocols)
+            foreach (CombinedProtocol combinedProtocol in combinedProtocols)
             {
                 // Protocols without a file or not on the hardware have nothing to delete.
-                if ((cProtocol.FileId == 0) || (!cProtocol.OnHardware))
+                if ((combinedProtocol.FileId == 0) || (!combinedProtocol.OnHardware))
                 {
                     continue;
                 }
-                WriteCombinedProtocolEntry(indexWriter, cProtocol);
+                WriteCombinedProtocolEntry(indexWriter, combinedProtocol);
             }
             indexStream.Position = 0;
             fileStorage.WriteFile(indexStream, 3, FileType.Data);
@@ -142,22 +142,22 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
         /// <summary>
         /// Writes one index record: a 64-byte name, then the file id and the metadata bytes.
         /// </summary>
-        private static void WriteCombinedProtocolEntry(BinaryWriter writer, CombinedProtocol cProtocol)
+        private static void WriteCombinedProtocolEntry(BinaryWriter writer, CombinedProtocol combinedProtocol)
         {
-            WriteProtocolName(writer, cProtocol.ToString());
-            writer.Write(cProtocol.FileId);
-            writer.Write(cProtocol.MetaData);
+            WriteProtocolName(writer, combinedProtocol.ToString());
+            writer.Write(combinedProtocol.FileId);
+            writer.Write(combinedProtocol.MetaData);
         }
 
         private static MemoryStream CompressXmlDocument(XmlDocument doc)
         {
-            var testSettingsStream = new MemoryStream();
+            var xmlStream = new MemoryStream();
             MemoryStream resultStream = new MemoryStream();
 
-            doc.Save(testSettingsStream);
-            testSettingsStream.Position = 0;
+            doc.Save(xmlStream);
+            xmlStream.Position = 0;
             var compressor = CompressorFactory.GetCompressor(CompressionMethod.Bzip2);
-            compressor.Compress(testSettingsStream, resultStream);
+            compressor.Compress(xmlStream, resultStream);
             resultStream.Position = 0;
 
             return resultStream;
@@ -192,10 +192,10 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
                     break;
                 }
                 string name = Encoding.Unicode.GetString(reader.ReadBytes(64));
-                int i = name?.IndexOf("\0") ?? -1;
-                if (i != -1)
+                int nullIndex = name?.IndexOf("\0") ?? -1;
+                if (nullIndex != -1)
                 {
-                    name = name.Substring(0, i);
+                    name = name.Substring(0, nullIndex);
                 }
                 int fileId = reader.ReadInt32();
                 byte[] metaData = reader.ReadBytes(28);

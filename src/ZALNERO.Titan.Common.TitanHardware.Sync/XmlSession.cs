@@ -201,9 +201,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
             // A settings block without a TypeSettings child falls back to the key of the first
             // record's parser id, not to its own test.
             var key = "NOT_SUPPORTED";
-            foreach (var ts in testSettings)
+            foreach (var testSettingsBlock in testSettings)
             {
-                key = ts.GetElementsByTagName("TypeSettings").Cast<XmlElement>().FirstOrDefault()?.FirstChild.Name;
+                key = testSettingsBlock.GetElementsByTagName("TypeSettings").Cast<XmlElement>().FirstOrDefault()?.FirstChild.Name;
 
                 if (string.IsNullOrEmpty(key))
                 {
@@ -214,7 +214,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
                 // lookup. Only the first settings block for each key is kept.
                 if (!testSettingsDictionary.ContainsKey(key.ToUpper()))
                 {
-                    testSettingsDictionary.Add(key.ToUpper(), new List<XmlElement> { ts });
+                    testSettingsDictionary.Add(key.ToUpper(), new List<XmlElement> { testSettingsBlock });
                 }
 
                 AdoptModuleDependentSessionSettings(key, ref testSettings, settingsElem, sessionSettings);
@@ -376,14 +376,14 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
                 // record.
                 if (newTest || (prevTestId & TestIdMask) == DpIoTestId)
                 {
-                    XmlElement dataEl = XmlHelper.AddElement(session, "Test");
-                    dataEl.WriteValue("TestName", parserLeft?.TestName ?? parserRight?.TestName);
-                    testDataElement = dataEl.AutoGetElement("Data");
+                    XmlElement testElement = XmlHelper.AddElement(session, "Test");
+                    testElement.WriteValue("TestName", parserLeft?.TestName ?? parserRight?.TestName);
+                    testDataElement = testElement.AutoGetElement("Data");
 
                     // The masked id is checked, so ETF1 records qualify through the tympanometry
                     // entry in testSettingsList.
                     if (testSettingsElement != null && testSettingsList.Contains(prevTestId & TestIdMask))
-                        dataEl.AppendChild(dataEl?.OwnerDocument?.ImportNode(testSettingsElement, true));
+                        testElement.AppendChild(testElement?.OwnerDocument?.ImportNode(testSettingsElement, true));
                     // The ear cursors are reset so the next records start fresh RecordedData
                     // elements under the new Data element.
                     recordedELCurr = null;
@@ -424,9 +424,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
         /// Returns a default header with Length 0 and leaves the offset untouched when the
         /// remaining bytes are shorter than a header.
         /// </summary>
-        private static Header ReadHeader(byte[] rawDataLeft, ref int offset)
+        private static Header ReadHeader(byte[] rawData, ref int offset)
         {
-            var header = rawDataLeft.Length - offset < MarshalHelper.SizeOf<Header>() ? default(Header) : rawDataLeft.ReadStructure<Header>(ref offset);
+            var header = rawData.Length - offset < MarshalHelper.SizeOf<Header>() ? default(Header) : rawData.ReadStructure<Header>(ref offset);
             return header;
         }
 
@@ -677,10 +677,10 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
 
         /// <summary>
         /// The call passes the Session Settings element as sessionSettings and the protocol
-        /// settings as sSettingNode. It runs once per settings block, so the reflex and ABRIS work
+        /// settings as protocolSettings. It runs once per settings block, so the reflex and ABRIS work
         /// may repeat.
         /// </summary>
-        private void AdoptModuleDependentSessionSettings(string key, ref List<XmlElement> testSettings, XmlElement sessionSettings, XmlElement sSettingNode)
+        private void AdoptModuleDependentSessionSettings(string key, ref List<XmlElement> testSettings, XmlElement sessionSettings, XmlElement protocolSettings)
         {
             if (key.ToUpper() == "REFLEXGROWTH" ||
                 key.ToUpper() == "REFLEXDECAY" ||
@@ -692,7 +692,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
                 reflexMatrixStrategy.Rows = 0;
                 reflexMatrixStrategy.Columns = 0;
 
-                XmlNodeList csRef = null;
+                XmlNodeList subReflexes = null;
                 var level = 0;
                 var levelIncrease = 0;
                 foreach (XmlElement elem in testSettings)
@@ -704,12 +704,12 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
                         break;
                     }
 
-                    csRef = elem.GetElementsByTagName("SubReflex");
+                    subReflexes = elem.GetElementsByTagName("SubReflex");
 
-                    if (csRef.Count != 0 && csRef[0].ParentNode.Name.ToUpper().Contains(key.ToUpper()))
+                    if (subReflexes.Count != 0 && subReflexes[0].ParentNode.Name.ToUpper().Contains(key.ToUpper()))
                     {
-                        reflexMatrixStrategy.SubReflexes = csRef;
-                        reflexMatrixStrategy.Rows = csRef.Cast<XmlElement>().Count();
+                        reflexMatrixStrategy.SubReflexes = subReflexes;
+                        reflexMatrixStrategy.Rows = subReflexes.Cast<XmlElement>().Count();
 
                         if (key.ToUpper() == "REFLEXLATENCY" || key.ToUpper() == "REFLEXDECAY")
                         {
@@ -740,7 +740,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
 
                     for (int r = 0; r < reflexMatrixStrategy.Rows; r++)
                     {
-                        string stimulus = csRef?[r]?.Cast<XmlElement>()
+                        string stimulus = subReflexes?[r]?.Cast<XmlElement>()
                             .FirstOrDefault(n => n.Name == "Stimulus")
                             ?.InnerText;
 
@@ -748,18 +748,18 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
                         // the minimum start level.
                         if (key.ToUpper() == "REFLEXDECAY")
                         {
-                            var decayStimLvl = csRef?[r]?.Cast<XmlElement>()
+                            var decayStimLvl = subReflexes?[r]?.Cast<XmlElement>()
                                 .FirstOrDefault(n => n.Name == "StartLevel")?.InnerText ?? "0";
                             level = int.Parse(decayStimLvl);
                         }
 
                         // One step is subtracted so that the first pass of the column loop lands
                         // on the start level.
-                        var refl = level - levelIncrease;
+                        var referenceLevel = level - levelIncrease;
                         for (int c = 0; c < reflexMatrixStrategy.Columns; c++)
                         {
-                            refl = refl + levelIncrease;
-                            reflexMatrixStrategy.ReflexMatrixRef[r, c] = new Tuple<string, string>(stimulus, refl.ToString());
+                            referenceLevel = referenceLevel + levelIncrease;
+                            reflexMatrixStrategy.ReflexMatrixRef[r, c] = new Tuple<string, string>(stimulus, referenceLevel.ToString());
                         }
                     }
                 }
@@ -795,7 +795,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
 
                 protocolElem.WriteValue("Region", "Undefined");
 
-                protocolElem.AppendChild(protocolElem.OwnerDocument.ImportNode(sSettingNode, true));
+                protocolElem.AppendChild(protocolElem.OwnerDocument.ImportNode(protocolSettings, true));
 
                 var newTestElem = protocolElem.AddElement("Test");
                 newTestElem.WriteValue("TestName", combinedSession.ProtocolName);
