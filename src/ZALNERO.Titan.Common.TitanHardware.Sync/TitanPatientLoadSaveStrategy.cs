@@ -314,8 +314,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
                 {
                     side |= Side.Right;
                 }
-                SyncSession session = CreateSession(protocolNode, protocol, side);
-                yield return session;
+                yield return CreateSession(protocolNode, protocol, side);
             }
         }
         /// <summary>

@@ -426,8 +426,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
         /// </summary>
         private static Header ReadHeader(byte[] rawData, ref int offset)
         {
-            var header = rawData.Length - offset < MarshalHelper.SizeOf<Header>() ? default(Header) : rawData.ReadStructure<Header>(ref offset);
-            return header;
+            return rawData.Length - offset < MarshalHelper.SizeOf<Header>() ? default(Header) : rawData.ReadStructure<Header>(ref offset);
         }
 
         /// <summary>
