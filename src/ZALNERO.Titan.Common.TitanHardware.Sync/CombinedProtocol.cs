@@ -220,7 +220,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
                 XmlElement protocolElement = XmlHelper.AddElement(parent, "Protocol");
                 // AppendChild throws if Setup was created by a different XmlDocument than the one
                 // that owns parent.
-                protocolElement.AppendChild((XmlNode)protocol.Setup);
+                protocolElement.AppendChild(protocol.Setup);
 
                 protocolElement.SetAttribute("ModuleId",protocol.ModuleId.ToString());
                 // The foreach casts every entry to TestSetup, so any other ITestSetup

@@ -88,7 +88,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync {
 
 			Parameters formatNumber = new Parameters();
 			formatNumber.Write((Int16)0);
-			formatNumber.Write((Int32) 21845);
+			formatNumber.Write(21845);
 			try {
 				formatDone = new ManualResetEvent(false);
 				hardware.SetEventReceiver(Events.FormattingFinished,
