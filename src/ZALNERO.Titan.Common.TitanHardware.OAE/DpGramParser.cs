@@ -125,8 +125,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.OAE
 
             XmlHelper.WriteValue(measuredElement, "TimeStamp", "0001-01-01T00:00:00");
             // TestTime is read as seconds, so a value of 90 writes a duration of 1:30.
-            var ts = TimeSpan.FromSeconds(structure.TestTime);
-            XmlHelper.WriteValue(measuredElement, "Duration", ts);
+            var duration = TimeSpan.FromSeconds(structure.TestTime);
+            XmlHelper.WriteValue(measuredElement, "Duration", duration);
             var passElement = XmlHelper.AddElement(calculatedElement, "Pass");
             // First throws if PassRefer has none of the bits 2, 4 or 8 set.
             XmlHelper.WriteValue(passElement, null, passReferMap.First(tuple => 
@@ -144,19 +144,19 @@ namespace ZALNERO.Titan.Common.TitanHardware.OAE
             XmlElement testSettings)
         {
             var measuredElement = XmlHelper.AddElement(testLines, "TestLine");
-            var binWidthk = dpPoint.BinWidth / 1000.0; // Bin width in kHz
+            var binWidthKhz = dpPoint.BinWidth / 1000.0; // Bin width in kHz
 
             // Test point result bit map
             var testPointDone = dpPoint.TestPointDone;
 
             // Write measured data
             XmlHelper.WriteValue(measuredElement, "DPFound", BitHelper.IsBitSet((int)testPointDone, 1));
-            XmlHelper.WriteValue(measuredElement, "DpFrequency", binWidthk * dpPoint.DPBin, "0.000");
+            XmlHelper.WriteValue(measuredElement, "DpFrequency", binWidthKhz * dpPoint.DPBin, "0.000");
             // Levels arrive in tenths of dB, so a raw value of 123 becomes 12.3.
             XmlHelper.WriteValue(measuredElement, "DpLevel", dpPoint.DPLevel * LevelScale, "0.0");
-            XmlHelper.WriteValue(measuredElement, "F1", binWidthk * dpPoint.F1Bin, "0.000");
-            XmlHelper.WriteValue(measuredElement, "F2", binWidthk * dpPoint.F2Bin, "0.000");
-            XmlHelper.WriteValue(measuredElement, "FrequencyGuid", FindFrequencyGuid(testSettings, dpPoint, binWidthk));
+            XmlHelper.WriteValue(measuredElement, "F1", binWidthKhz * dpPoint.F1Bin, "0.000");
+            XmlHelper.WriteValue(measuredElement, "F2", binWidthKhz * dpPoint.F2Bin, "0.000");
+            XmlHelper.WriteValue(measuredElement, "FrequencyGuid", FindFrequencyGuid(testSettings, dpPoint, binWidthKhz));
             XmlHelper.WriteValue(measuredElement, "IsDone", "true");
             XmlHelper.WriteValue(measuredElement, "L1", dpPoint.L1Level);
             XmlHelper.WriteValue(measuredElement, "L2", dpPoint.L2Level);
@@ -172,7 +172,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.OAE
             XmlHelper.WriteValue(measuredElement, "StableSignal", "false");
             // Measurements divided by bin width in kHz; with 200 measurements at 0.05 kHz this
             // gives 4000.000.
-            XmlHelper.WriteValue(measuredElement, "RecordTime", dpPoint.Measurements / binWidthk, "0.000");
+            XmlHelper.WriteValue(measuredElement, "RecordTime", dpPoint.Measurements / binWidthKhz, "0.000");
             XmlHelper.WriteValue(measuredElement, "PresentNoise", dpPoint.NoiseLevel * LevelScale);
             XmlHelper.WriteValue(measuredElement, "SimpleViewProgressIndicator", dpPoint.CheckMark);
 
@@ -213,17 +213,17 @@ namespace ZALNERO.Titan.Common.TitanHardware.OAE
         {
             var binWidth = dpPoint.BinWidth * 0.001; // convert bin width to kHz
             var n = dpPoint.Spectrum.Length;
-            var xy = new List<XyPoint>();
+            var points = new List<XyPoint>();
             for (var i = 0; i < n; i++)
             {
-                xy.Add(new XyPoint(i * binWidth, Convert.ToDouble(dpPoint.Spectrum[i])));
+                points.Add(new XyPoint(i * binWidth, Convert.ToDouble(dpPoint.Spectrum[i])));
             }
 
-            var writer = new XmlSerializer(xy.GetType());
+            var serializer = new XmlSerializer(points.GetType());
             var output = new StringWriter();
             using (var xmlWriter = new XmlTextWriter(output))
             {
-                writer.Serialize(xmlWriter, xy);
+                serializer.Serialize(xmlWriter, points);
                 xmlWriter.Flush();
             }
 
@@ -287,30 +287,30 @@ namespace ZALNERO.Titan.Common.TitanHardware.OAE
         private static string FindFrequencyGuid(XmlElement testSettings, DpPoint dpPoint, double binWidth)
         {
             // Select frequency and sort them by the distance from f2 freq. bin to frequency value
-            var element = testSettings.GetElementsByTagName("Frequency")
+            var frequencyElements = testSettings.GetElementsByTagName("Frequency")
                 .Cast<XmlElement>()
                 .Where(n => n.ParentNode?.Name == "Frequencies")
                 .ToList();
 
-            if (element.Count == 0)
+            if (frequencyElements.Count == 0)
             {
                 return string.Empty;
             }
 
             // Convert.ToInt32 turns a missing Value into 0 and throws on text that is not an
             // integer.
-            var testLineElements = element
+            var frequencyValues = frequencyElements
                 .Select(f => Convert.ToInt32(f.SelectSingleNode("Value")?.InnerText))
                 .ToList();
 
             // Distance is to F2 in kHz, so Values must be in kHz for the nearest choice to be
             // meaningful; ties go to the first in document order.
-            var nearest = testLineElements
+            var nearest = frequencyValues
                 .OrderBy(x => Math.Abs(x - binWidth * dpPoint.F2Bin))
                 .First();
 
             // Lets find the element with value that matches nearest freqId found
-            foreach (var frequencyElement in element.Where(e =>
+            foreach (var frequencyElement in frequencyElements.Where(e =>
                          e.SelectSingleNode("Value")?.InnerText == nearest.ToString()))
             {
                 return frequencyElement.SelectSingleNode("Guid")?.InnerText;
