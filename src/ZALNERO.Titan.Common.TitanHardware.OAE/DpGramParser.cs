@@ -150,7 +150,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.OAE
             var testPointDone = dpPoint.TestPointDone;
 
             // Write measured data
-            XmlHelper.WriteValue(measuredElement, "DPFound", BitHelper.IsBitSet((int)testPointDone, 1));
+            XmlHelper.WriteValue(measuredElement, "DPFound", BitHelper.IsBitSet(testPointDone, 1));
             XmlHelper.WriteValue(measuredElement, "DpFrequency", binWidthKhz * dpPoint.DPBin, "0.000");
             // Levels arrive in tenths of dB, so a raw value of 123 becomes 12.3.
             XmlHelper.WriteValue(measuredElement, "DpLevel", dpPoint.DPLevel * LevelScale, "0.0");
@@ -164,9 +164,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.OAE
             XmlHelper.WriteValue(measuredElement, "Measured", dpPoint.Measurements);
             XmlHelper.WriteValue(measuredElement, "Noise", dpPoint.NoiseLevel * LevelScale);
             XmlHelper.WriteValue(measuredElement, "Pressure", structure.Pressure);
-            XmlHelper.WriteValue(measuredElement, "TimeElapsed", BitHelper.IsBitSet((int)testPointDone, 4));
+            XmlHelper.WriteValue(measuredElement, "TimeElapsed", BitHelper.IsBitSet(testPointDone, 4));
             XmlHelper.WriteValue(measuredElement, "Rejected", dpPoint.Rejected);
-            XmlHelper.WriteValue(measuredElement, "ResidualNoiseReached", BitHelper.IsBitSet((int)testPointDone, 2));
+            XmlHelper.WriteValue(measuredElement, "ResidualNoiseReached", BitHelper.IsBitSet(testPointDone, 2));
             XmlHelper.WriteValue(measuredElement, "SnLevel", dpPoint.SNR * LevelScale);
             XmlHelper.WriteValue(measuredElement, "SnRelation", dpPoint.SNR);
             XmlHelper.WriteValue(measuredElement, "StableSignal", "false");
