@@ -48,12 +48,12 @@ namespace ZALNERO.Titan.Common.TitanHardware.OAE
         /// </summary>
         private readonly Tuple<ushort, string>[] passReferMap = new Tuple<ushort, string>[]
         {
-            new Tuple<ushort, string>(2, "CouldNotTest"),
-            new Tuple<ushort, string>(4, "Pass"),
-            new Tuple<ushort, string>(8, "Refer")
+            new Tuple<ushort, string>((ushort)PassRefer.Interrupted, "CouldNotTest"),
+            new Tuple<ushort, string>((ushort)PassRefer.Passed, "Pass"),
+            new Tuple<ushort, string>((ushort)PassRefer.Referred, "Refer")
         };
 
-        public virtual int Id => 196609;
+        public virtual int Id => (int)Feature.DPGram;
 
         public ModuleId ModuleId => ModuleId.DPGram;
 
