@@ -305,7 +305,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
 				{
 					break;
 				}
-			if (sWriter != null)
+			if (rawDataWriter != null)
 				SaveData(samplesRaw);
 			InvokeUpdateTime(timeElapsed);
 			// The argument order must match DataReady. The accept count is passed as ptTime -
@@ -416,16 +416,16 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
         double binWidth;
         double[] frequencyArray;
         int halfFftLength;
-        System.IO.StreamWriter sWriter;
+        System.IO.StreamWriter rawDataWriter;
 
-        private void SaveData(short[] dataArr)
+        private void SaveData(short[] samples)
         {
             // Write raw data to file to get them for saving
-            for (int i = 0; i < dataArr.Length; i++)
+            for (int i = 0; i < samples.Length; i++)
             {
-                sWriter.Write(dataArr[i].ToString() + ",");
+                rawDataWriter.Write(samples[i].ToString() + ",");
             }
-            sWriter.Write(";\n");
+            rawDataWriter.Write(";\n");
         }
 
         public bool SaveRawDataToFile { get; set; }
@@ -474,11 +474,11 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
 			Trace.Write("Event " + commandName + "(" + command + ") ");
 			parameters.ResetPosition();
 			string paramsString = "0x";
-			bool breakFlag = true;
+			bool keepReading = true;
 
 			int maxLoopCounter = 0;
 			// At most 15 words are traced, and tracing stops at the first failed read.
-			while (breakFlag && maxLoopCounter++ < (16 - 1))
+			while (keepReading && maxLoopCounter++ < (16 - 1))
 			{
 				try
 				{
@@ -486,7 +486,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
 				}
 				catch
 				{
-					breakFlag = false;
+					keepReading = false;
 				}
 			}
 
@@ -557,11 +557,11 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
 
         private void CloseRawDataWriter()
         {
-            if (sWriter != null)
+            if (rawDataWriter != null)
             {
-                sWriter.Flush();  // Write to file to get raw data
-                sWriter.Close();
-                sWriter = null;
+                rawDataWriter.Flush();  // Write to file to get raw data
+                rawDataWriter.Close();
+                rawDataWriter = null;
             }
         }
 
@@ -594,7 +594,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
                 // Each run replaces the previous raw file.
                 if (System.IO.File.Exists(RawDataFileName))
                     System.IO.File.Delete(RawDataFileName);
-                sWriter = new System.IO.StreamWriter(RawDataFileName);
+                rawDataWriter = new System.IO.StreamWriter(RawDataFileName);
             }
 
 
@@ -636,13 +636,13 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
             reader.ReadByte(); //user presses, not in use by crystal
             var tpt = reader.ReadUInt16(); //Time
             var ttt = reader.ReadUInt16();
-            var ms = reader.ReadUInt16(); //measurement state
+            var measurementState = reader.ReadUInt16();
             reader.ReadInt16(); //summary stability, not in use by crystal
 
             // Before version 1, the calibrating byte acts as the per-point record count. From
             // version 1 the state byte is used instead.
             int counter = calibrating;
-            int pr = 0;
+            int probeCorrelation = 0;
             if (version >= 1)
             {
                 counter = state;
@@ -651,7 +651,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
             }
             if (version >= 2)
             {
-                pr = ms;
+                probeCorrelation = measurementState;
             }
             if (version >= 3)
             {
@@ -749,7 +749,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
             }
 
             // The end status and time are reported even when the loop found no points.
-            InvokeEndMeasurement((TestStatusType)ttt, pr, ForcedStart);
+            InvokeEndMeasurement((TestStatusType)ttt, probeCorrelation, ForcedStart);
             InvokeUpdateTime(tpt);
         }
         #region Events handling

@@ -23,7 +23,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
             // Only the first point added is marked First, and every later one is Next. Clearing
             // ExecutionPoints resets this. Reliability and timing are copied from the current
             // properties at add time, so they must be set before points are added.
-            var t = new ExecutionPoint
+            var executionPoint = new ExecutionPoint
             {
                 Guid = point.FrequencyGuid,
                 F2 = point.F2,
@@ -38,7 +38,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
                 TestSequence = ExecutionPoints.Count > 0 ? ExecutionPoint.Sequence.AddPoint : ExecutionPoint.Sequence.NewSequence,
                 PointType = ExecutionPoint.Type.DPGram
             };
-            ExecutionPoints.Add(t);
+            ExecutionPoints.Add(executionPoint);
         }
 
         #region Events handling
@@ -55,35 +55,35 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
         private void DpGramDoneEvent(ushort command, Parameters parameters, Stream data, int dataLength)
         {
             parameters.ResetPosition();
-            int ms = parameters.ReadInt16(); //measurement status
-            int pr = parameters.ReadInt16(); //probe feedback
+            int measurementStatus = parameters.ReadInt16();
+            int probeFeedback = parameters.ReadInt16();
             // The device-done event ends the run here, not Stop, and it detaches all handlers
             // before reporting the end.
             running = false;
             HasRun = true;
             if (standardCommunication != null)
                 UnsubscribeEvents(standardCommunication);
-            InvokeEndMeasurement((TestStatusType)ms, pr, false);
+            InvokeEndMeasurement((TestStatusType)measurementStatus, probeFeedback, false);
         }
 
         private void SetDpGramTestPointEvent(ushort command, Parameters parameters, Stream data, int dataLength)
         {
             parameters.ResetPosition();
             Int32 testFrequency = parameters.ReadInt16();
-            Int32 DpBin = parameters.ReadInt16();
-            Int32 F1Bin = parameters.ReadInt16();
-            Int32 F2Bin = parameters.ReadInt16();
-            Int32 BinWidth = parameters.ReadInt16();
+            Int32 dpBin = parameters.ReadInt16();
+            Int32 f1Bin = parameters.ReadInt16();
+            Int32 f2Bin = parameters.ReadInt16();
+            Int32 binWidthMilliHertz = parameters.ReadInt16();
             // A point matches by F2 only. An unknown frequency is ignored, which leaves DpBin at 0
             // so its spectra are rejected.
             ExecutionPoint point = ExecutionPoints.Find(p => p.F2 == testFrequency);
             if (point == null)
                 return;
-            point.DpBin = DpBin;
-            point.F1Bin = F1Bin;
-            point.F2Bin = F2Bin;
+            point.DpBin = dpBin;
+            point.F1Bin = f1Bin;
+            point.F2Bin = f2Bin;
             // Bin width comes in thousandths, so a raw 23438 becomes 23.438.
-            point.BinWidth = BinWidth / 1000f;
+            point.BinWidth = binWidthMilliHertz / 1000f;
         }
         #endregion
 
@@ -118,10 +118,10 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
             TitanHardware.SetEventReceiver(comm, Events.SetDPGramTestPoint, new NewEventDelegate(SetDpGramTestPointEvent));
             TitanHardware.SetEventReceiver(comm, Events.CompressedDPGramSpectrum, new NewEventDelegate(CompressedDPSpectrumEvent));
             // Test points are sent before the test command, whose count field must match them.
-            foreach (ExecutionPoint ep in ExecutionPoints)
+            foreach (ExecutionPoint executionPoint in ExecutionPoints)
             {
-                Parameters p = ep.GetParameters();
-                TitanHardware.SendCommand(comm, Command.SetDPGramTestPoint, ref p);
+                Parameters pointParameters = executionPoint.GetParameters();
+                TitanHardware.SendCommand(comm, Command.SetDPGramTestPoint, ref pointParameters);
             }
 
             Parameters param = new Parameters();

@@ -79,9 +79,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
         /// </summary>
         private static bool ContainsDelegate(IEnumerable<Delegate> list, Delegate value)
         {
-            foreach (Delegate t in list)
+            foreach (Delegate handler in list)
             {
-                if (t.Equals(value))
+                if (handler.Equals(value))
                 {
                     return true;
                 }
