@@ -345,7 +345,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
 				return;
 			Parameters p = new Parameters();
 			// The device expects a single zero word as the payload.
-			p.Write<short>((short)0);
+			p.Write<short>(0);
 			TitanHardware.SendCommand(standardCommunication, Command.GotoNextMeasurementPoint, ref p);
 		}
 
@@ -362,7 +362,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
 			if (standardCommunication == null || !standardCommunication.Connected)
 				return;
 			Parameters p = new Parameters();
-			p.Write<short>((short)0);
+			p.Write<short>(0);
 			TitanHardware.SendCommand(standardCommunication, Command.SetTotalTestTime, ref p);
 			// Zero is sent and stored, so later starts send no total test time.
 			MaxTestTime = 0;
@@ -373,10 +373,10 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
 			if (standardCommunication == null || !standardCommunication.Connected)
 				return;
 			Parameters p = new Parameters();
-			p.Write<short>((short)0);
+			p.Write<short>(0);
 			// In SetControlMeasurement, 2 resumes the measurement and 1 pauses it. The leading
 			// zero word is common to both.
-			p.Write<short>((short)2);
+			p.Write<short>(2);
 			TitanHardware.SendCommand(standardCommunication, Command.SetControlMeasurement, ref p);
 		}
 
@@ -390,8 +390,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
 			if (standardCommunication == null || !standardCommunication.Connected)
 				return;
 			Parameters p = new Parameters();
-			p.Write<short>((short)0);
-			p.Write<short>((short)1);
+			p.Write<short>(0);
+			p.Write<short>(1);
 			TitanHardware.SendCommand(standardCommunication, Command.SetControlMeasurement, ref p);
 		}
 
@@ -731,7 +731,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
 						for (int j = 0; j < halfFftLength; j++)
 						{
                             var sample = reader.ReadSByte();
-							rawSamples[(int) j] = sample;
+							rawSamples[j] = sample;
 						}
 					}
 					catch (EndOfStreamException)

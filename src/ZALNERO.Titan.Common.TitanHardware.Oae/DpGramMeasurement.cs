@@ -160,7 +160,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
             // The manual flag is always set and combined with either the half-automatic or the
             // automatic mode.
             param.Write<short>(StartMode.Manual | mode);
-            param.Write<byte>((byte)0);
+            param.Write<byte>(0);
             param.Write<byte>(DisableMicrophoneCompensation ? 1 : 0); //disable ara/mma
             TitanHardware.SendCommand(comm, Command.SetDPGramTest, ref param);
         }

@@ -138,7 +138,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
                 Parameters parameters = new Parameters();
                 parameters.Write((short)this.F2);
                 // When rejection is off, 127 is sent in place of the level.
-                parameters.Write((sbyte)(this.RejectionLevelOff ? (sbyte)127 : this.RejectionLevel));
+                parameters.Write((sbyte)(this.RejectionLevelOff ? 127 : this.RejectionLevel));
                 parameters.Write((sbyte)this.L1L2Relation);
                 // The ratio is sent as hundredths, so 1.22 becomes 122. Casting to byte truncates,
                 // and a ratio of 2.56 or more wraps.
