@@ -457,10 +457,10 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
             reader.ReadInt16();
             reader.ReadInt16();
             reader.ReadInt16();
-            int con = reader.ReadInt16();
+            int forcedStartFlag = reader.ReadInt16();
             // Forced start is reported only from version 3 onward, and only when the flag is
             // exactly 1.
-            eventEndResult.actualForcedStart = version >= 3 && (con == 1);
+            eventEndResult.actualForcedStart = version >= 3 && (forcedStartFlag == 1);
             reader.ReadInt16();
             reader.ReadInt16();
             reader.ReadInt16();
@@ -546,23 +546,23 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
             // samples, 256 Int16 moving-spike values, 256 Int16 OAE values and 256 Int16 noise
             // values. That is 1408 reads in all. Each boundary is the previous one plus
             // FftDataSize, so the offsets are 128, 384, 640, 896, 1152 and 1408.
-            int spikesamp = 128;
-            int bufsamp = spikesamp + FftDataSize;
-            int abAsamp = bufsamp + FftDataSize;
-            int abBsamp = abAsamp + FftDataSize;
-            int movsamp = abBsamp + FftDataSize;
-            int oaesamp = movsamp + FftDataSize;
+            int spikeEnd = 128;
+            int aBufferEnd = spikeEnd + FftDataSize;
+            int bBufferEnd = aBufferEnd + FftDataSize;
+            int movingSpikeEnd = bBufferEnd + FftDataSize;
+            int oaeEnd = movingSpikeEnd + FftDataSize;
+            int noiseEnd = oaeEnd + FftDataSize;
 
-            int bBufferOffset = 0, oaelog = 0, noiseLog = 0, movSpikeLog = 0, aBufferOffset = 0;
+            int bBufferOffset = 0, oaeOffset = 0, noiseOffset = 0, movingSpikeOffset = 0, aBufferOffset = 0;
             try
             {
                 // Every slot is read even when the array has no room for it, so the stream stays
                 // aligned with the fixed layout. Values past spikeSampCount or abBufSampCount are
                 // discarded. If a count is smaller than its block, the tail of that array stays
                 // zero.
-                for (int i = 0; i < oaesamp; i++)
+                for (int i = 0; i < noiseEnd; i++)
                 {
-                    if (i < spikesamp)
+                    if (i < spikeEnd)
                     {
                         if (i < eventBulkData.spikeSampCount)
                         {
@@ -573,7 +573,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
                             reader.ReadInt16();
                         }
                     }
-                    else if (i < bufsamp)
+                    else if (i < aBufferEnd)
                     {
                         // This range fills aBuffer and the next range fills bBuffer. Each signed
                         // byte is scaled by 0.016, so 100 becomes 1.6.
@@ -586,7 +586,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
                             reader.ReadSByte();
                         }
                     }
-                    else if (i < abAsamp)
+                    else if (i < bBufferEnd)
                     {
                         if (bBufferOffset < eventBulkData.abBufSampCount)
                         {
@@ -597,19 +597,19 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
                             reader.ReadSByte();
                         }
                     }
-                    else if (i < abBsamp)
+                    else if (i < movingSpikeEnd)
                     {
-                        eventBulkData.movingSpike[movSpikeLog++] = (0.1 * reader.ReadInt16());
+                        eventBulkData.movingSpike[movingSpikeOffset++] = (0.1 * reader.ReadInt16());
                     }
-                    else if (i < movsamp)
+                    else if (i < oaeEnd)
                     {
                         short oae = reader.ReadInt16();
-                        eventBulkData.oaeList[oaelog++] = 0.1 * oae;
+                        eventBulkData.oaeList[oaeOffset++] = 0.1 * oae;
                     }
-                    else if (i < oaesamp)
+                    else if (i < noiseEnd)
                     {
                         short noise = reader.ReadInt16();
-                        eventBulkData.noiseList[noiseLog++] = 0.1 * noise;
+                        eventBulkData.noiseList[noiseOffset++] = 0.1 * noise;
                     }
                 }
             }
@@ -1213,13 +1213,13 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
         {
             lock (LockObject)
             {
-                int td = parameters.ReadInt16();
+                int deviceProbeStatus = parameters.ReadInt16();
                 // A probe status is queued only when it differs from the last one stored. The
                 // shoulder-box handler overwrites eventProbeStatus too, so the same device status
                 // can be queued again after a shoulder-box message.
-                if (td != eventProbeStatus)
+                if (deviceProbeStatus != eventProbeStatus)
                 {
-                    eventProbeStatus = td;
+                    eventProbeStatus = deviceProbeStatus;
                     AddEvent(ThreadEventType.TeProbeStatus);
                 }
             }
@@ -1255,22 +1255,22 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
                     eventBulkData.noiseList = new double[FftDataSize];
                     eventBulkData.oaeList = new double[FftDataSize];
 
-                    int spikesamp = 128;
-                    int bufsamp = spikesamp + FftDataSize;
-                    int abAsamp = bufsamp + FftDataSize;
-                    int abBsamp = abAsamp + FftDataSize;
-                    int movsamp = abBsamp + FftDataSize;
-                    int oaesamp = movsamp + FftDataSize;
+                    int spikeEnd = 128;
+                    int aBufferEnd = spikeEnd + FftDataSize;
+                    int bBufferEnd = aBufferEnd + FftDataSize;
+                    int movingSpikeEnd = bBufferEnd + FftDataSize;
+                    int oaeEnd = movingSpikeEnd + FftDataSize;
+                    int noiseEnd = oaeEnd + FftDataSize;
 
-                    int bBufferOffset = 0, oaelog = 0, noiseLog = 0, movSpikeLog = 0, aBufferOffset = 0;
+                    int bBufferOffset = 0, oaeOffset = 0, noiseOffset = 0, movingSpikeOffset = 0, aBufferOffset = 0;
                     // The reader is not disposed. Disposing a BinaryReader also closes the stream
                     // it wraps, which here is data.
                     BinaryReader reader = new BinaryReader(data);
                     try
                     {
-                        for (int i = 0; i < oaesamp; i++)
+                        for (int i = 0; i < noiseEnd; i++)
                         {
-                            if (i < spikesamp)
+                            if (i < spikeEnd)
                             {
                                 if (i < eventBulkData.spikeSampCount)
                                 {
@@ -1281,7 +1281,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
                                     reader.ReadInt16();
                                 }
                             }
-                            else if (i < bufsamp)
+                            else if (i < aBufferEnd)
                             {
                                 if (aBufferOffset < eventBulkData.abBufSampCount)
                                 {
@@ -1292,7 +1292,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
                                     reader.ReadSByte();
                                 }
                             }
-                            else if (i < abAsamp)
+                            else if (i < bBufferEnd)
                             {
                                 if (bBufferOffset < eventBulkData.abBufSampCount)
                                 {
@@ -1303,19 +1303,19 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
                                     reader.ReadSByte();
                                 }
                             }
-                            else if (i < abBsamp)
+                            else if (i < movingSpikeEnd)
                             {
-                                eventBulkData.movingSpike[movSpikeLog++] = (0.1 * reader.ReadInt16());
+                                eventBulkData.movingSpike[movingSpikeOffset++] = (0.1 * reader.ReadInt16());
                             }
-                            else if (i < movsamp)
+                            else if (i < oaeEnd)
                             {
                                 int oae = reader.ReadInt16();
-                                eventBulkData.oaeList[oaelog++] = 0.1 * oae;
+                                eventBulkData.oaeList[oaeOffset++] = 0.1 * oae;
                             }
-                            else if (i < oaesamp)
+                            else if (i < noiseEnd)
                             {
                                 int noise = reader.ReadInt16();
-                                eventBulkData.noiseList[noiseLog++] = 0.1 * noise;
+                                eventBulkData.noiseList[noiseOffset++] = 0.1 * noise;
                             }
                         }
                     }

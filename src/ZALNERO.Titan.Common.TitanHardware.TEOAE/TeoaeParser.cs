@@ -69,11 +69,11 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
 			XmlHelper.WriteValue(measured, "ProbeCheckCorrelation", teData.EndStimulusCorrelation);
 			XmlHelper.WriteValue(measured, side + "ScreenerResult", GetScreenerResult(teData.TotalPassRefer));
 
-			int sampRate = teData.Bulk.SamplingRate;
+			int samplingRate = teData.Bulk.SamplingRate;
 			int noOfSamplesFft = teData.Bulk.NoOfSamplesFFT;
 			// This is the spacing in kHz per FFT bin. For example, 16000 Hz over 2 and over 256
 			// samples gives 0.03125 kHz per bin.
-			double frequencySpacing = sampRate / 1000.0 / 2 / noOfSamplesFft;
+			double frequencySpacing = samplingRate / 1000.0 / 2 / noOfSamplesFft;
 
 			// The spike block always takes 128 shorts in the record, whatever the count. Only the
 			// first NoOfSamplesSpike values are kept, but the offset still moves past all 128.
@@ -88,7 +88,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
 
 			// The spike X axis is in milliseconds per sample, 1000 / sampling rate. At 16000 Hz
 			// that is 0.0625 ms per sample.
-			WriteData(measured, "SpikeData",    spikeData, 1000.0 / sampRate, SpikeScale);
+			WriteData(measured, "SpikeData",    spikeData, 1000.0 / samplingRate, SpikeScale);
 			WriteData(measured, "ProbeData",      probeData, frequencySpacing, LevelScale);
 			WriteData(measured, "NoiseData",      noiseData, frequencySpacing, LevelScale);
 			WriteData(measured, "OaeData",        oaeData,   frequencySpacing, LevelScale);
