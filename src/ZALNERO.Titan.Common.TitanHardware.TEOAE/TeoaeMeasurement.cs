@@ -448,8 +448,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
             eventEndResult.rejectedSweeps = reader.ReadInt16();
             eventEndResult.reproducability = reader.ReadInt16();
             short value = reader.ReadInt16();
-            // As in the live status, 0x7fbc becomes NaN, and any other value is scaled by 0.1.
-            eventEndResult.totalOAEResponse = value == 0x7fbc ? double.NaN : value * 0.1;
+            // As in the live status, NoData (0x7fbc) becomes NaN, and any other value is scaled by 0.1.
+            eventEndResult.totalOAEResponse = value == NoData ? double.NaN : value * 0.1;
             eventEndResult.ABMean = (reader.ReadInt16() * 0.1);
             eventEndResult.ABDiff = (reader.ReadInt16() * 0.1);
             eventEndResult.stimStability = reader.ReadInt16();
@@ -1133,9 +1133,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
                     eventReadyData.stabilityStart = parameters.ReadInt16() * 0.0001 / 2;
                     eventReadyData.stimLevel = ((parameters.ReadInt16() * 1.0) / 10);
                     var value = parameters.ReadInt16();
-                    // The raw value 0x7fbc is reported as NaN instead of being scaled. Any other
+                    // The raw value NoData (0x7fbc) is reported as NaN instead of being scaled. Any other
                     // value is scaled by 0.1, so 123 becomes 12.3.
-                    eventReadyData.totalOAEResponse = value == 0x7fbc ? double.NaN : value * 0.1;
+                    eventReadyData.totalOAEResponse = value == NoData ? double.NaN : value * 0.1;
                     eventReadyData.ABMean = (parameters.ReadInt16() * 0.1);
                     eventReadyData.okSweepPCT = parameters.ReadInt16();
                     eventReadyData.ABDiff = (parameters.ReadInt16() * 0.1);
@@ -1164,7 +1164,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
                 eventEndResult.rejectedSweeps = parameters.ReadInt16();
                 eventEndResult.reproducability = parameters.ReadInt16();
                 short value = parameters.ReadInt16();
-                eventEndResult.totalOAEResponse = value == 0x7fbc ? double.NaN : value * 0.1;
+                eventEndResult.totalOAEResponse = value == NoData ? double.NaN : value * 0.1;
                 eventEndResult.ABMean = parameters.ReadInt16() * 0.1;
                 eventEndResult.ABDiff = parameters.ReadInt16() * 0.1;
                 eventEndResult.fmp = parameters.ReadInt16();

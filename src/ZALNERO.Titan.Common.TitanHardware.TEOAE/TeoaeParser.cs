@@ -103,9 +103,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
 			var bandResults = XmlHelper.AutoGetElement(measured, "BandResults");
 			for (int i = 0; i < teData.Bands.Length; i++)
 			{
-				// Bands whose Signal is exactly 32700 are skipped. The Index attribute keeps the
+				// Bands whose Signal is exactly NoData (32700) are skipped. The Index attribute keeps the
 				// band's 1-based position, so gaps can appear.
-				if (teData.Bands[i].Signal == 32700) continue;
+				if (teData.Bands[i].Signal == MeasurementBase.NoData) continue;
 
 				var bandResult = XmlHelper.AddElement(bandResults, "Band");
 				XmlHelper.AddAttribute(bandResult, "Index", (i + 1).ToString());
