@@ -800,7 +800,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
                 p.Clear();
                 // A band setup with the single value 0 is sent before the individual bands. With
                 // an empty band list only this command goes out.
-                p.Write<ushort>((ushort)0);
+                p.Write<ushort>(0);
                 TitanHardware.SendCommand(comm, Command.TEOAESetBandSetup, ref p);
 
                 foreach (TEBandSettings bandSet in bandSettings)
@@ -840,28 +840,28 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
                 }
                 parameters.Clear();
 
-                parameters.Write<ushort>((ushort)2);
+                parameters.Write<ushort>(2);
 
 
                 if (StimulusType == StimulusType.Click)
                 {
-                    parameters.Write<ushort>((ushort)0x0000);
+                    parameters.Write<ushort>(0x0000);
                 }
                 else if (StimulusType == StimulusType.NonLinearClick)
                 {
-                    parameters.Write<ushort>((ushort)0x0004);
+                    parameters.Write<ushort>(0x0004);
                 }
                 else if (StimulusType == StimulusType.ChirpClick)
                 {
-                    parameters.Write<ushort>((ushort)0x0001);
+                    parameters.Write<ushort>(0x0001);
                 }
                 else if (StimulusType == StimulusType.NonLinearChirpClick)
                 {
-                    parameters.Write<ushort>((ushort)0x0005);
+                    parameters.Write<ushort>(0x0005);
                 }
                 else
                 {
-                    parameters.Write<ushort>((ushort)0x0000);
+                    parameters.Write<ushort>(0x0000);
                 }
 
 
@@ -870,7 +870,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
                 // -30 when DurationAsSeconds is false.
                 if (TestDuration <= 0 || TestDuration == -32000)
                 {
-                    parameters.Write<short>((short)0);
+                    parameters.Write<short>(0);
                 }
                 else if (DurationAsSeconds)
                 {
@@ -884,7 +884,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
                 // becomes 40 and RecordingWindowsEnd 18 becomes 180. ProcessHardwareMeasurement
                 // multiplies by 0.1 to reverse this.
                 parameters.Write<ushort>(StimulusLevel * 10);
-                parameters.Write<ushort>((ushort)(0)); // Deviation diff, no longer used
+                parameters.Write<ushort>(0); // Deviation diff, no longer used
                 parameters.Write<ushort>(RecordingWindowsStart * 10);
                 parameters.Write<ushort>(RecordingWindowsEnd * 10);
                 parameters.Write<ushort>(WaveReproducabilityStart * 10);
@@ -901,7 +901,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
                 }
                 else
                 {
-                    parameters.Write<ushort>((ushort)0);
+                    parameters.Write<ushort>(0);
                 }
                 parameters.Write<ushort>(WaveReproducability);
                 // The noise limit is sent in tenths here and in SendSetNoiseLimit, so a level of
@@ -909,7 +909,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
                 parameters.Write<ushort>(MaxNoiseLevel * 10);
                 parameters.Write<ushort>(StimulusTolerance);
                 parameters.Write<ushort>(Fmp);
-                parameters.Write<ushort>((ushort)(0)); // No longer used Stop Criteria
+                parameters.Write<ushort>(0); // No longer used Stop Criteria
 
                 TitanHardware.SendCommand(comm, Command.TEOAESetSetup, ref parameters);
             }
@@ -944,10 +944,10 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
                 // Connection type is 0 for USB and 1 for any other connection.
                 parameters.Write<short>(titanHardware.ConnectionType == ConnectionType.USB ? 0 : 1);
 
-                parameters.Write<short>((short)0);
-                parameters.Write<short>((short)0);
-                parameters.Write<short>((short)0);
-                parameters.Write<short>((short)0);
+                parameters.Write<short>(0);
+                parameters.Write<short>(0);
+                parameters.Write<short>(0);
+                parameters.Write<short>(0);
 
                 parameters.Write<short>(ForcedStart ? 1 : 0);
 
@@ -1000,17 +1000,17 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
                 {
                     case Ear.Right:
                         {
-                            p.Write<short>((short)1);
+                            p.Write<short>(1);
                         }
                         break;
                     case Ear.Left:
                         {
-                            p.Write<short>((short)2);
+                            p.Write<short>(2);
                         }
                         break;
                     default:
                         {
-                            p.Write<short>((short)0);
+                            p.Write<short>(0);
 
                         }
                         break;
@@ -1339,7 +1339,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
             this.shoulderboxserial = serialNumberParameters.ReadUInt32();
 
             Parameters probeCheckParameters = new Parameters();
-            probeCheckParameters.Write<ushort>((ushort)0);
+            probeCheckParameters.Write<ushort>(0);
             probeCheckParameters.Write<ushort>(this.probeserial);
             probeCheckParameters.Write<ushort>(this.shoulderboxserial);
 
