@@ -1360,8 +1360,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
             eventBandData.signal = (parameters.ReadInt16()*1.0/10);
             eventBandData.noise = (parameters.ReadInt16() * 1.0 / 10);
             eventBandData.sumconfidence = parameters.ReadInt16();
-            short pass = parameters.ReadInt16();
-            eventBandData.pass = (pass != 0);
+            eventBandData.pass = (parameters.ReadInt16() != 0);
 
             AddEvent(ThreadEventType.TeBandData);
             }
