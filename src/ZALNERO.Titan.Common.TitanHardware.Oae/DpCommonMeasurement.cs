@@ -634,8 +634,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
             var dpi = reader.ReadInt16(); //DP index
             var state = reader.ReadByte();
             reader.ReadByte(); //user presses, not in use by crystal
-            var tpt = reader.ReadUInt16(); //Time
-            var ttt = reader.ReadUInt16();
+            var testTime = reader.ReadUInt16();
+            var testStatus = reader.ReadUInt16();
             var measurementState = reader.ReadUInt16();
             reader.ReadInt16(); //summary stability, not in use by crystal
 
@@ -703,7 +703,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
                     var f2bin = reader.ReadInt16();
                     reader.ReadInt16();
                     // These three values are read only to advance the reader.
-                    var frqr = new int[3] { reader.ReadInt16(), reader.ReadInt16(), reader.ReadInt16() };
+                    var skippedValues = new int[3] { reader.ReadInt16(), reader.ReadInt16(), reader.ReadInt16() };
 
                     ExecutionPoint point;
                     if (this is DpGramMeasurement)
@@ -749,8 +749,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
             }
 
             // The end status and time are reported even when the loop found no points.
-            InvokeEndMeasurement((TestStatusType)ttt, probeCorrelation, ForcedStart);
-            InvokeUpdateTime(tpt);
+            InvokeEndMeasurement((TestStatusType)testStatus, probeCorrelation, ForcedStart);
+            InvokeUpdateTime(testTime);
         }
         #region Events handling
 
