@@ -188,7 +188,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
             XmlElement info = xmlDocument.DocumentElement.AddElement("Data");
             // The get command answers with the block length, which then drives the memory block
             // read.
-            SaveMemoryBlock(parameters.Read<short>(), (XmlElement)info, unitType.ToString());
+            SaveMemoryBlock(parameters.Read<short>(), info, unitType.ToString());
         }
 
         private bool IsPresent(UnitType unitType)

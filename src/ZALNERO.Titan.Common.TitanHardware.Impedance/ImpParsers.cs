@@ -63,8 +63,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
             measuredDst.WriteValue("PeakPressure", trimp.PeakPressure);
             measuredDst.WriteValue("PressureGradient", trimp.GradientdaPa);
 
-            string mmho = XmlConvert.ToString(Math.Round(trimp.Gradientmmho / 1000.0, 4));
-            measuredDst.WriteValue("VolumeGradient", mmho);
+            measuredDst.WriteValue("VolumeGradient", XmlConvert.ToString(Math.Round(trimp.Gradientmmho / 1000.0, 4)));
             measuredDst.WriteValue("Compliance", Math.Round(trimp.StaticComp / 1000.0, 4));
             // The choice compares the raw compliance gradient, so it picks "Pressure" when it
             // holds the no-value marker 32700.
