@@ -51,11 +51,11 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
 
             var etf3DataFileStruct = data.ReadStructure<ETF3DataFileStruct>(ref offset);
             measurementNode.WriteValue("EarSide", side);
-            var MeasureElement = measurementNode.AutoGetElement("Measurement");
+            var measurementElement = measurementNode.AutoGetElement("Measurement");
             for (var i = 0; i < etf3DataFileStruct.NoOfPoints; i++)
             {
                 var etf3Point = data.ReadStructure<ETF3Point>(ref offset);
-                ReadLine(MeasureElement, etf3Point);
+                ReadLine(measurementElement, etf3Point);
             }
             // The offset is set to the record end, so any trailing bytes are skipped whatever the
             // points used.

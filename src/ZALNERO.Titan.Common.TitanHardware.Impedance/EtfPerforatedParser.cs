@@ -41,7 +41,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
             XmlElement testSettings, byte version)
         {
             // A time equal to this value marks an unused open or close slot and ends that list.
-            short noOpenPressure = 32700;
+            short unusedSlotTime = 32700;
 
             XmlElement settingsNode = recordedElement.AutoGetElement("Settings");
             if (recordedElement.OwnerDocument != null && testSettings != null)
@@ -61,53 +61,53 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
             }
 
             //Required to handle empty lists
-            XmlElement openPerf = null;
-            XmlElement closePerf = null;
+            XmlElement openList = null;
+            XmlElement closeList = null;
             // Each list element is created only when its first slot is valid, so a record with no
             // events gets no OpenList or CloseList.
             for (var count = 0; count < 3; count++)
             {
                 var openTime = etf2DataFileStruct.OpenTime[count];
                 var openPressure = etf2DataFileStruct.OpenPressure[count];
-                var perf = new ETF2Point();
-                perf.Time = openTime;
-                perf.Pressure = openPressure;
-                if (openTime == noOpenPressure)
+                var eventPoint = new ETF2Point();
+                eventPoint.Time = openTime;
+                eventPoint.Pressure = openPressure;
+                if (openTime == unusedSlotTime)
                     break;
                 if (count == 0)
                 {
-                    openPerf = recordOutputElement.AddElement("Measurement").AddElement("OpenList");
+                    openList = recordOutputElement.AddElement("Measurement").AddElement("OpenList");
                 }
-                ReadLine(openPerf, perf, false);
+                ReadLine(openList, eventPoint, false);
             }
 
             for (var count = 0; count < 3; count++)
             {
                 var closeTime = etf2DataFileStruct.CloseTime[count];
                 var closePressure = etf2DataFileStruct.ClosePressure[count];
-                var perf = new ETF2Point();
-                perf.Time = closeTime;
-                perf.Pressure = closePressure;
-                if (closeTime == noOpenPressure)
+                var eventPoint = new ETF2Point();
+                eventPoint.Time = closeTime;
+                eventPoint.Pressure = closePressure;
+                if (closeTime == unusedSlotTime)
                     break;
                 if (count == 0)
                 {
-                    closePerf = recordOutputElement.AddElement("Measurement").AddElement("CloseList");
+                    closeList = recordOutputElement.AddElement("Measurement").AddElement("CloseList");
                 }
-                ReadLine(closePerf, perf, false);
+                ReadLine(closeList, eventPoint, false);
             }
             // The offset is moved to the record end, skipping any bytes after the fixed structure
             // and points.
             offset = length;
         }
 
-        private void ReadLine(XmlElement measured, ETF2Point etf2Point, bool isDevide)
+        private void ReadLine(XmlElement measured, ETF2Point etf2Point, bool isCurvePoint)
         {
             XmlElement element = measured.AddElement("XYData");
 
             // Curve times are in hundredths and divided by 100 (250 becomes 2.5); event times are
             // multiplied by 10 (25 becomes 250). Pressure is written unscaled.
-            element.WriteValue("X", isDevide
+            element.WriteValue("X", isCurvePoint
                                         ? XmlConvert.ToString(Math.Round(etf2Point.Time / 100d, 4))
                                         : XmlConvert.ToString(Math.Round(etf2Point.Time*10d, 4)));
             element.WriteValue("Y", XmlConvert.ToString(Math.Round((double)etf2Point.Pressure, 4)));

@@ -55,31 +55,31 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
                 recordedElement.ReplaceChild(recordedElement.OwnerDocument.ImportNode(testSettings, true), settingsDst);
             
             var measuredDst = recordedElement.AutoGetElement("Measured");
-            var trimp = data.ReadStructure<ImpDataFileStruct>(ref offset);
+            var header = data.ReadStructure<ImpDataFileStruct>(ref offset);
             measuredDst.WriteValue("XYDataOrigin", "TympTestData");
             measuredDst.WriteValue("EarSide", side);
             // The device stores thousandths: an EarCanalVolume of 1250 becomes "1.25".
-            measuredDst.WriteValue("Volume", XmlConvert.ToString(Math.Round((trimp.EarCanalVolume / 1000.0), 4)));
-            measuredDst.WriteValue("PeakPressure", trimp.PeakPressure);
-            measuredDst.WriteValue("PressureGradient", trimp.GradientdaPa);
+            measuredDst.WriteValue("Volume", XmlConvert.ToString(Math.Round((header.EarCanalVolume / 1000.0), 4)));
+            measuredDst.WriteValue("PeakPressure", header.PeakPressure);
+            measuredDst.WriteValue("PressureGradient", header.GradientdaPa);
 
-            measuredDst.WriteValue("VolumeGradient", XmlConvert.ToString(Math.Round(trimp.Gradientmmho / 1000.0, 4)));
-            measuredDst.WriteValue("Compliance", Math.Round(trimp.StaticComp / 1000.0, 4));
+            measuredDst.WriteValue("VolumeGradient", XmlConvert.ToString(Math.Round(header.Gradientmmho / 1000.0, 4)));
+            measuredDst.WriteValue("Compliance", Math.Round(header.StaticComp / 1000.0, 4));
             // The choice compares the raw compliance gradient, so it picks "Pressure" when it
             // holds the no-value marker 32700.
-            measuredDst.WriteValue("Gradient", trimp.Gradientmmho != 32700 ? "Compliance" : "Pressure");
+            measuredDst.WriteValue("Gradient", header.Gradientmmho != 32700 ? "Compliance" : "Pressure");
 
-            measuredDst.WriteValue("ProbeFrequency", trimp.ProbeToneFreq);
-            measuredDst.WriteValue("TympType", trimp.Type);
+            measuredDst.WriteValue("ProbeFrequency", header.ProbeToneFreq);
+            measuredDst.WriteValue("TympType", header.Type);
             measuredDst.WriteValue("ZoomFactor", "1"); // Fixed at 1
             measuredDst.WriteValue("ForcedStart", "false");
             
-            measuredDst.WriteValue("IsValidVolume", trimp.EarCanalVolumeOutOfRange == 0);
+            measuredDst.WriteValue("IsValidVolume", header.EarCanalVolumeOutOfRange == 0);
             
             var measurementDst = measuredDst.AutoGetElement("Measurement");
             // Points follow the header straight away; a zero or negative NoOfPoints writes an
             // empty Measurement element.
-            for (int i = 0; i < trimp.NoOfPoints; i++)
+            for (int i = 0; i < header.NoOfPoints; i++)
             {
                 ReadLine(measurementDst, data.ReadStructure<TympPoint>(ref offset));
             }
@@ -101,14 +101,14 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
             offset = length;
         }
 
-        private void ReadLine(XmlElement measured, TympPoint tymPoint)
+        private void ReadLine(XmlElement measured, TympPoint tympPoint)
         {
             var impedanceLine = measured.AddElement("XYZData");
 
-            impedanceLine.WriteValue("X", XmlConvert.ToString(Math.Round((double)tymPoint.Pressure, 4)));
+            impedanceLine.WriteValue("X", XmlConvert.ToString(Math.Round((double)tympPoint.Pressure, 4)));
             // Y comes in thousandths like the header values: 850 gives "0.85".
-            impedanceLine.WriteValue("Y", XmlConvert.ToString(Math.Round(tymPoint.Y / 1000.0, 4)));
-            impedanceLine.WriteValue("Z", XmlConvert.ToString(Math.Round((double)tymPoint.Phase, 4)));
+            impedanceLine.WriteValue("Y", XmlConvert.ToString(Math.Round(tympPoint.Y / 1000.0, 4)));
+            impedanceLine.WriteValue("Z", XmlConvert.ToString(Math.Round((double)tympPoint.Phase, 4)));
         }
     }
 }

@@ -40,9 +40,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
                 // Every SignalType gets an empty list up front, so GetFrequencies returns an empty
                 // list rather than throwing for a signal type with no CalibrationData.
                 Dictionary<SignalType, List<int>> frequencyPerSignalType = new Dictionary<SignalType, List<int>>();
-                foreach (var t in Enum.GetValues(typeof(SignalType)))
+                foreach (var signalTypeValue in Enum.GetValues(typeof(SignalType)))
                 {
-                    frequencyPerSignalType.Add((SignalType)t, new List<int>());
+                    frequencyPerSignalType.Add((SignalType)signalTypeValue, new List<int>());
                 }
 
                 var transducerType = (TransducerType)Enum.Parse(typeof(TransducerType), calibrationBlock.GetAttribute("Name"));
@@ -60,15 +60,15 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
                 // Remove the default signal type.
                 frequencyPerSignalType.Remove((SignalType)(-1));
 
-                Dictionary<OutputTransducer, Dictionary<SignalType, List<int>>> dictionary;
+                Dictionary<OutputTransducer, Dictionary<SignalType, List<int>>> frequenciesPerOutputTransducer;
                 if (frequencyList.ContainsKey(transducerType))
                 {
-                    dictionary = frequencyList[transducerType];
+                    frequenciesPerOutputTransducer = frequencyList[transducerType];
                 }
                 else
                 {
-                    dictionary = new Dictionary<OutputTransducer, Dictionary<SignalType, List<int>>>();
-                    frequencyList.Add(transducerType, dictionary);
+                    frequenciesPerOutputTransducer = new Dictionary<OutputTransducer, Dictionary<SignalType, List<int>>>();
+                    frequencyList.Add(transducerType, frequenciesPerOutputTransducer);
                 }
 
                 // Every compatible output transducer shares the same frequency lists, so changing
@@ -77,7 +77,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
                 {
                     // Dictionary.Add throws if the same output transducer appears twice for one
                     // transducer type, including across two Transducer blocks with the same Name.
-                    dictionary.Add(XmlHelper.ReadValue<OutputTransducer>(outputTransducerElement, "", OutputTransducer.None),
+                    frequenciesPerOutputTransducer.Add(XmlHelper.ReadValue<OutputTransducer>(outputTransducerElement, "", OutputTransducer.None),
                         frequencyPerSignalType);
                 }
             }

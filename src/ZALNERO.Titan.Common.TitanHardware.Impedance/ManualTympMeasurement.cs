@@ -80,7 +80,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
             TitanHardware.SetEventReceiver(comm, Events.TympPressureCompliance, Event_TympPressureCompliance);
 
             Parameters parameters = new Parameters();
-            parameters.Write<ushort>(forcedstart);
+            parameters.Write<ushort>(forcedStart);
             TitanHardware.SendCommand(comm, Command.SetForcedStart, ref parameters);
 
             currentComm = comm;
@@ -100,7 +100,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
             // Equipment-calibration mode is chosen only in command-log mode with AutoStart off;
             // otherwise the test runs in auto mode.
             parameters.Write<ushort>(commandLogMode ? 
-                (autoRun? StartMode.Auto : StartMode.EquipmentCalibration) :
+                (autoStart? StartMode.Auto : StartMode.EquipmentCalibration) :
                 StartMode.Auto);
             
             // Level is sent in tenths, so 85 becomes 850.
@@ -199,11 +199,11 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
                 // The pressure field starts at byte offset 4 of the command parameters.
                 parameters.Position = 4;
                 parameters.Write<short>(desiredPressure);
-                System.Diagnostics.Stopwatch sw = new System.Diagnostics.Stopwatch();
-                sw.Start();
+                System.Diagnostics.Stopwatch stopwatch = new System.Diagnostics.Stopwatch();
+                stopwatch.Start();
                 // The stopwatch timing is never read or reported.
                 TitanHardware.SendCommand(currentComm, Command.SetTympPressureManual, ref parameters);
-                sw.Stop();
+                stopwatch.Stop();
             }
         }
 
@@ -331,37 +331,37 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
         }
         #endregion Hardware event subscriber
 
-        private bool forcedstart;
+        private bool forcedStart;
         public bool ForcedStart
         {
             get
             {
-                return forcedstart;
+                return forcedStart;
             }
             set
             {
-                forcedstart = value;
+                forcedStart = value;
                 // Sent immediately only while a communication channel is active; otherwise Start
                 // sends the stored value.
                 if (currentComm != null)
                 {
                     Parameters parameters = new Parameters();
-                    parameters.Write<ushort>(forcedstart);
+                    parameters.Write<ushort>(forcedStart);
                     TitanHardware.SendCommand(currentComm, Command.SetForcedStart, ref parameters);
                 }
             }
         }
 
-        private bool autoRun;
+        private bool autoStart;
         public bool AutoStart
         {
             get
             {
-                return autoRun;
+                return autoStart;
             }
             set
             {
-                autoRun = value;
+                autoStart = value;
             }
         }
 

@@ -150,13 +150,13 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
         {
             // Refreshes the shoulder box flag from the hardware directly, overriding the
             // event-driven value whenever that interface is available.
-            IProbeShoulderBoxStatus isbsp = this.hardware.GetInterface<IProbeShoulderBoxStatus>();
-            if (isbsp != null)
-                this.shoulderBoxDisconnected = !isbsp.ShoulderBoxStatusOn;
+            IProbeShoulderBoxStatus probeShoulderBoxStatus = this.hardware.GetInterface<IProbeShoulderBoxStatus>();
+            if (probeShoulderBoxStatus != null)
+                this.shoulderBoxDisconnected = !probeShoulderBoxStatus.ShoulderBoxStatusOn;
 
             // One buffer serves both request and reply; each SendCommand is given the two request
             // shorts and is read from afterwards.
-            Parameters par = new Parameters();
+            Parameters parameters = new Parameters();
 
             switch (outputType)
             {
@@ -166,55 +166,55 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
                         yield break;
 
                     // Request order is output type first, then stimulus type.
-                    par.Write<short>(MaximalOutputType.ProbeCh1Ipsi);
-                    par.Write<short>(MaximalStimulusType.PureTone);
-                    this.hardware.SendCommand(Command.GetMaxLevel, ref par, false);
+                    parameters.Write<short>(MaximalOutputType.ProbeCh1Ipsi);
+                    parameters.Write<short>(MaximalStimulusType.PureTone);
+                    this.hardware.SendCommand(Command.GetMaxLevel, ref parameters, false);
 
                     // The ipsi reply opens with two words that are skipped. The contra reply only
                     // has one, so the read offsets differ between the two branches.
-                    par.ReadUInt16(); // skip RfAtenValue
-                    par.ReadUInt16(); // skip RfAtenForceInt
+                    parameters.ReadUInt16(); // skip RfAtenValue
+                    parameters.ReadUInt16(); // skip RfAtenForceInt
 
                     // Levels arrive in tenths and integer division truncates: a raw 1057 gives
                     // 105.
-                    yield return new MaximalInfo(SignalType.PureTone, 500, par.ReadUInt16() / 10);
+                    yield return new MaximalInfo(SignalType.PureTone, 500, parameters.ReadUInt16() / 10);
                     // The unlabelled reads discard reply words between the named frequencies;
                     // removing any of them shifts every later value onto the wrong frequency.
-                    par.ReadUInt16();
-                    yield return new MaximalInfo(SignalType.PureTone, 1000, par.ReadUInt16() / 10);
-                    par.ReadUInt16();
-                    yield return new MaximalInfo(SignalType.PureTone, 2000, par.ReadUInt16() / 10);
-                    yield return new MaximalInfo(SignalType.PureTone, 3000, par.ReadUInt16() / 10);
-                    yield return new MaximalInfo(SignalType.PureTone, 4000, par.ReadUInt16() / 10);
+                    parameters.ReadUInt16();
+                    yield return new MaximalInfo(SignalType.PureTone, 1000, parameters.ReadUInt16() / 10);
+                    parameters.ReadUInt16();
+                    yield return new MaximalInfo(SignalType.PureTone, 2000, parameters.ReadUInt16() / 10);
+                    yield return new MaximalInfo(SignalType.PureTone, 3000, parameters.ReadUInt16() / 10);
+                    yield return new MaximalInfo(SignalType.PureTone, 4000, parameters.ReadUInt16() / 10);
 
                     // Cleared so the next request does not carry the previous reply's remaining
                     // data.
-                    par.Clear();
-                    par.Write<short>(MaximalOutputType.ProbeCh1Ipsi);
-                    par.Write<short>(MaximalStimulusType.NbNoise);
-                    this.hardware.SendCommand(Command.GetMaxLevel, ref par, false);
+                    parameters.Clear();
+                    parameters.Write<short>(MaximalOutputType.ProbeCh1Ipsi);
+                    parameters.Write<short>(MaximalStimulusType.NbNoise);
+                    this.hardware.SendCommand(Command.GetMaxLevel, ref parameters, false);
 
-                    par.ReadUInt16(); // skip RfAtenValue
-                    par.ReadUInt16(); // skip RfAtenForceInt
+                    parameters.ReadUInt16(); // skip RfAtenValue
+                    parameters.ReadUInt16(); // skip RfAtenForceInt
 
-                    yield return new MaximalInfo(SignalType.NarrowBandNoise, 500, par.ReadUInt16() / 10);
-                    par.ReadUInt16();
-                    yield return new MaximalInfo(SignalType.NarrowBandNoise, 1000, par.ReadUInt16() / 10);
-                    par.ReadUInt16();
-                    yield return new MaximalInfo(SignalType.NarrowBandNoise, 2000, par.ReadUInt16() / 10);
-                    yield return new MaximalInfo(SignalType.NarrowBandNoise, 3000, par.ReadUInt16() / 10);
-                    yield return new MaximalInfo(SignalType.NarrowBandNoise, 4000, par.ReadUInt16() / 10);
+                    yield return new MaximalInfo(SignalType.NarrowBandNoise, 500, parameters.ReadUInt16() / 10);
+                    parameters.ReadUInt16();
+                    yield return new MaximalInfo(SignalType.NarrowBandNoise, 1000, parameters.ReadUInt16() / 10);
+                    parameters.ReadUInt16();
+                    yield return new MaximalInfo(SignalType.NarrowBandNoise, 2000, parameters.ReadUInt16() / 10);
+                    yield return new MaximalInfo(SignalType.NarrowBandNoise, 3000, parameters.ReadUInt16() / 10);
+                    yield return new MaximalInfo(SignalType.NarrowBandNoise, 4000, parameters.ReadUInt16() / 10);
 
-                    par.Clear();
-                    par.Write<short>(MaximalOutputType.ProbeCh1Ipsi);
-                    par.Write<short>(MaximalStimulusType.OtherNoiseStim);
-                    this.hardware.SendCommand(Command.GetMaxLevel, ref par, false);
+                    parameters.Clear();
+                    parameters.Write<short>(MaximalOutputType.ProbeCh1Ipsi);
+                    parameters.Write<short>(MaximalStimulusType.OtherNoiseStim);
+                    this.hardware.SendCommand(Command.GetMaxLevel, ref parameters, false);
 
                     // This reply has no leading words to skip; the three broadband values come
                     // first. The frequency of 0 marks them as not tied to a tone.
-                    yield return new MaximalInfo(SignalType.WideBandRise, 0, par.ReadUInt16() / 10);
-                    yield return new MaximalInfo(SignalType.Chirp, 0, par.ReadUInt16() / 10);
-                    yield return new MaximalInfo(SignalType.Fm, 0, par.ReadUInt16() / 10);
+                    yield return new MaximalInfo(SignalType.WideBandRise, 0, parameters.ReadUInt16() / 10);
+                    yield return new MaximalInfo(SignalType.Chirp, 0, parameters.ReadUInt16() / 10);
+                    yield return new MaximalInfo(SignalType.Fm, 0, parameters.ReadUInt16() / 10);
 
                     break;
 
@@ -225,50 +225,50 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
                     if (this.shoulderBoxDisconnected)
                         yield break;
 
-                    par.Write<short>(MaximalOutputType.ContraPhone1Default);
-                    par.Write<short>(MaximalStimulusType.PureTone);
-                    this.hardware.SendCommand(Command.GetMaxLevel, ref par, false);
+                    parameters.Write<short>(MaximalOutputType.ContraPhone1Default);
+                    parameters.Write<short>(MaximalStimulusType.PureTone);
+                    this.hardware.SendCommand(Command.GetMaxLevel, ref parameters, false);
 
-                    par.ReadUInt16(); // skip RfAtenValue
+                    parameters.ReadUInt16(); // skip RfAtenValue
 
                     // The contra reply adds 250, 6000 and 8000 Hz to the set returned for ipsi.
-                    yield return new MaximalInfo(SignalType.PureTone, 250, par.ReadUInt16() / 10);
-                    yield return new MaximalInfo(SignalType.PureTone, 500, par.ReadUInt16() / 10);
-                    par.ReadUInt16();
-                    yield return new MaximalInfo(SignalType.PureTone, 1000, par.ReadUInt16() / 10);
-                    par.ReadUInt16();
-                    yield return new MaximalInfo(SignalType.PureTone, 2000, par.ReadUInt16() / 10);
-                    yield return new MaximalInfo(SignalType.PureTone, 3000, par.ReadUInt16() / 10);
-                    yield return new MaximalInfo(SignalType.PureTone, 4000, par.ReadUInt16() / 10);
-                    yield return new MaximalInfo(SignalType.PureTone, 6000, par.ReadUInt16() / 10);
-                    yield return new MaximalInfo(SignalType.PureTone, 8000, par.ReadUInt16() / 10);
+                    yield return new MaximalInfo(SignalType.PureTone, 250, parameters.ReadUInt16() / 10);
+                    yield return new MaximalInfo(SignalType.PureTone, 500, parameters.ReadUInt16() / 10);
+                    parameters.ReadUInt16();
+                    yield return new MaximalInfo(SignalType.PureTone, 1000, parameters.ReadUInt16() / 10);
+                    parameters.ReadUInt16();
+                    yield return new MaximalInfo(SignalType.PureTone, 2000, parameters.ReadUInt16() / 10);
+                    yield return new MaximalInfo(SignalType.PureTone, 3000, parameters.ReadUInt16() / 10);
+                    yield return new MaximalInfo(SignalType.PureTone, 4000, parameters.ReadUInt16() / 10);
+                    yield return new MaximalInfo(SignalType.PureTone, 6000, parameters.ReadUInt16() / 10);
+                    yield return new MaximalInfo(SignalType.PureTone, 8000, parameters.ReadUInt16() / 10);
 
-                    par.Clear();
-                    par.Write<short>(MaximalOutputType.ContraPhone1Default);
-                    par.Write<short>(MaximalStimulusType.NbNoise);
-                    this.hardware.SendCommand(Command.GetMaxLevel, ref par, false);
+                    parameters.Clear();
+                    parameters.Write<short>(MaximalOutputType.ContraPhone1Default);
+                    parameters.Write<short>(MaximalStimulusType.NbNoise);
+                    this.hardware.SendCommand(Command.GetMaxLevel, ref parameters, false);
 
-                    par.ReadUInt16(); // skip RfAtenValue
+                    parameters.ReadUInt16(); // skip RfAtenValue
 
-                    yield return new MaximalInfo(SignalType.NarrowBandNoise, 250, par.ReadUInt16() / 10);
-                    yield return new MaximalInfo(SignalType.NarrowBandNoise, 500, par.ReadUInt16() / 10);
-                    par.ReadUInt16();
-                    yield return new MaximalInfo(SignalType.NarrowBandNoise, 1000, par.ReadUInt16() / 10);
-                    par.ReadUInt16();
-                    yield return new MaximalInfo(SignalType.NarrowBandNoise, 2000, par.ReadUInt16() / 10);
-                    yield return new MaximalInfo(SignalType.NarrowBandNoise, 3000, par.ReadUInt16() / 10);
-                    yield return new MaximalInfo(SignalType.NarrowBandNoise, 4000, par.ReadUInt16() / 10);
-                    yield return new MaximalInfo(SignalType.NarrowBandNoise, 6000, par.ReadUInt16() / 10);
-                    yield return new MaximalInfo(SignalType.NarrowBandNoise, 8000, par.ReadUInt16() / 10);
+                    yield return new MaximalInfo(SignalType.NarrowBandNoise, 250, parameters.ReadUInt16() / 10);
+                    yield return new MaximalInfo(SignalType.NarrowBandNoise, 500, parameters.ReadUInt16() / 10);
+                    parameters.ReadUInt16();
+                    yield return new MaximalInfo(SignalType.NarrowBandNoise, 1000, parameters.ReadUInt16() / 10);
+                    parameters.ReadUInt16();
+                    yield return new MaximalInfo(SignalType.NarrowBandNoise, 2000, parameters.ReadUInt16() / 10);
+                    yield return new MaximalInfo(SignalType.NarrowBandNoise, 3000, parameters.ReadUInt16() / 10);
+                    yield return new MaximalInfo(SignalType.NarrowBandNoise, 4000, parameters.ReadUInt16() / 10);
+                    yield return new MaximalInfo(SignalType.NarrowBandNoise, 6000, parameters.ReadUInt16() / 10);
+                    yield return new MaximalInfo(SignalType.NarrowBandNoise, 8000, parameters.ReadUInt16() / 10);
 
-                    par.Clear();
-                    par.Write<short>(MaximalOutputType.ContraPhone1Default);
-                    par.Write<short>(MaximalStimulusType.OtherNoiseStim);
-                    this.hardware.SendCommand(Command.GetMaxLevel, ref par, false);
+                    parameters.Clear();
+                    parameters.Write<short>(MaximalOutputType.ContraPhone1Default);
+                    parameters.Write<short>(MaximalStimulusType.OtherNoiseStim);
+                    this.hardware.SendCommand(Command.GetMaxLevel, ref parameters, false);
 
-                    yield return new MaximalInfo(SignalType.WideBandRise, 0, par.ReadUInt16() / 10);
-                    yield return new MaximalInfo(SignalType.Chirp, 0, par.ReadUInt16() / 10);
-                    yield return new MaximalInfo(SignalType.Fm, 0, par.ReadUInt16() / 10);
+                    yield return new MaximalInfo(SignalType.WideBandRise, 0, parameters.ReadUInt16() / 10);
+                    yield return new MaximalInfo(SignalType.Chirp, 0, parameters.ReadUInt16() / 10);
+                    yield return new MaximalInfo(SignalType.Fm, 0, parameters.ReadUInt16() / 10);
 
                     break;
             }
