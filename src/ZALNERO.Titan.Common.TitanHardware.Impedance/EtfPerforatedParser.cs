@@ -41,7 +41,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
             XmlElement testSettings, byte version)
         {
             // A time equal to this value marks an unused open or close slot and ends that list.
-            short unusedSlotTime = 32700;
+            short unusedSlotTime = MeasurementBase.NoData;
 
             XmlElement settingsNode = recordedElement.AutoGetElement("Settings");
             if (recordedElement.OwnerDocument != null && testSettings != null)

@@ -67,7 +67,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
             measuredDst.WriteValue("Compliance", Math.Round(header.StaticComp / 1000.0, 4));
             // The choice compares the raw compliance gradient, so it picks "Pressure" when it
             // holds the no-value marker 32700.
-            measuredDst.WriteValue("Gradient", header.Gradientmmho != 32700 ? "Compliance" : "Pressure");
+            measuredDst.WriteValue("Gradient", header.Gradientmmho != MeasurementBase.NoData ? "Compliance" : "Pressure");
 
             measuredDst.WriteValue("ProbeFrequency", header.ProbeToneFreq);
             measuredDst.WriteValue("TympType", header.Type);
