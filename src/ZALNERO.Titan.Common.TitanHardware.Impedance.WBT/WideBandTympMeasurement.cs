@@ -223,7 +223,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             vals.TympFrequency = parameters.ReadInt16();
             short val = parameters.ReadInt16();
             // 32700 marks a field without a value, and it becomes NaN rather than a number.
-            if (val == (short)32700)
+            if (val == NoData)
             {
                 vals.PeakPressure = double.NaN;
             }
@@ -234,7 +234,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             // The third field is read only to move on to the gradient fields.
             parameters.ReadInt16();
             val = parameters.ReadInt16();
-            if (val == (short)32700)
+            if (val == NoData)
             {
                 vals.GradientVolume = double.NaN;
             }
@@ -246,7 +246,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             }
 
             val = parameters.ReadInt16();
-            if (val == (short)32700)
+            if (val == NoData)
             {
                 vals.GradientPressure = double.NaN;
             }
@@ -256,7 +256,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             }
 
             val = parameters.ReadInt16();
-            if (val == (short)32700)
+            if (val == NoData)
             {
                 vals.GradientRatio = double.NaN;
             }
@@ -266,7 +266,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             }
 
             val = parameters.ReadInt16();
-            if (val == (short)32700)
+            if (val == NoData)
             {
                 vals.Compliance = double.NaN;
             }
@@ -285,7 +285,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             vals.TympFrequency = 123456;
             parameters.ReadInt16();
             short val = parameters.ReadInt16();
-            if (val == (short)32700)
+            if (val == NoData)
             {
                 vals.PeakPressure = double.NaN;
             }
@@ -295,7 +295,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             }
             parameters.ReadInt16();
             val = parameters.ReadInt16();
-            if (val == (short)32700)
+            if (val == NoData)
             {
                 vals.GradientVolume = double.NaN;
             }
@@ -305,7 +305,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             }
 
             val = parameters.ReadInt16();
-            if (val == (short)32700)
+            if (val == NoData)
             {
                 vals.GradientPressure = double.NaN;
             }
@@ -315,7 +315,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             }
 
             val = parameters.ReadInt16();
-            if (val == (short)32700)
+            if (val == NoData)
             {
                 vals.GradientRatio = double.NaN;
             }
@@ -325,7 +325,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             }
 
             val = parameters.ReadInt16();
-            if (val == (short)32700)
+            if (val == NoData)
             {
                 vals.Compliance = double.NaN;
             }
