@@ -576,8 +576,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             parameters.ReadUInt16();
             parameters.ReadUInt16();
             bool reflex = parameters.ReadBoolean();
-            int averageAbsorbanceChangeAbsolute = (int)parameters.ReadUInt16();
-            int averageAbsorbanceChange = (int)parameters.ReadUInt16();
+            int averageAbsorbanceChangeAbsolute = parameters.ReadUInt16();
+            int averageAbsorbanceChange = parameters.ReadUInt16();
 
             if (this.EndOfSubReflex != null)
             {
@@ -591,8 +591,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
         {
             parameters.ReadUInt16();
             parameters.ReadUInt16();
-            int theLevel = (int)parameters.ReadUInt16();
-            int thePressure = (int)parameters.ReadUInt16();
+            int theLevel = parameters.ReadUInt16();
+            int thePressure = parameters.ReadUInt16();
 
             if (this.NewReflexStart != null)
             {

@@ -229,7 +229,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             }
             else
             {
-                vals.PeakPressure = (double)val;
+                vals.PeakPressure = val;
             }
             // The third field is read only to move on to the gradient fields.
             parameters.ReadInt16();
@@ -242,7 +242,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             {
                 // This value is sent in hundredths, so 150 becomes 1.50. The gradient ratio and
                 // compliance below use the same scale.
-                vals.GradientVolume = (double)val / 100.0;
+                vals.GradientVolume = val / 100.0;
             }
 
             val = parameters.ReadInt16();
@@ -252,7 +252,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             }
             else
             {
-                vals.GradientPressure = (double)val;
+                vals.GradientPressure = val;
             }
 
             val = parameters.ReadInt16();
@@ -262,7 +262,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             }
             else
             {
-                vals.GradientRatio = (double)val / 100.0;
+                vals.GradientRatio = val / 100.0;
             }
 
             val = parameters.ReadInt16();
@@ -272,7 +272,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             }
             else
             {
-                vals.Compliance = (double)val / 100.0;
+                vals.Compliance = val / 100.0;
             }
             NewTympValues?.Invoke(vals);
         }
@@ -291,7 +291,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             }
             else
             {
-                vals.PeakPressure = (double)val;
+                vals.PeakPressure = val;
             }
             parameters.ReadInt16();
             val = parameters.ReadInt16();
@@ -301,7 +301,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             }
             else
             {
-                vals.GradientVolume = (double)val / 100.0;
+                vals.GradientVolume = val / 100.0;
             }
 
             val = parameters.ReadInt16();
@@ -311,7 +311,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             }
             else
             {
-                vals.GradientPressure = (double)val;
+                vals.GradientPressure = val;
             }
 
             val = parameters.ReadInt16();
@@ -321,7 +321,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             }
             else
             {
-                vals.GradientRatio = (double)val / 100.0;
+                vals.GradientRatio = val / 100.0;
             }
 
             val = parameters.ReadInt16();
@@ -331,7 +331,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             }
             else
             {
-                vals.Compliance = (double)val / 100.0;
+                vals.Compliance = val / 100.0;
             }
             NewTympValues?.Invoke(vals);
 
@@ -402,7 +402,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
                 rawVals[i] = val;
             }
 
-            NewRawClick?.Invoke(rawVals, (int)testType);
+            NewRawClick?.Invoke(rawVals, testType);
         }
 
         private void Event_ResearchCalibData(ushort command, Parameters parameters, Stream data, int dataLength)
@@ -416,7 +416,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             // Every field is read in order, even those not passed on, because each read advances
             // the parameter position.
             float volumeInPress = parameters.ReadSingle();
-            int cavError = (int)parameters.ReadInt32();
+            int cavError = parameters.ReadInt32();
             short cavGainDB = parameters.ReadInt16();
             short cavGainTol = parameters.ReadInt16();
             // Any nonzero flag counts as true.
@@ -438,10 +438,10 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
         {
             int clockTicks = parameters.Read<ushort>();
             // This value is sent in thousandths, so 1500 becomes 1.5.
-            double pressGrad = (double)parameters.Read<ushort>() / 1000.0;
+            double pressGrad = parameters.Read<ushort>() / 1000.0;
             int stimLevel = parameters.Read<short>();
             // The test is reported as valid only when this status word is 0.
-            bool valid = (0 == (int)parameters.ReadInt16()) ? true : false;
+            bool valid = (0 == parameters.ReadInt16()) ? true : false;
 
             NewWBTDataValues?.Invoke(clockTicks, pressGrad, stimLevel, valid);
 
@@ -514,22 +514,22 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
 
                 // Compliance is in hundredths (150 gives 1.50) and phase is in thousandths (1500
                 // gives 1.5).
-                widebandData.Compliance226Hz = (double)parameters.ReadUInt16() / scaleCompliance;
-                widebandData.Phase226Hz = (double)parameters.ReadUInt16() / scaleFreq;
-                widebandData.Compliance678Hz = (double)parameters.ReadUInt16() / scaleCompliance;
-                widebandData.Phase678Hz = (double)parameters.ReadUInt16() / scaleFreq;
-                widebandData.Compliance800Hz = (double)parameters.ReadUInt16() / scaleCompliance;
-                widebandData.Phase800Hz = (double)parameters.ReadUInt16() / scaleFreq;
-                widebandData.Compliance1000Hz = (double)parameters.ReadUInt16() / scaleCompliance;
-                widebandData.Phase1000Hz = (double)parameters.ReadUInt16() / scaleFreq;
+                widebandData.Compliance226Hz = parameters.ReadUInt16() / scaleCompliance;
+                widebandData.Phase226Hz = parameters.ReadUInt16() / scaleFreq;
+                widebandData.Compliance678Hz = parameters.ReadUInt16() / scaleCompliance;
+                widebandData.Phase678Hz = parameters.ReadUInt16() / scaleFreq;
+                widebandData.Compliance800Hz = parameters.ReadUInt16() / scaleCompliance;
+                widebandData.Phase800Hz = parameters.ReadUInt16() / scaleFreq;
+                widebandData.Compliance1000Hz = parameters.ReadUInt16() / scaleCompliance;
+                widebandData.Phase1000Hz = parameters.ReadUInt16() / scaleFreq;
 
-                widebandData.Absorbance226_2k = (double)parameters.ReadUInt16() / scaleAbsorbance;
+                widebandData.Absorbance226_2k = parameters.ReadUInt16() / scaleAbsorbance;
                 // Both absorbance properties carry the same single value.
                 widebandData.Absorbance795_2k = widebandData.Absorbance226_2k; //1k for G2
 
                 parameters.ReadInt16(); //Not used
-                widebandData.ComplianceResonanceFrequency = (double)parameters.ReadUInt16() / scaleCompliance;
-                widebandData.PhaseResonanceFrequency = (double)parameters.ReadUInt16() / scaleFreq;
+                widebandData.ComplianceResonanceFrequency = parameters.ReadUInt16() / scaleCompliance;
+                widebandData.PhaseResonanceFrequency = parameters.ReadUInt16() / scaleFreq;
 
                 absFreqConverter.CalculateOctaveAveragedAbsorbances(
                     24,
