@@ -201,20 +201,20 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             reader.ReadByte();
             pressure = reader.ReadInt16();
 
-            var temps = new double[175];
+            var absorbances = new double[175];
             for (var i = 0; i < 175; ++i)
             {
                 // Normalises to 0..1, e.g. 65535 gives 1.0 and 32768 gives about 0.5.
-                temps[i] = reader.ReadUInt16() / 65535.0;
+                absorbances[i] = reader.ReadUInt16() / 65535.0;
             }
             double[] octaveFrequencies;
-            double[] temps2;
+            double[] averagedAbsorbances;
 
             AbsFreqConverter.CalculateFrequenciesForOctaveAveraging(_octave_resolution, out octaveFrequencies);
-            AbsFreqConverter.CalculateOctaveAveragedAbsorbances(_octave_resolution, temps, out temps2);
+            AbsFreqConverter.CalculateOctaveAveragedAbsorbances(_octave_resolution, absorbances, out averagedAbsorbances);
 
             // Välitetään absorbanssimittaus DataManagerille.
-            NewMeasurement?.Invoke(octaveFrequencies, temps2, pressure, 32, 0, (int)(pressure - desiredPressure));
+            NewMeasurement?.Invoke(octaveFrequencies, averagedAbsorbances, pressure, 32, 0, (int)(pressure - desiredPressure));
 
             // Ends the measurement only after listeners have received the result.
             MeasurementEnded(ErrorCode.NoError);
@@ -243,17 +243,17 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
         private void Event_RawClickData(ushort command, Parameters parameters, Stream data, int dataLength)
         {
             var buffer = new byte[4];
-            var nbrs = new int[1024];
+            var clickData = new int[1024];
 
             for (var i = 0; i < 1024; ++i)
             {
                 // 1024 values of 4 bytes each, 4096 bytes in all; BitConverter uses host byte
                 // order.
                 data.Read(buffer, 0, 4);
-                nbrs[i] = BitConverter.ToInt32(buffer, 0);
+                clickData[i] = BitConverter.ToInt32(buffer, 0);
             }
 
-            NewTimeData?.Invoke(nbrs);
+            NewTimeData?.Invoke(clickData);
         }
 
         /// <summary>
@@ -266,7 +266,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
         private void Event_ResearchCalibData(ushort command, Parameters parameters, Stream data, int dataLength)
         {
             var buffer = new byte[4];
-            var nbrs = new int[1024];    
+            var clickData = new int[1024];    
         
                 // The parameter order is fixed. Three Int16 fields are read only to advance past
                 // them.
@@ -288,9 +288,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
                 for (var i = 0; i < 1024; ++i)
                 {
                     data.Read(buffer, 0, 4);
-                    nbrs[i] = BitConverter.ToInt32(buffer, 0);
+                    clickData[i] = BitConverter.ToInt32(buffer, 0);
                 }            
-                NewCalibrationClickData?.Invoke(nbrs, reliableBool, stimulusChanged, level, hw_buffer, hw_check, pressureDiff);          
+                NewCalibrationClickData?.Invoke(clickData, reliableBool, stimulusChanged, level, hw_buffer, hw_check, pressureDiff);          
         }
 
         /// <summary>
@@ -303,14 +303,14 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
         private void Event_PressureStatus(ushort command, Parameters parameters, Stream data, int dataLength)
         {
             // Luetaan tuloksena olevan paineen arvo ja halutun paineen arvo.
-            var actualPressure = parameters.ReadInt16();
+            var reportedPressure = parameters.ReadInt16();
             // Stored in the field so later absorbance packets can report actual minus desired
-            // pressure. The local actualPressure hides the field, so only desiredPressure is kept
-            // here.
+            // pressure. The reported pressure is not stored in the actualPressure field, so only
+            // desiredPressure is kept here.
             desiredPressure = parameters.ReadInt16();
 
             // Positive when pressure is above the target: actual 210 and desired 200 give 10.
-            ReflexPressureLevel?.Invoke(actualPressure - desiredPressure);
+            ReflexPressureLevel?.Invoke(reportedPressure - desiredPressure);
         }
 
         /// <summary>
@@ -323,10 +323,10 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
         private void Event_AdmittanceData(ushort command, Parameters parameters, Stream data, int dataLength)
         {
             var buffer = new byte[4];    // 4-tavuinen puskuri.
-            double[] susceptance = new double[175];
-            double[] conductance = new double[175];
-            double[] susceptancebuffer;
-            double[] conductancebuffer;
+            double[] magnitude = new double[175];
+            double[] angle = new double[175];
+            double[] averagedMagnitude;
+            double[] averagedAngle;
 
             // Luetaan tuloksena olevan admittanssin arvot, 'data'-streamista.
             for (var i = 0; i < 175; ++i)
@@ -334,17 +334,17 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
                 // Each bin is two float32 values, 8 bytes, so 175 bins need 1400 bytes; the order
                 // is susceptance then conductance.
                 data.Read(buffer, 0, 4);
-                double suscebuffer = BitConverter.ToSingle(buffer, 0);
+                double susceptance = BitConverter.ToSingle(buffer, 0);
 
                 data.Read(buffer, 0, 4);
-                double condubuffer = BitConverter.ToSingle(buffer, 0);
+                double conductance = BitConverter.ToSingle(buffer, 0);
 
                 // Lasketaan itseisarvo ja vaihekulma asteina.
-                susceptance[i] = 1000 * Math.Sqrt(suscebuffer * suscebuffer + condubuffer * condubuffer);
-                // The susceptance array holds magnitude ×1000 (0.003 and 0.004 give 5), and the
-                // conductance array holds phase in the range -180..180 degrees (equal parts give
+                magnitude[i] = 1000 * Math.Sqrt(susceptance * susceptance + conductance * conductance);
+                // The magnitude array holds magnitude ×1000 (0.003 and 0.004 give 5), and the
+                // angle array holds phase in the range -180..180 degrees (equal parts give
                 // 45).
-                conductance[i] = (180 / Math.PI) * Math.Atan2(condubuffer, suscebuffer);
+                angle[i] = (180 / Math.PI) * Math.Atan2(conductance, susceptance);
             }
 
             double[] octaveFrequencies;
@@ -352,11 +352,11 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             AbsFreqConverter.CalculateFrequenciesForOctaveAveraging(_octave_resolution, out octaveFrequencies);
             // Both arrays go through the same octave averaging as absorbance, so they line up with
             // the same frequencies.
-            AbsFreqConverter.CalculateOctaveAveragedAbsorbances(_octave_resolution, susceptance, out susceptancebuffer);
-            AbsFreqConverter.CalculateOctaveAveragedAbsorbances(_octave_resolution, conductance, out conductancebuffer);
+            AbsFreqConverter.CalculateOctaveAveragedAbsorbances(_octave_resolution, magnitude, out averagedMagnitude);
+            AbsFreqConverter.CalculateOctaveAveragedAbsorbances(_octave_resolution, angle, out averagedAngle);
 
             // Välitetään admittanssiarvot DataManagerille.
-            NewAdmittanceData?.Invoke(susceptancebuffer, conductancebuffer);
+            NewAdmittanceData?.Invoke(averagedMagnitude, averagedAngle);
         }
 
         /// <summary>
@@ -390,9 +390,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             parameters.ReadInt16();
             parameters.ReadInt16();
             short forced = 0;
-            short ClickAAmpl = 0;       // Tuloksena oleva Click A amplitudi.
-            int i = dataLength;         // Käsiteltävien arvojen määrä.
-            int k = 0;                  // k ylläpitää taulukon nykyistä kohtaa 'buffer'-taulukosta.
+            short clickAAmplitude = 0;       // Tuloksena oleva Click A amplitudi.
+            int remainingBytes = dataLength;         // Käsiteltävien arvojen määrä.
+            int valueIndex = 0;         // valueIndex ylläpitää taulukon nykyistä kohtaa 'buffer'-taulukosta.
 
             // Stop packets carry three header fields (pressure, click A amplitude, forced flag)
             // followed by float32 values, 4 bytes each. Ordinary packets carry only pressure, then
@@ -400,21 +400,21 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             if (command == (ushort)Events.WideBandAbsorbanceStop)
             {
                 actualPressure = parameters.ReadInt16();
-                ClickAAmpl = parameters.ReadInt16();
+                clickAAmplitude = parameters.ReadInt16();
                 forced = parameters.ReadInt16();
 
                 // One value per 4 bytes, e.g. a 480-byte payload gives 120 values; trailing bytes
-                // fewer than 4 are not read because the loop needs i >= 4.
+                // fewer than 4 are not read because the loop needs remainingBytes >= 4.
                 frequencies = new double[dataLength / 4];
                 absorbance = new double[dataLength / 4];
 
                 // Luetaan tuloksena oleva absorbanssin arvot, 'data'-streamista.
-                while (i >= 4)
+                while (remainingBytes >= 4)
                 {
                     data.Read(convert_buffer, 0, 4);
-                    absorbance[k] = BitConverter.ToSingle(convert_buffer, 0);                // Muutetaan tavut floatiksi.
-                    i = i - 4;
-                    k += 1;
+                    absorbance[valueIndex] = BitConverter.ToSingle(convert_buffer, 0);                // Muutetaan tavut floatiksi.
+                    remainingBytes = remainingBytes - 4;
+                    valueIndex += 1;
                 }
 
             }
@@ -426,14 +426,14 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
                 absorbance = new double[dataLength];
 
                 // Luetaan tuloksena oleva absorbanssin arvot, 'data'-streamista.
-                while (i >= 1)
+                while (remainingBytes >= 1)
                 {
                     data.Read(buffer, 0, 1);
                     var byteValue = (double)buffer[0];
                     // Scales a byte to 0..1: 255 gives 1.0, 128 gives about 0.502, 0 gives 0.
-                    absorbance[k] = byteValue / 255.0f;
-                    i = i - 1;
-                    k += 1;
+                    absorbance[valueIndex] = byteValue / 255.0f;
+                    remainingBytes = remainingBytes - 1;
+                    valueIndex += 1;
                 }
             }
             // Frequencies and averaged values both come from _octave_resolution, so their lengths
@@ -442,7 +442,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             AbsFreqConverter.CalculateOctaveAveragedAbsorbances(_octave_resolution, absorbance, out octave_absorbance);
 
             // Välitetään absorbanssimittaus DataManagerille.
-            NewMeasurement?.Invoke(frequencies, octave_absorbance, actualPressure, ClickAAmpl, forced, (int)(actualPressure - desiredPressure));
+            NewMeasurement?.Invoke(frequencies, octave_absorbance, actualPressure, clickAAmplitude, forced, (int)(actualPressure - desiredPressure));
 
             // Keeps the raw per-bin values of every packet; this class only adds to the list and
             // never removes from it.

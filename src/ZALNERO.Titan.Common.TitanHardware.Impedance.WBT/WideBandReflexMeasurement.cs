@@ -17,9 +17,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
     {
 
         /// <summary>
-        /// Constructor for Wide Bande Absorbance measurement.
+        /// Constructor for Wide Band Reflex measurement.
         /// </summary>
-        /// <param name="hardware">TitanHrdware instance.</param>
+        /// <param name="hardware">TitanHardware instance.</param>
         /// <remarks>The frequencies are calculated just one time if the resolution is not been change.</remarks>
         public WideBandReflexMeasurement(TitanHardware hardware) 
             : base(hardware)
@@ -104,14 +104,14 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
         private int timeD2 = -1000;
         private int timePressure = -1000;
         private int timeLevel = -1000;
-        private int timeRefelxDetect = -1000;
+        private int timeReflexDetect = -1000;
         private bool firstTime = true;
 
         private int absD1 = -1000;
         private int absD2 = -1000;
         private double absPressure = -1000;
         private int absLevel = -1000;
-        private int absRefelxDetect = -1000;
+        private int absReflexDetect = -1000;
         private int sizeOfEventData = 140;
 
         private WideBandAbsorbanceAndFrequencyConverter frequencyConverter
@@ -262,24 +262,24 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             {
                 data.Read(this.packet8bit, 0, 1);
 
-                Byte pressurePacket = this.packet8bit[0];
+                Byte absorbancePacket = this.packet8bit[0];
 
                 switch (absorbanceCounter)
                 {
                     case 0:
-                        this.absData1[index] = pressurePacket;
+                        this.absData1[index] = absorbancePacket;
                         break;
                     case 1:
-                        this.absData2[index] = pressurePacket;
+                        this.absData2[index] = absorbancePacket;
                         break;
                     case 2:
-                        this.absData3[index] = pressurePacket;
+                        this.absData3[index] = absorbancePacket;
                         break;
                     case 3:
-                        this.absData4[index] = pressurePacket;
+                        this.absData4[index] = absorbancePacket;
                         break;
                     case 4:
-                        this.absData5[index] = pressurePacket;
+                        this.absData5[index] = absorbancePacket;
                         break;
                 }
                 dataSize -= 1;
@@ -292,12 +292,12 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             this.absD2 = parameters.ReadUInt16();
             this.absPressure = parameters.ReadInt16();
             this.absLevel = parameters.ReadUInt16();
-            this.absRefelxDetect = parameters.ReadInt16();
+            this.absReflexDetect = parameters.ReadInt16();
 
             bool reflex;
 
             // Any nonzero detect value counts as a reflex.
-            if (this.absRefelxDetect == 0)
+            if (this.absReflexDetect == 0)
             {
                 reflex = false;
             }
@@ -501,7 +501,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             this.timeD2 = parameters.ReadUInt16();
             this.timePressure = parameters.ReadInt16();
             this.timeLevel = parameters.ReadInt16();
-            this.timeRefelxDetect = parameters.ReadInt16();
+            this.timeReflexDetect = parameters.ReadInt16();
         }
 
         private void Event_WaveAcquisition(ushort command, Parameters parameters, Stream data, int dataLength)
@@ -525,16 +525,16 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
                 //Min Data
                 data.Read(this.packet16bit, 0, 2);
 
-                int minPacket = System.BitConverter.ToInt16(this.packet16bit, 0);
+                int wavePacket = System.BitConverter.ToInt16(this.packet16bit, 0);
 
-                this.waveDataMin[index] = (minPacket / 10000.0);
+                this.waveDataMin[index] = (wavePacket / 10000.0);
 
                 //Max Data
                 data.Read(this.packet16bit, 0, 2);
 
-                minPacket = System.BitConverter.ToInt16(this.packet16bit, 0);
+                wavePacket = System.BitConverter.ToInt16(this.packet16bit, 0);
 
-                this.waveDataMax[index] = (minPacket / 10000.0);
+                this.waveDataMax[index] = (wavePacket / 10000.0);
 
                 dataSize -= 4;
                 this.waveCounter++;
@@ -591,12 +591,12 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
         {
             parameters.ReadUInt16();
             parameters.ReadUInt16();
-            int theLevel = parameters.ReadUInt16();
-            int thePressure = parameters.ReadUInt16();
+            int level = parameters.ReadUInt16();
+            int pressure = parameters.ReadUInt16();
 
             if (this.NewReflexStart != null)
             {
-                this.NewReflexStart(theLevel, thePressure);
+                this.NewReflexStart(level, pressure);
             }
         }
 

@@ -17,7 +17,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
         private double postPressure;
         private bool saveCurve;
         private bool autoRun;
-        private bool forcedstart;
+        private bool forcedStart;
         private double[] averageAbsorbance;
         private int numberOfMeasurements;
 
@@ -73,7 +73,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
         public double MaxComplianceNormBox { get => maxNormCompliance; set => maxNormCompliance = value; }
 
         public bool SaveCurve { get => saveCurve; set => saveCurve = value; }
-        public bool ForcedStart { get => forcedstart; set => forcedstart = value; }
+        public bool ForcedStart { get => forcedStart; set => forcedStart = value; }
         public bool AutoStart { get => autoRun; set => autoRun = value; }
 
         /// <summary>
@@ -219,132 +219,132 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
 
         private void Event_TympValues(ushort command, Parameters parameters, Stream data, int dataLength)
         {
-            WideBandTymp3DtValues vals = new WideBandTymp3DtValues();
-            vals.TympFrequency = parameters.ReadInt16();
-            short val = parameters.ReadInt16();
+            WideBandTymp3DtValues tympValues = new WideBandTymp3DtValues();
+            tympValues.TympFrequency = parameters.ReadInt16();
+            short rawValue = parameters.ReadInt16();
             // 32700 marks a field without a value, and it becomes NaN rather than a number.
-            if (val == NoData)
+            if (rawValue == NoData)
             {
-                vals.PeakPressure = double.NaN;
+                tympValues.PeakPressure = double.NaN;
             }
             else
             {
-                vals.PeakPressure = val;
+                tympValues.PeakPressure = rawValue;
             }
             // The third field is read only to move on to the gradient fields.
             parameters.ReadInt16();
-            val = parameters.ReadInt16();
-            if (val == NoData)
+            rawValue = parameters.ReadInt16();
+            if (rawValue == NoData)
             {
-                vals.GradientVolume = double.NaN;
+                tympValues.GradientVolume = double.NaN;
             }
             else
             {
                 // This value is sent in hundredths, so 150 becomes 1.50. The gradient ratio and
                 // compliance below use the same scale.
-                vals.GradientVolume = val / 100.0;
+                tympValues.GradientVolume = rawValue / 100.0;
             }
 
-            val = parameters.ReadInt16();
-            if (val == NoData)
+            rawValue = parameters.ReadInt16();
+            if (rawValue == NoData)
             {
-                vals.GradientPressure = double.NaN;
+                tympValues.GradientPressure = double.NaN;
             }
             else
             {
-                vals.GradientPressure = val;
+                tympValues.GradientPressure = rawValue;
             }
 
-            val = parameters.ReadInt16();
-            if (val == NoData)
+            rawValue = parameters.ReadInt16();
+            if (rawValue == NoData)
             {
-                vals.GradientRatio = double.NaN;
+                tympValues.GradientRatio = double.NaN;
             }
             else
             {
-                vals.GradientRatio = val / 100.0;
+                tympValues.GradientRatio = rawValue / 100.0;
             }
 
-            val = parameters.ReadInt16();
-            if (val == NoData)
+            rawValue = parameters.ReadInt16();
+            if (rawValue == NoData)
             {
-                vals.Compliance = double.NaN;
+                tympValues.Compliance = double.NaN;
             }
             else
             {
-                vals.Compliance = val / 100.0;
+                tympValues.Compliance = rawValue / 100.0;
             }
-            NewTympValues?.Invoke(vals);
+            NewTympValues?.Invoke(tympValues);
         }
 
         private void Event_ResonanceValues(ushort command, Parameters parameters, Stream data, int dataLength)
         {
-            WideBandTymp3DtValues vals = new WideBandTymp3DtValues();
+            WideBandTymp3DtValues tympValues = new WideBandTymp3DtValues();
             // This value is not read from the packet. The first field is skipped and this fixed
             // value is reported in its place.
-            vals.TympFrequency = 123456;
+            tympValues.TympFrequency = 123456;
             parameters.ReadInt16();
-            short val = parameters.ReadInt16();
-            if (val == NoData)
+            short rawValue = parameters.ReadInt16();
+            if (rawValue == NoData)
             {
-                vals.PeakPressure = double.NaN;
+                tympValues.PeakPressure = double.NaN;
             }
             else
             {
-                vals.PeakPressure = val;
+                tympValues.PeakPressure = rawValue;
             }
             parameters.ReadInt16();
-            val = parameters.ReadInt16();
-            if (val == NoData)
+            rawValue = parameters.ReadInt16();
+            if (rawValue == NoData)
             {
-                vals.GradientVolume = double.NaN;
+                tympValues.GradientVolume = double.NaN;
             }
             else
             {
-                vals.GradientVolume = val / 100.0;
+                tympValues.GradientVolume = rawValue / 100.0;
             }
 
-            val = parameters.ReadInt16();
-            if (val == NoData)
+            rawValue = parameters.ReadInt16();
+            if (rawValue == NoData)
             {
-                vals.GradientPressure = double.NaN;
+                tympValues.GradientPressure = double.NaN;
             }
             else
             {
-                vals.GradientPressure = val;
+                tympValues.GradientPressure = rawValue;
             }
 
-            val = parameters.ReadInt16();
-            if (val == NoData)
+            rawValue = parameters.ReadInt16();
+            if (rawValue == NoData)
             {
-                vals.GradientRatio = double.NaN;
+                tympValues.GradientRatio = double.NaN;
             }
             else
             {
-                vals.GradientRatio = val / 100.0;
+                tympValues.GradientRatio = rawValue / 100.0;
             }
 
-            val = parameters.ReadInt16();
-            if (val == NoData)
+            rawValue = parameters.ReadInt16();
+            if (rawValue == NoData)
             {
-                vals.Compliance = double.NaN;
+                tympValues.Compliance = double.NaN;
             }
             else
             {
-                vals.Compliance = val / 100.0;
+                tympValues.Compliance = rawValue / 100.0;
             }
-            NewTympValues?.Invoke(vals);
+            NewTympValues?.Invoke(tympValues);
 
         }
 
         private void Event_ReflectanceData(ushort command, Parameters parameters, Stream data, int dataLength)
         {
-            const int vals = 363;
+            const int numberOfFrequencies = 363;
 
             int numOfPackages = parameters.ReadInt32();
             // For example, 11616 bytes divided by 363 * 8 = 2904 gives 4 packages. A remainder
             // smaller than 2904 bytes is not read.
-            numOfPackages = numOfPackages / (vals * 8); //vals * 8; So that's the number of frequencies times 2 times 4 bytes per float.
+            numOfPackages = numOfPackages / (numberOfFrequencies * 8); //numberOfFrequencies * 8; So that's the number of frequencies times 2 times 4 bytes per float.
 
             byte[] floatBuffer = new byte[4];
 
@@ -352,7 +352,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             {
                 List<Tuple<double, double>> tuples = new List<Tuple<double, double>>();
 
-                for (int i = 0; i < vals; i++)
+                for (int i = 0; i < numberOfFrequencies; i++)
                 {
                     data.Read(floatBuffer, 0, 4);
                     float measured = BitConverter.ToSingle(floatBuffer, 0);
@@ -367,13 +367,13 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
 
         private void Event_ZcCalData(ushort command, Parameters parameters, Stream data, int dataLength)
         {
-            const int vals = 363;
+            const int numberOfFrequencies = 363;
 
             byte[] floatBuffer = new byte[4];
 
             List<Tuple<double, double>> tuples = new List<Tuple<double, double>>();
 
-            for (int i = 0; i < vals; i++)
+            for (int i = 0; i < numberOfFrequencies; i++)
             {
                 data.Read(floatBuffer, 0, 4);
                 double measured = BitConverter.ToSingle(floatBuffer, 0);
@@ -480,26 +480,26 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
                 absFreqConverter.CalculateFrequenciesForOctaveAveraging(24, out absFrequencies);
                 double[] averagedAbsorbances;
                 double[] absorbances = new double[dataLength];
-                byte[] bufferCh = new byte[1];
-                int n = dataLength;
-                int idx = 0;
-                int bufferSize = 0;
-                while (n >= 1)
+                byte[] byteBuffer = new byte[1];
+                int remainingBytes = dataLength;
+                int index = 0;
+                int zeroAbsorbanceCount = 0;
+                while (remainingBytes >= 1)
                 {
-                    data.Read(bufferCh, 0, 1);
-                    byte dataByte = bufferCh[0];
+                    data.Read(byteBuffer, 0, 1);
+                    byte dataByte = byteBuffer[0];
                     // Each byte maps 0..255 onto 0..1: 255 gives 1.0 and 128 gives about 0.502.
-                    absorbances[idx] = dataByte / 255.0;
-                    if (absorbances[idx] == 0)
+                    absorbances[index] = dataByte / 255.0;
+                    if (absorbances[index] == 0)
                     {
-                        bufferSize++;
+                        zeroAbsorbanceCount++;
                     }
-                    n = n - 1;
-                    idx++;
+                    remainingBytes = remainingBytes - 1;
+                    index++;
                 }
-                if (bufferSize > 4)
+                if (zeroAbsorbanceCount > 4)
                 {
-                    bufferSize = 0;
+                    zeroAbsorbanceCount = 0;
                 }
                 // Two words come before the pressure and are skipped. The reads below must follow
                 // the device's field order.
@@ -583,7 +583,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             ushort dataPoints = parameters.ReadUInt16();
 
             byte[] twoBuffer = new byte[2];
-            byte[] bufferCh = new byte[1];
+            byte[] byteBuffer = new byte[1];
 
             //scaling to avoid overflow
             double scaleFreq = 1000.0;
@@ -629,15 +629,15 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
 
                 for (int k = 0; k < 175; k++)
                 {
-                    data.Read(bufferCh, 0, 1);
-                    byte dataByte = bufferCh[0];
+                    data.Read(byteBuffer, 0, 1);
+                    byte dataByte = byteBuffer[0];
                     absorbances[k] = dataByte / 255.0;
                 }
 
                 // Each point ends with one extra byte after the 175 absorbance bytes. It is read
                 // and dropped so the next point starts aligned. A point is 13 two-byte fields, 175
                 // bytes and this byte, 202 bytes in all.
-                data.Read(bufferCh, 0, 1);
+                data.Read(byteBuffer, 0, 1);
 
                 absFreqConverter.CalculateOctaveAveragedAbsorbances(
                     24,
