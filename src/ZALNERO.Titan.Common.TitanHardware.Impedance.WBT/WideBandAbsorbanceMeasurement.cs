@@ -429,9 +429,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
                 while (remainingBytes >= 1)
                 {
                     data.Read(buffer, 0, 1);
-                    var byteValue = (double)buffer[0];
                     // Scales a byte to 0..1: 255 gives 1.0, 128 gives about 0.502, 0 gives 0.
-                    absorbance[valueIndex] = byteValue / 255.0f;
+                    absorbance[valueIndex] = (double)buffer[0] / 255.0f;
                     remainingBytes = remainingBytes - 1;
                     valueIndex += 1;
                 }

@@ -398,8 +398,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             for (int i = 0; i < 1024; ++i)
             {
                 data.Read(intBuffer, 0, 4);
-                Int32 val = BitConverter.ToInt32(intBuffer, 0);
-                rawVals[i] = val;
+                rawVals[i] = BitConverter.ToInt32(intBuffer, 0);
             }
 
             NewRawClick?.Invoke(rawVals, testType);
@@ -427,8 +426,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             for (int i = 0; i < 1024; ++i)
             {
                 data.Read(intBuffer, 0, 4);
-                Int32 val = BitConverter.ToInt32(intBuffer, 0);
-                rawVals[i] = val;
+                rawVals[i] = BitConverter.ToInt32(intBuffer, 0);
             }
 
             NewCalibrationClickData?.Invoke(rawVals, rawOrAbs, rawOrEP, volumeInPress, cavError, cavGainDB, cavGainTol);
@@ -487,9 +485,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
                 while (remainingBytes >= 1)
                 {
                     data.Read(byteBuffer, 0, 1);
-                    byte dataByte = byteBuffer[0];
                     // Each byte maps 0..255 onto 0..1: 255 gives 1.0 and 128 gives about 0.502.
-                    absorbances[index] = dataByte / 255.0;
+                    absorbances[index] = byteBuffer[0] / 255.0;
                     if (absorbances[index] == 0)
                     {
                         zeroAbsorbanceCount++;
@@ -630,8 +627,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
                 for (int k = 0; k < 175; k++)
                 {
                     data.Read(byteBuffer, 0, 1);
-                    byte dataByte = byteBuffer[0];
-                    absorbances[k] = dataByte / 255.0;
+                    absorbances[k] = byteBuffer[0] / 255.0;
                 }
 
                 // Each point ends with one extra byte after the 175 absorbance bytes. It is read
