@@ -293,7 +293,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance
             // Everyone is different!
             double intercept = 100 * random.NextDouble() - 50;
             // Scales the peak height to between 0.5 and 1.0 of the table curve.
-            double peakDiff = ((double)random.NextDouble()) / 2 + 0.5;
+            double peakDiff = random.NextDouble() / 2 + 0.5;
 
             // A running time count passed to WaitForNextMeasurement; each step adds pauseTime *
             // resolution, for example 5 * 10 = 50 at Normal speed with the default resolution.
