@@ -60,12 +60,12 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance
         {
             // Runs 2000 ms past the stimulus to stream the fade-out. SetData sizes the curve to
             // cover this whole span.
-            for (int Time = 0; Time <= duration + 2000; Time += TimeInterval)
+            for (int time = 0; time <= duration + 2000; time += TimeInterval)
             {
-                if (!WaitForNextMeasurement(Time))
+                if (!WaitForNextMeasurement(time))
                     break;
                 // Curve values are divided by 1000 before they are reported.
-                NewReflexMeasurement?.Invoke(Time, interpolation[measurementIndex][Time]/(1000.0), level, 0);
+                NewReflexMeasurement?.Invoke(time, interpolation[measurementIndex][time]/(1000.0), level, 0);
             }
             // testReflexDecay is indexed like the rows of testReflex, one decay value per curve.
             NewMeasurement?.Invoke(testReflexDecay[measurementIndex]);
@@ -226,17 +226,17 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance
 
             for (int set = 0; set < testReflex.GetLength(0); set++)
             {
-                double t = 0;
-                double f = 1;
+                double time = 0;
+                double fade = 1;
                 for (int index = 0; index < testReflex.GetLength(1); index++)
                 {
-                    // f stays 1 up to the stimulus end. After that it falls along 1 − sin over
-                    // 2000 ms, from 1 to 0. For example, 1000 ms past duration gives f ≈ 0.29.
-                    if (t > duration)
-                        f = Math.Abs(1.0 - Math.Sin((t - duration) / (2000.0) * Math.PI / 2.0));
-                    x[index] = t;
-                    y[index] = testReflex[set, index] * f;
-                    t += timeDivPoint;
+                    // fade stays 1 up to the stimulus end. After that it falls along 1 − sin over
+                    // 2000 ms, from 1 to 0. For example, 1000 ms past duration gives fade ≈ 0.29.
+                    if (time > duration)
+                        fade = Math.Abs(1.0 - Math.Sin((time - duration) / (2000.0) * Math.PI / 2.0));
+                    x[index] = time;
+                    y[index] = testReflex[set, index] * fade;
+                    time += timeDivPoint;
                 }
                 // The third argument is passed as it stands, with the same value for both sets.
                 interpolation[set] = new Interpolation(x, y, 3);

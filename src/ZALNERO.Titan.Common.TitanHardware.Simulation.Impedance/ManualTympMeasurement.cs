@@ -293,7 +293,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance
             // Everyone is different!
             double intercept = 100 * random.NextDouble() - 50;
             // Scales the peak height to between 0.5 and 1.0 of the table curve.
-            double peakDiff = random.NextDouble() / 2 + 0.5;
+            double peakScale = random.NextDouble() / 2 + 0.5;
 
             // A running time count passed to WaitForNextMeasurement; each step adds pauseTime *
             // resolution, for example 5 * 10 = 50 at Normal speed with the default resolution.
@@ -318,14 +318,14 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance
                 {
                     // The step is at most Resolution, so the last step lands exactly on the target
                     // instead of overshooting it.
-                    double dp = diff < resolution ? diff : resolution;
+                    double pressureStep = diff < resolution ? diff : resolution;
                     if (desiredPressure > currentPressure)
-                        currentPressure += dp;
+                        currentPressure += pressureStep;
                     else
-                        currentPressure -= dp;
+                        currentPressure -= pressureStep;
 
                     // Calculate admittance
-                    double amplitude = peakDiff * hfScale * interpolation[currentPressure + intercept] / 10;
+                    double amplitude = peakScale * hfScale * interpolation[currentPressure + intercept] / 10;
 
                     // The event has no empty default handler, so the null check is required.
                     if (NewMeasurement != null)

@@ -421,12 +421,12 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance
                     break;
             }
 
-            // vOffset should be some random positive or negative offset between -50 and 50.
-            var vOffset = (100.0 * random.NextDouble() - 50.0);
+            // pressureOffset should be some random positive or negative offset between -50 and 50.
+            var pressureOffset = (100.0 * random.NextDouble() - 50.0);
 
             // Randomly generate the shape of the 
             //tympanogram depending on compliance of the ear canal
-            double amplmminCompliance = random.NextDouble() / 2.0 + 0.5;
+            double amplitudeScale = random.NextDouble() / 2.0 + 0.5;
             // These start at MinValue so that the first point always replaces them. An empty sweep
             // cannot happen here, since the first point always satisfies the loop condition.
             double maxCompliance = double.MinValue;
@@ -460,7 +460,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance
                     // In a downward sweep, the reference curve is read at a randomly shifted
                     // pressure and scaled by a random amplitude between 0.5 and 1.0. This moves
                     // and resizes the peak on each run.
-                    var compliance = amplmminCompliance * hfScale * interpolation[pressure + vOffset];
+                    var compliance = amplitudeScale * hfScale * interpolation[pressure + pressureOffset];
                     // This exact equality holds only on the first pass, because the loop variable
                     // starts at startPressure and then moves by whole steps.
                     if (pressure == startPressure)
@@ -487,8 +487,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance
             else
             {
                 // The upward sweep has no random amplitude or shift.
-                amplmminCompliance = 1.0;
-                vOffset = 0.0;
+                amplitudeScale = 1.0;
+                pressureOffset = 0.0;
                 for (var pressure = startPressure; pressure <= stopPressure; pressure += resolution)
                 {
                     if (!WaitForNextMeasurement((int)delayTime))
@@ -524,40 +524,40 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance
                 // The peak height is measured against the mean of the swept curve 50 daPa to
                 // each side of the peak. For example, a peak of 3.0 with neighbours 2.0 and 1.6
                 // gives deltaV = 1.2.
-                var deltaV = maxCompliance - amplmminCompliance * hfScale * (interpolation[maxPressure + vOffset + 50] +
-                                              interpolation[maxPressure + vOffset - 50]) / 2.0;
+                var deltaV = maxCompliance - amplitudeScale * hfScale * (interpolation[maxPressure + pressureOffset + 50] +
+                                              interpolation[maxPressure + pressureOffset - 50]) / 2.0;
                 // This is the relative drop, deltaV divided by the peak. For example, 1.2 / 3.0 =
                 // 0.4.
                 var deltaC = deltaV / maxCompliance;
                 // 50% of vpos- vneg
-                var comHalf = (maxCompliance / hfScale - earVolumeGateValue) / 2.0 + earVolumeGateValue;
+                var halfHeightCompliance = (maxCompliance / hfScale - earVolumeGateValue) / 2.0 + earVolumeGateValue;
 
-                var newMaxPressure = maxPressure;
+                var halfHeightPressure = maxPressure;
                 // Walks the pressure upward one daPa at a time until the swept curve (on the 226 Hz
-                // scale) falls to comHalf or meets the sweep limit. The step of 1 is fixed and does
+                // scale) falls to halfHeightCompliance or meets the sweep limit. The step of 1 is fixed and does
                 // not follow resolution.
-                while (amplmminCompliance * interpolation[newMaxPressure + vOffset] > comHalf)
+                while (amplitudeScale * interpolation[halfHeightPressure + pressureOffset] > halfHeightCompliance)
                 {
-                    newMaxPressure++;
+                    halfHeightPressure++;
                     // The break fires on whichever limit is higher, so in a downward sweep the walk
                     // stops at startPressure, never at stopPressure. A walk that starts at a limit
                     // takes one step and then stops.
-                    if (newMaxPressure >= startPressure && newMaxPressure >= stopPressure)
+                    if (halfHeightPressure >= startPressure && halfHeightPressure >= stopPressure)
                         break;
                 }
 
                 // Holds the upper half-height crossing. The lower crossing is subtracted from it
                 // below, giving the width in daPa.
-                var width = newMaxPressure;
-                newMaxPressure = maxPressure;
-                while (amplmminCompliance * interpolation[newMaxPressure + vOffset] > comHalf)
+                var width = halfHeightPressure;
+                halfHeightPressure = maxPressure;
+                while (amplitudeScale * interpolation[halfHeightPressure + pressureOffset] > halfHeightCompliance)
                 {
-                    newMaxPressure--;
-                    if (newMaxPressure <= startPressure && newMaxPressure <= stopPressure)
+                    halfHeightPressure--;
+                    if (halfHeightPressure <= startPressure && halfHeightPressure <= stopPressure)
                         break;
                 }
 
-                width -= newMaxPressure;
+                width -= halfHeightPressure;
                 TympResult(maxPressure, maxCompliance - earVolumeGateValue, deltaV, width, deltaC, 0);
             }
 
