@@ -167,22 +167,22 @@ namespace ZALNERO.Titan.Common.Simulated
 
             // CreateRealMeasurement is looked up by name through reflection, so renaming it breaks
             // this at run time, not at compile time.
-            var realmeasurement = ((TitanHardware.MeasurementBase)typeof(SimulatedHardware).GetMethod("CreateRealMeasurement").MakeGenericMethod(GetInterfaceType).Invoke(hardware, null));
+            var realMeasurement = ((TitanHardware.MeasurementBase)typeof(SimulatedHardware).GetMethod("CreateRealMeasurement").MakeGenericMethod(GetInterfaceType).Invoke(hardware, null));
 
             //Copy properties
             const BindingFlags flags = BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly;
 
             //property
-            foreach (MemberInfo mi in GetInterfaceType.FindMembers(MemberTypes.Property, flags, null, null))
+            foreach (MemberInfo member in GetInterfaceType.FindMembers(MemberTypes.Property, flags, null, null))
             {
-                if (((PropertyInfo)mi).CanWrite && ((PropertyInfo)mi).CanRead)
+                if (((PropertyInfo)member).CanWrite && ((PropertyInfo)member).CanRead)
                 {
-                    object value = ((PropertyInfo)mi).GetValue(this, null);
-                    ((PropertyInfo)mi).SetValue(realmeasurement, value, null);
+                    object value = ((PropertyInfo)member).GetValue(this, null);
+                    ((PropertyInfo)member).SetValue(realMeasurement, value, null);
                 }
             }
             var source = this as IMetaFile;
-            var target = realmeasurement as IMetaFile;
+            var target = realMeasurement as IMetaFile;
             if (source != null && target != null)
             {
                 // The file id is carried over so the real measurement refers to the same stored
@@ -190,7 +190,7 @@ namespace ZALNERO.Titan.Common.Simulated
                 target.FileId = source.FileId;
             }
 
-            realmeasurement.GetHardwareSetup(comm);
+            realMeasurement.GetHardwareSetup(comm);
         }
 
         /// <summary>
@@ -199,17 +199,17 @@ namespace ZALNERO.Titan.Common.Simulated
         /// </summary>
         public void ProcessHardwareData(BinaryReader reader)
         {
-            var realmeasurement = ((TitanHardware.MeasurementBase)typeof(SimulatedHardware).GetMethod("CreateRealMeasurement").MakeGenericMethod(GetInterfaceType).Invoke(hardware, null));
+            var realMeasurement = ((TitanHardware.MeasurementBase)typeof(SimulatedHardware).GetMethod("CreateRealMeasurement").MakeGenericMethod(GetInterfaceType).Invoke(hardware, null));
 
-            SubscribeEvents(GetInterfaceType, realmeasurement);
+            SubscribeEvents(GetInterfaceType, realMeasurement);
             // Events declared on inherited interfaces are subscribed too, since GetEvents on an
             // interface type does not return them.
             foreach (var type in GetInterfaceType.GetInterfaces())
             {
-                SubscribeEvents(type, realmeasurement);
+                SubscribeEvents(type, realMeasurement);
             }
 
-            realmeasurement.ProcessHardwareData(reader);
+            realMeasurement.ProcessHardwareData(reader);
         }
 
         /// <summary>
@@ -347,22 +347,22 @@ namespace ZALNERO.Titan.Common.Simulated
         private void SubscribeEvents(Type type, TitanHardware.MeasurementBase realMeasurement)
         {
             var events = type.GetEvents();
-            foreach (var ei in events)
+            foreach (var eventInfo in events)
             {
                 // The event's backing field is read from the concrete class, because the delegate
                 // list is only reachable through that private field.
-                var fi = GetEventField(GetType(), ei.Name);
-                var mi = ei.EventHandlerType.GetMethod("GetInvocationList");
+                var eventField = GetEventField(GetType(), eventInfo.Name);
+                var getInvocationList = eventInfo.EventHandlerType.GetMethod("GetInvocationList");
 
                 //Do not subscribe to nonexistent events
-                var eventDelegate = fi.GetValue(this);
+                var eventDelegate = eventField.GetValue(this);
                 if (eventDelegate != null)
                 {
-                    var delegateList = (Delegate[])mi.Invoke(eventDelegate, null);
+                    var delegateList = (Delegate[])getInvocationList.Invoke(eventDelegate, null);
 
-                    foreach (var d in delegateList)
+                    foreach (var handler in delegateList)
                     {
-                        ei.AddEventHandler(realMeasurement, d);
+                        eventInfo.AddEventHandler(realMeasurement, handler);
                     }
                 }
             }
@@ -379,13 +379,13 @@ namespace ZALNERO.Titan.Common.Simulated
                 throw new MissingFieldException();
             }
 
-            var mi = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
-            if (mi == null)
+            var field = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
+            if (field == null)
             {
                 return GetEventField(type.BaseType, name);
             }
 
-            return mi;
+            return field;
         }
     }
 }
