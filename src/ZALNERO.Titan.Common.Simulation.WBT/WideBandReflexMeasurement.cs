@@ -129,15 +129,15 @@ namespace ZALNERO.Titan.Common.Simulation.WBT
         }
 		protected override void DoMeasurement ()
 		{
-			double[] Frequency = new double[120];
-			double[] Amplitude = new double[120];
-			double[] AverageFrequency;
-			double[] AbsorbanceTime = new double[248];
-			double[] AverageAbsorbanceFrequency;
+			double[] maximumSignal = new double[120];
+			double[] minimumSignal = new double[120];
+			double[] averageFrequency;
+			double[] absorbanceTime = new double[248];
+			double[] averageAbsorbanceFrequency;
 
-			double[] AbsorbanceFrequency = new double[64 * 4];
+			double[] absorbanceFrequency = new double[64 * 4];
 
-			bool ReadyToRun = true;
+			bool readyToRun = true;
 			WideBandAbsorbanceAndFrequencyConverter converter = new WideBandAbsorbanceAndFrequencyConverter();
 
 			// Reflex type at its default value forces a step of 1 dB and keeps it in the field,
@@ -149,7 +149,7 @@ namespace ZALNERO.Titan.Common.Simulation.WBT
 			// The maximum is inclusive. A step of zero or less never ends this loop.
 			while (level <= maxLevel)
 			{
-				ReadyToRun = true;
+				readyToRun = true;
 				if (NewReflexStart != null)
 				{
 					NewReflexStart(level, testPressure);
@@ -160,39 +160,39 @@ namespace ZALNERO.Titan.Common.Simulation.WBT
 				for (int sub = 1; sub < 10; sub++)
 				{
 					System.Threading.Thread.Sleep(60);
-					if (ReadyToRun)
+					if (readyToRun)
 					{
-						ReadyToRun = false;
-						for (int j = 0; j < Frequency.Length; j++)
+						readyToRun = false;
+						for (int j = 0; j < maximumSignal.Length; j++)
 						{
 							if (j > 50 && j < 60)
 							{
-								Frequency[j] = 1.0;
-								Amplitude[j] = -1.0;
+								maximumSignal[j] = 1.0;
+								minimumSignal[j] = -1.0;
 							}
 							else
 							{
-								Frequency[j] = 0.0;
-								Amplitude[j] = 0.0;
+								maximumSignal[j] = 0.0;
+								minimumSignal[j] = 0.0;
 							}
 						}
 					}
 					else
 					{
-						ReadyToRun = true;
-						for (int j = 0; j < Frequency.Length; j++)
+						readyToRun = true;
+						for (int j = 0; j < maximumSignal.Length; j++)
 						{
 							if (j > 10 && j < 100)
 							{
-								// At level 80 this gives 1.0 and amplitude -1.0; at 90 it gives
+								// At level 80 this gives a maximum of 1.0 and a minimum of -1.0; at 90 it gives
 								// 1.5 and -1.5.
-								Frequency[j] = level * 0.05 - 3;
-								Amplitude[j] = 3 - level * 0.05;
+								maximumSignal[j] = level * 0.05 - 3;
+								minimumSignal[j] = 3 - level * 0.05;
 							}
 							else
 							{
-								Frequency[j] = 0.0;
-								Amplitude[j] = 0.0;
+								maximumSignal[j] = 0.0;
+								minimumSignal[j] = 0.0;
 							}
 						}
 					}
@@ -201,54 +201,54 @@ namespace ZALNERO.Titan.Common.Simulation.WBT
 						// Windows run on without gaps, from 0 to 100 for frame 1 up to 1400 to
 						// 1500 for frame 15. The same arrays are passed every time and are
 						// overwritten by the next frame.
-						NewMeasuredSignal(sub * 100 - 100, sub * 100, Amplitude, Frequency, level);
+						NewMeasuredSignal(sub * 100 - 100, sub * 100, minimumSignal, maximumSignal, level);
 					}
 				}
 
 				for (int sub = 10; sub < 16; sub++)
 				{
 					System.Threading.Thread.Sleep(60);
-					for (int j = 0; j < Frequency.Length; j++)
+					for (int j = 0; j < maximumSignal.Length; j++)
 					{
-						Frequency[j] = 0.0;
-						Amplitude[j] = 0.0;
+						maximumSignal[j] = 0.0;
+						minimumSignal[j] = 0.0;
 					}
 					if (NewMeasuredSignal != null)
 					{
-						NewMeasuredSignal(sub * 100 - 100, sub * 100, Amplitude, Frequency, level);
+						NewMeasuredSignal(sub * 100 - 100, sub * 100, minimumSignal, maximumSignal, level);
 					}
 				}
 
-				bool NewLine = false;
+				bool reflexDetected = false;
 
 				// With the default maximum of 90 this is never set.
 				if (level > 90)
-					NewLine = true;
+					reflexDetected = true;
 
-				for (int j = 0; j < AbsorbanceTime.Length; j++)
+				for (int j = 0; j < absorbanceTime.Length; j++)
 				{
 					// One sine period across the 248 samples, scaled like the frame values.
-					AbsorbanceTime[j] = (level * 0.05 - 3) * Math.Sin(j / (double)AbsorbanceTime.Length * 6.28);
+					absorbanceTime[j] = (level * 0.05 - 3) * Math.Sin(j / (double)absorbanceTime.Length * 6.28);
 				}
-				for (int j = 0; j < AbsorbanceFrequency.Length; j++)
+				for (int j = 0; j < absorbanceFrequency.Length; j++)
 				{
 					if (j < 50 || j > 200)
 					{
-						AbsorbanceFrequency[j] = 0.0;
+						absorbanceFrequency[j] = 0.0;
 					}
 					else
 					{
 						// Bins 50 to 200 inclusive; level 80 gives 20.
-						AbsorbanceFrequency[j] = (level * 0.05 - 2) * 10;
+						absorbanceFrequency[j] = (level * 0.05 - 2) * 10;
 					}
 				}
-				converter.CalculateFrequenciesForOctaveAveraging(24, out AverageFrequency);
-				converter.CalculateOctaveAveragedAbsorbances(24, AbsorbanceTime, out AverageAbsorbanceFrequency);
+				converter.CalculateFrequenciesForOctaveAveraging(24, out averageFrequency);
+				converter.CalculateOctaveAveragedAbsorbances(24, absorbanceTime, out averageAbsorbanceFrequency);
 
 				if (NewMeasurement != null)
-					NewMeasurement(AverageFrequency, AverageAbsorbanceFrequency, -2, 8, AbsorbanceFrequency, level);
+					NewMeasurement(averageFrequency, averageAbsorbanceFrequency, -2, 8, absorbanceFrequency, level);
 				if (EndOfSubReflex != null)
-					EndOfSubReflex(NewLine, level / 70, 0.1);
+					EndOfSubReflex(reflexDetected, level / 70, 0.1);
 
 				level += levelStep;
 			}

@@ -260,20 +260,20 @@ namespace ZALNERO.Titan.Common.Simulation.WBT
             WideBandTympSinglePressure singlePressureMeas = new WideBandTympSinglePressure(175);
             double intervals = pressures.Length;
             pressureResolution = Math.Abs(startPressure - stopPressure) / intervals;
-            int pIncrement, pIndex;
+            int indexStep, pressureIndex;
             // Both directions assume pressures runs from the highest value at index 0 to the
             // lowest at the end. Start above stop walks up from index 0. Otherwise, including
             // start equal to stop, it walks down from the last index. With the defaults, start 0
             // and stop -400, the sweep begins at index 0.
             if (startPressure > stopPressure)
             {
-                pIncrement = 1;
-                pIndex = 0;
+                indexStep = 1;
+                pressureIndex = 0;
             }
             else
             {
-                pIncrement = -1;
-                pIndex = pressures.Length - 1;
+                indexStep = -1;
+                pressureIndex = pressures.Length - 1;
             }
             double lastPressure = 0;
             int measurementSpeed = 200;
@@ -306,7 +306,7 @@ namespace ZALNERO.Titan.Common.Simulation.WBT
             }
             ResetStartTime();
 
-            while (pIndex >= 0 && pIndex < pressures.Length)
+            while (pressureIndex >= 0 && pressureIndex < pressures.Length)
             {
                 // Entries beyond the start pressure are skipped, and the first entry beyond the
                 // stop pressure ends the sweep. This relies on the ordering, since an unordered
@@ -314,45 +314,45 @@ namespace ZALNERO.Titan.Common.Simulation.WBT
                 // but the fixed values below are still sent.
                 if (startPressure > stopPressure)
                 {
-                    if (pressures[pIndex] > startPressure)
+                    if (pressures[pressureIndex] > startPressure)
                     {
-                        pIndex += pIncrement;
+                        pressureIndex += indexStep;
                         continue;
                     }
-                    else if (pressures[pIndex] < stopPressure)
+                    else if (pressures[pressureIndex] < stopPressure)
                     {
                         break;
                     }
                 }
                 else
                 {
-                    if (pressures[pIndex] < startPressure)
+                    if (pressures[pressureIndex] < startPressure)
                     {
-                        pIndex += pIncrement;
+                        pressureIndex += indexStep;
                         continue;
                     }
-                    else if (pressures[pIndex] > stopPressure)
+                    else if (pressures[pressureIndex] > stopPressure)
                     {
                         break;
                     }
                 }
-                lastPressure = pressures[pIndex];
-                singlePressureMeas.Absorbance226_2k = simulatedComplianceAverageTymp[pIndex];
+                lastPressure = pressures[pressureIndex];
+                singlePressureMeas.Absorbance226_2k = simulatedComplianceAverageTymp[pressureIndex];
                 // Both absorbance bands get the same simulated value.
                 singlePressureMeas.Absorbance795_2k = singlePressureMeas.Absorbance226_2k;
 
-                singlePressureMeas.Phase226Hz = simulatedPhase226[pIndex];
-                singlePressureMeas.Phase678Hz = simulatedPhase678[pIndex];
-                singlePressureMeas.Phase800Hz = simulatedPhase800[pIndex];
-                singlePressureMeas.Phase1000Hz = simulatedPhase1000[pIndex];
-                singlePressureMeas.PhaseResonanceFrequency = simulatedPhaseResonance[pIndex];
+                singlePressureMeas.Phase226Hz = simulatedPhase226[pressureIndex];
+                singlePressureMeas.Phase678Hz = simulatedPhase678[pressureIndex];
+                singlePressureMeas.Phase800Hz = simulatedPhase800[pressureIndex];
+                singlePressureMeas.Phase1000Hz = simulatedPhase1000[pressureIndex];
+                singlePressureMeas.PhaseResonanceFrequency = simulatedPhaseResonance[pressureIndex];
                 singlePressureMeas.Pressure = lastPressure;
 
-                singlePressureMeas.Compliance226Hz = simulatedCompliance226[pIndex];
-                singlePressureMeas.Compliance678Hz = simulatedCompliance678[pIndex];
-                singlePressureMeas.Compliance800Hz = simulatedCompliance800[pIndex];
-                singlePressureMeas.Compliance1000Hz = simulatedCompliance1000[pIndex];
-                singlePressureMeas.ComplianceResonanceFrequency = simulatedComplianceResonance[pIndex];
+                singlePressureMeas.Compliance226Hz = simulatedCompliance226[pressureIndex];
+                singlePressureMeas.Compliance678Hz = simulatedCompliance678[pressureIndex];
+                singlePressureMeas.Compliance800Hz = simulatedCompliance800[pressureIndex];
+                singlePressureMeas.Compliance1000Hz = simulatedCompliance1000[pressureIndex];
+                singlePressureMeas.ComplianceResonanceFrequency = simulatedComplianceResonance[pressureIndex];
 
                 // The comparison is strict, so on equal compliance the first pressure reached
                 // keeps the peak. A compliance not above the current maximum never moves it.
@@ -389,18 +389,18 @@ namespace ZALNERO.Titan.Common.Simulation.WBT
                 }
                 // simData needs at least 107 columns per row. The row is copied into a new array
                 // each step, so an array taken from one step is not altered by later steps.
-                double[] data = new double[107];
+                double[] absorbances = new double[107];
                 for (int i = 0; i < 107; i++)
                 {
-                    data[i] = simData[pIndex, i];
+                    absorbances[i] = simData[pressureIndex, i];
                 }
-                double[] freqs;
+                double[] frequencies;
                 WideBandAbsorbanceAndFrequencyConverter freqConverter = new WideBandAbsorbanceAndFrequencyConverter();
-                freqConverter.CalculateFrequenciesForOctaveAveraging(24, out freqs);
+                freqConverter.CalculateFrequenciesForOctaveAveraging(24, out frequencies);
                 // The first frequency is replaced by 226 after the converter fills the array.
-                freqs[0] = 226;
-                singlePressureMeas.Frequencies = freqs;
-                singlePressureMeas.Absorbances = data;
+                frequencies[0] = 226;
+                singlePressureMeas.Frequencies = frequencies;
+                singlePressureMeas.Absorbances = absorbances;
                 // When the wait returns false the pending step is dropped without being raised,
                 // and the fixed peak values and ear-volume data are skipped. Reflectance,
                 // calibration and the end handling still run.
@@ -412,113 +412,113 @@ namespace ZALNERO.Titan.Common.Simulation.WBT
                 ResetStartTime();
                 if (NewMeasurement != null)
                     NewMeasurement(singlePressureMeas);
-                pIndex += pIncrement;
+                pressureIndex += indexStep;
             }
 
             // One instance is refilled and raised five times. Listeners get the same reference
             // each time and, after the sequence, it holds the last set.
-            WideBandTymp3DtValues TympValues = new WideBandTymp3DtValues();
+            WideBandTymp3DtValues tympValues = new WideBandTymp3DtValues();
             if (!stopped)
             {
                 // These are constants, independent of the simulated curves and of the peaks
                 // tracked during the sweep.
-                TympValues.TympFrequency = 226;
-                TympValues.PeakPressure = -13.000;
-                TympValues.GradientVolume = 0.270;
-                TympValues.GradientPressure = 76.000;
-                TympValues.GradientRatio = 0.640;
-                TympValues.Compliance = 0.450;
+                tympValues.TympFrequency = 226;
+                tympValues.PeakPressure = -13.000;
+                tympValues.GradientVolume = 0.270;
+                tympValues.GradientPressure = 76.000;
+                tympValues.GradientRatio = 0.640;
+                tympValues.Compliance = 0.450;
                 if (NewTympValues != null)
-                    NewTympValues(TympValues);
-                TympValues.TympFrequency = 678;
-                TympValues.PeakPressure = -4.000;
-                TympValues.GradientVolume = 0.750;
-                TympValues.GradientPressure = 34.000;
-                TympValues.GradientRatio = 0.540;
-                TympValues.Compliance = 1.230;
+                    NewTympValues(tympValues);
+                tympValues.TympFrequency = 678;
+                tympValues.PeakPressure = -4.000;
+                tympValues.GradientVolume = 0.750;
+                tympValues.GradientPressure = 34.000;
+                tympValues.GradientRatio = 0.540;
+                tympValues.Compliance = 1.230;
                 if (NewTympValues != null)
-                    NewTympValues(TympValues);
-                TympValues.TympFrequency = 800;
-                TympValues.PeakPressure = -13.000;
-                TympValues.GradientVolume = 0.640;
-                TympValues.GradientPressure = 90.000;
-                TympValues.GradientRatio = 0.640;
-                TympValues.Compliance = 1.110;
+                    NewTympValues(tympValues);
+                tympValues.TympFrequency = 800;
+                tympValues.PeakPressure = -13.000;
+                tympValues.GradientVolume = 0.640;
+                tympValues.GradientPressure = 90.000;
+                tympValues.GradientRatio = 0.640;
+                tympValues.Compliance = 1.110;
                 if (NewTympValues != null)
-                    NewTympValues(TympValues);
-                TympValues.TympFrequency = 1000;
-                TympValues.PeakPressure = 19.000;
-                TympValues.GradientVolume = 0.190;
-                TympValues.GradientPressure = 97.000;
-                TympValues.GradientRatio = 0.380;
-                TympValues.Compliance = 0.470;
+                    NewTympValues(tympValues);
+                tympValues.TympFrequency = 1000;
+                tympValues.PeakPressure = 19.000;
+                tympValues.GradientVolume = 0.190;
+                tympValues.GradientPressure = 97.000;
+                tympValues.GradientRatio = 0.380;
+                tympValues.Compliance = 0.470;
                 if (NewTympValues != null)
-                    NewTympValues(TympValues);
-                TympValues.TympFrequency = 123456;
-                TympValues.PeakPressure = -13.000;
-                TympValues.GradientVolume = 0.660;
-                TympValues.GradientPressure = 90.000;
-                TympValues.GradientRatio = 0.640;
-                TympValues.Compliance = 1.140;
+                    NewTympValues(tympValues);
+                tympValues.TympFrequency = 123456;
+                tympValues.PeakPressure = -13.000;
+                tympValues.GradientVolume = 0.660;
+                tympValues.GradientPressure = 90.000;
+                tympValues.GradientRatio = 0.640;
+                tympValues.Compliance = 1.140;
                 if (NewTympValues != null)
-                    NewTympValues(TympValues);
+                    NewTympValues(tympValues);
                 if (NewWBTDataValues != null)
                     NewWBTDataValues(751, earVolume, -4, true);
             }
-            // Restarts at the same end as the first sweep and reuses pIncrement and the same range
+            // Restarts at the same end as the first sweep and reuses indexStep and the same range
             // filter, so reflectance follows the same pressures in the same order. It runs even
             // after a stop, and then still covers the whole range rather than only the steps
             // already sent.
             if (startPressure > stopPressure)
             {
-                pIndex = 0;
+                pressureIndex = 0;
             }
             else
             {
-                pIndex = pressures.Length - 1;
+                pressureIndex = pressures.Length - 1;
             }
-            while (pIndex >= 0 && pIndex < pressures.Length)
+            while (pressureIndex >= 0 && pressureIndex < pressures.Length)
             {
                 if (startPressure > stopPressure)
                 {
-                    if (pressures[pIndex] > startPressure)
+                    if (pressures[pressureIndex] > startPressure)
                     {
-                        pIndex += pIncrement;
+                        pressureIndex += indexStep;
                         continue;
                     }
-                    else if (pressures[pIndex] < stopPressure)
+                    else if (pressures[pressureIndex] < stopPressure)
                     {
                         break;
                     }
                 }
                 else
                 {
-                    if (pressures[pIndex] < startPressure)
+                    if (pressures[pressureIndex] < startPressure)
                     {
-                        pIndex += pIncrement;
+                        pressureIndex += indexStep;
                         continue;
                     }
-                    else if (pressures[pIndex] > stopPressure)
+                    else if (pressures[pressureIndex] > stopPressure)
                     {
                         break;
                     }
                 }
-                List<Tuple<double, double>> refData = new List<Tuple<double, double>>();
+                List<Tuple<double, double>> reflectanceData = new List<Tuple<double, double>>();
                 // The pair count comes from the calibration array, not the reflectance row, so
                 // each simulatedReflectance row needs at least that many columns. Values are
                 // interleaved: even column frequency, odd column magnitude. An odd length drops
                 // the last element, so 7 entries give 3 pairs.
                 for (int i = 0; i < simulatedZcCalibration.Length / 2; i++)
                 {
-                    double frequency = simulatedReflectance[pIndex, i * 2];
-                    double magnitude = simulatedReflectance[pIndex, i * 2 + 1];
-                    refData.Add(new Tuple<double, double>(frequency, magnitude));
+                    double frequency = simulatedReflectance[pressureIndex, i * 2];
+                    double magnitude = simulatedReflectance[pressureIndex, i * 2 + 1];
+                    reflectanceData.Add(new Tuple<double, double>(frequency, magnitude));
                 }
                 // The index moves before the event is raised. A new list is built for each
                 // pressure, so earlier lists are not changed.
-                pIndex += pIncrement;
+                pressureIndex += indexStep;
                 if (NewReflectanceData != null)
-                    NewReflectanceData(refData);
+                    NewReflectanceData(reflectanceData);
             }
             List<Tuple<double, double>> zcCalData = new List<Tuple<double, double>>();
             // Same interleaved layout as the reflectance rows, read from the single calibration
