@@ -436,8 +436,8 @@ namespace ZALNERO.Titan.Common.Simulated
                         Directory.CreateDirectory(directoryName);
                         // An empty SESSION.BIN is created next to the client file written below.
                         fullFileName = directoryName + GetFileNameClient(1);
-                        var fs = new FileStream(fullFileName, FileMode.OpenOrCreate, FileAccess.Write);
-                        fs.Close();
+                        var sessionFile = new FileStream(fullFileName, FileMode.OpenOrCreate, FileAccess.Write);
+                        sessionFile.Close();
 
                         // The data itself goes to CLIENT.BIN, file id 0 in the new folder; e.g.
                         // folder 2 gives id 0x20000.
