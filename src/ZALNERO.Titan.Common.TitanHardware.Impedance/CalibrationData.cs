@@ -161,15 +161,15 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
             // The serial number is read before the memory is overwritten and written back
             // afterwards, so restoring a file taken from another unit keeps this unit's serial.
             var serial = serialNumber.GetSerialNumber(unitType);
-            XmlElement info = (XmlElement)xmlDocument.DocumentElement.SelectSingleNode(string.Format("Data[@DataType='{0}']", unitType));
-            if (info == null)
+            XmlElement dataElement = (XmlElement)xmlDocument.DocumentElement.SelectSingleNode(string.Format("Data[@DataType='{0}']", unitType));
+            if (dataElement == null)
                 return;
-            int length = Convert.ToInt32(info.GetAttribute("Length"));
+            int length = Convert.ToInt32(dataElement.GetAttribute("Length"));
             Parameters parameters = new Parameters();
             // Length is sent as an unsigned 16-bit value; larger values would wrap.
             parameters.Write((ushort)length);
             hardware.Communication.SendCommand((ushort)command, ref parameters);
-            LoadMemoryBlock(info);
+            LoadMemoryBlock(dataElement);
             // Ping marks that the unit type needs no closing command after the transfer.
             if (endCommand != Command.Ping)
             {
@@ -185,10 +185,10 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
                 return;
             Parameters parameters = new Parameters();
             hardware.Communication.SendCommand((ushort)command, ref parameters);
-            XmlElement info = xmlDocument.DocumentElement.AddElement("Data");
+            XmlElement dataElement = xmlDocument.DocumentElement.AddElement("Data");
             // The get command answers with the block length, which then drives the memory block
             // read.
-            SaveMemoryBlock(parameters.Read<short>(), info, unitType.ToString());
+            SaveMemoryBlock(parameters.Read<short>(), dataElement, unitType.ToString());
         }
 
         private bool IsPresent(UnitType unitType)
