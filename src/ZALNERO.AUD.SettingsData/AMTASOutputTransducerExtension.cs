@@ -18,7 +18,7 @@ namespace ZALNERO.AUD.SettingsData
         /// <param name="transducer">The transducer to convert</param>
         /// <returns>The converted string</returns>
         /// <exception cref="ArgumentOutOfRangeException">Invalid transducer setting</exception>
-        public static string ToString(this AMTASOutputTransducer transducer)
+        public static string ToText(this AMTASOutputTransducer transducer)
         {
             // Values other than HeadPhones and InsertPhones are rejected rather than given a
             // fallback label. Every extension below throws the same way.
