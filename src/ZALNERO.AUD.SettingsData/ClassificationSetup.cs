@@ -127,11 +127,12 @@ namespace ZALNERO.AUD.SettingsData
             setupData = new List<ClassificationSetupItem>(setupDataClone);       
         }
         /// <summary>
-        /// Writes the live data, then commits the edit copy into it. Edits still pending are
-        /// therefore applied after the XML is written and are not in this save.
+        /// Commits the edit copy into the live data, then writes the live data, so edits still
+        /// pending are in this save.
         /// </summary>
         public void SaveDataXML(XmlElement parent)
         {
+            ApplyData(true);
             XmlElement classificationElement;
             classificationElement = XmlHelper.AddElement(parent, "ClassificationsAreas");
             classificationElement.SetAttribute("Show", isshowen.ToString());
@@ -144,7 +145,6 @@ namespace ZALNERO.AUD.SettingsData
                 classElement.SetAttribute("Min", classificationValue.Min.ToString());
                 classElement.SetAttribute("Name", classificationValue.Name);
             }
-            ApplyData(true);
 
         }
         /// <summary>
