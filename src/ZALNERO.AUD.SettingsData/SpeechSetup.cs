@@ -895,15 +895,12 @@ namespace ZALNERO.AUD.SettingsData
                 InputChannel1 = InputChannel.Ear1;
             }
 
-            // This test runs before InputChannel2 is read from the XML, so it looks at the value
-            // held before the load. The parse below then replaces the channel whatever this test
-            // did.
+            InputChannel2 = (InputChannel)Enum.Parse(typeof(InputChannel), XmlHelper.SelectSingleNode(parent, "InputChannel2").InnerText, false);
+            // A stored EarCD1 for channel 2 is mapped to Ear2 right after parsing.
             if (InputChannel2 == InputChannel.EarCD1)
             {
                 InputChannel2 = InputChannel.Ear2;
             }
-
-            InputChannel2 = (InputChannel)Enum.Parse(typeof(InputChannel), XmlHelper.SelectSingleNode(parent, "InputChannel2").InnerText, false);
 
             PresentationStateChannel1 = (PresentationState)Enum.Parse(typeof(PresentationState), XmlHelper.SelectSingleNode(parent, "PresentationStateChannel1").InnerText, false);
 
