@@ -97,9 +97,9 @@ namespace Zalnero.DataConverter.Imp.ImpLegacy
                 }
             }
 
-            // The right ear only takes the zero-offset case; a right curve with a later start
-            // offset produces no measurement.
-            if (data.rightData.TympArrayProcessed == 1 && data.rightData.TympStartOffset == 0)
+            // The right ear takes the same offsets as the left: samples before the offset are
+            // skipped, and pressure still uses the absolute index.
+            if (data.rightData.TympArrayProcessed == 1 && 0 <= data.rightData.TympStartOffset && data.rightData.TympStartOffset < 100 && data.rightData.TympStartOffset < data.rightData.TympArray.Length)
             {
                 var myTymp = impDataManager.tympDataSet226.AddTympMeasurement(1, 226);
                 myTymp.Ear = 0;
@@ -121,7 +121,7 @@ namespace Zalnero.DataConverter.Imp.ImpLegacy
                     pressureFactor = pressureFactor * -1;
                 }
 
-                for (var i = 0; i < myTymp.NumberOfPoints; i++)
+                for (var i = data.rightData.TympStartOffset; i < myTymp.NumberOfPoints; i++)
                 {
                     var admittance = data.rightData.TympArray[i] + myTymp.Volume;
                     var pressure = (int) (myTymp.StartPressure + (i * pressureFactor));

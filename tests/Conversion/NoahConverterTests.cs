@@ -16,7 +16,8 @@ namespace Tests.Conversion
 {
     /// <summary>
     /// A session of each module converted to its Noah actions (standard record as public data, the
-    /// compressed session document as private data) and back.
+    /// compressed session document as private data) and back; and an older program's record converted
+    /// to a session.
     /// </summary>
     public class NoahConverterTests
     {
@@ -218,6 +219,34 @@ namespace Tests.Conversion
         public void NoahBeforeVersion4IsNotSupported()
         {
             Assert.Throws<NotSupportedException>(() => new NoahConverterFactory().Create(399, new ListLogger()));
+        }
+
+        [Fact]
+        public void AnAmplivox102TympStartingLaterInTheRecordIsConvertedForEitherEar()
+        {
+            // The record: a 78-byte header, then the left and the right ear's 856 bytes; each ear's tymp
+            // is processed (offset 218) and starts at sample 10 (offset 248) of a 200 to -400 daPa sweep.
+            var record = new byte[78 + 2 * 856];
+            foreach (int ear in new[] { 78, 78 + 856 })
+            {
+                BitConverter.GetBytes((short)1).CopyTo(record, ear + 218);
+                BitConverter.GetBytes((short)10).CopyTo(record, ear + 248);
+                BitConverter.GetBytes((short)200).CopyTo(record, ear + 252);
+                BitConverter.GetBytes((short)-400).CopyTo(record, ear + 254);
+            }
+            // Wrapped as the OtoAccess session wraps the instrument text of an older program.
+            XmlDocument legacy = ZALNERO.Common.XmlTools.XmlHelper.CreateDocument("LegacyData-DFE58F0D-D4B3-4c54-80E0-7227C644DC6F", "", "1");
+            ZALNERO.Common.XmlTools.XmlHelper.AddElement(legacy.DocumentElement, "Data", BitConverter.ToString(record).Replace("-", ""));
+
+            XmlDocument document = ZALNERO.Common.Data.DataConverter.MagicFactory.GetConverter(SELDAVEX.Common.DatabaseInterface.ModuleId.IMP).Convert(legacy, null, Measured);
+
+            foreach (string ear in new[] { "Left", "Right" })
+            {
+                XmlElement tymp = Single(document, "//ns:Measured[ns:XYDataOrigin='TympTestData' and ns:EarSide='" + ear + "']");
+                XmlNodeList points = tymp.SelectNodes("ns:Measurement/ns:XYZData", Names(document));
+                Assert.Equal(90, points.Count);
+                Assert.Equal("140", Value((XmlElement)points[0], "ns:X"));
+            }
         }
 
         private static INoahConverter Converter(int noahVersion)
