@@ -150,7 +150,7 @@ namespace MimeRen.NoahDatabase.AudioSession {
 			switch (pulsType) {
 				case PulseType.Pulsed: return TPresentType.Present_Interrupted;
 				case PulseType.StairCase: return TPresentType.Present_Interrupted;
-				case PulseType.Continuous: return TPresentType.Present_Pulsed;
+				case PulseType.Continuous: return TPresentType.Present_Continuous;
 			}
 
 			// Pulse types without a case fall back to Present_Continuous.
