@@ -125,6 +125,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                 case TransducerType.Etymotics3A:
                     return HwTransducerType.EarTone3A;
                 case TransducerType.IP30:
+                case TransducerType.Shure3B:
                     return HwTransducerType.IP30;
                 case TransducerType.Shure3BEarCupsSanibel8:
                     return HwTransducerType.IP30EarCupsSanibel;
