@@ -223,6 +223,12 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync {
 					hardware.WriteFile(fs, 2, FileType.Data);
 				} else if (filePathUpper.EndsWith("NOTUSED.BIN")) {
 					hardware.WriteFile(fs, 3, FileType.Data);
+				} else if (filePathUpper.EndsWith("TMPRIGHT.BIN")) {
+					hardware.WriteFile(fs, 4, FileType.Data);
+				} else if (filePathUpper.EndsWith("TMPLEFT.BIN")) {
+					hardware.WriteFile(fs, 5, FileType.Data);
+				} else if (filePathUpper.EndsWith("CLINIC.BIN")) {
+					hardware.WriteFile(fs, 6, FileType.Data);
 				} else if (filePathUpper.EndsWith("IMAGE.BIN")) {
 					hardware.WriteFile(fs, 8, FileType.Data);
 				} else {
@@ -234,6 +240,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync {
 					// rather than skip the file.
 					if (!Int32.TryParse(filePath.Substring(ending - 4, 4), out fileKey)) { fs.Close(); continue; }
 					userProtocolFiles.Add(fileKey, filePath);
+					hardware.WriteFile(fs, fileKey, FileType.Data);
 				}
 				fs.Close();
 			}

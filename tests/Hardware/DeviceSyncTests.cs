@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml;
 using Xunit;
 using ZALNERO.Common.GeneralHardware;
 using ZALNERO.Common.GeneralHardware.DeviceSync;
+using ZALNERO.Common.StandardCommunication;
 using ZALNERO.Titan.Common.TitanHardware;
 using ZALNERO.Titan.Common.TitanHardware.ABRIS;
 using ZALNERO.Titan.Common.TitanHardware.Impedance;
@@ -106,6 +108,35 @@ namespace Tests.Hardware
 
             Assert.True(found);
             Assert.False(other);
+        }
+
+        [Theory]
+        [InlineData("CLINIC.BIN", 6)]
+        [InlineData("TMPRIGHT.BIN", 4)]
+        [InlineData("TMPLEFT.BIN", 5)]
+        [InlineData("00012.BIN", 12)]
+        public void AFileOfABackupIsWrittenBackToTheInstrumentOnRestore(string fileName, int fileId)
+        {
+            const ushort FormatCard = 0x0402, WriteFile = 0x8001, FormattingFinished = 0x1002;
+            var instrument = new ScriptedInstrument();
+            IGeneralHardware hardware = TitanHwCreator.CreateHardware();
+            ((ICommunicationControl)hardware).Communication = instrument;
+            instrument.Reply(FormatCard, parameters => { instrument.Raise(FormattingFinished); return new short[0]; });
+            var written = new List<int>();
+            instrument.Reply(WriteFile, parameters =>
+            {
+                parameters.ReadUInt16();
+                parameters.ReadUInt16();
+                parameters.ReadUInt16();
+                written.Add(parameters.ReadInt32());
+                return new short[0];
+            });
+            File.WriteAllBytes(Path.Combine(dataPath, "INDEX.BIN"), new byte[] { 1 });
+            File.WriteAllBytes(Path.Combine(dataPath, fileName), new byte[] { 2 });
+
+            hardware.GetInterface<IDataManagement>().RestoreData(dataPath);
+
+            Assert.Equal(new[] { 1, fileId }, written.OrderBy(id => id));
         }
 
         [Fact]

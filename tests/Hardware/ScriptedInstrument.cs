@@ -8,12 +8,14 @@ namespace Tests.Hardware
     /// <summary>
     /// An instrument on the other end of the driver's communication that answers the commands a
     /// test scripts with fixed reply words or with words made from the command's parameters, or
-    /// fails them (all others with an empty reply), and records the commands it got.
+    /// fails them (all others with an empty reply), records the commands it got, and raises the events a
+    /// test asks for to the receivers the driver set.
     /// </summary>
     internal class ScriptedInstrument : IStandardCommunication
     {
         private readonly Dictionary<ushort, Func<Parameters, short[]>> replies = new Dictionary<ushort, Func<Parameters, short[]>>();
         private readonly HashSet<ushort> failing = new HashSet<ushort>();
+        private readonly Dictionary<ushort, NewEventDelegate> receivers = new Dictionary<ushort, NewEventDelegate>();
 
         public List<ushort> Commands { get; } = new List<ushort>();
 
@@ -30,6 +32,14 @@ namespace Tests.Hardware
         public void Fail(ushort command)
         {
             failing.Add(command);
+        }
+
+        public void Raise(ushort eventId)
+        {
+            if (receivers.TryGetValue(eventId, out var receiver) && receiver != null)
+            {
+                receiver(eventId, new Parameters(), null, 0);
+            }
         }
 
         public string HardwareTypeId => "Scripted";
@@ -94,12 +104,14 @@ namespace Tests.Hardware
 
         public void SetEventReceiver(ushort command, NewEventDelegate eventReciever)
         {
+            receivers[command] = eventReciever;
         }
 
-        public NewEventDelegate GetEventReicever(ushort command) => null;
+        public NewEventDelegate GetEventReicever(ushort command) => receivers.TryGetValue(command, out var receiver) ? receiver : null;
 
         public void RemoveEventReceiver(ushort command)
         {
+            receivers.Remove(command);
         }
 
         public T GetInterface<T>() where T : class => null;
