@@ -208,6 +208,8 @@ public class BluetoothHardwareDialog : GradientForm
 
     private void ConnectHardwareDialog_FormClosing(object sender, FormClosingEventArgs e)
     {
+        closing = true;
+        btManager.AbortDiscover();
         timer1.Enabled = false;
         PanelDetectedHardware.Controls.Clear();
     }

@@ -36,6 +36,12 @@ namespace Tests.Suite
             Run(nameof(HardwareProtocols));
         }
 
+        [Fact]
+        public void TheBluetoothDialogThatEnablingBluetoothOpensEndsItsSearchWhenClosed()
+        {
+            Run(nameof(BluetoothDialogClosed));
+        }
+
         private static void Run(string body)
         {
             using (new SettingsFolder())
@@ -111,6 +117,37 @@ namespace Tests.Suite
 
                 onInstrument.Load();
                 Assert.Contains(chosen, onInstrument.Protocols.Select(protocol => protocol.ToString()));
+            }
+        }
+
+        private static void BluetoothDialogClosed()
+        {
+            using (var suite = new SuiteOnScreen())
+            {
+                Franson.BlueTools.Network stack = Franson.BlueTools.Manager.GetManager().Networks[0];
+                Field<ToolStripMenuItem>(suite.Page, "enableBluetoothToolStripMenuItem").PerformClick();
+                bool searching = false, closed = false;
+                // out of simulation mode the device search finds no instrument on USB and opens the dialog, which searches
+                ModalDialog.Answer(() =>
+                {
+                    ZALNERO.SuiteCommon.SuiteLogic.Tools.SwitchSimulationMode(suite.Control.FindForm(), false, suite.Logic, string.Empty, string.Empty);
+                    Until(() => closed);
+                }, dialog =>
+                {
+                    searching = stack.DiscoveryPending;
+                    dialog.Close();
+                    closed = true;
+                });
+
+                Assert.True(searching);
+                Assert.False(stack.DiscoveryPending);
+                // shown again (as the search shows it after a lost connection), it searches again
+                ModalDialog.Answer(() => Field<BluetoothHardwareDialog>(suite.Control, "bluetoothDlg").ShowDialog(), dialog =>
+                {
+                    searching = stack.DiscoveryPending;
+                    dialog.Close();
+                });
+                Assert.True(searching);
             }
         }
 
