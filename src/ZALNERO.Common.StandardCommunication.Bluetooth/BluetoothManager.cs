@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
+using System.Linq;
 using System.Threading;
 using Franson.BlueTools;
 using ZALNERO.Common.Logic.Tools;
@@ -373,7 +374,7 @@ namespace ZALNERO.Common.StandardCommunication.Bluetooth
 		#endregion
 
 		/// <summary>
-		/// The count is read outside the lock. Serial 0 looks up the key 0, not the first entry.
+		/// The count is read outside the lock. Serial 0 gives the first found device.
 		/// </summary>
 		internal DeviceInfo GetDeviceInfo(
 			long serial)
@@ -385,7 +386,7 @@ namespace ZALNERO.Common.StandardCommunication.Bluetooth
 			{
 				if (serial == 0)
 				{
-					rd = this.foundDevices[0];
+					rd = this.foundDevices.Values.First();
 				}
 				else if (!this.foundDevices.TryGetValue(serial, out rd))
 				{
