@@ -218,8 +218,8 @@ namespace ZALNERO.DPOAE.DPTestLogic
 			dpGramMeasurement = Hardware.CreateMeasurement<IDpGramMeasurement>();
 
 			// When there is no hardware or the measurement cannot be created, dpGramMeasurement is
-			// left null or unchanged; Stop, Continue, Pause, ClearData and SkipPoint read it
-			// without a null check.
+			// left null or unchanged; Continue, Pause, ClearData and SkipPoint read it without a
+			// null check.
 			if (dpGramMeasurement == null)
 				return;
 
@@ -312,7 +312,7 @@ namespace ZALNERO.DPOAE.DPTestLogic
 
 		public override void Stop()
 		{
-			if (dpGramMeasurement.Running)
+			if (dpGramMeasurement?.Running ?? false)
 				dpGramMeasurement.Stop();
 		}
 

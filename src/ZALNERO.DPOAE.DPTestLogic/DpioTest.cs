@@ -373,7 +373,7 @@ namespace ZALNERO.DPOAE.DPTestLogic
 
         public override void Stop()
         {
-            if (dpIoMeasurement.Running)
+            if (dpIoMeasurement?.Running ?? false)
             {
                 dpIoMeasurement.Stop();
             }

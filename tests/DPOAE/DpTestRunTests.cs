@@ -83,5 +83,23 @@ namespace Tests.DPOAE
                 }, message => message.AcceptButton.PerformClick());
             }
         }
+
+        [Fact]
+        public void StoppedWithNoInstrumentToMeasureOnTheDpTestsStopNothing()
+        {
+            Run(GetType(), nameof(StopWithoutInstrument));
+        }
+
+        private static void StopWithoutInstrument()
+        {
+            foreach (TestType type in new[] { TestType.DpGram, TestType.DpIo })
+            {
+                // made as the test manager makes a protocol's tests; set up with no instrument it has no measurement
+                Test test = TestManager.CreateTest(DpSessionManager.Instance(LogicManager.Instance()), type);
+                test.InitTest();
+                test.Stop();
+                Assert.False(test.IsRunning());
+            }
+        }
     }
 }
