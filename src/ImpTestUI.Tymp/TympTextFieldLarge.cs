@@ -43,12 +43,12 @@ namespace ImpTestUI.Tymp {
         #endregion Constructors
 
         /// <summary>
-        /// Sets the ear side (OD = Azul, OE = Vermelho)
+        /// Sets the ear side (OE = Azul, OD = Vermelho)
         /// </summary>
         /// <param name="earSide">The ear side.</param>
         public void SetEarSide(ZALNERO.Common.GeneralSuiteAndModuleInterface.EarSide earSide) {
-            //  lado direito
-            if(earSide == ZALNERO.Common.GeneralSuiteAndModuleInterface.EarSide.Right) {
+            //  lado esquerdo
+            if(earSide == ZALNERO.Common.GeneralSuiteAndModuleInterface.EarSide.Left) {
                 this.labelVolumeValue.ForeColor = Colors.Blue;
                 this.labelPressureValue.ForeColor = Colors.Blue;
                 this.labelComplianceValue.ForeColor = Colors.Blue;
@@ -59,7 +59,7 @@ namespace ImpTestUI.Tymp {
                 this.labelGradientValueS.ForeColor = Colors.Blue;
                 this.labelComplianceValueS.ForeColor = Colors.Blue;
             }
-            //  lado esquerdo
+            //  lado direito
             else {
                 this.labelVolumeValue.ForeColor = Colors.Red;
                 this.labelPressureValue.ForeColor = Colors.Red;

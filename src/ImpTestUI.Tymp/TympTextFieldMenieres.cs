@@ -84,7 +84,7 @@ namespace ImpTestUI.Tymp
 
 		public void SetEarSide(EarSide earSide)
 		{
-			if (earSide == EarSide.ES_Right)
+			if (earSide == EarSide.ES_Left)
 			{
 				this.labelPresPnt1Value.ForeColor = Colors.Blue;
 				this.labelPresPnt2Value.ForeColor = Colors.Blue;
@@ -100,7 +100,7 @@ namespace ImpTestUI.Tymp
 				this.labelCompDiffValueS.ForeColor = Colors.Blue;
 				return;
 			}
-			// Every side other than right, including any unexpected value, falls through to red.
+			// Every side other than left, including any unexpected value, falls through to red.
 			this.labelPresPnt1Value.ForeColor = Colors.Red;
 			this.labelPresPnt2Value.ForeColor = Colors.Red;
 			this.labelPresDiffValue.ForeColor = Colors.Red;

@@ -60,8 +60,8 @@ namespace ImpTestUI.Tymp
 
 		public void SetEarSide(EarSide earSide)
 		{
-			// Any side other than Right is coloured red.
-			if (earSide == EarSide.Right)
+			// Any side other than Left is coloured red.
+			if (earSide == EarSide.Left)
 			{
 				this.labelVolumeValue.ForeColor = Colors.Blue;
 				this.labelPressureValue.ForeColor = Colors.Blue;

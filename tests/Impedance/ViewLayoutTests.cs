@@ -11,7 +11,11 @@ using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
 using ZALNERO.Titan.Suite.Impedance.Settings;
 using static Tests.Suite.SuiteOnScreen;
 using ModuleId = SELDAVEX.Common.DatabaseInterface.ModuleId;
+using Colors = ZALNERO.Common.UI.Colors;
+using EarSide = ZALNERO.Common.GeneralSuiteAndModuleInterface.EarSide;
 using ReflexDecayControl = ImpTestUI.ReflexDecayControl;
+using TympControl = ImpTestUI.TympControl;
+using WideBandGenerelTympControl = ImpTestUI.WideBandGenerelTympControl;
 using WideBandTympanometryControl = ImpTestUI.WBT.WideBandTympanometryControl;
 
 namespace Tests.Impedance
@@ -129,6 +133,39 @@ namespace Tests.Impedance
                 Assert.True(cell(3, 0).Enabled, "the ipsi row's 110 dB cell is dimmed");
                 Assert.False(cell(3, 1).Enabled || cell(3, 2).Enabled, "the ipsi row's cells above 110 dB can be tested");
             }
+        }
+
+        [Fact]
+        public void TheTympanogramViewsShowTheRightEarsValuesInTheRightEarsRed()
+        {
+            using (new SettingsFolder())
+            {
+                ProgramDomain.Run(typeof(ViewLayoutTests), nameof(RightEarValues));
+            }
+        }
+
+        private static void RightEarValues()
+        {
+            var protocol = new ProtocolSettings { Name = "Holm Right Values" };
+            protocol.AddTest(TestType.WideBandTympanometry).AutoRun = true;
+            protocol.AddTest(TestType.Tympanometry).AutoRun = true;
+            IMPMainUITests.OnScreen(protocol, EarSide.Right, (module, suite) =>
+            {
+                // the right ear's tympanogram view: its value fields, small and large, in the colour of its curve
+                var tymp = Descendants(Field<Control>(module, "mainPanel")).OfType<TympControl>().Single(view => Field<EarSide>(view, "earSide") == EarSide.Right);
+                Assert.Equal(Colors.Red, Field<Label>(Field<Control>(tymp, "textFieldSmall"), "labelVolumeValue").ForeColor);
+                Assert.Equal(Colors.Red, Field<Label>(Field<Control>(tymp, "textFieldLarge"), "labelVolumeValue").ForeColor);
+
+                // the three wideband tympanograms' value fields, the Menière peaks' among them
+                Shown<WideBandGenerelTympControl>(module, 0);
+                var widebands = Descendants(Field<Control>(module, "mainPanel")).OfType<WideBandGenerelTympControl>().ToArray();
+                Assert.Equal(3, widebands.Length);
+                foreach (var wideband in widebands)
+                {
+                    Assert.Equal(Colors.Red, Field<Label>(Field<Control>(wideband, "textFieldLarge"), "labelVolumeValue").ForeColor);
+                    Assert.Equal(Colors.Red, Field<Label>(Field<Control>(wideband, "textFieldMenieres"), "labelPresPnt1Value").ForeColor);
+                }
+            });
         }
 
         /// <summary>The view the impedance screen shows for the protocol's test.</summary>
