@@ -127,7 +127,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
 		}
 
 		/// <summary>
-		/// displayInstruction does not take part in equality; throws if obj is null.
+		/// Throws if obj is null.
 		/// </summary>
 		public override bool Equals(TestSettings obj)
 		{
@@ -141,6 +141,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
 			if (autoRun != settings.autoRun) return false;
 
 			if (testDuration != settings.testDuration) return false;
+			if (displayInstruction != settings.displayInstruction) return false;
 
 			if (pauseSettings.Equals(settings.pauseSettings) == false) return false;
 
