@@ -622,12 +622,12 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
             return System.Math.Min(GetMaximumIpsiLevel(stim), MaxIpsiLevel);
         }
 
-        /// <summary>
-        /// This method does not check the init flag. If no other member has called InitDictionary
-        /// yet, both tables are empty and every stimulus yields 80.
-        /// </summary>
         private static int GetMaximumIpsiLevel(Stimulus stim)
         {
+            if (!isDictionaryInit)
+            {
+                InitDictionary();
+            }
             if (IpsiMaximumLevelDictionary.ContainsKey(stim))
             {
                 return IpsiMaximumLevelDictionary[stim];
@@ -638,6 +638,10 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
 
         private static int GetMaximumContraLevel(Stimulus stim)
         {
+            if (!isDictionaryInit)
+            {
+                InitDictionary();
+            }
             if (ContraMaximumLevelDictionary.ContainsKey(stim))
             {
                 return ContraMaximumLevelDictionary[stim];
