@@ -121,7 +121,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestData
             // Reuses existing settings when present, so a previously set settings object is loaded
             // in place rather than replaced.
             if (testSettings == null)
-                testSettings = new ETF1Settings();
+                testSettings = new SweptProbeToneSettings();
             XmlElement settingsElement = XmlHelper.SelectSingleNode(element, "Settings");
             testSettings.LoadFromXML(XmlHelper.SelectSingleNode(settingsElement, "Test"));
 
@@ -165,13 +165,13 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestData
             XmlElement leftElement = XmlHelper.AddElement(testElement, "LeftData");
             foreach(TympanometryTestDataLine tdLine in leftTestDataLineList)
             {
-                tdLine.SaveToXML(leftElement);
+                tdLine.SaveToXML(XmlHelper.AddElement(leftElement, "Measured"));
             }
 
             XmlElement rightElement = XmlHelper.AddElement(testElement, "RightData");
             foreach (TympanometryTestDataLine tdLine in rightTestDataLineList)
             {
-                tdLine.SaveToXML(rightElement);
+                tdLine.SaveToXML(XmlHelper.AddElement(rightElement, "Measured"));
             }
         }
     }

@@ -201,6 +201,22 @@ namespace Tests.Impedance
         }
 
         [Fact]
+        public void ASweptProbeToneTestIsReadBackWithItsOwnSettings()
+        {
+            var data = (SweptProbeToneTestData)TestDataManager.CreateTestData(TestType.SweptProbeTone);
+            data.SetTestSettings(new SweptProbeToneSettings { TestName = "Swept" });
+            data.GetTestDataLine(true, EarSide.Right).ResultData.AddXYPoint(new XYPoint(200, 0.7));
+            XmlElement test = NewTestElement();
+            data.SaveToXML(test);
+
+            TestData loaded = TestDataManager.CreateTestData(TestType.SweptProbeTone);
+            loaded.LoadFromXML((XmlElement)test.FirstChild);
+
+            Assert.Equal("Swept", Assert.IsType<SweptProbeToneSettings>(loaded.GetTestSettings()).TestName);
+            Assert.Equal(new[] { new XYPoint(200, 0.7) }, ((SweptProbeToneTestData)loaded).GetTestDataLine(true, EarSide.Right).ResultData.DataList);
+        }
+
+        [Fact]
         public void AnAbsorbanceTestKeepsItsSelectedLinesWithCategoriesAndAdmittance()
         {
             var data = (WideBandAbsorbanceTestData)TestDataManager.CreateTestData(TestType.WideBandAbsorbance);
