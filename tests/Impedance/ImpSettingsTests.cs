@@ -107,6 +107,18 @@ namespace Tests.Impedance
         }
 
         [Fact]
+        public void AnEtf3TestWithItsInstructionTurnedOffNoLongerEqualsTheLoadedOne()
+        {
+            var protocol = new ProtocolSettings { Name = "Protocol" };
+            var etf = protocol.AddTest(TestType.Etf3);
+            ProtocolSettings loaded = SaveAndLoad(protocol);
+
+            ((ETF3Settings)etf).DisplayInstruction = false;
+
+            Assert.False(protocol.Equals(loaded));
+        }
+
+        [Fact]
         public void TheFactoryProtocolIsLoadedWithItsRegionTestAndSettings()
         {
             ProtocolSettingsHolder.Instance().LoadFromXML();
@@ -132,6 +144,18 @@ namespace Tests.Impedance
             var subReflex = new SubReflexSettings(false) { Stimulus = stimulus, Output = output, StopLevel = 60 };
 
             Assert.Equal(expected, subReflex.StopLevel);
+        }
+
+        [Fact]
+        public void AStimulusMaximumAskedForFirstIsTheStimulusOwn()
+        {
+            ProgramDomain.Run(typeof(ImpSettingsTests), nameof(MaximumsAskedForFirst));
+        }
+
+        private static void MaximumsAskedForFirst()
+        {
+            Assert.Equal(85, StimulusDictionary.GetMaxLevel(Output.Ipsi, Stimulus._4_kNB));
+            Assert.Equal(100, StimulusDictionary.GetMaxLevel(Output.Contra, Stimulus._250_Hz));
         }
 
         private const string MadeInSetup = "Copy with tymp and reflex";
