@@ -88,11 +88,11 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             {
                 if (TestManager.Instance().EarSide == EarSide.ES_RIGHT)
                 {
-                    testPressure = LogicManager.Instance().NeutralTympLeft;
+                    testPressure = LogicManager.Instance().NeutralTympRight;
                 }
                 else
                 {
-                    testPressure = LogicManager.Instance().NeutralTympRight;
+                    testPressure = LogicManager.Instance().NeutralTympLeft;
                 }
             }
             else
@@ -818,11 +818,11 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             {
                 if (TestManager.Instance().EarSide == EarSide.ES_RIGHT)
                 {
-                    testPressure = LogicManager.Instance().NeutralTympLeft;
+                    testPressure = LogicManager.Instance().NeutralTympRight;
                 }
                 else
                 {
-                    testPressure = LogicManager.Instance().NeutralTympRight;
+                    testPressure = LogicManager.Instance().NeutralTympLeft;
                 }
             }
             else

@@ -315,6 +315,26 @@ namespace Tests.Impedance
         }
 
         [Fact]
+        public void WidebandAbsorbanceAtPeakPressureRunsAtTheTestedEarsTympanogramPeak()
+        {
+            Run(nameof(WidebandAbsorbanceAtPeakPressure));
+        }
+
+        private static void WidebandAbsorbanceAtPeakPressure()
+        {
+            ProtocolSettings protocol = Protocol(TestType.Tympanometry, TestType.WideBandAbsorbance);
+            ((WideBandAbsorbanceSettings)protocol.TestsList[1]).RunTestAtPeakPressure = true;
+
+            IMPMainUITests.OnScreen(protocol, EarSide.Right, (module, suite) =>
+            {
+                Assert.NotEqual(0, Logic.NeutralTympRight);
+                Assert.Equal(0, Logic.NeutralTympLeft);
+                WideBandAbsorbanceTestDataLine absorbance = Assert.Single(Data<WideBandAbsorbanceTestData>(1).GetWideBandTestDataLine(EarSide.Right));
+                Assert.Equal(Logic.NeutralTympRight, absorbance.WBAResultData.Pressure);
+            });
+        }
+
+        [Fact]
         public void AnEsrtTestRecordsTheAdmittanceCourse()
         {
             Run(nameof(Esrt));
