@@ -93,9 +93,9 @@ namespace ImpCommon
                     var rangeNodes = XmlHelper.SelectNodes(xmlElement, "Range");
                     // One set is created and added per Range element, so an age category with both
                     // ranges yields two sets with the same Age, one filled per range.
-                    var normData = new WBANormDataSet();
                     foreach (XmlElement range in rangeNodes)
                     {
+                        var normData = new WBANormDataSet();
                         var rangeType = range.GetAttribute("Percent");
                         var normDataRange = (WBANormDataRange)System.Enum.Parse(typeof(WBANormDataRange), rangeType);
                         var pressureNodes = XmlHelper.SelectNodes(range, "PressureData");
