@@ -74,7 +74,7 @@ namespace ZALNERO.Common.OtoAccessModuleProxyNext.Mint2Adapter
 
         public int GetLastSessionId()
         {
-            return mia1Object.GetLastSessionGroupId();
+            return GetSessionList()?.Max() ?? 0;
         }
 
         public int GetSessionCount()

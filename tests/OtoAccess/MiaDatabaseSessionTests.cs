@@ -3,6 +3,7 @@ using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using OtoAccessStandIn;
@@ -88,6 +89,31 @@ namespace Tests.OtoAccess
             Assert.Equal((int)CompressionMethod.Deflate, BitConverter.ToInt32(stored, 4));
             Assert.Equal(measured.Length, BitConverter.ToInt32(stored, 8));
             Assert.True(stored.Length < measured.Length);
+        }
+
+        [Fact]
+        public void AClientsLastSessionIsItsNewestSessionNotItsSessionGroup()
+        {
+            var database = new OtoAccessMiaDatabase();
+            var record = database.GetClientObject;
+            record.FirstName = "Ann";
+            record.SaveNew();
+            var group = database.GetSessionGroupObject;
+            group.SaveNew();
+            record.AddSessionGroup(group.Id, 0);
+            for (int i = 0; i < 2; i++)
+            {
+                var session = database.GetSessionObject;
+                session.SessionGroupId = group.Id;
+                session.SaveNew();
+            }
+
+            // The adapter's client is internal to the proxy, and no caller of the newer interface reaches this member.
+            Type type = typeof(ModuleAdapter).Assembly.GetType("ZALNERO.Common.OtoAccessModuleProxyNext.Mint2Adapter.Client");
+            object client = Activator.CreateInstance(type, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { database }, null);
+            type.GetProperty("Id").SetValue(client, record.Id);
+
+            Assert.Equal(2, type.GetMethod("GetLastSessionId").Invoke(client, null));
         }
 
         /// <summary>
