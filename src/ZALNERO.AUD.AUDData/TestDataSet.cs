@@ -1040,6 +1040,25 @@ namespace ZALNERO.AUD.AUDData
             {
                 tds.quicksinDataList.Add((QuickSinData)td.Clone());
             }
+            tds.VDBExpressDataList = new VDBExpressDataSet();
+            foreach (VDBExpressData td in VDBExpressDataList)
+            {
+                tds.vdbExpressDataList.Add((VDBExpressData)td.Clone());
+            }
+            foreach (HoertechOldenburgerData td in HoertechOldenburgerDataSet.DataSet)
+            {
+                tds.hoertechOldenburgerDataSet.DataSet.Add((HoertechOldenburgerData)td.Clone());
+            }
+            tds.HughsonWestlakeDataSet = new AutoDataSet();
+            foreach (AutoData td in HughsonWestlakeDataSet)
+            {
+                tds.hughsonWestlakeDataSet.Add((AutoData)td.Clone());
+            }
+            tds.BekesyDataSet = new AutoDataSet();
+            foreach (AutoData td in BekesyDataSet)
+            {
+                tds.bekesyDataSet.Add((AutoData)td.Clone());
+            }
             tds.ToneDecayData = new ToneDecayData(true);
             foreach(ToneDecayPoint td in toneDecayData.GetList())
             {
@@ -1052,8 +1071,8 @@ namespace ZALNERO.AUD.AUDData
 
         /// <summary>
         /// Fills new sets with writable copies and restores them into the copy's existing
-        /// instances, so the copy keeps its own constructor subscriptions. QuickSIN and VDB Express
-        /// results are copied with Clone rather than CloneAsWritable.
+        /// instances, so the copy keeps its own constructor subscriptions. QuickSIN, VDB Express and
+        /// Hoertech results are copied with Clone rather than CloneAsWritable.
         /// </summary>
         public TestDataSet CloneAsWritable()
         {
@@ -1126,6 +1145,11 @@ namespace ZALNERO.AUD.AUDData
                 vdbData.Add((VDBExpressData)vdbd.Clone());
             }
             newtds.vdbExpressDataList.RestoreData(vdbData);
+
+            foreach (HoertechOldenburgerData hod in HoertechOldenburgerDataSet.DataSet)
+            {
+                newtds.hoertechOldenburgerDataSet.DataSet.Add((HoertechOldenburgerData)hod.Clone());
+            }
 
             AutoDataSet hwds = new AutoDataSet();
             foreach (AutoData swd in HughsonWestlakeDataSet)
