@@ -103,7 +103,7 @@ namespace SoltaRia.Data.Himsa.Imp.Format501
                     Gradient = Format501CreateGradient(),
                     CanalVolume = Format501CreateCanalVolume(),
                     Pressure = (int)peakpressure,
-                    PressureSpecified = (int)peakpressure != -32768,
+                    PressureSpecified = peakpressure.IsValid(),
                     MaximumAdmittance = Format501CreateMaximumAdmittance()
                 };
                 return (test);
@@ -112,7 +112,7 @@ namespace SoltaRia.Data.Himsa.Imp.Format501
 
         public Int16 PeakPressureAs100
         {
-            get { return (Int16)peakpressure; }
+            get { return peakpressure.IsValid() ? (Int16)peakpressure : (Int16)NoahDefinitions.UndefInt; }
         }
 
         public TCompliance ComplianceAs100

@@ -183,6 +183,24 @@ namespace Tests.Conversion
             Assert.Equal(1, Int16At(record, reflex + 16));
         }
 
+        [Theory]
+        [InlineData("<TympPeakPressure>-35</TympPeakPressure>", true, -35)]
+        [InlineData("<TympPeakPressure>NaN</TympPeakPressure>", false, -32767)]
+        [InlineData("", false, -32767)]
+        public void AWidebandTympanogramKeepsItsPeakPressureOrItsLackOfOneInEitherFormat(string peakPressure, bool specified, short pressure100)
+        {
+            string document = SessionDocuments.Impedance();
+            document = document.Insert(document.IndexOf("</Data>", StringComparison.Ordinal), SessionDocuments.Wideband("Left", peakPressure));
+
+            TympanogramTest_Type wideband = Deserialize(Converter(430).Export(Session(ModuleId.IMP, document)).First().PublicData)
+                .TympanogramTest.Single(tymp => (int)tymp.MeasurementCondition.ProbeFrequency.Item == 1000);
+            Assert.Equal(specified, wideband.PressureSpecified);
+            // Format 100 puts the wideband tympanogram in the first slot.
+            var record = new BinaryReader(new MemoryStream(Converter(420).Export(Session(ModuleId.IMP, document)).First().PublicData));
+            Assert.Equal(1000, Int16At(record, 1534));
+            Assert.Equal(pressure100, Int16At(record, 1506 + 8 + 8 + 6));
+        }
+
         [Fact]
         public void SessionsAreFoundPerActionGroupWithTheActionsTheyCameFrom()
         {

@@ -46,6 +46,23 @@ namespace Tests.Conversion
                 "<HiOrBoth Result=\"PASS\"><Point><Time>0</Time><Percent>12.5</Percent></Point><Point><Time>1</Time><Percent>99.9</Percent></Point></HiOrBoth></ABRIS></Measured>"));
         }
 
+        /// <summary>
+        /// The recorded data of a wideband tympanometry of the ear, measured at 1000 Hz only, whose
+        /// 1000 Hz summary holds the given elements besides compliance, volume and gradient.
+        /// </summary>
+        internal static string Wideband(string ear, string summary)
+        {
+            var points = new StringBuilder();
+            for (int pressure = -200; pressure <= 100; pressure += 100)
+            {
+                points.Append("<SinglePressureData><Pressure>").Append(pressure).Append("</Pressure><TympData><Compliance1000Hz>0.4</Compliance1000Hz>" +
+                    "<Phase1000Hz>80</Phase1000Hz></TympData></SinglePressureData>");
+            }
+
+            return Recorded("<TypeSettings><WideBandTympanometry /></TypeSettings>", "<Measured><EarSide>" + ear + "</EarSide><Measurement><TympData1000Hz>" +
+                "<Compliance>0.4</Compliance><Volume>0.5</Volume><Gradient>Pressure</Gradient>" + summary + "</TympData1000Hz>" + points + "</Measurement></Measured>");
+        }
+
         internal static string Report()
         {
             return "<Report>" + Convert.ToBase64String(Encoding.UTF8.GetBytes(ReportText)) + "</Report>";
