@@ -370,7 +370,7 @@ namespace Seldavex.Imc.ServerWrapper
                         break;
                     default:
                         _imcControl.UnhandledByWrapperCommand(commandId, info, ref data, ref result);
-                        throw new ArgumentOutOfRangeException("Argument out of range in IMC server wrapper");
+                        break;
                 }
 
                 Log("End", commandId, info, ref data, ref result);

@@ -46,6 +46,11 @@ namespace Tests.Noah
                 Assert.Equal(0, noah.Send((int)IMCCommandEnum.ic_Comment, 0, ref data));
                 Assert.Contains("SetComment left ear", control.Calls);
 
+                // A command the wrapper does not know is left to the module, whose answer stands.
+                data = null;
+                Assert.Equal(0, noah.Send(57, 0, ref data));
+                Assert.Contains("Unhandled 57", control.Calls);
+
                 control.EndMeasurement("done");
                 Assert.True(SpinWait.SpinUntil(() => noah.Received.OfType<DataReady>().Any(d => d.Status == DataReadyType.MeasurementEnd), 10000));
                 Assert.Equal("done", noah.Received.OfType<DataReady>().First(d => d.Status == DataReadyType.MeasurementEnd).StatusText);
