@@ -460,8 +460,9 @@ namespace ZALNERO.SuiteCommon.SuiteLogic.Settings
 
             Save(configuration.SettingsPath + "\\" + SettingsFileName + ".xml");
             // OnPropertyChanged for any name other than HasUnsavedSettings also sets
-            // HasUnsavedSettings to true.
+            // HasUnsavedSettings to true, so the flag is cleared again after it.
             OnPropertyChanged(nameof(PrintToFileSettings));
+            HasUnsavedSettings = false;
 
             if (raiseOnSavedEvent)
             {
