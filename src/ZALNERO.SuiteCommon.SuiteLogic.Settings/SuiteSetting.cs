@@ -167,10 +167,9 @@ namespace ZALNERO.SuiteCommon.SuiteLogic.Settings
         }
 
         /// <summary>
-        /// Compares the stored path, not ClientDataPath, so the empty-to-default fallback is not
-        /// applied here.
+        /// Compares ClientDataPath, so an empty stored path counts as the default.
         /// </summary>
-        public bool IsUsingCustomClientDataPath => RealClientDataPath != DefaultClientDataPath;
+        public bool IsUsingCustomClientDataPath => ClientDataPath != DefaultClientDataPath;
 
 
         /// <summary>

@@ -23,5 +23,18 @@ namespace Tests.Suite
                 Assert.Equal("de", new SuiteSetting(new TitanConfiguration.TitanConfiguration()).Language);
             }
         }
+
+        [Fact]
+        public void TheDefaultClientDataFolderIsNoCustomOne()
+        {
+            using (new SettingsFolder())
+            {
+                var settings = new SuiteSetting(new TitanConfiguration.TitanConfiguration());
+
+                Assert.False(settings.IsUsingCustomClientDataPath);
+                settings.ClientDataPath = "/tmp/Clients";
+                Assert.True(settings.IsUsingCustomClientDataPath);
+            }
+        }
     }
 }
