@@ -250,6 +250,12 @@ public class BluetoothHardwareDialog : GradientForm
         {
             components.Dispose();
         }
+        if (disposing)
+        {
+            // The manager is the hardware's, so a disposed dialog lets go of its events.
+            btManager.DeviceFound -= btManager_DeviceFound;
+            btManager.DiscoverDone -= btManager_DiscoverDone;
+        }
         base.Dispose(disposing);
     }
 
