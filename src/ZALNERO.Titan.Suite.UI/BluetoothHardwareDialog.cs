@@ -186,14 +186,15 @@ public class BluetoothHardwareDialog : GradientForm
         }
 
         // An empty panel means discovery found nothing, so search again at once instead of waiting
-        // for the timer.
-        if (PanelDetectedHardware.Controls.Count == 0)
+        // for the timer. Without a radio the manager ends a search at once, so the timer searches
+        // again instead.
+        if (PanelDetectedHardware.Controls.Count == 0 && btManager.IsBluetoothAvailable)
         {
             StartSearch();
             return;
         }
-        // While results are shown, the timer reruns discovery every 10 s (Interval 10000). Each
-        // rerun clears the list.
+        // While results are shown or no radio is there, the timer reruns discovery every 10 s
+        // (Interval 10000). Each rerun clears the list.
         timer1.Enabled = true;
         buttonSearch.Enabled = true;
         progressIndicator.Active = false;

@@ -42,6 +42,12 @@ namespace Tests.Suite
             Run(nameof(BluetoothDialogClosed));
         }
 
+        [Fact]
+        public void TheBluetoothDialogsSearchWithoutARadioEndsAndCanBeStartedAgain()
+        {
+            Run(nameof(BluetoothSearchWithoutRadio));
+        }
+
         private static void Run(string body)
         {
             using (new SettingsFolder())
@@ -148,6 +154,32 @@ namespace Tests.Suite
                     dialog.Close();
                 });
                 Assert.True(searching);
+            }
+        }
+
+        private static void BluetoothSearchWithoutRadio()
+        {
+            // the stack is installed but no radio is in the computer
+            Franson.BlueTools.Manager manager = Franson.BlueTools.Manager.GetManager();
+            typeof(Franson.BlueTools.Manager).GetProperty("Networks").SetValue(manager, new[] { new Franson.BlueTools.Network("Microsoft", false) });
+            using (var suite = new SuiteOnScreen())
+            {
+                Field<ToolStripMenuItem>(suite.Page, "enableBluetoothToolStripMenuItem").PerformClick();
+                bool searchEnabled = false, closed = false;
+                ModalDialog.Answer(() =>
+                {
+                    ZALNERO.SuiteCommon.SuiteLogic.Tools.SwitchSimulationMode(suite.Control.FindForm(), false, suite.Logic, string.Empty, string.Empty);
+                    Until(() => closed);
+                }, dialog =>
+                {
+                    var search = Field<Button>(dialog, "buttonSearch");
+                    search.PerformClick();
+                    searchEnabled = search.Enabled;
+                    dialog.Close();
+                    closed = true;
+                });
+
+                Assert.True(searchEnabled);
             }
         }
 
