@@ -100,7 +100,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                 // Instrument states are collapsed into the shared fit states. Any status not
                 // listed here is reported as Open.
                 case ProbeStatus.Blocked:
-                    probeStatus = ZALNERO.Common.GeneralHardware.Auxiliary.ProbeStatus.Leak;
+                    probeStatus = ZALNERO.Common.GeneralHardware.Auxiliary.ProbeStatus.Blocked;
                     break;
 
                 case ProbeStatus.InEar:
@@ -110,7 +110,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                     break;
 
                 case ProbeStatus.InEarLeaking:
-                    probeStatus = ZALNERO.Common.GeneralHardware.Auxiliary.ProbeStatus.Seal;
+                    probeStatus = ZALNERO.Common.GeneralHardware.Auxiliary.ProbeStatus.Leak;
                     break;
 
                 case ProbeStatus.EarWax:

@@ -1,6 +1,8 @@
 using System.IO;
 using Xunit;
 using ZALNERO.Common.GeneralHardware;
+using ZALNERO.Common.GeneralHardware.Auxiliary;
+using ZALNERO.Common.GeneralHardware.Impedance.Calibration;
 using ZALNERO.Common.GeneralHardware.HardwareCalibration;
 using ZALNERO.Common.StandardCommunication;
 using ZALNERO.Titan.Common.TitanHardware;
@@ -66,6 +68,28 @@ namespace Tests.Calibration
             Assert.Throws<IOException>(() => manager.Save());
 
             Assert.Equal(ErrorCodeSave.Probe | ErrorCodeSave.Cable, manager.ErrorCodeSave);
+        }
+
+        [Theory]
+        [InlineData(0x0001, ProbeStatus.Blocked)]
+        [InlineData(0x0010, ProbeStatus.Leak)]
+        public void TheVolumeTestShowsABlockedAndALeakingProbeAsSuch(ushort instrumentStatus, ProbeStatus shown)
+        {
+            const ushort VolumeData = 0x14C2;
+            var device = new CalibrationDevice();
+            var test = Instrument(device).CreateMeasurement<IVolumeTest>();
+            ProbeStatus? reported = null;
+            test.EarVolumeMeasurement += (earVolume, frequency, probeStatus) => reported = probeStatus;
+            test.Start();
+
+            var data = new Parameters();
+            data.Write(1500f);
+            data.Write(226f);
+            data.Write(instrumentStatus);
+            data.ResetPosition();
+            device.GetEventReicever(VolumeData)(VolumeData, data, null, 0);
+
+            Assert.Equal(shown, reported);
         }
     }
 }
