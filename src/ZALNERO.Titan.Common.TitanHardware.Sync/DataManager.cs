@@ -202,9 +202,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync {
 		}
 
 		/// <summary>
-		/// Formats the card first, so anything not written back from the backup is lost. Only files
-		/// directly in sourceDirectory are read; subfolders such as PROTOCOL and CLIxxxxx are not
-		/// scanned.
+		/// Formats the card first, so anything not written back from the backup is lost. Files in
+		/// the PROTOCOL and CLIxxxxx subfolders go back to the folders BackupData read them from;
+		/// other subfolders are skipped.
 		/// </summary>
 		public void RestoreData(string sourceDirectory) {
 			if (!sourceDirectory.EndsWith("\\"))
@@ -214,8 +214,15 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync {
 
 			this.FormatDataCard();
 
-			foreach (string filePath in Directory.GetFiles(sourceDirectory)) {
+			foreach (string filePath in Directory.GetFiles(sourceDirectory, "*", SearchOption.AllDirectories)) {
 				string filePathUpper = filePath.ToUpper();
+				// A file id's high word is its folder, named as BackupData names it: 0 the root,
+				// 1 PROTOCOL, 2 and up CLI00000 and up. Files in other subfolders are skipped.
+				string folderName = Path.GetFileName(Path.GetDirectoryName(filePathUpper.Substring(sourceDirectory.Length)));
+				int folderId = 0;
+				if (folderName == "PROTOCOL") folderId = 1;
+				else if (folderName.StartsWith("CLI") && Int32.TryParse(folderName.Substring(3), out folderId)) folderId += 2;
+				else if (folderName != "") continue;
 				FileStream fs = new FileStream(filePath, FileMode.Open);
 				if (filePathUpper.EndsWith("INDEX.BIN")) {
 					hardware.WriteFile(fs, 1, FileType.Data);
@@ -231,6 +238,10 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync {
 					hardware.WriteFile(fs, 6, FileType.Data);
 				} else if (filePathUpper.EndsWith("IMAGE.BIN")) {
 					hardware.WriteFile(fs, 8, FileType.Data);
+				} else if (filePathUpper.EndsWith("CLIENT.BIN")) {
+					hardware.WriteFile(fs, folderId << 16, FileType.Data);
+				} else if (filePathUpper.EndsWith("SESSION.BIN")) {
+					hardware.WriteFile(fs, (folderId << 16) | 1, FileType.Data);
 				} else {
 					//Get Position of Dot on File Ending
 					int ending = filePath.LastIndexOf('.');
@@ -239,8 +250,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync {
 					// A name with fewer than four characters before the dot makes Substring throw
 					// rather than skip the file.
 					if (!Int32.TryParse(filePath.Substring(ending - 4, 4), out fileKey)) { fs.Close(); continue; }
-					userProtocolFiles.Add(fileKey, filePath);
-					hardware.WriteFile(fs, fileKey, FileType.Data);
+					// The delete below takes bare keys as root ids, so only root files are listed.
+					if (folderId == 0) userProtocolFiles.Add(fileKey, filePath);
+					hardware.WriteFile(fs, (folderId << 16) | fileKey, FileType.Data);
 				}
 				fs.Close();
 			}

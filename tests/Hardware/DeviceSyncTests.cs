@@ -115,6 +115,11 @@ namespace Tests.Hardware
         [InlineData("TMPRIGHT.BIN", 4)]
         [InlineData("TMPLEFT.BIN", 5)]
         [InlineData("00012.BIN", 12)]
+        [InlineData("PROTOCOL/NOTUSED.BIN", 3)]
+        [InlineData("PROTOCOL/PRO00005.BIN", 0x10005)]
+        [InlineData("CLI00001/CLIENT.BIN", 0x30000)]
+        [InlineData("CLI00001/SESSION.BIN", 0x30001)]
+        [InlineData("CLI00001/FIL00007.BIN", 0x30007)]
         public void AFileOfABackupIsWrittenBackToTheInstrumentOnRestore(string fileName, int fileId)
         {
             const ushort FormatCard = 0x0402, WriteFile = 0x8001, FormattingFinished = 0x1002;
@@ -132,6 +137,7 @@ namespace Tests.Hardware
                 return new short[0];
             });
             File.WriteAllBytes(Path.Combine(dataPath, "INDEX.BIN"), new byte[] { 1 });
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(dataPath, fileName)));
             File.WriteAllBytes(Path.Combine(dataPath, fileName), new byte[] { 2 });
 
             hardware.GetInterface<IDataManagement>().RestoreData(dataPath);
