@@ -201,6 +201,7 @@ namespace ImpTestUI
 
             manualtympSendPressure = this.ManualtypmSendPressure_DoWork;
             backgroundWorkerManualtympSendPressure = new BackgroundWorker();
+            backgroundWorkerManualtympSendPressure.DoWork += manualtympSendPressure;
 
             TestManager.Instance().NewManualPressure += GenerelTympControl_newManualPressure;
         }
@@ -468,9 +469,6 @@ namespace ImpTestUI
             // again and sends the latest value instead of starting a second run.
             this.newDesiredPressureAvailebel = true;
 
-            // Each move adds the handler again. Every later RunWorkerAsync then runs
-            // ManualtypmSendPressure_DoWork once per subscription added so far.
-            backgroundWorkerManualtympSendPressure.DoWork += manualtympSendPressure;
             if (this.backgroundWorkerManualtympSendPressure.IsBusy != true)
             {
                 // Start the asynchronous operation.

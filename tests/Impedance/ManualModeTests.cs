@@ -2,10 +2,12 @@ using System;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using ImpTestUI;
 using ImpTestUI.ReflexMatrixControl;
 using SELDAVEX.Common.DatabaseInterface;
 using Tests.Suite;
 using Xunit;
+using ZALNERO.Common.IaGraph;
 using ZALNERO.Common.GeneralSuiteAndModuleInterface;
 using ZALNERO.Common.UI;
 using ZALNERO.Titan.Suite.Impedance;
@@ -114,6 +116,49 @@ namespace Tests.Impedance
                 Assert.Equal(100, ((TympanometryTest)TestManager.Instance().GetTest(0)).DesiredManualPressure);
                 Field<Button>(panel, "stopButton").PerformClick();
             }
+        }
+
+        [Fact]
+        public void DraggingTheManualTympanometrysMarkerInManyStepsSendsItsLastPressureFromOneSender()
+        {
+            using (new SettingsFolder())
+            {
+                ProgramDomain.Run(typeof(ManualModeTests), nameof(DragTheMarker));
+            }
+        }
+
+        private static void DragTheMarker()
+        {
+            var protocol = new ProtocolSettings { Name = "Manual drag" };
+            protocol.AddTest(TestType.Tympanometry).AutoRun = true;
+            using (var suite = new SuiteOnScreen())
+            {
+                var module = suite.Show<IMPMainUI>(ModuleId.Impedance);
+                ProtocolSettingsHolder.Instance().AllProtocols.Add(protocol);
+                LogicManager.Instance().LoadSelectedProtocol(protocol.Name, true);
+                Application.DoEvents();
+                Field<RadioButton>(module, "radioManual").PerformClick();
+                Application.DoEvents();
+
+                // the mouse enters the manual tympanogram and drags its marker from 0 to -200 daPa in steps of 10
+                var tymp = Descendants(module).OfType<GenerelTympControl>().Single(view => Field<bool>(view, "isManualMode"));
+                typeof(Control).GetMethod("OnMouseEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Field<Control>(tymp, "chart1"), new object[] { EventArgs.Empty });
+                var marker = Field<PointMarker>(tymp, "bottomMarker");
+                for (int pressure = -10; pressure >= -200; pressure -= 10)
+                {
+                    marker.Position = new XYPoint(pressure, 0);
+                }
+
+                var test = (TympanometryTest)TestManager.Instance().GetTest(0);
+                Assert.True(Until(() => test.DesiredManualPressure == -200, 20), "the dragged pressure is not sent");
+                var sender = Field<System.ComponentModel.BackgroundWorker>(tymp, "backgroundWorkerManualtympSendPressure");
+                Assert.Single(Field<Delegate>(sender, "DoWork").GetInvocationList());
+            }
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> Descendants(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(Descendants(child)));
         }
 
         [Fact]
