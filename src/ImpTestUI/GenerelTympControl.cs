@@ -676,9 +676,9 @@ namespace ImpTestUI
             volume = double.IsNaN(value) ? 0 : value;
             if (showCompensated)
             {
-                // Compensation is taken from the raw value, so a NaN value gives NaN here. It is
+                // Compensation is taken from the stored volume, so a NaN value gives 0 here. It is
                 // scaled by probe frequency / 226, so 1.0 ml at 678 Hz gives 3.0.
-                compensate = value * convertionRatioBetweenMlMmoh;
+                compensate = volume * convertionRatioBetweenMlMmoh;
             }
             // With the volume graph off, a positive value still updates volume and compensate but
             // leaves the bar alone. A zero value clears it.

@@ -1,9 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Tests.Suite;
 using Xunit;
+using ZALNERO.Common.IaGraph;
+using ZALNERO.Common.GeneralSuiteAndModuleInterface;
+using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance;
 using ZALNERO.Titan.Suite.Impedance.Enums;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
@@ -166,6 +170,34 @@ namespace Tests.Impedance
                     Assert.Equal(Colors.Red, Field<Label>(Field<Control>(wideband, "textFieldMenieres"), "labelPresPnt1Value").ForeColor);
                 }
             });
+        }
+
+        [Fact]
+        public void TheCompensatedTympanogramOfAnEarWithoutAMeasuredVolumeShowsItsYGAndBCurves()
+        {
+            using (new SettingsFolder())
+            {
+                ProgramDomain.Run(typeof(ViewLayoutTests), nameof(CompensatedWithoutVolume));
+            }
+        }
+
+        private static void CompensatedWithoutVolume()
+        {
+            using (var tymp = new ImpTestUI.GenerelTympControl())
+            {
+                tymp.SetPropeFrequency(226);
+                tymp.ShowCompensated(true);
+                // a line whose ear volume came as NaN: its point at 0 daPa, then one at 100 daPa of 1.0 mmho at 60°
+                var line = new TympanometryTestDataLine { EarChannelVolume = double.NaN };
+                line.ResultData.AddXYPoint(new XYPoint(0, 0.8));
+                line.ResultData.AddPhase(0);
+                tymp.UpdateGraph(new List<TympanometryTestDataLine> { line });
+                tymp.AddDataPoint(100, 1.0, 60);
+
+                Assert.Equal(new[] { 0.8, 1.0 }, Field<List<LineCurve>>(tymp, "yCurves").Single().DataList.Select(point => point.Y));
+                Assert.Equal(0.5, Field<List<LineCurve>>(tymp, "gCurves").Single().DataList.Last().Y, 6);
+                Assert.Equal(Math.Sqrt(3) / 2, Field<List<LineCurve>>(tymp, "bCurves").Single().DataList.Last().Y, 6);
+            }
         }
 
         /// <summary>The view the impedance screen shows for the protocol's test.</summary>
