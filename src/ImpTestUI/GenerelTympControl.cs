@@ -201,7 +201,6 @@ namespace ImpTestUI
 
             manualtympSendPressure = this.ManualtypmSendPressure_DoWork;
             backgroundWorkerManualtympSendPressure = new BackgroundWorker();
-            backgroundWorkerManualtympSendPressure.DoWork += manualtympSendPressure;
 
             TestManager.Instance().NewManualPressure += GenerelTympControl_newManualPressure;
         }
@@ -469,6 +468,10 @@ namespace ImpTestUI
             // again and sends the latest value instead of starting a second run.
             this.newDesiredPressureAvailebel = true;
 
+            // The handler is taken off before it is added, so however many moves there are, each
+            // RunWorkerAsync runs ManualtypmSendPressure_DoWork once.
+            backgroundWorkerManualtympSendPressure.DoWork -= manualtympSendPressure;
+            backgroundWorkerManualtympSendPressure.DoWork += manualtympSendPressure;
             if (this.backgroundWorkerManualtympSendPressure.IsBusy != true)
             {
                 // Start the asynchronous operation.
