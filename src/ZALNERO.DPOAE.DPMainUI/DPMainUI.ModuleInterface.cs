@@ -361,8 +361,8 @@ namespace ZALNERO.DPOAE.DPMainUI
         public bool RequestDeactivate()
         {
             bool returnValue;
-            // A running test refuses deactivation. The shoulder box handler is unhooked in both
-            // cases, and Activate hooks it again.
+            // A running test refuses deactivation and keeps the shoulder box handler. Otherwise the
+            // handler is unhooked, and Activate hooks it again.
             if (logicManager.GetTestManager.IsRunning)
             {
                 returnValue = false;
@@ -373,8 +373,8 @@ namespace ZALNERO.DPOAE.DPMainUI
                 isActive = false;
                 returnValue = true;
                 logicManager.DeActivate();
+                logicManager.ShoulderBoxButtonPushed -= ShoulderBoxButtonPushed;
             }
-            logicManager.ShoulderBoxButtonPushed -= ShoulderBoxButtonPushed;
             return returnValue;
         }//RequestDeactivate
 

@@ -85,6 +85,34 @@ namespace Tests.DPOAE
         }
 
         [Fact]
+        public void AfterACloseRefusedWhileTheDpGramRunsTheShoulderBoxStillStopsIt()
+        {
+            Run(GetType(), nameof(ShoulderBoxAfterRefusedClose));
+        }
+
+        private static void ShoulderBoxAfterRefusedClose()
+        {
+            using (var suite = new SuiteOnScreen())
+            {
+                var module = suite.Show<DPMainUI>(ModuleId.Dp);
+                var instrument = new FakeDpInstrument(f2 => 6) { Holds = true };
+                module.Hardware = instrument;
+                module.LicenseUpdated(instrument);
+                Assert.True(SuiteOnScreen.Until(() => SuiteOnScreen.Field<bool>(module, "probeConnectedStatus")), "the probe did not connect");
+                module.StartProtocol(EarSide.Right, "DPOAE 1.5-6 kHz");
+                Assert.True(SuiteOnScreen.Until(() => TestManager.Instance().IsRunning), "the DP-gram did not start");
+
+                // the window's close box while the test runs: the DP screen refuses to let go
+                var close = new FormClosingEventArgs(CloseReason.UserClosing, false);
+                suite.Control.ParentForm_FormClosing(suite.Control, close);
+                Assert.True(close.Cancel);
+
+                instrument.PushShoulderBox(2);
+                Assert.True(SuiteOnScreen.Until(() => !TestManager.Instance().IsRunning, 10), "the shoulder box did not stop the DP-gram");
+            }
+        }
+
+        [Fact]
         public void StoppedWithNoInstrumentToMeasureOnTheDpTestsStopNothing()
         {
             Run(GetType(), nameof(StopWithoutInstrument));

@@ -19,6 +19,7 @@ namespace Tests.DPOAE
 
         private readonly SetTestEar setTestEar = new SetTestEar();
         private readonly ProbeMonitor probeMonitor = new ProbeMonitor();
+        private readonly ShoulderBox shoulderBox = new ShoulderBox();
 
         public FakeDpInstrument(Func<int, double> dpLevelAtF2)
         {
@@ -26,6 +27,15 @@ namespace Tests.DPOAE
         }
 
         public Func<int, double> DpLevelAtF2 { get; }
+
+        /// <summary>A started DP-gram keeps measuring until it is stopped.</summary>
+        public bool Holds { get; set; }
+
+        /// <summary>The shoulder box button sends its code (2: released).</summary>
+        public void PushShoulderBox(int code)
+        {
+            shoulderBox.Push(code);
+        }
 
         public bool Connected => true;
 
@@ -59,6 +69,11 @@ namespace Tests.DPOAE
                 return (T)(object)probeMonitor;
             }
 
+            if (typeof(T) == typeof(IShoulderBoxButton))
+            {
+                return (T)(object)shoulderBox;
+            }
+
             return typeof(T) == typeof(ISetTestEar) ? (T)(object)setTestEar : default(T);
         }
 
@@ -66,6 +81,16 @@ namespace Tests.DPOAE
         {
             public void SetTestEarSide(Ear ear)
             {
+            }
+        }
+
+        private class ShoulderBox : IShoulderBoxButton
+        {
+            public event ShoulderBoxButtonPushedDeletage ShoulderBoxButtonPushed;
+
+            public void Push(int code)
+            {
+                ShoulderBoxButtonPushed?.Invoke(code);
             }
         }
 
@@ -216,6 +241,11 @@ namespace Tests.DPOAE
             {
                 Running = true;
                 BeginMeasurement?.Invoke(0);
+                if (instrument.Holds)
+                {
+                    return;
+                }
+
                 foreach (DPGramPoint point in points)
                 {
                     double f1 = point.F2 / F2F1Ratio;
