@@ -90,7 +90,8 @@ namespace ZALNERO.IMP.ImpTestUIPrint
 
 		private void InitializeChart()
 		{
-			// Any exception abandons the rest of the chart setup, and the empty catch swallows it.
+			// Any exception abandons the rest of the chart setup; the catch resumes the layout and
+			// passes the exception on to the constructor or to Print.
 			try
 			{
 
@@ -102,7 +103,8 @@ namespace ZALNERO.IMP.ImpTestUIPrint
 				Axis xAxis;
 				XYPoint xyPoint;
 				// Index is 1-based. An index past the loaded tests gives an empty line with a 300
-				// daPa start and a 45 s duration, and so does index 0.
+				// daPa start and a 45 s duration, and so does index 0. A test without a line for
+				// the chosen ear gives an empty line with the test's own settings.
 				if (chartTestDataIndex < 1 || chartTestDataIndex > testDataList.Count)
 				{
 					testDataLine = new ETF2TestDataLine();
@@ -112,7 +114,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
 				else
 				{
 					testData = testDataList[chartTestDataIndex - 1];
-					testDataLine = (ETF2TestDataLine)testData.GetTestDataLineEarSide(ElementSettings.EarSide);
+					testDataLine = (ETF2TestDataLine)testData.GetTestDataLineEarSide(ElementSettings.EarSide) ?? new ETF2TestDataLine();
 					ETF2Settings settings = (ETF2Settings)testData.GetTestSettings();
 					startPressure = settings.StartPressure;
 					timeDuration = settings.TestDuration;
@@ -222,7 +224,8 @@ namespace ZALNERO.IMP.ImpTestUIPrint
 			}
 			catch
 			{
-				;
+				this.ResumeLayout(false);
+				throw;
 			}
 
 		}

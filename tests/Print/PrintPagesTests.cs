@@ -1,8 +1,17 @@
+using System;
 using System.Drawing;
 using System.IO;
+using System.Xml;
+using SELDAVEX.Common.DatabaseInterface;
+using SELDAVEX.Database.StandaloneDatabaseNext;
 using Xunit;
+using ZALNERO.Common.GeneralSuiteAndModuleInterface;
 using ZALNERO.Common.PrintWizard;
 using ZALNERO.Common.PrintWizard.GeneralPrintElements;
+using ZALNERO.Common.XmlTools;
+using ZALNERO.IMP.ImpTestUIPrint;
+using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
+using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 
 namespace Tests.Print
 {
@@ -36,6 +45,43 @@ namespace Tests.Print
             using (Graphics graphics = Graphics.FromImage(bitmap))
             {
                 Assert.Throws<FileNotFoundException>(() => PrintPages.DrawElement(graphics, new PageElement(missing, new PrintTemplateElement()), PrintMode.Print));
+            }
+        }
+
+        [Theory]
+        [InlineData(true)]
+        public void AnEtfTestWithoutALineForTheChosenEarIsPrintedAsAnEmptyChart(bool perforated)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "PrintPagesTests-" + Guid.NewGuid());
+            try
+            {
+                // a tube test transferred with the left ear's line only; the element shows the right ear
+                ISession session = new SAInterface(folder).GetInstance<IPatient>().GetInstance<ISession>();
+                session.ModuleId = ModuleId.IMP.ToGuid();
+                var data = new TestData();
+                data.SetTestSettings(perforated ? (TestSettings)new ETF2Settings { TestName = "ETF" } : new ETF3Settings { TestName = "ETF" });
+                data.AddTestDataLine(perforated ? new ETF2TestDataLine { earSide = EarSide.Left } : new TestDataLine { earSide = EarSide.Left });
+                XmlDocument document = XmlHelper.CreateDocument("Test");
+                data.SaveToXML(document.DocumentElement);
+                session.GetInstance<ITest>().Data = System.Text.Encoding.UTF8.GetBytes(document.OuterXml);
+                var place = new Rectangle(50, 50, 700, 400);
+                using (var element = perforated ? (ZALNERO.IMP.ImpTestUIPrint.PrintElementBase)new PrintUIETFPerforated(new[] { session }) : new PrintUIETFTube(new[] { session }))
+                using (var pages = new PrintPages(new PrintTemplate("id", "Report"), null, false))
+                {
+                    pages.Elements.Add(new PageElement((IPrintable)element, new PrintTemplateElement { Bounds = place }));
+
+                    using (Bitmap page = pages.RenderPage(1, 100))
+                    {
+                        Assert.True(DarkPixels(page, new Rectangle(55, 100, 690, 345)) > 500, "the axes are printed below the title");
+                    }
+                }
+            }
+            finally
+            {
+                if (Directory.Exists(folder))
+                {
+                    Directory.Delete(folder, true);
+                }
             }
         }
 
