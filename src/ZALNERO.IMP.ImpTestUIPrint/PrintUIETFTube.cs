@@ -97,7 +97,8 @@ namespace ZALNERO.IMP.ImpTestUIPrint
 			int labelCount;
 
 			// Index is 1-based. An index past the end gives an empty line with a 15 s duration,
-			// and so does index 0.
+			// and so does index 0. A test without a line for the chosen ear gives an empty line
+			// with the test's own duration.
 			if (chartTestDataIndex < 1 || chartTestDataIndex > testDataList.Count)
 			{
 				testDataLine = new TestDataLine();
@@ -106,7 +107,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
 			else
 			{
 				testData = testDataList[chartTestDataIndex - 1];
-				testDataLine = testData.GetTestDataLineEarSide(ElementSettings.EarSide);
+				testDataLine = testData.GetTestDataLineEarSide(ElementSettings.EarSide) ?? new TestDataLine();
 				ETF3Settings settings = (ETF3Settings)testData.GetTestSettings();
 				timeDuration = settings.TestDuration;
 			}

@@ -50,6 +50,7 @@ namespace Tests.Print
 
         [Theory]
         [InlineData(true)]
+        [InlineData(false)]
         public void AnEtfTestWithoutALineForTheChosenEarIsPrintedAsAnEmptyChart(bool perforated)
         {
             string folder = Path.Combine(Path.GetTempPath(), "PrintPagesTests-" + Guid.NewGuid());
