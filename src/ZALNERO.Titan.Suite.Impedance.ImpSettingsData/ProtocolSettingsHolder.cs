@@ -148,11 +148,13 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
                     LoadDefaultUserDocument();
                 }
             }
-            catch(Exception)
+            catch(Exception ex)
             {
                 // Any failure while reading the user file falls back to an empty default document.
-                // Protocols added before the failure stay in AllProtocols.
+                // Protocols added before the failure stay in AllProtocols. The next save writes the
+                // default document over the file, so the user is told the file could not be read.
                 LoadDefaultUserDocument();
+                MessageHandler.Instance().Report(global::ImpCommon.Properties.Resources.ImpUserSettingWrongFileFormat + Environment.NewLine + Environment.NewLine + ex.Message, MessagePriority.High, null);
             }
 
             // Factory protocols are appended after the user ones, so before ordering the list

@@ -1,5 +1,8 @@
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using ImpCommon;
 using System.Xml;
 using Tests.Suite;
 using Xunit;
@@ -133,6 +136,31 @@ namespace Tests.Impedance
             Assert.Equal(Gradient.Pressure, tymp.Gradient);
             Assert.Equal(200, tymp.StartPressure);
             Assert.Equal(-400, tymp.StopPressure);
+        }
+
+        [Fact]
+        public void AUserSettingsFileThatCannotBeReadIsReportedWhenTheProtocolsAreLoaded()
+        {
+            using (new SettingsFolder())
+            {
+                Directory.CreateDirectory(ImpDefaultValues.ModuleDataPath);
+                File.WriteAllText(Path.Combine(ImpDefaultValues.ModuleDataPath, "ImpUserSettings.xml"), "<ImpSettings><Protocol>");
+                var reported = new List<Error>();
+                MessageHandler.TitanMessageEvent report = reported.Add;
+                MessageHandler.Instance().TitanMessagehandlerEvent += report;
+                try
+                {
+                    ProtocolSettingsHolder.Instance().LoadFromXML();
+                }
+                finally
+                {
+                    MessageHandler.Instance().TitanMessagehandlerEvent -= report;
+                }
+
+                Error error = Assert.Single(reported);
+                Assert.StartsWith(ImpCommon.Properties.Resources.ImpUserSettingWrongFileFormat, error.messageString);
+                Assert.Equal(MessagePriority.High, error.messagePriority);
+            }
         }
 
         [Theory]
