@@ -538,8 +538,9 @@ namespace ImpTestUI.WBT
             this.tymp3DGraphControl.Activate(testIndex);
             this.tripleTympControl.Activate(testIndex);
             this.absorbanceControl.Activate(testIndex);
-            // The quality icon is refreshed even when no test is running.
-            var td = (WideBandTympanometryTestData)TestDataManager.Instance().GetTestData(testIndex);
+            // The quality icon is refreshed even when no test is running; another test's index
+            // (a combined view's) hides it.
+            var td = TestDataManager.Instance().GetTestData(testIndex) as WideBandTympanometryTestData;
             SetQuality(td);
 
             if (!this.runThisTest)

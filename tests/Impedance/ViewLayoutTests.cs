@@ -13,6 +13,7 @@ using ZALNERO.Titan.Suite.Impedance.Enums;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
 using ZALNERO.Titan.Suite.Impedance.Settings;
+using ZALNERO.Titan.Suite.Impedance.TestsSettings;
 using static Tests.Suite.SuiteOnScreen;
 using ModuleId = SELDAVEX.Common.DatabaseInterface.ModuleId;
 using Colors = ZALNERO.Common.UI.Colors;
@@ -102,6 +103,38 @@ namespace Tests.Impedance
 
                 Control triple = Field<Control>(Shown<WideBandTympanometryControl>(module, 0), "tripleTympControl");
                 InsideAndApart(triple, triple, "tympControl2", "tympControl3");
+            }
+        }
+
+        [Fact]
+        public void TheCombinedViewOpensOnATympanometryTest()
+        {
+            using (new SettingsFolder())
+            {
+                ProgramDomain.Run(typeof(ViewLayoutTests), nameof(CombinedView));
+            }
+        }
+
+        private static void CombinedView()
+        {
+            using (var suite = new SuiteOnScreen())
+            {
+                var module = suite.Show<IMPMainUI>(ModuleId.Impedance);
+                var protocol = new ProtocolSettings { Name = "Holm Combined View", RunTestInCombinedView = true };
+                protocol.AddTest(TestType.Tympanometry);
+                protocol.AddTest(TestType.WideBandTympanometry);
+                var tymp = new TympControl(TestType.Tympanometry, EarSide.Left);
+                tymp.AssociateWithTest(0);
+                var wideband = new WideBandTympanometryControl();
+                wideband.AssociateWithTest(1);
+                protocol.CombinedView = new TestView { IsCombined = true };
+                protocol.CombinedView.Panel.Controls.Add(tymp, 0, 0);
+                protocol.CombinedView.Panel.Controls.Add(wideband, 1, 0);
+                ProtocolSettingsHolder.Instance().AllProtocols.Add(protocol);
+                LogicManager.Instance().LoadSelectedProtocol(protocol.Name, true);
+
+                // the combined view, its wideband view among the others, shown for the tympanometry test
+                Assert.Same(wideband, Shown<WideBandTympanometryControl>(module, 0));
             }
         }
 
