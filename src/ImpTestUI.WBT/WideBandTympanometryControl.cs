@@ -652,9 +652,9 @@ namespace ImpTestUI.WBT
                     this.defaultView = WBTDefaultView.Tymp;
                     break;
             }
-            // Marks a user override only when the chosen view differs from the configured default.
-            // SetView then keeps the user's tab.
-            userChangedDefaultView = this.defaultView != ((WideBandTympanometrySettings)LogicManager.Instance().GetTestSettings(currentTestIndex)).WbtDefaultView;
+            // Marks a user override only when the chosen view differs from the configured default
+            // of a current test. SetView then keeps the user's tab.
+            userChangedDefaultView = currentTestIndex >= 0 && this.defaultView != ((WideBandTympanometrySettings)LogicManager.Instance().GetTestSettings(currentTestIndex)).WbtDefaultView;
         }
 
         private void tabControl1_Selecting(object sender, TabControlCancelEventArgs e)

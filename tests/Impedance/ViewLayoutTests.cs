@@ -107,7 +107,7 @@ namespace Tests.Impedance
         }
 
         [Fact]
-        public void TheCombinedViewOpensOnATympanometryTest()
+        public void TheCombinedViewOpensOnATympanometryTestAndItsWidebandViewsTabsCanBeChosen()
         {
             using (new SettingsFolder())
             {
@@ -135,6 +135,12 @@ namespace Tests.Impedance
 
                 // the combined view, its wideband view among the others, shown for the tympanometry test
                 Assert.Same(wideband, Shown<WideBandTympanometryControl>(module, 0));
+
+                // the user chooses the wideband view's absorbance tab before the wideband test was shown
+                var tabs = Field<TabControl>(wideband, "tabControl1");
+                tabs.SelectedTab = Field<TabPage>(wideband, "tabPageAbsorbances");
+                Application.DoEvents();
+                Assert.Equal("tabPageAbsorbances", tabs.SelectedTab.Name);
             }
         }
 
