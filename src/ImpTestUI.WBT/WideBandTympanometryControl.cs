@@ -702,9 +702,9 @@ namespace ImpTestUI.WBT
             this.absorbanceControl.UpdateAbsorbanceGraphs();
             this.tripleTympControl.UpdateTympGraphs();
             this.tymp3DGraphControl.UpdateControls();
-            // This uses TestManager's current test, not currentTestIndex. Without test data, the
-            // graphs are still refreshed but the quality icon is left unchanged.
-            var td = TestDataManager.Instance().GetTestData(TestManager.Instance().CurrentTestIndex);
+            // This uses TestManager's current test, not currentTestIndex. Without its wideband test
+            // data, the graphs are still refreshed but the quality icon is left unchanged.
+            var td = TestDataManager.Instance().GetTestData(TestManager.Instance().CurrentTestIndex) as WideBandTympanometryTestData;
             if (td == null)
                 return;
 

@@ -239,6 +239,45 @@ namespace Tests.Impedance
             }
         }
 
+        [Fact]
+        public void AfterAWidebandAndATympanometryRunADataSetOfTheWidebandTestCanBeChosenInItsView()
+        {
+            using (new SettingsFolder())
+            {
+                ProgramDomain.Run(typeof(ViewLayoutTests), nameof(ChosenDataSet));
+            }
+        }
+
+        private static void ChosenDataSet()
+        {
+            var protocol = new ProtocolSettings { Name = "Holm Data Set" };
+            protocol.AddTest(TestType.WideBandTympanometry).AutoRun = true;
+            protocol.AddTest(TestType.Tympanometry).AutoRun = true;
+            IMPMainUITests.OnScreen(protocol, EarSide.Right, (module, suite) =>
+            {
+                // both tests chosen and the protocol run once more, so the wideband test has two data sets of the ear
+                LogicManager.Instance().AutoRunCheckBoxChanged(0, true);
+                LogicManager.Instance().AutoRunCheckBoxChanged(1, true);
+                bool ended = false;
+                LogicManager.Instance().ProtocolEndedEvent += () => ended = true;
+                ModalDialog.Answer(() =>
+                {
+                    module.StartProtocol(EarSide.Right, protocol.Name);
+                    Assert.True(Until(() => ended, 120), "the second run did not end");
+                }, dialog => dialog.AcceptButton.PerformClick());
+                Application.DoEvents();
+
+                // back on the wideband test's view, the user picks the first data set from the 3D graph's menu
+                var graph = Field<Control>(Shown<WideBandTympanometryControl>(module, 0), "tymp3DGraphControl");
+                var menu = Field<ContextMenuStrip>(graph, "contextMenuStrip1");
+                menu.Show(graph, Point.Empty);
+                var first = menu.Items.OfType<ToolStripMenuItem>().First(item => item.Name == "DataSet");
+                first.PerformClick();
+                menu.Close();
+                Assert.True(((WideBandTympTestDataMatrix)first.Tag).IsSelected(), "the first data set is not the one chosen");
+            });
+        }
+
         /// <summary>The view the impedance screen shows for the protocol's test.</summary>
         private static T Shown<T>(IMPMainUI module, int test) where T : Control
         {
