@@ -141,7 +141,7 @@ namespace Tests.Impedance
                 Application.DoEvents();
 
                 // the mouse enters the manual tympanogram and drags its marker from 0 to -200 daPa in steps of 10
-                var tymp = Descendants(module).OfType<GenerelTympControl>().Single(view => Field<bool>(view, "isManualMode"));
+                var tymp = ViewLayoutTests.Descendants(module).OfType<GenerelTympControl>().Single(view => Field<bool>(view, "isManualMode"));
                 typeof(Control).GetMethod("OnMouseEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Field<Control>(tymp, "chart1"), new object[] { EventArgs.Empty });
                 var marker = Field<PointMarker>(tymp, "bottomMarker");
                 for (int pressure = -10; pressure >= -200; pressure -= 10)
@@ -154,11 +154,6 @@ namespace Tests.Impedance
                 var sender = Field<System.ComponentModel.BackgroundWorker>(tymp, "backgroundWorkerManualtympSendPressure");
                 Assert.Single(Field<Delegate>(sender, "DoWork").GetInvocationList());
             }
-        }
-
-        private static System.Collections.Generic.IEnumerable<Control> Descendants(Control control)
-        {
-            return control.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(Descendants(child)));
         }
 
         [Fact]

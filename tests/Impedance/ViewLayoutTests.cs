@@ -286,7 +286,7 @@ namespace Tests.Impedance
             return Descendants(Field<Control>(module, "mainPanel")).OfType<T>().First();
         }
 
-        private static System.Collections.Generic.IEnumerable<Control> Descendants(Control control)
+        internal static System.Collections.Generic.IEnumerable<Control> Descendants(Control control)
         {
             return control.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(Descendants(child)));
         }
